@@ -1,0 +1,12 @@
+namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
+{
+    /// <summary>
+    /// Action applied to a transfer.
+    /// </summary>
+    public enum TransferOperation
+    {
+        Send,
+        Export,
+        Delete,
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalleRo.FittingApp.Fentanix
+{
+    /// <summary>
+    /// Handler type for modifier changes.
+    /// </summary>
+    public delegate void ModifierChangedEventHandler(object sender, ModifierChangedEventArgs e);
+}

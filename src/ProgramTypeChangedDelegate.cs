@@ -1,0 +1,7 @@
+namespace ZalleRo.FittingApp.Fentanix
+{
+    /// <summary>
+    /// Called with the new program type text.
+    /// </summary>
+    public delegate void ProgramTypeChangedDelegate(string text);
+}
