@@ -676,60 +676,6 @@ namespace ZalleRo.FittingApp.Fentanix
             }
         }
 
-        struct CurrentSelectionInfo : IListSuppressionContext
-        {
-            bool _isShellSelected;
-            bool _isTubingSelected;
-            Receiver _receiver;
-
-            public CurrentSelectionInfo(bool isTubingSelected, bool isShellSelected, Receiver receiver)
-            {
-                _isTubingSelected = isTubingSelected;
-                _isShellSelected = isShellSelected;
-                _receiver = receiver;
-            }
-
-            #region IListSuppressionContext Members
-
-            public bool IsShellSelected
-            {
-                get
-                {
-                    return _isShellSelected;
-                }
-                set
-                {
-                    _isShellSelected = value;
-                }
-            }
-
-            public bool IsTubingSelected
-            {
-                get
-                {
-                    return _isTubingSelected;
-                }
-                set
-                {
-                    _isTubingSelected = value;
-                }
-            }
-
-            public Receiver CurrentReceiver
-            {
-                get
-                {
-                    return _receiver;
-                }
-                set
-                {
-                    _receiver = value;
-                }
-            }
-
-            #endregion
-        }
-
         CurrentSelectionInfo CurrentSelection
         {
             get

@@ -20,10 +20,6 @@ namespace ZalleRo.FittingApp.Fentanix
 {
 	public partial class FormInsituAudiometry : FormBase, IMessageFilter
 	{
-		public enum  CurveType { HTL, UCL } 
-
-		private enum  Talk     { Enable, Disable, AddGain }
-		private enum  Play     { Start, Stop, Modify }
 
 
 		private void TalkToUser(IWorkflowContext workflowContext, Talk mode, int[] steps)

@@ -338,7 +338,7 @@ namespace ZalleRo.FittingApp.Fentanix {
     /// When the wizard container becomes active, it saves the user's OnlineActivation setting and
     /// forces it on. OnSleep restores the saved value, so the two calls must stay paired.
     /// </summary>
-    protected override void OnWakeUp(FormContainerBase.ContainerTypes prevContainerType) {
+    protected override void OnWakeUp(ContainerTypes prevContainerType) {
       base.OnWakeUp(prevContainerType);
       _savedOnlineActivation = GuiConfig.OnlineActivation;
       GuiConfig.OnlineActivation = true;
