@@ -1,0 +1,5 @@
+// Stand-in for DevExpress.XtraEditors.ListBoxDrawItemEventHandler.
+namespace DevExpress.XtraEditors
+{
+	public delegate void ListBoxDrawItemEventHandler(object sender, ListBoxDrawItemEventArgs e);
+}
