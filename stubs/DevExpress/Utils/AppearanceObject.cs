@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.Utils.AppearanceObject: colours, font and text options used to paint an element.
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Windows.Forms;
 
 namespace DevExpress.Utils
 {
@@ -78,6 +79,13 @@ namespace DevExpress.Utils
 			if (TextOptions.WordWrap != WordWrap.Wrap)
 				format.FormatFlags |= StringFormatFlags.NoWrap;
 			return format;
+		}
+
+		/// <summary>Draws text in the bounds with this appearance's font and alignment.</summary>
+		public void DrawString(GraphicsCache cache, string text, Rectangle bounds, Brush brush)
+		{
+			using (StringFormat format = GetStringFormat())
+				cache.Graphics.DrawString(text ?? string.Empty, GetFont(Control.DefaultFont), brush, bounds, format);
 		}
 
 		public void Assign(AppearanceObject source)

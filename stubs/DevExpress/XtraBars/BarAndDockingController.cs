@@ -1,8 +1,8 @@
 // Stand-in for DevExpress.XtraBars.BarAndDockingController: the colours and paint style shared by the bars of managers.
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
+using DevExpress.XtraBars.ViewInfo;
 
 namespace DevExpress.XtraBars
 {
@@ -34,7 +34,6 @@ namespace DevExpress.XtraBars
 					_default = new BarAndDockingController();
 				return _default;
 			}
-			internal set { _default = value; }
 		}
 
 		public BarAppearances AppearancesBar
@@ -60,7 +59,7 @@ namespace DevExpress.XtraBars
 			get
 			{
 				if (_renderer == null)
-					_renderer = new ToolStripProfessionalRenderer(new ControllerColorTable(this));
+					_renderer = new ToolStripProfessionalRenderer(new ControllerColorTable(_appearancesBar));
 				return _renderer;
 			}
 		}
@@ -71,26 +70,6 @@ namespace DevExpress.XtraBars
 
 		public void EndInit()
 		{
-		}
-
-		/// <summary>Colours read from the controller's appearances each time they are painted.</summary>
-		private class ControllerColorTable : ProfessionalColorTable
-		{
-			private readonly BarAndDockingController _owner;
-
-			public ControllerColorTable(BarAndDockingController owner)
-			{
-				_owner = owner;
-			}
-
-			private Color SideStrip(Color fallback)
-			{
-				return _owner._appearancesBar.SubMenu.SideStrip.GetBackColor(fallback);
-			}
-
-			public override Color ImageMarginGradientBegin { get { return SideStrip(base.ImageMarginGradientBegin); } }
-			public override Color ImageMarginGradientMiddle { get { return SideStrip(base.ImageMarginGradientMiddle); } }
-			public override Color ImageMarginGradientEnd { get { return SideStrip(base.ImageMarginGradientEnd); } }
 		}
 	}
 }

@@ -65,6 +65,14 @@ namespace DevExpress.XtraEditors
 			}
 		}
 
+		/// <summary>Sets the value an editor starts with, without change events.</summary>
+		internal void LoadValue(object value)
+		{
+			_editValue = value;
+			IsModified = false;
+			UpdateDisplay();
+		}
+
 		/// <summary>True once the value was changed through the editor.</summary>
 		public bool IsModified { get; set; }
 

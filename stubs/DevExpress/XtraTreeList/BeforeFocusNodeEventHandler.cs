@@ -1,0 +1,5 @@
+// Stand-in for DevExpress.XtraTreeList.BeforeFocusNodeEventHandler.
+namespace DevExpress.XtraTreeList
+{
+	public delegate void BeforeFocusNodeEventHandler(object sender, BeforeFocusNodeEventArgs e);
+}

@@ -1,0 +1,5 @@
+// Stand-in for DevExpress.XtraTreeList.FocusedNodeChangedEventHandler.
+namespace DevExpress.XtraTreeList
+{
+	public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
+}

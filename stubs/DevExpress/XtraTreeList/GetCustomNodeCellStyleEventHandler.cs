@@ -1,0 +1,5 @@
+// Stand-in for DevExpress.XtraTreeList.GetCustomNodeCellStyleEventHandler.
+namespace DevExpress.XtraTreeList
+{
+	public delegate void GetCustomNodeCellStyleEventHandler(object sender, GetCustomNodeCellStyleEventArgs e);
+}

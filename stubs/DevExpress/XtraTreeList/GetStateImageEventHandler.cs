@@ -1,0 +1,5 @@
+// Stand-in for DevExpress.XtraTreeList.GetStateImageEventHandler.
+namespace DevExpress.XtraTreeList
+{
+	public delegate void GetStateImageEventHandler(object sender, GetStateImageEventArgs e);
+}

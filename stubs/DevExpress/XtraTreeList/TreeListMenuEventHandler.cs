@@ -1,0 +1,5 @@
+// Stand-in for DevExpress.XtraTreeList.TreeListMenuEventHandler.
+namespace DevExpress.XtraTreeList
+{
+	public delegate void TreeListMenuEventHandler(object sender, TreeListMenuEventArgs e);
+}
