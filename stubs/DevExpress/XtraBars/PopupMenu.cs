@@ -1,18 +1,16 @@
-// Stand-in for DevExpress.XtraBars.PopupMenu: a context menu of bar items, shown as a tool strip drop-down.
+// Stand-in for DevExpress.XtraBars.PopupMenu: a context menu of bar items, on a WinForms ContextMenuStrip.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DevExpress.XtraBars.Controls;
 
 namespace DevExpress.XtraBars
 {
-	public class PopupMenu : Component, ISupportInitialize
+	public class PopupMenu : ContextMenuStrip, ISupportInitialize
 	{
 		private readonly LinksInfo _linksPersistInfo = new LinksInfo();
 		private readonly List<BarItemLink> _links = new List<BarItemLink>();
-		private SubMenuBarControl _dropDown;
 
 		public event CancelEventHandler BeforePopup;
 		public event EventHandler Popup;
@@ -22,24 +20,15 @@ namespace DevExpress.XtraBars
 		{
 		}
 
-		public PopupMenu(IContainer container) : this()
+		public PopupMenu(IContainer container) : base(container)
 		{
-			if (container != null)
-				container.Add(this);
 		}
 
-		public string Name { get; set; }
 		public BarManager Manager { get; set; }
 
 		public LinksInfo LinksPersistInfo
 		{
 			get { return _linksPersistInfo; }
-		}
-
-		/// <summary>True while the menu is shown.</summary>
-		public bool Opened
-		{
-			get { return _dropDown != null && _dropDown.Visible; }
 		}
 
 		public void ShowPopup(Point screenPoint)
@@ -51,60 +40,56 @@ namespace DevExpress.XtraBars
 		{
 			if (manager != null)
 				Manager = manager;
-			CancelEventArgs e = new CancelEventArgs();
-			if (BeforePopup != null)
-				BeforePopup(this, e);
-			if (e.Cancel)
-				return;
-			SubMenuBarControl dropDown = CreateDropDown();
-			if (dropDown.Items.Count == 0)
-				return;
-			dropDown.Show(screenPoint);
-			if (Popup != null)
-				Popup(this, EventArgs.Empty);
+			Show(screenPoint);
 		}
 
 		public void HidePopup()
 		{
-			if (_dropDown != null)
-				_dropDown.Close();
+			Close();
 		}
 
-		/// <summary>Builds the drop-down from the menu's entries as they are now.</summary>
-		public SubMenuBarControl CreateDropDown()
+		/// <summary>Before opening: asks BeforePopup, then builds the items from the menu's entries as they are now.</summary>
+		protected override void OnOpening(CancelEventArgs e)
 		{
-			if (_dropDown == null)
+			if (BeforePopup != null)
+				BeforePopup(this, e);
+			if (!e.Cancel)
 			{
-				_dropDown = new SubMenuBarControl(null);
-				_dropDown.Closed += delegate
-				{
-					if (CloseUp != null)
-						CloseUp(this, EventArgs.Empty);
-				};
 				if (Manager != null)
-					_dropDown.Renderer = Manager.GetController().Renderer;
+					Renderer = Manager.GetController().Renderer;
+				BarItem.ReleaseLinks(Items, _links);
+				BarItem.BuildLinks(Items, _linksPersistInfo, false, _links);
+				e.Cancel = Items.Count == 0;
 			}
-			BarItem.ReleaseLinks(_dropDown.Items, _links);
-			BarItem.BuildLinks(_dropDown.Items, _linksPersistInfo, false, _links);
-			return _dropDown;
+			base.OnOpening(e);
 		}
 
-		public void BeginInit()
+		protected override void OnOpened(EventArgs e)
+		{
+			base.OnOpened(e);
+			if (Popup != null)
+				Popup(this, EventArgs.Empty);
+		}
+
+		protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
+		{
+			base.OnClosed(e);
+			if (CloseUp != null)
+				CloseUp(this, EventArgs.Empty);
+		}
+
+		void ISupportInitialize.BeginInit()
 		{
 		}
 
-		public void EndInit()
+		void ISupportInitialize.EndInit()
 		{
 		}
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && _dropDown != null)
-			{
-				BarItem.ReleaseLinks(_dropDown.Items, _links);
-				_dropDown.Dispose();
-				_dropDown = null;
-			}
+			if (disposing)
+				BarItem.ReleaseLinks(Items, _links);
 			base.Dispose(disposing);
 		}
 	}

@@ -15,6 +15,7 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Localization;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.StyleFormatConditions;
+using DevExpress.XtraTreeList.ViewInfo;
 
 namespace DevExpress.XtraTreeList
 {
@@ -259,6 +260,12 @@ namespace DevExpress.XtraTreeList
 		public BaseEdit ActiveEditor
 		{
 			get { return _activeEditor; }
+		}
+
+		/// <summary>The painting information: hit tests of the drawn tree.</summary>
+		public TreeListViewInfo ViewInfo
+		{
+			get { return new TreeListViewInfo(this); }
 		}
 
 		public bool IsUnboundLoad
@@ -955,44 +962,51 @@ namespace DevExpress.XtraTreeList
 		public TreeListHitInfo CalcHitInfo(Point point)
 		{
 			if (_vScroll.Visible && _vScroll.Bounds.Contains(point))
-				return new TreeListHitInfo(point, HitInfoType.VScrollBar, null, null);
+				return new TreeListHitInfo(point, HitInfoType.VScrollBar, null, null, _vScroll.Bounds);
 			if (_hScroll.Visible && _hScroll.Bounds.Contains(point))
-				return new TreeListHitInfo(point, HitInfoType.HScrollBar, null, null);
+				return new TreeListHitInfo(point, HitInfoType.HScrollBar, null, null, _hScroll.Bounds);
 			List<KeyValuePair<TreeListColumn, Rectangle>> layout = GetColumnLayout();
 			TreeListColumn column = null;
+			Rectangle columnBounds = Rectangle.Empty;
 			foreach (KeyValuePair<TreeListColumn, Rectangle> entry in layout)
 			{
 				if (point.X >= entry.Value.Left && point.X < entry.Value.Right)
+				{
 					column = entry.Key;
+					columnBounds = entry.Value;
+				}
 			}
 			if (point.Y >= BorderWidth && point.Y < DataTop)
 			{
 				foreach (KeyValuePair<TreeListColumn, Rectangle> entry in layout)
 				{
 					if (Math.Abs(point.X - entry.Value.Right) <= SplitterWidth / 2 + 1)
-						return new TreeListHitInfo(point, HitInfoType.ColumnEdge, null, entry.Key);
+						return new TreeListHitInfo(point, HitInfoType.ColumnEdge, null, entry.Key, new Rectangle(entry.Value.Right - SplitterWidth / 2, BorderWidth, SplitterWidth, HeaderHeight));
 				}
-				return new TreeListHitInfo(point, column != null ? HitInfoType.Column : HitInfoType.None, null, column);
+				return new TreeListHitInfo(point, column != null ? HitInfoType.Column : HitInfoType.None, null, column,
+					column != null ? new Rectangle(columnBounds.X, BorderWidth, columnBounds.Width, HeaderHeight) : Rectangle.Empty);
 			}
 			if (point.Y < DataTop || point.Y >= DataBottom)
-				return new TreeListHitInfo(point, HitInfoType.None, null, null);
+				return new TreeListHitInfo(point, HitInfoType.None, null, null, Rectangle.Empty);
 			int index = _topVisibleNodeIndex + (point.Y - DataTop) / Math.Max(1, RowPitch);
 			TreeListNode node = GetNodeByVisibleIndex(index);
 			if (node == null)
-				return new TreeListHitInfo(point, HitInfoType.Empty, null, null);
+				return new TreeListHitInfo(point, HitInfoType.Empty, null, null, Rectangle.Empty);
+			Rectangle row = GetRowBounds(index);
+			Rectangle cell = new Rectangle(columnBounds.X, row.Y, columnBounds.Width, row.Height);
 			if (point.X < DataLeft)
-				return new TreeListHitInfo(point, HitInfoType.RowIndicator, node, null);
+				return new TreeListHitInfo(point, HitInfoType.RowIndicator, node, null, new Rectangle(IndicatorLeft, row.Y, IndicatorWidth, row.Height));
 			if (column != null && IsFirstColumn(column))
 			{
 				int left = layout[0].Value.Left;
 				int levelLeft = left + (node.Level + (_optionsView.ShowRoot ? 0 : -1)) * TreeLevelWidth;
 				if (node.HasChildren && _optionsView.ShowButtons && point.X >= levelLeft && point.X < levelLeft + TreeLevelWidth)
-					return new TreeListHitInfo(point, HitInfoType.Button, node, column);
+					return new TreeListHitInfo(point, HitInfoType.Button, node, column, new Rectangle(levelLeft, row.Y, TreeLevelWidth, row.Height));
 				int imageLeft = left + (node.Level + (_optionsView.ShowRoot ? 1 : 0)) * TreeLevelWidth;
 				if (GetStateImageIndex(node) >= 0 && point.X >= imageLeft && point.X < imageLeft + GetStateImageSize().Width)
-					return new TreeListHitInfo(point, HitInfoType.StateImage, node, column);
+					return new TreeListHitInfo(point, HitInfoType.StateImage, node, column, new Rectangle(imageLeft, row.Y, GetStateImageSize().Width, row.Height));
 			}
-			return new TreeListHitInfo(point, column != null ? HitInfoType.Cell : HitInfoType.Row, node, column);
+			return new TreeListHitInfo(point, column != null ? HitInfoType.Cell : HitInfoType.Row, node, column, column != null ? cell : row);
 		}
 
 		#endregion

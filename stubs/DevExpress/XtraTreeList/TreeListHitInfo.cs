@@ -7,8 +7,9 @@ namespace DevExpress.XtraTreeList
 {
 	public class TreeListHitInfo
 	{
-		public TreeListHitInfo(Point point, HitInfoType hitInfoType, TreeListNode node, TreeListColumn column)
+		public TreeListHitInfo(Point point, HitInfoType hitInfoType, TreeListNode node, TreeListColumn column, Rectangle bounds)
 		{
+			Bounds = bounds;
 			MousePoint = point;
 			HitInfoType = hitInfoType;
 			Node = node;
@@ -19,5 +20,8 @@ namespace DevExpress.XtraTreeList
 		public HitInfoType HitInfoType { get; private set; }
 		public TreeListNode Node { get; private set; }
 		public TreeListColumn Column { get; private set; }
+
+		/// <summary>The bounds of the cell, header or row that was hit, in client coordinates.</summary>
+		public Rectangle Bounds { get; private set; }
 	}
 }

@@ -20,7 +20,7 @@ namespace DevExpress.XtraEditors.Controls
 		}
 
 		public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft,
-			HorzAlignment imageAlignment, Image image, AppearanceObject appearance)
+			HorzAlignment imageAlignment, Image image, KeyShortcut shortcut, AppearanceObject appearance)
 			: this(kind)
 		{
 			Caption = caption;
@@ -30,6 +30,7 @@ namespace DevExpress.XtraEditors.Controls
 			IsLeft = isLeft;
 			ImageAlignment = imageAlignment;
 			Image = image;
+			Shortcut = shortcut;
 			Appearance = appearance;
 		}
 
@@ -41,6 +42,7 @@ namespace DevExpress.XtraEditors.Controls
 		public bool IsLeft { get; set; }
 		public HorzAlignment ImageAlignment { get; set; }
 		public Image Image { get; set; }
+		public KeyShortcut Shortcut { get; set; }
 		public AppearanceObject Appearance { get; set; }
 		public object Tag { get; set; }
 
