@@ -78,11 +78,11 @@ namespace DevExpress.XtraBars
 				CloseUp(this, EventArgs.Empty);
 		}
 
-		void ISupportInitialize.BeginInit()
+		public void BeginInit()
 		{
 		}
 
-		void ISupportInitialize.EndInit()
+		public void EndInit()
 		{
 		}
 

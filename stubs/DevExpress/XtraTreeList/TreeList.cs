@@ -1231,7 +1231,8 @@ namespace DevExpress.XtraTreeList
 				ShowingEditor(this, showing);
 			if (showing.Cancel)
 				return;
-			RepositoryItem item = GetCellEdit(_focusedNode, _focusedColumn);
+			bool isDefault;
+			RepositoryItem item = GetCellEdit(_focusedNode, _focusedColumn, out isDefault);
 			if (item == null || !_focusedColumn.OptionsColumn.AllowEdit)
 				return;
 			BaseEdit editor = item.CreateEditor();
@@ -1249,13 +1250,27 @@ namespace DevExpress.XtraTreeList
 				ShownEditor(this, EventArgs.Empty);
 		}
 
-		/// <summary>The repository item that edits a cell: the column's, or as a CustomNodeCellEdit handler picks.</summary>
-		private RepositoryItem GetCellEdit(TreeListNode node, TreeListColumn column)
+		/// <summary>The repository item that shows and edits a cell: a plain text editor, or as a CustomNodeCellEdit handler picks.</summary>
+		private RepositoryItem GetCellEdit(TreeListNode node, TreeListColumn column, out bool isDefault)
 		{
-			GetCustomNodeCellEditEventArgs e = new GetCustomNodeCellEditEventArgs(node, column, column.ColumnEdit ?? _defaultEdit);
+			// The shared default editor is reset, since handlers may change it (e.g. make it read-only).
+			RepositoryItemTextEdit defaultEdit = _defaultEdit;
+			defaultEdit.ReadOnly = false;
+			defaultEdit.Tag = null;
+			GetCustomNodeCellEditEventArgs e = new GetCustomNodeCellEditEventArgs(node, column, defaultEdit);
 			if (CustomNodeCellEdit != null)
 				CustomNodeCellEdit(this, e);
+			isDefault = e.RepositoryItem == defaultEdit;
 			return e.RepositoryItem;
+		}
+
+		/// <summary>The text a cell shows: formatted by the column, or by the cell's repository item.</summary>
+		internal string GetCellDisplayText(TreeListNode node, TreeListColumn column)
+		{
+			bool isDefault;
+			RepositoryItem item = GetCellEdit(node, column, out isDefault);
+			object value = node.GetValue(column);
+			return isDefault || item == null ? column.Format.GetDisplayText(value) : item.GetDisplayText(value);
 		}
 
 		private void Editor_KeyDown(object sender, KeyEventArgs e)

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
-using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraTreeList.Columns
 {
@@ -39,7 +38,6 @@ namespace DevExpress.XtraTreeList.Columns
 		public SummaryItemType RowFooterSummary { get; set; }
 		public string RowFooterSummaryStrFormat { get; set; }
 		public bool AllNodesSummary { get; set; }
-		public RepositoryItem ColumnEdit { get; set; }
 
 		/// <summary>The tree list the column belongs to.</summary>
 		public TreeList TreeList { get; internal set; }

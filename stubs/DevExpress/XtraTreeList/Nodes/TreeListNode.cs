@@ -187,13 +187,11 @@ namespace DevExpress.XtraTreeList.Nodes
 		/// <summary>The text the node shows in a column.</summary>
 		public string GetDisplayText(object columnId)
 		{
-			object value = GetValue(columnId);
 			TreeListColumn column = TreeList != null ? TreeList.GetColumn(columnId) : null;
-			if (column == null)
-				return value == null || value is DBNull ? string.Empty : Convert.ToString(value);
-			if (column.ColumnEdit != null)
-				return column.ColumnEdit.GetDisplayText(value);
-			return column.Format.GetDisplayText(value);
+			if (column != null)
+				return TreeList.GetCellDisplayText(this, column);
+			object value = GetValue(columnId);
+			return value == null || value is DBNull ? string.Empty : Convert.ToString(value);
 		}
 
 		internal void LoadValues(object nodeData)
