@@ -60,6 +60,19 @@ namespace DevExpress.XtraBars
 				Height = extent;
 		}
 
+		/// <summary>Paints with the dock colour of the appearance or of the manager's controller, as it is now.</summary>
+		protected override void OnPaintBackground(PaintEventArgs e)
+		{
+			Color back = _appearance.GetBackColor(Manager != null ? Manager.GetController().AppearancesBar.Dock.GetBackColor(Color.Empty) : Color.Empty);
+			if (back.IsEmpty || back == Color.Transparent)
+			{
+				base.OnPaintBackground(e);
+				return;
+			}
+			using (Brush brush = new SolidBrush(back))
+				e.Graphics.FillRectangle(brush, ClientRectangle);
+		}
+
 		protected override void OnLayout(LayoutEventArgs levent)
 		{
 			base.OnLayout(levent);

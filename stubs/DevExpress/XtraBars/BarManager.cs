@@ -157,10 +157,8 @@ namespace DevExpress.XtraBars
 			}
 			foreach (BarDockControl dockControl in _dockControls)
 			{
-				Color back = dockControl.Appearance.GetBackColor(controller.AppearancesBar.Dock.GetBackColor(Color.Empty));
-				if (!back.IsEmpty)
-					dockControl.BackColor = back;
 				dockControl.FitToBars();
+				dockControl.Invalidate();
 			}
 		}
 

@@ -321,6 +321,7 @@ namespace DevExpress.XtraTreeList
 		{
 			CancelEditor();
 			_nodes.ClearCore();
+			_nextId = 0;
 			_topVisibleNodeIndex = 0;
 			LayoutChanged();
 			_selection.Clear();
@@ -676,6 +677,9 @@ namespace DevExpress.XtraTreeList
 				if (_sortPending && _sortLock == 0)
 					DoSort();
 				LayoutChanged();
+				// As after a load, the first row gets the focus when no row has it.
+				if (_focusedNode == null && VisibleRows.Count > 0)
+					SetFocusedNodeCore(VisibleRows[0], false);
 			}
 		}
 
