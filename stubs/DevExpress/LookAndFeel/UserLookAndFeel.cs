@@ -20,12 +20,5 @@ namespace DevExpress.LookAndFeel
 		public LookAndFeelStyle Style { get; set; }
 		public string SkinName { get; set; }
 		public bool UseDefaultLookAndFeel { get; set; }
-		public bool UseWindowsXPTheme { get; set; }
-
-		/// <summary>The look and feel in force: this one, or the default when it follows the default.</summary>
-		public UserLookAndFeel ActiveLookAndFeel
-		{
-			get { return UseDefaultLookAndFeel && this != _default ? _default : this; }
-		}
 	}
 }

@@ -8,7 +8,7 @@ namespace DevExpress.UserSkins
 		private static readonly List<string> _registered = new List<string>();
 
 		/// <summary>Names of the registered skins.</summary>
-		public static IList<string> Registered
+		internal static IList<string> Registered
 		{
 			get { return _registered.AsReadOnly(); }
 		}

@@ -58,7 +58,7 @@ namespace DevExpress.XtraBars
 		}
 
 		/// <summary>The tool strip that shows the bar, once the manager has built it.</summary>
-		public ToolStrip Strip
+		internal ToolStrip Strip
 		{
 			get { return _strip; }
 		}

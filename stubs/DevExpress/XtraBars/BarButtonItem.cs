@@ -9,8 +9,6 @@ namespace DevExpress.XtraBars
 		private bool _down;
 		private BarButtonStyle _buttonStyle;
 
-		public event ItemClickEventHandler DownChanged;
-
 		public BarButtonStyle ButtonStyle
 		{
 			get { return _buttonStyle; }
@@ -27,8 +25,6 @@ namespace DevExpress.XtraBars
 					return;
 				_down = value;
 				UpdateLinks();
-				if (DownChanged != null)
-					DownChanged(this, new ItemClickEventArgs(this, null));
 			}
 		}
 

@@ -62,15 +62,9 @@ namespace DevExpress.XtraBars
 		}
 
 		/// <summary>The places where this item shows.</summary>
-		public IList<BarItemLink> Links
+		internal IList<BarItemLink> Links
 		{
 			get { return _links.AsReadOnly(); }
-		}
-
-		/// <summary>Acts as a click on the item: raises ItemClick.</summary>
-		public void PerformClick()
-		{
-			OnClick(_links.Count > 0 ? _links[0] : null);
 		}
 
 		/// <summary>Called when a link of the item is clicked.</summary>
@@ -90,10 +84,10 @@ namespace DevExpress.XtraBars
 				Manager.RaiseItemClick(e);
 		}
 
-		internal BarItemLink CreateLink(bool onToolBar, bool beginGroup)
+		internal BarItemLink CreateLink(bool onToolBar)
 		{
 			ToolStripItem stripItem = CreateStripItem(onToolBar);
-			BarItemLink link = new BarItemLink(this, stripItem, beginGroup);
+			BarItemLink link = new BarItemLink(this, stripItem);
 			stripItem.Tag = link;
 			stripItem.Click += delegate { OnClick(link); };
 			_links.Add(link);
@@ -153,7 +147,7 @@ namespace DevExpress.XtraBars
 					continue;
 				if (info.BeginGroup && target.Count > 0)
 					target.Add(new ToolStripSeparator());
-				BarItemLink link = info.Item.CreateLink(onToolBar, info.BeginGroup);
+				BarItemLink link = info.Item.CreateLink(onToolBar);
 				created.Add(link);
 				target.Add(link.StripItem);
 			}

@@ -11,8 +11,6 @@ namespace DevExpress.XtraBars
 		private readonly LinksInfo _linksPersistInfo = new LinksInfo();
 		private readonly Dictionary<BarItemLink, List<BarItemLink>> _children = new Dictionary<BarItemLink, List<BarItemLink>>();
 
-		public event EventHandler Popup;
-
 		public BarSubItem()
 		{
 			_linksPersistInfo.Changed += delegate { RebuildAll(); };
@@ -43,11 +41,6 @@ namespace DevExpress.XtraBars
 			{
 				SubMenuBarControl dropDown = new SubMenuBarControl(link);
 				dropDownItem.DropDown = dropDown;
-				dropDownItem.DropDownOpening += delegate
-				{
-					if (Popup != null)
-						Popup(this, EventArgs.Empty);
-				};
 				_children[link] = new List<BarItemLink>();
 				Rebuild(link);
 			}

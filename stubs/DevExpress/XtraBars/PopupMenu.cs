@@ -13,8 +13,6 @@ namespace DevExpress.XtraBars
 		private readonly List<BarItemLink> _links = new List<BarItemLink>();
 
 		public event CancelEventHandler BeforePopup;
-		public event EventHandler Popup;
-		public event EventHandler CloseUp;
 
 		public PopupMenu()
 		{
@@ -43,11 +41,6 @@ namespace DevExpress.XtraBars
 			Show(screenPoint);
 		}
 
-		public void HidePopup()
-		{
-			Close();
-		}
-
 		/// <summary>Before opening: asks BeforePopup, then builds the items from the menu's entries as they are now.</summary>
 		protected override void OnOpening(CancelEventArgs e)
 		{
@@ -62,20 +55,6 @@ namespace DevExpress.XtraBars
 				e.Cancel = Items.Count == 0;
 			}
 			base.OnOpening(e);
-		}
-
-		protected override void OnOpened(EventArgs e)
-		{
-			base.OnOpened(e);
-			if (Popup != null)
-				Popup(this, EventArgs.Empty);
-		}
-
-		protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
-		{
-			base.OnClosed(e);
-			if (CloseUp != null)
-				CloseUp(this, EventArgs.Empty);
 		}
 
 		public void BeginInit()

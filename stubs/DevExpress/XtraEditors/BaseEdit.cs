@@ -74,7 +74,7 @@ namespace DevExpress.XtraEditors
 		}
 
 		/// <summary>True once the value was changed through the editor.</summary>
-		public bool IsModified { get; set; }
+		internal bool IsModified { get; set; }
 
 		public BorderStyles BorderStyle
 		{
@@ -103,7 +103,7 @@ namespace DevExpress.XtraEditors
 		}
 
 		/// <summary>Takes over what the user typed, if anything; false when the text was refused.</summary>
-		public virtual bool DoValidate()
+		internal virtual bool DoValidate()
 		{
 			CancelEventArgs e = new CancelEventArgs();
 			_properties.RaiseValidating(this, e);

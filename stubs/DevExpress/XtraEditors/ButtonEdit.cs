@@ -72,7 +72,7 @@ namespace DevExpress.XtraEditors
 		}
 
 		/// <summary>Acts as a click on an editor button.</summary>
-		public void PerformButtonClick(EditorButton button)
+		private void PerformButtonClick(EditorButton button)
 		{
 			Properties.RaiseButtonClick(this, new ButtonPressedEventArgs(button));
 			OnButtonClick(button);

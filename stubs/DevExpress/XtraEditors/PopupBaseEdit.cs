@@ -28,7 +28,7 @@ namespace DevExpress.XtraEditors
 			get { return _popup; }
 		}
 
-		public bool IsPopupOpen
+		internal bool IsPopupOpen
 		{
 			get { return _popup != null && _popup.Visible; }
 		}

@@ -68,7 +68,7 @@ namespace DevExpress.XtraEditors
 		{
 		}
 
-		public override bool DoValidate()
+		internal override bool DoValidate()
 		{
 			if (!base.DoValidate())
 				return false;

@@ -65,9 +65,7 @@ namespace DevExpress.XtraTreeList
 		public event FocusedNodeChangedEventHandler FocusedNodeChanged;
 		public event BeforeFocusNodeEventHandler BeforeFocusNode;
 		public event BeforeExpandEventHandler BeforeExpand;
-		public event NodeEventHandler AfterExpand;
 		public event BeforeCollapseEventHandler BeforeCollapse;
-		public event NodeEventHandler AfterCollapse;
 		public event CellValueChangedEventHandler CellValueChanged;
 		public event GetCustomNodeCellEditEventHandler CustomNodeCellEdit;
 		public event GetCustomNodeCellStyleEventHandler NodeCellStyle;
@@ -84,7 +82,6 @@ namespace DevExpress.XtraTreeList
 		public event EventHandler EndSorting;
 		public event CancelEventHandler ShowingEditor;
 		public event EventHandler ShownEditor;
-		public event EventHandler HiddenEditor;
 
 		#endregion
 
@@ -268,11 +265,6 @@ namespace DevExpress.XtraTreeList
 			get { return new TreeListViewInfo(this); }
 		}
 
-		public bool IsUnboundLoad
-		{
-			get { return _lockCount > 0; }
-		}
-
 		#endregion
 
 		#region Nodes
@@ -338,13 +330,13 @@ namespace DevExpress.XtraTreeList
 				SetFocusedNodeCore(nodes.ParentNode, false);
 		}
 
-		public TreeListNode FindNodeByID(int id)
+		private TreeListNode FindNodeByID(int id)
 		{
 			return FindNode(_nodes, delegate(TreeListNode node) { return node.Id == id; });
 		}
 
 		/// <summary>The first node in the tree for which the predicate holds.</summary>
-		public TreeListNode FindNode(TreeListNodes nodes, Predicate<TreeListNode> match)
+		private static TreeListNode FindNode(TreeListNodes nodes, Predicate<TreeListNode> match)
 		{
 			foreach (TreeListNode node in nodes)
 			{
@@ -412,9 +404,6 @@ namespace DevExpress.XtraTreeList
 			LayoutChanged();
 			if (!expanded && _focusedNode != null && _focusedNode.HasAsParent(node))
 				SetFocusedNode(node);
-			NodeEventHandler after = expanded ? AfterExpand : AfterCollapse;
-			if (after != null)
-				after(this, new NodeEventArgs(node));
 		}
 
 		/// <summary>Shows or hides each node as the FilterNode handlers decide.</summary>
@@ -435,19 +424,19 @@ namespace DevExpress.XtraTreeList
 			}
 		}
 
-		public TreeListNode GetNodeByVisibleIndex(int index)
+		private TreeListNode GetNodeByVisibleIndex(int index)
 		{
 			List<TreeListNode> rows = VisibleRows;
 			return index >= 0 && index < rows.Count ? rows[index] : null;
 		}
 
-		public int GetVisibleIndexByNode(TreeListNode node)
+		private int GetVisibleIndexByNode(TreeListNode node)
 		{
 			return VisibleRows.IndexOf(node);
 		}
 
 		/// <summary>Expands the parents of the node and scrolls it into view.</summary>
-		public void MakeNodeVisible(TreeListNode node)
+		private void MakeNodeVisible(TreeListNode node)
 		{
 			if (node == null)
 				return;
@@ -527,12 +516,12 @@ namespace DevExpress.XtraTreeList
 			MoveBy(-1);
 		}
 
-		public void MoveFirst()
+		private void MoveFirst()
 		{
 			SetFocusedNode(GetNodeByVisibleIndex(0));
 		}
 
-		public void MoveLast()
+		private void MoveLast()
 		{
 			SetFocusedNode(GetNodeByVisibleIndex(VisibleRows.Count - 1));
 		}
@@ -708,21 +697,9 @@ namespace DevExpress.XtraTreeList
 				Invalidate(bounds);
 		}
 
-		public void InvalidateNode(TreeListNode node)
-		{
-			Invalidate();
-		}
-
 		public void InvalidateNodes()
 		{
 			Invalidate();
-		}
-
-		/// <summary>Makes every column as wide as its widest text.</summary>
-		public void BestFitColumns()
-		{
-			foreach (TreeListColumn column in _columns.GetVisibleColumns())
-				BestFitColumn(column);
 		}
 
 		private void BestFitColumn(TreeListColumn column)
@@ -1308,7 +1285,7 @@ namespace DevExpress.XtraTreeList
 		}
 
 		/// <summary>Writes the editor's value to the cell.</summary>
-		public bool PostEditor()
+		private bool PostEditor()
 		{
 			if (_activeEditor == null)
 				return true;
@@ -1323,7 +1300,7 @@ namespace DevExpress.XtraTreeList
 		}
 
 		/// <summary>Writes the editor's value to the cell and closes the editor.</summary>
-		public void CloseEditor()
+		private void CloseEditor()
 		{
 			if (_activeEditor == null)
 				return;
@@ -1333,7 +1310,7 @@ namespace DevExpress.XtraTreeList
 		}
 
 		/// <summary>Closes the editor without writing its value.</summary>
-		public void CancelEditor()
+		private void CancelEditor()
 		{
 			HideEditor();
 		}
@@ -1350,8 +1327,6 @@ namespace DevExpress.XtraTreeList
 			Controls.Remove(editor);
 			editor.Dispose();
 			Invalidate();
-			if (HiddenEditor != null)
-				HiddenEditor(this, EventArgs.Empty);
 		}
 
 		#endregion

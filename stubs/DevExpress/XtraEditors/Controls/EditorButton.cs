@@ -44,7 +44,6 @@ namespace DevExpress.XtraEditors.Controls
 		public Image Image { get; set; }
 		public KeyShortcut Shortcut { get; set; }
 		public AppearanceObject Appearance { get; set; }
-		public object Tag { get; set; }
 
 		/// <summary>The text a plain button shows for this kind.</summary>
 		public string GetDisplayText()

@@ -10,16 +10,6 @@ namespace DevExpress.XtraEditors.Controls
 			_owner = owner;
 		}
 
-		public int Count
-		{
-			get { return _owner.BaseItems.Count; }
-		}
-
-		public ImageListBoxItem this[int index]
-		{
-			get { return (ImageListBoxItem)_owner.BaseItems[index]; }
-		}
-
 		public int Add(object value, int imageIndex)
 		{
 			return _owner.BaseItems.Add(new ImageListBoxItem(value, imageIndex));

@@ -14,11 +14,6 @@ namespace DevExpress.XtraEditors.Repository
 			get { return _items; }
 		}
 
-		internal bool HasDrawItem
-		{
-			get { return DrawItem != null; }
-		}
-
 		public override BaseEdit CreateEditor()
 		{
 			ComboBoxEdit edit = new ComboBoxEdit();

@@ -19,13 +19,11 @@ namespace DevExpress.XtraTreeList.Nodes
 			Owner = owner;
 			_nodes = new TreeListNodes(owner != null ? owner.TreeList : null, this);
 			ImageIndex = -1;
-			SelectImageIndex = -1;
 		}
 
 		public int Id { get; private set; }
 		public object Tag { get; set; }
 		public int ImageIndex { get; set; }
-		public int SelectImageIndex { get; set; }
 
 		/// <summary>The collection that holds this node.</summary>
 		public TreeListNodes Owner { get; internal set; }
@@ -45,17 +43,12 @@ namespace DevExpress.XtraTreeList.Nodes
 			get { return Owner != null ? Owner.ParentNode : null; }
 		}
 
-		public TreeListNode RootNode
-		{
-			get { return ParentNode == null ? this : ParentNode.RootNode; }
-		}
-
 		public int Level
 		{
 			get { return ParentNode == null ? 0 : ParentNode.Level + 1; }
 		}
 
-		public bool HasChildren
+		internal bool HasChildren
 		{
 			get { return _nodes.Count > 0; }
 		}
@@ -70,7 +63,7 @@ namespace DevExpress.XtraTreeList.Nodes
 			get { return _nodes.LastNode; }
 		}
 
-		public TreeListNode NextNode
+		internal TreeListNode NextNode
 		{
 			get
 			{
@@ -81,7 +74,7 @@ namespace DevExpress.XtraTreeList.Nodes
 			}
 		}
 
-		public TreeListNode PrevNode
+		internal TreeListNode PrevNode
 		{
 			get
 			{
@@ -220,7 +213,7 @@ namespace DevExpress.XtraTreeList.Nodes
 		}
 
 		/// <summary>True when the node is this one's parent, grandparent and so on.</summary>
-		public bool HasAsParent(TreeListNode node)
+		internal bool HasAsParent(TreeListNode node)
 		{
 			for (TreeListNode parent = ParentNode; parent != null; parent = parent.ParentNode)
 			{
