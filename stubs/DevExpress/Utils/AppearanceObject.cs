@@ -35,9 +35,10 @@ namespace DevExpress.Utils
 
 		public Color BorderColor { get; set; }
 
+		/// <summary>The font; the default control font while none is set.</summary>
 		public Font Font
 		{
-			get { return _font; }
+			get { return _font ?? Control.DefaultFont; }
 			set { _font = value; Options.UseFont = value != null; }
 		}
 

@@ -52,6 +52,7 @@ namespace DevExpress.XtraEditors
 			ListBox list = new ListBox();
 			list.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			list.IntegralHeight = false;
+			list.BackColor = SystemColors.Window;
 			list.DrawMode = DrawMode.OwnerDrawFixed;
 			list.ItemHeight = Math.Max(list.ItemHeight, Font.Height + 2);
 			foreach (object item in Properties.Items)

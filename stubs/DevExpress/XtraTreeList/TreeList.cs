@@ -1407,7 +1407,7 @@ namespace DevExpress.XtraTreeList
 					appearance.Font = column.AppearanceHeader.Font;
 				if (column.AppearanceHeader.Options.UseForeColor)
 					appearance.ForeColor = column.AppearanceHeader.ForeColor;
-				if (appearance.Font == null)
+				if (!appearance.Options.UseFont)
 					appearance.Font = HeaderFont;
 				CustomDrawColumnHeaderEventArgs e = new CustomDrawColumnHeaderEventArgs(g, new GraphicsCache(g), bounds, column, column.Caption, appearance);
 				if (CustomDrawColumnHeader != null)
@@ -1523,6 +1523,7 @@ namespace DevExpress.XtraTreeList
 		{
 			AppearanceObject appearance = new AppearanceObject();
 			appearance.Assign(rowAppearance);
+			appearance.Font = rowAppearance.GetFont(Font);
 			if (column.AppearanceCell.Options.UseTextOptions)
 				appearance.TextOptions.HAlignment = column.AppearanceCell.TextOptions.HAlignment;
 			if (column.AppearanceCell.Options.UseFont)
