@@ -702,7 +702,7 @@ namespace DevExpress.XtraTreeList
 			Invalidate();
 		}
 
-		private void BestFitColumn(TreeListColumn column)
+		internal void BestFitColumn(TreeListColumn column)
 		{
 			int width = TextRenderer.MeasureText(column.Caption, HeaderFont).Width + 12;
 			foreach (TreeListNode node in VisibleRows)

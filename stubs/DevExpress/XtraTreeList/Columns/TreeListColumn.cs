@@ -125,6 +125,13 @@ namespace DevExpress.XtraTreeList.Columns
 			}
 		}
 
+		/// <summary>Makes the column as wide as its widest text.</summary>
+		public void BestFit()
+		{
+			if (TreeList != null)
+				TreeList.BestFitColumn(this);
+		}
+
 		private void Changed()
 		{
 			if (TreeList != null)
