@@ -1,0 +1,8 @@
+// Stand-in for DevExpress ShowButtonModeEnum (the values the form resources hold).
+namespace DevExpress.XtraTreeList
+{
+	public enum ShowButtonModeEnum
+	{
+		Default
+	}
+}
