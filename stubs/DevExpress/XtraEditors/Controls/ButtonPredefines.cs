@@ -1,8 +1,11 @@
-// Stand-in for DevExpress ButtonPredefines (the values the form resources hold).
+// Stand-in for DevExpress ButtonPredefines (the kinds of editor button src/ and the form resources name).
 namespace DevExpress.XtraEditors.Controls
 {
 	public enum ButtonPredefines
 	{
-		Combo
+		Combo,
+		Down,
+		Up,
+		Plus
 	}
 }
