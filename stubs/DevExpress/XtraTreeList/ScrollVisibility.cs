@@ -1,8 +1,10 @@
-// Stand-in for DevExpress ScrollVisibility (the values the form resources hold).
+// Stand-in for DevExpress.XtraTreeList.ScrollVisibility: when a tree list shows a scroll bar.
 namespace DevExpress.XtraTreeList
 {
 	public enum ScrollVisibility
 	{
+		Never,
+		Always,
 		Auto
 	}
 }
