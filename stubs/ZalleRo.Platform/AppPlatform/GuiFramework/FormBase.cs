@@ -1,0 +1,110 @@
+// Stand-in for the platform's form (screen) base: a user control that the form manager opens in its
+// container, updates, reloads and closes, raising the matching events through the virtual On... methods.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace ZalleRo.AppPlatform.GuiFramework
+{
+	public class FormBase : ScalableUserControl, IFormBase
+	{
+		private bool _isOpen;
+
+		public event EventHandler Opening;
+		public event EventHandler Opened;
+		public event EventHandler Reloading;
+		public event CancelEventHandler Closing;
+		public event EventHandler Closed;
+		public event UpdateEventHandler UpdatingData;
+
+		public Control Control
+		{
+			get { return this; }
+		}
+
+		/// <summary>True between Open and Close.</summary>
+		public bool IsOpen
+		{
+			get { return _isOpen; }
+		}
+
+		public void UpdateData()
+		{
+			UpdateData(new UpdateEventArgs());
+		}
+
+		public void UpdateData(UpdateEventArgs e)
+		{
+			OnUpdatingData(e);
+		}
+
+		public void Reload()
+		{
+			OnReloading(EventArgs.Empty);
+		}
+
+		/// <summary>Called by the form manager before the form is shown.</summary>
+		internal void Open()
+		{
+			OnOpening(EventArgs.Empty);
+			_isOpen = true;
+		}
+
+		/// <summary>Called by the form manager after the form is shown.</summary>
+		internal void NotifyOpened()
+		{
+			OnOpened(EventArgs.Empty);
+		}
+
+		/// <summary>Asks the form whether it may close; false when a handler cancelled.</summary>
+		internal bool QueryClose()
+		{
+			CancelEventArgs e = new CancelEventArgs();
+			OnClosing(e);
+			return !e.Cancel;
+		}
+
+		/// <summary>Called by the form manager after the form left its container.</summary>
+		internal void NotifyClosed()
+		{
+			_isOpen = false;
+			OnClosed(EventArgs.Empty);
+		}
+
+		protected virtual void OnOpening(EventArgs e)
+		{
+			if (Opening != null)
+				Opening(this, e);
+		}
+
+		protected virtual void OnOpened(EventArgs e)
+		{
+			if (Opened != null)
+				Opened(this, e);
+		}
+
+		protected virtual void OnReloading(EventArgs e)
+		{
+			if (Reloading != null)
+				Reloading(this, e);
+		}
+
+		protected virtual void OnClosing(CancelEventArgs e)
+		{
+			if (Closing != null)
+				Closing(this, e);
+		}
+
+		protected virtual void OnClosed(EventArgs e)
+		{
+			if (Closed != null)
+				Closed(this, e);
+		}
+
+		protected virtual void OnUpdatingData(UpdateEventArgs e)
+		{
+			if (UpdatingData != null)
+				UpdatingData(this, e);
+		}
+	}
+}
