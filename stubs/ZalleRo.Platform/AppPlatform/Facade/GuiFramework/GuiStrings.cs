@@ -1,0 +1,134 @@
+// Stand-in for the platform's GUI string lookup. There is no string table: every lookup answers its key.
+using System.Linq;
+
+namespace ZalleRo.AppPlatform.Facade.GuiFramework
+{
+	public class GuiStrings
+	{
+		public enum EStringExtension
+		{
+			None,
+			Append,
+			Prepend
+		}
+
+		protected GuiStrings()
+		{
+		}
+
+		public static string GetString(string key)
+		{
+			return key;
+		}
+
+		/// <summary>The key, followed by the arguments that the text would hold.</summary>
+		public static string GetString(string key, params object[] args)
+		{
+			if (args == null || args.Length == 0)
+				return key;
+			return key + ": " + string.Join(", ", args.Select(a => a == null ? string.Empty : a.ToString()).ToArray());
+		}
+
+		/// <summary>The key with a blank appended or prepended, for texts that are joined.</summary>
+		public static string GetString(string key, EStringExtension extension)
+		{
+			switch (extension)
+			{
+				case EStringExtension.Append:
+					return key + " ";
+				case EStringExtension.Prepend:
+					return " " + key;
+				default:
+					return key;
+			}
+		}
+
+		/// <summary>The key of an item (program, enum value...): its name.</summary>
+		public static string GetString(object item)
+		{
+			return item == null ? string.Empty : item.ToString();
+		}
+
+		public static string GetCaptionString(object key)
+		{
+			return "Caption." + key;
+		}
+
+		public static string GetHintString(object hint)
+		{
+			return "Hint." + hint;
+		}
+
+		public static string GetProblemString(object problemId)
+		{
+			return "Problem." + problemId;
+		}
+
+		public static string GetSoundTypeString(object situationId)
+		{
+			return "SoundType." + situationId;
+		}
+
+		public static string GetSoundTypeToolTip(object situationId)
+		{
+			return "SoundType.ToolTip." + situationId;
+		}
+
+		public static string GetFeatureParamValueString(object value)
+		{
+			return "FeatureParamValue." + value;
+		}
+
+		public static string GetStandardAreaLegendString(object selection)
+		{
+			return "Legend.StandardArea." + selection;
+		}
+
+		public static string GetExtendedAreaLegendString(object selection)
+		{
+			return "Legend.ExtendedArea." + selection;
+		}
+
+		public static string GetTubingString(object side, string key)
+		{
+			return key;
+		}
+
+		/// <summary>The key of a program item; the flags ask for the short and for the generic form.</summary>
+		public static string GetProgramItemKey(object programItem, bool shortName, bool generic)
+		{
+			string key = "Program." + programItem;
+			if (shortName)
+				key += ".Short";
+			if (generic)
+				key += ".Generic";
+			return key;
+		}
+
+		public static string GetProgramItemString(object programItem)
+		{
+			return GetProgramItemKey(programItem, false, false);
+		}
+
+		public static string GetProgramItemString(object programItem, ZalleRo.AppFramework.CustomResources.DictionaryOwner owner)
+		{
+			return GetProgramItemKey(programItem, false, false);
+		}
+
+		public static string GetProgramItemStringExplicit(object programItem, ZalleRo.AppFramework.CustomResources.DictionaryOwner owner)
+		{
+			return GetProgramItemKey(programItem, false, false) + "." + owner;
+		}
+
+		/// <summary>The text of a message description: its keys.</summary>
+		public static string GetStringComplete(object messageDescription)
+		{
+			return messageDescription == null ? string.Empty : messageDescription.ToString();
+		}
+
+		public static string GetStringDebug(object messageDescription)
+		{
+			return messageDescription == null ? string.Empty : messageDescription.ToString();
+		}
+	}
+}
