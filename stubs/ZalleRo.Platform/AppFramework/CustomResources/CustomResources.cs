@@ -1,0 +1,98 @@
+// Stand-in for the platform's customisable string dictionaries, kept in memory per name: texts set are
+// read back after CommitChanges; lookups without a custom text answer the factory text or the key.
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.Resources;
+
+namespace ZalleRo.AppFramework.CustomResources
+{
+	public class CustomResources : ICustomResources
+	{
+		private static readonly Dictionary<string, CustomResources> _instances = new Dictionary<string, CustomResources>();
+
+		private Dictionary<string, string> _committed = new Dictionary<string, string>();
+		private Dictionary<string, string> _working = new Dictionary<string, string>();
+		private readonly Dictionary<string, IProgramItem> _filterKeys = new Dictionary<string, IProgramItem>();
+
+		/// <summary>The dictionary of the given name; created on first use.</summary>
+		public static CustomResources InstanceFor(string name)
+		{
+			CustomResources instance;
+			if (!_instances.TryGetValue(name, out instance))
+			{
+				instance = new CustomResources();
+				_instances.Add(name, instance);
+			}
+			return instance;
+		}
+
+		/// <summary>The texts that apply where no custom text is set.</summary>
+		public ElrotoSharedResourceProvider FactoryResources { get; set; }
+
+		public string GetString(string key, object[] args, DictionaryOwner owner, CultureInfo culture)
+		{
+			string text = GetStringExplicit(key, owner, culture);
+			if (text == null)
+				text = FactoryResources != null ? FactoryResources.GetString(key) : key;
+			if (args != null && args.Length > 0)
+				text += ": " + string.Join(", ", args.Select(a => a == null ? string.Empty : a.ToString()).ToArray());
+			return text;
+		}
+
+		public string GetStringExplicit(string key, DictionaryOwner owner, CultureInfo culture)
+		{
+			string text;
+			return _working.TryGetValue(Id(key, owner, culture), out text) ? text : null;
+		}
+
+		public void SetResource(string key, string value, DictionaryOwner owner, CultureInfo culture)
+		{
+			_working[Id(key, owner, culture)] = value;
+		}
+
+		public void RemoveResource(string key, DictionaryOwner owner, CultureInfo culture)
+		{
+			_working.Remove(Id(key, owner, culture));
+		}
+
+		public void ClearDictionary(DictionaryOwner owner, CultureInfo culture)
+		{
+			string prefix = Id(string.Empty, owner, culture);
+			foreach (string id in _working.Keys.Where(k => k.StartsWith(prefix)).ToList())
+				_working.Remove(id);
+		}
+
+		public void CommitChanges()
+		{
+			_committed = new Dictionary<string, string>(_working);
+		}
+
+		public void ReLoad()
+		{
+			_working = new Dictionary<string, string>(_committed);
+		}
+
+		/// <summary>Makes a paragraph customisable.</summary>
+		public void AddFilterKey(string key, IProgramItem programItem)
+		{
+			_filterKeys[key] = programItem;
+		}
+
+		public Dictionary<string, IProgramItem> GetFilterKeys()
+		{
+			return new Dictionary<string, IProgramItem>(_filterKeys);
+		}
+
+		public bool IsInFilterKeys(string key)
+		{
+			return key != null && _filterKeys.ContainsKey(key);
+		}
+
+		private static string Id(string key, DictionaryOwner owner, CultureInfo culture)
+		{
+			return owner + "|" + (culture != null ? culture.Name : string.Empty) + "|" + key;
+		}
+	}
+}
