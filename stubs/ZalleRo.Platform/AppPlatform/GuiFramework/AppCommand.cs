@@ -168,6 +168,12 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			get { return _triggers.ToArray(); }
 		}
 
+		/// <summary>Enables or disables only the bound items whose tag equals the given tag.</summary>
+		public void EnableTag(object tag, bool bEnable)
+		{
+			ForEachTrigger((agent, item) => agent.EnableTag(item, tag, bEnable));
+		}
+
 		public void Execute(params object[] p)
 		{
 			if (!_enabled)
