@@ -1,0 +1,60 @@
+// Stand-in for the platform's bitmap button: a button that shows one image when normal, one on hover and one when pressed or pushed.
+using System.Drawing;
+
+namespace ZalleRo.AppPlatform.Gui
+{
+	public class BitmapButton : Button
+	{
+		private Image _normalImage;
+		private Image _hoverImage;
+		private Image _pressedImage;
+
+		public Image NormalImage
+		{
+			get { return _normalImage; }
+			set { _normalImage = value; Invalidate(); }
+		}
+
+		public Image HoverImage
+		{
+			get { return _hoverImage; }
+			set { _hoverImage = value; Invalidate(); }
+		}
+
+		public Image PressedImage
+		{
+			get { return _pressedImage; }
+			set { _pressedImage = value; Invalidate(); }
+		}
+
+		protected override void OnDrawNormal(Graphics g)
+		{
+			DrawImage(g, _normalImage);
+		}
+
+		protected override void OnDrawHover(Graphics g, bool drawFocus)
+		{
+			DrawImage(g, _hoverImage ?? _normalImage);
+		}
+
+		protected override void OnDrawPressed(Graphics g)
+		{
+			DrawImage(g, _pressedImage ?? _normalImage);
+		}
+
+		protected override void OnDrawDisabled(Graphics g)
+		{
+			if (_normalImage != null) ControlPaint.DrawImageDisabled(g, _normalImage, ImageRect(_normalImage));
+		}
+
+		private void DrawImage(Graphics g, Image image)
+		{
+			if (image != null) g.DrawImage(image, ImageRect(image));
+		}
+
+		private Rectangle ImageRect(Image image)
+		{
+			return new Rectangle((Width - image.Width) / 2, (Height - image.Height) / 2, image.Width, image.Height);
+		}
+	}
+}

@@ -1,0 +1,319 @@
+// Stand-in for the platform's caption panel: a panel with a caption bar (text, optional number and button) above its body.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+namespace ZalleRo.AppPlatform.Gui
+{
+	public class CaptionPanel : Panel, ISupportInitialize
+	{
+		private static readonly Color DefaultTextBackColor = Color.Gray;
+		private int _textHeight = 20;
+		private Color _textBackColor = DefaultTextBackColor;
+		private Color _textForeColor = Color.White;
+		private FontSize _textFontSize = FontSize.Default;
+		private ContentAlignment _textAlign = ContentAlignment.MiddleLeft;
+		private Size _captionInflateSize = new Size(2, 2);
+		private BorderVisibility _borderVisibility = BorderVisibility.Surrounding;
+		private CaptionPanelStyles _captionPanelStyle = CaptionPanelStyles.Body;
+		private ImageDrawMode _imageDrawMode = ImageDrawMode.Centered;
+		private bool _enableNumbering;
+		private char _numberingValue = '1';
+		private Color _numberingForeColor = Color.Gray;
+		private Image _buttonImage;
+		private bool _buttonVisible = true;
+		private bool _buttonEnabled = true;
+		private bool _buttonHover;
+
+		public event EventHandler ButtonClick;
+
+		public CaptionPanel()
+		{
+			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+			BorderSize = 1;
+			RoundEdges = RoundEdgeStyles.All;
+			EdgeSize = new Size(8, 8);
+		}
+
+		public virtual void BeginInit()
+		{
+			SuspendLayout();
+		}
+
+		public virtual void EndInit()
+		{
+			ResumeLayout(true);
+		}
+
+		public int TextHeight
+		{
+			get { return _textHeight; }
+			set { _textHeight = value; PerformLayout(); Invalidate(); }
+		}
+
+		public Color TextBackColor
+		{
+			get { return _textBackColor; }
+			set { _textBackColor = value; Invalidate(); }
+		}
+
+		public void ResetTextBackColor()
+		{
+			TextBackColor = DefaultTextBackColor;
+		}
+
+		public Color TextForeColor
+		{
+			get { return _textForeColor; }
+			set { _textForeColor = value; Invalidate(); }
+		}
+
+		public FontSize TextFontSize
+		{
+			get { return _textFontSize; }
+			set { _textFontSize = value; Invalidate(); }
+		}
+
+		public ContentAlignment TextAlign
+		{
+			get { return _textAlign; }
+			set { _textAlign = value; Invalidate(); }
+		}
+
+		/// <summary>How far the caption bar is inset from the panel's border.</summary>
+		public Size CaptionInflateSize
+		{
+			get { return _captionInflateSize; }
+			set { _captionInflateSize = value; PerformLayout(); Invalidate(); }
+		}
+
+		public BorderVisibility BorderVisibility
+		{
+			get { return _borderVisibility; }
+			set { _borderVisibility = value; Invalidate(); }
+		}
+
+		public CaptionPanelStyles CaptionPanelStyle
+		{
+			get { return _captionPanelStyle; }
+			set { _captionPanelStyle = value; Invalidate(); }
+		}
+
+		public ImageDrawMode ImageDrawMode
+		{
+			get { return _imageDrawMode; }
+			set { _imageDrawMode = value; Invalidate(); }
+		}
+
+		/// <summary>Shows NumberingValue in a circle before the caption text.</summary>
+		public bool EnableNumbering
+		{
+			get { return _enableNumbering; }
+			set { _enableNumbering = value; Invalidate(); }
+		}
+
+		public char NumberingValue
+		{
+			get { return _numberingValue; }
+			set { _numberingValue = value; Invalidate(); }
+		}
+
+		public Color NumberingForeColor
+		{
+			get { return _numberingForeColor; }
+			set { _numberingForeColor = value; Invalidate(); }
+		}
+
+		/// <summary>Image of the button at the right of the caption; none hides the button.</summary>
+		public Image ButtonImage
+		{
+			get { return _buttonImage; }
+			set { _buttonImage = value; Invalidate(); }
+		}
+
+		public bool ButtonVisible
+		{
+			get { return _buttonVisible; }
+			set { _buttonVisible = value; Invalidate(); }
+		}
+
+		public bool ButtonEnabled
+		{
+			get { return _buttonEnabled; }
+			set { _buttonEnabled = value; Invalidate(); }
+		}
+
+		public Rectangle CaptionRectangle
+		{
+			get
+			{
+				if (_textHeight <= 0) return new Rectangle(0, 0, Width, 0);
+				Rectangle rect = new Rectangle(0, 0, Width, _textHeight);
+				rect.Inflate(-_captionInflateSize.Width, 0);
+				rect.Y = _captionInflateSize.Height;
+				return rect;
+			}
+		}
+
+		public Rectangle ButtonRectangle
+		{
+			get
+			{
+				if (!HasButton) return Rectangle.Empty;
+				Rectangle caption = CaptionRectangle;
+				int size = Math.Max(0, caption.Height - 2);
+				return new Rectangle(caption.Right - size - 2, caption.Top + 1, size, size);
+			}
+		}
+
+		public Rectangle BodyRectangle
+		{
+			get
+			{
+				int top = CaptionRectangle.Bottom + _captionInflateSize.Height;
+				int border = BorderSize;
+				return new Rectangle(border, top, Math.Max(0, Width - 2 * border), Math.Max(0, Height - top - border));
+			}
+		}
+
+		public override Rectangle DisplayRectangle
+		{
+			get
+			{
+				Rectangle body = BodyRectangle;
+				return new Rectangle(body.X + Padding.Left, body.Y + Padding.Top, Math.Max(0, body.Width - Padding.Horizontal), Math.Max(0, body.Height - Padding.Vertical));
+			}
+		}
+
+		private bool HasButton
+		{
+			get { return _buttonImage != null && _buttonVisible; }
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			bool hover = HasButton && ButtonRectangle.Contains(e.Location);
+			if (hover != _buttonHover)
+			{
+				_buttonHover = hover;
+				Invalidate(ButtonRectangle);
+			}
+		}
+
+		protected override void OnMouseLeave(EventArgs e)
+		{
+			base.OnMouseLeave(e);
+			_buttonHover = false;
+			Invalidate();
+		}
+
+		protected override void OnMouseClick(MouseEventArgs e)
+		{
+			base.OnMouseClick(e);
+			if (HasButton && _buttonEnabled && ButtonRectangle.Contains(e.Location))
+			{
+				OnButtonClick(EventArgs.Empty);
+			}
+		}
+
+		protected virtual void OnButtonClick(EventArgs e)
+		{
+			if (ButtonClick != null) ButtonClick(this, e);
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			Graphics g = e.Graphics;
+			Color parentBack = Parent != null ? Parent.BackColor : SystemColors.Control;
+			using (Brush b = new SolidBrush(parentBack)) g.FillRectangle(b, ClientRectangle);
+			Color body = _captionPanelStyle == CaptionPanelStyles.ReversedBackground ? _textBackColor : BackColor;
+			PaintShapes.PaintFrame(g, ClientRectangle, body, Color.Transparent, 0, EdgeSize, RoundEdges);
+			if (BackgroundImage != null) g.DrawImage(BackgroundImage, ImageRectangle(BackgroundImage.Size));
+			Rectangle caption = CaptionRectangle;
+			if (caption.Height > 0)
+			{
+				Color captionBack = _captionPanelStyle == CaptionPanelStyles.ReversedBackground ? BackColor : _textBackColor;
+				PaintShapes.PaintFrame(g, caption, captionBack, Color.Transparent, 0, EdgeSize, RoundEdges & RoundEdgeStyles.Top);
+				Rectangle textRect = caption;
+				textRect.Inflate(-4, 0);
+				Font font = _textFontSize == FontSize.Default ? Font : PaintShapes.FontOf(Font, _textFontSize, Font.Style);
+				if (_enableNumbering)
+				{
+					int d = caption.Height - 4;
+					Rectangle circle = new Rectangle(textRect.X, caption.Y + 2, d, d);
+					SmoothingMode old = g.SmoothingMode;
+					g.SmoothingMode = SmoothingMode.AntiAlias;
+					using (Brush b = new SolidBrush(_textForeColor)) g.FillEllipse(b, circle);
+					g.SmoothingMode = old;
+					TextRenderer.DrawText(g, _numberingValue.ToString(), font, circle, _numberingForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+					textRect.X += d + 4;
+					textRect.Width -= d + 4;
+				}
+				if (HasButton)
+				{
+					Rectangle button = ButtonRectangle;
+					if (_buttonHover && _buttonEnabled)
+					{
+						using (Brush b = new SolidBrush(Color.FromArgb(60, Color.White))) g.FillRectangle(b, button);
+					}
+					Rectangle imageRect = new Rectangle(button.X + (button.Width - _buttonImage.Width) / 2, button.Y + (button.Height - _buttonImage.Height) / 2, _buttonImage.Width, _buttonImage.Height);
+					if (_buttonEnabled && Enabled) g.DrawImage(_buttonImage, imageRect);
+					else ControlPaint.DrawImageDisabled(g, _buttonImage, imageRect);
+					textRect.Width -= button.Width + 2;
+				}
+				TextRenderer.DrawText(g, Text, font, textRect, _textForeColor, Flags(_textAlign) | TextFormatFlags.EndEllipsis);
+			}
+			int border = BorderSize;
+			if (border > 0 && _borderVisibility != BorderVisibility.None)
+			{
+				if (_borderVisibility == BorderVisibility.Surrounding)
+				{
+					PaintShapes.PaintFrame(g, ClientRectangle, Color.Transparent, BorderColor, border, EdgeSize, RoundEdges);
+				}
+				else
+				{
+					using (Pen pen = new Pen(BorderColor, border))
+					{
+						int r = Width - 1, bt = Height - 1;
+						if ((_borderVisibility & BorderVisibility.Left) != 0) g.DrawLine(pen, 0, 0, 0, bt);
+						if ((_borderVisibility & BorderVisibility.Top) != 0) g.DrawLine(pen, 0, 0, r, 0);
+						if ((_borderVisibility & BorderVisibility.Right) != 0) g.DrawLine(pen, r, 0, r, bt);
+						if ((_borderVisibility & BorderVisibility.Bottom) != 0) g.DrawLine(pen, 0, bt, r, bt);
+					}
+				}
+			}
+		}
+
+		private Rectangle ImageRectangle(Size image)
+		{
+			Rectangle area = BodyRectangle;
+			switch (_imageDrawMode)
+			{
+				case ImageDrawMode.Stretched:
+					return area;
+				case ImageDrawMode.Scale:
+				case ImageDrawMode.Cover:
+					float scale = _imageDrawMode == ImageDrawMode.Scale
+						? Math.Min((float)area.Width / image.Width, (float)area.Height / image.Height)
+						: Math.Max((float)area.Width / image.Width, (float)area.Height / image.Height);
+					Size s = new Size((int)(image.Width * scale), (int)(image.Height * scale));
+					return new Rectangle(area.X + (area.Width - s.Width) / 2, area.Y + (area.Height - s.Height) / 2, s.Width, s.Height);
+				case ImageDrawMode.DrawBottomRight:
+					return new Rectangle(area.Right - image.Width, area.Bottom - image.Height, image.Width, image.Height);
+				default:
+					return new Rectangle(area.X + (area.Width - image.Width) / 2, area.Y + (area.Height - image.Height) / 2, image.Width, image.Height);
+			}
+		}
+
+		internal static TextFormatFlags Flags(ContentAlignment alignment)
+		{
+			int a = (int)alignment;
+			TextFormatFlags flags = a < 16 ? TextFormatFlags.Top : a < 256 ? TextFormatFlags.VerticalCenter : TextFormatFlags.Bottom;
+			int col = a < 16 ? a : a < 256 ? a >> 4 : a >> 8;
+			return flags | (col == 1 ? TextFormatFlags.Left : col == 2 ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Right);
+		}
+	}
+}

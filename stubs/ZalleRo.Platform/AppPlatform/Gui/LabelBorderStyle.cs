@@ -1,0 +1,10 @@
+// Stand-in for the platform's border styles of a label.
+namespace ZalleRo.AppPlatform.Gui
+{
+	public enum LabelBorderStyle
+	{
+		Single,
+		InlineLowered,
+		LowArea,
+	}
+}

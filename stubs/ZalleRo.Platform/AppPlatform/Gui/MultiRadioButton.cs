@@ -1,0 +1,12 @@
+// Stand-in for the platform's radio button with several lines of text.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZalleRo.AppPlatform.Gui
+{
+	public class MultiRadioButton : RadioButton
+	{
+	}
+}
