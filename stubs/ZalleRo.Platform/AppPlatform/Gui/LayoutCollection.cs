@@ -1,4 +1,4 @@
-// Stand-in for the platform's list of the rows of a table or the columns of a row: adding or removing one also adds it to or removes it from the owner's controls.
+// Stand-in for the platform's list of child controls (the rows of a table, the columns of a row, the boxes of a multi check box): adding or removing one also adds it to or removes it from the owner's controls.
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
 

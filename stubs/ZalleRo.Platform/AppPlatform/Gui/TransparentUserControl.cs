@@ -1,6 +1,4 @@
-// Stand-in for the platform's user control with a transparent background.
-using System;
-using System.ComponentModel;
+// Stand-in for the platform's transparent user control: a user control whose background shows its parent.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -8,5 +6,10 @@ namespace ZalleRo.AppPlatform.Gui
 {
 	public class TransparentUserControl : System.Windows.Forms.UserControl
 	{
+		public TransparentUserControl()
+		{
+			SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer, true);
+			BackColor = Color.Transparent;
+		}
 	}
 }

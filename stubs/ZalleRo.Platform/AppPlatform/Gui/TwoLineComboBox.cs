@@ -1,6 +1,4 @@
-// Stand-in for the platform's combo box whose items show two lines.
-using System;
-using System.ComponentModel;
+// Stand-in for the platform's two-line combo box: a combo box whose items show their text on up to two lines.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -8,5 +6,28 @@ namespace ZalleRo.AppPlatform.Gui
 {
 	public class TwoLineComboBox : ComboBox
 	{
+		public TwoLineComboBox()
+		{
+			DrawMode = DrawMode.OwnerDrawVariable;
+		}
+
+		protected override void OnMeasureItem(MeasureItemEventArgs e)
+		{
+			base.OnMeasureItem(e);
+			e.ItemHeight = 2 * Font.Height + 2;
+		}
+
+		protected override void OnDrawItem(DrawItemEventArgs e)
+		{
+			e.DrawBackground();
+			if (e.Index >= 0)
+			{
+				bool selected = (e.State & DrawItemState.Selected) != 0;
+				TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), Font, e.Bounds,
+					selected ? SystemColors.HighlightText : ForeColor, TextFormatFlags.WordBreak | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+			}
+			e.DrawFocusRectangle();
+			base.OnDrawItem(e);
+		}
 	}
 }
