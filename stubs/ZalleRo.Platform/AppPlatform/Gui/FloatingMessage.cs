@@ -9,6 +9,11 @@ namespace ZalleRo.AppPlatform.Gui
 		private static FloatControl _window;
 		private static Timer _closeTimer;
 
+		public static void Show(string text, Rectangle exclude, bool autoClose)
+		{
+			Show(text, exclude, MessageBoxIcon.None, AnchorStyles.Bottom, autoClose, SystemColors.Info);
+		}
+
 		public static void Show(string text, Rectangle exclude, MessageBoxIcon icon, AnchorStyles anchor, bool autoClose)
 		{
 			Show(text, exclude, icon, anchor, autoClose, SystemColors.Info);

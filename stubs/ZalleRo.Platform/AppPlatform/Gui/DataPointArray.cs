@@ -1,0 +1,33 @@
+// Stand-in for the platform's list of the data points of a graph line.
+using System.Collections.Generic;
+
+namespace ZalleRo.AppPlatform.Gui
+{
+	public class DataPointArray : List<DataPoint>
+	{
+		public DataPointArray()
+		{
+		}
+
+		public DataPointArray(double[] x, double[] y)
+		{
+			AddRange(x, y);
+		}
+
+		public void AddRange(double[] x, double[] y)
+		{
+			int n = System.Math.Min(x.Length, y.Length);
+			for (int i = 0; i < n; i++) Add(new DataPoint(x[i], y[i]));
+		}
+
+		public double[] XValues
+		{
+			get { return ConvertAll(p => p.X).ToArray(); }
+		}
+
+		public double[] YValues
+		{
+			get { return ConvertAll(p => p.Y).ToArray(); }
+		}
+	}
+}

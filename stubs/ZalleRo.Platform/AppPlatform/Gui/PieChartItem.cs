@@ -1,0 +1,7 @@
+// Stand-in (being written).
+namespace ZalleRo.AppPlatform.Gui
+{
+	public class PieChartItem
+	{
+	}
+}
