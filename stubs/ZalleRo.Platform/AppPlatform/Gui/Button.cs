@@ -84,6 +84,9 @@ namespace ZalleRo.AppPlatform.Gui
 			}
 		}
 
+		/// <summary>Image and text are centred together as one block; otherwise the image keeps ImageAlign.</summary>
+		public bool ImageAndTextAlignmentCombined { get; set; } = true;
+
 		public ImageSizeMode ImageSizeMode
 		{
 			get { return _imageSizeMode; }
@@ -266,7 +269,9 @@ namespace ZalleRo.AppPlatform.Gui
 					float scale = Math.Min((float)content.Width / size.Width, (float)content.Height / size.Height);
 					size = new Size((int)(size.Width * scale), (int)(size.Height * scale));
 				}
-				Rectangle imageRect = string.IsNullOrEmpty(Text)
+				Rectangle imageRect = !ImageAndTextAlignmentCombined && (ImageAlign == ContentAlignment.MiddleRight || ImageAlign == ContentAlignment.TopRight || ImageAlign == ContentAlignment.BottomRight)
+					? new Rectangle(content.Right - size.Width, content.Y + (content.Height - size.Height) / 2, size.Width, size.Height)
+					: string.IsNullOrEmpty(Text)
 					? new Rectangle(content.X + (content.Width - size.Width) / 2, content.Y + (content.Height - size.Height) / 2, size.Width, size.Height)
 					: new Rectangle(content.X, content.Y + (content.Height - size.Height) / 2, size.Width, size.Height);
 				if (Enabled) g.DrawImage(image, imageRect);
@@ -274,7 +279,7 @@ namespace ZalleRo.AppPlatform.Gui
 				if (!string.IsNullOrEmpty(Text))
 				{
 					content.Width -= size.Width + _imageAndTextPadding.Width;
-					content.X += size.Width + _imageAndTextPadding.Width;
+					if (imageRect.X == content.X) content.X += size.Width + _imageAndTextPadding.Width;
 				}
 			}
 			TextFormatFlags flags = TextFormatFlags.WordBreak | TextFormatFlags.EndEllipsis | TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;

@@ -20,6 +20,12 @@ namespace ZalleRo.AppPlatform.Gui
 			for (int i = 0; i < n; i++) Add(new DataPoint(x[i], y[i]));
 		}
 
+		/// <summary>The index of the point at x, or -1.</summary>
+		public int IndexOfValueX(double x)
+		{
+			return FindIndex(p => System.Math.Abs(p.X - x) <= 1e-6 * System.Math.Max(1, System.Math.Abs(x)));
+		}
+
 		public double[] XValues
 		{
 			get { return ConvertAll(p => p.X).ToArray(); }

@@ -96,5 +96,10 @@ namespace ZalleRo.AppPlatform.Gui
 		public bool ShowLegendTextInToolTip { get; set; } = true;
 
 		public object Tag { get; set; }
+
+		public void ClearTextLegend()
+		{
+			TextLegend = "";
+		}
 	}
 }

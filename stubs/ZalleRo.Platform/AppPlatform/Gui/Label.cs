@@ -22,6 +22,20 @@ namespace ZalleRo.AppPlatform.Gui
 			SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer, true);
 		}
 
+		private LabelBorderStyle _borderStyle = LabelBorderStyle.None;
+
+		/// <summary>Single draws a line around the label, InlineLowered and LowArea a sunken frame.</summary>
+		public new LabelBorderStyle BorderStyle
+		{
+			get { return _borderStyle; }
+			set
+			{
+				_borderStyle = value;
+				base.BorderStyle = value == LabelBorderStyle.Single ? System.Windows.Forms.BorderStyle.FixedSingle
+					: value == LabelBorderStyle.None ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
+			}
+		}
+
 		public FontSize FontSize
 		{
 			get { return _fontSize; }

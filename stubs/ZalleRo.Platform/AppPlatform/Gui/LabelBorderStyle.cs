@@ -3,6 +3,7 @@ namespace ZalleRo.AppPlatform.Gui
 {
 	public enum LabelBorderStyle
 	{
+		None,
 		Single,
 		InlineLowered,
 		LowArea,

@@ -10,6 +10,12 @@ namespace ZalleRo.AppPlatform.Gui
 		/// <summary>Raised when a message box has been shown and answered; the sender is its owner.</summary>
 		public static event MsgBoxHandler AfterShow;
 
+		/// <summary>While set, no box is shown: each is answered at once with its default button.</summary>
+		public static bool AutoExporting { get; set; }
+
+		/// <summary>The owner of boxes shown without one.</summary>
+		public static IWin32Window MainAppWindow { get; set; }
+
 		public static DialogResult Show(string text)
 		{
 			return Show(null, text, "", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, 0, false);
@@ -64,7 +70,12 @@ namespace ZalleRo.AppPlatform.Gui
 		public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton, MessageBoxOptions options, bool topMost)
 		{
 			DialogResult result;
-			if (owner == null && topMost)
+			if (owner == null) owner = MainAppWindow;
+			if (AutoExporting)
+			{
+				result = DefaultAnswer(buttons, defaultButton);
+			}
+			else if (owner == null && topMost)
 			{
 				using (Form top = new Form())
 				{
@@ -84,6 +95,22 @@ namespace ZalleRo.AppPlatform.Gui
 			MsgBoxHandler handler = AfterShow;
 			if (handler != null) handler(owner, new MsgBoxArgs(text, caption, result));
 			return result;
+		}
+
+		private static DialogResult DefaultAnswer(MessageBoxButtons buttons, MessageBoxDefaultButton defaultButton)
+		{
+			DialogResult[] answers;
+			switch (buttons)
+			{
+				case MessageBoxButtons.OKCancel: answers = new[] { DialogResult.OK, DialogResult.Cancel }; break;
+				case MessageBoxButtons.AbortRetryIgnore: answers = new[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore }; break;
+				case MessageBoxButtons.YesNoCancel: answers = new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel }; break;
+				case MessageBoxButtons.YesNo: answers = new[] { DialogResult.Yes, DialogResult.No }; break;
+				case MessageBoxButtons.RetryCancel: answers = new[] { DialogResult.Retry, DialogResult.Cancel }; break;
+				default: answers = new[] { DialogResult.OK }; break;
+			}
+			int index = defaultButton == MessageBoxDefaultButton.Button3 ? 2 : defaultButton == MessageBoxDefaultButton.Button2 ? 1 : 0;
+			return answers[System.Math.Min(index, answers.Length - 1)];
 		}
 
 		/// <summary>Opens a window with the icon and the text that stays until Close is called.</summary>

@@ -6,6 +6,7 @@ namespace ZalleRo.AppPlatform.Gui
 {
 	public class ToolBarButton : Button
 	{
+		private static readonly System.Collections.Generic.List<ToolBarButton> _instances = new System.Collections.Generic.List<ToolBarButton>();
 		private readonly ToolTip _toolTip = new ToolTip();
 		private string _toolTipText = "";
 		private DropDownClickArea _dropDownClickArea = DropDownClickArea.Arrow;
@@ -26,11 +27,21 @@ namespace ZalleRo.AppPlatform.Gui
 			set { _dropDownClickArea = value; }
 		}
 
-		/// <summary>Takes the tool tip away and sets it again from ToolTipText.</summary>
-		public void ResetToolTips()
+		public ToolBarButton()
 		{
-			_toolTip.RemoveAll();
-			_toolTip.SetToolTip(this, _toolTipText);
+			lock (_instances) _instances.Add(this);
+		}
+
+		/// <summary>Hides the tool tips shown by tool bar buttons and sets them again from their ToolTipText.</summary>
+		public static void ResetToolTips()
+		{
+			ToolBarButton[] buttons;
+			lock (_instances) buttons = _instances.ToArray();
+			foreach (ToolBarButton button in buttons)
+			{
+				button._toolTip.RemoveAll();
+				button._toolTip.SetToolTip(button, button._toolTipText);
+			}
 		}
 
 		protected override void ShowDropDownMenu()
@@ -45,7 +56,11 @@ namespace ZalleRo.AppPlatform.Gui
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing) _toolTip.Dispose();
+			if (disposing)
+			{
+				lock (_instances) _instances.Remove(this);
+				_toolTip.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 	}

@@ -1,7 +1,0 @@
-// Stand-in (being written).
-namespace ZalleRo.AppPlatform.Gui
-{
-	public class BarChartItem
-	{
-	}
-}
