@@ -264,13 +264,13 @@ namespace ZalleRo.AppPlatform.Gui
 			}
 		}
 
-		private PointF ToScreen(double x, double y)
+		protected PointF ToScreen(double x, double y)
 		{
 			Rectangle r = PlotRectangle;
 			return new PointF((float)(r.Left + _xAxis.ToRelative(x) * r.Width), (float)(r.Bottom - _yAxis.ToRelative(y) * r.Height));
 		}
 
-		private DataPoint FromScreen(Point p)
+		protected DataPoint FromScreen(Point p)
 		{
 			Rectangle r = PlotRectangle;
 			return new DataPoint(_xAxis.FromRelative((double)(p.X - r.Left) / r.Width), _yAxis.FromRelative((double)(r.Bottom - p.Y) / r.Height));
@@ -399,6 +399,12 @@ namespace ZalleRo.AppPlatform.Gui
 				if (nearest != null) SelectedGraphLine = nearest;
 				return;
 			}
+			OnPlotMouseDown(e);
+		}
+
+		/// <summary>A press in the plot: the left button sets a point of the selected line, the right one takes one away.</summary>
+		protected virtual void OnPlotMouseDown(MouseEventArgs e)
+		{
 			if (ReadOnly || _selectedGraphLine == null || !_selectedGraphLine.IsSelectable) return;
 			if (e.Button == MouseButtons.Left) SetPoint(FromScreen(e.Location));
 			else if (e.Button == MouseButtons.Right) RemovePointAt(e.Location);

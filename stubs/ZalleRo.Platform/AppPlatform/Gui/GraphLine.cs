@@ -95,6 +95,12 @@ namespace ZalleRo.AppPlatform.Gui
 
 		public bool ShowLegendTextInToolTip { get; set; } = true;
 
+		/// <summary>The text the line's tool tip shows: TextToolTip, or else the legend.</summary>
+		public string ToolTipText
+		{
+			get { return string.IsNullOrEmpty(TextToolTip) ? TextLegend : TextToolTip; }
+		}
+
 		public object Tag { get; set; }
 
 		public void ClearTextLegend()

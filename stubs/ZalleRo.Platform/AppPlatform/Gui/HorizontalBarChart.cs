@@ -30,6 +30,11 @@ namespace ZalleRo.AppPlatform.Gui
 				_owner = owner;
 			}
 
+			public void AddRange(HorizontalBarItem[] items)
+			{
+				foreach (HorizontalBarItem item in items) Add(item);
+			}
+
 			protected override void InsertItem(int index, HorizontalBarItem item)
 			{
 				base.InsertItem(index, item);
@@ -165,23 +170,23 @@ namespace ZalleRo.AppPlatform.Gui
 			bool inLegend = item.CenterRectangle.Contains(e.Location);
 			if (inLegend && _hovered != item)
 			{
-				Leave();
+				EndHover();
 				_hovered = item;
 				if (HighlightEnabled) item.Highlighted = true;
 				if (MouseLegendHover != null) MouseLegendHover(this, new HorizontalBarChartEventArgs(item));
 			}
 			else if (!inLegend && _hovered == item)
 			{
-				Leave();
+				EndHover();
 			}
 		}
 
 		private void OnItemMouseLeave(object sender, EventArgs e)
 		{
-			if (_hovered == sender) Leave();
+			if (_hovered == sender) EndHover();
 		}
 
-		private void Leave()
+		private void EndHover()
 		{
 			if (_hovered == null) return;
 			HorizontalBarItem item = _hovered;
