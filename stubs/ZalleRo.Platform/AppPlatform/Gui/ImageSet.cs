@@ -90,7 +90,7 @@ namespace ZalleRo.AppPlatform.Gui
 			set { _transparentColor = value; ResetImageList(); }
 		}
 
-		/// <summary>The images as a WinForms image list of ImageSize.</summary>
+		/// <summary>The images as a WinForms image list of ImageSize; it follows the set as images are added.</summary>
 		public virtual System.Windows.Forms.ImageList ImageList
 		{
 			get
@@ -99,12 +99,7 @@ namespace ZalleRo.AppPlatform.Gui
 				{
 					_imageList = new System.Windows.Forms.ImageList();
 					_imageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-					_imageList.ImageSize = ImageSize;
-					_imageList.TransparentColor = TransparentColor;
-					foreach (Image image in Images)
-					{
-						_imageList.Images.Add(image ?? new Bitmap(ImageSize.Width, ImageSize.Height));
-					}
+					FillImageList();
 				}
 				return _imageList;
 			}
@@ -112,10 +107,17 @@ namespace ZalleRo.AppPlatform.Gui
 
 		internal void ResetImageList()
 		{
-			if (_imageList != null)
+			if (_imageList != null) FillImageList();
+		}
+
+		private void FillImageList()
+		{
+			_imageList.Images.Clear();
+			_imageList.ImageSize = ImageSize;
+			_imageList.TransparentColor = TransparentColor;
+			foreach (Image image in Images)
 			{
-				_imageList.Dispose();
-				_imageList = null;
+				_imageList.Images.Add(image ?? new Bitmap(ImageSize.Width, ImageSize.Height));
 			}
 		}
 	}
