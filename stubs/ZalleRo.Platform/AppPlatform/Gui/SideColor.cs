@@ -29,6 +29,12 @@ namespace ZalleRo.AppPlatform.Gui
 			return ColorCalculator.AdjustLuminance(Get(side), 200, ColorCalculator.Mode.lighten);
 		}
 
+		/// <summary>The colour of text written for a side: the side's colour, darker.</summary>
+		public static Color GetText(int side)
+		{
+			return ColorCalculator.AdjustLuminance(Get(side), 750, ColorCalculator.Mode.RGB);
+		}
+
 		public static Color GetBorderLeft()
 		{
 			return ColorCalculator.AdjustLuminance(Left, 700, ColorCalculator.Mode.RGB);
