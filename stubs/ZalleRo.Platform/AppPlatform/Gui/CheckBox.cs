@@ -49,6 +49,11 @@ namespace ZalleRo.AppPlatform.Gui
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
+			if (Appearance == Appearance.Button)
+			{
+				base.OnPaint(e);
+				return;
+			}
 			Graphics g = e.Graphics;
 			Color parentBack = BackColor.A == 255 ? BackColor : (Parent != null ? Parent.BackColor : SystemColors.Control);
 			using (Brush b = new SolidBrush(parentBack)) g.FillRectangle(b, ClientRectangle);
