@@ -1,19 +1,51 @@
-// Stand-in for the platform's navigation bar group: a header that expands to show its items.
+// Stand-in for the platform's navigation bar group: a heading of a navigation bar with its items, shown when expanded.
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using System.Drawing;
 
 namespace ZalleRo.AppPlatform.Gui
 {
-	[ToolboxItem(false)]
-	public class NavigationBarGroup : Component
+	public class NavigationBarGroup
 	{
+		public class ItemCollection : Collection<NavigationBarItem>
+		{
+			private readonly NavigationBarGroup _owner;
+
+			internal ItemCollection(NavigationBarGroup owner)
+			{
+				_owner = owner;
+			}
+
+			public void AddRange(NavigationBarItem[] items)
+			{
+				foreach (NavigationBarItem item in items) Add(item);
+			}
+
+			protected override void InsertItem(int index, NavigationBarItem item)
+			{
+				base.InsertItem(index, item);
+				item.Group = _owner;
+				_owner.Changed();
+			}
+
+			protected override void RemoveItem(int index)
+			{
+				this[index].Group = null;
+				base.RemoveItem(index);
+				_owner.Changed();
+			}
+
+			protected override void ClearItems()
+			{
+				foreach (NavigationBarItem item in this) item.Group = null;
+				base.ClearItems();
+				_owner.Changed();
+			}
+		}
+
 		private readonly ItemCollection _items;
-		private string _text = string.Empty;
+		private string _text = "";
 		private bool _enabled = true;
 		private bool _expanded;
-		private Image _image;
-		private int _imageIndex = -1;
 
 		public NavigationBarGroup()
 		{
@@ -30,107 +62,40 @@ namespace ZalleRo.AppPlatform.Gui
 		public string Text
 		{
 			get { return _text; }
-			set { _text = value ?? string.Empty; NotifyChanged(); }
+			set { _text = value ?? ""; Changed(); }
 		}
 
 		public bool Enabled
 		{
 			get { return _enabled; }
-			set
-			{
-				if (_enabled != value)
-				{
-					_enabled = value;
-					NotifyChanged();
-				}
-			}
+			set { _enabled = value; Changed(); }
 		}
 
-		/// <summary>Whether the items show; set by the bar when the user opens the group.</summary>
+		/// <summary>Whether the items show; set by the bar when its heading is clicked.</summary>
 		public bool Expanded
 		{
 			get { return _expanded; }
 			set
 			{
-				if (_expanded != value)
-				{
-					_expanded = value;
-					NotifyChanged();
-				}
+				if (Bar != null) Bar.SetExpanded(this, value);
+				else _expanded = value;
 			}
 		}
 
-		public Image Image
+		internal void SetExpandedState(bool expanded)
 		{
-			get { return _image; }
-			set { _image = value; NotifyChanged(); }
+			_expanded = expanded;
 		}
 
-		public int ImageIndex
-		{
-			get { return _imageIndex; }
-			set { _imageIndex = value; NotifyChanged(); }
-		}
+		public Image Image { get; set; }
+
+		public int ImageIndex { get; set; } = -1;
 
 		public object Tag { get; set; }
 
-		internal void NotifyChanged()
+		internal void Changed()
 		{
-			if (Bar != null)
-				Bar.RebuildLayout();
-		}
-
-		public override string ToString()
-		{
-			return _text;
-		}
-
-		public class ItemCollection : Collection<NavigationBarItem>
-		{
-			private readonly NavigationBarGroup _owner;
-
-			internal ItemCollection(NavigationBarGroup owner)
-			{
-				_owner = owner;
-			}
-
-			public void AddRange(NavigationBarItem[] items)
-			{
-				foreach (NavigationBarItem item in items)
-					Add(item);
-			}
-
-			protected override void InsertItem(int index, NavigationBarItem item)
-			{
-				item.Group = _owner;
-				base.InsertItem(index, item);
-				_owner.NotifyChanged();
-			}
-
-			protected override void RemoveItem(int index)
-			{
-				NavigationBarItem item = this[index];
-				base.RemoveItem(index);
-				item.Group = null;
-				if (_owner.Bar != null && _owner.Bar.SelectedItem == item)
-					_owner.Bar.SelectedItem = null;
-				_owner.NotifyChanged();
-			}
-
-			protected override void SetItem(int index, NavigationBarItem item)
-			{
-				item.Group = _owner;
-				base.SetItem(index, item);
-				_owner.NotifyChanged();
-			}
-
-			protected override void ClearItems()
-			{
-				foreach (NavigationBarItem item in this)
-					item.Group = null;
-				base.ClearItems();
-				_owner.NotifyChanged();
-			}
+			if (Bar != null) Bar.Invalidate();
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the platform's arguments raised after a navigation bar group opened or closed.
+// Stand-in for the platform's event data of a navigation bar group that was expanded or collapsed.
 using System;
 
 namespace ZalleRo.AppPlatform.Gui

@@ -1,4 +1,4 @@
-// Stand-in for the platform's handler raised after a navigation bar group opened or closed.
+// Stand-in for the platform's handler of a navigation bar group that was expanded or collapsed.
 namespace ZalleRo.AppPlatform.Gui
 {
 	public delegate void NavigationBarGroupChangedEventHandler(object sender, NavigationBarGroupChangedEventArgs e);

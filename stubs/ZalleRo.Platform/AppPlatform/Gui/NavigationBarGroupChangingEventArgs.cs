@@ -1,4 +1,4 @@
-// Stand-in for the platform's arguments raised before a navigation bar group opens or closes; a handler may cancel.
+// Stand-in for the platform's event data of a navigation bar group about to be expanded or collapsed; Canceled stops it.
 using System;
 
 namespace ZalleRo.AppPlatform.Gui
@@ -14,10 +14,9 @@ namespace ZalleRo.AppPlatform.Gui
 
 		public NavigationBarGroup Group { get; private set; }
 
-		/// <summary>True when the group opens, false when it closes.</summary>
 		public bool WillExpand { get; private set; }
 
-		/// <summary>True when the selected item of the bar is in this group.</summary>
+		/// <summary>The group holds the bar's selected item.</summary>
 		public bool HasSelectedItem { get; private set; }
 
 		public bool Canceled { get; set; }

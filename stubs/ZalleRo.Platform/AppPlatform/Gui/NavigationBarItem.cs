@@ -1,12 +1,11 @@
-// Stand-in for the platform's navigation bar item: a link in a group of the navigation bar.
-using System.ComponentModel;
+// Stand-in for the platform's navigation bar item: an entry of a navigation bar group.
+using System.Drawing;
 
 namespace ZalleRo.AppPlatform.Gui
 {
-	[ToolboxItem(false)]
-	public class NavigationBarItem : Component
+	public class NavigationBarItem
 	{
-		private string _text = string.Empty;
+		private string _text = "";
 		private bool _enabled = true;
 		private bool _visible = true;
 
@@ -15,46 +14,30 @@ namespace ZalleRo.AppPlatform.Gui
 		public string Text
 		{
 			get { return _text; }
-			set { _text = value ?? string.Empty; Changed(); }
+			set { _text = value ?? ""; Changed(); }
 		}
 
 		public bool Enabled
 		{
 			get { return _enabled; }
-			set
-			{
-				if (_enabled != value)
-				{
-					_enabled = value;
-					Changed();
-				}
-			}
+			set { _enabled = value; Changed(); }
 		}
 
 		public bool Visible
 		{
 			get { return _visible; }
-			set
-			{
-				if (_visible != value)
-				{
-					_visible = value;
-					Changed();
-				}
-			}
+			set { _visible = value; Changed(); }
 		}
+
+		public Image Image { get; set; }
+
+		public int ImageIndex { get; set; } = -1;
 
 		public object Tag { get; set; }
 
 		private void Changed()
 		{
-			if (Group != null)
-				Group.NotifyChanged();
-		}
-
-		public override string ToString()
-		{
-			return _text;
+			if (Group != null) Group.Changed();
 		}
 	}
 }

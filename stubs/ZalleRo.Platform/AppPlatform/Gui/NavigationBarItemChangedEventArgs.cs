@@ -1,4 +1,4 @@
-// Stand-in for the platform's arguments of a navigation bar selection change.
+// Stand-in for the platform's navigation bar selection event data.
 using System;
 
 namespace ZalleRo.AppPlatform.Gui
@@ -10,7 +10,6 @@ namespace ZalleRo.AppPlatform.Gui
 			Item = item;
 		}
 
-		/// <summary>The item selected now.</summary>
 		public NavigationBarItem Item { get; private set; }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the platform's handler of a navigation bar selection change.
+// Stand-in for the platform's navigation bar selection event handler.
 namespace ZalleRo.AppPlatform.Gui
 {
 	public delegate void NavigationBarItemChangedEventHandler(object sender, NavigationBarItemChangedEventArgs e);
