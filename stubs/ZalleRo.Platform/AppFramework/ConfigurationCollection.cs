@@ -1,0 +1,26 @@
+// Stand-in for the platform's settings store, kept in memory.
+using System.Collections.Generic;
+
+namespace ZalleRo.AppFramework
+{
+	public class ConfigurationCollection : IConfigurationCollection
+	{
+		private readonly Dictionary<string, string> _values = new Dictionary<string, string>();
+
+		public string GetStringSettingValue(string name, string defaultValue)
+		{
+			string value;
+			return _values.TryGetValue(name, out value) ? value : defaultValue;
+		}
+
+		public string GetStringSettingValue(string name, string[] defaultValue)
+		{
+			return GetStringSettingValue(name, defaultValue != null && defaultValue.Length > 0 ? defaultValue[0] : null);
+		}
+
+		public void ModifySetting(string name, string value)
+		{
+			_values[name] = value;
+		}
+	}
+}

@@ -1,0 +1,89 @@
+// Stand-in for the facade's undo/redo list: done commands up to CurrentCommandId, undone ones after it.
+using System.Collections.Generic;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public partial class CommandNode : ICommandNode
+	{
+		private readonly FacadeRoot _root;
+		private readonly List<ICommand> _commands = new List<ICommand>();
+		private int _current = -1;
+
+		public CommandNode(FacadeRoot root)
+		{
+			_root = root;
+		}
+
+		public int CurrentCommandId
+		{
+			get { return _current; }
+		}
+
+		public ICommand[] Commands
+		{
+			get { return _commands.ToArray(); }
+		}
+
+		public CheckHandledCommandDelegate CheckHandledCommand { get; set; }
+
+		/// <summary>Adds a done command; the commands undone before are dropped.</summary>
+		public void Add(ICommand command)
+		{
+			_commands.RemoveRange(_current + 1, _commands.Count - _current - 1);
+			_commands.Add(command);
+			_current = _commands.Count - 1;
+		}
+
+		public void UndoCommand()
+		{
+			if (_current < 0)
+				return;
+			_commands[_current].Undo();
+			_current--;
+		}
+
+		public void RedoCommand()
+		{
+			if (_current + 1 >= _commands.Count)
+				return;
+			_current++;
+			_commands[_current].Redo();
+		}
+
+		public void DeleteCommands()
+		{
+			_commands.Clear();
+			_current = -1;
+		}
+
+		/// <summary>Logs a command of the GUI; it is undone through its own ICommand members if it has them.</summary>
+		public void LogCommand(object command)
+		{
+			ICommand undoable = command as ICommand;
+			Add(undoable ?? new LoggedCommand(command));
+		}
+
+		private class LoggedCommand : ICommand
+		{
+			private readonly object _command;
+
+			public LoggedCommand(object command)
+			{
+				_command = command;
+			}
+
+			public string Description
+			{
+				get { return _command != null ? _command.ToString() : string.Empty; }
+			}
+
+			public void Undo()
+			{
+			}
+
+			public void Redo()
+			{
+			}
+		}
+	}
+}

@@ -1,0 +1,188 @@
+// Stand-in for the facade's currently loaded client: a working copy of the stored record,
+// written back by SaveToDB.
+using System;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public partial class CurrentPatient : ICurrentPatient
+	{
+		private readonly FacadeRoot _root;
+		private PatientRecord _record;
+		private bool _dirty;
+
+		public CurrentPatient(FacadeRoot root, PatientRecord record, bool dirty)
+		{
+			_root = root;
+			_record = record;
+			_dirty = dirty;
+		}
+
+		public Guid PatientID
+		{
+			get { return _record.PersonalData.PatientID; }
+		}
+
+		/// <summary>The working copy of the client data.</summary>
+		public PatientRecord Record
+		{
+			get { return _record; }
+			set { _record = value; MarkDirty(); }
+		}
+
+		public bool IsDirty
+		{
+			get { return _dirty; }
+		}
+
+		private void MarkDirty()
+		{
+			_dirty = true;
+			_record.LastModified = DateTime.Now;
+		}
+
+		private static int Index(Side side)
+		{
+			return side == Side.Right ? 1 : 0;
+		}
+
+		public IPersonalData GetPersonalData()
+		{
+			return _record.PersonalData;
+		}
+
+		public void UpdatePersonalData()
+		{
+			MarkDirty();
+		}
+
+		public Diagnostics GetDiagnostics(Side side)
+		{
+			return _record.Diagnostics[Index(side)];
+		}
+
+		public void UpdateDiagnostics(Side side)
+		{
+			MarkDirty();
+		}
+
+		public void UpdateFrC_AudiogramAdvanced(Side side)
+		{
+			MarkDirty();
+		}
+
+		public string FittingComment
+		{
+			get { return _record.FittingComment; }
+			set { if (_record.FittingComment != value) { _record.FittingComment = value ?? string.Empty; MarkDirty(); } }
+		}
+
+		public ClientType ClientType
+		{
+			get { return _record.ClientType; }
+			set { if (_record.ClientType != value) { _record.ClientType = value; MarkDirty(); } }
+		}
+
+		public int ExperienceLevel
+		{
+			get { return _record.ExperienceLevel; }
+			set { if (_record.ExperienceLevel != value) { _record.ExperienceLevel = value; MarkDirty(); } }
+		}
+
+		public int Occlusion
+		{
+			get { return _record.Occlusion; }
+			set { if (_record.Occlusion != value) { _record.Occlusion = value; MarkDirty(); } }
+		}
+
+		public bool FineTuningProgramCouplingChecked
+		{
+			get { return _record.FineTuningProgramCouplingChecked; }
+			set { if (_record.FineTuningProgramCouplingChecked != value) { _record.FineTuningProgramCouplingChecked = value; MarkDirty(); } }
+		}
+
+		public string GetTargetFormula(Side side)
+		{
+			return _record.TargetFormula[Index(side)];
+		}
+
+		public void SetTargetFormula(Side side, string targetFormula)
+		{
+			foreach (ESide s in side)
+				_record.TargetFormula[(int)s] = targetFormula;
+			MarkDirty();
+		}
+
+		public int GetBassBoost(Side side)
+		{
+			return _record.BassBoost[Index(side)];
+		}
+
+		public void SetBassBoost(Side side, int bassBoost)
+		{
+			foreach (ESide s in side)
+				_record.BassBoost[(int)s] = bassBoost;
+			MarkDirty();
+		}
+
+		public int GetGlobalDegreeOfCompression(Side side)
+		{
+			return _record.GlobalDegreeOfCompression[Index(side)];
+		}
+
+		public void SetGlobalDegreeOfCompression(Side side, int value)
+		{
+			foreach (ESide s in side)
+				_record.GlobalDegreeOfCompression[(int)s] = value;
+			MarkDirty();
+		}
+
+		public void SetDegreeOfLossCompensationToDefault(int side)
+		{
+			SetGlobalDegreeOfCompression((Side)side, 100);
+		}
+
+		/// <summary>Real-ear data come from Noah only; standalone there is none.</summary>
+		public bool IsImportRecdFromNoahAvailable()
+		{
+			return _root.IsUnderNoah;
+		}
+
+		public bool IsImportReurFromNoahAvailable()
+		{
+			return _root.IsUnderNoah;
+		}
+
+		public Save QuerySave()
+		{
+			Save save = new Save();
+			save.Db = _dirty;
+			QueryInstrumentSave(save);
+			return save;
+		}
+
+		/// <summary>Lets the instrument side of the facade say what of the instruments needs saving.</summary>
+		partial void QueryInstrumentSave(Save save);
+
+		public void SaveToDB(bool newSession)
+		{
+			SaveToDB(newSession, true);
+		}
+
+		public void SaveToDB(bool newSession, bool completeStoring)
+		{
+			if (PatientID == Guid.Empty)
+				return;
+			_record.PersonalData.DateLastFitting = DateTime.Now;
+			_root.Store.Store(_record);
+			_root.HistoryNodeImpl.CloseSession(this, newSession);
+			_dirty = false;
+		}
+
+		public void SaveToNoahDB(bool newNoahSessionEntry, bool completeStoring)
+		{
+			SaveToDB(newNoahSessionEntry, completeStoring);
+		}
+	}
+}

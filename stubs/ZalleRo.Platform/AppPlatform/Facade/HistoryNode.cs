@@ -1,0 +1,119 @@
+// Stand-in for the facade's history: the saved sessions of the current client (kept in the client
+// store) and the open session, which collects snapshots until the client is saved.
+using System;
+using System.Collections.Generic;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public partial class HistoryNode : IHistoryNode
+	{
+		private readonly FacadeRoot _root;
+		private readonly CommandNode _commandNode;
+		private SessionNode _openSession;
+		private int _nextId = 1;
+
+		public HistoryNode(FacadeRoot root)
+		{
+			_root = root;
+			_commandNode = new CommandNode(root);
+			_openSession = new SessionNode(_nextId++);
+		}
+
+		public ICommandNode GetCommandNode()
+		{
+			return _commandNode;
+		}
+
+		public CommandNode CommandNodeImpl
+		{
+			get { return _commandNode; }
+		}
+
+		private List<SessionNode> SavedSessions
+		{
+			get
+			{
+				CurrentPatient patient = (CurrentPatient)_root.PatientNodeImpl.GetCurrentPatient();
+				return _root.Store.SessionsOf(patient.PatientID) ?? new List<SessionNode>();
+			}
+		}
+
+		public ISessionNode[] SessionsForCurrentPatient
+		{
+			get
+			{
+				List<ISessionNode> sessions = new List<ISessionNode>(SavedSessions);
+				if (_openSession.Snapshots.Length > 0)
+					sessions.Add(_openSession);
+				return sessions.ToArray();
+			}
+		}
+
+		/// <summary>A snapshot needs a client to belong to.</summary>
+		public bool CanTakeSnapshot
+		{
+			get { return ((CurrentPatient)_root.PatientNodeImpl.GetCurrentPatient()).PatientID != Guid.Empty; }
+		}
+
+		public ISnapshotNode AddSnapshot(string name, string description)
+		{
+			CurrentPatient patient = (CurrentPatient)_root.PatientNodeImpl.GetCurrentPatient();
+			SnapshotNode snapshot = new SnapshotNode(_nextId++, name, description, patient.Record.Clone());
+			_openSession.Add(snapshot);
+			return snapshot;
+		}
+
+		public void RestoreSnapshot(ISnapshotNode snapshot)
+		{
+			SnapshotNode node = snapshot as SnapshotNode;
+			if (node == null)
+				return;
+			CurrentPatient patient = (CurrentPatient)_root.PatientNodeImpl.GetCurrentPatient();
+			PatientRecord state = node.State.Clone();
+			state.Sessions = patient.Record.Sessions;
+			patient.Record = state;
+		}
+
+		public void DeleteSnapshot(ISnapshotNode snapshot)
+		{
+			if (snapshot == null)
+				return;
+			_openSession.DeleteSnapshot(snapshot.Id);
+			foreach (SessionNode session in SavedSessions)
+				session.DeleteSnapshot(snapshot.Id);
+		}
+
+		public void DeleteSession(int sessionId)
+		{
+			SavedSessions.RemoveAll(s => s.Id == sessionId);
+			if (_openSession.Id == sessionId)
+				_openSession = new SessionNode(_nextId++);
+		}
+
+		/// <summary>Starts a new open session for a client that was just loaded.</summary>
+		public void OpenSession(CurrentPatient patient)
+		{
+			_openSession = new SessionNode(_nextId++);
+			_commandNode.DeleteCommands();
+		}
+
+		/// <summary>On save, the open session joins the client's saved sessions (a new one, or the last one).</summary>
+		public void CloseSession(CurrentPatient patient, bool newSession)
+		{
+			List<SessionNode> saved = _root.Store.SessionsOf(patient.PatientID);
+			if (saved == null)
+				return;
+			if (newSession || saved.Count == 0)
+			{
+				_openSession.Timestamp = DateTime.Now;
+				saved.Add(_openSession);
+			}
+			else
+			{
+				foreach (ISnapshotNode s in _openSession.Snapshots)
+					saved[saved.Count - 1].Add((SnapshotNode)s);
+			}
+			_openSession = new SessionNode(_nextId++);
+		}
+	}
+}

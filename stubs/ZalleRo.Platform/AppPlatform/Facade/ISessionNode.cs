@@ -1,0 +1,13 @@
+// Stand-in for one fitting session of a client and its snapshots.
+using System;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public interface ISessionNode
+	{
+		int Id { get; }
+		DateTime Timestamp { get; }
+		ISnapshotNode[] Snapshots { get; }
+		void DeleteSnapshot(int snapshotId);
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for a snapshot of the client's fitting state within a session.
+using System;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public interface ISnapshotNode
+	{
+		int Id { get; }
+		DateTime Timestamp { get; }
+		string Name { get; set; }
+		string Description { get; set; }
+		string UserName { get; }
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for the arguments of Noah's idle callback.
+namespace ZalleRo.AppPlatform.Facade
+{
+	public class NoahIdleArgs
+	{
+	}
+
+	public delegate void NoahIdleDelegate(NoahIdleArgs args);
+}

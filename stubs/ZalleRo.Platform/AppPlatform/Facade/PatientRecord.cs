@@ -1,0 +1,58 @@
+// Stand-in for everything the platform's database keeps about one client.
+using System;
+using System.Collections.Generic;
+using ZalleRo.AppFramework.BusinessTypes;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public partial class PatientRecord
+	{
+		public PatientRecord()
+		{
+			PersonalData = new PersonalData();
+			Diagnostics = new[] { new Diagnostics(), new Diagnostics() };
+			TargetFormula = new[] { string.Empty, string.Empty };
+			BassBoost = new int[2];
+			GlobalDegreeOfCompression = new[] { 100, 100 };
+			ExperienceLevel = 100;
+			Occlusion = 100;
+			FittingComment = string.Empty;
+			Sessions = new List<SessionNode>();
+		}
+
+		public PersonalData PersonalData { get; set; }
+
+		/// <summary>Per side, [0] left, [1] right.</summary>
+		public Diagnostics[] Diagnostics { get; set; }
+		public string[] TargetFormula { get; set; }
+		public int[] BassBoost { get; set; }
+		public int[] GlobalDegreeOfCompression { get; set; }
+		public int ExperienceLevel { get; set; }
+		public int Occlusion { get; set; }
+		public ClientType ClientType { get; set; }
+		public string FittingComment { get; set; }
+		public bool FineTuningProgramCouplingChecked { get; set; }
+
+		/// <summary>Time of the last change, compared on import.</summary>
+		public DateTime LastModified { get; set; }
+
+		/// <summary>Saved sessions, oldest first (not part of a copy).</summary>
+		public List<SessionNode> Sessions { get; set; }
+
+		/// <summary>A deep copy of the client data; the sessions list is shared.</summary>
+		public PatientRecord Clone()
+		{
+			PatientRecord copy = (PatientRecord)MemberwiseClone();
+			copy.PersonalData = PersonalData.Clone();
+			copy.Diagnostics = new[] { Diagnostics[0].Clone(), Diagnostics[1].Clone() };
+			copy.TargetFormula = (string[])TargetFormula.Clone();
+			copy.BassBoost = (int[])BassBoost.Clone();
+			copy.GlobalDegreeOfCompression = (int[])GlobalDegreeOfCompression.Clone();
+			CloneParts(copy);
+			return copy;
+		}
+
+		/// <summary>Lets other parts of the facade deep-copy what they add to a record.</summary>
+		partial void CloneParts(PatientRecord copy);
+	}
+}

@@ -1,0 +1,237 @@
+// Stand-in for the platform's client database, kept in memory, and its client file format.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using ZalleRo.AppFramework.BusinessTypes;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public class PatientStore
+	{
+		public const string FileHeader = "ZalleRo client file 1";
+
+		private readonly Dictionary<Guid, PatientRecord> _records = new Dictionary<Guid, PatientRecord>();
+
+		public int Count
+		{
+			get { return _records.Count; }
+		}
+
+		public bool Contains(Guid id)
+		{
+			return _records.ContainsKey(id);
+		}
+
+		/// <summary>A copy of the stored record, or null.</summary>
+		public PatientRecord Load(Guid id)
+		{
+			PatientRecord record;
+			return _records.TryGetValue(id, out record) ? record.Clone() : null;
+		}
+
+		/// <summary>Stores a copy of the record under its client id.</summary>
+		public void Store(PatientRecord record)
+		{
+			PatientRecord copy = record.Clone();
+			PatientRecord old;
+			copy.Sessions = _records.TryGetValue(copy.PersonalData.PatientID, out old) ? old.Sessions : record.Sessions;
+			_records[copy.PersonalData.PatientID] = copy;
+		}
+
+		public List<SessionNode> SessionsOf(Guid id)
+		{
+			PatientRecord record;
+			return _records.TryGetValue(id, out record) ? record.Sessions : null;
+		}
+
+		public bool Remove(Guid id)
+		{
+			return _records.Remove(id);
+		}
+
+		public IPersonalData[] All()
+		{
+			return _records.Values.Select(r => (IPersonalData)r.PersonalData.Clone()).ToArray();
+		}
+
+		/// <summary>The next free stand-alone client number.</summary>
+		public string NextPatientNumber()
+		{
+			long max = 0;
+			foreach (PatientRecord r in _records.Values)
+			{
+				long n;
+				if (long.TryParse(r.PersonalData.PatientNumber, out n) && n > max)
+					max = n;
+			}
+			return PersonalData.UntrimStandAlonePatientNumber((max + 1).ToString(CultureInfo.InvariantCulture));
+		}
+
+		#region client file
+
+		/// <summary>Writes the records as "key=value" lines, one [Client] block each.</summary>
+		public static void WriteFile(string fileName, IEnumerable<PatientRecord> records, bool anonymize)
+		{
+			StringBuilder sb = new StringBuilder();
+			sb.AppendLine(FileHeader);
+			foreach (PatientRecord r in records)
+			{
+				PersonalData pd = r.PersonalData;
+				sb.AppendLine("[Client]");
+				Line(sb, "PatientID", pd.PatientID.ToString());
+				Line(sb, "PatientNumber", pd.PatientNumber);
+				Line(sb, "FirstName", anonymize ? string.Empty : pd.FirstName);
+				Line(sb, "LastName", anonymize ? Initial(pd.LastName) : pd.LastName);
+				Line(sb, "Address1", anonymize ? string.Empty : pd.Address1);
+				Line(sb, "Address2", anonymize ? string.Empty : pd.Address2);
+				Line(sb, "Address3", anonymize ? string.Empty : pd.Address3);
+				Line(sb, "WorkPhone", anonymize ? string.Empty : pd.WorkPhone);
+				Line(sb, "Notes", anonymize ? string.Empty : pd.Notes);
+				Line(sb, "BirthDate", Date(anonymize ? new DateTime(pd.BirthDate.Year, 1, 1) : pd.BirthDate));
+				Line(sb, "Gender", pd.Gender.ToString());
+				Line(sb, "DateCreated", Date(pd.DateCreated));
+				Line(sb, "DateLastFitting", Date(pd.DateLastFitting));
+				Line(sb, "HiModelLeft", pd.HiModelLeft.Name);
+				Line(sb, "HiModelRight", pd.HiModelRight.Name);
+				Line(sb, "LastModified", Date(r.LastModified));
+				Line(sb, "ClientType", r.ClientType.ToString());
+				Line(sb, "ExperienceLevel", r.ExperienceLevel.ToString(CultureInfo.InvariantCulture));
+				Line(sb, "Occlusion", r.Occlusion.ToString(CultureInfo.InvariantCulture));
+				Line(sb, "FittingComment", r.FittingComment);
+				for (int s = 0; s < 2; s++)
+				{
+					string side = s == 0 ? "Left" : "Right";
+					Audiogram a = r.Diagnostics[s].Audiogram;
+					Line(sb, side + ".AC", Curve(a.AC));
+					Line(sb, side + ".BC", Curve(a.BC));
+					Line(sb, side + ".UCL", Curve(a.UCL));
+					Line(sb, side + ".SpeechUCL", a.SpeechUCL.ToString(CultureInfo.InvariantCulture));
+					Line(sb, side + ".TargetFormula", r.TargetFormula[s]);
+				}
+				sb.AppendLine("[End]");
+			}
+			File.WriteAllText(fileName, sb.ToString(), Encoding.UTF8);
+		}
+
+		/// <summary>Reads the records of a file written by WriteFile.</summary>
+		public static List<PatientRecord> ReadFile(string fileName)
+		{
+			string[] lines = File.ReadAllLines(fileName, Encoding.UTF8);
+			if (lines.Length == 0 || lines[0] != FileHeader)
+				throw new InvalidDataException("Not a client file: " + fileName);
+			List<PatientRecord> result = new List<PatientRecord>();
+			Dictionary<string, string> values = null;
+			foreach (string line in lines.Skip(1))
+			{
+				if (line == "[Client]")
+					values = new Dictionary<string, string>();
+				else if (line == "[End]" && values != null)
+				{
+					result.Add(FromValues(values));
+					values = null;
+				}
+				else if (values != null)
+				{
+					int eq = line.IndexOf('=');
+					if (eq > 0)
+						values[line.Substring(0, eq)] = Uri.UnescapeDataString(line.Substring(eq + 1));
+				}
+			}
+			return result;
+		}
+
+		private static PatientRecord FromValues(Dictionary<string, string> v)
+		{
+			PatientRecord r = new PatientRecord();
+			PersonalData pd = r.PersonalData;
+			pd.PatientID = new Guid(Get(v, "PatientID"));
+			pd.PatientNumber = Get(v, "PatientNumber");
+			pd.FirstName = Get(v, "FirstName");
+			pd.LastName = Get(v, "LastName");
+			pd.Address1 = Get(v, "Address1");
+			pd.Address2 = Get(v, "Address2");
+			pd.Address3 = Get(v, "Address3");
+			pd.WorkPhone = Get(v, "WorkPhone");
+			pd.Notes = Get(v, "Notes");
+			pd.BirthDate = ParseDate(Get(v, "BirthDate"));
+			pd.Gender = (Gender)Enum.Parse(typeof(Gender), Get(v, "Gender", "Unknown"));
+			pd.DateCreated = ParseDate(Get(v, "DateCreated"));
+			pd.DateLastFitting = ParseDate(Get(v, "DateLastFitting"));
+			pd.HiModelLeft.Name = Get(v, "HiModelLeft");
+			pd.HiModelRight.Name = Get(v, "HiModelRight");
+			r.LastModified = ParseDate(Get(v, "LastModified"));
+			r.ClientType = (ClientType)Enum.Parse(typeof(ClientType), Get(v, "ClientType", "Adult"));
+			r.ExperienceLevel = int.Parse(Get(v, "ExperienceLevel", "100"), CultureInfo.InvariantCulture);
+			r.Occlusion = int.Parse(Get(v, "Occlusion", "100"), CultureInfo.InvariantCulture);
+			r.FittingComment = Get(v, "FittingComment");
+			for (int s = 0; s < 2; s++)
+			{
+				string side = s == 0 ? "Left" : "Right";
+				Audiogram a = r.Diagnostics[s].Audiogram;
+				a.AC = ParseCurve(Get(v, side + ".AC"));
+				a.BC = ParseCurve(Get(v, side + ".BC"));
+				a.UCL = ParseCurve(Get(v, side + ".UCL"));
+				a.SpeechUCL = double.Parse(Get(v, side + ".SpeechUCL", "0"), CultureInfo.InvariantCulture);
+				r.TargetFormula[s] = Get(v, side + ".TargetFormula");
+			}
+			return r;
+		}
+
+		private static string Initial(string name)
+		{
+			return string.IsNullOrEmpty(name) ? string.Empty : name.Substring(0, 1);
+		}
+
+		private static void Line(StringBuilder sb, string key, string value)
+		{
+			sb.Append(key).Append('=').AppendLine(Uri.EscapeDataString(value ?? string.Empty));
+		}
+
+		private static string Get(Dictionary<string, string> v, string key, string defaultValue = "")
+		{
+			string value;
+			return v.TryGetValue(key, out value) && value.Length > 0 ? value : defaultValue;
+		}
+
+		private static string Date(DateTime d)
+		{
+			return d.ToString("o", CultureInfo.InvariantCulture);
+		}
+
+		private static DateTime ParseDate(string text)
+		{
+			return text.Length == 0 ? DateTime.MinValue : DateTime.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+		}
+
+		/// <summary>"freq:level;freq:level", empty when there is no curve.</summary>
+		private static string Curve(AudiogramMeasurement m)
+		{
+			if (m == null || m.Points == null)
+				return string.Empty;
+			StringBuilder sb = new StringBuilder(m.Source.ToString());
+			for (int i = 0; i < m.Points.Count; i++)
+				sb.Append(';').Append(m.Points.Key[i].ToString(CultureInfo.InvariantCulture)).Append(':').Append(m.Points.Value[i].ToString(CultureInfo.InvariantCulture));
+			return sb.ToString();
+		}
+
+		private static AudiogramMeasurement ParseCurve(string text)
+		{
+			if (text.Length == 0)
+				return null;
+			string[] parts = text.Split(';');
+			FrequencyResponse fr = new FrequencyResponse(parts.Length - 1);
+			for (int i = 1; i < parts.Length; i++)
+			{
+				string[] kv = parts[i].Split(':');
+				fr.Key[i - 1] = double.Parse(kv[0], CultureInfo.InvariantCulture);
+				fr.Value[i - 1] = double.Parse(kv[1], CultureInfo.InvariantCulture);
+			}
+			return new AudiogramMeasurement((DataSource)Enum.Parse(typeof(DataSource), parts[0]), fr, new MeasurementConditions());
+		}
+
+		#endregion
+	}
+}

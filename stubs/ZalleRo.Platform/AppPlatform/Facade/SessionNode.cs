@@ -1,0 +1,40 @@
+// Stand-in for one fitting session of a client, with the snapshots taken in it.
+using System;
+using System.Collections.Generic;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public class SessionNode : ISessionNode
+	{
+		private readonly List<SnapshotNode> _snapshots = new List<SnapshotNode>();
+
+		public SessionNode(int id)
+		{
+			Id = id;
+			Timestamp = DateTime.Now;
+		}
+
+		public int Id { get; private set; }
+		public DateTime Timestamp { get; set; }
+
+		public ISnapshotNode[] Snapshots
+		{
+			get { return _snapshots.ToArray(); }
+		}
+
+		public void Add(SnapshotNode snapshot)
+		{
+			_snapshots.Add(snapshot);
+		}
+
+		public SnapshotNode Find(int snapshotId)
+		{
+			return _snapshots.Find(s => s.Id == snapshotId);
+		}
+
+		public void DeleteSnapshot(int snapshotId)
+		{
+			_snapshots.RemoveAll(s => s.Id == snapshotId);
+		}
+	}
+}

@@ -1,0 +1,27 @@
+// Stand-in for a snapshot: a copy of the client record taken at a point in time.
+using System;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public partial class SnapshotNode : ISnapshotNode
+	{
+		public SnapshotNode(int id, string name, string description, PatientRecord state)
+		{
+			Id = id;
+			Name = name;
+			Description = description;
+			State = state;
+			Timestamp = DateTime.Now;
+			UserName = Environment.UserName;
+		}
+
+		public int Id { get; private set; }
+		public DateTime Timestamp { get; private set; }
+		public string Name { get; set; }
+		public string Description { get; set; }
+		public string UserName { get; private set; }
+
+		/// <summary>The client data at the time of the snapshot.</summary>
+		public PatientRecord State { get; private set; }
+	}
+}
