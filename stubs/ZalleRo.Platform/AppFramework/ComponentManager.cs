@@ -62,6 +62,7 @@ namespace ZalleRo.AppFramework
 			if (!create || !_factories.TryGetValue(componentName, out factory))
 				return null;
 			component = factory();
+			component.Init();
 			_components[key] = component;
 			return component;
 		}

@@ -1,27 +1,39 @@
 // Stand-in for the platform's facade component: it hands out the facade root by interface name.
+using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.Utils.ComponentManagement;
 
 namespace ZalleRo.AppPlatform.Facade
 {
 	public class FacadeInstance : IComponent
 	{
-		private readonly FacadeRoot _root = new FacadeRoot();
+		private const string RootInterfaceName = "ZalleRo.AppPlatform.Facade.IFacadeRoot";
 
-		public string Name
+		private FacadeRoot _root;
+
+		public string[] GetInterfaceNames()
 		{
-			get { return "Facade"; }
+			return new[] { RootInterfaceName };
 		}
 
 		public object GetInterface(string interfaceName)
 		{
-			switch (interfaceName)
+			if (interfaceName == RootInterfaceName || interfaceName == typeof(IFacadeRoot).Name)
 			{
-				case "ZalleRo.AppPlatform.Facade.IFacadeRoot":
-				case "IFacadeRoot":
-					return _root;
-				default:
-					return null;
+				if (_root == null)
+					Init();
+				return _root;
 			}
+			throw new ChinookBaseException("Invalid interface \"{0}\".", interfaceName);
+		}
+
+		public void Init()
+		{
+			_root = new FacadeRoot();
+		}
+
+		public void Clear()
+		{
+			_root = null;
 		}
 	}
 }

@@ -3,9 +3,12 @@ namespace ZalleRo.AppFramework.Utils.ComponentManagement
 {
 	public interface IComponent
 	{
-		string Name { get; }
+		string[] GetInterfaceNames();
 
-		/// <summary>The interface of the component with that full name, or null if it has none.</summary>
+		/// <summary>The interface of the component with that name.</summary>
 		object GetInterface(string interfaceName);
+
+		void Init();
+		void Clear();
 	}
 }

@@ -1,0 +1,31 @@
+// Stand-in for the platform's list item: a displayed key and the value it stands for.
+namespace ZalleRo.AppFramework
+{
+	public class ListEntry
+	{
+		public ListEntry(object key, object value)
+		{
+			Key = key;
+			Value = value;
+		}
+
+		public object Key { get; set; }
+		public object Value { get; set; }
+
+		public override bool Equals(object obj)
+		{
+			ListEntry other = obj as ListEntry;
+			return other != null && Equals(Key, other.Key) && Equals(Value, other.Value);
+		}
+
+		public override int GetHashCode()
+		{
+			return (Key != null ? Key.GetHashCode() : 0) ^ (Value != null ? Value.GetHashCode() : 0);
+		}
+
+		public override string ToString()
+		{
+			return Key != null ? Key.ToString() : string.Empty;
+		}
+	}
+}
