@@ -14,6 +14,7 @@ namespace ZalleRo.AppFramework
 		private readonly Dictionary<string, Func<IComponent>> _factories = new Dictionary<string, Func<IComponent>>(StringComparer.OrdinalIgnoreCase);
 		private readonly Dictionary<string, IComponent> _components = new Dictionary<string, IComponent>(StringComparer.OrdinalIgnoreCase);
 		private readonly IConfigurationCollection _chinookSettings = new ConfigurationCollection();
+		private readonly IConfigurationCollection _systemSettings = new ConfigurationCollection();
 		private readonly GlobalBusinessStateManager _globalBusinessStateManager = new GlobalBusinessStateManager();
 
 		private ComponentManager()
@@ -29,6 +30,11 @@ namespace ZalleRo.AppFramework
 		public IConfigurationCollection ChinookSettings
 		{
 			get { return _chinookSettings; }
+		}
+
+		public IConfigurationCollection SystemSettings
+		{
+			get { return _systemSettings; }
 		}
 
 		public GlobalBusinessStateManager GlobalBusinessStateManager

@@ -42,6 +42,17 @@ namespace ZalleRo.AppFramework
 			}
 		}
 
+		/// <summary>The slot of a single side in per-side arrays (as IntValue).</summary>
+		public int HorizontalIndex
+		{
+			get { return IntValue; }
+		}
+
+		public int Value
+		{
+			get { return IntValue; }
+		}
+
 		public Side OtherSide
 		{
 			get { return FromFlags(!_left, !_right); }

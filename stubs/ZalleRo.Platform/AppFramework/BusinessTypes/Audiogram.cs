@@ -35,6 +35,18 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			get { return (AC != null ? 1 : 0) + (BC != null ? 1 : 0) + (UCL != null ? 1 : 0); }
 		}
 
+		/// <summary>True if the curve has a point at every one of the frequencies.</summary>
+		public bool IsMeasurementComplete(AudiogramMeasurementType type, double[] frequencies)
+		{
+			AudiogramMeasurement m = type == AudiogramMeasurementType.BC ? BC : type == AudiogramMeasurementType.UCL ? UCL : AC;
+			if (m == null || m.Points == null)
+				return false;
+			foreach (double f in frequencies)
+				if (System.Array.IndexOf(m.Points.Key, f) < 0)
+					return false;
+			return true;
+		}
+
 		public bool IsCreationTimeSet()
 		{
 			return CreationTime != DateTime.MinValue;

@@ -9,6 +9,11 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		string PatientNumber { get; set; }
 		string FirstName { get; set; }
 		string LastName { get; set; }
+		string MiddleName { get; set; }
+		string City { get; set; }
+		string Province { get; set; }
+		string Country { get; set; }
+		string PostalCode { get; set; }
 		string Address1 { get; set; }
 		string Address2 { get; set; }
 		string Address3 { get; set; }

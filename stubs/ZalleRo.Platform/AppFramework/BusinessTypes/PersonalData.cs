@@ -12,6 +12,11 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public string PatientNumber { get; set; } = string.Empty;
 		public string FirstName { get; set; } = string.Empty;
 		public string LastName { get; set; } = string.Empty;
+		public string MiddleName { get; set; } = string.Empty;
+		public string City { get; set; } = string.Empty;
+		public string Province { get; set; } = string.Empty;
+		public string Country { get; set; } = string.Empty;
+		public string PostalCode { get; set; } = string.Empty;
 		public string Address1 { get; set; } = string.Empty;
 		public string Address2 { get; set; } = string.Empty;
 		public string Address3 { get; set; } = string.Empty;
@@ -51,6 +56,11 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			PatientNumber = source.PatientNumber;
 			FirstName = source.FirstName;
 			LastName = source.LastName;
+			MiddleName = source.MiddleName;
+			City = source.City;
+			Province = source.Province;
+			Country = source.Country;
+			PostalCode = source.PostalCode;
 			Address1 = source.Address1;
 			Address2 = source.Address2;
 			Address3 = source.Address3;

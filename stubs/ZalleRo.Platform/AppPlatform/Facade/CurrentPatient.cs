@@ -154,6 +154,11 @@ namespace ZalleRo.AppPlatform.Facade
 			return _root.IsUnderNoah;
 		}
 
+		public IExtraBlobAccess GetExtraBlobNode()
+		{
+			return new ExtraBlobNode(this);
+		}
+
 		public Save QuerySave()
 		{
 			Save save = new Save();

@@ -10,6 +10,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly ContextNode _contextNode = new ContextNode();
 		private readonly PatientNode _patientNode;
 		private readonly HistoryNode _historyNode;
+		private readonly SelectionNode _selectionNode = new SelectionNode();
 
 		public FacadeRoot()
 		{
@@ -58,6 +59,11 @@ namespace ZalleRo.AppPlatform.Facade
 		public IHistoryNode GetHistoryNode()
 		{
 			return _historyNode;
+		}
+
+		public ISelectionNode GetSelectionNode()
+		{
+			return _selectionNode;
 		}
 
 		public string GetExceptionString(Exception exception)

@@ -19,6 +19,11 @@ namespace ZalleRo.AppPlatform.Facade
 			get { return FacadeRoot.GetPatientNode(); }
 		}
 
+		public static IHiSelectionNode HiSelectionNode
+		{
+			get { return FacadeRoot.GetSelectionNode().GetHiSelection(); }
+		}
+
 		public static ICurrentPatient CurrentPatient
 		{
 			get { return PatientNode.GetCurrentPatient(); }

@@ -58,7 +58,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public ISnapshotNode AddSnapshot(string name, string description)
 		{
 			CurrentPatient patient = (CurrentPatient)_root.PatientNodeImpl.GetCurrentPatient();
-			SnapshotNode snapshot = new SnapshotNode(_nextId++, name, description, patient.Record.Clone());
+			SnapshotNode snapshot = new SnapshotNode(this, _nextId++, name, description, patient.Record.Clone());
 			_openSession.Add(snapshot);
 			return snapshot;
 		}
@@ -66,12 +66,19 @@ namespace ZalleRo.AppPlatform.Facade
 		public void RestoreSnapshot(ISnapshotNode snapshot)
 		{
 			SnapshotNode node = snapshot as SnapshotNode;
-			if (node == null)
-				return;
+			if (node != null)
+				Restore(node, false);
+		}
+
+		public void Restore(SnapshotNode node, bool undoable)
+		{
 			CurrentPatient patient = (CurrentPatient)_root.PatientNodeImpl.GetCurrentPatient();
+			PatientRecord before = patient.Record.Clone();
 			PatientRecord state = node.State.Clone();
 			state.Sessions = patient.Record.Sessions;
 			patient.Record = state;
+			if (undoable)
+				_commandNode.Add(new PatientStateCommand(node.Name, AppFramework.Side.Both, patient, before, patient.Record.Clone()));
 		}
 
 		public void DeleteSnapshot(ISnapshotNode snapshot)

@@ -25,6 +25,7 @@ namespace ZalleRo.AppPlatform.Facade
 		void SetDegreeOfLossCompensationToDefault(int side);
 		bool IsImportRecdFromNoahAvailable();
 		bool IsImportReurFromNoahAvailable();
+		IExtraBlobAccess GetExtraBlobNode();
 		Save QuerySave();
 		void SaveToDB(bool newSession);
 		void SaveToDB(bool newSession, bool completeStoring);

@@ -7,5 +7,6 @@ namespace ZalleRo.AppPlatform.Facade
 		IContextNode GetContextNode();
 		IPatientNode GetPatientNode();
 		IHistoryNode GetHistoryNode();
+		ISelectionNode GetSelectionNode();
 	}
 }

@@ -22,6 +22,7 @@ namespace ZalleRo.AppPlatform.Facade
 		void DumpEx(DumpObjects what, string fileName);
 		IPersonalData[] LoadPatientsFromFile(string fileName, IDictionary<Guid, VersionInt> patientVersions);
 		bool OverwritePatientRecord { get; set; }
+		string PrecalcExtraBlobName { get; }
 		event PatientRecordConflictEventHandler OnPatientImportConflictEvent;
 		event PatientImportEventHandler OnImportHISettingFailedEvent;
 	}

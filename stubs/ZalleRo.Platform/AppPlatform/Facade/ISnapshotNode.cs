@@ -10,5 +10,8 @@ namespace ZalleRo.AppPlatform.Facade
 		string Name { get; set; }
 		string Description { get; set; }
 		string UserName { get; }
+
+		/// <summary>Makes the snapshot's state the current one; undoable puts that on the undo list.</summary>
+		void Restore(bool undoable);
 	}
 }

@@ -27,6 +27,12 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public bool OverwritePatientRecord { get; set; }
 
+		/// <summary>Name of the extra data block that holds the precalculation input.</summary>
+		public string PrecalcExtraBlobName
+		{
+			get { return "Precalculation"; }
+		}
+
 		/// <summary>Raised after the current client was replaced (loaded, created or released).</summary>
 		public event EventHandler CurrentPatientChanged;
 

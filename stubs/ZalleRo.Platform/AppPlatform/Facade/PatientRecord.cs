@@ -18,6 +18,7 @@ namespace ZalleRo.AppPlatform.Facade
 			Occlusion = 100;
 			FittingComment = string.Empty;
 			Sessions = new List<SessionNode>();
+			ExtraBlobs = new Dictionary<string, byte[]>();
 		}
 
 		public PersonalData PersonalData { get; set; }
@@ -32,6 +33,9 @@ namespace ZalleRo.AppPlatform.Facade
 		public ClientType ClientType { get; set; }
 		public string FittingComment { get; set; }
 		public bool FineTuningProgramCouplingChecked { get; set; }
+
+		/// <summary>Named extra data blocks.</summary>
+		public Dictionary<string, byte[]> ExtraBlobs { get; set; }
 
 		/// <summary>Time of the last change, compared on import.</summary>
 		public DateTime LastModified { get; set; }
@@ -48,6 +52,7 @@ namespace ZalleRo.AppPlatform.Facade
 			copy.TargetFormula = (string[])TargetFormula.Clone();
 			copy.BassBoost = (int[])BassBoost.Clone();
 			copy.GlobalDegreeOfCompression = (int[])GlobalDegreeOfCompression.Clone();
+			copy.ExtraBlobs = new Dictionary<string, byte[]>(ExtraBlobs);
 			CloneParts(copy);
 			return copy;
 		}

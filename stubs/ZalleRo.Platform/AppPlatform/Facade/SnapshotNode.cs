@@ -5,8 +5,11 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public partial class SnapshotNode : ISnapshotNode
 	{
-		public SnapshotNode(int id, string name, string description, PatientRecord state)
+		private readonly HistoryNode _history;
+
+		public SnapshotNode(HistoryNode history, int id, string name, string description, PatientRecord state)
 		{
+			_history = history;
 			Id = id;
 			Name = name;
 			Description = description;
@@ -20,6 +23,11 @@ namespace ZalleRo.AppPlatform.Facade
 		public string Name { get; set; }
 		public string Description { get; set; }
 		public string UserName { get; private set; }
+
+		public void Restore(bool undoable)
+		{
+			_history.Restore(this, undoable);
+		}
 
 		/// <summary>The client data at the time of the snapshot.</summary>
 		public PatientRecord State { get; private set; }

@@ -1,45 +1,36 @@
-// Stand-in for the platform's four-part version number.
+// Stand-in for the platform's four-part version number (major, minor, functional, non-functional).
 using System;
 
 namespace ZalleRo.AppFramework.Utils.CommonTools
 {
 	public class VersionInt : IComparable<VersionInt>
 	{
-		public VersionInt(int major, int minor, int build, int revision)
+		public VersionInt(int major, int minor, int functional, int nonFunctional)
 		{
-			Major = major;
-			Minor = minor;
-			Build = build;
-			Revision = revision;
+			Major = (byte)major;
+			Minor = (byte)minor;
+			Functional = (byte)functional;
+			NonFunctional = (byte)nonFunctional;
 		}
 
-		public int Major { get; private set; }
-		public int Minor { get; private set; }
-		public int Build { get; private set; }
-		public int Revision { get; private set; }
-
-		public static VersionInt Parse(string text)
-		{
-			string[] parts = (text ?? string.Empty).Split('.');
-			int[] values = new int[4];
-			for (int i = 0; i < 4 && i < parts.Length; i++)
-				int.TryParse(parts[i], out values[i]);
-			return new VersionInt(values[0], values[1], values[2], values[3]);
-		}
+		public byte Major { get; private set; }
+		public byte Minor { get; private set; }
+		public byte Functional { get; private set; }
+		public byte NonFunctional { get; private set; }
 
 		public int CompareTo(VersionInt other)
 		{
 			if (other == null) return 1;
 			int c = Major.CompareTo(other.Major);
 			if (c == 0) c = Minor.CompareTo(other.Minor);
-			if (c == 0) c = Build.CompareTo(other.Build);
-			if (c == 0) c = Revision.CompareTo(other.Revision);
+			if (c == 0) c = Functional.CompareTo(other.Functional);
+			if (c == 0) c = NonFunctional.CompareTo(other.NonFunctional);
 			return c;
 		}
 
 		public override string ToString()
 		{
-			return Major + "." + Minor + "." + Build + "." + Revision;
+			return Major + "." + Minor + "." + Functional + "." + NonFunctional;
 		}
 	}
 }
