@@ -154,6 +154,11 @@ namespace ZalleRo.AppPlatform.Facade
 			return _root.IsUnderNoah;
 		}
 
+		public ZalleRo.AppPlatform.Assessment.IAssessment GetAssessment()
+		{
+			return new PatientAssessment(this);
+		}
+
 		public IExtraBlobAccess GetExtraBlobNode()
 		{
 			return new ExtraBlobNode(this);

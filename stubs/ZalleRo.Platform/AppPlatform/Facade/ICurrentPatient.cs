@@ -26,6 +26,7 @@ namespace ZalleRo.AppPlatform.Facade
 		bool IsImportRecdFromNoahAvailable();
 		bool IsImportReurFromNoahAvailable();
 		IExtraBlobAccess GetExtraBlobNode();
+		ZalleRo.AppPlatform.Assessment.IAssessment GetAssessment();
 		Save QuerySave();
 		void SaveToDB(bool newSession);
 		void SaveToDB(bool newSession, bool completeStoring);

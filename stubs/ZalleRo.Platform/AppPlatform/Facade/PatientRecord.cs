@@ -19,6 +19,7 @@ namespace ZalleRo.AppPlatform.Facade
 			FittingComment = string.Empty;
 			Sessions = new List<SessionNode>();
 			ExtraBlobs = new Dictionary<string, byte[]>();
+			Cosi = new ZalleRo.AppPlatform.Assessment.Session();
 		}
 
 		public PersonalData PersonalData { get; set; }
@@ -33,6 +34,9 @@ namespace ZalleRo.AppPlatform.Facade
 		public ClientType ClientType { get; set; }
 		public string FittingComment { get; set; }
 		public bool FineTuningProgramCouplingChecked { get; set; }
+
+		/// <summary>The client's COSI session.</summary>
+		public ZalleRo.AppPlatform.Assessment.Session Cosi { get; set; }
 
 		/// <summary>Named extra data blocks.</summary>
 		public Dictionary<string, byte[]> ExtraBlobs { get; set; }
@@ -53,6 +57,7 @@ namespace ZalleRo.AppPlatform.Facade
 			copy.BassBoost = (int[])BassBoost.Clone();
 			copy.GlobalDegreeOfCompression = (int[])GlobalDegreeOfCompression.Clone();
 			copy.ExtraBlobs = new Dictionary<string, byte[]>(ExtraBlobs);
+			copy.Cosi = Cosi.Clone();
 			CloneParts(copy);
 			return copy;
 		}

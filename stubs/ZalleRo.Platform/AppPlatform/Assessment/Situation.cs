@@ -1,0 +1,17 @@
+// Stand-in for one listening situation of a COSI session, kept in memory.
+namespace ZalleRo.AppPlatform.Assessment
+{
+	public class Situation : ISituation
+	{
+		public Category Category { get; set; }
+		public Priority Priority { get; set; }
+		public string SituationDescription { get; set; } = string.Empty;
+		public string SoundType { get; set; } = string.Empty;
+		public string AudioSample { get; set; }
+
+		public Situation Clone()
+		{
+			return (Situation)MemberwiseClone();
+		}
+	}
+}
