@@ -11,11 +11,13 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly PatientNode _patientNode;
 		private readonly HistoryNode _historyNode;
 		private readonly SelectionNode _selectionNode = new SelectionNode();
+		private readonly PreferencesNode _preferencesNode;
 
 		public FacadeRoot()
 		{
 			_historyNode = new HistoryNode(this);
 			_patientNode = new PatientNode(this);
+			_preferencesNode = new PreferencesNode(this);
 			InitParts();
 		}
 
@@ -59,6 +61,11 @@ namespace ZalleRo.AppPlatform.Facade
 		public IHistoryNode GetHistoryNode()
 		{
 			return _historyNode;
+		}
+
+		public IPreferencesNode GetPreferencesNode()
+		{
+			return _preferencesNode;
 		}
 
 		public ISelectionNode GetSelectionNode()

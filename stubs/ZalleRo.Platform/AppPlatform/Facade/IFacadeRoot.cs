@@ -8,5 +8,6 @@ namespace ZalleRo.AppPlatform.Facade
 		IPatientNode GetPatientNode();
 		IHistoryNode GetHistoryNode();
 		ISelectionNode GetSelectionNode();
+		IPreferencesNode GetPreferencesNode();
 	}
 }

@@ -1,0 +1,77 @@
+// Stand-in for the fitting preferences of one fitting mode over the preferences store.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using ZalleRo.AppFramework;
+
+namespace ZalleRo.AppPlatform
+{
+	public class PreferenceCollection : IBusinessAwarePreferenceCollection
+	{
+		private readonly PreferenceStore _store;
+		private readonly FittingMode _mode;
+
+		public PreferenceCollection(PreferenceStore store, FittingMode mode)
+		{
+			_store = store;
+			_mode = mode;
+		}
+
+		public FittingMode Mode
+		{
+			get { return _mode; }
+		}
+
+		public IPreference GetPreference(PreferenceId id)
+		{
+			return new Preference(_store, _mode, id);
+		}
+
+		public IEnumPreference GetEnumPreference(PreferenceId id)
+		{
+			return new Preference(_store, _mode, id);
+		}
+
+		public IBoolPreference GetBoolPreference(PreferenceId id)
+		{
+			return new Preference(_store, _mode, id);
+		}
+
+		public void SetPreferenceValue(PreferenceId id, object value)
+		{
+			IPreference pref = GetPreference(id);
+			if (value != null && !pref.OverallFactoryRange.IsValueObjectInRange(value is bool ? Preference.Format(value) : value))
+				throw new ArgumentOutOfRangeException("value", value, "Not allowed for " + id.Name);
+			_store.Set(_mode, id, value);
+		}
+
+		public IDisposable CacheBusinessState(Side side)
+		{
+			return new BusinessStateScope();
+		}
+
+		public void SavePreferenceChangesToConfigFiles()
+		{
+			_store.Save(_mode);
+		}
+
+		public IEnumerator<IPreference> GetEnumerator()
+		{
+			return PreferenceId.All.Select(id => (IPreference)new Preference(_store, _mode, id)).GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+
+		/// <summary>The instrument state is read on each access, so there is nothing to release.</summary>
+		private class BusinessStateScope : IDisposable
+		{
+			public void Dispose()
+			{
+			}
+		}
+	}
+}
