@@ -1,0 +1,9 @@
+// Stand-in for the framework's sound field of a measurement.
+namespace ZalleRo.AppFramework.BusinessTypes
+{
+	public enum SoundFieldType
+	{
+		FreeField,
+		DiffuseField
+	}
+}

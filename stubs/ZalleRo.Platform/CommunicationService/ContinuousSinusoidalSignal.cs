@@ -1,0 +1,7 @@
+// Stand-in for the communication service's continuous sine tone.
+namespace ZalleRo.CommunicationService
+{
+	public class ContinuousSinusoidalSignal : Signal
+	{
+	}
+}
