@@ -22,7 +22,7 @@ namespace ZalleRo.AppPlatform.MultiMedia
 			MixerLineControl line;
 			if (!_lines.TryGetValue(lineType, out line))
 			{
-				line = new MixerLineControl(lineType, _settings.GetValueAsInt("Mixer." + lineType, 50));
+				line = new MixerLineControl(_settings.GetValueAsInt("Mixer." + lineType, 50));
 				line.MixerLineChanged += (s, e) => _settings.SetValue("Mixer." + lineType, line.Volume);
 				_lines.Add(lineType, line);
 			}

@@ -1,21 +1,22 @@
 // Stand-in for one line of the sound card mixer: its volume (0..100) is kept in memory.
 using System;
+using System.Threading;
 
 namespace ZalleRo.AppPlatform.MultiMedia
 {
 	public class MixerLineControl
 	{
+		private readonly SynchronizationContext _context;
 		private int _volume;
 
-		public MixerLineControl(MIXERLINE_COMPONENTTYPE lineType, int volume)
+		public MixerLineControl(int volume)
 		{
-			LineType = lineType;
 			_volume = volume;
+			_context = SynchronizationContext.Current;
 		}
 
+		/// <summary>Raised on the thread that created the line (the UI thread), like the sound card's notifications.</summary>
 		public event EventHandler MixerLineChanged;
-
-		public MIXERLINE_COMPONENTTYPE LineType { get; }
 
 		public int Volume
 		{
@@ -26,7 +27,10 @@ namespace ZalleRo.AppPlatform.MultiMedia
 				if (v != _volume)
 				{
 					_volume = v;
-					MixerLineChanged?.Invoke(this, EventArgs.Empty);
+					if (_context != null && SynchronizationContext.Current != _context)
+						_context.Post(o => MixerLineChanged?.Invoke(this, EventArgs.Empty), null);
+					else
+						MixerLineChanged?.Invoke(this, EventArgs.Empty);
 				}
 			}
 		}
