@@ -893,7 +893,7 @@ namespace ZalleRo.FittingApp.Fentanix
             {
                 // Restores the last view chosen outside the wizard, stored under "AFT.PanelType"
                 // (default 0).
-                this.soundTypePicturePanel.PanelType = (ZalleRo.FittingApp.Fentanix.PanelType)ZalleRo.AppFramework.Utils.GuiConfig.GetIntValue("AFT.PanelType", 0);
+                this.soundTypePicturePanel.PanelType = (ZalleRo.FittingApp.Fentanix.PanelType)GuiConfig.GetIntValue("AFT.PanelType", 0);
                 this.soundTypePicturePanel.ShowPictureChanged += new EventHandler(this.soundTypePicturePanel_ShowPictureChanged);
             }
         }
@@ -1330,7 +1330,7 @@ namespace ZalleRo.FittingApp.Fentanix
             // Layout is held while data is refreshed, so the panel redraws once.
             this.soundTypePicturePanel.SuspendLayout();
             this.UpdateSelectedSoundData();
-            ZalleRo.AppFramework.Utils.GuiConfig.SetValue("AFT.PanelType", (int)this.soundTypePicturePanel.PanelType);
+            GuiConfig.SetValue("AFT.PanelType", (int)this.soundTypePicturePanel.PanelType);
             if (this.PanelType == ZalleRo.FittingApp.Fentanix.PanelType.Curves)
             {
                 // In curve view the MPO message is turned off; the earlier setting is kept and put

@@ -11,7 +11,7 @@ using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 
-using GuiConfig = ZalleRo.AppPlatform.GuiFramework.Configuration.Config;
+using GuiConfig = ZalleRo.FittingApp.Fentanix.GuiConfig;
 using Consts = ZalleRo.AppPlatform.GuiFramework.Configuration.Constants;
 using IpfgFittingLogging = ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using Command = ZalleRo.AppFramework.GUIResource.Command;

@@ -978,11 +978,11 @@ namespace ZalleRo.FittingApp.Fentanix
             {
                 // The stored level defaults to 1 and is clamped to ModifierLevelMax; values below
                 // zero are not clamped.
-                return Math.Min(this.GuiConfig.GetIntValue("MFT.ModifierLevel", 1), GuiOption.ModifierLevelMax);
+                return Math.Min(GuiConfig.GetIntValue("MFT.ModifierLevel", 1), GuiOption.ModifierLevelMax);
             }
             set
             {
-                this.GuiConfig.SetValue("MFT.ModifierLevel", value);
+                GuiConfig.SetValue("MFT.ModifierLevel", value);
             }
         }
 
@@ -1183,7 +1183,7 @@ namespace ZalleRo.FittingApp.Fentanix
                     this.UpdateVariantButtonImage();
                 }
 
-                bool absolute = this.GuiConfig.FittingShowAbsoluteValues;
+                bool absolute = GuiConfig.FittingShowAbsoluteValues;
                 for (int index = 0; index < count; index++)
                 {
                     IMFTModifier[] modifier = new IMFTModifier[2];
@@ -1357,8 +1357,8 @@ namespace ZalleRo.FittingApp.Fentanix
                 // The user's MPO-warning preference is saved and the warning is suppressed while
                 // the form is open. OnClosing restores it, unless the warning was dismissed
                 // permanently meanwhile.
-                this._dontShowMpoChangedMessageState = this.GuiConfig.DontShowMPOChangedMessage;
-                this.GuiConfig.DontShowMPOChangedMessage = true;
+                this._dontShowMpoChangedMessageState = GuiConfig.DontShowMPOChangedMessage;
+                GuiConfig.DontShowMPOChangedMessage = true;
                 this.programSelector.KeepCouplingSettings = true;
 
                 base.OnOpening(e);
@@ -1366,8 +1366,8 @@ namespace ZalleRo.FittingApp.Fentanix
                 this.FittingTools.ProgramChanged += new ProgramChangedEventHandler(this.FittingTools_ProgramChanged);
                 this.FittingTools.SelectedProgramChanged += new EventHandler(this.FittingTools_SelectedProgramChanged);
                 this.CommonData.AcousticParamsChanged += new SideEventHandler(this.CommonData_AcousticParamsChanged);
-                this.GuiConfig.FittingEnableDetailedLevelChanged += new EventHandler(this.GuiConfig_FittingEnableDetailedLevelChanged);
-                this.GuiConfig.FittingShowAbsoluteValuesChanged += new EventHandler(this.GuiConfig_FittingShowAbsoluteValuesChanged);
+                GuiConfig.FittingEnableDetailedLevelChanged += new EventHandler(this.GuiConfig_FittingEnableDetailedLevelChanged);
+                GuiConfig.FittingShowAbsoluteValuesChanged += new EventHandler(this.GuiConfig_FittingShowAbsoluteValuesChanged);
                 CurveDisplayController.Instance.SelectedDisplayTypeChanged += new EventHandler(OnSelectedDisplayTypeChanged);
                 CurveDisplayController.Instance.SelectedOutputChanged += new EventHandler(OnSelectedDisplayTypeChanged);
                 this.binauralCurveDisplay.CopySide += new SideEventHandler(this.OnCopySide);
@@ -1386,11 +1386,11 @@ namespace ZalleRo.FittingApp.Fentanix
             this.CommonData.FacadeRoot.GetPreferencesNode();
             if (this.FittingTools.DontShowMpoChangedWarning)
             {
-                this.GuiConfig.DontShowMPOChangedMessage = true;
+                GuiConfig.DontShowMPOChangedMessage = true;
             }
             else
             {
-                this.GuiConfig.DontShowMPOChangedMessage = this._dontShowMpoChangedMessageState;
+                GuiConfig.DontShowMPOChangedMessage = this._dontShowMpoChangedMessageState;
             }
 
             this.SelectedSides.Clear();
@@ -1399,8 +1399,8 @@ namespace ZalleRo.FittingApp.Fentanix
             this.FittingTools.ProgramChanged -= new ProgramChangedEventHandler(this.FittingTools_ProgramChanged);
             this.FittingTools.SelectedProgramChanged -= new EventHandler(this.FittingTools_SelectedProgramChanged);
             this.CommonData.AcousticParamsChanged -= new SideEventHandler(this.CommonData_AcousticParamsChanged);
-            this.GuiConfig.FittingEnableDetailedLevelChanged -= new EventHandler(this.GuiConfig_FittingEnableDetailedLevelChanged);
-            this.GuiConfig.FittingShowAbsoluteValuesChanged -= new EventHandler(this.GuiConfig_FittingShowAbsoluteValuesChanged);
+            GuiConfig.FittingEnableDetailedLevelChanged -= new EventHandler(this.GuiConfig_FittingEnableDetailedLevelChanged);
+            GuiConfig.FittingShowAbsoluteValuesChanged -= new EventHandler(this.GuiConfig_FittingShowAbsoluteValuesChanged);
             CurveDisplayController.Instance.SelectedDisplayTypeChanged -= new EventHandler(OnSelectedDisplayTypeChanged);
             CurveDisplayController.Instance.SelectedOutputChanged -= new EventHandler(OnSelectedDisplayTypeChanged);
             this.binauralCurveDisplay.CopySide -= new SideEventHandler(this.OnCopySide);
@@ -1689,7 +1689,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
         private void UpdateModifierValues()
         {
-            bool absolute = this.GuiConfig.FittingShowAbsoluteValues;
+            bool absolute = GuiConfig.FittingShowAbsoluteValues;
             foreach (IModifierControl modControl in this.modifierContainer.ModifierControls)
             {
                 this.UpdateModifierValue(modControl, absolute);
@@ -1697,7 +1697,7 @@ namespace ZalleRo.FittingApp.Fentanix
         }
         private void UpdateVariantButtonImage()
         {
-            this.panelAdjust.ButtonImage = this.GuiTools.GetImage("ImagesMisc." + (this.ModifierLevel == GuiOption.ModifierLevelMax ? "var_minus.png" : "var_plus.png"));
+            this.panelAdjust.ButtonImage = GuiTools.GetImage("ImagesMisc." + (this.ModifierLevel == GuiOption.ModifierLevelMax ? "var_minus.png" : "var_plus.png"));
         }
         private bool IsParameterEnabled(TreeListNode node)
         {
