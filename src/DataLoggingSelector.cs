@@ -8,7 +8,7 @@ using ZalleRo.AppPlatform.DataLoggingManager;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Gui.Initializer;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.FittingApp.Fentanix.GalberioFittingLogging;
+using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

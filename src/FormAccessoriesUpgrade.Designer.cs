@@ -21,7 +21,7 @@ namespace ZalleRo.FittingApp.Fentanix
         private ZalleRo.AppPlatform.Gui.ProgressBar progressBar;
         private ZalleRo.AppPlatform.Gui.Label labelProgress;
         private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnAction;
-        private GalberioFittingLogging.FALogExtenderProvider faLogExtenderProvider1;
+        private IpfgFittingLogging.FALogExtenderProvider faLogExtenderProvider1;
         private ZalleRo.AppPlatform.Gui.Button buttonSettingsDialog;
         private ZalleRo.AppPlatform.Gui.Button buttonDetect;
         private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnReason;
@@ -58,7 +58,7 @@ namespace ZalleRo.FittingApp.Fentanix
             this.buttonStartUpgrade = new ZalleRo.AppPlatform.Gui.Button();
             this.progressBar = new ZalleRo.AppPlatform.Gui.ProgressBar();
             this.labelProgress = new ZalleRo.AppPlatform.Gui.Label();
-            this.faLogExtenderProvider1 = new ZalleRo.FittingApp.Fentanix.GalberioFittingLogging.FALogExtenderProvider();
+            this.faLogExtenderProvider1 = new ZalleRo.FittingApp.Fentanix.IpfgFittingLogging.FALogExtenderProvider();
             this.toolTipUpgradeReason = new System.Windows.Forms.ToolTip(this.components);
             this.panelDialogButtons.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.treeListDetectedAccessories)).BeginInit();

@@ -12,7 +12,7 @@ using ZalleRo.AppPlatform.GuiFramework;
 
 using ZalleRo.AppPlatform.Gui;
 
-using ZalleRo.FittingApp.Fentanix.GalberioFittingLogging;
+using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 namespace ZalleRo.FittingApp.Fentanix
 {
@@ -681,7 +681,7 @@ namespace ZalleRo.FittingApp.Fentanix
         }
 
         private void FALogProcessCmdKey(Keys keyToProcess) {
-            GalberioFittingLogging.FALogHelper.TraceCommand(this, "DeleteDataPoint", null, "Side", _SelectedSide);
+            IpfgFittingLogging.FALogHelper.TraceCommand(this, "DeleteDataPoint", null, "Side", _SelectedSide);
         }
         
         public bool PreFilterMessage(ref Message m) {
@@ -777,7 +777,7 @@ namespace ZalleRo.FittingApp.Fentanix
         }
 
         private void FALogTalkToUser(Talk talk) {
-            GalberioFittingLogging.FALogHelper.TraceCommand(this, "TalkToUser", null, "Talk", talk);
+            IpfgFittingLogging.FALogHelper.TraceCommand(this, "TalkToUser", null, "Talk", talk);
         }
 
         private void DisableTalkToClient() {

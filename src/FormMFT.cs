@@ -21,7 +21,7 @@ using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.MultiMedia;
 using ZalleRo.AppPlatform.SoundScenes;
-using ZalleRo.FittingApp.Fentanix.GalberioFittingLogging;
+using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 using CommonData = ZalleRo.AppFramework.CommonDataContainer;
 

@@ -15,7 +15,7 @@ using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.FittingApp.Fentanix.GalberioFittingLogging;
+using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 using Button = ZalleRo.AppPlatform.Gui.Button;
 using CheckBox = ZalleRo.AppPlatform.Gui.CheckBox;
@@ -29,7 +29,7 @@ using PictureBox = ZalleRo.AppPlatform.Gui.PictureBox;
 namespace ZalleRo.FittingApp.Fentanix
 {
 
-    [ZalleRo.FittingApp.Fentanix.GalberioFittingLogging.EventsCaptureFiltering(ExtProviders=true)]   
+    [ZalleRo.FittingApp.Fentanix.IpfgFittingLogging.EventsCaptureFiltering(ExtProviders=true)]   
     public  class FormProgramManager : FormDialogBase
     {
         /// <summary>
@@ -162,7 +162,7 @@ namespace ZalleRo.FittingApp.Fentanix
             this.buttonRemoteControl = new ZalleRo.AppPlatform.Gui.Button();
             this.modeSelector = new ZalleRo.AppPlatform.Gui.ModeSelector();
             this.imageSet = new ZalleRo.AppPlatform.Gui.ImageSet(this.components);
-            this.faLogExtenderProvider1 = new ZalleRo.FittingApp.Fentanix.GalberioFittingLogging.FALogExtenderProvider();
+            this.faLogExtenderProvider1 = new ZalleRo.FittingApp.Fentanix.IpfgFittingLogging.FALogExtenderProvider();
             this.panelDialogButtons.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.comboEasyFM)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.comboEasyPhone)).BeginInit();

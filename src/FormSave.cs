@@ -17,7 +17,7 @@ using CheckBox = ZalleRo.AppPlatform.Gui.CheckBox;
 using RadioButton = ZalleRo.AppPlatform.Gui.RadioButton;
 using Panel = ZalleRo.AppPlatform.Gui.Panel;
 using GroupBox = ZalleRo.AppPlatform.Gui.GroupBox;
-using ZalleRo.FittingApp.Fentanix.GalberioFittingLogging;
+using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 
 namespace ZalleRo.FittingApp.Fentanix
@@ -42,7 +42,7 @@ namespace ZalleRo.FittingApp.Fentanix
         private Panel panelSaveNoah;
         private CheckBox checkBoxProtectFitting;
         private GroupBox groupBoxSeparationLine;
-        private GalberioFittingLogging.FALogExtenderProvider faLogExtenderProvider1;
+        private IpfgFittingLogging.FALogExtenderProvider faLogExtenderProvider1;
         private CheckBox checkBoxSaveAccessory;
         private Label labelAccessorySaveInfo;
         private Panel panelAccessory;
@@ -435,7 +435,7 @@ namespace ZalleRo.FittingApp.Fentanix
             this.panelSaveNoah = new ZalleRo.AppPlatform.Gui.Panel();
             this.checkBoxProtectFitting = new ZalleRo.AppPlatform.Gui.CheckBox();
             this.groupBoxSeparationLine = new ZalleRo.AppPlatform.Gui.GroupBox();
-            this.faLogExtenderProvider1 = new ZalleRo.FittingApp.Fentanix.GalberioFittingLogging.FALogExtenderProvider();
+            this.faLogExtenderProvider1 = new ZalleRo.FittingApp.Fentanix.IpfgFittingLogging.FALogExtenderProvider();
             this.checkBoxSaveAccessory = new ZalleRo.AppPlatform.Gui.CheckBox();
             this.labelAccessorySaveInfo = new ZalleRo.AppPlatform.Gui.Label();
             this.panelAccessory = new ZalleRo.AppPlatform.Gui.Panel();

@@ -14,7 +14,6 @@ using FrameworkUtilities.Services;
 using FrameworkUtilities.Debugging;
 
 using MsgBox = ZalleRo.AppPlatform.Gui.MsgBox;
-using FentanixConst = ZalleRo.FittingApp.Fentanix.FentanixConst;
 using AppFrameworkNullStrings = ZalleRo.AppFramework.Utils.StringNull;
 using ModelsResContainer = PhonakProductsResources.Phonak.Resources;
 

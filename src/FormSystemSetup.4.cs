@@ -31,7 +31,6 @@ using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging.WERecordingAudio;
 using ZalleRo.FittingApp.Fentanix.MIC_Monitor;
 using ZalleRo.NoahLink;
 using System.Collections;
-using Res = ZalleRo.FittingApp.Fentanix.IpfgStrings3;
 using ZalleRo.AppPlatform.Gui.Plugin;
 using ZalleRo.FittingApp.Crosslink;
 using ZalleRo.AppPlatformEx.Utilities;

@@ -23,7 +23,6 @@ using ZalleRo.AppFramework.Utils;
 
 using DslSync = ZalleRo.AppFramework.DslSync;
 using ZalleRo.AppFramework.Resources;
-using IpfgShared = ZalleRo.FittingApp.Fentanix.IpfgShared;
 
 
 namespace ZalleRo.FittingApp.Fentanix

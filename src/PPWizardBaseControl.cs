@@ -37,7 +37,7 @@ namespace ZalleRo.FittingApp.Fentanix
         /// </summary>
         internal virtual void DeInit()
         {
-            GalberioFittingLogging.FALogHelper.TraceCommand(this, "DeInit", this);
+            IpfgFittingLogging.FALogHelper.TraceCommand(this, "DeInit", this);
         }
 
         protected void DoAutoContinue()

@@ -7,7 +7,7 @@ namespace ZalleRo.FittingApp.Fentanix
     using System.Text;
     using System.Windows.Forms;
     using ZalleRo.AppPlatform.PropertyProgram;
-    using ZalleRo.FittingApp.Fentanix.GalberioFittingLogging;
+    using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
     /// <summary>
     /// Shown when a device was found but the application is too old for it; Retry goes back to

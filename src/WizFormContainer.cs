@@ -12,7 +12,7 @@ using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.NoahIntegration;
 using ZalleRo.AppFramework.Gui;
 using ZalleRo.AppFramework.Utils;
-using ZalleRo.FittingApp.Fentanix.GalberioFittingLogging;
+using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.Resources.Galberio;
 
 namespace ZalleRo.FittingApp.Fentanix {
@@ -124,7 +124,7 @@ namespace ZalleRo.FittingApp.Fentanix {
     private DevExpress.XtraBars.BarButtonItem barButtonItemJuniorBabyMode;
     private DevExpress.XtraBars.BarButtonItem barButtonItemJuniorChildMode;
     private DevExpress.XtraBars.BarButtonItem barButtonItemWizardMode;
-    private ZalleRo.FittingApp.Fentanix.GalberioFittingLogging.FALogExtenderProvider faLogExtenderProvider1;
+    private ZalleRo.FittingApp.Fentanix.IpfgFittingLogging.FALogExtenderProvider faLogExtenderProvider1;
     private StatusBar statusBar;
     private StatusToolBar statusToolBar;
     private ZalleRo.AppPlatform.Gui.Button toolButton4;
@@ -783,7 +783,7 @@ namespace ZalleRo.FittingApp.Fentanix {
       this.formPanel = new System.Windows.Forms.Panel();
       this.defaultLookAndFeel1 = new DevExpress.LookAndFeel.DefaultLookAndFeel(this.components);
       this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
-      this.faLogExtenderProvider1 = new ZalleRo.FittingApp.Fentanix.GalberioFittingLogging.FALogExtenderProvider();
+      this.faLogExtenderProvider1 = new ZalleRo.FittingApp.Fentanix.IpfgFittingLogging.FALogExtenderProvider();
       ((System.ComponentModel.ISupportInitialize)(this.popupMenuActivate)).BeginInit();
       this.frameControl.SuspendLayout();
       ((System.ComponentModel.ISupportInitialize)(this.popupMenuModes)).BeginInit();

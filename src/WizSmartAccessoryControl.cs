@@ -146,10 +146,10 @@ namespace ZalleRo.FittingApp.Fentanix
             {
                 if (GuiConfig.LogAllFittingActions)
                 {
-                    List<GalberioFittingLogging.TraceParam> traceParams = new List<GalberioFittingLogging.TraceParam>();
-                    traceParams.Add(new GalberioFittingLogging.TraceParam("AccessoryName", _smartAccessory.AccessoryName));
-                    traceParams.Add(new GalberioFittingLogging.TraceParam("AccessorySelected", _smartAccessory.IsSelected.ToString()));
-                    GalberioFittingLogging.FALogHelper.TraceCommand(GalberioFittingLogging.TraceAction.AccessorySelectionChanged, this, traceParams);
+                    List<IpfgFittingLogging.TraceParam> traceParams = new List<IpfgFittingLogging.TraceParam>();
+                    traceParams.Add(new IpfgFittingLogging.TraceParam("AccessoryName", _smartAccessory.AccessoryName));
+                    traceParams.Add(new IpfgFittingLogging.TraceParam("AccessorySelected", _smartAccessory.IsSelected.ToString()));
+                    IpfgFittingLogging.FALogHelper.TraceCommand(IpfgFittingLogging.TraceAction.AccessorySelectionChanged, this, traceParams);
                 }
             }
             catch

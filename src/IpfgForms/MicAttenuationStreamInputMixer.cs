@@ -10,7 +10,6 @@ using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatformEx.Gui;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
-using Res = ZalleRo.FittingApp.Fentanix.IpfgStrings3;
 using Label = ZalleRo.AppPlatform.Gui.Label;
 
 namespace ZalleRo.FittingApp.Fentanix.IpfgForms
