@@ -788,7 +788,7 @@ namespace ZalleRo.FittingApp.Fentanix {
         private void OnParamChanged(object sender, ParamChangedEventArgs args) {
             // Only AOV vent and dome/shell changes affect the picture and the proposed vent. Other
             // parameters are only forwarded.
-            if (args.AcParamType == AcParamType.AovVent || args.AcParamType == AcParamType.DomeShell)
+            if (args.AcParamType == AcParamType.Vent || args.AcParamType == AcParamType.DomeShell)
                 UpdateVentCategory();
             if (ParamChanged != null)
                 ParamChanged(sender, args);

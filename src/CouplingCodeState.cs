@@ -9,7 +9,9 @@ namespace ZalleRo.FittingApp.Fentanix
         /// Validation progress of an entered coupling code, ending with Valid.
         /// </summary>
         NoCodeUsed,
+        Undefined = NoCodeUsed,
         NotSet,
+        ValidationNotSet = NotSet,
         NotComplete,
         InvalidCode,
         CannotApplyToHi,
