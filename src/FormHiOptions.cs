@@ -1545,8 +1545,8 @@ namespace ZalleRo.FittingApp.Fentanix {
 				}
 
 				// After the change, the curves, display type and fitting listeners are refreshed.
-				FittingUtils.UpdateCurveDisplay();
-				ZalleRo.AppPlatform.CurveDisplay.CurveDisplayController.Instance.OnSelectedDisplayTypeChanged(null);
+				CurveDisplayController.Instance.UpdateCurves();
+				CurveDisplayController.Instance.OnSelectedDisplayTypeChanged(null);
 				FittingTools.NotifyFittingChanged(this);
 			}
 		}

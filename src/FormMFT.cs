@@ -835,7 +835,7 @@ namespace ZalleRo.FittingApp.Fentanix
         {
             get
             {
-                return (ushort)this.FittingTools.SelectedProgramID;
+                return (ushort)FittingTools.SelectedProgramID;
             }
         }
 
@@ -922,7 +922,7 @@ namespace ZalleRo.FittingApp.Fentanix
             this.programSelector.SelectedProgramIDChanged -= new System.EventHandler(this.programSelector_SelectedProgramIDChanged);
             this.programSelector.CouplingChanged -= new System.EventHandler(this.programSelector_CouplingChanged);
             this.programSelector.InitPrograms();
-            this.programSelector.SelectedProgramID = this.FittingTools.SelectedProgramID;
+            this.programSelector.SelectedProgramID = FittingTools.SelectedProgramID;
             this.programSelector.CouplingChanged += new System.EventHandler(this.programSelector_CouplingChanged);
             this.programSelector.SelectedProgramIDChanged += new System.EventHandler(this.programSelector_SelectedProgramIDChanged);
             // The coupling option is shown only when more than one MicroMemo program exists.
@@ -934,7 +934,7 @@ namespace ZalleRo.FittingApp.Fentanix
         {
             foreach (Side side in this.SelectedSides)
             {
-                this.FittingUtils.CurrentPatient.GetCurrentFitting(side).ResetActualModifier();
+                FittingUtils.CurrentPatient.GetCurrentFitting(side).ResetActualModifier();
             }
         }
 
@@ -942,7 +942,7 @@ namespace ZalleRo.FittingApp.Fentanix
         {
             if (this.SelectedParameterType == typeof(IMFTMPOModifier))
             {
-                return this.FittingUtils.CurrentFitting.GetProgramsIDsCoupledMpo().Contains((ushort)this.programSelector.SelectedProgramID);
+                return FittingUtils.CurrentFitting.GetProgramsIDsCoupledMpo().Contains((ushort)this.programSelector.SelectedProgramID);
             }
             else if (this.SelectedParameterType == typeof(IMFTFrequencyCompressionModifier))
             {
@@ -953,7 +953,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
         private IFittingNode GetCurrentFitting(Side side)
         {
-            return this.FittingTools.GetCurrentFitting(side);
+            return FittingTools.GetCurrentFitting(side);
         }
 
         public int ModifierLevel
@@ -1054,7 +1054,7 @@ namespace ZalleRo.FittingApp.Fentanix
         {
             foreach (Side side in this.FittingSides)
             {
-                this._curveDisplay[(int)side].Program = this.FittingTools.GetSelectedProgram(side);
+                this._curveDisplay[(int)side].Program = FittingTools.GetSelectedProgram(side);
                 this._curveDisplay[(int)side].UpdateCurves();
             }
         }
@@ -1108,7 +1108,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
             foreach (Side side in this.FittingSides)
             {
-                IProgramNode program = this.FittingTools.GetSelectedProgram(side);
+                IProgramNode program = FittingTools.GetSelectedProgram(side);
                 if (program != null)
                 {
                     int progmods = program.MFTInterface.GetModifiers(modifierType, _modifierLevelMin).Length;
@@ -1143,7 +1143,7 @@ namespace ZalleRo.FittingApp.Fentanix
             int count = 0;
             foreach (Side side in this.SelectedSides)
             {
-                IProgramNode program = this.FittingTools.GetSelectedProgram(side);
+                IProgramNode program = FittingTools.GetSelectedProgram(side);
                 if (program != null)
                 {
                     // Global compression is handled as a single modifier wrapping the whole
@@ -1363,15 +1363,15 @@ namespace ZalleRo.FittingApp.Fentanix
 
                 base.OnOpening(e);
                 this.InitControls();
-                this.FittingTools.ProgramChanged += new ProgramChangedEventHandler(this.FittingTools_ProgramChanged);
-                this.FittingTools.SelectedProgramChanged += new EventHandler(this.FittingTools_SelectedProgramChanged);
-                this.CommonData.AcousticParamsChanged += new SideEventHandler(this.CommonData_AcousticParamsChanged);
+                FittingTools.ProgramChanged += new ProgramChangedEventHandler(this.FittingTools_ProgramChanged);
+                FittingTools.SelectedProgramChanged += new EventHandler(this.FittingTools_SelectedProgramChanged);
+                CommonData.AcousticParamsChanged += new SideEventHandler(this.CommonData_AcousticParamsChanged);
                 GuiConfig.FittingEnableDetailedLevelChanged += new EventHandler(this.GuiConfig_FittingEnableDetailedLevelChanged);
                 GuiConfig.FittingShowAbsoluteValuesChanged += new EventHandler(this.GuiConfig_FittingShowAbsoluteValuesChanged);
                 CurveDisplayController.Instance.SelectedDisplayTypeChanged += new EventHandler(OnSelectedDisplayTypeChanged);
                 CurveDisplayController.Instance.SelectedOutputChanged += new EventHandler(OnSelectedDisplayTypeChanged);
                 this.binauralCurveDisplay.CopySide += new SideEventHandler(this.OnCopySide);
-                this.FittingTools.RegisterMPOChangedEvent();
+                FittingTools.RegisterMPOChangedEvent();
                 Commands.SetFittingModeCommand.FittingModeChanged += new EventHandler(SetFittingModeCommand_FittingModeChanged);
             }
         }
@@ -1383,8 +1383,8 @@ namespace ZalleRo.FittingApp.Fentanix
             // detached.
             this.PlainMode = false;
 
-            this.CommonData.FacadeRoot.GetPreferencesNode();
-            if (this.FittingTools.DontShowMpoChangedWarning)
+            CommonData.FacadeRoot.GetPreferencesNode();
+            if (FittingTools.DontShowMpoChangedWarning)
             {
                 GuiConfig.DontShowMPOChangedMessage = true;
             }
@@ -1396,15 +1396,15 @@ namespace ZalleRo.FittingApp.Fentanix
             this.SelectedSides.Clear();
             this._oldSelection.Clear();
             this.binauralCurveDisplay.Unregister();
-            this.FittingTools.ProgramChanged -= new ProgramChangedEventHandler(this.FittingTools_ProgramChanged);
-            this.FittingTools.SelectedProgramChanged -= new EventHandler(this.FittingTools_SelectedProgramChanged);
-            this.CommonData.AcousticParamsChanged -= new SideEventHandler(this.CommonData_AcousticParamsChanged);
+            FittingTools.ProgramChanged -= new ProgramChangedEventHandler(this.FittingTools_ProgramChanged);
+            FittingTools.SelectedProgramChanged -= new EventHandler(this.FittingTools_SelectedProgramChanged);
+            CommonData.AcousticParamsChanged -= new SideEventHandler(this.CommonData_AcousticParamsChanged);
             GuiConfig.FittingEnableDetailedLevelChanged -= new EventHandler(this.GuiConfig_FittingEnableDetailedLevelChanged);
             GuiConfig.FittingShowAbsoluteValuesChanged -= new EventHandler(this.GuiConfig_FittingShowAbsoluteValuesChanged);
             CurveDisplayController.Instance.SelectedDisplayTypeChanged -= new EventHandler(OnSelectedDisplayTypeChanged);
             CurveDisplayController.Instance.SelectedOutputChanged -= new EventHandler(OnSelectedDisplayTypeChanged);
             this.binauralCurveDisplay.CopySide -= new SideEventHandler(this.OnCopySide);
-            this.FittingTools.DeregisterMPOChangedEvent();
+            FittingTools.DeregisterMPOChangedEvent();
             Commands.SetFittingModeCommand.FittingModeChanged -= new EventHandler(SetFittingModeCommand_FittingModeChanged);
         }
 
@@ -1463,13 +1463,13 @@ namespace ZalleRo.FittingApp.Fentanix
                 {
                     // The description shows "Enabled" when e.Enabled is false and "Disabled" when
                     // it is true.
-                    this._guiSnapshotDescription = GuiStrings.GetString("Side." + this.SelectedSides.ToSide().ToString()) + ", " + GuiStrings.GetString(this.FittingTools.GetSelectedProgram(this.SelectedSides.ToSide()).ProgramItem) + ", " + this.SelectedParameterText + ": " + GuiStrings.GetString(!e.Enabled ? "Text.Enabled" : "Text.Disabled");
+                    this._guiSnapshotDescription = GuiStrings.GetString("Side." + this.SelectedSides.ToSide().ToString()) + ", " + GuiStrings.GetString(FittingTools.GetSelectedProgram(this.SelectedSides.ToSide()).ProgramItem) + ", " + this.SelectedParameterText + ": " + GuiStrings.GetString(!e.Enabled ? "Text.Enabled" : "Text.Disabled");
 
                     using (CommonData.FacadeRoot.Command(Command.FittingMFTModification, this.SelectedSides.ToSide(), true))
                     {
                         foreach (Side s in this.SelectedSides)
                         {
-                            IProgramNode program = this.FittingTools.GetSelectedProgram(s);
+                            IProgramNode program = FittingTools.GetSelectedProgram(s);
                             if (program != null)
                             {
                                 IMFTModifier modifier = modifiers[(int)s] as IMFTModifier;
@@ -1482,7 +1482,7 @@ namespace ZalleRo.FittingApp.Fentanix
                         }
                     }
 
-                    this.FittingTools.NotifyFittingChanged(this.SelectedSides);
+                    FittingTools.NotifyFittingChanged(this.SelectedSides);
                     this.UpdateValues();
                 }
             }
@@ -1502,7 +1502,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 // "-1".
                 this._guiSnapshotDescription = GuiStrings.GetString("UndoRedo.Tooltip.ModificationMFT",
                     GuiStrings.GetString("Side." + this.SelectedSides.ToSide().ToString()),
-                    GuiStrings.GetString(this.FittingTools.GetSelectedProgram(this.SelectedSides.ToSide()).ProgramItem),
+                    GuiStrings.GetString(FittingTools.GetSelectedProgram(this.SelectedSides.ToSide()).ProgramItem),
                     this.SelectedParameterText,
                     modControl.LabelTop,
                     steps.ToString("+#;-#", System.Globalization.CultureInfo.InvariantCulture));
@@ -1512,7 +1512,7 @@ namespace ZalleRo.FittingApp.Fentanix
                     {
                         foreach (Side s in this.SelectedSides)
                         {
-                            IProgramNode program = this.FittingTools.GetSelectedProgram(s);
+                            IProgramNode program = FittingTools.GetSelectedProgram(s);
                             if (program != null)
                             {
                                 IMFTModifier modifier = modifiers[(int)s] as IMFTModifier;
@@ -1541,7 +1541,7 @@ namespace ZalleRo.FittingApp.Fentanix
                     // even when change notification throws.
                     try
                     {
-                        this.FittingTools.NotifyFittingChanged(this.SelectedSides);
+                        FittingTools.NotifyFittingChanged(this.SelectedSides);
                     }
                     finally
                     {
@@ -1701,7 +1701,7 @@ namespace ZalleRo.FittingApp.Fentanix
         }
         private bool IsParameterEnabled(TreeListNode node)
         {
-            IProgramNode program = this.FittingTools.GetSelectedProgram(Side.Both);
+            IProgramNode program = FittingTools.GetSelectedProgram(Side.Both);
             if (program == null)
             {
                 return false;
@@ -1797,7 +1797,7 @@ namespace ZalleRo.FittingApp.Fentanix
             }
             catch (ChinookBaseException ex)
             {
-                MsgBox.Show(GuiStrings.GetString(this.CommonData.FacadeRoot.GetExceptionString(ex)), "Calculation error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MsgBox.Show(GuiStrings.GetString(CommonData.FacadeRoot.GetExceptionString(ex)), "Calculation error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch
             {
@@ -1806,7 +1806,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
         private void buttonReset_Click(object sender, EventArgs e)
         {
-            this.FittingTools.ResetFinetuning(this.programSelector.SelectedProgramID);
+            FittingTools.ResetFinetuning(this.programSelector.SelectedProgramID);
             this.UpdateValues();
         }
 
@@ -1848,7 +1848,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 Side side = (Side)s;
                 // A side stays selected only if it was selected before and still has a selected
                 // program. If none remain, every side with a program is selected.
-                if ((this._oldSelection.Contains(side) && (this.FittingTools.GetSelectedProgram(side) != null)))
+                if ((this._oldSelection.Contains(side) && (FittingTools.GetSelectedProgram(side) != null)))
                 {
                     if (!this.SelectedSides.Contains(side))
                     {
@@ -1865,7 +1865,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 foreach (ESide s in Side.Sides)
                 {
                     Side side = (Side)s;
-                    if (this.FittingTools.GetSelectedProgram(side) != null)
+                    if (FittingTools.GetSelectedProgram(side) != null)
                     {
                         this.SelectedSides.Add(side);
                     }
@@ -1881,7 +1881,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 foreach (ESide s in Side.Sides)
                 {
                     Side side = (Side)s;
-                    if (this.FittingTools.GetSelectedProgram(side) != null)
+                    if (FittingTools.GetSelectedProgram(side) != null)
                     {
                         enabled |= side;
                     }
@@ -1901,9 +1901,9 @@ namespace ZalleRo.FittingApp.Fentanix
                 this.sideSelector.SelectedSide = this.SelectedSides.ToSide();
                 this.sideSelector.Enable(this.EnabledSide);
                 this.sideSelector.SelectedSideChanged += new EventHandler(sideSelector_SelectedSideChanged);
-                this.FittingTools.SetSelectedProgram((ushort)this.programSelector.SelectedProgramID, false);
+                FittingTools.SetSelectedProgram((ushort)this.programSelector.SelectedProgramID, false);
                 this.UpdateCurveDisplay();
-                this.FittingTools.NotifyFittingChanged(null, this.FittingTools.ActiveSides);
+                FittingTools.NotifyFittingChanged(null, FittingTools.ActiveSides);
                 this.UpdateParameters();
                 this.UpdateModifiers();
             }
@@ -1943,7 +1943,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
         private void FittingTools_SelectedProgramChanged(object sender, EventArgs e)
         {
-            this.programSelector.SelectedProgramID = this.FittingTools.SelectedProgramID;
+            this.programSelector.SelectedProgramID = FittingTools.SelectedProgramID;
             if (_plainMode)
             {
                 this.UpdatePlainMode();
