@@ -1510,7 +1510,7 @@ namespace ZalleRo.FittingApp.Fentanix {
         results[1] = new FittingResult(false, text);
       }
 
-      using(FormFittingResultEx form = new FormFittingResultEx(GuiStrings.GetString("Msg.SideMismatch"), results)) {
+      using(FormFittingResult form = new FormFittingResult(GuiStrings.GetString("Msg.SideMismatch"), results)) {
         DialogResult dr = form.ShowDialog();
         args.Answer = dr;
       }

@@ -16,6 +16,9 @@ using System.Collections.Generic;
 using CheckBox = ZalleRo.AppPlatform.Gui.CheckBox;
 using ComboBox = ZalleRo.AppPlatform.Gui.ComboBox;
 using GroupBox = ZalleRo.AppPlatform.Gui.GroupBox;
+using galbeRioReporting = ZalleRo.FittingApp.Fentanix.Reporting.iPfgReporting;
+using GalbeRioReportId = ZalleRo.FittingApp.Fentanix.Reporting.IPfgReportId;
+using GalbeRioReportType = ZalleRo.FittingApp.Fentanix.Reporting.IPfgReportType;
 
 #endregion
 

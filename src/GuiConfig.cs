@@ -220,16 +220,19 @@ namespace ZalleRo.FittingApp.Fentanix
 		public static string DataTransferIdentityCode
 		{
 			get { return GetValue("DataTransfer.IdentityCode", String.Empty); }
+			set { SetValue("DataTransfer.IdentityCode", value); }
 		}
 
 		public static string OfficeCity
 		{
 			get { return GetValue("DataTransfer.OfficeCity", String.Empty); }
+			set { SetValue("DataTransfer.OfficeCity", value); }
 		}
 
 		public static string CompanyName
 		{
 			get { return GetValue("DataTransfer.CompanyName", String.Empty); }
+			set { SetValue("DataTransfer.CompanyName", value); }
 		}
 
 		#endregion
