@@ -325,13 +325,13 @@ namespace ZalleRo.FittingApp.Fentanix
 
 		public static DisplayCurveType OptionalCurve
 		{
-			get { return GetEnumValue("CurveDisplay.OptionalCurve", DisplayCurveType.AC); }
+			get { return GetEnumValue("CurveDisplay.OptionalCurve", DisplayCurveType.AC2); }
 			set { SetValue("CurveDisplay.OptionalCurve", value); }
 		}
 
 		public static DisplayCurveInputType DisplayCurveInputType
 		{
-			get { return GetEnumValue("CurveDisplay.InputType", DisplayCurveInputType.FreeField); }
+			get { return GetEnumValue("CurveDisplay.InputType", DisplayCurveInputType.FreeField45Azimuth0Elevation); }
 			set { SetValue("CurveDisplay.InputType", value); }
 		}
 

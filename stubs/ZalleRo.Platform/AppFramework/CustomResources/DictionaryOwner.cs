@@ -1,34 +1,34 @@
-// Stand-in for the owners of the customisable string dictionaries.
+// Stand-in for the platform's owners of custom string dictionaries.
 namespace ZalleRo.AppFramework.CustomResources
 {
 	public enum DictionaryOwner
 	{
 		Auto,
-		Default,
-		Dictionary,
-		Generic,
 		Chinook,
+		Client,
+		Customer,
+		Default,
+		Device,
+		Dictionary_StringTable,
 		Elroto,
 		Facade,
-		FittingApplication,
-		StringResourcesFitting,
-		Manufacturer,
 		Family,
+		Fitter,
+		FittingApplication,
+		Generic,
 		HearingInstrumentModel,
-		Device,
+		Manufacturer,
+		MirageCustomizing,
+		NameUpdated,
+		Noah,
+		NoahCustom,
+		Patient,
 		Program,
 		ProgramManager,
 		REMOTECONTROL,
-		Target,
-		Noah,
-		NoahCustom,
-		MirageCustomizing,
-		Customer,
-		Fitter,
-		User,
-		Client,
-		Patient,
 		ReportText,
-		NameUpdated
+		StringResourcesFitting,
+		Target,
+		User,
 	}
 }

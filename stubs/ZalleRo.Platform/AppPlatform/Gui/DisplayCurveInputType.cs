@@ -1,9 +1,9 @@
-// Stand-in for the curve display's input signal type.
+// Stand-in for the platform's input signals of a curve display.
 namespace ZalleRo.AppPlatform.Gui
 {
 	public enum DisplayCurveInputType
 	{
-		FreeField,
-		HeadTelephone
+		FreeField45Azimuth0Elevation,
+		HeadTelephone,
 	}
 }

@@ -1,15 +1,17 @@
-// Stand-in for the curve display's optional curves.
+// Stand-in for the platform's curves a curve display can show.
 namespace ZalleRo.AppPlatform.Gui
 {
 	public enum DisplayCurveType
 	{
-		AC,
+		AC2,
 		BC,
 		UCL,
-		AidedIndex,
-		UnaidedIndex,
-		DataLoggingSoundScape,
+		UnaidedIndex50Percentile,
+		UnaidedIndex90Percentile,
+		AidedIndex50Percentile,
+		AidedIndex90Percentile,
 		FeedbackThresholdCurve,
-		DetectedToneCurve
+		DetectedToneCurve,
+		DataLoggingSoundScape,
 	}
 }

@@ -1,18 +1,18 @@
-// Stand-in for the curve display's kinds of chart.
+// Stand-in for the platform's kinds of curve display.
 namespace ZalleRo.AppPlatform.Gui
 {
 	public enum DisplayType
 	{
-		TargetGain,
 		Responses,
 		OutputDB,
 		OutputDBSPL,
 		OutputPressure,
 		OutputStimulus,
+		TargetGain,
 		EarSimulator,
 		SoundfieldCurve,
 		Feedback,
+		BTECompressionCurve,
 		MPOWERCompressionCurve,
-		BTECompressionCurve
 	}
 }

@@ -1,11 +1,11 @@
-// Stand-in for the curve display's signal reference point.
+// Stand-in for the platform's reference points of an output signal.
 namespace ZalleRo.AppPlatform.Gui
 {
 	public enum SignalReference
 	{
-		Coupler,
 		Ear,
 		EarCanal,
-		Artificial
+		Coupler,
+		Artificial,
 	}
 }
