@@ -10,7 +10,7 @@ using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.DataUpload;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Gui.AudiogramControl;
+using static ZalleRo.AppPlatform.Gui.AudiogramControl;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.HiDriver;
 using ZalleRo.AppPlatform.MultiMedia;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 using ZalleRo.AppFramework.CustomResources;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Gui.AudiogramControl;
+using static ZalleRo.AppPlatform.Gui.AudiogramControl;
 
 namespace ZalleRo.FittingApp.Fentanix
 {
