@@ -22,6 +22,7 @@ using IpfgCommon = ZalleRo.AppPlatform.Facade.IpfgExp.IpfgCommon;
 using CommonDataClasses = ZalleRo.AppPlatform.Facade.IpfgExp.CommonDataClasses;
 using Resources = ZalleRo.AppPlatform.Facade.Resources;
 using Common = ZalleRo.AppPlatform.Facade.Common;
+using Label = ZalleRo.AppPlatform.Gui.Label;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -16,6 +16,7 @@ using ZalleRo.AppFramework.Audiometry;
 using ZalleRo.FittingApp;
 using ZalleRo.FittingApp.Fentanix;
 using ZalleRo.FittingApp.Fitting.Fentanix.Calculator;
+using Label = System.Windows.Forms.Label;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

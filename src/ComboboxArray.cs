@@ -16,6 +16,8 @@ using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.Elroto.Resources;
+using Label = ZalleRo.AppPlatform.Gui.Label;
+using Button = ZalleRo.AppPlatform.Gui.Button;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

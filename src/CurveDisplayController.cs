@@ -8,6 +8,7 @@ using GuiFramework;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.Utils;
+using SignalReference = ZalleRo.AppPlatform.Gui.SignalReference;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -17,6 +17,7 @@ using IpfgFittingLogging = ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using Command = ZalleRo.AppFramework.GUIResource.Command;
 
 using ICurrentPatient = ZalleRo.AppPlatform.Facade.ICurrentPatient;
+using Label = System.Windows.Forms.Label;
 
 #endregion
 

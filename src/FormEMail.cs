@@ -13,6 +13,7 @@ using ExceptionMsgBuilder = ZalleRo.AppFramework.ExceptionMsgBuilder;
 using MsgBox = ZalleRo.AppPlatform.Gui.MsgBox;
 using Process = System.Diagnostics.Process;
 using ProcessStartInfo = System.Diagnostics.ProcessStartInfo;
+using Label = System.Windows.Forms.Label;
 
 #endregion
 

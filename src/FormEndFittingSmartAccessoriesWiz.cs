@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Tracing;
 using ZalleRo.FittingApp.Fentanix.Models;
+using Panel = System.Windows.Forms.Panel;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

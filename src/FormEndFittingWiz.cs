@@ -9,6 +9,7 @@ using ZalleRo.AppPlatform.NoahIntegration;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.AppPlatform;
 using ZalleRo.FittingApp.Fentanix.Models;
+using Panel = System.Windows.Forms.Panel;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

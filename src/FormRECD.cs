@@ -15,6 +15,7 @@ using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Hipi;
+using Label = System.Windows.Forms.Label;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

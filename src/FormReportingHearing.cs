@@ -19,6 +19,7 @@ using GroupBox = ZalleRo.AppPlatform.Gui.GroupBox;
 using galbeRioReporting = ZalleRo.FittingApp.Fentanix.Reporting.iPfgReporting;
 using GalbeRioReportId = ZalleRo.FittingApp.Fentanix.Reporting.IPfgReportId;
 using GalbeRioReportType = ZalleRo.FittingApp.Fentanix.Reporting.IPfgReportType;
+using PictureBox = System.Windows.Forms.PictureBox;
 
 #endregion
 

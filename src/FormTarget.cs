@@ -9,7 +9,7 @@ using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppPlatform.FittingFormula;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Gui.GraphControl;
+using static ZalleRo.AppPlatform.Gui.GraphControl;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.Facade;

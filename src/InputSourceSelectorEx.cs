@@ -12,6 +12,7 @@ using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
+using ComboBox = System.Windows.Forms.ComboBox;
 
 namespace ZalleRo.FittingApp.Fentanix 
 {

@@ -14,6 +14,7 @@ namespace ZalleRo.FittingApp.Fentanix
 	using ZalleRo.AppPlatform.Facade;
 	using ZalleRo.AppFramework;
 	using ZalleRo.AppFramework.BusinessTypes;
+	using PictureBox = System.Windows.Forms.PictureBox;
 
 	/// <summary>
 	/// Program selectors.

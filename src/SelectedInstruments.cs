@@ -13,6 +13,7 @@ using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Utilities;
 
 using Button = ZalleRo.AppPlatform.Gui.Button;
+using Panel = System.Windows.Forms.Panel;
 
 
 namespace ZalleRo.FittingApp.Fentanix {

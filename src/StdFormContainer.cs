@@ -19,6 +19,7 @@ using ZalleRo.GuiControls;
 using ZalleRo.Framework;
 using ZalleRo.FittingApp.Acp;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
+using PictureBox = System.Windows.Forms.PictureBox;
 
 namespace ZalleRo.FittingApp.Fentanix {
     public class StdFormContainer : FormContainerBase {

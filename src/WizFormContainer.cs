@@ -14,6 +14,7 @@ using ZalleRo.AppFramework.Gui;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.Resources.Galberio;
+using PictureBox = System.Windows.Forms.PictureBox;
 
 namespace ZalleRo.FittingApp.Fentanix {
   public class WizFormContainer : FormContainerBase {
