@@ -6,7 +6,6 @@ using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
 using ElrotoPlug.FrameworkTypes.Localization;
-using ZalleRo.FittingApp.Fentanix.Facade.Logging;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -23,7 +23,6 @@ using ZalleRo.AppPlatform.Resources;
 using ZalleRo.Resources;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.FittingApp.Fentanix;
-using ZalleRo.FittingApp.Fentanix.NoahIntegration;
 using ZalleRo.FittingApp.Fentanix.Reporting;
 
 namespace ZalleRo.FittingApp.Fentanix

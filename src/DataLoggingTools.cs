@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using ZalleRo.FittingApp;
-using ZalleRo.FittingApp.Fentanix.Compare;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Hipi;

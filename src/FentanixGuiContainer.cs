@@ -11,7 +11,6 @@ using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Workflow;
 using ZalleRo.BusinessGui.InsituAudiometry;
-using ZalleRo.FittingApp.Fentanix.Externals;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.FittingApp.Infrastructure;
 using ZalleRo.FittingApp.Infrastructure.Gui;

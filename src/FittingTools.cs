@@ -26,11 +26,8 @@ using ZalleRo.AppPlatform.HIManager;
 
 using ZalleRo.Fitting.Fentanix.Csi.Utils;
 
-using ZalleRo.FittingApp.Fentanix.Gui;
-using ZalleRo.FittingApp.Fentanix.HipAFT;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.FittingApp.Fentanix.Reporting;
-using ZalleRo.FittingApp.Fentanix.SoundsDialogs;
 
 namespace ZalleRo.FittingApp.Fentanix {
   /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Resources;
 using System.Windows.Forms;
 using ZalleRo.FittingApp.Gui;
-using ZalleRo.FittingApp.Fentanix.Shared;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

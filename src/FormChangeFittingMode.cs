@@ -12,6 +12,7 @@ using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Style;
 using ZalleRo.AppPlatform.PreferenceWrapper;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
+using Gui = ZalleRo.AppPlatform.Gui;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -17,7 +17,6 @@ using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.Common;
 
-using ZalleRo.FittingApp.Fentanix.IpfgCommands;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 using ZalleRo.AppFramework.BusinessTypes;

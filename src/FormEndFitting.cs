@@ -17,7 +17,6 @@ using ZalleRo.AppPlatform.NoahIntegration;
 using ZalleRo.AppPlatform.Tracing;
 using ZalleRo.AppPlatform.Utils;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
-using ZalleRo.FittingApp.Fentanix.Resources;
 using ZalleRo.BusinessInterface.Extension;
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -18,7 +18,6 @@ namespace ZalleRo.FittingApp.Fentanix
     using ZalleRo.AppPlatform.Hipi;
     using ZalleRo.AppPlatform.SoundScenes;
     using ZalleRo.ServiceAccess;
-    using ZalleRo.FittingApp.Fentanix.InSituService;
 
 	#endregion
 

@@ -15,7 +15,6 @@ using ZalleRo.AppPlatform.Framework;
 using ZalleRo.AppPlatform.Framework.Business;
 using ZalleRo.AppPlatform.Framework.GUI;
 using ZalleRo.AppPlatform.Framework.Business.Facade;
-using ZalleRo.FittingApp.Fentanix.Resources;
 using ZalleRo.FittingApp.BaseApp.Business.Interface;
 
 

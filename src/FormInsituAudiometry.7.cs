@@ -13,7 +13,6 @@ using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.CommunicationService;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.FittingApp.Fentanix.SoundScenePresenter;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 namespace ZalleRo.FittingApp.Fentanix

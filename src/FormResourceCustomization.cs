@@ -13,12 +13,9 @@ namespace ZalleRo.FittingApp.Fentanix {
     using ZalleRo.AppPlatform.Gui;
     using ZalleRo.AppPlatform.IAcP.FeaturesProvider;
     using ZalleRo.FittingApp.Fentanix;
-    using ZalleRo.FittingApp.Fentanix.Gui;
-    using ZalleRo.FittingApp.Fentanix.Resources.Gui;
     using ZalleRo.FittingApp.Fentanix.Reporting;
     using ZalleRo.AppFramework.CustomResources;
     using ZalleRo.AppFramework.BusinessTypes;
-    using ZalleRo.FittingApp.Fentanix.Resources;
     using ZalleRo.FittingApp;
     using ZalleRo.AppFramework.Utils;
     using ZalleRo.AppPlatform.Reporting;

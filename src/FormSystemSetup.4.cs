@@ -27,8 +27,6 @@ using ZalleRo.AppPlatform.PropertyProgram;
 using ZalleRo.AppPlatformEx.Audiogram;
 using ZalleRo.AppPlatformEx.Gui;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
-using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging.WERecordingAudio;
-using ZalleRo.FittingApp.Fentanix.MIC_Monitor;
 using ZalleRo.NoahLink;
 using System.Collections;
 using ZalleRo.AppPlatform.Gui.Plugin;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ZalleRo.FittingApp.Fentanix.Dialogs;
 using ZalleRo.FittingApp.Fentanix.Properties;
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
-using ZalleRo.FittingApp.Fentanix.IpfgFittingValueRangeCheck;
 
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;

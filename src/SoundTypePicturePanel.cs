@@ -6,7 +6,6 @@ namespace ZalleRo.FittingApp.Fentanix {
 	using ZalleRo.Resources;
 	using ZalleRo.AppPlatform.Gui;
 	using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
-    using ZalleRo.FittingApp.Fentanix.Resources;
 
     /// <summary>
     /// Panel that shows either the picture or the curves of a sound type.

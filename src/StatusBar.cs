@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.FittingApp.Fentanix.FittingCalculation;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

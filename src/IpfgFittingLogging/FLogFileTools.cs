@@ -7,7 +7,6 @@ using ZalleRo.FittingApp.Api.Ipfg.Model;
 using ZalleRo.FittingApp.Api.Ipfg.Model.Gui;
 using ZalleRo.FittingApp.Api.Ipfg.Transaction;
 using ZalleRo.FittingApp.Api.Ipfg.IpfgTransactions;
-using ZalleRo.FittingApp.Fentanix.IpfgTransactions;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppFramework.Utils.AppEnvironment;
 using ZalleRo.AppFramework;

@@ -16,7 +16,6 @@ using DevExpress.XtraTreeList.Nodes;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppFramework.BusinessTypes;
 
-using ZalleRo.FittingApp.Fentanix.FittingLogging;
 
 namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 {
