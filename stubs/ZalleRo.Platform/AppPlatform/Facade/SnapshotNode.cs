@@ -1,0 +1,35 @@
+// Stand-in for a snapshot: a copy of the client record taken at a point in time.
+using System;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public partial class SnapshotNode : ISnapshotNode
+	{
+		private readonly HistoryNode _history;
+
+		public SnapshotNode(HistoryNode history, int id, string name, string description, PatientRecord state)
+		{
+			_history = history;
+			Id = id;
+			Name = name;
+			Description = description;
+			State = state;
+			Timestamp = DateTime.Now;
+			UserName = Environment.UserName;
+		}
+
+		public int Id { get; private set; }
+		public DateTime Timestamp { get; private set; }
+		public string Name { get; set; }
+		public string Description { get; set; }
+		public string UserName { get; private set; }
+
+		public void Restore(bool undoable)
+		{
+			_history.Restore(this, undoable);
+		}
+
+		/// <summary>The client data at the time of the snapshot.</summary>
+		public PatientRecord State { get; private set; }
+	}
+}
