@@ -1,12 +1,8 @@
-// Stand-in for the platform's popup menu.
-using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-
+// Stand-in for the platform's popup menu: a DevExpress popup menu of bar items (src/ sets its LinksPersistInfo and
+// Manager), which is a ContextMenuStrip, so a button's DropDownMenu takes it.
 namespace ZalleRo.AppPlatform.Gui
 {
-	public class PopupMenu : System.Windows.Forms.ContextMenuStrip
+	public class PopupMenu : DevExpress.XtraBars.PopupMenu
 	{
 	}
 }
