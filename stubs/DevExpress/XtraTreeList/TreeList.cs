@@ -1016,7 +1016,10 @@ namespace DevExpress.XtraTreeList
 				return;
 			}
 			if (hit.Node == null)
+			{
+				CloseEditor();
 				return;
+			}
 			if (hit.HitInfoType == HitInfoType.Button)
 			{
 				hit.Node.Expanded = !hit.Node.Expanded;
@@ -1029,6 +1032,19 @@ namespace DevExpress.XtraTreeList
 					_selection.Remove(hit.Node);
 				else
 					_selection.Add(hit.Node);
+			}
+			else if (_optionsSelection.MultiSelect && (ModifierKeys & Keys.Shift) != 0 && _focusedNode != null)
+			{
+				// A range from the focused row to the clicked one.
+				List<TreeListNode> rows = VisibleRows;
+				int from = rows.IndexOf(_focusedNode);
+				int to = rows.IndexOf(hit.Node);
+				_selection.Set(null);
+				for (int i = Math.Min(from, to); i <= Math.Max(from, to); i++)
+				{
+					if (i >= 0)
+						_selection.Add(rows[i]);
+				}
 			}
 			else if (_optionsSelection.MultiSelect)
 				_selection.Set(hit.Node);
