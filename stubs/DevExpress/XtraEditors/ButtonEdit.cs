@@ -8,6 +8,7 @@ namespace DevExpress.XtraEditors
 {
 	public class ButtonEdit : TextEdit
 	{
+		private static readonly Font ButtonFont = new Font(FontFamily.GenericSansSerif, 6f);
 		private readonly FlowLayoutPanel _buttonPanel = new FlowLayoutPanel();
 
 		public ButtonEdit()
@@ -64,7 +65,7 @@ namespace DevExpress.XtraEditors
 				button.Height = 18;
 				button.Margin = Padding.Empty;
 				button.FlatStyle = FlatStyle.Flat;
-				button.Font = new Font(Font.FontFamily, 6f);
+				button.Font = ButtonFont;
 				button.TabStop = false;
 				button.Click += delegate { PerformButtonClick(current); };
 				_buttonPanel.Controls.Add(button);

@@ -11,7 +11,8 @@ namespace DevExpress.XtraEditors.Repository
 
 		public RepositoryItemButtonEdit()
 		{
-			_buttons.Add(new EditorButton());
+			_buttons.DefaultButton = new EditorButton();
+			_buttons.Add(_buttons.DefaultButton);
 		}
 
 		public EditorButtonCollection Buttons

@@ -13,7 +13,8 @@ namespace DevExpress.XtraEditors.Repository
 		public RepositoryItemPopupBase()
 		{
 			Buttons.Clear();
-			Buttons.Add(new Controls.EditorButton(Controls.ButtonPredefines.Combo));
+			Buttons.DefaultButton = new Controls.EditorButton(Controls.ButtonPredefines.Combo);
+			Buttons.Add(Buttons.DefaultButton);
 		}
 
 		internal bool RaiseQueryPopUp(object sender)
