@@ -1649,6 +1649,15 @@ namespace DevExpress.XtraTreeList
 			return null;
 		}
 
+		/// <summary>Focus moving out of the tree (not into an editor's drop-down) closes the editor and keeps its value.</summary>
+		protected override void OnLeave(EventArgs e)
+		{
+			base.OnLeave(e);
+			PopupBaseEdit popupEdit = _activeEditor as PopupBaseEdit;
+			if (popupEdit == null || !popupEdit.IsPopupOpen)
+				CloseEditor();
+		}
+
 		protected override void OnGotFocus(EventArgs e)
 		{
 			base.OnGotFocus(e);
