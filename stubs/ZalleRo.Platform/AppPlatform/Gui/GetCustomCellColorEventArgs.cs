@@ -1,4 +1,4 @@
-// Stand-in for the platform tree list's cell colour event data: the cell and the colour it is drawn in.
+// Stand-in for the platform's tree list cell colour query: the cell and the colour to paint it with.
 using System;
 using System.Drawing;
 using DevExpress.XtraTreeList.Columns;
@@ -16,7 +16,9 @@ namespace ZalleRo.AppPlatform.Gui
 		}
 
 		public TreeListNode Node { get; private set; }
+
 		public TreeListColumn Column { get; private set; }
+
 		public Color Color { get; set; }
 	}
 }

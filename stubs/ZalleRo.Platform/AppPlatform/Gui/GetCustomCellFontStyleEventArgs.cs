@@ -1,4 +1,4 @@
-// Stand-in for the platform tree list's cell font style event data: the cell and the font style it is drawn in.
+// Stand-in for the platform's tree list cell font query: the cell and the font style to paint it with.
 using System;
 using System.Drawing;
 using DevExpress.XtraTreeList.Columns;
@@ -16,7 +16,9 @@ namespace ZalleRo.AppPlatform.Gui
 		}
 
 		public TreeListNode Node { get; private set; }
+
 		public TreeListColumn Column { get; private set; }
+
 		public FontStyle FontStyle { get; set; }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the platform tree list's cell font style event handler.
+// Stand-in for the platform's tree list cell font query handler.
 namespace ZalleRo.AppPlatform.Gui
 {
 	public delegate void GetCustomCellFontStyleHandler(object sender, GetCustomCellFontStyleEventArgs e);

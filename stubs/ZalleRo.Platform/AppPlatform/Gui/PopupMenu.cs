@@ -1,5 +1,4 @@
-// Stand-in for the platform's popup menu: a DevExpress popup menu of bar items (src/ sets its LinksPersistInfo and
-// Manager), which is a ContextMenuStrip, so a button's DropDownMenu takes it.
+// Stand-in for the platform's popup menu: the bar manager's popup menu, opened by the platform's drop-down buttons.
 namespace ZalleRo.AppPlatform.Gui
 {
 	public class PopupMenu : DevExpress.XtraBars.PopupMenu
