@@ -30,7 +30,9 @@ namespace DevExpress.XtraBars
 
 		protected override void OnClick(BarItemLink link)
 		{
-			// A sub menu opens its drop-down; it raises no ItemClick.
+			// A sub menu opens its drop-down; one without entries acts as a command.
+			if (_linksPersistInfo.Count == 0)
+				RaiseItemClick(link);
 		}
 
 		protected override void UpdateStripItem(BarItemLink link, ToolStripItem stripItem)
