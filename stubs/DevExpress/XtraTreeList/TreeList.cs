@@ -486,7 +486,7 @@ namespace DevExpress.XtraTreeList
 		{
 			if (node == _focusedNode)
 				return;
-			if (ask)
+			if (ask && node != null)
 			{
 				BeforeFocusNodeEventArgs before = new BeforeFocusNodeEventArgs(node, _focusedNode, true);
 				if (BeforeFocusNode != null)
