@@ -40,6 +40,7 @@ namespace DevExpress.XtraTreeList
 		private readonly HScrollBar _hScroll = new HScrollBar();
 		private readonly List<TreeListNode> _rows = new List<TreeListNode>();
 		private bool _rowsDirty = true;
+		private bool _scrollBarsDirty = true;
 		private TreeListNode _focusedNode;
 		private TreeListColumn _focusedColumn;
 		private int _topVisibleNodeIndex;
@@ -713,9 +714,9 @@ namespace DevExpress.XtraTreeList
 		internal void LayoutChanged()
 		{
 			_rowsDirty = true;
+			_scrollBarsDirty = true;
 			if (_lockCount > 0)
 				return;
-			UpdateScrollBars();
 			Invalidate();
 		}
 
@@ -891,6 +892,7 @@ namespace DevExpress.XtraTreeList
 		{
 			if (_lockCount > 0)
 				return;
+			_scrollBarsDirty = false;
 			int rows = VisibleRows.Count;
 			int capacity = Math.Max(1, (ClientSize.Height - 2 * BorderWidth - HeaderHeight) / Math.Max(1, RowPitch));
 			bool vertical = VertScrollVisibility == ScrollVisibility.Always || (VertScrollVisibility != ScrollVisibility.Never && rows > capacity);
@@ -1379,6 +1381,9 @@ namespace DevExpress.XtraTreeList
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
+			// Scroll bars follow the rows once per paint, not on every added node.
+			if (_scrollBarsDirty)
+				UpdateScrollBars();
 			base.OnPaint(e);
 			Graphics g = e.Graphics;
 			Color empty = _appearance.Empty.GetBackColor(BackColor);
