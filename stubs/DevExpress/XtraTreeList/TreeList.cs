@@ -95,6 +95,8 @@ namespace DevExpress.XtraTreeList
 			_selection = new TreeListMultiSelection(this);
 			BackColor = SystemColors.Window;
 			TreeLevelWidth = 18;
+			HorzScrollVisibility = ScrollVisibility.Auto;
+			VertScrollVisibility = ScrollVisibility.Auto;
 			PreviewLineCount = 1;
 			RootValue = 0;
 			_vScroll.Dock = DockStyle.Right;
