@@ -97,6 +97,7 @@ namespace DevExpress.XtraTreeList
 			TreeLevelWidth = 18;
 			HorzScrollVisibility = ScrollVisibility.Auto;
 			VertScrollVisibility = ScrollVisibility.Auto;
+			TreeLineStyle = LineStyle.Percent50;
 			PreviewLineCount = 1;
 			RootValue = 0;
 			_vScroll.Dock = DockStyle.Right;
