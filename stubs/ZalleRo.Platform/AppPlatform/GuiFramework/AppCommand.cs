@@ -174,10 +174,9 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			ForEachTrigger((agent, item) => agent.EnableTag(item, tag, bEnable));
 		}
 
+		/// <summary>Runs the command; disabled bound items cannot trigger it, code can.</summary>
 		public void Execute(params object[] p)
 		{
-			if (!_enabled)
-				return;
 			_executeCount++;
 			if (Manager != null)
 				Manager.OnCommandExecuting(this, p);
