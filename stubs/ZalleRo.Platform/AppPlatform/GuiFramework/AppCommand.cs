@@ -1,12 +1,13 @@
 // Stand-in for the platform's command: runs its handler, keeps its enabled/checked/visible state
-// and passes state changes on to the trigger items bound to it.
+// and passes state changes on to the trigger items bound to it. Logged in the facade's history, it is
+// undone and redone there.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 
 namespace ZalleRo.AppPlatform.GuiFramework
 {
-	public class AppCommand : IAppCommand, ICloneable
+	public class AppCommand : IAppCommand, ICloneable, ZalleRo.AppPlatform.Facade.ICommand
 	{
 		private static int _executeCount;
 
@@ -51,6 +52,12 @@ namespace ZalleRo.AppPlatform.GuiFramework
 		public CommandManager Manager { get; internal set; }
 
 		public bool UpdateDataWhenExecuting { get; set; }
+
+		/// <summary>The history's text for the command: its key.</summary>
+		public string Description
+		{
+			get { return ToString(); }
+		}
 
 		public bool IsDone
 		{
