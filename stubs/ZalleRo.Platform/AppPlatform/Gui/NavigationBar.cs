@@ -94,7 +94,12 @@ namespace ZalleRo.AppPlatform.Gui
 			{
 				if (value == _selectedItem) return;
 				_selectedItem = value;
-				if (value != null && value.Group != null && !value.Group.Expanded) SetExpanded(value.Group, true);
+				if (value != null && value.Group != null && !value.Group.Expanded)
+				{
+					SetExpanded(value.Group, true);
+					// A GroupExpandChanged handler may have selected another item meanwhile.
+					if (_selectedItem != value) return;
+				}
 				Invalidate();
 				if (SelectedItemChanged != null) SelectedItemChanged(this, new NavigationBarItemChangedEventArgs(value));
 			}
