@@ -89,6 +89,22 @@ namespace ZalleRo.AppPlatform.Facade.GuiFramework
 			return "Legend.ExtendedArea." + selection;
 		}
 
+		public static string GetString4Feature(string feature)
+		{
+			return "Feature." + feature;
+		}
+
+		public static string GetString4Param(object param)
+		{
+			return "Param." + param;
+		}
+
+		/// <summary>The key of a parameter value of a program of the fitting.</summary>
+		public static string GetString4Value(object fitting, object programId, object feature, object param, object value)
+		{
+			return "Value." + feature + "." + param + "." + value;
+		}
+
 		public static string GetTubingString(object side, string key)
 		{
 			return key;
