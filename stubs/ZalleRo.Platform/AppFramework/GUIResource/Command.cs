@@ -4,6 +4,7 @@ namespace ZalleRo.AppFramework.GUIResource
 	public enum Command
 	{
 		None,
+		AcousticCodeSetup,
 		AcousticalParamChange,
 		ActivateHi,
 		AddAccessory,

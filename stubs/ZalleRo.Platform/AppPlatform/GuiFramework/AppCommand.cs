@@ -44,6 +44,9 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			get { return _executeCount; }
 		}
 
+		/// <summary>The command whose handler runs now; null outside of command execution.</summary>
+		public static AppCommand ExecutingCommand { get; private set; }
+
 		public CommandKey Key
 		{
 			get { return _key; }
@@ -185,11 +188,20 @@ namespace ZalleRo.AppPlatform.GuiFramework
 		public void Execute(params object[] p)
 		{
 			_executeCount++;
-			if (Manager != null)
-				Manager.OnCommandExecuting(this, p);
-			OnExecute(p);
-			if (Manager != null)
-				Manager.OnCommandExecuted(this, p);
+			AppCommand outer = ExecutingCommand;
+			ExecutingCommand = this;
+			try
+			{
+				if (Manager != null)
+					Manager.OnCommandExecuting(this, p);
+				OnExecute(p);
+				if (Manager != null)
+					Manager.OnCommandExecuted(this, p);
+			}
+			finally
+			{
+				ExecutingCommand = outer;
+			}
 		}
 
 		public void Update()
