@@ -42,6 +42,7 @@ namespace ZalleRo.AppFramework.GUIResource
 		FITTING_DIRTY,
 		FeedbackCancellerStrength,
 		FeedbackManExp,
+		FittingStrategy,
 		FittingContentUpdated,
 		FittingMFTBeamFormMChange,
 		FittingMFTModification,
