@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.GUIResource;
+using ZalleRo.AppPlatform.Workflow;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -91,6 +92,7 @@ namespace ZalleRo.AppPlatform.Facade
 			Answer = DialogResult.None;
 			SerialNumber = new string[2];
 			MsgPerSide = new string[2];
+			VentChangedInfo = new VentChangedInfo[2];
 			AudiogramType = new AudiogramType[2];
 		}
 
@@ -148,6 +150,9 @@ namespace ZalleRo.AppPlatform.Facade
 		public bool CommunicationError { get; set; }
 		public bool CheckP2EasyTCRelation { get; set; }
 		public bool NeedToDisableSignalGenerator { get; set; }
+
+		/// <summary>The GUI's answer per side to a vent change request, [0] left, [1] right.</summary>
+		public VentChangedInfo[] VentChangedInfo { get; set; }
 
 		/// <summary>The audiogram type the user chose per side, [0] left, [1] right.</summary>
 		public AudiogramType[] AudiogramType { get; set; }
