@@ -4,6 +4,7 @@ namespace ZalleRo.AppFramework.GUIResource
 	public enum Command
 	{
 		None,
+		AcousticCodeSetup,
 		AcousticalParamChange,
 		ActivateHi,
 		AddAccessory,
@@ -41,6 +42,7 @@ namespace ZalleRo.AppFramework.GUIResource
 		FITTING_DIRTY,
 		FeedbackCancellerStrength,
 		FeedbackManExp,
+		FittingStrategy,
 		FittingContentUpdated,
 		FittingMFTBeamFormMChange,
 		FittingMFTModification,
