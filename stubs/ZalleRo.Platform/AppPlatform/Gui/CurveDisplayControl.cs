@@ -15,6 +15,7 @@ namespace ZalleRo.AppPlatform.Gui
 		public static readonly double[] FrequencyArray91 = LogFrequencies(91);
 
 		private readonly GraphButton _graphButtonDelete = new GraphButton();
+		private readonly System.Windows.Forms.Label _info = new System.Windows.Forms.Label();
 		private DisplayType _displayType = DisplayType.Responses;
 		private ArrayList _visibleCurveList = new ArrayList();
 		private bool _showGraphs = true;
@@ -25,6 +26,53 @@ namespace ZalleRo.AppPlatform.Gui
 			_graphButtonDelete.Visible = false;
 			_graphButtonDelete.Click += delegate { GraphLines.Clear(); };
 			Controls.Add(_graphButtonDelete);
+			_info.AutoSize = true;
+			_info.Visible = false;
+			_info.BackColor = System.Drawing.SystemColors.Info;
+			_info.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			_info.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+			Controls.Add(_info);
+		}
+
+		/// <summary>Shows an information text over the graph.</summary>
+		public void ShowInfo(string text)
+		{
+			_info.Image = null;
+			_info.Text = text;
+			_info.Visible = true;
+			PerformLayout();
+		}
+
+		/// <summary>Changes the information text and shows the icon before it.</summary>
+		public void UpdateInfo(string text, System.Drawing.Icon icon)
+		{
+			_info.Image = icon != null ? icon.ToBitmap() : null;
+			_info.Text = icon != null ? "     " + text : text;
+			_info.Visible = true;
+			PerformLayout();
+		}
+
+		public void HideInfo()
+		{
+			_info.Visible = false;
+		}
+
+		/// <summary>Builds the lines of the visible curves again.</summary>
+		public void InitializeCurves()
+		{
+			UpdateCurves();
+		}
+
+		/// <summary>Reads the response curves again after a change of the fitting.</summary>
+		public void UpdateResponse()
+		{
+			UpdateCurves();
+		}
+
+		/// <summary>Reads the curves again after a change of the frequency compression.</summary>
+		public void UpdateFrequencyCompression()
+		{
+			UpdateCurves();
 		}
 
 		public DisplayType DisplayType
@@ -142,6 +190,7 @@ namespace ZalleRo.AppPlatform.Gui
 		{
 			base.OnLayout(e);
 			_graphButtonDelete.Location = new System.Drawing.Point(Width - 2 * _graphButtonDelete.Width - 4, 2);
+			_info.Location = new System.Drawing.Point(Math.Max(0, (Width - _info.Width) / 2), Math.Max(0, Height - _info.Height - 4));
 		}
 
 		private static double[] LogFrequencies(int count)

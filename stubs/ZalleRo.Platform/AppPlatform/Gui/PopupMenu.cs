@@ -1,12 +1,7 @@
-// Stand-in for the platform's popup menu.
-using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-
+// Stand-in for the platform's popup menu: the bar manager's popup menu, opened by the platform's drop-down buttons.
 namespace ZalleRo.AppPlatform.Gui
 {
-	public class PopupMenu : System.Windows.Forms.ContextMenuStrip
+	public class PopupMenu : DevExpress.XtraBars.PopupMenu
 	{
 	}
 }
