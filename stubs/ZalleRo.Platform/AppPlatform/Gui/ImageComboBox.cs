@@ -7,7 +7,7 @@ namespace ZalleRo.AppPlatform.Gui
 {
 	public class ImageComboBox : ComboBox
 	{
-		private ImageList _imageList;
+		private System.Windows.Forms.ImageList _imageList;
 		private Color _disabledForeColor = SystemColors.GrayText;
 		private DropDownContainer _dropDownContainer;
 
@@ -16,7 +16,7 @@ namespace ZalleRo.AppPlatform.Gui
 			DrawMode = DrawMode.OwnerDrawFixed;
 		}
 
-		public ImageList ImageList
+		public System.Windows.Forms.ImageList ImageList
 		{
 			get { return _imageList; }
 			set { _imageList = value; Invalidate(); }
