@@ -83,6 +83,13 @@ namespace ZalleRo.AppPlatform.Gui
 				_owner = owner;
 			}
 
+			/// <summary>Adds a line and gives its index.</summary>
+			public new int Add(GraphLine line)
+			{
+				base.Add(line);
+				return Count - 1;
+			}
+
 			public void AddRange(GraphLine[] lines)
 			{
 				foreach (GraphLine line in lines) Add(line);
