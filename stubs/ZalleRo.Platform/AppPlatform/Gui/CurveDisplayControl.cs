@@ -2,7 +2,9 @@
 // The host's curve engine is not here, so UpdateCurves lays out one legend line per visible curve without values.
 using System;
 using System.Collections;
+using System.Drawing;
 using System.Windows.Forms;
+using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Gui
 {
@@ -19,6 +21,7 @@ namespace ZalleRo.AppPlatform.Gui
 		private DisplayType _displayType = DisplayType.Responses;
 		private ArrayList _visibleCurveList = new ArrayList();
 		private bool _showGraphs = true;
+		private TwoAssociation _frequencyBounds;
 
 		public CurveDisplayControl()
 		{
@@ -90,6 +93,13 @@ namespace ZalleRo.AppPlatform.Gui
 
 		/// <summary>The tool bar that drives this display.</summary>
 		public Control ToolBar { get; set; }
+
+		/// <summary>The frequency range the modifier works on (Key lower, Value upper bound), shaded on the graph; none for no range.</summary>
+		public TwoAssociation FrequencyBounds
+		{
+			get { return _frequencyBounds; }
+			set { _frequencyBounds = value; Invalidate(); }
+		}
 
 		public GraphButton GraphButtonDelete
 		{
@@ -183,6 +193,19 @@ namespace ZalleRo.AppPlatform.Gui
 				line.IsSelectable = false;
 				line.Tag = curve;
 				GraphLines.Add(line);
+			}
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (_frequencyBounds == null) return;
+			float left = ToScreen(_frequencyBounds.Key, YAxis.RangeStart).X;
+			float right = ToScreen(_frequencyBounds.Value, YAxis.RangeStart).X;
+			Rectangle plot = PlotRectangle;
+			using (Brush band = new SolidBrush(Color.FromArgb(40, SideColor.Get(EarSideInt))))
+			{
+				e.Graphics.FillRectangle(band, Math.Min(left, right), plot.Top, Math.Abs(right - left), plot.Height);
 			}
 		}
 
