@@ -1,9 +1,9 @@
-// Stand-in for the platform's hearing instrument id format: "<product id>.<firmware version>".
+// Stand-in for the platform's hearing instrument id format: "<product id>/<firmware version>".
 namespace ZalleRo.AppFramework.Utils
 {
 	public static class IdInterpreter
 	{
-		public const char Separator = '.';
+		public const char Separator = '/';
 
 		public static string ConstructId(string productId, string version)
 		{
