@@ -1,4 +1,5 @@
 // Stand-in for the facade's undo/redo list: done commands up to CurrentCommandId, undone ones after it.
+using System;
 using System.Collections.Generic;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -12,6 +13,22 @@ namespace ZalleRo.AppPlatform.Facade
 		public CommandNode(FacadeRoot root)
 		{
 			_root = root;
+			CheckHandledCommand = IsOwnCommand;
+		}
+
+		/// <summary>A command of this list is handled; its description names it.</summary>
+		private bool IsOwnCommand(Guid guiSnapshotId, ref string description)
+		{
+			foreach (ICommand command in _commands)
+			{
+				ZalleRo.AppPlatform.GuiFramework.ICompositeCommand composite = command as ZalleRo.AppPlatform.GuiFramework.ICompositeCommand;
+				if (composite != null && composite.GuiSnapshotId == guiSnapshotId)
+				{
+					description = command.Description;
+					return true;
+				}
+			}
+			return false;
 		}
 
 		public int CurrentCommandId
@@ -25,6 +42,9 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		public CheckHandledCommandDelegate CheckHandledCommand { get; set; }
+		public TakeGuiSnapshotDelegate TakeGuiSnapshot { get; set; }
+		public RestoreGuiSnapshotDelegate PreRestoreGuiSnapshot { get; set; }
+		public RestoreGuiSnapshotDelegate RestoreGuiSnapshot { get; set; }
 
 		/// <summary>Adds a done command; the commands undone before are dropped.</summary>
 		public void Add(ICommand command)

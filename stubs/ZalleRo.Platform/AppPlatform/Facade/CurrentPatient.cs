@@ -36,8 +36,12 @@ namespace ZalleRo.AppPlatform.Facade
 			get { return _dirty; }
 		}
 
+		/// <summary>Counts the changes of the client data.</summary>
+		public int ChangeCount { get; private set; }
+
 		private void MarkDirty()
 		{
+			ChangeCount++;
 			_dirty = true;
 			_record.LastModified = DateTime.Now;
 		}

@@ -1,6 +1,7 @@
 // Stand-in for the platform's business facade: one in-memory instance holds the client store and the nodes.
 using System;
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.GUIResource;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -72,6 +73,66 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			return _selectionNode;
 		}
+
+		#region commands
+
+		private CommandScope _activeScope;
+
+		public ICommandCaller Command(Command key, Side side, bool undoable)
+		{
+			_activeScope = new CommandScope(this, _activeScope, key, side, undoable);
+			return _activeScope;
+		}
+
+		public ICommandCaller Command(Command key, Side side)
+		{
+			return Command(key, side, true);
+		}
+
+		/// <summary>A command on its own, outside any command in progress.</summary>
+		public ICommandCaller CommandNoEnclosingTransaction(Command key, Side side, bool undoable)
+		{
+			CommandScope saved = _activeScope;
+			_activeScope = null;
+			CommandScope scope = new CommandScope(this, null, key, side, undoable);
+			_activeScope = saved;
+			return scope;
+		}
+
+		/// <summary>Ends a command: the one in progress becomes its enclosing command.</summary>
+		public void EndCommand(CommandScope scope)
+		{
+			if (_activeScope == scope)
+				_activeScope = scope.Outer;
+		}
+
+		public Command ActiveCommand
+		{
+			get
+			{
+				CommandScope scope = _activeScope;
+				while (scope != null && scope.Outer != null)
+					scope = scope.Outer;
+				return scope != null ? scope.Key : AppFramework.GUIResource.Command.ExpectNothing;
+			}
+		}
+
+		public System.IDisposable TakeSnapshots(Command key)
+		{
+			return Command(key, Side.Both, true);
+		}
+
+		/// <summary>The command and sides last announced with SetFlags.</summary>
+		public Command FlagsCommand { get; private set; }
+		public Side FlagsSide { get; private set; }
+
+		public void SetFlags(Command key, Side side)
+		{
+			FlagsCommand = key;
+			FlagsSide = side;
+		}
+
+		#endregion
 
 		public string GetExceptionString(Exception exception)
 		{

@@ -78,7 +78,11 @@ namespace ZalleRo.AppPlatform.Facade
 			state.Sessions = patient.Record.Sessions;
 			patient.Record = state;
 			if (undoable)
-				_commandNode.Add(new PatientStateCommand(node.Name, AppFramework.Side.Both, patient, before, patient.Record.Clone()));
+				{
+				PatientStateCommand entry = new PatientStateCommand(_commandNode, node.Name, AppFramework.Side.Both, patient, before);
+				entry.Done(patient.Record.Clone());
+				_commandNode.Add(entry);
+			}
 		}
 
 		public void DeleteSnapshot(ISnapshotNode snapshot)

@@ -1,5 +1,8 @@
 // Stand-in for the root of the platform's business facade: it hands out the nodes.
 // Client side here; the instrument side adds its nodes in its own part.
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.GUIResource;
+
 namespace ZalleRo.AppPlatform.Facade
 {
 	public partial interface IFacadeRoot : IExceptionProcessing
@@ -9,5 +12,19 @@ namespace ZalleRo.AppPlatform.Facade
 		IHistoryNode GetHistoryNode();
 		ISelectionNode GetSelectionNode();
 		IPreferencesNode GetPreferencesNode();
+
+		/// <summary>Starts a command; the changes until it is disposed form one undoable step.</summary>
+		ICommandCaller Command(Command key, Side side, bool undoable);
+		ICommandCaller Command(Command key, Side side);
+		ICommandCaller CommandNoEnclosingTransaction(Command key, Side side, bool undoable);
+
+		/// <summary>The outermost command in progress, ExpectNothing when there is none.</summary>
+		Command ActiveCommand { get; }
+
+		/// <summary>Keeps the GUI snapshots of the commands done until disposed together, as one undo step.</summary>
+		System.IDisposable TakeSnapshots(Command key);
+
+		/// <summary>Tells the facade which command the next changes on the sides belong to.</summary>
+		void SetFlags(Command key, Side side);
 	}
 }

@@ -1,35 +1,55 @@
-// Stand-in for a facade command on the client data: undo and redo swap the client record
-// before and after the command.
+// Stand-in for a facade command on the client data: undo and redo swap the client record before and
+// after the command, between the GUI's snapshot callbacks.
+using System;
 using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.GuiFramework;
 
 namespace ZalleRo.AppPlatform.Facade
 {
-	public class PatientStateCommand : ICommand
+	public class PatientStateCommand : ICommand, ICompositeCommand
 	{
+		private readonly CommandNode _node;
 		private readonly CurrentPatient _patient;
 		private readonly PatientRecord _before;
-		private readonly PatientRecord _after;
+		private PatientRecord _after;
 
-		public PatientStateCommand(string description, Side side, CurrentPatient patient, PatientRecord before, PatientRecord after)
+		public PatientStateCommand(CommandNode node, string description, Side side, CurrentPatient patient, PatientRecord before)
 		{
+			_node = node;
 			Description = description;
 			Side = side;
 			_patient = patient;
 			_before = before;
-			_after = after;
 		}
 
 		public string Description { get; private set; }
 		public Side Side { get; private set; }
+		public Guid GuiSnapshotId { get; set; }
+
+		/// <summary>Records the client data at the end of the command.</summary>
+		public void Done(PatientRecord after)
+		{
+			_after = after;
+		}
 
 		public void Undo()
 		{
-			_patient.Record = _before.Clone();
+			Restore(_before, true);
 		}
 
 		public void Redo()
 		{
-			_patient.Record = _after.Clone();
+			Restore(_after, false);
+		}
+
+		private void Restore(PatientRecord state, bool undo)
+		{
+			if (_node.PreRestoreGuiSnapshot != null)
+				_node.PreRestoreGuiSnapshot(GuiSnapshotId, undo);
+			if (state != null)
+				_patient.Record = state.Clone();
+			if (_node.RestoreGuiSnapshot != null)
+				_node.RestoreGuiSnapshot(GuiSnapshotId, undo);
 		}
 	}
 }
