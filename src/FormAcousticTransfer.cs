@@ -11,12 +11,13 @@ using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 
-using GuiConfig = ZalleRo.AppPlatform.GuiFramework.Configuration.Config;
+using GuiConfig = ZalleRo.FittingApp.Fentanix.GuiConfig;
 using Consts = ZalleRo.AppPlatform.GuiFramework.Configuration.Constants;
 using IpfgFittingLogging = ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using Command = ZalleRo.AppFramework.GUIResource.Command;
 
 using ICurrentPatient = ZalleRo.AppPlatform.Facade.ICurrentPatient;
+using Label = System.Windows.Forms.Label;
 
 #endregion
 
