@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace ZalleRo.AppFramework
 {
-	public sealed class Side : IEnumerable<ESide>
+	public sealed class Side : IEnumerable<Side>
 	{
 		private readonly bool _left;
 		private readonly bool _right;
@@ -28,6 +28,12 @@ namespace ZalleRo.AppFramework
 		{
 			_left = sides != null && sides.Length > 0 && sides[0];
 			_right = sides != null && sides.Length > 1 && sides[1];
+		}
+
+		public Side(Side side)
+		{
+			_left = side != null && side._left;
+			_right = side != null && side._right;
 		}
 
 		/// <summary>0 left, 1 right, 2 both, -1 not set.</summary>
@@ -94,10 +100,11 @@ namespace ZalleRo.AppFramework
 			}
 		}
 
-		public IEnumerator<ESide> GetEnumerator()
+		/// <summary>The single sides of this set, left first.</summary>
+		public IEnumerator<Side> GetEnumerator()
 		{
-			if (_left) yield return ESide.Left;
-			if (_right) yield return ESide.Right;
+			if (_left) yield return Left;
+			if (_right) yield return Right;
 		}
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()

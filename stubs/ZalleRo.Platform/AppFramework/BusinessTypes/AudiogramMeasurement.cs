@@ -25,13 +25,18 @@ namespace ZalleRo.AppFramework.BusinessTypes
 
 		public bool UseForPrecalculation { get; set; }
 
+		private static FrequencyResponse Copy(FrequencyResponse fr)
+		{
+			return fr != null ? new FrequencyResponse((double[])fr.Key.Clone(), (double[])fr.Value.Clone()) : null;
+		}
+
 		public AudiogramMeasurement Clone()
 		{
 			AudiogramMeasurement copy = new AudiogramMeasurement(Source,
-				Points != null ? Points.Clone() : null,
+				Copy(Points),
 				Conditions != null ? Conditions.Clone() : null);
-			copy.NeverRespondsLimit = NeverRespondsLimit != null ? NeverRespondsLimit.Clone() : null;
-			copy.AlwaysRespondsLimit = AlwaysRespondsLimit != null ? AlwaysRespondsLimit.Clone() : null;
+			copy.NeverRespondsLimit = Copy(NeverRespondsLimit);
+			copy.AlwaysRespondsLimit = Copy(AlwaysRespondsLimit);
 			copy.UseForPrecalculation = UseForPrecalculation;
 			return copy;
 		}

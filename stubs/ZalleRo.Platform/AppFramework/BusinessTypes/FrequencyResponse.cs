@@ -99,10 +99,5 @@ namespace ZalleRo.AppFramework.BusinessTypes
 				result[i] = double.Parse(parts[i].Trim(), System.Globalization.CultureInfo.InvariantCulture);
 			return result;
 		}
-
-		public FrequencyResponse Clone()
-		{
-			return new FrequencyResponse(_key, _value);
-		}
 	}
 }

@@ -113,8 +113,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void SetTargetFormula(Side side, string targetFormula)
 		{
-			foreach (ESide s in side)
-				_record.TargetFormula[(int)s] = targetFormula;
+			foreach (Side s in side)
+				_record.TargetFormula[s] = targetFormula;
 			MarkDirty();
 		}
 
@@ -125,8 +125,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void SetBassBoost(Side side, int bassBoost)
 		{
-			foreach (ESide s in side)
-				_record.BassBoost[(int)s] = bassBoost;
+			foreach (Side s in side)
+				_record.BassBoost[s] = bassBoost;
 			MarkDirty();
 		}
 
@@ -137,8 +137,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void SetGlobalDegreeOfCompression(Side side, int value)
 		{
-			foreach (ESide s in side)
-				_record.GlobalDegreeOfCompression[(int)s] = value;
+			foreach (Side s in side)
+				_record.GlobalDegreeOfCompression[s] = value;
 			MarkDirty();
 		}
 

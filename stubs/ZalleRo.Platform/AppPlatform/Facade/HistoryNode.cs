@@ -10,13 +10,12 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly FacadeRoot _root;
 		private readonly CommandNode _commandNode;
 		private SessionNode _openSession;
-		private int _nextId = 1;
 
 		public HistoryNode(FacadeRoot root)
 		{
 			_root = root;
 			_commandNode = new CommandNode(root);
-			_openSession = new SessionNode(_nextId++);
+			_openSession = new SessionNode();
 		}
 
 		public ICommandNode GetCommandNode()
@@ -55,17 +54,25 @@ namespace ZalleRo.AppPlatform.Facade
 			get { return ((CurrentPatient)_root.PatientNodeImpl.GetCurrentPatient()).PatientID != Guid.Empty; }
 		}
 
-		public ISnapshotNode AddSnapshot(string name, string description)
+		public Guid AddSnapshot(string name, string description)
 		{
 			CurrentPatient patient = (CurrentPatient)_root.PatientNodeImpl.GetCurrentPatient();
-			SnapshotNode snapshot = new SnapshotNode(this, _nextId++, name, description, patient.Record.Clone());
+			SnapshotNode snapshot = new SnapshotNode(this, Guid.NewGuid(), name, description, patient.Record.Clone());
 			_openSession.Add(snapshot);
-			return snapshot;
+			return snapshot.Id;
 		}
 
-		public void RestoreSnapshot(ISnapshotNode snapshot)
+		private SnapshotNode Find(Guid snapshotId)
 		{
-			SnapshotNode node = snapshot as SnapshotNode;
+			SnapshotNode found = _openSession.Find(snapshotId);
+			foreach (SessionNode session in SavedSessions)
+				found = found ?? session.Find(snapshotId);
+			return found;
+		}
+
+		public void RestoreSnapshot(Guid snapshotId)
+		{
+			SnapshotNode node = Find(snapshotId);
 			if (node != null)
 				Restore(node, false);
 		}
@@ -85,26 +92,24 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
-		public void DeleteSnapshot(ISnapshotNode snapshot)
+		public void DeleteSnapshot(Guid snapshotId)
 		{
-			if (snapshot == null)
-				return;
-			_openSession.DeleteSnapshot(snapshot.Id);
+			_openSession.DeleteSnapshot(snapshotId);
 			foreach (SessionNode session in SavedSessions)
-				session.DeleteSnapshot(snapshot.Id);
+				session.DeleteSnapshot(snapshotId);
 		}
 
-		public void DeleteSession(int sessionId)
+		public void DeleteSession(Guid sessionId)
 		{
 			SavedSessions.RemoveAll(s => s.Id == sessionId);
 			if (_openSession.Id == sessionId)
-				_openSession = new SessionNode(_nextId++);
+				_openSession = new SessionNode();
 		}
 
 		/// <summary>Starts a new open session for a client that was just loaded.</summary>
 		public void OpenSession(CurrentPatient patient)
 		{
-			_openSession = new SessionNode(_nextId++);
+			_openSession = new SessionNode();
 			_commandNode.DeleteCommands();
 		}
 
@@ -124,7 +129,7 @@ namespace ZalleRo.AppPlatform.Facade
 				foreach (ISnapshotNode s in _openSession.Snapshots)
 					saved[saved.Count - 1].Add((SnapshotNode)s);
 			}
-			_openSession = new SessionNode(_nextId++);
+			_openSession = new SessionNode();
 		}
 	}
 }

@@ -1,4 +1,6 @@
 // Stand-in for the facade's history of the current client: sessions, snapshots and the command list.
+using System;
+
 namespace ZalleRo.AppPlatform.Facade
 {
 	public interface IHistoryNode
@@ -6,9 +8,10 @@ namespace ZalleRo.AppPlatform.Facade
 		ICommandNode GetCommandNode();
 		ISessionNode[] SessionsForCurrentPatient { get; }
 		bool CanTakeSnapshot { get; }
-		ISnapshotNode AddSnapshot(string name, string description);
-		void RestoreSnapshot(ISnapshotNode snapshot);
-		void DeleteSnapshot(ISnapshotNode snapshot);
-		void DeleteSession(int sessionId);
+		/// <summary>Takes a snapshot of the client data into the open session; returns its id.</summary>
+		Guid AddSnapshot(string name, string description);
+		void RestoreSnapshot(Guid snapshotId);
+		void DeleteSnapshot(Guid snapshotId);
+		void DeleteSession(Guid sessionId);
 	}
 }

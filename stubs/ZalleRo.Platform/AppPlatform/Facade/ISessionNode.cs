@@ -5,9 +5,9 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public interface ISessionNode
 	{
-		int Id { get; }
+		Guid Id { get; }
 		DateTime Timestamp { get; }
 		ISnapshotNode[] Snapshots { get; }
-		void DeleteSnapshot(int snapshotId);
+		void DeleteSnapshot(Guid snapshotId);
 	}
 }

@@ -5,7 +5,7 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public interface ISnapshotNode
 	{
-		int Id { get; }
+		Guid Id { get; }
 		DateTime Timestamp { get; }
 		string Name { get; set; }
 		string Description { get; set; }

@@ -8,13 +8,13 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		private readonly List<SnapshotNode> _snapshots = new List<SnapshotNode>();
 
-		public SessionNode(int id)
+		public SessionNode()
 		{
-			Id = id;
+			Id = Guid.NewGuid();
 			Timestamp = DateTime.Now;
 		}
 
-		public int Id { get; private set; }
+		public Guid Id { get; private set; }
 		public DateTime Timestamp { get; set; }
 
 		public ISnapshotNode[] Snapshots
@@ -27,12 +27,12 @@ namespace ZalleRo.AppPlatform.Facade
 			_snapshots.Add(snapshot);
 		}
 
-		public SnapshotNode Find(int snapshotId)
+		public SnapshotNode Find(Guid snapshotId)
 		{
 			return _snapshots.Find(s => s.Id == snapshotId);
 		}
 
-		public void DeleteSnapshot(int snapshotId)
+		public void DeleteSnapshot(Guid snapshotId)
 		{
 			_snapshots.RemoveAll(s => s.Id == snapshotId);
 		}

@@ -7,7 +7,7 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		private readonly HistoryNode _history;
 
-		public SnapshotNode(HistoryNode history, int id, string name, string description, PatientRecord state)
+		public SnapshotNode(HistoryNode history, Guid id, string name, string description, PatientRecord state)
 		{
 			_history = history;
 			Id = id;
@@ -18,7 +18,7 @@ namespace ZalleRo.AppPlatform.Facade
 			UserName = Environment.UserName;
 		}
 
-		public int Id { get; private set; }
+		public Guid Id { get; private set; }
 		public DateTime Timestamp { get; private set; }
 		public string Name { get; set; }
 		public string Description { get; set; }
