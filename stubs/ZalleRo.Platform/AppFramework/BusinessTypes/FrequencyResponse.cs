@@ -1,61 +1,52 @@
-// Stand-in for the platform's curve: level values at frequencies.
+// Stand-in for the platform's frequency response (levels over frequencies).
+using ZalleRo.AppPlatform.Hipi;
+
 namespace ZalleRo.AppFramework.BusinessTypes
 {
-	public class FrequencyResponse
+	public class FrequencyResponse : TwoAssociationArray, IFrequencyResponse
 	{
-		private double[] _key;
-		private double[] _value;
-
-		public FrequencyResponse(int count)
+		public FrequencyResponse(int count) : base(count)
 		{
-			_key = new double[count];
-			_value = new double[count];
 		}
 
-		public FrequencyResponse(double[] key, double[] value)
+		public FrequencyResponse(double[] frequencies, double[] levels) : base(frequencies, levels)
 		{
-			_key = (double[])key.Clone();
-			_value = (double[])value.Clone();
 		}
 
-		/// <summary>Frequencies in Hz.</summary>
-		public double[] Key
+		public FrequencyResponse(ITwoAssociationArray source) : base(source)
 		{
-			get { return _key; }
 		}
 
-		/// <summary>Levels in dB.</summary>
-		public double[] Value
+		/// <summary>True when the other curve has a level within the tolerance at each of this curve's frequencies.</summary>
+		public bool Equals(ITwoAssociationArray other, double tolerance)
 		{
-			get { return _value; }
+			if (other == null)
+				return false;
+			for (int i = 0; i < Count; i++)
+				if (System.Math.Abs(_value[i] - other.ValueFromKey(_key[i])) > tolerance)
+					return false;
+			return true;
 		}
 
-		public int Count
+		/// <summary>Fills points without a level (NaN) at either end with the nearest known level.</summary>
+		public void ExtrapolateHorizontal()
 		{
-			get { return _key.Length; }
+			int first = 0, last = Count - 1;
+			while (first < Count && double.IsNaN(_value[first]))
+				first++;
+			while (last >= 0 && double.IsNaN(_value[last]))
+				last--;
+			if (first > last)
+				return;
+			for (int i = 0; i < first; i++)
+				_value[i] = _value[first];
+			for (int i = last + 1; i < Count; i++)
+				_value[i] = _value[last];
 		}
 
-		/// <summary>The levels at the given frequencies, linearly interpolated (held at the ends).</summary>
-		public double[] ValueFromKey(double[] keys)
+		public FrequencyResponse Clone()
 		{
-			double[] result = new double[keys.Length];
-			for (int i = 0; i < keys.Length; i++)
-				result[i] = ValueFromKey(keys[i]);
-			return result;
-		}
-
-		public double ValueFromKey(double key)
-		{
-			if (Count == 0)
-				return 0;
-			if (key <= _key[0])
-				return _value[0];
-			for (int i = 1; i < Count; i++)
-			{
-				if (key <= _key[i])
-					return _value[i - 1] + (_value[i] - _value[i - 1]) * (key - _key[i - 1]) / (_key[i] - _key[i - 1]);
-			}
-			return _value[Count - 1];
+			return new FrequencyResponse(_key, _value);
 		}
 
 		/// <summary>Reads a curve from text lines "tag=v1,v2,..." (or "&lt;tag&gt;v1,v2&lt;/tag&gt;"), one line

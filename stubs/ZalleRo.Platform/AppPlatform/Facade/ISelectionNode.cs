@@ -4,5 +4,6 @@ namespace ZalleRo.AppPlatform.Facade
 	public partial interface ISelectionNode
 	{
 		IHiSelectionNode GetHiSelection();
+		IHIInfoToolTip GetHIInfoToolTip();
 	}
 }

@@ -5,6 +5,13 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		private readonly HiSelectionNode _hiSelection = new HiSelectionNode();
 
+		private readonly HIInfoToolTip _toolTip = new HIInfoToolTip();
+
+		public IHIInfoToolTip GetHIInfoToolTip()
+		{
+			return _toolTip;
+		}
+
 		public IHiSelectionNode GetHiSelection()
 		{
 			return _hiSelection;

@@ -1,0 +1,74 @@
+// Stand-in for the platform's product database: a small set of models of this stand-in, built from a
+// few figures per model (style, maximum hearing loss, gain). "SIM.BTE.01" is the model that the
+// simulated programming interface holds by default.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Hipi;
+using HiStyle = ZalleRo.AppFramework.BusinessTypes.Style;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public static class ProductCatalog
+	{
+		public static readonly double[] Frequencies = { 250, 500, 1000, 2000, 4000, 6000 };
+
+		private static readonly List<HiSelectionInfo> _products = new List<HiSelectionInfo>
+		{
+			Product("SIM.BTE.01", "Sim BTE", FamilyInfo.Atlanta, HiStyle.BTE, HiCategory.Standard, 10, 90, 55, 125, SelectionFeatureInfo.T, SelectionFeatureInfo.FM, SelectionFeatureInfo.Remote, SelectionFeatureInfo.HIDiagnostic),
+			Product("SIM.BTE.02", "Sim BTE Power", FamilyInfo.Atlanta, HiStyle.Power, HiCategory.Premium, 20, 110, 75, 138, SelectionFeatureInfo.Power, SelectionFeatureInfo.T, SelectionFeatureInfo.FM, SelectionFeatureInfo.Remote),
+			Product("SIM.RIC.01", "Sim RIC", FamilyInfo.Milan, HiStyle.RIC, HiCategory.Premium, 30, 80, 50, 118, SelectionFeatureInfo.Receiver, SelectionFeatureInfo.ExternalReceiver, SelectionFeatureInfo.OpenDesign, SelectionFeatureInfo.Remote),
+			Product("SIM.ITE.01", "Sim ITE", FamilyInfo.Sonic, HiStyle.ITE, HiCategory.Standard, 40, 85, 50, 120, SelectionFeatureInfo.T, SelectionFeatureInfo.D),
+			Product("SIM.CIC.01", "Sim CIC", FamilyInfo.Sonic, HiStyle.CIC, HiCategory.Standard, 50, 70, 40, 112),
+			Product("SIM.SLIM.01", "Sim Slim", FamilyInfo.Florence, HiStyle.BteSlim, HiCategory.Standard, 60, 70, 45, 115, SelectionFeatureInfo.SlimUnit, SelectionFeatureInfo.OpenDesign),
+		};
+
+		private static HiSelectionInfo Product(string productId, string name, FamilyInfo family, HiStyle style, HiCategory category, int ranking,
+			double maxLoss, short peakGain, short peakOutput, params SelectionFeatureInfo[] features)
+		{
+			HiSelectionInfo p = new HiSelectionInfo(productId, name, family, style, category, ranking, features);
+			p.Colors = new EnumValueRange(new[] { "F01", "F03", "F12", "F33" });
+			p.BatterySizes = new EnumValueRange(style == HiStyle.Power ? new[] { "675" } : style == HiStyle.CIC ? new[] { "10A" } : new[] { "312", "13" });
+			p.RemoteControls = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.Remote) ? new[] { "RemoteControlBasic" } : new string[0]);
+			p.RemoteControlsHiban = new EnumValueRange(p.RemoteControls.Values);
+			p.FMTransmitters = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.FM) ? new[] { "FMTransmitter" } : new string[0]);
+			p.FMReceivers = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.FM) ? new[] { "FMReceiver" } : new string[0]);
+			p.BridgesHiban = new EnumValueRange(new[] { "StreamingBridge" });
+			p.AccessoriesHiban = new EnumValueRange(p.RemoteControls.Values.Concat(new[] { "StreamingBridge" }));
+			// The loss range: from 0 dB (low tones) up to maxLoss, a little less in the high tones.
+			p.MinHL = Curve(f => 0);
+			p.MaxHL = Curve(f => maxLoss - (f >= 4000 ? 10 : 0));
+			p.MinFittingCurve = Curve(f => 10);
+			p.MaxFittingCurve = Curve(f => maxLoss - 5 - (f >= 4000 ? 10 : 0));
+			p.Gain2CC = new[] { peakGain, (short)(peakGain - 5) };
+			p.GainRealEar = new[] { (short)(peakGain - 5), (short)(peakGain - 10) };
+			p.MPO2CC = new[] { peakOutput, (short)(peakOutput - 3) };
+			p.MPORealEar = new[] { (short)(peakOutput - 4), (short)(peakOutput - 7) };
+			if (family == FamilyInfo.Sonic)
+				p.Qualification = Qualification.Standard;
+			return p;
+		}
+
+		private static ITwoAssociationArray Curve(Func<double, double> level)
+		{
+			return new TwoAssociationArray(Frequencies, Frequencies.Select(level).ToArray());
+		}
+
+		public static IHiSelectionInfo[] All
+		{
+			get { return _products.ToArray(); }
+		}
+
+		public static IHiSelectionInfo FindByProductId(string productId)
+		{
+			return _products.FirstOrDefault(p => p.ProductID == productId);
+		}
+
+		/// <summary>The model of a full instrument id (product id with or without firmware version).</summary>
+		public static IHiSelectionInfo FindByHiid(string hiid)
+		{
+			return FindByProductId(ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(hiid));
+		}
+	}
+}
