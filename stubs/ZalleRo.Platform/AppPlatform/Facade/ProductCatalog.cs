@@ -12,6 +12,9 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public static class ProductCatalog
 	{
+		/// <summary>The firmware version of every model in the catalog.</summary>
+		public const string FirmwareVersion = "1.0";
+
 		public static readonly double[] Frequencies = { 250, 500, 1000, 2000, 4000, 6000 };
 
 		private static readonly List<HiSelectionInfo> _products = new List<HiSelectionInfo>
