@@ -20,6 +20,7 @@ namespace ZalleRo.AppFramework
 		private ComponentManager()
 		{
 			_factories["Facade"] = () => new FacadeInstance();
+			_factories["Catalog"] = () => new CatalogComponent();
 		}
 
 		public static ComponentManager TheManager

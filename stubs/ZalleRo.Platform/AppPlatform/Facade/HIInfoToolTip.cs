@@ -1,4 +1,4 @@
-// Stand-in for the facade's product tool tip data: the feature keys come from the product catalog.
+// Stand-in for the facade's product tool tip data: keys made from the product catalog entries.
 using System.Linq;
 using ZalleRo.AppFramework.BusinessTypes;
 
@@ -6,10 +6,33 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public class HIInfoToolTip : IHIInfoToolTip
 	{
+		private static readonly SelectionFeatureInfo[] Options =
+		{
+			SelectionFeatureInfo.T, SelectionFeatureInfo.FM, SelectionFeatureInfo.FMIntegration, SelectionFeatureInfo.Remote,
+			SelectionFeatureInfo.CordlessFMAccessory, SelectionFeatureInfo.ExternalReceiver, SelectionFeatureInfo.RemovableBooster
+		};
+
+		private static HiSelectionInfo Model(string productId)
+		{
+			return ProductCatalog.FindByProductId(productId) as HiSelectionInfo;
+		}
+
+		public string GetDescriptionKey(string productId)
+		{
+			HiSelectionInfo model = Model(productId);
+			return model == null ? string.Empty : "HiDescription." + model.ProductID;
+		}
+
 		public string[] GetFeatureKeys(string productId)
 		{
-			HiSelectionInfo model = ProductCatalog.FindByProductId(productId) as HiSelectionInfo;
-			return model == null ? new string[0] : model.Features.Select(f => "Feature." + f).ToArray();
+			HiSelectionInfo model = Model(productId);
+			return model == null ? new string[0] : model.Features.Where(f => !Options.Contains(f)).Select(f => "Feature." + f).ToArray();
+		}
+
+		public string[] GetOptionKeys(string productId)
+		{
+			HiSelectionInfo model = Model(productId);
+			return model == null ? new string[0] : model.Features.Where(f => Options.Contains(f)).Select(f => "Option." + f).ToArray();
 		}
 	}
 }

@@ -3,7 +3,12 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public interface IHIInfoToolTip
 	{
-		/// <summary>The keys of the features of the model.</summary>
+		string GetDescriptionKey(string productId);
+
+		/// <summary>The keys of the built-in features of the model.</summary>
 		string[] GetFeatureKeys(string productId);
+
+		/// <summary>The keys of the options (accessories and couplings) of the model.</summary>
+		string[] GetOptionKeys(string productId);
 	}
 }
