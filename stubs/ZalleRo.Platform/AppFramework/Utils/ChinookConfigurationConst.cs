@@ -1,5 +1,5 @@
 // Stand-in for the platform's setting names.
-namespace ZalleRo.AppFramework
+namespace ZalleRo.AppFramework.Utils
 {
 	public static class ChinookConfigurationConst
 	{

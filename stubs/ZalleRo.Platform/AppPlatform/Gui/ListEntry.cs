@@ -1,5 +1,5 @@
 // Stand-in for the platform's list item: a displayed key and the value it stands for.
-namespace ZalleRo.AppFramework
+namespace ZalleRo.AppPlatform.Gui
 {
 	public class ListEntry
 	{
