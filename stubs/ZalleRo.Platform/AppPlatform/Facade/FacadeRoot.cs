@@ -13,6 +13,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly HistoryNode _historyNode;
 		private readonly SelectionNode _selectionNode = new SelectionNode();
 		private readonly PreferencesNode _preferencesNode;
+		private readonly FittingFormulaNode _fittingFormulaNode = new FittingFormulaNode();
 
 		public FacadeRoot()
 		{
@@ -67,6 +68,11 @@ namespace ZalleRo.AppPlatform.Facade
 		public IPreferencesNode GetPreferencesNode()
 		{
 			return _preferencesNode;
+		}
+
+		public IFittingFormulaNode GetFittingFormulaNode()
+		{
+			return _fittingFormulaNode;
 		}
 
 		public ISelectionNode GetSelectionNode()

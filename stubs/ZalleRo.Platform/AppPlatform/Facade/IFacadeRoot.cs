@@ -12,6 +12,7 @@ namespace ZalleRo.AppPlatform.Facade
 		IHistoryNode GetHistoryNode();
 		ISelectionNode GetSelectionNode();
 		IPreferencesNode GetPreferencesNode();
+		IFittingFormulaNode GetFittingFormulaNode();
 
 		/// <summary>Starts a command; the changes until it is disposed form one undoable step.</summary>
 		ICommandCaller Command(Command key, Side side, bool undoable);
