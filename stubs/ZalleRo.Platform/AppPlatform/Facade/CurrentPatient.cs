@@ -147,15 +147,15 @@ namespace ZalleRo.AppPlatform.Facade
 			SetGlobalDegreeOfCompression((Side)side, 100);
 		}
 
-		/// <summary>Real-ear data come from Noah only; standalone there is none.</summary>
+		/// <summary>Real-ear data come from Noah only, and Noah holds none for this stand-in's clients.</summary>
 		public bool IsImportRecdFromNoahAvailable()
 		{
-			return _root.IsUnderNoah;
+			return false;
 		}
 
 		public bool IsImportReurFromNoahAvailable()
 		{
-			return _root.IsUnderNoah;
+			return false;
 		}
 
 		public ZalleRo.AppPlatform.Assessment.IAssessment GetAssessment()
@@ -166,6 +166,17 @@ namespace ZalleRo.AppPlatform.Facade
 		public IExtraBlobAccess GetExtraBlobNode()
 		{
 			return new ExtraBlobNode(this);
+		}
+
+		/// <summary>Noah holds no real-ear measurements for this stand-in's clients, so there is nothing to import.</summary>
+		public void ImportRecdFromNoah()
+		{
+			throw new ChinookBaseException("Msg.NoahImportNotAvailable");
+		}
+
+		public void ImportReurFromNoah()
+		{
+			throw new ChinookBaseException("Msg.NoahImportNotAvailable");
 		}
 
 		public Save QuerySave()

@@ -25,6 +25,8 @@ namespace ZalleRo.AppPlatform.Facade
 		void SetDegreeOfLossCompensationToDefault(int side);
 		bool IsImportRecdFromNoahAvailable();
 		bool IsImportReurFromNoahAvailable();
+		void ImportRecdFromNoah();
+		void ImportReurFromNoah();
 		IExtraBlobAccess GetExtraBlobNode();
 		ZalleRo.AppPlatform.Assessment.IAssessment GetAssessment();
 		Save QuerySave();
