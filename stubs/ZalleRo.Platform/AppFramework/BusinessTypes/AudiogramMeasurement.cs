@@ -1,9 +1,11 @@
 // Stand-in for the platform's one audiogram curve (air or bone conduction, discomfort level).
+using ZalleRo.AppPlatform.Hipi;
+
 namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public class AudiogramMeasurement
 	{
-		public AudiogramMeasurement(DataSource source, FrequencyResponse points, MeasurementConditions conditions)
+		public AudiogramMeasurement(DataSource source, ITwoAssociationArray points, MeasurementConditions conditions)
 		{
 			Source = source;
 			Points = points;
@@ -14,7 +16,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		}
 
 		public DataSource Source { get; set; }
-		public FrequencyResponse Points { get; set; }
+		public ITwoAssociationArray Points { get; set; }
 		public MeasurementConditions Conditions { get; set; }
 
 		/// <summary>Points at which the client gave no response at the audiometer's limit.</summary>
@@ -33,7 +35,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public AudiogramMeasurement Clone()
 		{
 			AudiogramMeasurement copy = new AudiogramMeasurement(Source,
-				Copy(Points),
+				Points != null ? new FrequencyResponse(Points) : null,
 				Conditions != null ? Conditions.Clone() : null);
 			copy.NeverRespondsLimit = Copy(NeverRespondsLimit);
 			copy.AlwaysRespondsLimit = Copy(AlwaysRespondsLimit);

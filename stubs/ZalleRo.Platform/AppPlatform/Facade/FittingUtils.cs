@@ -5,6 +5,9 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public static partial class FittingUtils
 	{
+		/// <summary>The text shown where no hearing instrument is selected.</summary>
+		public const string HiNone = "-";
+
 		public static IFacadeRoot FacadeRoot
 		{
 			get

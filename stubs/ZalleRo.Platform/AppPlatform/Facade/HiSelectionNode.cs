@@ -36,7 +36,7 @@ namespace ZalleRo.AppPlatform.Facade
 			return left == null || right == null || left.Family == right.Family;
 		}
 
-		public bool IsAudiologicalAppropriate(FrequencyResponse audiogram, IHiSelectionInfo model, out double deviation)
+		public bool IsAudiologicalAppropriate(ZalleRo.AppPlatform.Hipi.ITwoAssociationArray audiogram, IHiSelectionInfo model, out double deviation)
 		{
 			deviation = 0;
 			if (audiogram == null || model == null || model.MinHL == null || model.MaxHL == null)

@@ -15,6 +15,6 @@ namespace ZalleRo.AppPlatform.Facade
 		bool QueryHICompatibility(string productIdLeft, string productIdRight);
 
 		/// <summary>True if the audiogram lies within the model's fitting range; deviation is the largest distance outside it (dB).</summary>
-		bool IsAudiologicalAppropriate(FrequencyResponse audiogram, IHiSelectionInfo model, out double deviation);
+		bool IsAudiologicalAppropriate(ZalleRo.AppPlatform.Hipi.ITwoAssociationArray audiogram, IHiSelectionInfo model, out double deviation);
 	}
 }
