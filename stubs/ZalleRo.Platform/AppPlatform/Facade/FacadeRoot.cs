@@ -140,6 +140,39 @@ namespace ZalleRo.AppPlatform.Facade
 
 		#endregion
 
+		#region workflow
+
+		public event WorkflowDelegate OnWorkflowEvent;
+		public event WorkflowDelegate OnWorkflowToolEvent;
+
+		/// <summary>The stand-in's instruments need no update before a task, so every requested side remains;
+		/// the instrument side of the facade may add its checks.</summary>
+		public IWorkflowContext PrepareWorkflow(TaskGroupDefinition taskGroup, Side sides, bool showWarnings, bool doUpdate)
+		{
+			WorkflowContext context = new WorkflowContext(taskGroup, sides);
+			CheckWorkflow(context, showWarnings, doUpdate);
+			return context;
+		}
+
+		partial void CheckWorkflow(WorkflowContext context, bool showWarnings, bool doUpdate);
+
+		public void FireEvent(object sender, WorkflowEventArgs e)
+		{
+			WorkflowDelegate handlers = OnWorkflowEvent;
+			if (handlers != null)
+				handlers(sender ?? this, e);
+		}
+
+		/// <summary>Raises a workflow event of the tools.</summary>
+		public void FireToolEvent(object sender, WorkflowEventArgs e)
+		{
+			WorkflowDelegate handlers = OnWorkflowToolEvent;
+			if (handlers != null)
+				handlers(sender ?? this, e);
+		}
+
+		#endregion
+
 		public string GetExceptionString(Exception exception)
 		{
 			return exception == null ? string.Empty : exception.Message;

@@ -25,6 +25,18 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Keeps the GUI snapshots of the commands done until disposed together, as one undo step.</summary>
 		System.IDisposable TakeSnapshots(Command key);
 
+		/// <summary>Prepares a workflow on the sides (instrument checks before the task group runs).</summary>
+		IWorkflowContext PrepareWorkflow(TaskGroupDefinition taskGroup, Side sides, bool showWarnings, bool doUpdate);
+
+		/// <summary>Raised for what the business workflow reports to or asks of the GUI.</summary>
+		event WorkflowDelegate OnWorkflowEvent;
+
+		/// <summary>Raised for the workflow events of the tools (fitting device, firmware).</summary>
+		event WorkflowDelegate OnWorkflowToolEvent;
+
+		/// <summary>Raises a workflow event to the GUI's handlers.</summary>
+		void FireEvent(object sender, WorkflowEventArgs e);
+
 		/// <summary>Tells the facade which command the next changes on the sides belong to.</summary>
 		void SetFlags(Command key, Side side);
 	}
