@@ -115,6 +115,12 @@ namespace ZalleRo.AppFramework.Utils
 		public static bool IsLabVersion() { return InstallationType == "Lab"; }
 		public static bool IsHomologationVersion() { return InstallationType == "Homologation"; }
 
+		/// <summary>Wireless fitting is allowed unless the configuration switches it off, in general or for the family.</summary>
+		public static bool IsWirelessFunctionalityAllowed(string productId, FamilyInfo family)
+		{
+			return GetBool("WirelessFunctionalityAllowed", true) && GetBool("WirelessFunctionalityAllowed." + family, true);
+		}
+
 		public static CountryData[] AllCountries
 		{
 			get

@@ -17,7 +17,7 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Wireless fitting is allowed unless the configuration switches it off.</summary>
 		public bool IsWirelessFunctionalityAllowed()
 		{
-			return ChinookConfig.GetValue("WirelessFunctionalityAllowed", "true") == "true";
+			return !string.Equals(ChinookConfig.GetValue("WirelessFunctionalityAllowed", "True"), "False", System.StringComparison.OrdinalIgnoreCase);
 		}
 	}
 }
