@@ -14,6 +14,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly SelectionNode _selectionNode = new SelectionNode();
 		private readonly PreferencesNode _preferencesNode;
 		private readonly FittingFormulaNode _fittingFormulaNode = new FittingFormulaNode();
+		private readonly ResourceProviderNode _resourceProviderNode = new ResourceProviderNode();
 
 		public FacadeRoot()
 		{
@@ -73,6 +74,11 @@ namespace ZalleRo.AppPlatform.Facade
 		public IFittingFormulaNode GetFittingFormulaNode()
 		{
 			return _fittingFormulaNode;
+		}
+
+		public IResourceProviderNode GetResourceProviderNode()
+		{
+			return _resourceProviderNode;
 		}
 
 		public ISelectionNode GetSelectionNode()

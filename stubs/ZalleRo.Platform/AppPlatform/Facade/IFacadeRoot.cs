@@ -13,6 +13,7 @@ namespace ZalleRo.AppPlatform.Facade
 		ISelectionNode GetSelectionNode();
 		IPreferencesNode GetPreferencesNode();
 		IFittingFormulaNode GetFittingFormulaNode();
+		IResourceProviderNode GetResourceProviderNode();
 
 		/// <summary>Starts a command; the changes until it is disposed form one undoable step.</summary>
 		ICommandCaller Command(Command key, Side side, bool undoable);

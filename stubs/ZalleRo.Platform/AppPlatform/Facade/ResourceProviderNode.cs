@@ -1,0 +1,43 @@
+// Stand-in for the facade's resource provider node. Each program picture is drawn: a rounded frame with the
+// initials of the picture's name.
+using System;
+using System.Drawing;
+using System.Globalization;
+using ZalleRo.AppFramework.BusinessTypes;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public partial class ResourceProviderNode : IResourceProviderNode
+	{
+		public const int PictureSize = 32;
+
+		public ProgramPictureId[] GetProgramPictureIdRange(IProgramItem programItem, bool customized)
+		{
+			return (ProgramPictureId[])Enum.GetValues(typeof(ProgramPictureId));
+		}
+
+		public Image GetProgramPicture(ProgramPictureId pictureId, bool customized, CultureInfo culture, out ProgramPictureId actualId)
+		{
+			actualId = pictureId;
+			return Draw(pictureId.ToString());
+		}
+
+		private static Image Draw(string name)
+		{
+			string initials = string.Empty;
+			foreach (char c in name)
+				if (char.IsUpper(c) && initials.Length < 2)
+					initials += c;
+			Bitmap bitmap = new Bitmap(PictureSize, PictureSize);
+			using (Graphics g = Graphics.FromImage(bitmap))
+			using (Font font = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold, GraphicsUnit.Pixel))
+			using (StringFormat format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+			{
+				g.Clear(Color.White);
+				g.DrawRectangle(Pens.SteelBlue, 1, 1, PictureSize - 3, PictureSize - 3);
+				g.DrawString(initials, font, Brushes.SteelBlue, new RectangleF(0, 0, PictureSize, PictureSize), format);
+			}
+			return bitmap;
+		}
+	}
+}
