@@ -10,11 +10,11 @@ namespace ZalleRo.AppFramework.BusinessTypes
 
 		public MeasurementConditions(TransducerType transducer, SignalSpectrumType signalSpectrum)
 		{
-			Transducer = transducer;
+			TransDucer = transducer;
 			SignalSpectrum = signalSpectrum;
 		}
 
-		public TransducerType Transducer { get; set; }
+		public TransducerType TransDucer { get; set; }
 		public SignalSpectrumType SignalSpectrum { get; set; }
 
 		public MeasurementConditions Clone()

@@ -24,6 +24,9 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The problem of each side ([0] left, [1] right), null when there is none.</summary>
 		public readonly Exception[] ex = new Exception[2];
 
+		/// <summary>The warning of each side (a problem that did not stop the operation), null when there is none.</summary>
+		public readonly Exception[] Warning = new Exception[2];
+
 		public BiResult()
 			: this(AppFramework.Side.Both)
 		{
