@@ -27,6 +27,11 @@ namespace ZalleRo.AppPlatform.Facade
 			get { return FacadeRoot.GetSelectionNode().GetHiSelection(); }
 		}
 
+		public static FittingMode CurrentFittingMode
+		{
+			get { return FacadeRoot.GetPreferencesNode().ActiveFittingMode; }
+		}
+
 		public static ICurrentPatient CurrentPatient
 		{
 			get { return PatientNode.GetCurrentPatient(); }
