@@ -139,7 +139,7 @@ namespace ZalleRo.AppFramework
 			return side.IntValue;
 		}
 
-		public static explicit operator Side(int value)
+		public static implicit operator Side(int value)
 		{
 			return FromInt(value);
 		}
