@@ -36,8 +36,12 @@ namespace ZalleRo.AppPlatform.Facade
 			get { return _dirty; }
 		}
 
+		/// <summary>Counts the changes of the client data.</summary>
+		public int ChangeCount { get; private set; }
+
 		private void MarkDirty()
 		{
+			ChangeCount++;
 			_dirty = true;
 			_record.LastModified = DateTime.Now;
 		}
@@ -109,8 +113,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void SetTargetFormula(Side side, string targetFormula)
 		{
-			foreach (ESide s in side)
-				_record.TargetFormula[(int)s] = targetFormula;
+			foreach (Side s in side)
+				_record.TargetFormula[s] = targetFormula;
 			MarkDirty();
 		}
 
@@ -121,8 +125,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void SetBassBoost(Side side, int bassBoost)
 		{
-			foreach (ESide s in side)
-				_record.BassBoost[(int)s] = bassBoost;
+			foreach (Side s in side)
+				_record.BassBoost[s] = bassBoost;
 			MarkDirty();
 		}
 
@@ -133,8 +137,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void SetGlobalDegreeOfCompression(Side side, int value)
 		{
-			foreach (ESide s in side)
-				_record.GlobalDegreeOfCompression[(int)s] = value;
+			foreach (Side s in side)
+				_record.GlobalDegreeOfCompression[s] = value;
 			MarkDirty();
 		}
 
@@ -143,15 +147,15 @@ namespace ZalleRo.AppPlatform.Facade
 			SetGlobalDegreeOfCompression((Side)side, 100);
 		}
 
-		/// <summary>Real-ear data come from Noah only; standalone there is none.</summary>
+		/// <summary>Real-ear data come from Noah only, and Noah holds none for this stand-in's clients.</summary>
 		public bool IsImportRecdFromNoahAvailable()
 		{
-			return _root.IsUnderNoah;
+			return false;
 		}
 
 		public bool IsImportReurFromNoahAvailable()
 		{
-			return _root.IsUnderNoah;
+			return false;
 		}
 
 		public ZalleRo.AppPlatform.Assessment.IAssessment GetAssessment()
@@ -162,6 +166,17 @@ namespace ZalleRo.AppPlatform.Facade
 		public IExtraBlobAccess GetExtraBlobNode()
 		{
 			return new ExtraBlobNode(this);
+		}
+
+		/// <summary>Noah holds no real-ear measurements for this stand-in's clients, so there is nothing to import.</summary>
+		public void ImportRecdFromNoah()
+		{
+			throw new ChinookBaseException("Msg.NoahImportNotAvailable");
+		}
+
+		public void ImportReurFromNoah()
+		{
+			throw new ChinookBaseException("Msg.NoahImportNotAvailable");
 		}
 
 		public Save QuerySave()
