@@ -1,0 +1,12 @@
+// Stand-in for the platform's detailed detection situation of one side.
+namespace ZalleRo.AppPlatform.Facade
+{
+	public enum DetailedSituation
+	{
+		NotSet,
+		Standard,
+		CalculatedDetect,
+		HiRestarted,
+		HINotWorking,
+	}
+}

@@ -1,0 +1,205 @@
+// Stand-in for the platform's hearing instrument node: detects what the simulated programming interface holds.
+using System;
+using System.Collections.Generic;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppFramework.Utils.CommonTools;
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public class HiNode : IHiNode
+	{
+		private DetectionResult _lastResult = new DetectionResult(Side.NotSet);
+		private readonly List<string> _additionalInsituFrequencies = new List<string>();
+		private readonly HashSet<string> _suppressedUpgrades = new HashSet<string>();
+		private VersionInt _appVersion = new VersionInt(0, 0, 0, 0);
+		private int _monitoringFrozen;
+
+		/// <summary>Looks up the product data of a HIID; set by the product data part of the facade.</summary>
+		public static Func<string, IHiSelectionInfo> SelectionInfoLookup { get; set; }
+
+		public VersionInt AppVersion { get { return _appVersion; } }
+		public bool EmulationMode { get; set; }
+		public List<string> AdditionalInsituFrequencies { get { return _additionalInsituFrequencies; } }
+		public bool IsMonitoringFrozen { get { return _monitoringFrozen > 0; } }
+
+		public FittingDevice[] FittingDevices
+		{
+			get { return new FittingDevice[] { SimulatedProgrammingInterface.Device }; }
+		}
+
+		public void ApplicationIsOpened(string version)
+		{
+			Version v;
+			if (Version.TryParse(version, out v))
+				_appVersion = new VersionInt(v.Major, v.Minor, Math.Max(v.Build, 0), Math.Max(v.Revision, 0));
+		}
+
+		public void ApplicationIsClosing()
+		{
+			foreach (SimulatedInstrument instrument in SimulatedProgrammingInterface.Instruments)
+				instrument.Muted = false;
+		}
+
+		public DetectionResult Detect(ref IWorkflowContext context, Side side)
+		{
+			return Detect(ref context, FittingDevice.Automatic, side, false, false);
+		}
+
+		public DetectionResult Detect(ref IWorkflowContext context, FittingDevice device, Side side, bool showResult)
+		{
+			return Detect(ref context, device, side, showResult, false);
+		}
+
+		public DetectionResult Detect(ref IWorkflowContext context, FittingDevice device, Side side, bool showResult, bool redetect)
+		{
+			if (EmulationMode)
+				throw new NoCommunicationInEmulationModeException();
+			FittingDevice used = (device == FittingDevice.Automatic || device == FittingDevice.NotSet) ? SimulatedProgrammingInterface.Device : device;
+			DetectionResult result = new DetectionResult(side);
+			result.Device = used;
+			result.LastDevice = _lastResult.Device;
+			result.DetectInfoCollection = GetHIListFromDevice(used);
+			bool allFound = true;
+			foreach (Side s in new Side[] { Side.Left, Side.Right }) {
+				if (side != Side.Both && side != s)
+					continue;
+				int i = (int)s;
+				SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(s);
+				if (instrument == null) {
+					allFound = false;
+					result.DetailedSituationID[i] = DetailedSituation.HINotWorking;
+					result.DetailedException[i] = new FittingDeviceConnectionLostException(s);
+					continue;
+				}
+				result.HIID[i] = instrument.ProductId;
+				result.ComposedHiid[i] = new ComposedHiid(instrument.ProductId, instrument.Options);
+				result.HILabel[i] = instrument.Name;
+				result.HiName[i] = instrument.Name;
+				result.HiProductID[i] = instrument.ProductId;
+				result.SerialNumber[i] = instrument.SerialNumber;
+				result.DetectInfos[i] = new DetectInfo(instrument, used);
+				result.DetailedSituationID[i] = DetailedSituation.Standard;
+				result.IsUpgradeRecommended[i] = instrument.AvailableFirmwareVersion != instrument.FirmwareVersion;
+				result.IsAvailableDataLoggingValid |= instrument.LoggedHours.Count > 0;
+			}
+			result.SituationID = allFound ? DetectSituation.Success : DetectSituation.DetectNotSet;
+			_lastResult = result;
+			return result;
+		}
+
+		public DetectionResult GetDetectionResult()
+		{
+			return _lastResult;
+		}
+
+		public void ResetDetection(Side side)
+		{
+			foreach (Side s in new Side[] { Side.Left, Side.Right }) {
+				if (side != Side.Both && side != s)
+					continue;
+				int i = (int)s;
+				_lastResult.HIID[i] = null;
+				_lastResult.ComposedHiid[i] = null;
+				_lastResult.SerialNumber[i] = null;
+				_lastResult.HiName[i] = null;
+				_lastResult.HILabel[i] = null;
+				_lastResult.HiProductID[i] = null;
+				_lastResult.DetectInfos[i] = null;
+			}
+		}
+
+		public IDetectInfoCollection GetHIListFromDevice(FittingDevice device)
+		{
+			HiDetectInfoCollection list = new HiDetectInfoCollection();
+			foreach (SimulatedInstrument instrument in SimulatedProgrammingInterface.Instruments)
+				list.Add(new DetectInfo(instrument, device));
+			return list;
+		}
+
+		public void AssignHiPair(IDetectInfo[] detectInfos, IWorkflowContext context, DetectAction action)
+		{
+			if (detectInfos == null || action == DetectAction.Cancel)
+				return;
+			foreach (IDetectInfo info in detectInfos) {
+				if (info == null || info.AssignedSide == Side.NotSet)
+					continue;
+				int i = (int)info.AssignedSide;
+				_lastResult.HIID[i] = info.HIID == null ? null : info.HIID.Id;
+				_lastResult.ComposedHiid[i] = info.HIID;
+				_lastResult.SerialNumber[i] = info.SerialNumber;
+				_lastResult.HILabel[i] = info.HILabel;
+				_lastResult.HiName[i] = info.HILabel;
+				_lastResult.DetectInfos[i] = info;
+			}
+			_lastResult.Action = action;
+		}
+
+		public bool IsDeviceConnected(FittingDevice device)
+		{
+			return SimulatedProgrammingInterface.IsConnected
+				&& (device == FittingDevice.Both || device == FittingDevice.Automatic || device == SimulatedProgrammingInterface.Device);
+		}
+
+		public bool IsHiConnected(Side side)
+		{
+			if (side == Side.Both)
+				return IsHiConnected(Side.Left) && IsHiConnected(Side.Right);
+			SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(side);
+			return instrument != null && _lastResult.SerialNumber[(int)side] == instrument.SerialNumber;
+		}
+
+		public void Mute(ref IWorkflowContext context, Side side, bool mute)
+		{
+			foreach (SimulatedInstrument instrument in SimulatedProgrammingInterface.Instruments)
+				if (side == Side.Both || instrument.Side == side)
+					instrument.Muted = mute;
+		}
+
+		public bool IsHiMuted(Side side)
+		{
+			SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(side);
+			return instrument != null && instrument.Muted;
+		}
+
+		public void BeepHI(string serialNumber)
+		{
+			SimulatedInstrument instrument = SimulatedProgrammingInterface.FindBySerialNumber(serialNumber);
+			if (instrument == null)
+				throw new FittingDeviceConnectionLostException(Side.NotSet);
+			instrument.BeepCount++;
+		}
+
+		public IHiSelectionInfo GetHiSelectionInfoByFullHIID(string fullHiid)
+		{
+			return (fullHiid == null || SelectionInfoLookup == null) ? null : SelectionInfoLookup(fullHiid);
+		}
+
+		public bool IsHiDetectionAllowed(IHiSelectionInfo hiSelectionInfo)
+		{
+			return hiSelectionInfo != null;
+		}
+
+		public bool IsRecommendedUpgradeSuppressed(string serialNumber)
+		{
+			return serialNumber != null && _suppressedUpgrades.Contains(serialNumber);
+		}
+
+		public void SuppressRecommendedUpgrade(string serialNumber)
+		{
+			_suppressedUpgrades.Add(serialNumber);
+		}
+
+		public void MonitoringFreeze()
+		{
+			_monitoringFrozen++;
+		}
+
+		public void MonitoringThaw()
+		{
+			if (_monitoringFrozen > 0)
+				_monitoringFrozen--;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+// Stand-in for the instrument side of the platform's current patient: fittings, programs, hearing instruments.
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public partial interface ICurrentPatient
+	{
+		IProgramManagerNode ProgramManagerNode { get; }
+		IFittingNode GetCurrentFitting(Side side);
+		ICurrentHiNode GetCurrentHiNode();
+		IRecalcNode GetRecalcNode();
+		FittingStrategyType FittingStrategy { get; set; }
+		bool FineTuningProgramCouplingChecked { get; set; }
+	}
+}

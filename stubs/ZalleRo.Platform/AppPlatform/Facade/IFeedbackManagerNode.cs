@@ -1,0 +1,7 @@
+// Stand-in for the platform's feedback manager node.
+namespace ZalleRo.AppPlatform.Facade
+{
+	public interface IFeedbackManagerNode
+	{
+	}
+}

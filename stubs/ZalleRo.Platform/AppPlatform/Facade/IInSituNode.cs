@@ -1,0 +1,7 @@
+// Stand-in for the platform's in-situ audiometry node.
+namespace ZalleRo.AppPlatform.Facade
+{
+	public interface IInSituNode
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for the platform's recalculation node.
+namespace ZalleRo.AppPlatform.Facade
+{
+	public interface IRecalcNode
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for the platform's in-situ signal generator node.
+namespace ZalleRo.AppPlatform.Facade
+{
+	public interface ISignalGeneratorNode
+	{
+	}
+}

@@ -1,0 +1,42 @@
+// Stand-in for a hearing instrument as the simulated programming interface holds it: its identity, firmware,
+// the values written to its memory and what it logged while worn.
+using System;
+using System.Collections.Generic;
+using ZalleRo.AppFramework;
+
+namespace ZalleRo.AppPlatform.Hipi
+{
+	public class SimulatedInstrument
+	{
+		public SimulatedInstrument(Side side, string productId, string serialNumber)
+		{
+			Side = side;
+			ProductId = productId;
+			SerialNumber = serialNumber;
+			Name = productId;
+			Options = new string[0];
+			FirmwareVersion = "1.0";
+			AvailableFirmwareVersion = "1.0";
+			Memory = new Dictionary<string, object>();
+			LoggedHours = new List<double>();
+			LoggedProgramHours = new Dictionary<int, double>();
+		}
+
+		public Side Side { get; private set; }
+		public string ProductId { get; set; }
+		public string SerialNumber { get; set; }
+		public string Name { get; set; }
+		public string[] Options { get; set; }
+		public string FirmwareVersion { get; set; }
+		public string AvailableFirmwareVersion { get; set; }
+		public bool Muted { get; set; }
+		public int BeepCount { get; set; }
+		/// <summary>Values written to the instrument, by feature name and program.</summary>
+		public Dictionary<string, object> Memory { get; private set; }
+		/// <summary>Hours worn per logged day, oldest first.</summary>
+		public List<double> LoggedHours { get; private set; }
+		/// <summary>Hours spent per program id.</summary>
+		public Dictionary<int, double> LoggedProgramHours { get; private set; }
+		public DateTime LastWrite { get; set; }
+	}
+}
