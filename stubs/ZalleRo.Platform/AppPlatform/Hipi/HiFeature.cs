@@ -1,0 +1,185 @@
+// Stand-in for the features of a simulated hearing instrument. One class serves every feature interface: an
+// instance stands for one feature type and holds the parameters of that type, each with its range; values
+// set are checked against the range and read back.
+using System;
+using System.Collections.Generic;
+
+namespace ZalleRo.AppPlatform.Hipi
+{
+	public class HiFeature : INoiseCancellerA, IWindNoiseCancellerA, IReverberationCancellerA, IFeedbackCancellerA,
+		ISmartControlA, IInputSelectorA, IInputMixerA, IStreamInputMixerA, IFrequencyCompressionA, IWirelessA, IWirelessB,
+		IWirelessC, IAcousticAckEqualizerA, IVolumeControlA, IVolumeToggleA, IManualVolumeControlA, IManualVolumeControlB,
+		IManualToggleA, IParameterSwitchingA, IPlainModeA, IHookSelectorA, IServiceIntervalA, IBinauralStreamingManualProgA,
+		IBinauralStreamingManualProgB, ISignalGeneratorA, IInputLevelMeasurementA
+	{
+		private static readonly string[] _strengths = { "Off", "Weak", "Moderate", "Strong" };
+		private readonly Dictionary<string, object> _params = new Dictionary<string, object>();
+
+		public HiFeature(Type featureType)
+		{
+			FeatureType = featureType;
+			Name = featureType.Name.TrimStart('I');
+			Enabled = true;
+			AddDefaultParams();
+		}
+
+		public event EventHandler ValueChanged;
+
+		public Type FeatureType { get; private set; }
+		public string Name { get; private set; }
+		public bool Enabled { get; set; }
+		public bool AckEqEnabled { get; set; }
+
+		public ICollection<string> ParamNames { get { return _params.Keys; } }
+
+		public object GetParam(string name)
+		{
+			object p;
+			return _params.TryGetValue(name, out p) ? p : null;
+		}
+
+		private void AddDefaultParams()
+		{
+			string n = FeatureType.Name;
+			if (n == "INoiseCancellerA" || n == "IWindNoiseCancellerA" || n == "IReverberationCancellerA"
+				|| n == "IFeedbackCancellerA" || n == "ISmartControlA")
+				AddEnum("Strength", _strengths, "Moderate");
+			else if (n == "IInputSelectorA")
+				AddEnum("SelectedInputSource", new[] { "Microphone", "TCoil", "Audio", "MicrophoneAndTCoil", "MicrophoneAndAudio" }, "Microphone");
+			else if (n == "IInputMixerA" || n == "IStreamInputMixerA")
+				AddInt("MicAttenuation", 0, 24, 2, 6);
+			else if (n == "IFrequencyCompressionA") {
+				AddInt("CutOffFrequency", 1500, 6000, 100, 4000);
+				AddInt("Compression", 10, 40, 1, 20);
+				Enabled = false;
+			}
+			else if (n == "IWirelessA") {
+				AddBool("SynchToggle", true);
+				AddBool("SynchVC", true);
+			}
+			else if (n == "IWirelessB")
+				AddEnum("Mode", new[] { "Off", "ActiveLowRate", "ActiveHighRate" }, "ActiveHighRate");
+			else if (n == "IWirelessC")
+				AddBool("SynchVolToggle", true);
+			else if (n == "IAcousticAckEqualizerA") {
+				AddInt("EQCutOffFrequency", 500, 4000, 250, 1000);
+				AddInt("GainCorrection", -12, 12, 1, 0);
+			}
+			else if (n == "IVolumeControlA" || n == "IVolumeToggleA") {
+				AddInt("Offset", -8, 8, 1, 0);
+				AddInt("Range", 0, 16, 2, 8);
+				AddEnum("StepSize", new[] { "1dB", "2dB", "4dB" }, "2dB");
+			}
+			else if (n == "IParameterSwitchingA")
+				AddEnum("Speed", new[] { "Slow", "Normal", "Fast" }, "Normal");
+			else if (n == "IPlainModeA")
+				AddEnum("TestMode", new[] { "Off", "RealEar", "Coupler" }, "Off");
+			else if (n == "IHookSelectorA")
+				AddEnum("Impedance", new[] { "Standard", "Low", "High" }, "Standard");
+			else if (n == "IServiceIntervalA")
+				AddInt("Duration", 0, 24, 1, 6);
+			else if (n == "IBinauralStreamingManualProgA")
+				AddEnum("DirectionSelectionByToggle", new[] { "Off", "On" }, "Off");
+		}
+
+		private void AddEnum(string name, string[] values, string defaultValue)
+		{
+			EnumValueRange range = new EnumValueRange(values);
+			range.DefaultValue = defaultValue;
+			_params[name] = new EnumParam(name, range);
+		}
+
+		private void AddInt(string name, int min, int max, int step, int value)
+		{
+			_params[name] = new IntParam(name, new IntValueRange(min, max, step), value);
+		}
+
+		private void AddBool(string name, bool value)
+		{
+			_params[name] = new BoolParam(name, new BoolValueRange(true, true), value);
+		}
+
+		private IEnumParam Enum(string name) { return (IEnumParam)GetParam(name); }
+		private IIntParam Int(string name) { return (IIntParam)GetParam(name); }
+		private IBoolParam Bool(string name) { return (IBoolParam)GetParam(name); }
+
+		private void SetEnum(string name, string value)
+		{
+			EnumParam p = GetParam(name) as EnumParam;
+			if (p == null)
+				throw new InvalidOperationException(Name + " has no parameter " + name);
+			p.Set(value);
+			OnValueChanged();
+		}
+
+		private void SetInt(string name, int value)
+		{
+			IntParam p = GetParam(name) as IntParam;
+			if (p == null)
+				throw new InvalidOperationException(Name + " has no parameter " + name);
+			p.Set(value);
+			OnValueChanged();
+		}
+
+		private void SetBool(string name, bool value)
+		{
+			BoolParam p = GetParam(name) as BoolParam;
+			if (p == null)
+				throw new InvalidOperationException(Name + " has no parameter " + name);
+			p.Set(value);
+			OnValueChanged();
+		}
+
+		private void OnValueChanged()
+		{
+			if (ValueChanged != null)
+				ValueChanged(this, EventArgs.Empty);
+		}
+
+		public IEnumParam Strength { get { return Enum("Strength"); } }
+		public void SetStrength(string value) { SetEnum("Strength", value); }
+		public IEnumParam SelectedInputSource { get { return Enum("SelectedInputSource"); } }
+		public void SetSelectedInputSource(string value) { SetEnum("SelectedInputSource", value); }
+		public IIntParam MicAttenuation { get { return Int("MicAttenuation"); } }
+		public void SetMicAttenuation(int value) { SetInt("MicAttenuation", value); }
+		public IIntParam CutOffFrequency { get { return Int("CutOffFrequency"); } }
+		public IIntParam Compression { get { return Int("Compression"); } }
+		public void SetCutOffFrequency(int value) { SetInt("CutOffFrequency", value); }
+		public void SetCompression(int value) { SetInt("Compression", value); }
+		public IBoolParam SynchToggle { get { return Bool("SynchToggle"); } }
+		public IBoolParam SynchVC { get { return Bool("SynchVC"); } }
+		public void SetSynchToggle(bool value) { SetBool("SynchToggle", value); }
+		public void SetSynchVC(bool value) { SetBool("SynchVC", value); }
+		public IEnumParam Mode { get { return Enum("Mode"); } }
+		public void SetMode(string value) { SetEnum("Mode", value); }
+		public IBoolParam SynchVolToggle { get { return Bool("SynchVolToggle"); } }
+		public void SetSynchVolToggle(bool value) { SetBool("SynchVolToggle", value); }
+		public IIntParam EQCutOffFrequency { get { return Int("EQCutOffFrequency"); } }
+		public IIntParam GainCorrection { get { return Int("GainCorrection"); } }
+		public void SetEQCutOffFrequency(int value) { SetInt("EQCutOffFrequency", value); }
+		public void SetGainCorrection(int value) { SetInt("GainCorrection", value); }
+		public IIntParam Offset { get { return Int("Offset"); } }
+		public IIntParam Range { get { return Int("Range"); } }
+		public IEnumParam StepSize { get { return Enum("StepSize"); } }
+		public void SetOffset(int value) { SetInt("Offset", value); }
+		public void SetRange(int value) { SetInt("Range", value); }
+		public IEnumParam Speed { get { return Enum("Speed"); } }
+		public void SetSpeed(string value) { SetEnum("Speed", value); }
+		public IEnumParam TestMode { get { return Enum("TestMode"); } }
+		public void SetTestMode(string value) { SetEnum("TestMode", value); }
+		public IEnumParam Impedance { get { return Enum("Impedance"); } }
+		public IIntParam Duration { get { return Int("Duration"); } }
+		public void SetDuration(int value) { SetInt("Duration", value); }
+		public IEnumParam DirectionSelectionByToggle { get { return Enum("DirectionSelectionByToggle"); } }
+		public void SetDirectionSelectionByToggle(string value) { SetEnum("DirectionSelectionByToggle", value); }
+
+		/// <summary>Maps an input frequency to the output frequency: above the cut-off it is compressed by the ratio (Compression / 10).</summary>
+		public double Compress(double frequency)
+		{
+			int cutOff = CutOffFrequency.Value;
+			if (!Enabled || frequency <= cutOff)
+				return frequency;
+			return cutOff + (frequency - cutOff) * 10.0 / Compression.Value;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for the platform's binaural streaming of manual programs, second kind feature.
+namespace ZalleRo.AppPlatform.Hipi
+{
+	public interface IBinauralStreamingManualProgB : IHIFeature
+	{
+	}
+}

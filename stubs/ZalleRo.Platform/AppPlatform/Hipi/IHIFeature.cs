@@ -1,0 +1,12 @@
+// Stand-in for the platform's feature of a hearing instrument (a group of parameters of a program or the device).
+using System;
+
+namespace ZalleRo.AppPlatform.Hipi
+{
+	public interface IHIFeature
+	{
+		Type FeatureType { get; }
+		string Name { get; }
+		bool Enabled { get; set; }
+	}
+}
