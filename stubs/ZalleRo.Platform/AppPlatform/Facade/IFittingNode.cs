@@ -1,7 +1,60 @@
-// Stand-in for the platform's fitting of one side: programs and features of the selected instrument.
+// Stand-in for the platform's fitting of one side (or both): the selected instrument's programs and features.
+using System;
+using System.Collections.Generic;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Hipi;
+
 namespace ZalleRo.AppPlatform.Facade
 {
 	public interface IFittingNode
 	{
+		Side Side { get; }
+		ComposedHiid ComposedHiid { get; }
+		bool IsBinaural { get; }
+		bool IsDirty { get; }
+		ushort ActiveProgramId { get; set; }
+		ushort BaseProgramId { get; }
+		IProgramNode BaseProgramNode { get; }
+		IProgramNode[] ProgramNodes { get; }
+		ProgramCouplingType FineTuningProgramCouplingType { get; set; }
+		bool ExtendedRangeEnabled { get; set; }
+		bool HasExtendedRange { get; }
+		bool IsInExtendedRange { get; }
+		bool HasEasyTC { get; }
+		bool HasFM { get; }
+		bool HasTCoil { get; }
+		bool HasRemoteControl { get; }
+		bool HasPairingId { get; }
+		byte PairingIdHiClass { get; }
+		int PairingIdNetworkId { get; set; }
+		bool IsFrCEnabled { get; }
+		bool IsFrequencyCompressionSupported { get; }
+		bool? AutoPilotHasAudibilitySetting { get; set; }
+		event MPOChangedDelegate MPOChangedCallback;
+		IProgramNode GetProgramNode(ushort programId);
+		ushort[] GetProgramIDs(ProgramCategory category);
+		ushort[] GetProgramsIDsCoupledFeature(Type featureType);
+		List<ushort> GetProgramsIDsCoupledMpo();
+		bool IsFeatureAvailable(Type featureType);
+		IHIFeature GetFeature(Type featureType);
+		bool IsFeatureSupported(string featureTag);
+		IHIFeature AddFeature(string featureTag);
+		void RemoveFeature(IHIFeature feature);
+		bool GetHasTuning(TuningType tuningType);
+		IInSituNode GetInSituNode();
+		Vent GetAcousticOptimizedVent();
+		Vent GetAcousticOptimizedVentForFittingAOV(VentCategory category, double aovMass);
+		void CalculateAndSetAcousticAckEqualizer();
+		void CalculateAndSetAcousticAckEqualizer(ushort programId);
+		void ApplyChanges();
+		void AudiogramChanged();
+		void ResetActualModifier();
+		void ResetFineTuning();
+		void RebootHI(bool restoreMeasurementSettings);
+		void ReconfigureHipVersion(string hiid, string[] options);
+		void StartTalkToEndUser(ref IWorkflowContext workflowContext);
+		void DumpFeatures(string fileName, bool append, string historyFileName);
+		void DumpFeedbackMeasurement(string fileName);
 	}
 }

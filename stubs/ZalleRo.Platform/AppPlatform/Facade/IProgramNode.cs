@@ -1,7 +1,27 @@
-// Stand-in for the platform's program of a fitting and its feature values.
+// Stand-in for the platform's program of a fitting: its program item and the feature values of the program.
+using System;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Hipi;
+
 namespace ZalleRo.AppPlatform.Facade
 {
 	public interface IProgramNode
 	{
+		ushort ProgramID { get; }
+		Side Side { get; }
+		IProgramItem ProgramItem { get; }
+		FittingStrategyType FittingStrategy { get; }
+		FrCParameter TargetFrequencyCompression { get; }
+		IFrequencyResponse ModificationShapeMpo { get; }
+		bool IsFeatureAvailable(Type featureType);
+		IHIFeature GetFeature(Type featureType);
+		T GetFeature<T>() where T : class;
+		IValueRange GetFeatureParamDynamicRange(Type featureType, string paramName);
+		IFrequencySliceValueRange[] GetFrequencySliceValueRanges();
+		ITwoAssociationArray[] GetCurves(CurveArgs curveArgs);
+		void ApplyRealEarTarget();
+		void ResetFineTuning();
+		void DumpDisplayIOShape(string fileName);
 	}
 }

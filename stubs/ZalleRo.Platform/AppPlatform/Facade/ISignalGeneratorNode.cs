@@ -1,7 +1,15 @@
-// Stand-in for the platform's in-situ signal generator node.
+// Stand-in for the platform's in-situ signal generator of an instrument.
+using ZalleRo.AppFramework.BusinessTypes;
+
 namespace ZalleRo.AppPlatform.Facade
 {
 	public interface ISignalGeneratorNode
 	{
+		SignalGeneratorProperties Properties { get; set; }
+		bool IsEnabled { get; }
+		Signal CurrentSignal { get; }
+		void Enable(ref IWorkflowContext context);
+		void Start(ref IWorkflowContext context, Signal signal);
+		void Stop();
 	}
 }

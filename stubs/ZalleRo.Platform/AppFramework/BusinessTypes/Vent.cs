@@ -1,0 +1,40 @@
+// Stand-in for the platform's vents of an earpiece.
+namespace ZalleRo.AppFramework.BusinessTypes
+{
+	public enum Vent
+	{
+		n = 0,
+		None,
+		NotDefined,
+		Undefined,
+		NotAvailable,
+		Closed,
+		Closed_S0,
+		Closed_S1,
+		Closed_S2,
+		Closed_S3,
+		Closed_S4,
+		Closed_S5,
+		Closed_S6,
+		Open,
+		OpenSingle_S3d5,
+		OpenMulti_M3d0_2d0,
+		OpenMulti_M3d0_3d0_2d0,
+		OpenMulti_M3d0_3d5_2d0,
+		OpenMulti_M3d0_3d5_2d0_2d0,
+		OpenMulti_M3d3_3d0,
+		OpenMulti_M3d5_1d9,
+		OpenMulti_M3d5_2d8,
+		OpenMulti_M3d5_3d5,
+		OpenMulti_M3d5_3d5_2d8,
+		Cap,
+		cShell,
+		M1c,
+		M2,
+		OP1,
+		UVL,
+		V03,
+		VL1,
+		X2,
+	}
+}

@@ -1,0 +1,333 @@
+// Stand-in for the platform's fitting of one side: the programs and features of the selected instrument, the
+// hearing loss the fitting was calculated from and the target gain derived from it (half-gain rule).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public class FittingNode : IFittingNode
+	{
+		public static readonly double[] Frequencies = { 250, 500, 750, 1000, 1500, 2000, 3000, 4000, 6000, 8000 };
+
+		public static readonly Type[] DeviceFeatureTypes = {
+			typeof(IWirelessA), typeof(IWirelessB), typeof(IWirelessC), typeof(IVolumeControlA), typeof(IVolumeToggleA),
+			typeof(IManualVolumeControlA), typeof(IManualVolumeControlB), typeof(IManualToggleA), typeof(IHookSelectorA),
+			typeof(IAcousticAckEqualizerA), typeof(IServiceIntervalA), typeof(IBinauralStreamingManualProgB), typeof(IInputLevelMeasurementA),
+		};
+
+		private readonly List<ProgramNode> _programs = new List<ProgramNode>();
+		private readonly Dictionary<Type, HiFeature> _features = new Dictionary<Type, HiFeature>();
+		private readonly Dictionary<string, HiFeature> _addedFeatures = new Dictionary<string, HiFeature>();
+		private readonly InSituNode _inSituNode;
+		private double[] _hearingLoss = new double[Frequencies.Length];
+		private ComposedHiid _hiid;
+		private bool _dirty;
+
+		public FittingNode(Side side, ComposedHiid hiid)
+		{
+			Side = side;
+			_hiid = hiid;
+			FineTuningProgramCouplingType = ProgramCouplingType.Independent;
+			foreach (Type t in DeviceFeatureTypes)
+				_features[t] = new HiFeature(t);
+			_inSituNode = new InSituNode(this);
+			AddProgram(new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) { ProgramSelector = ProgramSelectorID.P1 });
+			ActiveProgramId = BaseProgramId;
+		}
+
+		public event MPOChangedDelegate MPOChangedCallback;
+
+		public Side Side { get; private set; }
+		public ComposedHiid ComposedHiid { get { return _hiid; } }
+		public bool IsBinaural { get { return Side == Side.Both; } }
+		public bool IsDirty { get { return _dirty; } }
+		public ushort ActiveProgramId { get; set; }
+		public ushort BaseProgramId { get { return _programs[0].ProgramID; } }
+		public IProgramNode BaseProgramNode { get { return _programs[0]; } }
+		public IProgramNode[] ProgramNodes { get { return _programs.ToArray(); } }
+		public ProgramCouplingType FineTuningProgramCouplingType { get; set; }
+		public bool ExtendedRangeEnabled { get; set; }
+		public bool HasExtendedRange { get { return true; } }
+		public bool IsInExtendedRange { get { return ExtendedRangeEnabled; } }
+		public bool HasEasyTC { get { return HasTCoil; } }
+		public bool HasFM { get { return false; } }
+		public bool HasTCoil { get { return true; } }
+		public bool HasRemoteControl { get { return IsFeatureAvailable(typeof(IWirelessB)); } }
+		public bool HasPairingId { get { return PairingIdNetworkId != 0; } }
+		public byte PairingIdHiClass { get { return 1; } }
+		public int PairingIdNetworkId { get; set; }
+		public bool IsFrequencyCompressionSupported { get { return true; } }
+		public bool? AutoPilotHasAudibilitySetting { get; set; }
+
+		public bool IsFrCEnabled
+		{
+			get
+			{
+				IFrequencyCompressionA frc = _programs[0].GetFeature<IFrequencyCompressionA>();
+				return frc != null && frc.Enabled;
+			}
+		}
+
+		/// <summary>Sets the hearing loss (dB HL at Frequencies) that the fitting is calculated from.</summary>
+		public void SetHearingLoss(double[] hearingLoss)
+		{
+			_hearingLoss = (double[])hearingLoss.Clone();
+			_dirty = true;
+		}
+
+		public double HearingLossAt(double frequency)
+		{
+			return new TwoAssociationArray(Frequencies, _hearingLoss).ValueFromKey(frequency);
+		}
+
+		/// <summary>Target gain of this stand-in: half the hearing loss (half-gain rule).</summary>
+		public double TargetGainAt(double frequency)
+		{
+			return 0.5 * HearingLossAt(frequency);
+		}
+
+		/// <summary>Maximum output: 100 dB SPL plus a third of the loss, at most 130 dB SPL.</summary>
+		public double MpoAt(double frequency)
+		{
+			return Math.Min(130, 100 + HearingLossAt(frequency) / 3);
+		}
+
+		public ProgramNode AddProgram(IProgramItem item)
+		{
+			ushort id = (ushort)(_programs.Count == 0 ? 1 : _programs[_programs.Count - 1].ProgramID + 1);
+			ProgramNode program = new ProgramNode(this, id, item);
+			_programs.Add(program);
+			_dirty = true;
+			return program;
+		}
+
+		public void RemoveProgram(ushort programId)
+		{
+			if (programId == BaseProgramId)
+				throw new InvalidOperationException("The base program cannot be removed.");
+			_programs.RemoveAll(p => p.ProgramID == programId);
+			if (ActiveProgramId == programId)
+				ActiveProgramId = BaseProgramId;
+			_dirty = true;
+		}
+
+		public IProgramNode GetProgramNode(ushort programId)
+		{
+			foreach (ProgramNode program in _programs)
+				if (program.ProgramID == programId)
+					return program;
+			return null;
+		}
+
+		public ushort[] GetProgramIDs(ProgramCategory category)
+		{
+			List<ushort> ids = new List<ushort>();
+			foreach (ProgramNode program in _programs) {
+				bool main = program.ProgramItem.ProgramSelector != ProgramSelectorID.SelectorIDUnknown;
+				if (category == ProgramCategory.All || (category == ProgramCategory.Main && main)
+					|| (category == ProgramCategory.MicroMemo && !program.ProgramItem.IsNoneProgram)
+					|| (category == ProgramCategory.Binaural && IsBinaural))
+					ids.Add(program.ProgramID);
+			}
+			return ids.ToArray();
+		}
+
+		/// <summary>Programs whose feature follows the one of the active program: all programs that have the feature.</summary>
+		public ushort[] GetProgramsIDsCoupledFeature(Type featureType)
+		{
+			List<ushort> ids = new List<ushort>();
+			foreach (ProgramNode program in _programs)
+				if (program.IsFeatureAvailable(featureType))
+					ids.Add(program.ProgramID);
+			return ids.ToArray();
+		}
+
+		public List<ushort> GetProgramsIDsCoupledMpo()
+		{
+			List<ushort> ids = new List<ushort>();
+			if (FineTuningProgramCouplingType != ProgramCouplingType.Independent)
+				foreach (ProgramNode program in _programs)
+					ids.Add(program.ProgramID);
+			else
+				ids.Add(ActiveProgramId);
+			return ids;
+		}
+
+		public void SetMpoOffset(ushort programId, double offset)
+		{
+			foreach (ushort id in GetProgramsIDsCoupledMpo().Contains(programId) ? GetProgramsIDsCoupledMpo() : new List<ushort> { programId }) {
+				ProgramNode program = (ProgramNode)GetProgramNode(id);
+				program.MpoOffset = offset;
+				if (MPOChangedCallback != null)
+					MPOChangedCallback(Side, id, new MPOChangedDelegateEventArgs(offset));
+			}
+			_dirty = true;
+		}
+
+		public bool IsFeatureAvailable(Type featureType)
+		{
+			return featureType != null && (_features.ContainsKey(featureType) || _programs[0].IsFeatureAvailable(featureType));
+		}
+
+		public IHIFeature GetFeature(Type featureType)
+		{
+			HiFeature feature;
+			if (featureType != null && _features.TryGetValue(featureType, out feature))
+				return feature;
+			return _programs[0].GetFeature(featureType);
+		}
+
+		public bool IsFeatureSupported(string featureTag)
+		{
+			return featureTag != null && featureTag.StartsWith("SignalGenerator.");
+		}
+
+		public IHIFeature AddFeature(string featureTag)
+		{
+			if (!IsFeatureSupported(featureTag))
+				throw new ArgumentException("Feature not supported: " + featureTag);
+			HiFeature feature;
+			if (!_addedFeatures.TryGetValue(featureTag, out feature)) {
+				feature = new HiFeature(typeof(ISignalGeneratorA));
+				_addedFeatures[featureTag] = feature;
+			}
+			return feature;
+		}
+
+		public void RemoveFeature(IHIFeature feature)
+		{
+			foreach (KeyValuePair<string, HiFeature> entry in _addedFeatures)
+				if (entry.Value == feature) {
+					_addedFeatures.Remove(entry.Key);
+					return;
+				}
+		}
+
+		public bool GetHasTuning(TuningType tuningType)
+		{
+			foreach (ProgramNode program in _programs)
+				if (program.GainOffset != 0 || program.MpoOffset != 0)
+					return true;
+			return false;
+		}
+
+		public IInSituNode GetInSituNode()
+		{
+			return _inSituNode;
+		}
+
+		/// <summary>Rule of this stand-in: the more loss at low frequencies, the more closed the vent.</summary>
+		public Vent GetAcousticOptimizedVent()
+		{
+			double lowLoss = (HearingLossAt(250) + HearingLossAt(500)) / 2;
+			if (lowLoss < 30)
+				return Vent.Open;
+			if (lowLoss < 50)
+				return Vent.OpenSingle_S3d5;
+			return Vent.Closed;
+		}
+
+		public Vent GetAcousticOptimizedVentForFittingAOV(VentCategory category, double aovMass)
+		{
+			if (category == VentCategory.Closed || category == VentCategory.ClosedFitting)
+				return Vent.Closed;
+			return aovMass > 0 && GetAcousticOptimizedVent() == Vent.Closed ? Vent.Closed_S2 : GetAcousticOptimizedVent();
+		}
+
+		public void CalculateAndSetAcousticAckEqualizer()
+		{
+			foreach (ProgramNode program in _programs)
+				CalculateAndSetAcousticAckEqualizer(program.ProgramID);
+		}
+
+		/// <summary>The acknowledge tones are corrected by the gain the program gives at the equalizer's cut-off.</summary>
+		public void CalculateAndSetAcousticAckEqualizer(ushort programId)
+		{
+			IAcousticAckEqualizerA eq = (IAcousticAckEqualizerA)_features[typeof(IAcousticAckEqualizerA)];
+			ProgramNode program = (ProgramNode)GetProgramNode(programId);
+			if (program == null || !eq.AckEqEnabled)
+				return;
+			int correction = (int)Math.Round(-program.GainAt(eq.EQCutOffFrequency.Value) / 2);
+			correction = Math.Max(eq.GainCorrection.DynamicRange.MinValue, Math.Min(eq.GainCorrection.DynamicRange.MaxValue, correction));
+			eq.SetGainCorrection(correction);
+		}
+
+		public void ApplyChanges()
+		{
+			SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(Side);
+			if (instrument != null) {
+				foreach (ProgramNode program in _programs) {
+					instrument.Memory["Program" + program.ProgramID + ".GainOffset"] = program.GainOffset;
+					instrument.Memory["Program" + program.ProgramID + ".MpoOffset"] = program.MpoOffset;
+				}
+				instrument.LastWrite = DateTime.Now;
+			}
+			_dirty = false;
+		}
+
+		public void AudiogramChanged()
+		{
+			_dirty = true;
+		}
+
+		public void ResetActualModifier()
+		{
+			ProgramNode program = (ProgramNode)GetProgramNode(ActiveProgramId);
+			if (program != null)
+				program.ResetFineTuning();
+		}
+
+		public void ResetFineTuning()
+		{
+			foreach (ProgramNode program in _programs)
+				program.ResetFineTuning();
+			_dirty = true;
+		}
+
+		public void RebootHI(bool restoreMeasurementSettings)
+		{
+			SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(Side);
+			if (instrument == null)
+				throw new FittingDeviceConnectionLostException(Side);
+			instrument.Muted = false;
+		}
+
+		public void ReconfigureHipVersion(string hiid, string[] options)
+		{
+			_hiid = new ComposedHiid(hiid, options);
+		}
+
+		public void StartTalkToEndUser(ref IWorkflowContext workflowContext)
+		{
+			SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(Side);
+			if (instrument != null)
+				instrument.Muted = false;
+		}
+
+		public void DumpFeatures(string fileName, bool append, string historyFileName)
+		{
+			using (StreamWriter w = new StreamWriter(fileName, append)) {
+				foreach (KeyValuePair<Type, HiFeature> f in _features)
+					DumpFeature(w, "Device", f.Value);
+				foreach (ProgramNode program in _programs)
+					foreach (Type t in ProgramNode.ProgramFeatureTypes)
+						DumpFeature(w, "Program" + program.ProgramID, (HiFeature)program.GetFeature(t));
+			}
+		}
+
+		private static void DumpFeature(StreamWriter w, string owner, HiFeature feature)
+		{
+			foreach (string name in feature.ParamNames)
+				w.WriteLine("{0};{1};{2};{3}", owner, feature.Name, name, feature.GetParam(name));
+		}
+
+		public void DumpFeedbackMeasurement(string fileName)
+		{
+			File.WriteAllText(fileName, _inSituNode.FeedbackManager.DumpThreshold());
+		}
+	}
+}

@@ -1,0 +1,159 @@
+// Stand-in for the platform's program of a fitting: its program item, its features with their values and the
+// gain, which follows the fitting's target plus the fine tuning of the program.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public class ProgramNode : IProgramNode
+	{
+		public static readonly Type[] ProgramFeatureTypes = {
+			typeof(INoiseCancellerA), typeof(IWindNoiseCancellerA), typeof(IReverberationCancellerA), typeof(IFeedbackCancellerA),
+			typeof(ISmartControlA), typeof(IInputSelectorA), typeof(IInputMixerA), typeof(IStreamInputMixerA),
+			typeof(IFrequencyCompressionA), typeof(IParameterSwitchingA), typeof(IPlainModeA), typeof(IBinauralStreamingManualProgA),
+		};
+
+		private readonly FittingNode _fitting;
+		private readonly Dictionary<Type, HiFeature> _features = new Dictionary<Type, HiFeature>();
+		private IProgramItem _programItem;
+
+		public ProgramNode(FittingNode fitting, ushort programId, IProgramItem programItem)
+		{
+			_fitting = fitting;
+			ProgramID = programId;
+			_programItem = programItem;
+			FittingStrategy = FittingStrategyType.WDRC;
+			foreach (Type t in ProgramFeatureTypes)
+				_features[t] = new HiFeature(t);
+		}
+
+		public ushort ProgramID { get; private set; }
+		public Side Side { get { return _fitting.Side; } }
+		public IProgramItem ProgramItem { get { return _programItem; } set { _programItem = value; } }
+		public FittingStrategyType FittingStrategy { get; set; }
+		/// <summary>Fine tuning of the program: dB added to the target gain at every frequency.</summary>
+		public double GainOffset { get; set; }
+		/// <summary>Fine tuning of the maximum output, in dB.</summary>
+		public double MpoOffset { get; set; }
+
+		public FrCParameter TargetFrequencyCompression
+		{
+			get
+			{
+				// Rule of this stand-in: compression is proposed when the loss at 4 kHz is 60 dB HL or more.
+				double loss = _fitting.HearingLossAt(4000);
+				bool on = loss >= 60;
+				return new FrCParameter(on, on ? 3000 : 4000, on ? 2.0 : 1.0);
+			}
+		}
+
+		public IFrequencyResponse ModificationShapeMpo
+		{
+			get
+			{
+				double[] f = FittingNode.Frequencies;
+				double[] v = new double[f.Length];
+				for (int i = 0; i < f.Length; i++)
+					v[i] = _fitting.MpoAt(f[i]) + MpoOffset;
+				return new FrequencyResponse(f, v);
+			}
+		}
+
+		public bool IsFeatureAvailable(Type featureType)
+		{
+			return featureType != null && _features.ContainsKey(featureType);
+		}
+
+		public IHIFeature GetFeature(Type featureType)
+		{
+			HiFeature feature;
+			if (featureType == null || !_features.TryGetValue(featureType, out feature))
+				throw new ArgumentException("Feature not available in the program: " + featureType);
+			return feature;
+		}
+
+		public T GetFeature<T>() where T : class
+		{
+			HiFeature feature;
+			return _features.TryGetValue(typeof(T), out feature) ? feature as T : null;
+		}
+
+		public IValueRange GetFeatureParamDynamicRange(Type featureType, string paramName)
+		{
+			HiFeature feature;
+			if (featureType == null || !_features.TryGetValue(featureType, out feature))
+				return null;
+			object param = feature.GetParam(paramName);
+			if (param is IEnumParam)
+				return ((IEnumParam)param).DynamicRange;
+			if (param is IIntParam)
+				return ((IIntParam)param).DynamicRange;
+			if (param is IBoolParam)
+				return ((IBoolParam)param).DynamicRange;
+			return null;
+		}
+
+		public IFrequencySliceValueRange[] GetFrequencySliceValueRanges()
+		{
+			double[] f = FittingNode.Frequencies;
+			IFrequencySliceValueRange[] ranges = new IFrequencySliceValueRange[f.Length];
+			for (int i = 0; i < f.Length; i++)
+				ranges[i] = new FrequencySliceValueRange(f[i], _fitting.MpoAt(f[i]) + 10);
+			return ranges;
+		}
+
+		/// <summary>Gain of the program at a frequency: the fitting's target gain plus the fine tuning.</summary>
+		public double GainAt(double frequency)
+		{
+			return Math.Max(0, _fitting.TargetGainAt(frequency) + GainOffset);
+		}
+
+		public ITwoAssociationArray[] GetCurves(CurveArgs curveArgs)
+		{
+			double[] f = curveArgs.Frequency ?? FittingNode.Frequencies;
+			double[] inputs = curveArgs.Input ?? new double[] { 65 };
+			ITwoAssociationArray[] curves = new ITwoAssociationArray[inputs.Length];
+			for (int n = 0; n < inputs.Length; n++) {
+				double[] v = new double[f.Length];
+				for (int i = 0; i < f.Length; i++) {
+					if (curveArgs.Type == CurveType.HTL || curveArgs.Type == CurveType.AC || curveArgs.Type == CurveType.AirConduction)
+						v[i] = _fitting.HearingLossAt(f[i]);
+					else if (curveArgs.Type == CurveType.UCL || curveArgs.Type == CurveType.Ucl)
+						v[i] = _fitting.MpoAt(f[i]);
+					else if (curveArgs.Type == CurveType.SrtUnaided || curveArgs.Type == CurveType.UnaidedIndex)
+						v[i] = inputs[n];
+					else
+						v[i] = Math.Min(inputs[n] + GainAt(f[i]), _fitting.MpoAt(f[i]) + MpoOffset);
+				}
+				curves[n] = new TwoAssociationArray(f, v);
+			}
+			return curves;
+		}
+
+		public void ApplyRealEarTarget()
+		{
+			GainOffset = 0;
+			MpoOffset = 0;
+		}
+
+		public void ResetFineTuning()
+		{
+			GainOffset = 0;
+			MpoOffset = 0;
+		}
+
+		public void DumpDisplayIOShape(string fileName)
+		{
+			using (StreamWriter w = new StreamWriter(fileName)) {
+				w.WriteLine("Frequency;Input;Output");
+				foreach (double f in FittingNode.Frequencies)
+					for (int input = 30; input <= 90; input += 10)
+						w.WriteLine("{0};{1};{2}", f, input, Math.Min(input + GainAt(f), _fitting.MpoAt(f) + MpoOffset));
+			}
+		}
+	}
+}
