@@ -1,0 +1,11 @@
+// Stand-in for the platform's array of integer values of an instrument parameter.
+using System.Collections;
+
+namespace ZalleRo.AppFramework.BusinessTypes
+{
+	public interface IIntArray : IEnumerable
+	{
+		int Count { get; }
+		int this[int index] { get; set; }
+	}
+}

@@ -1,0 +1,227 @@
+// Stand-in for the platform's node of the current patient's instruments: activating writes the fittings to the
+// simulated instruments, reading takes back what they hold, saving stores the fittings in them.
+using System;
+using System.Collections.Generic;
+using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public class CurrentHiNode : ICurrentHiNode
+	{
+		private readonly Func<Side, FittingNode> _fitting;
+		private readonly string[] _productIds = new string[2];
+		private readonly HashSet<string> _suppressedUpgrades = new HashSet<string>();
+		private readonly List<string> _additionalInsituFrequencies = new List<string>();
+
+		public CurrentHiNode(Func<Side, FittingNode> fitting)
+		{
+			_fitting = fitting;
+		}
+
+		public bool TransDucerChanged { get; set; }
+		public List<string> AdditionalInsituFrequencies { get { return _additionalInsituFrequencies; } }
+
+		private static IEnumerable<Side> Sides(Side side)
+		{
+			if (side == Side.Left || side == Side.Both)
+				yield return Side.Left;
+			if (side == Side.Right || side == Side.Both)
+				yield return Side.Right;
+		}
+
+		private static SimulatedInstrument Instrument(Side side)
+		{
+			SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(side);
+			if (instrument == null)
+				throw new FittingDeviceConnectionLostException(side);
+			return instrument;
+		}
+
+		public void ActivateHi(ref IWorkflowContext workflowContext, Side side)
+		{
+			foreach (Side s in Sides(side)) {
+				SimulatedInstrument instrument = Instrument(s);
+				FittingNode fitting = _fitting(s);
+				if (fitting != null && fitting.ComposedHiid != null && fitting.ComposedHiid.Id != instrument.ProductId)
+					throw new WrongHiConnectedException("Msg.WrongHiConnected");
+				if (fitting != null)
+					fitting.ApplyChanges();
+			}
+		}
+
+		public ReadNvmResult ReadNvm(ref IWorkflowContext workflowContext, Side side)
+		{
+			return ReadNvm(ref workflowContext, side, true);
+		}
+
+		public ReadNvmResult ReadNvm(ref IWorkflowContext workflowContext, Side side, bool detect)
+		{
+			ReadNvmResult result = new ReadNvmResult { Side = side, SituationID = ReadNvmSituation.Success };
+			foreach (Side s in Sides(side)) {
+				SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(s);
+				if (instrument == null) {
+					result.Exception[(int)s] = new FittingDeviceConnectionLostException(s);
+					result.SituationID = ReadNvmSituation.None;
+					continue;
+				}
+				_productIds[(int)s] = instrument.ProductId;
+				FittingNode fitting = _fitting(s);
+				if (fitting == null)
+					continue;
+				foreach (IProgramNode p in fitting.ProgramNodes) {
+					object gain, mpo;
+					if (instrument.Memory.TryGetValue("Program" + p.ProgramID + ".GainOffset", out gain))
+						((ProgramNode)p).GainOffset = (double)gain;
+					if (instrument.Memory.TryGetValue("Program" + p.ProgramID + ".MpoOffset", out mpo))
+						((ProgramNode)p).MpoOffset = (double)mpo;
+				}
+			}
+			return result;
+		}
+
+		public void SaveNvm(Side sides)
+		{
+			IWorkflowContext context = null;
+			SaveNvm(ref context, sides);
+		}
+
+		public void SaveNvm(ref IWorkflowContext workflowContext, Side sides)
+		{
+			foreach (Side s in Sides(sides)) {
+				Instrument(s);
+				FittingNode fitting = _fitting(s);
+				if (fitting != null)
+					fitting.ApplyChanges();
+			}
+		}
+
+		public void BinauralSaveNvm(ref IWorkflowContext workflowContext, Side sides, bool protectFitting)
+		{
+			Exception[] failures = new Exception[2];
+			foreach (Side s in Sides(sides)) {
+				try {
+					IWorkflowContext context = workflowContext;
+					SaveNvm(ref context, s);
+					if (protectFitting)
+						Instrument(s).Memory["Protected"] = true;
+				}
+				catch (Exception ex) {
+					failures[(int)s] = ex;
+				}
+			}
+			if (failures[0] != null || failures[1] != null)
+				throw new HipBinauralException(failures[0], failures[1]);
+		}
+
+		public string GetHiProductID(Side side)
+		{
+			if (_productIds[(int)side] == null) {
+				FittingNode fitting = _fitting(side);
+				if (fitting != null && fitting.ComposedHiid != null)
+					return fitting.ComposedHiid.Id;
+			}
+			return _productIds[(int)side];
+		}
+
+		public bool SetHiProductIDs(ref IWorkflowContext workflowContext, Side side, string hiProductId, bool detect)
+		{
+			if (detect) {
+				foreach (Side s in Sides(side)) {
+					SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(s);
+					if (instrument == null || instrument.ProductId != hiProductId)
+						return false;
+				}
+			}
+			foreach (Side s in Sides(side)) {
+				_productIds[(int)s] = hiProductId;
+				FittingNode fitting = _fitting(s);
+				if (fitting != null)
+					fitting.ReconfigureHipVersion(hiProductId, fitting.ComposedHiid == null ? null : fitting.ComposedHiid.Options);
+			}
+			return true;
+		}
+
+		public void MigrateHiSettings(string[] oldProductIds)
+		{
+			foreach (Side s in Sides(Side.Both)) {
+				FittingNode fitting = _fitting(s);
+				if (fitting != null && oldProductIds[(int)s] != GetHiProductID(s))
+					fitting.ResetFineTuning();
+			}
+		}
+
+		/// <summary>A fitting converts to another model when the models share the product family (the text before the last dot).</summary>
+		public void CheckModelConversion(ComposedHiid[] hiIds, bool checkLeft, bool checkRight)
+		{
+			HiVersionConflictException conflicts = new HiVersionConflictException();
+			foreach (Side s in Sides(Side.Both)) {
+				if ((s == Side.Left && !checkLeft) || (s == Side.Right && !checkRight) || hiIds[(int)s] == null)
+					continue;
+				string current = GetHiProductID(s);
+				if (current != null && Family(current) != Family(hiIds[(int)s].Id))
+					conflicts.Add(s, new HiVersionConflict("HiVersionConflict.Model", HiVersionConflictSeverity.Error, new ConflictParam(current)));
+			}
+			if (conflicts.HasConflictsOfAtLeast(Side.Both, HiVersionConflictSeverity.Conflict))
+				throw conflicts;
+		}
+
+		private static string Family(string productId)
+		{
+			int dot = productId.LastIndexOf('.');
+			return dot < 0 ? productId : productId.Substring(0, dot);
+		}
+
+		public HiVersionConflictException GetExceptionAllConflicts(IConfigureFromConflicts conflicts, Side side)
+		{
+			HiVersionConflictException exception = new HiVersionConflictException();
+			if (conflicts != null && conflicts.HasConflicts(ConfigureFromTolerance.Any))
+				exception.Add(side, new HiVersionConflict("HiVersionConflict.FeatureNotSupported", HiVersionConflictSeverity.Conflict, new ConflictParam(conflicts.Count)));
+			return exception;
+		}
+
+		public bool IsFittingVersionValid(ref string issueText)
+		{
+			issueText = string.Empty;
+			return true;
+		}
+
+		public void WriteAudiologicalDataFromHI(Side side)
+		{
+			foreach (Side s in Sides(side))
+				Instrument(s).Memory["AudiologicalDataRead"] = DateTime.Now;
+		}
+
+		public void ResolveMismatch()
+		{
+			ResolveMismatch(Side.Both);
+		}
+
+		/// <summary>The fitting in the software wins: it is written to the instruments.</summary>
+		public void ResolveMismatch(Side side)
+		{
+			IWorkflowContext context = null;
+			SaveNvm(ref context, side);
+		}
+
+		public void SuppressRecommendedUpgrade(string serialNumber, bool save)
+		{
+			_suppressedUpgrades.Add(serialNumber);
+		}
+
+		public void DeleteSuppressRecommendedUpgrade(string serialNumber)
+		{
+			_suppressedUpgrades.Remove(serialNumber);
+		}
+
+		public bool IsRecommendedUpgradeSuppressed(string serialNumber)
+		{
+			return serialNumber != null && _suppressedUpgrades.Contains(serialNumber);
+		}
+
+		public void InitSystemSettings()
+		{
+			TransDucerChanged = false;
+		}
+	}
+}

@@ -1,0 +1,523 @@
+// Stand-in for the platform's program manager: program slots of the instruments with the program item on each,
+// the last applied state (for reset), sniffers, program toggle, fitting strategy and remote controls. Setting an
+// item on a slot adds or changes the program in the fittings of both sides.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public class ProgramManagerNode : IProgramManagerNodeA
+	{
+		private static readonly ProgramSelectorID[] _manualSelectors = {
+			ProgramSelectorID.P1, ProgramSelectorID.P2, ProgramSelectorID.P3, ProgramSelectorID.P4, ProgramSelectorID.P5 };
+		private static readonly ProgramTypeBaseType[] _manualTypes = {
+			ProgramTypeBaseType.Comfort, ProgramTypeBaseType.Speech, ProgramTypeBaseType.Speech_in_Noise, ProgramTypeBaseType.Music,
+			ProgramTypeBaseType.Telephone, ProgramTypeBaseType.Telecoil, ProgramTypeBaseType.Tinnitus, ProgramTypeBaseType.Audibility };
+
+		private readonly Func<Side, FittingNode> _fitting;
+		private Dictionary<ProgramSelectorID, IProgramItem> _items = new Dictionary<ProgramSelectorID, IProgramItem>();
+		private Dictionary<ProgramSelectorID, IProgramItem> _applied = new Dictionary<ProgramSelectorID, IProgramItem>();
+		private readonly Dictionary<ProgramSelectorID, FittingStrategyType> _strategies = new Dictionary<ProgramSelectorID, FittingStrategyType>();
+		private readonly Dictionary<ProgramSelectorID, FittingStrategyType> _appliedStrategies = new Dictionary<ProgramSelectorID, FittingStrategyType>();
+		private readonly HashSet<ProgramSelectorID> _sniffers = new HashSet<ProgramSelectorID>();
+		private readonly ArrayList _toggle = new ArrayList();
+		private readonly IIntArray[] _acceptedSerialNumbers = new IIntArray[2];
+		private RemoteControlType _remoteControls = RemoteControlType.None;
+		private bool _toggleEnabled = true;
+
+		public ProgramManagerNode(Func<Side, FittingNode> fitting)
+		{
+			_fitting = fitting;
+			ProgramItem autoPilot = new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) { ProgramSelector = ProgramSelectorID.P1 };
+			autoPilot.SetProgramId(1);
+			_items[ProgramSelectorID.P1] = autoPilot;
+			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
+			StartUpProgram = ProgramSelectorID.P1;
+			AcousticIntroTiming = AcousticIntroTimingRange[1];
+			ClassifierSensitivity = "Normal";
+		}
+
+		public int NumberOfDynamicPrograms { get { return _manualSelectors.Length; } }
+		public ProgramSelectorID StartUpProgram { get; set; }
+		public Side HasProgramToggle { get { return _toggleEnabled ? FittedSides : Side.NotSet; } }
+		public Side HasManualToggle { get { return HasManualProgramSelected ? FittedSides : Side.NotSet; } }
+		public Side ManualProgramSide { get { return HasManualProgramSelected ? FittedSides : Side.NotSet; } }
+		public bool HasManualProgramSelected { get { return GetAllProgramItems().Length > GetAutoPilotProgramItems().Length; } }
+		public bool HasFMProgramSelected { get { return HasType(ProgramTypeBaseType.FM); } }
+		public bool HasRemoteControl { get { return _remoteControls != RemoteControlType.None; } }
+		public bool HasClassifier { get { return GetAutoPilotProgramItems().Length > 0; } }
+		public bool IsDirListeningPossible { get { return FittedSides == Side.Both; } }
+		public bool OptimizedForRemoteControl { get; set; }
+		public bool RemoteControlEnabled { get; set; }
+		public bool LastMuteInToggle { get; set; }
+		public ArrayList ProgToggleUserSelected { get { return _toggle; } }
+		public string AcousticIntroTiming { get; set; }
+		public string[] AcousticIntroTimingRange { get { return new[] { "Short", "Normal", "Long" }; } }
+		public string ClassifierSensitivity { get; set; }
+
+		private Side FittedSides
+		{
+			get
+			{
+				bool left = _fitting(Side.Left) != null, right = _fitting(Side.Right) != null;
+				return left && right ? Side.Both : left ? Side.Left : right ? Side.Right : Side.NotSet;
+			}
+		}
+
+		private IEnumerable<FittingNode> Fittings
+		{
+			get
+			{
+				foreach (Side s in new[] { Side.Left, Side.Right }) {
+					FittingNode f = _fitting(s);
+					if (f != null)
+						yield return f;
+				}
+			}
+		}
+
+		private bool HasType(ProgramTypeBaseType type)
+		{
+			foreach (IProgramItem item in _items.Values)
+				if (item.Type == type)
+					return true;
+			return false;
+		}
+
+		public IProgramItem GetProgramItem(ProgramSelectorID selector)
+		{
+			IProgramItem item;
+			return _items.TryGetValue(selector, out item) ? item : null;
+		}
+
+		public IProgramItem GetProgramItemClone(ProgramSelectorID selector)
+		{
+			IProgramItem item = GetProgramItem(selector);
+			return item == null ? null : new ProgramItem(item);
+		}
+
+		public IProgramItem[] GetAllProgramItems()
+		{
+			return new List<IProgramItem>(_items.Values).ToArray();
+		}
+
+		public IProgramItem[] GetAutoPilotProgramItems()
+		{
+			List<IProgramItem> list = new List<IProgramItem>();
+			foreach (IProgramItem item in _items.Values)
+				if (item.IsAutoPilotProgram)
+					list.Add(item);
+			return list.ToArray();
+		}
+
+		public IProgramItem[] GetAdditionalProgramItems()
+		{
+			List<IProgramItem> list = new List<IProgramItem>();
+			foreach (IProgramItem item in _items.Values)
+				if (!item.IsAutoPilotProgram && Array.IndexOf(_manualSelectors, item.ProgramSelector) < 0)
+					list.Add(item);
+			return list.ToArray();
+		}
+
+		public IProgramItem[] GetPossibleProgramItems()
+		{
+			List<IProgramItem> list = new List<IProgramItem>();
+			foreach (ProgramTypeBaseType type in _manualTypes)
+				list.Add(new ProgramItem(type, ProgramTypeBaseType.Base));
+			return list.ToArray();
+		}
+
+		public IProgramItem[] GetPossibleProgramItems(ProgramSelectorID selector)
+		{
+			List<IProgramItem> list = new List<IProgramItem>(GetPossibleProgramItems());
+			list.Insert(0, new ProgramItem(ProgramTypeBaseType.None, ProgramTypeBaseType.None));
+			foreach (IProgramItem item in list)
+				item.ProgramSelector = selector;
+			return list.ToArray();
+		}
+
+		public IProgramItem[] GetPossibleStartUpItems()
+		{
+			return GetAllProgramItems();
+		}
+
+		public ProgramSelectorID[] GetManualProgramSelectors()
+		{
+			return (ProgramSelectorID[])_manualSelectors.Clone();
+		}
+
+		public ProgramSelectorID[] GetPossibleProgramSelectors()
+		{
+			return GetManualProgramSelectors();
+		}
+
+		public List<ProgramSelectorID> GetSettableProgramSelectors()
+		{
+			List<ProgramSelectorID> list = new List<ProgramSelectorID>();
+			foreach (ProgramSelectorID s in _manualSelectors)
+				if (GetProgramItem(s) == null || !GetProgramItem(s).IsAutoPilotProgram)
+					list.Add(s);
+			return list;
+		}
+
+		public ProgramSelectorID[] GetProgramSelectorIDs(ushort programId)
+		{
+			List<ProgramSelectorID> list = new List<ProgramSelectorID>();
+			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _items)
+				if (entry.Value.ProgramId == programId)
+					list.Add(entry.Key);
+			return list.ToArray();
+		}
+
+		public IProgramNode GetProgram(ProgramSelectorID selector)
+		{
+			IProgramItem item = GetProgramItem(selector);
+			return item == null ? null : GetProgram(item.ProgramId);
+		}
+
+		public IProgramNode GetProgram(ushort programId)
+		{
+			foreach (FittingNode f in Fittings) {
+				IProgramNode node = f.GetProgramNode(programId);
+				if (node != null)
+					return node;
+			}
+			return null;
+		}
+
+		public Side GetProgramItemSide(IProgramItem item)
+		{
+			return FittedSides;
+		}
+
+		public bool HasProgramSelector(ProgramSelectorID selector)
+		{
+			return _items.ContainsKey(selector);
+		}
+
+		public bool IsSelectorEnabled(ProgramSelectorID selector)
+		{
+			return HasProgramSelector(selector) && !GetProgramItem(selector).IsNoneProgram;
+		}
+
+		public bool IsProgramItemAllowed(ProgramSelectorID selector, IProgramItem item)
+		{
+			return CheckItem(selector, item) == ProgramManagerErrorCodes.NoError;
+		}
+
+		private ProgramManagerErrorCodes CheckItem(ProgramSelectorID selector, IProgramItem item)
+		{
+			if (item == null)
+				return ProgramManagerErrorCodes.INVALID_PROG_ITEM;
+			if (item.IsNoneProgram)
+				return ProgramManagerErrorCodes.NoError;
+			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _items)
+				if (entry.Key != selector && entry.Value.EqualsBasic(item) && item.Type != ProgramTypeBaseType.Custom)
+					return ProgramManagerErrorCodes.DuplicatedProgram;
+			return ProgramManagerErrorCodes.NoError;
+		}
+
+		public bool IsSwapAllowed(ProgramSelectorID selector1, ProgramSelectorID selector2)
+		{
+			return Array.IndexOf(_manualSelectors, selector1) >= 0 && Array.IndexOf(_manualSelectors, selector2) >= 0;
+		}
+
+		public bool CanMakeZoomControlProgramItemIndependent(ProgramSelectorID selector, IProgramItem item)
+		{
+			return item != null && item.Type == ProgramTypeBaseType.ZoomControl;
+		}
+
+		public ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item)
+		{
+			return SetProgramItem(selector, item, false, false);
+		}
+
+		public ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item, bool keepContent, bool silent)
+		{
+			ProgramManagerErrorCodes result = CheckItem(selector, item);
+			if (result != ProgramManagerErrorCodes.NoError)
+				return result;
+			if (item.IsNoneProgram) {
+				SetNone(selector);
+				return result;
+			}
+			ProgramItem placed = new ProgramItem(item);
+			placed.ProgramSelector = selector;
+			IProgramItem old = GetProgramItem(selector);
+			ushort programId = 0;
+			foreach (FittingNode f in Fittings) {
+				ProgramNode node = old != null && old.ProgramId != 0 ? (ProgramNode)f.GetProgramNode(old.ProgramId) : null;
+				if (node == null)
+					node = f.AddProgram(placed);
+				node.ProgramItem = placed;
+				if (!keepContent)
+					node.ResetFineTuning();
+				programId = node.ProgramID;
+			}
+			placed.SetProgramId(programId);
+			_items[selector] = placed;
+			return result;
+		}
+
+		public void SetNone(ProgramSelectorID selector)
+		{
+			IProgramItem old = GetProgramItem(selector);
+			if (old == null || old.IsAutoPilotProgram)
+				return;
+			foreach (FittingNode f in Fittings)
+				if (f.GetProgramNode(old.ProgramId) != null)
+					f.RemoveProgram(old.ProgramId);
+			_items.Remove(selector);
+		}
+
+		public void SetToDefault(ProgramSelectorID selector)
+		{
+			int index = Array.IndexOf(_manualSelectors, selector);
+			if (index <= 0) {
+				SetNone(selector);
+				return;
+			}
+			SetProgramItem(selector, new ProgramItem(_manualTypes[(index - 1) % _manualTypes.Length], ProgramTypeBaseType.Base));
+		}
+
+		public void RestoreLastSelectedItem(ProgramSelectorID selector)
+		{
+			IProgramItem item;
+			if (_applied.TryGetValue(selector, out item))
+				SetProgramItem(selector, item, true, true);
+			else
+				SetNone(selector);
+		}
+
+		public void SwapPrograms(ProgramSelectorID selector1, ProgramSelectorID selector2)
+		{
+			IProgramItem item1 = GetProgramItem(selector1), item2 = GetProgramItem(selector2);
+			_items.Remove(selector1);
+			_items.Remove(selector2);
+			if (item1 != null) {
+				item1.ProgramSelector = selector2;
+				_items[selector2] = item1;
+			}
+			if (item2 != null) {
+				item2.ProgramSelector = selector1;
+				_items[selector1] = item2;
+			}
+		}
+
+		public void ClearManualPrograms()
+		{
+			foreach (ProgramSelectorID s in _manualSelectors)
+				SetNone(s);
+		}
+
+		public void CopyContent(ProgramSelectorID from, ProgramSelectorID to, bool withFineTuning)
+		{
+			IProgramItem source = GetProgramItem(from), target = GetProgramItem(to);
+			if (source == null || target == null)
+				return;
+			foreach (FittingNode f in Fittings) {
+				ProgramNode s = (ProgramNode)f.GetProgramNode(source.ProgramId), t = (ProgramNode)f.GetProgramNode(target.ProgramId);
+				if (s != null && t != null && withFineTuning) {
+					t.GainOffset = s.GainOffset;
+					t.MpoOffset = s.MpoOffset;
+				}
+			}
+		}
+
+		public void CopyPrograms(ushort programId, Side copyTo, bool withFeatures)
+		{
+			Side from = copyTo == Side.Left ? Side.Right : Side.Left;
+			FittingNode source = _fitting(from), target = _fitting(copyTo);
+			if (source == null || target == null)
+				return;
+			ProgramNode s = (ProgramNode)source.GetProgramNode(programId), t = (ProgramNode)target.GetProgramNode(programId);
+			if (s != null && t != null) {
+				t.GainOffset = s.GainOffset;
+				t.MpoOffset = s.MpoOffset;
+			}
+		}
+
+		public void CopyProgramCurves(ushort? programId, Side masterSide)
+		{
+			FittingNode master = _fitting(masterSide);
+			FittingNode other = _fitting(masterSide == Side.Left ? Side.Right : Side.Left);
+			if (master == null || other == null)
+				return;
+			foreach (IProgramNode p in master.ProgramNodes) {
+				if (programId.HasValue && p.ProgramID != programId.Value)
+					continue;
+				ProgramNode t = (ProgramNode)other.GetProgramNode(p.ProgramID);
+				if (t != null) {
+					t.GainOffset = ((ProgramNode)p).GainOffset;
+					t.MpoOffset = ((ProgramNode)p).MpoOffset;
+				}
+			}
+		}
+
+		public bool IsSnifferEnabled(ProgramSelectorID selector)
+		{
+			return _sniffers.Contains(selector);
+		}
+
+		public void EnableSniffer(ProgramSelectorID selector)
+		{
+			_sniffers.Add(selector);
+		}
+
+		public void DisableSniffer(ProgramSelectorID selector)
+		{
+			_sniffers.Remove(selector);
+		}
+
+		public Side GetSnifferSide(ProgramSelectorID selector)
+		{
+			return IsSnifferEnabled(selector) ? FittedSides : Side.NotSet;
+		}
+
+		public ICollection GetFittingStrategyValueRange(ProgramSelectorID selector)
+		{
+			return new[] { FittingStrategyType.WDRC, FittingStrategyType.Linear };
+		}
+
+		public FittingStrategyType GetFittingStrategy(ProgramSelectorID selector)
+		{
+			FittingStrategyType strategy;
+			return _strategies.TryGetValue(selector, out strategy) ? strategy : FittingStrategyType.WDRC;
+		}
+
+		public void SetFittingStrategy(ProgramSelectorID selector, FittingStrategyType strategy)
+		{
+			_strategies[selector] = strategy;
+			IProgramNode node = GetProgram(selector);
+			foreach (FittingNode f in Fittings)
+				foreach (IProgramNode p in f.ProgramNodes)
+					if (node == null || p.ProgramID == node.ProgramID)
+						((ProgramNode)p).FittingStrategy = strategy;
+		}
+
+		public bool HasFittingStrategyChanged()
+		{
+			foreach (KeyValuePair<ProgramSelectorID, FittingStrategyType> entry in _strategies) {
+				FittingStrategyType applied;
+				if (!_appliedStrategies.TryGetValue(entry.Key, out applied) || applied != entry.Value)
+					return true;
+			}
+			return false;
+		}
+
+		public bool IsProgramToggleSelected(ushort programId)
+		{
+			return _toggle.Contains(programId);
+		}
+
+		public void SetProgramToggle(ushort programId, bool selected)
+		{
+			if (selected && !_toggle.Contains(programId))
+				_toggle.Add(programId);
+			else if (!selected)
+				_toggle.Remove(programId);
+		}
+
+		public List<Side> GetProgramToggleEnabled()
+		{
+			List<Side> sides = new List<Side>();
+			if (_toggleEnabled)
+				foreach (FittingNode f in Fittings)
+					sides.Add(f.Side);
+			return sides;
+		}
+
+		public void SetProgramToggleEnabled(bool enabled)
+		{
+			_toggleEnabled = enabled;
+		}
+
+		public RemoteControlType GetRemoteControls()
+		{
+			return _remoteControls;
+		}
+
+		public void SetRemoteControls(RemoteControlType types, bool apply)
+		{
+			_remoteControls = types;
+			RemoteControlEnabled = types != RemoteControlType.None;
+		}
+
+		public IIntArray[] GetAcceptedSerialNumbers()
+		{
+			return (IIntArray[])_acceptedSerialNumbers.Clone();
+		}
+
+		public void SetAcceptedSerialNumbers(IIntArray serialNumbers)
+		{
+			foreach (FittingNode f in Fittings)
+				_acceptedSerialNumbers[(int)f.Side] = serialNumbers;
+		}
+
+		public bool AreProgramItemsAllowed(Dictionary<ProgramSelectorID, IProgramItem> items)
+		{
+			return CheckAll(items) == ProgramManagerErrorCodes.NoError;
+		}
+
+		private ProgramManagerErrorCodes CheckAll(Dictionary<ProgramSelectorID, IProgramItem> items)
+		{
+			if (items.Count > _manualSelectors.Length + 1)
+				return ProgramManagerErrorCodes.MaxNumberProgramsExceeded;
+			List<IProgramItem> seen = new List<IProgramItem>();
+			foreach (IProgramItem item in items.Values) {
+				if (item == null)
+					return ProgramManagerErrorCodes.INVALID_PROG_ITEM;
+				foreach (IProgramItem other in seen)
+					if (!item.IsNoneProgram && other.EqualsBasic(item) && item.Type != ProgramTypeBaseType.Custom)
+						return ProgramManagerErrorCodes.DuplicatedProgram;
+				seen.Add(item);
+			}
+			return ProgramManagerErrorCodes.NoError;
+		}
+
+		public ProgramManagerErrorCodes SetProgramItems(Dictionary<ProgramSelectorID, IProgramItem> items)
+		{
+			ProgramManagerErrorCodes result = CheckAll(items);
+			if (result != ProgramManagerErrorCodes.NoError)
+				return result;
+			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in items) {
+				_items.Remove(entry.Key);
+				SetProgramItem(entry.Key, entry.Value, true, true);
+			}
+			return result;
+		}
+
+		public Dictionary<IProgramItem, ProgramManagerErrorCodes> CheckProgramItems()
+		{
+			Dictionary<IProgramItem, ProgramManagerErrorCodes> result = new Dictionary<IProgramItem, ProgramManagerErrorCodes>();
+			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _items)
+				result[entry.Value] = CheckItem(entry.Key, entry.Value);
+			return result;
+		}
+
+		public void ApplyChanges()
+		{
+			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
+			_appliedStrategies.Clear();
+			foreach (KeyValuePair<ProgramSelectorID, FittingStrategyType> entry in _strategies)
+				_appliedStrategies[entry.Key] = entry.Value;
+			foreach (FittingNode f in Fittings)
+				f.ApplyChanges();
+		}
+
+		public void Reset()
+		{
+			foreach (ProgramSelectorID s in new List<ProgramSelectorID>(_items.Keys))
+				if (!_applied.ContainsKey(s))
+					SetNone(s);
+			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _applied)
+				_items[entry.Key] = entry.Value;
+			_strategies.Clear();
+			foreach (KeyValuePair<ProgramSelectorID, FittingStrategyType> entry in _appliedStrategies)
+				_strategies[entry.Key] = entry.Value;
+		}
+	}
+}
