@@ -26,11 +26,8 @@ using ZalleRo.AppPlatform.HIManager;
 
 using ZalleRo.Fitting.Fentanix.Csi.Utils;
 
-using ZalleRo.FittingApp.Fentanix.Gui;
-using ZalleRo.FittingApp.Fentanix.HipAFT;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.FittingApp.Fentanix.Reporting;
-using ZalleRo.FittingApp.Fentanix.SoundsDialogs;
 
 namespace ZalleRo.FittingApp.Fentanix {
   /// <summary>
@@ -1510,7 +1507,7 @@ namespace ZalleRo.FittingApp.Fentanix {
         results[1] = new FittingResult(false, text);
       }
 
-      using(FormFittingResultEx form = new FormFittingResultEx(GuiStrings.GetString("Msg.SideMismatch"), results)) {
+      using(FormFittingResult form = new FormFittingResult(GuiStrings.GetString("Msg.SideMismatch"), results)) {
         DialogResult dr = form.ShowDialog();
         args.Answer = dr;
       }

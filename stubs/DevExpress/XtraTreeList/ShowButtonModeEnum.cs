@@ -1,8 +1,12 @@
-// Stand-in for DevExpress ShowButtonModeEnum (the values the form resources hold).
+// Stand-in for DevExpress.XtraTreeList.ShowButtonModeEnum: when cell editor buttons show.
 namespace DevExpress.XtraTreeList
 {
 	public enum ShowButtonModeEnum
 	{
-		Default
+		Default,
+		ShowAlways,
+		ShowForFocusedRow,
+		ShowForFocusedCell,
+		ShowOnlyInEditor
 	}
 }

@@ -1,8 +1,14 @@
-// Stand-in for DevExpress SummaryItemType (the values the form resources hold).
+// Stand-in for DevExpress.XtraTreeList.SummaryItemType: the summary a column computes in a footer.
 namespace DevExpress.XtraTreeList
 {
 	public enum SummaryItemType
 	{
-		None
+		None,
+		Sum,
+		Min,
+		Max,
+		Count,
+		Average,
+		Custom
 	}
 }

@@ -1,11 +1,28 @@
-// Stand-in for DevExpress ButtonPredefines (the kinds of editor button src/ and the form resources name).
+// Stand-in for DevExpress.XtraEditors.Controls.ButtonPredefines: the kind (and glyph) of an editor button.
 namespace DevExpress.XtraEditors.Controls
 {
 	public enum ButtonPredefines
 	{
-		Combo,
-		Down,
+		Glyph,
+		Close,
+		Right,
+		Left,
 		Up,
-		Plus
+		Down,
+		OK,
+		Plus,
+		Minus,
+		Undo,
+		Redo,
+		Delete,
+		Ellipsis,
+		Combo,
+		DropDown,
+		SpinUp,
+		SpinDown,
+		SpinRight,
+		SpinLeft,
+		Search,
+		Clear
 	}
 }

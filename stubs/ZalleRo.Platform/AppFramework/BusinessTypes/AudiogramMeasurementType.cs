@@ -1,9 +1,11 @@
-// Stand-in for the platform's kinds of in-situ audiogram measurement.
+// Stand-in for the platform's kinds of audiogram curve.
 namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public enum AudiogramMeasurementType
 	{
 		Plain,
 		AC,
+		BC,
+		UCL
 	}
 }

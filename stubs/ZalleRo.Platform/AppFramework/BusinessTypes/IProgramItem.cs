@@ -1,7 +1,7 @@
 // Stand-in for the platform's description of a program of a hearing instrument (type, base type, slot, library id).
 namespace ZalleRo.AppFramework.BusinessTypes
 {
-	public interface IProgramItem
+	public partial interface IProgramItem
 	{
 		ProgramTypeBaseType Type { get; }
 		ProgramTypeBaseType BaseType { get; }

@@ -1,14 +1,15 @@
-// Stand-in for the platform's coupling kinds of an in-situ measurement.
+// Stand-in for the platform's in-situ audiometry coupling conditions.
 namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public enum InSituMeasurement
 	{
+		NormalCoupling,
 		Open,
 		EarTip,
 		FoamEarTip,
-		NormalCoupling,
+		Instant_Fitting,
 		Instant,
 		OEDuringHearingAid,
-		OEDuringHASpeech,
+		OEDuringHASpeech
 	}
 }

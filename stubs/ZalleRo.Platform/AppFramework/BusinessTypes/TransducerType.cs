@@ -1,4 +1,4 @@
-// Stand-in for the platform's audiometer transducer types.
+// Stand-in for the platform's audiometer transducer kinds.
 namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public enum TransducerType
@@ -7,6 +7,6 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		InsertPhone,
 		DanishInsertPhone,
 		DanishSupraAural,
-		Finnish,
+		Finnish
 	}
 }

@@ -43,7 +43,9 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public Side Side { get; private set; }
 		public ComposedHiid ComposedHiid { get { return _hiid; } }
-		public bool IsBinaural { get { return Side == Side.Both; } }
+		/// <summary>The fitting of the other ear when both ears are fitted.</summary>
+		public FittingNode Partner { get; set; }
+		public bool IsBinaural { get { return Partner != null; } }
 		public bool IsDirty { get { return _dirty; } }
 		public ushort ActiveProgramId { get; set; }
 		public ushort BaseProgramId { get { return _programs[0].ProgramID; } }

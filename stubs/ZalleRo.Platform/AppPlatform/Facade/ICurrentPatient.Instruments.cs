@@ -11,6 +11,5 @@ namespace ZalleRo.AppPlatform.Facade
 		ICurrentHiNode GetCurrentHiNode();
 		IRecalcNode GetRecalcNode();
 		FittingStrategyType FittingStrategy { get; set; }
-		bool FineTuningProgramCouplingChecked { get; set; }
 	}
 }

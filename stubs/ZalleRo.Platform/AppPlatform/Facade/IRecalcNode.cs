@@ -1,7 +1,9 @@
-// Stand-in for the platform's recalculation node.
+// Stand-in for the platform's recalculation of the fittings from the client's audiogram.
 namespace ZalleRo.AppPlatform.Facade
 {
 	public interface IRecalcNode
 	{
+		bool IsTransferFittingActive { get; set; }
+		void Recalculate(Recalculation recalculation);
 	}
 }

@@ -1,0 +1,81 @@
+// Stand-in for the instrument side of the current client: the fitting of each ear, made for the instrument
+// selected (or, when none was selected, found on the simulated programming interface), the program manager,
+// the current instruments node and the recalculation from the client's audiogram.
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public partial class CurrentPatient
+	{
+		private readonly FittingNode[] _fittings = new FittingNode[2];
+		private ProgramManagerNode _programManagerNode;
+		private CurrentHiNode _currentHiNode;
+		private RecalcNode _recalcNode;
+		private FittingStrategyType _fittingStrategy = FittingStrategyType.WDRC;
+
+		/// <summary>Makes a new fitting for the instrument model on one ear, calculated from the stored audiogram.</summary>
+		public FittingNode SelectInstrument(Side side, ComposedHiid hiid)
+		{
+			int i = (int)side;
+			_fittings[i] = new FittingNode(side, hiid);
+			_fittings[i].SetHearingLoss(RecalcNode.HearingLoss(GetDiagnostics(side), false));
+			if (_fittings[1 - i] != null) {
+				_fittings[i].Partner = _fittings[1 - i];
+				_fittings[1 - i].Partner = _fittings[i];
+			}
+			return _fittings[i];
+		}
+
+		private FittingNode Fitting(Side side)
+		{
+			if (side != Side.Left && side != Side.Right)
+				return null;
+			int i = (int)side;
+			if (_fittings[i] == null) {
+				SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(side);
+				if (instrument != null)
+					SelectInstrument(side, new ComposedHiid(instrument.ProductId, instrument.Options));
+			}
+			return _fittings[i];
+		}
+
+		public IFittingNode GetCurrentFitting(Side side)
+		{
+			if (side == Side.Both)
+				return Fitting(Side.Left) ?? Fitting(Side.Right);
+			return Fitting(side);
+		}
+
+		public IProgramManagerNode ProgramManagerNode
+		{
+			get
+			{
+				if (_programManagerNode == null)
+					_programManagerNode = new ProgramManagerNode(Fitting);
+				return _programManagerNode;
+			}
+		}
+
+		public ICurrentHiNode GetCurrentHiNode()
+		{
+			if (_currentHiNode == null)
+				_currentHiNode = new CurrentHiNode(Fitting);
+			return _currentHiNode;
+		}
+
+		public IRecalcNode GetRecalcNode()
+		{
+			if (_recalcNode == null)
+				_recalcNode = new RecalcNode(Fitting, GetDiagnostics);
+			return _recalcNode;
+		}
+
+		public FittingStrategyType FittingStrategy
+		{
+			get { return _fittingStrategy; }
+			set { _fittingStrategy = value; }
+		}
+	}
+}
