@@ -1,4 +1,6 @@
 // Stand-in for the communication service's pulsed sine tone.
+using ZalleRo.AppFramework.BusinessTypes;
+
 namespace ZalleRo.CommunicationService
 {
 	public class PulsedSinusoidalSignal : Signal

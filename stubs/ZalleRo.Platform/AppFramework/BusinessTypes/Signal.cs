@@ -1,9 +1,13 @@
-// Stand-in for the platform's signal of the in-situ signal generator.
+// Stand-in for the platform's test signal sent to a hearing instrument's in-situ signal generator.
 namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public abstract class Signal
 	{
-		public double Frequency { get; set; }
-		public double Level { get; set; }
+		/// <summary>Centre frequency in Hz.</summary>
+		public double fCenter;
+		/// <summary>Level in dB HL.</summary>
+		public double leveldBHl;
+		/// <summary>The coupling under which the signal is measured.</summary>
+		public InSituMeasurement measuredWith;
 	}
 }

@@ -1,7 +1,0 @@
-// Stand-in for the communication service's continuous sine tone.
-namespace ZalleRo.CommunicationService
-{
-	public class ContinuousSinusoidalSignal : Signal
-	{
-	}
-}
