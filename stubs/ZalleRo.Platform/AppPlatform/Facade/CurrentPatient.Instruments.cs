@@ -14,12 +14,20 @@ namespace ZalleRo.AppPlatform.Facade
 		private CurrentHiNode _currentHiNode;
 		private RecalcNode _recalcNode;
 		private FittingStrategyType _fittingStrategy = FittingStrategyType.WDRC;
+		private readonly DataLoggingHistoryNode _dataLoggingHistory = new DataLoggingHistoryNode();
+
+		/// <summary>The client's data logging history.</summary>
+		public DataLoggingHistoryNode DataLoggingHistory
+		{
+			get { return _dataLoggingHistory; }
+		}
 
 		/// <summary>Makes a new fitting for the instrument model on one ear, calculated from the stored audiogram.</summary>
 		public FittingNode SelectInstrument(Side side, ComposedHiid hiid)
 		{
 			int i = (int)side;
 			_fittings[i] = new FittingNode(side, hiid);
+			_fittings[i].History = _dataLoggingHistory;
 			_fittings[i].SetHearingLoss(RecalcNode.HearingLoss(GetDiagnostics(side), false));
 			if (_fittings[1 - i] != null) {
 				_fittings[i].Partner = _fittings[1 - i];

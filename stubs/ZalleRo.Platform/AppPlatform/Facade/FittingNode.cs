@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -25,6 +26,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly InSituNode _inSituNode;
 		private double[] _hearingLoss = new double[Frequencies.Length];
 		private ComposedHiid _hiid;
+		private DataLoggingProvider _dataLogging;
 		private bool _dirty;
 
 		public FittingNode(Side side, ComposedHiid hiid)
@@ -40,6 +42,25 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		public event MPOChangedDelegate MPOChangedCallback;
+
+		/// <summary>The client's data logging history that UpdateDataLoggingHistory records into.</summary>
+		public DataLoggingHistoryNode History { get; set; }
+
+		public IDataLoggingProvider DataLoggingInterface
+		{
+			get
+			{
+				if (_dataLogging == null)
+					_dataLogging = new DataLoggingProvider(this);
+				return _dataLogging;
+			}
+		}
+
+		public void UpdateDataLoggingHistory(IDataLoggingProvider provider)
+		{
+			if (History != null && provider != null)
+				History.Record(this, provider);
+		}
 
 		public Side Side { get; private set; }
 		public ComposedHiid ComposedHiid { get { return _hiid; } }

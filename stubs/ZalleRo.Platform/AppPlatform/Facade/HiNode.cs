@@ -82,7 +82,7 @@ namespace ZalleRo.AppPlatform.Facade
 				result.DetectInfos[i] = new DetectInfo(instrument, used);
 				result.DetailedSituationID[i] = DetailedSituation.Standard;
 				result.IsUpgradeRecommended[i] = instrument.AvailableFirmwareVersion != instrument.FirmwareVersion;
-				result.IsAvailableDataLoggingValid |= instrument.LoggedHours.Count > 0;
+				result.IsAvailableDataLoggingValid |= instrument.DataLog.HasData;
 			}
 			result.SituationID = allFound ? DetectSituation.Success : DetectSituation.DetectNotSet;
 			_lastResult = result;

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -32,6 +33,8 @@ namespace ZalleRo.AppPlatform.Facade
 		bool IsFrequencyCompressionSupported { get; }
 		bool? AutoPilotHasAudibilitySetting { get; set; }
 		event MPOChangedDelegate MPOChangedCallback;
+		IDataLoggingProvider DataLoggingInterface { get; }
+		void UpdateDataLoggingHistory(IDataLoggingProvider provider);
 		IProgramNode GetProgramNode(ushort programId);
 		ushort[] GetProgramIDs(ProgramCategory category);
 		ushort[] GetProgramsIDsCoupledFeature(Type featureType);

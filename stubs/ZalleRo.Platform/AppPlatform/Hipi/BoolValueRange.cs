@@ -11,6 +11,7 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		public bool CanBeOn { get; private set; }
 		public bool CanBeOff { get; private set; }
+		public bool DefaultValue { get { return CanBeOn; } }
 
 		public bool IsValueObjectInRange(object value)
 		{

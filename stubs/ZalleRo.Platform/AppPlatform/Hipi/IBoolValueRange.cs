@@ -5,5 +5,6 @@ namespace ZalleRo.AppPlatform.Hipi
 	{
 		bool CanBeOn { get; }
 		bool CanBeOff { get; }
+		bool DefaultValue { get; }
 	}
 }

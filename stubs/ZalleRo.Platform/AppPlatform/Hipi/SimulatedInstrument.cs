@@ -18,8 +18,7 @@ namespace ZalleRo.AppPlatform.Hipi
 			FirmwareVersion = "1.0";
 			AvailableFirmwareVersion = "1.0";
 			Memory = new Dictionary<string, object>();
-			LoggedHours = new List<double>();
-			LoggedProgramHours = new Dictionary<int, double>();
+			DataLog = new SimulatedDataLog();
 		}
 
 		public Side Side { get; private set; }
@@ -33,10 +32,8 @@ namespace ZalleRo.AppPlatform.Hipi
 		public int BeepCount { get; set; }
 		/// <summary>Values written to the instrument, by feature name and program.</summary>
 		public Dictionary<string, object> Memory { get; private set; }
-		/// <summary>Hours worn per logged day, oldest first.</summary>
-		public List<double> LoggedHours { get; private set; }
-		/// <summary>Hours spent per program id.</summary>
-		public Dictionary<int, double> LoggedProgramHours { get; private set; }
+		/// <summary>What the instrument logged while worn.</summary>
+		public SimulatedDataLog DataLog { get; private set; }
 		public DateTime LastWrite { get; set; }
 	}
 }

@@ -1,0 +1,188 @@
+// Stand-in for the platform's data logging of one instrument: reads what the simulated instrument logged;
+// applying the learnt volume correction of a program adds it to the program's gain.
+using System;
+using System.Collections.Generic;
+using ZalleRo.AppPlatform.DataLoggingManager;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.AppPlatform.HIManager
+{
+	public class DataLoggingProvider : IDataLoggingProvider
+	{
+		private readonly FittingNode _fitting;
+		private readonly Dictionary<ushort, double> _appliedCorrections = new Dictionary<ushort, double>();
+		private readonly BoolValueRange _learningRange = new BoolValueRange(true, true);
+		private bool _learntValuesRejected;
+
+		public DataLoggingProvider(FittingNode fitting)
+		{
+			_fitting = fitting;
+			Enabled = true;
+		}
+
+		private SimulatedDataLog Log
+		{
+			get
+			{
+				SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(_fitting.Side);
+				return instrument == null ? new SimulatedDataLog() : instrument.DataLog;
+			}
+		}
+
+		public bool Enabled { get; set; }
+		public bool IsDataLoggingSupported { get { return true; } }
+		public bool IsLearningSupported { get { return true; } }
+		public bool IsWirelessProgramsLoggingSupported { get { return true; } }
+		public bool LearningEnabled { get { return Log.LearningEnabled; } set { Log.LearningEnabled = value; } }
+		public IBoolValueRange LearningEnabledRange { get { return _learningRange; } }
+		public ModelSource DataLoggingSource { get { return ModelSource.HI; } }
+		public DateTime LoggingStart { get { return Log.Start; } }
+		public DateTime LoggingEnd { get { return Log.End; } }
+		public double HoursUsage { get { return Log.TotalHours; } }
+		public double AverageUsage { get { return Log.HoursPerDay.Count == 0 ? 0 : Log.TotalHours / Log.HoursPerDay.Count; } }
+		public ushort[] AutomaticProgramIDs { get { return new List<ushort>(Log.AutomaticProgramHours.Keys).ToArray(); } }
+		public ushort[] ManualProgramIDs { get { return new List<ushort>(Log.ProgramHours.Keys).ToArray(); } }
+
+		public ushort[] AverageVolCorrAutomaticProgramIDs { get { return Corrected(Log.AutomaticProgramHours.Keys); } }
+		public ushort[] AverageVolCorrManualProgramIDs { get { return Corrected(Log.ProgramHours.Keys); } }
+
+		private ushort[] Corrected(IEnumerable<ushort> ids)
+		{
+			List<ushort> list = new List<ushort>();
+			foreach (ushort id in ids)
+				if (Log.VolumeCorrections.ContainsKey(id))
+					list.Add(id);
+			return list.ToArray();
+		}
+
+		private static double Sum(Dictionary<ushort, double> hours)
+		{
+			double sum = 0;
+			foreach (double h in hours.Values)
+				sum += h;
+			return sum;
+		}
+
+		private double Percent(double hours)
+		{
+			double total = Log.TotalHours;
+			return total <= 0 ? 0 : Math.Min(100, 100.0 * hours / total);
+		}
+
+		public double PercentageUsageAutomaticMode { get { return Percent(Sum(Log.AutomaticProgramHours)); } }
+		public double PercentageUsageManualMode { get { return Percent(Sum(Log.ProgramHours)); } }
+		public double PercentageUsageWirelessMode { get { return Percent(Log.WirelessHours); } }
+
+		public double PercentageUsageNoiseCanceller
+		{
+			get { return GetPercentageUsageNoiseCanceller("weak") + GetPercentageUsageNoiseCanceller("moderate") + GetPercentageUsageNoiseCanceller("strong"); }
+		}
+
+		public double PercentageUsageWindNoiseCanceller { get { return GetPercentageUsageNoiseCanceller("wind"); } }
+		public double PercentageUsageReverberationCanceller { get { return GetPercentageUsageNoiseCanceller("reverberation"); } }
+
+		public double GetPercentageUsageNoiseCanceller(string strength)
+		{
+			double hours;
+			return Log.NoiseCancellerHours.TryGetValue(strength, out hours) ? Percent(hours) : 0;
+		}
+
+		public double GetPercentageMicMode(string mode)
+		{
+			double hours;
+			return Log.MicModeHours.TryGetValue(mode, out hours) ? Percent(hours) : 0;
+		}
+
+		public double GetPercentageProgramUsageAutomaticMode(ushort programId)
+		{
+			double hours, all = Sum(Log.AutomaticProgramHours);
+			return all > 0 && Log.AutomaticProgramHours.TryGetValue(programId, out hours) ? 100.0 * hours / all : 0;
+		}
+
+		public double GetPercentageProgramUsageManualMode(ushort programId)
+		{
+			double hours;
+			return Log.ProgramHours.TryGetValue(programId, out hours) ? Percent(hours) : 0;
+		}
+
+		public double GetProgramAverageVolCorrAutomaticMode(ushort programId)
+		{
+			return Correction(programId);
+		}
+
+		public double GetProgramAverageVolCorrManualMode(ushort programId)
+		{
+			return Correction(programId);
+		}
+
+		private double Correction(ushort programId)
+		{
+			double correction;
+			return Log.VolumeCorrections.TryGetValue(programId, out correction) ? correction : 0;
+		}
+
+		public bool IsAverageVolCorrApplied(ushort programId)
+		{
+			return _appliedCorrections.ContainsKey(programId);
+		}
+
+		public bool AverageVolCorrApplied { get { return _appliedCorrections.Count > 0; } }
+
+		public bool ApplicableLearntValuesAvailable
+		{
+			get { return !_learntValuesRejected && LearningEnabled && Log.VolumeCorrections.Count > _appliedCorrections.Count; }
+		}
+
+		public void ApplyAverageVolCorrAutomaticMode(ushort programId)
+		{
+			Apply(programId);
+		}
+
+		public void ApplyAverageVolCorrManualMode(ushort programId)
+		{
+			Apply(programId);
+		}
+
+		private void Apply(ushort programId)
+		{
+			if (IsAverageVolCorrApplied(programId))
+				return;
+			ProgramNode program = _fitting.GetProgramNode(programId) as ProgramNode;
+			double correction = Correction(programId);
+			if (program == null || correction == 0)
+				return;
+			program.GainOffset += correction;
+			_appliedCorrections[programId] = correction;
+		}
+
+		public void RestoreInitialValues(ushort programId)
+		{
+			double correction;
+			if (!_appliedCorrections.TryGetValue(programId, out correction))
+				return;
+			ProgramNode program = _fitting.GetProgramNode(programId) as ProgramNode;
+			if (program != null)
+				program.GainOffset -= correction;
+			_appliedCorrections.Remove(programId);
+		}
+
+		public bool IsFittingChangedBeforeApply(ushort programId)
+		{
+			ProgramNode program = _fitting.GetProgramNode(programId) as ProgramNode;
+			return program != null && program.GainOffset != 0 && !IsAverageVolCorrApplied(programId);
+		}
+
+		public void ApplyLearntValues(bool allPrograms)
+		{
+			foreach (ushort id in new List<ushort>(Log.VolumeCorrections.Keys))
+				if (allPrograms || id == _fitting.ActiveProgramId)
+					Apply(id);
+		}
+
+		public void ApplyLearntValuesRejected()
+		{
+			_learntValuesRejected = true;
+		}
+	}
+}
