@@ -5,6 +5,7 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		private readonly HiNode _hiNode = new HiNode();
 		private readonly HiDriverNode _hiDriverNode = new HiDriverNode();
+		private readonly AccessoryManagerNode _accessoryManagerNode = new AccessoryManagerNode();
 
 		public IHiNode GetHiNode()
 		{
@@ -14,6 +15,11 @@ namespace ZalleRo.AppPlatform.Facade
 		public IHiDriverNode GetHiDriverNode()
 		{
 			return _hiDriverNode;
+		}
+
+		public IAccessoryManagerNode GetAccessoryManagerNode()
+		{
+			return _accessoryManagerNode;
 		}
 	}
 }

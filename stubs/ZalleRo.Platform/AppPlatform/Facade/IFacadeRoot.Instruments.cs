@@ -5,5 +5,6 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		IHiNode GetHiNode();
 		IHiDriverNode GetHiDriverNode();
+		IAccessoryManagerNode GetAccessoryManagerNode();
 	}
 }

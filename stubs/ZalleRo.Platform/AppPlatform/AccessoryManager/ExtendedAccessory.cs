@@ -1,0 +1,57 @@
+// Stand-in for the platform's accessory with its identity; values outside their ranges are refused.
+using System;
+using ZalleRo.AppPlatform.Hipi;
+using ZalleRo.AppPlatform.IAcP;
+using ZalleRo.AppPlatform.ValueTypes;
+
+namespace ZalleRo.AppPlatform.AccessoryManager
+{
+	public class ExtendedAccessory : IExtendedAccessory
+	{
+		private static readonly IIntValueRange _pairingIdRange = new IntValueRange(0, 65535, 1);
+		private int _pairingId;
+
+		public ExtendedAccessory(AcPAccessory accessory)
+		{
+			Accessory = accessory;
+		}
+
+		public AcPAccessory Accessory { get; private set; }
+		public string SerialNumberFactory { get { return Accessory.TypeId.SerialNumber; } }
+		public IStringValueRange SerialNumberCustomRange { get { return Accessory.Settings.SerialNumberCustomParam.DynamicRange; } }
+		public IIntValueRange PairingIdRange { get { return _pairingIdRange; } }
+
+		public string SerialNumberCustom
+		{
+			get { return Accessory.Settings.SerialNumberCustomParam.Value; }
+			set { Accessory.Settings.SetSerialNumberCustom(value); }
+		}
+
+		public int PairingId
+		{
+			get { return _pairingId; }
+			set
+			{
+				if (!_pairingIdRange.IsInRange(value))
+					throw new ArgumentOutOfRangeException("value", value, "Not a pairing id.");
+				_pairingId = value;
+			}
+		}
+
+		/// <summary>Stores the name cut to the length the accessory holds; returns true when it had to be cut.</summary>
+		public bool SetEndUserName(string name, out string validName)
+		{
+			int max = Accessory.Settings.EndUserNameParam.DynamicRange.MaxLength;
+			validName = name == null ? string.Empty : (name.Length > max ? name.Substring(0, max) : name);
+			Accessory.Settings.SetEndUserName(validName);
+			return validName != name;
+		}
+
+		public ExtendedAccessory Clone()
+		{
+			ExtendedAccessory copy = new ExtendedAccessory(Accessory.Clone());
+			copy._pairingId = _pairingId;
+			return copy;
+		}
+	}
+}

@@ -1,0 +1,185 @@
+// Stand-in for the platform's accessory manager: the accessories added for the client are listed by type; a
+// configuration is saved into the connected accessories of the same type; detection lists what the simulated
+// accessory interface holds. The user role is the ordinary user: service functions stay closed.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using ZalleRo.AppPlatform.AccessoryManager;
+using ZalleRo.AppPlatform.IAcP;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public class AccessoryManagerNode : IAccessoryManagerNode
+	{
+		/// <summary>How many accessories of one type a client may have.</summary>
+		public const int MaxAccessoriesPerType = 4;
+
+		private readonly List<AccessoryNode> _accessories = new List<AccessoryNode>();
+		private readonly AccessoryCaptureReplayNode _captureReplay = new AccessoryCaptureReplayNode();
+		private int _serial;
+		private int _monitoringPaused;
+
+		public AccessoryManagerNode()
+		{
+			DefaultLanguage = "en";
+		}
+
+		public string DefaultLanguage { get; set; }
+		public string[] SupportedLanguages { get { return new[] { "en", "de", "fr", "it", "es", "ja" }; } }
+		public bool IsHipMonitoringPaused { get { return _monitoringPaused > 0; } }
+
+		private List<AccessoryNode> OfType(string accType)
+		{
+			return _accessories.FindAll(a => a.AccessoryTypeVersion.Type == accType);
+		}
+
+		public bool ContainsAccessories(string accType)
+		{
+			return OfType(accType).Count > 0;
+		}
+
+		public bool MayAddAccessory(string accType)
+		{
+			return !string.IsNullOrEmpty(accType) && OfType(accType).Count < MaxAccessoriesPerType;
+		}
+
+		public IAccessoryNode AddAccessory(string accType)
+		{
+			if (!MayAddAccessory(accType))
+				throw new InvalidOperationException("Accessories.Msg.MaxReached");
+			_serial++;
+			AcPAccessory accessory = new AcPAccessory(new AccTypeVersion(accType, "1.0", AcDPhysIf.AcDIrDA, "N" + _serial.ToString("0000")));
+			accessory.Settings.LanguageName = DefaultLanguage;
+			AccessoryNode node = new AccessoryNode(this, new ExtendedAccessory(accessory));
+			_accessories.Add(node);
+			return node;
+		}
+
+		public void Remove(AccessoryNode node)
+		{
+			_accessories.Remove(node);
+		}
+
+		public ICollection GetAccessories(string accType)
+		{
+			return OfType(accType).ToArray();
+		}
+
+		public int GetAccessoryCount(string accType)
+		{
+			return OfType(accType).Count;
+		}
+
+		public IAccessoryNode GetNewestAccessory(string accType)
+		{
+			List<AccessoryNode> list = OfType(accType);
+			return list.Count == 0 ? null : list[list.Count - 1];
+		}
+
+		public ICollection GetAccessoriesThatNeedToBeConfigured()
+		{
+			return _accessories.FindAll(a => a.NeedsToBeSaved()).ToArray();
+		}
+
+		public bool NeedsToBeConfigured(string accType)
+		{
+			return OfType(accType).Exists(a => a.NeedsToBeSaved());
+		}
+
+		public bool NeedsToBeSaved()
+		{
+			return _accessories.Exists(a => a.NeedsToBeSaved());
+		}
+
+		public bool AccessoryEqualsExactly(IExtendedAccessory accessory1, IExtendedAccessory accessory2)
+		{
+			if (accessory1 == null || accessory2 == null)
+				return accessory1 == accessory2;
+			return accessory1.Accessory.TypeId.Type == accessory2.Accessory.TypeId.Type
+				&& accessory1.SerialNumberCustom == accessory2.SerialNumberCustom && accessory1.PairingId == accessory2.PairingId
+				&& accessory1.Accessory.Settings.EqualsExactly(accessory2.Accessory.Settings);
+		}
+
+		public void DistributeConfigurationAcrossEqualType(IExtendedAccessory configuration)
+		{
+			foreach (AccessoryNode node in OfType(configuration.Accessory.TypeId.Type))
+				node.Configure(configuration);
+		}
+
+		public IAccessoryLinkIdCollection<AcPAccessoryLinkId> DetectAccessories()
+		{
+			List<AcPAccessoryLinkId> found = new List<AcPAccessoryLinkId>();
+			foreach (AcPAccessory accessory in SimulatedAccessoryInterface.Connected) {
+				AcPAccessoryLinkId link = new AcPAccessoryLinkId(accessory.TypeId);
+				string newest = SimulatedAccessoryInterface.NewestFirmware(accessory.TypeId.Type);
+				if (newest != null && string.CompareOrdinal(newest, accessory.TypeId.Version) > 0)
+					link.AcPFirmwareUpdateRecommendation = AcPFirmwareUpdateRecommendation.RecommendUpdate;
+				found.Add(link);
+			}
+			return new AccessoryLinkIdCollection<AcPAccessoryLinkId>(found);
+		}
+
+		/// <summary>Writes the client's configuration of that type into a connected accessory.</summary>
+		public SaveConnectedAccessoryResultType SaveToConnected(AcPAccessory connected)
+		{
+			List<AccessoryNode> ofType = OfType(connected.TypeId.Type);
+			if (ofType.Count == 0)
+				return SaveConnectedAccessoryResultType.NewAccessory;
+			string newest = SimulatedAccessoryInterface.NewestFirmware(connected.TypeId.Type);
+			if (newest != null && string.CompareOrdinal(newest, connected.TypeId.Version) > 0) {
+				connected.TypeId.AcPFirmwareUpdateRecommendation = AcPFirmwareUpdateRecommendation.RequestUpdate;
+				return SaveConnectedAccessoryResultType.FirmwareUpdateRequired;
+			}
+			AccessoryNode source = ofType[ofType.Count - 1];
+			AcPAccessory written = source.Accessory.Accessory.Clone();
+			int i = SimulatedAccessoryInterface.Connected.IndexOf(connected);
+			SimulatedAccessoryInterface.Connected[i] = new AcPAccessory(connected.TypeId, written.Settings);
+			foreach (AccessoryNode node in ofType)
+				node.Saved = true;
+			return SaveConnectedAccessoryResultType.Success;
+		}
+
+		public ISaveAccessoriesSession GetNewSaveAccessoriesSession()
+		{
+			return new SaveAccessoriesSession(this);
+		}
+
+		public IAccessoryCaptureReplayNode GetCaptureReplayNode()
+		{
+			return _captureReplay;
+		}
+
+		public IAccessoryFirmwareUpdateNode GetUpdateNode(AcPAccessoryLinkId linkId)
+		{
+			return new AccessoryFirmwareUpdateNode(linkId);
+		}
+
+		public AcPFirmwareUpdateUserRole GetUserRole()
+		{
+			return AcPFirmwareUpdateUserRole.User;
+		}
+
+		public IDisposable PauseHipMonitoring()
+		{
+			_monitoringPaused++;
+			return new MonitoringPause(this);
+		}
+
+		private sealed class MonitoringPause : IDisposable
+		{
+			private AccessoryManagerNode _owner;
+
+			public MonitoringPause(AccessoryManagerNode owner)
+			{
+				_owner = owner;
+			}
+
+			public void Dispose()
+			{
+				if (_owner != null)
+					_owner._monitoringPaused--;
+				_owner = null;
+			}
+		}
+	}
+}

@@ -1,0 +1,15 @@
+// Stand-in for the platform's result of saving the configuration to one connected accessory.
+using ZalleRo.AppPlatform.IAcP;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public interface ISaveConnectedAccessoryResult
+	{
+		AccTypeVersion AccTypeVersion { get; }
+		string SerialNumber { get; }
+		SaveConnectedAccessoryResultType ResultType { get; }
+		AcPFirmwareUpdateRecommendation FirmwareUpdateRecommendation { get; }
+		AcPFirmwareUpdateRecommendation UpdateRecommendation { get; }
+		bool Considered { get; set; }
+	}
+}
