@@ -15,6 +15,60 @@ namespace ZalleRo.AppPlatform.Facade
 		private RecalcNode _recalcNode;
 		private FittingStrategyType _fittingStrategy = FittingStrategyType.WDRC;
 		private readonly DataLoggingHistoryNode _dataLoggingHistory = new DataLoggingHistoryNode();
+		private IPatientAccessories _accessories = new PatientAccessories();
+		private IPatientAccessories _storedAccessories = new PatientAccessories();
+
+		/// <summary>The accessories as last stored (UpdateAccessories).</summary>
+		public IPatientAccessories StoredAccessories
+		{
+			get { return _storedAccessories; }
+		}
+
+		private readonly AcousticalCoupling[] _coupling = { new AcousticalCoupling(), new AcousticalCoupling() };
+		private readonly AcousticalCoupling[] _couplingOrigin = { new AcousticalCoupling(), new AcousticalCoupling() };
+
+		public AcousticalCoupling GetAcousticalCoupling(Side side)
+		{
+			return _coupling[side == Side.Right ? 1 : 0];
+		}
+
+		/// <summary>The coupling as last stored (UpdateAcousticalCoupling).</summary>
+		public AcousticalCoupling GetAcousticalCouplingOrigin(Side side)
+		{
+			return _couplingOrigin[side == Side.Right ? 1 : 0];
+		}
+
+		public void UpdateAcousticalCoupling(Side side)
+		{
+			foreach (Side s in new[] { Side.Left, Side.Right })
+				if (side == Side.Both || side == s)
+					_couplingOrigin[(int)s] = _coupling[(int)s].Clone();
+		}
+
+		/// <summary>The vent the fitting of each ear proposes for its hearing loss.</summary>
+		public Vent[] ProposedVent
+		{
+			get
+			{
+				Vent[] vents = { Vent.NotDefined, Vent.NotDefined };
+				foreach (Side s in new[] { Side.Left, Side.Right }) {
+					FittingNode fitting = Fitting(s);
+					if (fitting != null)
+						vents[(int)s] = fitting.GetAcousticOptimizedVent();
+				}
+				return vents;
+			}
+		}
+
+		public IPatientAccessories GetAccessories()
+		{
+			return _accessories;
+		}
+
+		public void UpdateAccessories()
+		{
+			_storedAccessories = (IPatientAccessories)_accessories.Clone();
+		}
 
 		/// <summary>The client's data logging history.</summary>
 		public DataLoggingHistoryNode DataLoggingHistory

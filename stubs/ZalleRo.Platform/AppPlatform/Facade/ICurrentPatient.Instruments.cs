@@ -11,5 +11,11 @@ namespace ZalleRo.AppPlatform.Facade
 		ICurrentHiNode GetCurrentHiNode();
 		IRecalcNode GetRecalcNode();
 		FittingStrategyType FittingStrategy { get; set; }
+		IPatientAccessories GetAccessories();
+		AcousticalCoupling GetAcousticalCoupling(Side side);
+		AcousticalCoupling GetAcousticalCouplingOrigin(Side side);
+		void UpdateAcousticalCoupling(Side side);
+		Vent[] ProposedVent { get; }
+		void UpdateAccessories();
 	}
 }
