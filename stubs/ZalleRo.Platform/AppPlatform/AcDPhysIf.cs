@@ -1,11 +1,14 @@
-// Stand-in for the platform's physical interfaces of an accessory.
+// Stand-in for the platform's physical interfaces of accessories and fitting devices; flags, as interfaces combine.
+using System;
+
 namespace ZalleRo.AppPlatform
 {
+	[Flags]
 	public enum AcDPhysIf
 	{
-		NotSet,
-		AcDIrDA,
-		Bluetooth,
-		FENTANIX,
+		NotSet = 0,
+		AcDIrDA = 0x1,
+		Bluetooth = 0x2,
+		FENTANIX = 0x4,
 	}
 }

@@ -1,11 +1,49 @@
 // Stand-in for the instrument side of the platform's facade root.
+using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.IAcP;
+using ZalleRo.AppPlatform.PropertyProgram;
+
 namespace ZalleRo.AppPlatform.Facade
 {
 	public partial class FacadeRoot
 	{
+		/// <summary>Makes the wireless fitting device model known to the component manager.</summary>
+		partial void InitParts()
+		{
+			ComponentManager.TheManager.RegisterComponent("PropertyProgramModel", () => new PropertyProgramModelComponent());
+		}
+
+		/// <summary>The wireless fitting device in use, as an accessory link; null when none is selected.</summary>
+		public AcPAccessoryLinkId GetCurrentUsedWFD(out AccTypeVersion typeVersion)
+		{
+			typeVersion = null;
+			PropertyProgramModelComponent component = ComponentManager.TheManager.GetComponent("PropertyProgramModel") as PropertyProgramModelComponent;
+			IPropertyProgramModel model = component == null ? null : component.GetInterface("IPropertyProgramModel") as IPropertyProgramModel;
+			IWirelessFittingDevice device = model == null ? null : model.GetSelectedWirelessFittingDevice(PhysicalInterface.WFD);
+			if (device == null)
+				return null;
+			typeVersion = new AccTypeVersion(device.Type, device.CurrentVersion, AcDPhysIf.Bluetooth, device.UniqueId);
+			return new AcPAccessoryLinkId(typeVersion);
+		}
 		private readonly HiNode _hiNode = new HiNode();
 		private readonly HiDriverNode _hiDriverNode = new HiDriverNode();
 		private readonly AccessoryManagerNode _accessoryManagerNode = new AccessoryManagerNode();
+		private NonFittingToolsNode _nonFittingToolsNode;
+
+		public INonFittingToolsNode GetNonFittingNode()
+		{
+			if (_nonFittingToolsNode == null)
+				_nonFittingToolsNode = new NonFittingToolsNode(_hiNode);
+			return _nonFittingToolsNode;
+		}
+
+		/// <summary>The programs of the software win over what the instruments hold: the fittings are written to them.</summary>
+		public void ResolveCurrentHiProgramInconsistency()
+		{
+			ICurrentPatient patient = GetPatientNode().GetCurrentPatient();
+			if (patient != null)
+				patient.ProgramManagerNode.ApplyChanges();
+		}
 
 		public IHiNode GetHiNode()
 		{

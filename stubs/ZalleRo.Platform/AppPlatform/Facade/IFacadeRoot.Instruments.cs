@@ -1,4 +1,6 @@
 // Stand-in for the instrument side of the platform's facade root.
+using ZalleRo.AppPlatform.IAcP;
+
 namespace ZalleRo.AppPlatform.Facade
 {
 	public partial interface IFacadeRoot
@@ -6,5 +8,8 @@ namespace ZalleRo.AppPlatform.Facade
 		IHiNode GetHiNode();
 		IHiDriverNode GetHiDriverNode();
 		IAccessoryManagerNode GetAccessoryManagerNode();
+		INonFittingToolsNode GetNonFittingNode();
+		void ResolveCurrentHiProgramInconsistency();
+		AcPAccessoryLinkId GetCurrentUsedWFD(out AccTypeVersion typeVersion);
 	}
 }

@@ -1,0 +1,118 @@
+// Stand-in for the platform's firmware upgrade of one simulated instrument. The firmware is the text after the
+// last dot of the product id ("SIM.BTE.01" has firmware 01); the newest firmware is the instrument's available
+// firmware version, which the host (or a test) sets.
+using System;
+using ZalleRo.AppFramework;
+
+namespace ZalleRo.AppPlatform.Hipi
+{
+	public class Upgrade : IUpgrade
+	{
+		private readonly Side _side;
+
+		public Upgrade(Side side)
+		{
+			_side = side;
+		}
+
+		public event UpgradeProgressEventHandler UpgradeProgress;
+
+		private SimulatedInstrument Instrument
+		{
+			get
+			{
+				SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(_side);
+				if (instrument == null)
+					throw new FittingDeviceConnectionLostException(_side);
+				return instrument;
+			}
+		}
+
+		public HiUpgradeState GetHiUpgradeState(ref string productId, ref string serialNumber, ref string upgradeVersion)
+		{
+			SimulatedInstrument instrument = Instrument;
+			productId = instrument.ProductId;
+			serialNumber = instrument.SerialNumber;
+			upgradeVersion = instrument.AvailableFirmwareVersion;
+			return string.CompareOrdinal(instrument.AvailableFirmwareVersion, instrument.FirmwareVersion) > 0 ? HiUpgradeState.SystemNewer : HiUpgradeState.UpToDate;
+		}
+
+		public string AvailableUpdate(string hiid)
+		{
+			SimulatedInstrument instrument = Instrument;
+			return string.CompareOrdinal(instrument.AvailableFirmwareVersion, instrument.FirmwareVersion) > 0 ? hiid + "@" + instrument.AvailableFirmwareVersion : null;
+		}
+
+		public string AvailableUpdateVersion(string hiid)
+		{
+			return Instrument.AvailableFirmwareVersion;
+		}
+
+		/// <summary>An upgrade is mandatory when the major firmware version differs.</summary>
+		public bool IsUpgradeMandatory(string hiid)
+		{
+			SimulatedInstrument instrument = Instrument;
+			return Major(instrument.AvailableFirmwareVersion) > Major(instrument.FirmwareVersion);
+		}
+
+		public bool IsUpgradeRefittingRequired(string hiid, string availableUpdate)
+		{
+			return availableUpdate != null && IsUpgradeMandatory(hiid);
+		}
+
+		private static int Major(string version)
+		{
+			int major;
+			return int.TryParse((version ?? "0").Split('.')[0], out major) ? major : 0;
+		}
+
+		public ComposedHiid GetComposedHiidAfterUpgradeToNewestPackage(ComposedHiid hiid)
+		{
+			return new ComposedHiid(hiid.Id, hiid.Options);
+		}
+
+		public UpgradeResult UpgradeToNewest(AreModelConversionConflictsAcceptableDelegate conflictsAcceptable, string serialNumber)
+		{
+			SimulatedInstrument instrument = Instrument;
+			if (instrument.SerialNumber != serialNumber)
+				throw new WrongHiConnectedException("FirmwareUpgrade.HiStatusChanged");
+			for (int percent = 0; percent <= 100; percent += 20)
+				if (UpgradeProgress != null)
+					UpgradeProgress(this, new UpgradeProgressEventArgs(percent));
+			instrument.FirmwareVersion = instrument.AvailableFirmwareVersion;
+			return UpgradeResult.Ok;
+		}
+
+		public UpgradeResult Format(AreModelConversionConflictsAcceptableDelegate conflictsAcceptable, string serialNumber)
+		{
+			UpgradeResult result = UpgradeToNewest(conflictsAcceptable, serialNumber);
+			Instrument.Memory.Clear();
+			return result;
+		}
+
+		public void Recover()
+		{
+			Instrument.Muted = false;
+		}
+
+		/// <summary>The models of the same family (product id without its last part) the instrument can become.</summary>
+		public string[] GetReplacementHIVersions(string hiid, bool includeCurrent)
+		{
+			if (string.IsNullOrEmpty(hiid))
+				return new string[0];
+			int dot = hiid.LastIndexOf('.');
+			string family = dot < 0 ? hiid : hiid.Substring(0, dot);
+			string[] all = { family + ".01", family + ".02" };
+			return includeCurrent ? all : Array.FindAll(all, id => id != hiid);
+		}
+
+		public void SetupReplacementHI(string serialNumber, string hiid, string replacementHiid)
+		{
+			SimulatedInstrument instrument = Instrument;
+			if (instrument.SerialNumber != serialNumber && !string.IsNullOrEmpty(serialNumber))
+				throw new WrongHiConnectedException("FirmwareUpgrade.HiStatusChanged");
+			instrument.ProductId = replacementHiid;
+			instrument.Memory.Clear();
+		}
+	}
+}

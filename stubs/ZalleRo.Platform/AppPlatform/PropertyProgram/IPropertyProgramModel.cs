@@ -1,0 +1,13 @@
+// Stand-in for the platform's model of the wireless fitting devices: detection, pairing and selection.
+namespace ZalleRo.AppPlatform.PropertyProgram
+{
+	public interface IPropertyProgramModel
+	{
+		AcDPhysIf SupportedPhysicalInterfaces { get; }
+		IWirelessFittingDevice[] DetectFittingDevices(PhysicalInterface physicalInterface);
+		IWirelessFittingDevice[] GetAllPairedBTFittingDevices();
+		IWirelessFittingDevice GetSelectedWirelessFittingDevice(PhysicalInterface physicalInterface);
+		void SelectWirelessFittingDevice(IWirelessFittingDevice device);
+		void ClearPairedBTFittingDevice(IWirelessFittingDevice device);
+	}
+}
