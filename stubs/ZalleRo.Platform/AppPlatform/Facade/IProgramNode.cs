@@ -14,6 +14,7 @@ namespace ZalleRo.AppPlatform.Facade
 		FittingStrategyType FittingStrategy { get; }
 		FrCParameter TargetFrequencyCompression { get; }
 		IFrequencyResponse ModificationShapeMpo { get; }
+		IInputSelection InputSelection { get; }
 		bool IsFeatureAvailable(Type featureType);
 		IHIFeature GetFeature(Type featureType);
 		T GetFeature<T>() where T : class;

@@ -20,6 +20,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly FittingNode _fitting;
 		private readonly Dictionary<Type, HiFeature> _features = new Dictionary<Type, HiFeature>();
 		private IProgramItem _programItem;
+		private readonly InputSelectorWrap _inputSelector = new InputSelectorWrap();
 
 		public ProgramNode(FittingNode fitting, ushort programId, IProgramItem programItem)
 		{
@@ -63,13 +64,17 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
+		public IInputSelection InputSelection { get { return _inputSelector.GetInputSelection(Side); } }
+
 		public bool IsFeatureAvailable(Type featureType)
 		{
-			return featureType != null && _features.ContainsKey(featureType);
+			return featureType != null && (_features.ContainsKey(featureType) || featureType == typeof(IInputSelector));
 		}
 
 		public IHIFeature GetFeature(Type featureType)
 		{
+			if (featureType == typeof(IInputSelector))
+				return _inputSelector;
 			HiFeature feature;
 			if (featureType == null || !_features.TryGetValue(featureType, out feature))
 				throw new ArgumentException("Feature not available in the program: " + featureType);

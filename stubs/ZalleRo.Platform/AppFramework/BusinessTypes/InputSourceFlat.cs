@@ -1,0 +1,11 @@
+// Stand-in for the platform's microphone modes of an input selector.
+namespace ZalleRo.AppFramework.BusinessTypes
+{
+	public enum InputSourceFlat
+	{
+		Omni,
+		Adaptive,
+		Fixed,
+		Zoom,
+	}
+}

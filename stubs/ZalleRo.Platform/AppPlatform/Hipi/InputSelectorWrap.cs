@@ -1,0 +1,124 @@
+// Stand-in for the platform's input selector of a program on both sides. Each side holds its input source,
+// beam former strength and direction; values outside the possible ones are refused.
+using System;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+
+namespace ZalleRo.AppPlatform.Hipi
+{
+	public class InputSelectorWrap : IInputSelector, IInputSelectorWrap
+	{
+		private static readonly string[] _sources = { "Omni", "Adaptive", "Fixed", "Zoom" };
+		private static readonly string[] _strengths = { "Omni", "Direct", "MultiBandBF", "MultiBandBFStatic" };
+		private static readonly string[] _directions = { "Front", "Back", "Left", "Right" };
+		private readonly SideSelection[] _sides = { new SideSelection(), new SideSelection() };
+
+		private class SideSelection : IInputSelection
+		{
+			public string Source = "Adaptive";
+			public string Strength = "MultiBandBF";
+			public string Direction = "Front";
+
+			public bool HasBeamFormer { get { return Strength != "Omni"; } }
+
+			public BeamFormerStrength BeamFormerStrength
+			{
+				get { return (BeamFormerStrength)Enum.Parse(typeof(BeamFormerStrength), Strength); }
+			}
+		}
+
+		public InputSelectorWrap()
+		{
+			Enabled = true;
+		}
+
+		public Type FeatureType { get { return typeof(IInputSelector); } }
+		public string Name { get { return "InputSelector"; } }
+		public bool Enabled { get; set; }
+		public bool IsBinaural { get { return true; } }
+
+		public IHIFeature this[Side side]
+		{
+			get { return side == Side.Left || side == Side.Right ? this : null; }
+		}
+
+		private SideSelection Get(Side side)
+		{
+			return _sides[side == Side.Right ? 1 : 0];
+		}
+
+		private void ForSides(Side side, Action<SideSelection> action)
+		{
+			if (side == Side.Both || side == Side.Left)
+				action(_sides[0]);
+			if (side == Side.Both || side == Side.Right)
+				action(_sides[1]);
+		}
+
+		private static string Check(string[] allowed, string value)
+		{
+			if (Array.IndexOf(allowed, value) < 0)
+				throw new ArgumentOutOfRangeException("value", value, "Not a possible value.");
+			return value;
+		}
+
+		public IInputSelection GetInputSelection(Side side) { return Get(side); }
+		public string GetInputSource(Side side) { return Get(side).Source; }
+
+		public InputSourceFlat? GetInputSourceAsEnum(Side side)
+		{
+			InputSourceFlat value;
+			return Enum.TryParse(Get(side).Source, out value) ? value : (InputSourceFlat?)null;
+		}
+
+		public string[] GetPossibleInputSources(Side side, bool superset) { return (string[])_sources.Clone(); }
+
+		public IBasicEnumValueRange GetPossibleInputSourcesAsEnumRange(Side side, bool superset)
+		{
+			return new BasicEnumValueRange(GetPossibleInputSources(side, superset), "Adaptive");
+		}
+
+		public void SetInputSource(Side side, string inputSource)
+		{
+			Check(_sources, inputSource);
+			ForSides(side, s => s.Source = inputSource);
+		}
+
+		public string GetBeamFormerStrength(Side side) { return Get(side).Strength; }
+
+		public BeamFormerStrength? GetBeamFormerStrengthAsEnum(Side side) { return Get(side).BeamFormerStrength; }
+
+		public string[] GetPossibleBeamFormerStrengths() { return (string[])_strengths.Clone(); }
+		public string[] GetPossibleBeamFormerStrengths(Side side) { return GetPossibleBeamFormerStrengths(); }
+
+		public string[] GetPossibleBeamFormerStrengths(Side side, ref string selected)
+		{
+			selected = Get(side).Strength;
+			return GetPossibleBeamFormerStrengths();
+		}
+
+		public void SetBeamFormerStrength(string strength) { SetBeamFormerStrength(Side.Both, strength); }
+
+		public void SetBeamFormerStrength(Side side, string strength)
+		{
+			Check(_strengths, strength);
+			ForSides(side, s => s.Strength = strength);
+		}
+
+		public string[] GetPossibleBeamFormerDirections() { return (string[])_directions.Clone(); }
+
+		public string[] GetPossibleBeamFormerDirections(ref string selected)
+		{
+			selected = _sides[0].Direction;
+			return GetPossibleBeamFormerDirections();
+		}
+
+		public string GetBeamFormerDirection(Side side) { return Get(side).Direction; }
+
+		public void SetBeamFormerDirection(Side side, string direction)
+		{
+			Check(_directions, direction);
+			ForSides(side, s => s.Direction = direction);
+		}
+	}
+}
