@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -217,6 +218,13 @@ namespace ZalleRo.AppPlatform.Facade
 		public bool IsRecommendedUpgradeSuppressed(string serialNumber)
 		{
 			return serialNumber != null && _suppressedUpgrades.Contains(serialNumber);
+		}
+
+		private readonly VoiceMessageProvider _voiceMessageProvider = new VoiceMessageProvider();
+
+		public IVoiceMessageProvider GetVoiceMessageProvider()
+		{
+			return _voiceMessageProvider;
 		}
 
 		public void InitSystemSettings()

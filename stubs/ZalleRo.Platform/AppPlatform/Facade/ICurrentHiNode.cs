@@ -2,6 +2,7 @@
 // the fitting, product ids and firmware upgrade suppression.
 using System.Collections.Generic;
 using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -29,5 +30,6 @@ namespace ZalleRo.AppPlatform.Facade
 		void DeleteSuppressRecommendedUpgrade(string serialNumber);
 		bool IsRecommendedUpgradeSuppressed(string serialNumber);
 		void InitSystemSettings();
+		IVoiceMessageProvider GetVoiceMessageProvider();
 	}
 }

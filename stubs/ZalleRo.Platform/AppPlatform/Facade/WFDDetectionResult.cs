@@ -1,0 +1,21 @@
+// Stand-in for the platform's instruments found through a wireless fitting device.
+using System.Collections.Generic;
+using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public class WFDDetectionResult
+	{
+		public WFDDetectionResult(Side enabledSides, bool isManualDetect)
+		{
+			EnabledSides = enabledSides;
+			IsManualDetect = isManualDetect;
+			DetectInfos = new List<IDetectInfo>();
+		}
+
+		public Side EnabledSides { get; private set; }
+		public bool IsManualDetect { get; private set; }
+		public List<IDetectInfo> DetectInfos { get; set; }
+	}
+}

@@ -1,0 +1,114 @@
+// Stand-in for the platform's voice messages: the events of the instruments (one per program slot and the
+// device events), each switched on or off; applying writes the choice to the simulated instruments, which
+// also record the last message demonstrated.
+using System;
+using System.Collections.Generic;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.AppPlatform.HIManager
+{
+	public class VoiceMessageProvider : IVoiceMessageProvider
+	{
+		private static readonly string[] _deviceEvents = { "BatteryLow", "VolumeMin", "VolumeMax", "Mute" };
+		private readonly List<IVoiceMessageEvent> _events = new List<IVoiceMessageEvent>();
+		private readonly Dictionary<ProgramSelectorID, IVoiceMessageEvent> _programEvents = new Dictionary<ProgramSelectorID, IVoiceMessageEvent>();
+		private readonly EnumValueRange _intensities = new EnumValueRange(new[] { "Soft", "Medium", "Loud" });
+		private readonly string[] _intensity = { "Medium", "Medium" };
+
+		private class VoiceMessageEvent : IVoiceMessageEvent
+		{
+			public VoiceMessageEvent(string name)
+			{
+				Name = name;
+				Enabled = true;
+			}
+
+			public string Name { get; private set; }
+			public bool Enabled { get; set; }
+		}
+
+		public VoiceMessageProvider()
+		{
+			foreach (ProgramSelectorID s in new[] { ProgramSelectorID.P1, ProgramSelectorID.P2, ProgramSelectorID.P3, ProgramSelectorID.P4, ProgramSelectorID.P5 }) {
+				VoiceMessageEvent e = new VoiceMessageEvent("Program." + s);
+				_programEvents[s] = e;
+				_events.Add(e);
+			}
+			foreach (string name in _deviceEvents)
+				_events.Add(new VoiceMessageEvent(name));
+			SetToDefault();
+		}
+
+		public bool IsVoiceMessageSupported { get { return true; } }
+		public bool Enabled { get; set; }
+		public string CurrentLanguage { get; set; }
+		public string CurrentSex { get; set; }
+		public IList<IVoiceMessageEvent> VoiceMessageEvents { get { return _events; } }
+
+		public IVoiceMessageEvent GetVoiceMessageEvent(ProgramSelectorID programSelector)
+		{
+			IVoiceMessageEvent e;
+			return _programEvents.TryGetValue(programSelector, out e) ? e : null;
+		}
+
+		public bool IsProgramEvent(IVoiceMessageEvent voiceMessageEvent)
+		{
+			return _programEvents.ContainsValue(voiceMessageEvent);
+		}
+
+		public IEnumValueRange GetIntensityValueRange(Side side)
+		{
+			return _intensities;
+		}
+
+		public string GetIntensity(Side side)
+		{
+			return _intensity[side == Side.Right ? 1 : 0];
+		}
+
+		public void SetIntensity(Side side, string intensity)
+		{
+			if (!_intensities.IsInRange(intensity))
+				throw new ArgumentOutOfRangeException("intensity", intensity, "Not a voice message intensity.");
+			foreach (Side s in new[] { Side.Left, Side.Right })
+				if (side == Side.Both || side == s)
+					_intensity[(int)s] = intensity;
+		}
+
+		public void Demonstrate(IVoiceMessageEvent voiceMessageEvent, Side side)
+		{
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				if (side != Side.Both && side != s)
+					continue;
+				SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(s);
+				if (instrument == null)
+					throw new FittingDeviceConnectionLostException(s);
+				instrument.Memory["VoiceMessage.Demonstrated"] = voiceMessageEvent.Name;
+			}
+		}
+
+		public void SetToDefault()
+		{
+			Enabled = true;
+			CurrentLanguage = "en";
+			CurrentSex = "Female";
+			foreach (IVoiceMessageEvent e in _events)
+				e.Enabled = true;
+			_intensity[0] = _intensity[1] = "Medium";
+		}
+
+		public void ApplyChanges()
+		{
+			foreach (SimulatedInstrument instrument in SimulatedProgrammingInterface.Instruments) {
+				instrument.Memory["VoiceMessage.Enabled"] = Enabled;
+				instrument.Memory["VoiceMessage.Language"] = CurrentLanguage;
+				instrument.Memory["VoiceMessage.Sex"] = CurrentSex;
+				instrument.Memory["VoiceMessage.Intensity"] = _intensity[(int)instrument.Side];
+				foreach (IVoiceMessageEvent e in _events)
+					instrument.Memory["VoiceMessage." + e.Name] = e.Enabled;
+			}
+		}
+	}
+}
