@@ -3,6 +3,7 @@
 // set are checked against the range and read back.
 using System;
 using System.Collections.Generic;
+using ZalleRo.AppFramework.BusinessTypes;
 
 namespace ZalleRo.AppPlatform.Hipi
 {
@@ -10,7 +11,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		ISmartControlA, IInputSelectorA, IInputMixerA, IStreamInputMixerA, IFrequencyCompressionA, IWirelessA, IWirelessB,
 		IWirelessC, IAcousticAckEqualizerA, IVolumeControlA, IVolumeToggleA, IManualVolumeControlA, IManualVolumeControlB,
 		IManualToggleA, IParameterSwitchingA, IPlainModeA, IHookSelectorA, IServiceIntervalA, IBinauralStreamingManualProgA,
-		IBinauralStreamingManualProgB, ISignalGeneratorA, IInputLevelMeasurementA
+		IBinauralStreamingManualProgB, ISignalGeneratorA, IInputLevelMeasurementA, IAcousticAcknowledgeA, IRemoteControlA
 	{
 		private static readonly string[] _strengths = { "Off", "Weak", "Moderate", "Strong" };
 		private readonly Dictionary<string, object> _params = new Dictionary<string, object>();
@@ -80,6 +81,16 @@ namespace ZalleRo.AppPlatform.Hipi
 				AddInt("Duration", 0, 24, 1, 6);
 			else if (n == "IBinauralStreamingManualProgA")
 				AddEnum("DirectionSelectionByToggle", new[] { "Off", "On" }, "Off");
+			else if (n == "IAcousticAcknowledgeA") {
+				AddEnum("Pitch", new[] { "Low", "Medium", "High" }, "Medium");
+				AddEnum("Intensity", new[] { "Soft", "Medium", "Loud" }, "Medium");
+				IndexedEnumArray events = new IndexedEnumArray(new IndexedEnumElementRange(new EnumValueRange(new[] { "UserEvents", "EasyBeepEvents", "BatteryEvents" }), 3));
+				events.Add(0, "BatteryEvents");
+				_params["ActiveEventClasses"] = new ObjectParam("ActiveEventClasses", events);
+				_params["DemonstrationEvents"] = new ObjectParam("DemonstrationEvents", new IntArray(new[] { 1, 2, 3 }));
+			}
+			else if (n == "IRemoteControlA")
+				_params["AcceptedSerialNumbers"] = new IntArrayParam(8);
 		}
 
 		private void AddEnum(string name, string[] values, string defaultValue)
@@ -172,6 +183,54 @@ namespace ZalleRo.AppPlatform.Hipi
 		public void SetDuration(int value) { SetInt("Duration", value); }
 		public IEnumParam DirectionSelectionByToggle { get { return Enum("DirectionSelectionByToggle"); } }
 		public void SetDirectionSelectionByToggle(string value) { SetEnum("DirectionSelectionByToggle", value); }
+
+		public IEnumParam Pitch { get { return Enum("Pitch"); } }
+		public IEnumParam Intensity { get { return Enum("Intensity"); } }
+		public void SetPitch(string value) { SetEnum("Pitch", value); }
+		public void SetIntensity(string value) { SetEnum("Intensity", value); }
+		public IParam ActiveEventClasses { get { return (IParam)GetParam("ActiveEventClasses"); } }
+		public IParam DemonstrationEvents { get { return (IParam)GetParam("DemonstrationEvents"); } }
+
+		public void SetActiveEventClasses(IIndexedEnumArray activeEventClasses)
+		{
+			((ObjectParam)GetParam("ActiveEventClasses")).Value = activeEventClasses;
+			OnValueChanged();
+		}
+
+		/// <summary>The last acknowledge beep played on the instrument.</summary>
+		public int LastDemonstratedEvent { get; private set; }
+
+		public void Demonstrate(int eventCode)
+		{
+			LastDemonstratedEvent = eventCode;
+		}
+
+		public IIntArrayParam AcceptedSerialNumbers { get { return (IIntArrayParam)GetParam("AcceptedSerialNumbers"); } }
+
+		/// <summary>While learning, a remote control pressed near the instrument is recorded (see RecordRemoteControl).</summary>
+		public bool IsLearning { get; private set; }
+		private int _recordedSerialNumber;
+
+		public void SetIntoLearningMode(bool learning)
+		{
+			IsLearning = learning;
+			if (learning)
+				_recordedSerialNumber = 0;
+		}
+
+		public void RecordRemoteControl(int serialNumber)
+		{
+			if (IsLearning)
+				_recordedSerialNumber = serialNumber;
+		}
+
+		public bool RecordedSerialNumber(ref int serialNumber)
+		{
+			if (_recordedSerialNumber == 0)
+				return false;
+			serialNumber = _recordedSerialNumber;
+			return true;
+		}
 
 		/// <summary>Maps an input frequency to the output frequency: above the cut-off it is compressed by the ratio (Compression / 10).</summary>
 		public double Compress(double frequency)
