@@ -11,7 +11,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		ISmartControlA, IInputSelectorA, IInputMixerA, IStreamInputMixerA, IFrequencyCompressionA, IWirelessA, IWirelessB,
 		IWirelessC, IAcousticAckEqualizerA, IVolumeControlA, IVolumeToggleA, IManualVolumeControlA, IManualVolumeControlB,
 		IManualToggleA, IParameterSwitchingA, IPlainModeA, IHookSelectorA, IServiceIntervalA, IBinauralStreamingManualProgA,
-		IBinauralStreamingManualProgB, ISignalGeneratorA, IInputLevelMeasurementA, IAcousticAcknowledgeA, IRemoteControlA
+		IBinauralStreamingManualProgB, ISignalGeneratorA, IInputLevelMeasurementA, IAcousticAcknowledgeA, IRemoteControlA, IEnable
 	{
 		private static readonly string[] _strengths = { "Off", "Weak", "Moderate", "Strong" };
 		private readonly Dictionary<string, object> _params = new Dictionary<string, object>();
@@ -28,6 +28,7 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		public Type FeatureType { get; private set; }
 		public string Name { get; private set; }
+		public string HIFeatureID { get { return Name; } }
 		public bool Enabled { get; set; }
 		public bool AckEqEnabled { get; set; }
 

@@ -7,6 +7,7 @@ namespace ZalleRo.AppPlatform.Hipi
 	{
 		Type FeatureType { get; }
 		string Name { get; }
+		string HIFeatureID { get; }
 		bool Enabled { get; set; }
 	}
 }

@@ -34,6 +34,7 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		public Type FeatureType { get { return typeof(IInputSelector); } }
 		public string Name { get { return "InputSelector"; } }
+		public string HIFeatureID { get { return Name; } }
 		public bool Enabled { get; set; }
 		public bool IsBinaural { get { return true; } }
 
