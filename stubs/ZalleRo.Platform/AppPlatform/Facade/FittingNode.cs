@@ -182,12 +182,17 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void SetMpoOffset(ushort programId, double offset)
 		{
-			foreach (ushort id in GetProgramsIDsCoupledMpo().Contains(programId) ? GetProgramsIDsCoupledMpo() : new List<ushort> { programId }) {
+			List<ushort> ids = GetProgramsIDsCoupledMpo().Contains(programId) ? GetProgramsIDsCoupledMpo() : new List<ushort> { programId };
+			MPOChangedDelegateEventArgs args = new MPOChangedDelegateEventArgs(offset);
+			foreach (ushort id in ids) {
 				ProgramNode program = (ProgramNode)GetProgramNode(id);
+				double steps = offset - program.MpoOffset;
 				program.MpoOffset = offset;
-				if (MPOChangedCallback != null)
-					MPOChangedCallback(Side, id, new MPOChangedDelegateEventArgs(offset));
+				if (id != programId)
+					args.LinkedPrograms.Add(new LinkedProgramIoShapeModificationInfo(id, Frequencies[0], Frequencies[Frequencies.Length - 1], steps));
 			}
+			if (MPOChangedCallback != null)
+				MPOChangedCallback(Side, programId, args);
 			_dirty = true;
 		}
 
