@@ -3,6 +3,7 @@
 // the current instruments node and the recalculation from the client's audiogram.
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -101,6 +102,22 @@ namespace ZalleRo.AppPlatform.Facade
 					SelectInstrument(side, new ComposedHiid(instrument.ProductId, instrument.Options));
 			}
 			return _fittings[i];
+		}
+
+		private MixedModeManager _mixedModeManager;
+
+		/// <summary>The mixed mode, when the program manager holds automatic and manual programs; else null.</summary>
+		public IMixedModeManager MixedModeManager
+		{
+			get
+			{
+				IProgramManagerNode pm = ProgramManagerNode;
+				if (!pm.HasClassifier || !pm.HasManualProgramSelected)
+					return null;
+				if (_mixedModeManager == null)
+					_mixedModeManager = new MixedModeManager(pm);
+				return _mixedModeManager;
+			}
 		}
 
 		public IFittingNode GetCurrentFitting(Side side)

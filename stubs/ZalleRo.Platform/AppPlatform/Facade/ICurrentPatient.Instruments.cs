@@ -1,6 +1,7 @@
 // Stand-in for the instrument side of the platform's current patient: fittings, programs, hearing instruments.
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.HIManager;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -16,6 +17,7 @@ namespace ZalleRo.AppPlatform.Facade
 		AcousticalCoupling GetAcousticalCouplingOrigin(Side side);
 		void UpdateAcousticalCoupling(Side side);
 		Vent[] ProposedVent { get; }
+		IMixedModeManager MixedModeManager { get; }
 		void UpdateAccessories();
 	}
 }
