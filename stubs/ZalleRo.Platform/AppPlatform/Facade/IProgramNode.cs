@@ -2,6 +2,7 @@
 using System;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -15,6 +16,7 @@ namespace ZalleRo.AppPlatform.Facade
 		FrCParameter TargetFrequencyCompression { get; }
 		IFrequencyResponse ModificationShapeMpo { get; }
 		IInputSelection InputSelection { get; }
+		IMFTInterface MFTInterface { get; }
 		bool IsFeatureAvailable(Type featureType);
 		IHIFeature GetFeature(Type featureType);
 		T GetFeature<T>() where T : class;

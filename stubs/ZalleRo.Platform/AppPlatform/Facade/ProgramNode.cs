@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -21,6 +22,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly Dictionary<Type, HiFeature> _features = new Dictionary<Type, HiFeature>();
 		private IProgramItem _programItem;
 		private readonly InputSelectorWrap _inputSelector = new InputSelectorWrap();
+		private readonly MFTProgram _mft;
 
 		public ProgramNode(FittingNode fitting, ushort programId, IProgramItem programItem)
 		{
@@ -28,6 +30,7 @@ namespace ZalleRo.AppPlatform.Facade
 			ProgramID = programId;
 			_programItem = programItem;
 			FittingStrategy = FittingStrategyType.WDRC;
+			_mft = new MFTProgram(programId);
 			foreach (Type t in ProgramFeatureTypes)
 				_features[t] = new HiFeature(t);
 		}
@@ -59,10 +62,12 @@ namespace ZalleRo.AppPlatform.Facade
 				double[] f = FittingNode.Frequencies;
 				double[] v = new double[f.Length];
 				for (int i = 0; i < f.Length; i++)
-					v[i] = _fitting.MpoAt(f[i]) + MpoOffset;
+					v[i] = MpoAt(f[i]);
 				return new FrequencyResponse(f, v);
 			}
 		}
+
+		public IMFTInterface MFTInterface { get { return _mft; } }
 
 		public IInputSelection InputSelection { get { return _inputSelector.GetInputSelection(Side); } }
 
@@ -114,7 +119,7 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Gain of the program at a frequency: the fitting's target gain plus the fine tuning.</summary>
 		public double GainAt(double frequency)
 		{
-			return Math.Max(0, _fitting.TargetGainAt(frequency) + GainOffset);
+			return Math.Max(0, _fitting.TargetGainAt(frequency) + GainOffset + _mft.GainModificationAt(frequency));
 		}
 
 		public ITwoAssociationArray[] GetCurves(CurveArgs curveArgs)
@@ -132,23 +137,29 @@ namespace ZalleRo.AppPlatform.Facade
 					else if (curveArgs.Type == CurveType.SrtUnaided || curveArgs.Type == CurveType.UnaidedIndex)
 						v[i] = inputs[n];
 					else
-						v[i] = Math.Min(inputs[n] + GainAt(f[i]), _fitting.MpoAt(f[i]) + MpoOffset);
+						v[i] = Math.Min(inputs[n] + GainAt(f[i]), MpoAt(f[i]));
 				}
 				curves[n] = new TwoAssociationArray(f, v);
 			}
 			return curves;
 		}
 
+		/// <summary>Maximum output of the program at a frequency: the fitting's plus the fine tuning.</summary>
+		public double MpoAt(double frequency)
+		{
+			return _fitting.MpoAt(frequency) + MpoOffset + _mft.MpoModificationAt(frequency);
+		}
+
 		public void ApplyRealEarTarget()
 		{
-			GainOffset = 0;
-			MpoOffset = 0;
+			ResetFineTuning();
 		}
 
 		public void ResetFineTuning()
 		{
 			GainOffset = 0;
 			MpoOffset = 0;
+			_mft.Reset();
 		}
 
 		public void DumpDisplayIOShape(string fileName)
@@ -157,7 +168,7 @@ namespace ZalleRo.AppPlatform.Facade
 				w.WriteLine("Frequency;Input;Output");
 				foreach (double f in FittingNode.Frequencies)
 					for (int input = 30; input <= 90; input += 10)
-						w.WriteLine("{0};{1};{2}", f, input, Math.Min(input + GainAt(f), _fitting.MpoAt(f) + MpoOffset));
+						w.WriteLine("{0};{1};{2}", f, input, Math.Min(input + GainAt(f), MpoAt(f)));
 			}
 		}
 	}

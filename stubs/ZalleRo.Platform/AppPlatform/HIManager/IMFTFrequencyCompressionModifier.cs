@@ -1,0 +1,7 @@
+// Stand-in for the platform's fine tuning modifier: frequency compression strength.
+namespace ZalleRo.AppPlatform.HIManager
+{
+	public interface IMFTFrequencyCompressionModifier : IMFTModifier
+	{
+	}
+}

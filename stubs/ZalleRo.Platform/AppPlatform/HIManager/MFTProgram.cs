@@ -1,0 +1,102 @@
+// Stand-in for the platform's fine tuning of one program: the modifiers by kind and level of detail (0: broadband,
+// 1: low/mid/high, 2 and more: also very high) and the changes they made, which the program's gain and maximum
+// output follow in the frequency areas of the modifiers.
+using System;
+using System.Collections.Generic;
+using ZalleRo.AppFramework.BusinessTypes;
+
+namespace ZalleRo.AppPlatform.HIManager
+{
+	public class MFTProgram : IMFTInterface
+	{
+		private readonly Dictionary<string, double> _values = new Dictionary<string, double>();
+		private readonly Dictionary<string, double[]> _gainBands = new Dictionary<string, double[]>();
+		private readonly Dictionary<string, double[]> _mpoBands = new Dictionary<string, double[]>();
+
+		public MFTProgram(ushort programId)
+		{
+			ProgramID = programId;
+		}
+
+		public ushort ProgramID { get; private set; }
+
+		public event EventHandler Changed;
+
+		public double GetModification(string key)
+		{
+			double value;
+			return _values.TryGetValue(key, out value) ? value : 0;
+		}
+
+		public void SetModification(string key, double value, bool isGain, bool isMpo, double lower, double upper)
+		{
+			_values[key] = value;
+			if (isGain)
+				_gainBands[key] = new[] { lower, upper, value };
+			if (isMpo)
+				_mpoBands[key] = new[] { lower, upper, value };
+			if (Changed != null)
+				Changed(this, EventArgs.Empty);
+		}
+
+		public void Reset()
+		{
+			_values.Clear();
+			_gainBands.Clear();
+			_mpoBands.Clear();
+		}
+
+		public double GainModificationAt(double frequency)
+		{
+			return Sum(_gainBands, frequency);
+		}
+
+		public double MpoModificationAt(double frequency)
+		{
+			return Sum(_mpoBands, frequency);
+		}
+
+		private static double Sum(Dictionary<string, double[]> bands, double frequency)
+		{
+			double sum = 0;
+			foreach (double[] band in bands.Values)
+				if (frequency >= band[0] && frequency <= band[1])
+					sum += band[2];
+			return sum;
+		}
+
+		private static MFTModifierFrequencyArea[] Areas(int level)
+		{
+			if (level <= 0)
+				return new[] { MFTModifierFrequencyArea.Broadband };
+			if (level == 1)
+				return new[] { MFTModifierFrequencyArea.Low, MFTModifierFrequencyArea.Mid, MFTModifierFrequencyArea.High };
+			return new[] { MFTModifierFrequencyArea.Low, MFTModifierFrequencyArea.Mid, MFTModifierFrequencyArea.High, MFTModifierFrequencyArea.VeryHigh };
+		}
+
+		public IMFTModifier[] GetModifiers(Type modifierType, int level)
+		{
+			List<IMFTModifier> list = new List<IMFTModifier>();
+			foreach (MFTModifierFrequencyArea area in Areas(level)) {
+				IMFTModifier modifier = GetModifier(modifierType, area);
+				if (modifier != null)
+					list.Add(modifier);
+			}
+			return list.ToArray();
+		}
+
+		/// <summary>The modifier of that kind for the area; null for kinds this program does not offer.</summary>
+		public IMFTModifier GetModifier(Type modifierType, MFTModifierFrequencyArea area)
+		{
+			if (modifierType == typeof(IMFTGainLoudModifier)) return new MFTGainLoudModifier(this, area);
+			if (modifierType == typeof(IMFTGainModModifier)) return new MFTGainModModifier(this, area);
+			if (modifierType == typeof(IMFTGainSoftModifier)) return new MFTGainSoftModifier(this, area);
+			if (modifierType == typeof(IMFTGlobalGainModifier) || modifierType == typeof(IMFTGainModifier)) return new MFTGlobalGainModifier(this, area);
+			if (modifierType == typeof(IMFTMPOModifier)) return new MFTMPOModifier(this, area);
+			if (modifierType == typeof(IMFTCompressionModifier)) return new MFTCompressionModifier(this, area);
+			if (modifierType == typeof(IMFTSoftSquelchModifier)) return new MFTSoftSquelchModifier(this, area);
+			if (modifierType == typeof(IMFTFrequencyCompressionModifier)) return new MFTFrequencyCompressionModifier(this, area);
+			return null;
+		}
+	}
+}
