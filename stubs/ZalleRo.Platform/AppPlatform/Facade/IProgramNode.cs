@@ -17,6 +17,8 @@ namespace ZalleRo.AppPlatform.Facade
 		IFrequencyResponse ModificationShapeMpo { get; }
 		IInputSelection InputSelection { get; }
 		IMFTInterface MFTInterface { get; }
+		ISoundTypeTuning STTInterface { get; }
+		IAutomaticFineTuning AFTInterface { get; }
 		bool IsFeatureAvailable(Type featureType);
 		IHIFeature GetFeature(Type featureType);
 		T GetFeature<T>() where T : class;

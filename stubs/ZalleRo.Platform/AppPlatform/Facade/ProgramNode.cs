@@ -23,6 +23,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private IProgramItem _programItem;
 		private readonly InputSelectorWrap _inputSelector = new InputSelectorWrap();
 		private readonly MFTProgram _mft;
+		private readonly SoundTypeTuning _soundTypeTuning;
 
 		public ProgramNode(FittingNode fitting, ushort programId, IProgramItem programItem)
 		{
@@ -31,6 +32,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_programItem = programItem;
 			FittingStrategy = FittingStrategyType.WDRC;
 			_mft = new MFTProgram(programId);
+			_soundTypeTuning = new SoundTypeTuning(programId, change => GainOffset += change);
 			foreach (Type t in ProgramFeatureTypes)
 				_features[t] = new HiFeature(t);
 		}
@@ -68,6 +70,8 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		public IMFTInterface MFTInterface { get { return _mft; } }
+		public ISoundTypeTuning STTInterface { get { return _soundTypeTuning; } }
+		public IAutomaticFineTuning AFTInterface { get { return _soundTypeTuning; } }
 
 		public IInputSelection InputSelection { get { return _inputSelector.GetInputSelection(Side); } }
 
