@@ -120,6 +120,36 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
+		private TransferFittingNode _transferFittingNode;
+
+		public ITransferFittingNode TransferFittingNode
+		{
+			get
+			{
+				if (_transferFittingNode == null)
+					_transferFittingNode = new TransferFittingNode(GetExtraBlobNode, s => Fitting(s) != null);
+				return _transferFittingNode;
+			}
+		}
+
+		/// <summary>Recalculates each fitting from the stored audiogram and returns the targets (real-ear insertion gain).</summary>
+		public CompositeShapeDictionary[] CalculateTarget()
+		{
+			CompositeShapeDictionary[] targets = new CompositeShapeDictionary[2];
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				FittingNode fitting = Fitting(s);
+				if (fitting == null)
+					continue;
+				fitting.SetHearingLoss(RecalcNode.HearingLoss(GetDiagnostics(s), false));
+				double[] f = FittingNode.Frequencies;
+				double[] gain = new double[f.Length];
+				for (int i = 0; i < f.Length; i++)
+					gain[i] = fitting.TargetGainAt(f[i]);
+				targets[(int)s] = new CompositeShapeDictionary(new FrequencyResponse(f, gain));
+			}
+			return targets;
+		}
+
 		public IFittingNode GetCurrentFitting(Side side)
 		{
 			if (side == Side.Both)

@@ -18,6 +18,8 @@ namespace ZalleRo.AppPlatform.Facade
 		void UpdateAcousticalCoupling(Side side);
 		Vent[] ProposedVent { get; }
 		IMixedModeManager MixedModeManager { get; }
+		ITransferFittingNode TransferFittingNode { get; }
+		CompositeShapeDictionary[] CalculateTarget();
 		void UpdateAccessories();
 	}
 }

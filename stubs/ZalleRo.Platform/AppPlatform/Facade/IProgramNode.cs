@@ -19,6 +19,12 @@ namespace ZalleRo.AppPlatform.Facade
 		IMFTInterface MFTInterface { get; }
 		ISoundTypeTuning STTInterface { get; }
 		IAutomaticFineTuning AFTInterface { get; }
+		IProgram Program { get; }
+		FrequencyResponse DeltaFineTuningGainIOShape { get; }
+		FrequencyResponse DeltaFineTuningMpo { get; }
+		FrequencyResponse DeltaFineTuningExpansionIOShape { get; }
+		void ApplyDeltaFineTuning(FrequencyResponse expansionShape, FrequencyResponse gainShape, FrequencyResponse mpo);
+		void ApplyChanges();
 		bool IsFeatureAvailable(Type featureType);
 		IHIFeature GetFeature(Type featureType);
 		T GetFeature<T>() where T : class;

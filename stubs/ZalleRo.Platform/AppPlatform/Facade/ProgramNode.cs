@@ -38,6 +38,8 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		public ushort ProgramID { get; private set; }
+		public FittingNode Fitting { get { return _fitting; } }
+		public IProgram Program { get { return new BinauralProgram(this); } }
 		public Side Side { get { return _fitting.Side; } }
 		public IProgramItem ProgramItem { get { return _programItem; } set { _programItem = value; } }
 		public FittingStrategyType FittingStrategy { get; set; }
@@ -152,6 +154,43 @@ namespace ZalleRo.AppPlatform.Facade
 		public double MpoAt(double frequency)
 		{
 			return _fitting.MpoAt(frequency) + MpoOffset + _mft.MpoModificationAt(frequency);
+		}
+
+		private FrequencyResponse Delta(Func<double, double> delta)
+		{
+			double[] f = FittingNode.Frequencies;
+			double[] v = new double[f.Length];
+			for (int i = 0; i < f.Length; i++)
+				v[i] = delta(f[i]);
+			return new FrequencyResponse(f, v);
+		}
+
+		/// <summary>The fine tuning of the gain: program gain minus target gain, per frequency.</summary>
+		public FrequencyResponse DeltaFineTuningGainIOShape { get { return Delta(f => GainAt(f) - _fitting.TargetGainAt(f)); } }
+		public FrequencyResponse DeltaFineTuningMpo { get { return Delta(f => MpoAt(f) - _fitting.MpoAt(f)); } }
+		public FrequencyResponse DeltaFineTuningExpansionIOShape { get { return Delta(f => _mft.GetModification("MFTSoftSquelchModifier." + ZalleRo.AppFramework.BusinessTypes.MFTModifierFrequencyArea.Broadband)); } }
+
+		/// <summary>Takes over a fine tuning: the mean gain and maximum output changes become the program's offsets.</summary>
+		public void ApplyDeltaFineTuning(FrequencyResponse expansionShape, FrequencyResponse gainShape, FrequencyResponse mpo)
+		{
+			_mft.Reset();
+			GainOffset = Mean(gainShape);
+			MpoOffset = Mean(mpo);
+		}
+
+		private static double Mean(FrequencyResponse r)
+		{
+			if (r == null || r.Count == 0)
+				return 0;
+			double sum = 0;
+			foreach (double v in r.Value)
+				sum += v;
+			return sum / r.Count;
+		}
+
+		public void ApplyChanges()
+		{
+			_fitting.ApplyChanges();
 		}
 
 		public void ApplyRealEarTarget()
