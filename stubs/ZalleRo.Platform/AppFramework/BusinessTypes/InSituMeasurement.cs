@@ -8,6 +8,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		EarTip,
 		FoamEarTip,
 		Instant_Fitting,
+		Instant,
 		OEDuringHearingAid,
 		OEDuringHASpeech
 	}

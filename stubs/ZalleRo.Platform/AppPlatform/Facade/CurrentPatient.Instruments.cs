@@ -1,0 +1,190 @@
+// Stand-in for the instrument side of the current client: the fitting of each ear, made for the instrument
+// selected (or, when none was selected, found on the simulated programming interface), the program manager,
+// the current instruments node and the recalculation from the client's audiogram.
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.HIManager;
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public partial class CurrentPatient
+	{
+		private readonly FittingNode[] _fittings = new FittingNode[2];
+		private ProgramManagerNode _programManagerNode;
+		private CurrentHiNode _currentHiNode;
+		private RecalcNode _recalcNode;
+		private FittingStrategyType _fittingStrategy = FittingStrategyType.WDRC;
+		private readonly DataLoggingHistoryNode _dataLoggingHistory = new DataLoggingHistoryNode();
+		private IPatientAccessories _accessories = new PatientAccessories();
+		private IPatientAccessories _storedAccessories = new PatientAccessories();
+
+		/// <summary>The accessories as last stored (UpdateAccessories).</summary>
+		public IPatientAccessories StoredAccessories
+		{
+			get { return _storedAccessories; }
+		}
+
+		private readonly AcousticalCoupling[] _coupling = { new AcousticalCoupling(), new AcousticalCoupling() };
+		private readonly AcousticalCoupling[] _couplingOrigin = { new AcousticalCoupling(), new AcousticalCoupling() };
+
+		public AcousticalCoupling GetAcousticalCoupling(Side side)
+		{
+			return _coupling[side == Side.Right ? 1 : 0];
+		}
+
+		/// <summary>The coupling as last stored (UpdateAcousticalCoupling).</summary>
+		public AcousticalCoupling GetAcousticalCouplingOrigin(Side side)
+		{
+			return _couplingOrigin[side == Side.Right ? 1 : 0];
+		}
+
+		public void UpdateAcousticalCoupling(Side side)
+		{
+			foreach (Side s in new[] { Side.Left, Side.Right })
+				if (side == Side.Both || side == s)
+					_couplingOrigin[(int)s] = _coupling[(int)s].Clone();
+		}
+
+		/// <summary>The vent the fitting of each ear proposes for its hearing loss.</summary>
+		public Vent[] ProposedVent
+		{
+			get
+			{
+				Vent[] vents = { Vent.NotDefined, Vent.NotDefined };
+				foreach (Side s in new[] { Side.Left, Side.Right }) {
+					FittingNode fitting = Fitting(s);
+					if (fitting != null)
+						vents[(int)s] = fitting.GetAcousticOptimizedVent();
+				}
+				return vents;
+			}
+		}
+
+		public IPatientAccessories GetAccessories()
+		{
+			return _accessories;
+		}
+
+		public void UpdateAccessories()
+		{
+			_storedAccessories = (IPatientAccessories)_accessories.Clone();
+		}
+
+		/// <summary>The client's data logging history.</summary>
+		public DataLoggingHistoryNode DataLoggingHistory
+		{
+			get { return _dataLoggingHistory; }
+		}
+
+		/// <summary>Makes a new fitting for the instrument model on one ear, calculated from the stored audiogram.</summary>
+		public FittingNode SelectInstrument(Side side, ComposedHiid hiid)
+		{
+			int i = (int)side;
+			_fittings[i] = new FittingNode(side, hiid);
+			_fittings[i].History = _dataLoggingHistory;
+			_fittings[i].SetHearingLoss(RecalcNode.HearingLoss(GetDiagnostics(side), false));
+			if (_fittings[1 - i] != null) {
+				_fittings[i].Partner = _fittings[1 - i];
+				_fittings[1 - i].Partner = _fittings[i];
+			}
+			return _fittings[i];
+		}
+
+		private FittingNode Fitting(Side side)
+		{
+			if (side != Side.Left && side != Side.Right)
+				return null;
+			int i = (int)side;
+			if (_fittings[i] == null) {
+				SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(side);
+				if (instrument != null)
+					SelectInstrument(side, new ComposedHiid(instrument.ProductId, instrument.Options));
+			}
+			return _fittings[i];
+		}
+
+		private MixedModeManager _mixedModeManager;
+
+		/// <summary>The mixed mode, when the program manager holds automatic and manual programs; else null.</summary>
+		public IMixedModeManager MixedModeManager
+		{
+			get
+			{
+				IProgramManagerNode pm = ProgramManagerNode;
+				if (!pm.HasClassifier || !pm.HasManualProgramSelected)
+					return null;
+				if (_mixedModeManager == null)
+					_mixedModeManager = new MixedModeManager(pm);
+				return _mixedModeManager;
+			}
+		}
+
+		private TransferFittingNode _transferFittingNode;
+
+		public ITransferFittingNode TransferFittingNode
+		{
+			get
+			{
+				if (_transferFittingNode == null)
+					_transferFittingNode = new TransferFittingNode(GetExtraBlobNode, s => Fitting(s) != null);
+				return _transferFittingNode;
+			}
+		}
+
+		/// <summary>Recalculates each fitting from the stored audiogram and returns the targets (real-ear insertion gain).</summary>
+		public CompositeShapeDictionary[] CalculateTarget()
+		{
+			CompositeShapeDictionary[] targets = new CompositeShapeDictionary[2];
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				FittingNode fitting = Fitting(s);
+				if (fitting == null)
+					continue;
+				fitting.SetHearingLoss(RecalcNode.HearingLoss(GetDiagnostics(s), false));
+				double[] f = FittingNode.Frequencies;
+				double[] gain = new double[f.Length];
+				for (int i = 0; i < f.Length; i++)
+					gain[i] = fitting.TargetGainAt(f[i]);
+				targets[(int)s] = new CompositeShapeDictionary(new FrequencyResponse(f, gain));
+			}
+			return targets;
+		}
+
+		public IFittingNode GetCurrentFitting(Side side)
+		{
+			if (side == Side.Both)
+				return Fitting(Side.Left) ?? Fitting(Side.Right);
+			return Fitting(side);
+		}
+
+		public IProgramManagerNode ProgramManagerNode
+		{
+			get
+			{
+				if (_programManagerNode == null)
+					_programManagerNode = new ProgramManagerNode(Fitting);
+				return _programManagerNode;
+			}
+		}
+
+		public ICurrentHiNode GetCurrentHiNode()
+		{
+			if (_currentHiNode == null)
+				_currentHiNode = new CurrentHiNode(Fitting);
+			return _currentHiNode;
+		}
+
+		public IRecalcNode GetRecalcNode()
+		{
+			if (_recalcNode == null)
+				_recalcNode = new RecalcNode(Fitting, GetDiagnostics);
+			return _recalcNode;
+		}
+
+		public FittingStrategyType FittingStrategy
+		{
+			get { return _fittingStrategy; }
+			set { _fittingStrategy = value; }
+		}
+	}
+}

@@ -1,0 +1,56 @@
+// Stand-in for the platform's recalculation: each fitting takes the hearing loss of the stored audiogram of its
+// side (the in-situ audiogram when asked for) and recomputes its target from it.
+using System;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public class RecalcNode : IRecalcNode
+	{
+		private readonly Func<Side, FittingNode> _fitting;
+		private readonly Func<Side, Diagnostics> _diagnostics;
+
+		public RecalcNode(Func<Side, FittingNode> fitting, Func<Side, Diagnostics> diagnostics)
+		{
+			_fitting = fitting;
+			_diagnostics = diagnostics;
+		}
+
+		public bool IsTransferFittingActive { get; set; }
+
+		public void Recalculate(Recalculation recalculation)
+		{
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				if (recalculation.side != Side.Both && recalculation.side != s)
+					continue;
+				FittingNode fitting = _fitting(s);
+				if (fitting == null)
+					continue;
+				bool inSitu = recalculation.audiogramType != null && recalculation.audiogramType[(int)s] == AudiogramType.InSitu;
+				fitting.SetHearingLoss(HearingLoss(_diagnostics(s), inSitu));
+				foreach (IProgramNode p in fitting.ProgramNodes) {
+					if (recalculation.ProgramID != 0 && p.ProgramID != recalculation.ProgramID)
+						continue;
+					if (recalculation.ResetFineTuning || recalculation.ResetHi)
+						p.ResetFineTuning();
+				}
+				if (recalculation.ResetFeedbackThreshold)
+					fitting.GetInSituNode().FeedbackManagerNode.ResetFeedbackThreshold(false);
+			}
+		}
+
+		/// <summary>The air conduction thresholds at the fitting's frequencies; no measurement means no loss.</summary>
+		public static double[] HearingLoss(Diagnostics diagnostics, bool inSitu)
+		{
+			double[] loss = new double[FittingNode.Frequencies.Length];
+			if (diagnostics == null)
+				return loss;
+			Audiogram audiogram = inSitu && diagnostics.InSituAudiogram != null && diagnostics.InSituAudiogram.AC != null
+				? diagnostics.InSituAudiogram : diagnostics.Audiogram;
+			if (audiogram == null || audiogram.AC == null || audiogram.AC.Points == null || audiogram.AC.Points.Count == 0)
+				return loss;
+			return audiogram.AC.Points.ValueFromKey(FittingNode.Frequencies);
+		}
+	}
+}
