@@ -1,0 +1,51 @@
+// Stand-in for a stored settings collection of the platform's configuration manager: key=value lines in a file.
+using System.Collections.Generic;
+using System.IO;
+
+namespace ZalleRo.AppFramework
+{
+	internal sealed class FileConfigurationCollection : IConfigurationCollection
+	{
+		private readonly Dictionary<string, string> _values = new Dictionary<string, string>();
+
+		public FileConfigurationCollection(string path)
+		{
+			Path = path;
+			if (File.Exists(path))
+			{
+				foreach (string line in File.ReadAllLines(path))
+				{
+					int idx = line.IndexOf('=');
+					if (idx > 0)
+						_values[line.Substring(0, idx)] = line.Substring(idx + 1);
+				}
+			}
+		}
+
+		public string Path { get; }
+
+		public string GetStringSettingValue(string name, string defaultValue)
+		{
+			string value;
+			return _values.TryGetValue(name, out value) ? value : defaultValue;
+		}
+
+		public string GetStringSettingValue(string name, string[] defaultValue)
+		{
+			return GetStringSettingValue(name, defaultValue != null && defaultValue.Length > 0 ? defaultValue[0] : null);
+		}
+
+		public void ModifySetting(string name, string value)
+		{
+			_values[name] = value;
+		}
+
+		public void Save()
+		{
+			List<string> lines = new List<string>();
+			foreach (KeyValuePair<string, string> pair in _values)
+				lines.Add(pair.Key + "=" + pair.Value);
+			File.WriteAllLines(Path, lines.ToArray());
+		}
+	}
+}
