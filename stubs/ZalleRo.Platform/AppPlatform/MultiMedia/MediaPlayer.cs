@@ -1,5 +1,6 @@
 // Stand-in for the platform's file player: keeps the file, the owner window and the state; no sound card is driven.
 using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
@@ -9,9 +10,31 @@ namespace ZalleRo.AppPlatform.MultiMedia
 	{
 		private bool _disposed;
 
+		private Control _owner;
+		private Rectangle _sourceRect;
+
 		public string FileName { get; set; }
-		public Control Owner { get; set; }
 		public bool RepeatPlayback { get; set; }
+		public Rectangle OutputRect { get; set; }
+
+		/// <summary>The owner window; the picture fills it until told otherwise.</summary>
+		public Control Owner
+		{
+			get { return _owner; }
+			set
+			{
+				_owner = value;
+				if (value != null)
+					OutputRect = value.ClientRectangle;
+			}
+		}
+
+		/// <summary>The whole picture (the output area, as no video is decoded here) unless set.</summary>
+		public Rectangle SourceRect
+		{
+			get { return _sourceRect.IsEmpty ? new Rectangle(Point.Empty, OutputRect.Size) : _sourceRect; }
+			set { _sourceRect = value; }
+		}
 		public PlayerState State { get; private set; } = PlayerState.INITIALIZED;
 
 		public void Play()
