@@ -1,2 +1,3 @@
-// The platform's FittingUtils under the short name that the module's files use, also where they don't import ZalleRo.AppPlatform.Facade.
+// Platform types under the short names that the module's files use, also where they don't import their namespace.
 global using FittingUtils = ZalleRo.AppPlatform.Facade.FittingUtils;
+global using ListEntry = ZalleRo.AppFramework.ListEntry;

@@ -14,6 +14,7 @@ using ZalleRo.AppPlatform.Utilities;
 
 using Button = ZalleRo.AppPlatform.Gui.Button;
 using Panel = System.Windows.Forms.Panel;
+using Side = ZalleRo.AppFramework.Side;
 
 
 namespace ZalleRo.FittingApp.Fentanix {
