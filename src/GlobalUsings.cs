@@ -1,3 +1,7 @@
-// Platform types under the short names that the module's files use, also where they don't import their namespace.
+// Platform types and namespaces under the short names that the module's files use, also where they don't import them.
 global using FittingUtils = ZalleRo.AppPlatform.Facade.FittingUtils;
 global using ListEntry = ZalleRo.AppFramework.ListEntry;
+global using GUIResource = ZalleRo.AppFramework.GUIResource;
+global using CommonTools = ZalleRo.AppFramework.Utils.CommonTools;
+global using AppEnvironment = ZalleRo.AppFramework.Utils.AppEnvironment;
+global using ComponentManagement = ZalleRo.AppFramework.Utils.ComponentManagement;
