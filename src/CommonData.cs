@@ -257,6 +257,15 @@ namespace ZalleRo.FittingApp.Fentanix
 
 		#region GUI Configuration
 
+		/// <summary>
+		/// Index of the values being edited in FASystemSettings' pairs: [0] holds the stored value,
+		/// [1] the one chosen in the system setup.
+		/// </summary>
+		public static int SelectedAttribute
+		{
+			get { return 1; }
+		}
+
 		public static bool IsProductRegistered
 		{
 			get

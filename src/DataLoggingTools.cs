@@ -76,7 +76,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
 			// Only the current fitting's sides are read; the side loop further down still walks
 			// both sides.
-			Side sides = CommonData.CurrentFitting.Side; // only get datalogging data of current Hi(s)
+			Side sides = FittingUtils.CurrentFitting.Side; // only get datalogging data of current Hi(s)
 			// Holds the last per-side read result across the loop, and that one object is what the
 			// format dialog receives.
 			ReadNvmResult readResult = null;
@@ -209,7 +209,7 @@ namespace ZalleRo.FittingApp.Fentanix
 				{
 					// The snapshot is offered only if it holds data for the fitted sides, and
 					// emulation only if enabled. With neither, only OK is shown.
-					if (!checkDataLogging && dlHelper.HasLoggingData(CommonData.CurrentFitting.Side))
+					if (!checkDataLogging && dlHelper.HasLoggingData(FittingUtils.CurrentFitting.Side))
 					{
 						resultMessage = "Do you want to continue with the Snapshot data?";
 						dataSourceButton = ResultBoxButtons.YesNo;
@@ -277,7 +277,7 @@ namespace ZalleRo.FittingApp.Fentanix
 									return null;
 								}
 							}
-							else if (!checkDataLogging && dlHelper.HasLoggingData(CommonData.CurrentFitting.Side))
+							else if (!checkDataLogging && dlHelper.HasLoggingData(FittingUtils.CurrentFitting.Side))
 							{
 								dlHelper.DataSource = DataLoggingDataSource.Snapshot;
 							}
@@ -585,7 +585,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			}
 
 			Side side = Side.Left;
-			IFittingNode curFit = CommonData.CurrentFitting;
+			IFittingNode curFit = FittingUtils.CurrentFitting;
 			if (curFit != null)
 			{
 				// In a binaural fitting, the side whose ModelSource has the lower enum value

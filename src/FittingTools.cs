@@ -1318,6 +1318,15 @@ namespace ZalleRo.FittingApp.Fentanix {
       MsgBox.Show(GuiStrings.GetString("Msg.SerialNumberMismatch", replacements), GuiStrings.GetString("Caption.SerialNumberMismatch"), MessageBoxButtons.OK, MessageBoxIcon.Information);
     }
 
+    /// <summary>
+    /// Both the sides and the serial numbers differ: the side dialog decides the answer, then the
+    /// serial numbers are reported.
+    /// </summary>
+    public static void SideAndSerialNumberMismatch(WorkflowEventArgs args) {
+      SideMismatch(args);
+      SerialNumberMismatch(args);
+    }
+
     public static void LoadMismatchDialog(WorkflowEventArgs args) {
       using(FormMismatch form = new FormMismatch(args)) {
         DialogResult result = form.ShowDialog();

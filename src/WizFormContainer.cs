@@ -296,7 +296,7 @@ namespace ZalleRo.FittingApp.Fentanix {
       Commands.AddTriggerItem(Commands.CmdRegistration, barButtonItemRegistration);     
       Commands.AddTriggerItem(Commands.CmdInsuranceWebsite, barButtonItemInsurance);
       Commands.AddTriggerItem(Commands.CmdSupportReport, barButtonItemSupportReport);     
-      Commands.AddTriggerItem(Commands.CmdGalbeRioUpdate, barButtonItemGalbeRioUpdate);     
+      Commands.AddTriggerItem(Commands.CmdIPfgUpdate, barButtonItemGalbeRioUpdate);     
     #endregion
       #region Wizard
       Commands.AddTriggerItem(Commands.CmdSetStandardFittingMode, barButtonItemStandardMode);
