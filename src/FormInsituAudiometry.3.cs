@@ -390,7 +390,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
 			// A null list means nothing is to be tested. The optional markers line is then not
 			// added to the chart and the required labels are hidden.
-			ArrayList arr = _Automatic.MandatoryAndOptionalFrequenciesAutomatic(CurveSelection == CurveType.Ucl ? true : false);
+			ArrayList arr = _Automatic.MandatoryAndOptionalFrequenciesAutomatic(CurveSelection == CurveType.UCL ? true : false);
 			if (arr == null)
 			{
 				ShowRequiredLabels(side, false);
@@ -420,7 +420,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			bool bShow = false;
 			// Mandatory markers exist only when the UCL curve is selected. Otherwise no line is
 			// added and the required labels are hidden.
-			if (CurveSelection == CurveType.Ucl)
+			if (CurveSelection == CurveType.UCL)
 			{
 				_MandatoryFreqMarkers[(int)side] = null;
 				_MandatoryFreqMarkers[(int)side] = new GraphLine();
@@ -458,7 +458,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			{
 				// The label appears only when this side has a signal generator and UCL is
 				// selected. When either is missing it is hidden regardless of bShow.
-				if (_GeneratorNode[(int)s] != null && CurveSelection == CurveType.Ucl)
+				if (_GeneratorNode[(int)s] != null && CurveSelection == CurveType.UCL)
 				{
 					_LblRequired[(int)s].Visible = bShow;
 				}

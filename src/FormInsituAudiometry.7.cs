@@ -617,7 +617,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			{
 				SignalIndicator.BackColor = ColorSpaceHelper.SetBrightness(Color.Blue, 1.0 - bVal);
 			}
-			SignalIndicator.ControlState = (playSignal ? ControlState.Active : ControlState.Enabled);
+			SignalIndicator.ControlState = (playSignal ? ZalleRo.AppPlatform.Gui.ControlState.Active : ZalleRo.AppPlatform.Gui.ControlState.Enabled);
 		}
 
 		private void OnSelectedGraphTypeChanged(object sender, EventArgs e)
