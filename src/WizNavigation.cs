@@ -94,7 +94,7 @@ namespace ZalleRo.FittingApp.Fentanix {
                 // PreFitting otherwise. All other cases start at Client.
                 if (CommonData.IsNoah) {
                     key = FittingUtils.CurrentFitting != null ?
-                          FittingStepKey.Counseling : FittingStepKey.PreFitting;
+                          FittingStepKey.Fitting : FittingStepKey.Audiogram;
                 }
                 else {
                     key = FittingStepKey.Client;
