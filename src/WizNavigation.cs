@@ -90,8 +90,8 @@ namespace ZalleRo.FittingApp.Fentanix {
 
             FittingStepKey key;
             if (formType == null) {
-                // With no form type, Noah starts at Counseling if a fitting exists and at
-                // PreFitting otherwise. All other cases start at Client.
+                // With no form type, Noah starts at the fitting step if a fitting exists and at
+                // the audiogram otherwise. All other cases start at Client.
                 if (CommonData.IsNoah) {
                     key = FittingUtils.CurrentFitting != null ?
                           FittingStepKey.Fitting : FittingStepKey.Audiogram;
