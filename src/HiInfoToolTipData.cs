@@ -5,6 +5,7 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppFramework.Utils.ComponentManagement;
+using IHIInfoToolTip = ZalleRo.AppPlatform.Facade.IHIInfoToolTip;
 
 namespace ZalleRo.FittingApp.Fentanix
 {
