@@ -5,7 +5,6 @@ using ZalleRo.GuiFramework;
 using ZalleRo.GuiFramework.Utils;
 using ZalleRo.GuiControls;
 using ZalleRo.GuiControls.DomainControls;
-using ZalleRo.FittingApp.Ipfg;
 using ZalleRo.Framework;
 using ZalleRo.FrameworkUtilities;
 using ZalleRo.FacadeInterface;

@@ -6,10 +6,8 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-using Comm = ZalleRo.AppFramework.Common;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.BusinessTypes.Interface;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ZalleRo.FittingApp.Facade;
 using ZalleRo.FittingApp.Fentanix;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppFramework.BusinessTypes;

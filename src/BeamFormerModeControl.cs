@@ -9,19 +9,14 @@ using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.GuiFramework;
 
-using ZalleRo.AppPlatform.SignalProcessing.Analysis;
 using ZalleRo.AppFramework.CustomResources;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 
-using Registry = ZalleRo.AppPlatform.Facade.Registry;
 using FeatureTools = ZalleRo.AppPlatform.Facade.FeatureTools;
-using Ipfg = ZalleRo.AppPlatform.Facade.Ipfg;
 using GuiStrings = ZalleRo.AppPlatform.Facade.GuiFramework.GuiStrings;
 using IpfgCommon = ZalleRo.AppPlatform.Facade.IpfgExp.IpfgCommon;
 using CommonDataClasses = ZalleRo.AppPlatform.Facade.IpfgExp.CommonDataClasses;
-using Resources = ZalleRo.AppPlatform.Facade.Resources;
-using Common = ZalleRo.AppPlatform.Facade.Common;
 using Label = ZalleRo.AppPlatform.Gui.Label;
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -6,16 +6,10 @@ using System.Xml.Serialization;
 
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.Equipment;
-using ZalleRo.AppFramework.Fitting;
-using ZalleRo.AppFramework.Generic;
-using ZalleRo.AppFramework.FittingModel;
 using ZalleRo.AppFramework.Resources;
 using ZalleRo.AppFramework.Utils;
-using ZalleRo.AppFramework.Audiometry;
 using ZalleRo.FittingApp;
 using ZalleRo.FittingApp.Fentanix;
-using ZalleRo.FittingApp.Fitting.Fentanix.Calculator;
 using Label = System.Windows.Forms.Label;
 
 namespace ZalleRo.FittingApp.Fentanix

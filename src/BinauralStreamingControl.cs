@@ -5,7 +5,6 @@ using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
-using ElrotoPlug.FrameworkTypes.Localization;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 namespace ZalleRo.FittingApp.Fentanix

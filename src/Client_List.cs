@@ -2,7 +2,6 @@ using System;
 
 using ZalleRo.AppPlatform.Gui;
 
-using ZalleRo.AppFramework.Connect;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.Utils;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using ZalleRo.AppPlatform.Gui.ImageList;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.GUIControls;
 using ZalleRo.AppFramework.BusinessLayer;
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Hipi;

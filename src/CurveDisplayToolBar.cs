@@ -4,10 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.Gui;
-using Phx = ZalleRo.FittingApp.UI.PropertyDescriptionAttributes;
-using ZalleRo.FittingApp.Framework;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.FittingApp.Business.Properties;
 using ZalleRo.FittingApp.UI;
 
 namespace ZalleRo.FittingApp.Fentanix

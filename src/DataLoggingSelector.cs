@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using ZalleRo.AppFramework.UserInterface;
 using ZalleRo.AppPlatform.DataLoggingManager;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Gui.Initializer;

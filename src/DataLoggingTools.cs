@@ -11,13 +11,9 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.AppPlatform.Types;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Framework;
-using ZalleRo.AppPlatform.Toystory;
-using ZalleRo.AppPlatform.Measurements.Interface;
-using ZalleRo.AppPlatform.FittingSoftware.BusinessInterfaces;
 using ZalleRo.AppPlatform.Log;
 using ZalleRo.AppPlatform.DataLoggingManager;
 

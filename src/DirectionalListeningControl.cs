@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.GUIResource;
-using ZalleRo.AppFramework.Descriptions;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;

@@ -12,7 +12,6 @@ using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Gui.Components.Routing;
-using ZalleRo.AppFramework.Fitting;
 
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -6,7 +6,6 @@ using ZalleRo.AppFramework;
 using ZalleRo.FittingApp.SoundScenes;
 using ZalleRo.AppPlatform.SoundScenes;
 using ZalleRo.AppPlatform.MultiMedia;
-using ZalleRo.AppFramework.Audiology;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.Gui;

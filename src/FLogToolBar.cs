@@ -4,7 +4,6 @@ using System.Threading;
 
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.FittingApp.Gui;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

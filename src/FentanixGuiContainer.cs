@@ -14,8 +14,6 @@ using ZalleRo.BusinessGui.InsituAudiometry;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.FittingApp.Infrastructure;
 using ZalleRo.FittingApp.Infrastructure.Gui;
-using ZalleRo.FittingApp.PropertyModel;
-using ZalleRo.FittingApp.PropertyModel.AudioInLib.Resources;
 using ZalleRo.Resources;
 using System;
 using System.Collections;

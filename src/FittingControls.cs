@@ -5,7 +5,6 @@ using System.Drawing;
 
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.Dialogs;
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;

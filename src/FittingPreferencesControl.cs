@@ -19,8 +19,6 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 
 using ZalleRo.AppPlatform.Hipi;
-using ZalleRo.AppFramework.InfoModel;
-using ZalleRo.AppFramework.Presentation;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -6,7 +6,6 @@ namespace ZalleRo.FittingApp.Fentanix
     using ZalleRo.AppFramework;
     using ZalleRo.AppFramework.BusinessTypes;
     using ZalleRo.AppFramework.GUIResource;
-    using ZalleRo.AppFramework.LinearTypes;
     using ZalleRo.AppFramework.Utils;
     using ZalleRo.AppPlatform.Facade;
     using ZalleRo.AppPlatform.Gui;

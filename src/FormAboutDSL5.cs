@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.FittingFormula.Dsl5Wrapper;
 
 namespace ZalleRo.FittingApp.Fentanix
 {	/// <summary>

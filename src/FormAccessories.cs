@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ZalleRo.FittingApp.BusinessInterface;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.FittingApp.Fentanix.Properties;
 

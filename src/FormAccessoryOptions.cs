@@ -18,7 +18,6 @@ using System.Collections;
 using System.Globalization;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Constants;
-using ZalleRo.AppPlatform.History.DefaultHistories;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 namespace ZalleRo.FittingApp.Fentanix

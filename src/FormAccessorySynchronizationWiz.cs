@@ -1,5 +1,4 @@
 using Dsl;
-using SoundScenesUI;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.GuiFramework;

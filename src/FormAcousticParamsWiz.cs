@@ -2,7 +2,6 @@ using Dsl;
 using System;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.Gui;
-using ChinookSDC.Facade;
 using ZalleRo.AppPlatform.GuiFramework;
 using System.Drawing;
 using ZalleRo.AppPlatform.Facade;

@@ -12,7 +12,6 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 
 using GuiConfig = ZalleRo.FittingApp.Fentanix.GuiConfig;
-using Consts = ZalleRo.AppPlatform.GuiFramework.Configuration.Constants;
 using IpfgFittingLogging = ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using Command = ZalleRo.AppFramework.GUIResource.Command;
 

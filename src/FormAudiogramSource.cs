@@ -1,7 +1,6 @@
 using System;
 using System.Resources;
 using System.Windows.Forms;
-using ZalleRo.FittingApp.Gui;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

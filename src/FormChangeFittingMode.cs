@@ -10,7 +10,6 @@ using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Style;
-using ZalleRo.AppPlatform.PreferenceWrapper;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using Gui = ZalleRo.AppPlatform.Gui;
 

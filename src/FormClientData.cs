@@ -5,7 +5,6 @@ using Mvx = ZalleRo.AppFramework.ComponentManager;
 
 using ZalleRo.Framework;
 using ZalleRo.AppPlatform.Utils;
-using ZalleRo.AppPlatform.CommonWorkDirIntegration;
 
 using ZalleRo.AppPlatform.Commands;
 using ZalleRo.AppPlatform.Facade;
@@ -15,7 +14,6 @@ using ZalleRo.AppPlatform.Gui;
 
 
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.Common;
 
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 

@@ -13,7 +13,6 @@ using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.Resources;
-using ZalleRo.AppPlatform.Settings;
 using ZalleRo.AppPlatform.SoundScenes;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.AppPlatform.Assessment;

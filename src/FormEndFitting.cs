@@ -8,11 +8,9 @@ using ZalleRo.AppFramework.GUIResource;
 
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Facade.IPFGResources;
-using ZalleRo.AppPlatform.FeatureLockManager;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.HIManager;
-using ZalleRo.AppPlatform.MfcCompat;
 using ZalleRo.AppPlatform.NoahIntegration;
 using ZalleRo.AppPlatform.Tracing;
 using ZalleRo.AppPlatform.Utils;

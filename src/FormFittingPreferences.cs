@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ZalleRo.FittingApp.Dsl;
 
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
@@ -18,10 +17,8 @@ using ZalleRo.AppPlatform.Gui.Adaptor;
 using ZalleRo.AppPlatform.Gui.Dialogs;
 using ZalleRo.AppPlatform.Gui.FeatureControls;
 using ZalleRo.AppPlatform.Gui.Piramid;
-using ZalleRo.AppPlatform.Lib;
 using ZalleRo.AppPlatform.Infrastructure;
 
-using ZalleRo.FittingApp.Fitting.Assistants;
 
 using ZalleRo.Reporting;
 using ZalleRo.Reporting.BusinessTypes;

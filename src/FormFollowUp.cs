@@ -1,6 +1,5 @@
 using System;
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.Utility;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;

@@ -8,7 +8,6 @@ namespace ZalleRo.FittingApp.Fentanix
 	using DevExpress.XtraEditors;
     using System.Windows.Forms;
     using ZalleRo.AppFramework;
-    using ZalleRo.AppFramework.API;
     using ZalleRo.AppFramework.BusinessTypes;
     using ZalleRo.AppFramework.GUIResource;
     using ZalleRo.AppFramework.Recording;

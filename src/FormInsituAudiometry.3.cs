@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.BusinessTypes.Extensions;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 

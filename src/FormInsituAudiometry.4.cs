@@ -6,15 +6,11 @@ using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 
-using Util=ZalleRo.AppFramework.Util;
 
-using iPfgBh = ZalleRo.AppPlatform.BusinessHandler;
 
-using Reporting = ZalleRo.FittingApp.Reporting;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.PropertyProgramModel;
-using GuiResources = ZalleRo.FittingApp.GuiFittingAppCommon;
 
 namespace ZalleRo.FittingApp.Fentanix {
 	#region class FormInsituAudiometry

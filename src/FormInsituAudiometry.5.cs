@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Framework.Business.Exceptions;
-using IFacadeNS = ZalleRo.FittingApp.BaseApp.Business.Interface;
-using FittingAppFentanixReports = ZalleRo.FittingApp.Reports.Report.Fentanix;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Framework.Facade.FacadeInterface.Measurement;
 using ZalleRo.AppPlatform.Framework.Facade.FacadeInterface;
@@ -15,7 +13,6 @@ using ZalleRo.AppPlatform.Framework;
 using ZalleRo.AppPlatform.Framework.Business;
 using ZalleRo.AppPlatform.Framework.GUI;
 using ZalleRo.AppPlatform.Framework.Business.Facade;
-using ZalleRo.FittingApp.BaseApp.Business.Interface;
 
 
 

@@ -8,7 +8,6 @@ using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.Core.CoreTypes;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppFramework.Utils.ComponentManagement;

@@ -23,7 +23,6 @@ using ZalleRo.AppPlatform.MultiMedia;
 using ZalleRo.AppPlatform.SoundScenes;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
-using CommonData = ZalleRo.AppFramework.CommonDataContainer;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.Base;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.CustomResources;
 using ZalleRo.AppFramework.GUIResource;

@@ -8,8 +8,6 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.Basic.Logging;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.CustomResources;
-using ZalleRo.AppFramework.GuiElement;
-using ZalleRo.AppFramework.GuiElement.File;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppFramework.Resources;
 using ZalleRo.AppPlatform.Gui;

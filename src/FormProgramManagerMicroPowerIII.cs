@@ -11,7 +11,6 @@ using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppFramework.Reporting;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.FittingApp.Visuals.Tools;
 using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 

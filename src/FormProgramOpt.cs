@@ -7,8 +7,6 @@ using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
-using ZalleRo.FittingApp.FittingData;
-using ZalleRo.FittingApp.Shared;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppPlatform.BusinessFacade;
 using ZalleRo.AppPlatform.BusinessInterface.DataAccessBusinessRules.SharedBusinessObjects;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Gui.Attributes;

@@ -8,7 +8,6 @@ using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using Ipfg = ZalleRo.FittingApp.Fentanix;
-using ZalleRo.FittingApp.BusinessLayer;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -9,7 +9,6 @@ using System.Globalization;
 using System.Text;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.BusinessTypes.DslOnlyTypes;
 using ZalleRo.AppFramework.CustomResources;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.Facade;

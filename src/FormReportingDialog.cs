@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.ResourceHandler;
 using ZalleRo.FittingApp.Fentanix.Reporting;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.CustomResources;

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.SessionManising.Sessions.Modes;
 using ZalleRo.AppPlatform.System;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;

@@ -6,13 +6,8 @@ using System.Windows.Forms;
 using System.Globalization;
 
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.Global;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.Core;
 using ZalleRo.AppFramework.Gui;
-using ZalleRo.AppFramework.Objects;
-using ZalleRo.AppFramework.Schema;
-using ZalleRo.AppFramework.GuiUtilities;
 using ZalleRo.AppFramework.Utilities;
 
 using ZalleRo.AppPlatform.Facade;
@@ -23,9 +18,6 @@ using ZalleRo.AppPlatform.Hi.Rules.Style;
 using ZalleRo.AppPlatform.Gui.Controls.Elements;
 using ZalleRo.AppPlatform.Gui.Controls.Colorado;
 using ZalleRo.AppPlatform.Reporting;
-using ZalleRo.FittingApp.Application;
-using ZalleRo.FittingApp.Application.GuiForms;
-using ZalleRo.FittingApp.Program;
 using ZalleRo.FittingApp.Fentanix.Reporting;
 
 using CheckBox = ZalleRo.AppPlatform.Gui.CheckBox;

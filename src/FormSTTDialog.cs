@@ -5,7 +5,6 @@ using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.Audiology;
 using System.ComponentModel;
 
 namespace ZalleRo.FittingApp.Fentanix

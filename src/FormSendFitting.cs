@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ZalleRo.AppPlatform.Patients;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppFramework.Utils.CommonTools;
-using ZalleRo.AppFramework.Utils.GuiControls;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppFramework.Data;
 using ZalleRo.AppFramework.BusinessTypes;
@@ -14,7 +13,6 @@ using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using System.IO;
 using ZalleRo.AppPlatform.Utils;
 using DataTable = System.Data.DataTable;
-using Dsl5Wrapper;
 
 namespace ZalleRo.FittingApp.Fentanix {
   [IpfgFittingLogging.EventsCaptureFiltering(Exclude = true)]

@@ -7,7 +7,6 @@ using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.Gui;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppFramework.Resources;
-using ZalleRo.AppFramework.Serializable;
 using ZalleRo.AppFramework.Shared;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;

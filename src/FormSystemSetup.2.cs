@@ -14,15 +14,11 @@ using FrameworkUtilities.Services;
 using FrameworkUtilities.Debugging;
 
 using MsgBox = ZalleRo.AppPlatform.Gui.MsgBox;
-using AppFrameworkNullStrings = ZalleRo.AppFramework.Utils.StringNull;
-using ModelsResContainer = PhonakProductsResources.Phonak.Resources;
 
-using HearingAidProductModelId = ZalleRo.AppFramework.Models.HearingAidProductModelIdConst;
 
 using ResourceLocator = ZalleRo.AppPlatform.SoundScenes.ResourceLocator;
 
 using ZalleRo.AppPlatform.Gui;
-using DeviceType = ZalleRo.FrameworkTypes.DeviceType;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -19,7 +19,6 @@ using ZalleRo.AppPlatform.SoundScenes;
 using ZalleRo.FittingApp.Fentanix;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.AppPlatform.Logging;
-using ZalleRo.AppPlatform.ThirdPartyWrapper;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using ZalleRo.AppFramework.Data.Db;
 using DataFac = ZalleRo.AppFramework.Data.Main.DataFacade;
-using ZalleRo.FittingApp.Ipfg.BusinessProvider;
 using ZalleRo.AppFramework.BusinessTypes;
 using System.IO;
 using ZalleRo.AppFramework.Utilities.Diagnostics;

@@ -12,7 +12,6 @@ using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.Hipi.Processing;
-using ZalleRo.AppPlatform.ProductData;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.Resources;
 

@@ -9,17 +9,12 @@ using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.BusinessTypes.Feature;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.AppPlatform.Facade.BusinessTypes;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Gui.ColorSchemes;
 using ZalleRo.AppPlatform.ProductSelection;
 using ZalleRo.LogAnalysis.Client;
 
 using GuiFrameworkUtilities;
-using FrameworkTypes.Facade;
-using AdvancedFitting.Utils;
-using AdvancedFitting;
-using Framework;
 using ProductResources;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using Hipi = ZalleRo.AppPlatform.Hipi;

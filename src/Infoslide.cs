@@ -7,7 +7,6 @@ using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.AppPlatform.License;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.FittingApp.Fentanix.Properties;
 

@@ -21,7 +21,6 @@ using ZalleRo.AppFramework.Device.State;
 using ZalleRo.AppFramework.Device.Standard;
 using ZalleRo.AppFramework.Utils;
 
-using DslSync = ZalleRo.AppFramework.DslSync;
 using ZalleRo.AppFramework.Resources;
 
 

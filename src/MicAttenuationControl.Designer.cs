@@ -3,7 +3,6 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Hipi;
-using ZalleRo.AppPlatform.DataAccess;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.GuiFramework.Constraint;

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.IO;
 using ZalleRo.AppFramework.Utils.AppEnvironment;
-using ZalleRo.AppFramework.Utils.ResourceManagement;
-using ZalleRo.AppFramework.Utils.Plugin.Base;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Gui.Helper;
 using System.Drawing;

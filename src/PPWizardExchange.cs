@@ -3,7 +3,6 @@
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using ZalleRo.AppPlatform.Data;
 using ZalleRo.AppPlatform.PropertyProgram;
 
 #endregion

@@ -2,7 +2,6 @@ using System.ComponentModel;
 
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.PropertyProgram;
-using ZalleRo.AppPlatform.SNPClient;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.FittingUtilities.Global;
 using ZalleRo.AppPlatform.PropertyProgram.Exceptions;

@@ -5,7 +5,6 @@ using System.Drawing;
 
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.PropertyProgram;
-using ZalleRo.AppPlatform.SNPClient;
 using ZalleRo.AppPlatform.PropertyProgram.Exceptions;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.FittingUtilities.Global;

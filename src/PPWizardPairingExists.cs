@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using ZalleRo.AppPlatform.PropertyProgram;
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Connectivity;
-using IpfgExtNoah;
 using System.Drawing;
 
 namespace ZalleRo.FittingApp.Fentanix

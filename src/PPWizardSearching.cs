@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.PropertyProgram;
-using ZalleRo.AppPlatform.Connectivity;
 using ZalleRo.AppPlatform.Gui;
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.Trace;
 using ZalleRo.AppFramework.CustomResources;
 using ZalleRo.AppPlatform.Gui;
 

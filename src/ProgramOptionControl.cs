@@ -18,15 +18,9 @@ using ZalleRo.Acp.Common;
 
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
-using Ipfg = ZalleRo.AppPlatform.Facade.Ipfg;
 using Acp = ZalleRo.AppPlatform.Facade.Acp;
-using Resources = ZalleRo.AppPlatform.Facade.Resources;
-using Common = ZalleRo.AppPlatform.Facade.Common;
-using IpfgDev = ZalleRo.AppPlatform.Facade.IpfgDev;
 using IpfgExp = ZalleRo.AppPlatform.Facade.IpfgExp;
 using GuiStrings = ZalleRo.AppPlatform.Facade.GuiFramework.GuiStrings;
-using DataStore = ZalleRo.AppPlatform.Facade.GuiFramework.DataStore;
-using Registry = ZalleRo.AppPlatform.Facade.Registry;
 using FeatureTools = ZalleRo.AppPlatform.Facade.FeatureTools;
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.BusinessInterface;
-using ZalleRo.AppPlatform.BusinessLayer;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Framework;
 using ZalleRo.AppPlatform.Gui;
@@ -15,7 +14,6 @@ using ZalleRo.AppPlatform.GuiFramework;
 using SoundScenesManager;
 using SoundScenesManager.CfgSceneMenu;
 using MultiMediaLib;
-using InsightDemo;
 
 namespace ZalleRo.FittingApp.Fentanix {
 	public class ProgramStructureControl : System.Windows.Forms.UserControl {

@@ -6,9 +6,6 @@ using System.Windows.Forms;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using AppFramework = ZalleRo.AppFramework;
-using PDCA = ZalleRo.Pfg.Drivers.Commands.Calculation;
-using PFP = ZalleRo.Pfg.FittingPlatform.Parameters;
-using PFG = ZalleRo.Pfg.FittingPlatform.Gui;
 
 namespace ZalleRo.FittingApp.Fentanix 
 {	

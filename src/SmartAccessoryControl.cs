@@ -13,7 +13,6 @@ using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.IAcP.Features;
-using ZalleRo.AppPlatform.WinSampleApp;
 
 using Button = ZalleRo.AppPlatform.Gui.Button;
 using Label = ZalleRo.AppPlatform.Gui.Label;

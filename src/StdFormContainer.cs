@@ -12,12 +12,10 @@ using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.NoahIntegration;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.AppPlatform.FittingFramework;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.BusinessInterface;
 using ZalleRo.GuiControls;
 using ZalleRo.Framework;
-using ZalleRo.FittingApp.Acp;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using PictureBox = System.Windows.Forms.PictureBox;
 

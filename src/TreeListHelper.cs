@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using ZalleRo.FittingApp.Controller;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.FittingApp.Ipfg;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -6,15 +6,12 @@ using System.Windows.Forms;
 
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppFramework.Service;
-using ZalleRo.AppFramework.Model;
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.Wiz;
 using ZalleRo.AppPlatform.GUIComponent;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
-using ZalleRo.AppFramework.Localization;
 namespace ZalleRo.FittingApp.Fentanix
 {
 	public class WizHiOptions : UserControl

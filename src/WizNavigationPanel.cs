@@ -3,18 +3,9 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using ZalleRo.AppPlatform.Shared;
 using ZalleRo.AppPlatform.Log;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.AppPlatform.Data;
-using ZalleRo.FittingApp.IpfgFramework;
-using ZalleRo.FittingApp.IpfgFramework.Forms;
-using ZalleRo.FittingApp.IpfgFramework.Controls;
-using ExtNoahShared;
-using ZalleRo.FittingApp.IpfgFramework.Forms.Main;
-using ZalleRo.FittingApp.IpfgFramework.Forms.Main.ModelTabs.Open3.EarInfo;
-using ZalleRo.FittingApp.IpfgFramework.Forms.Main.ModelTabs.Open3.Result;
 
 
 

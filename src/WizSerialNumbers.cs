@@ -7,8 +7,6 @@ using System.Windows.Forms.Design;
 using System.Collections.Generic;
 
 using ZalleRo.AppPlatform.GuiFramework;
-using Dialog = ZalleRo.AppPlatform.GuiFramework.Dialog;
-using DialogResult = ZalleRo.AppPlatform.GuiFramework.DialogResult;
 using ZalleRo.AppPlatform.Gui;
 using Label = ZalleRo.AppPlatform.Gui.Label;
 using Panel = ZalleRo.AppPlatform.Gui.Panel;
@@ -20,7 +18,6 @@ using ZalleRo.AppPlatform.IAcP.Features;
 using ZalleRo.Framework;
 using ZalleRo.AppFramework.Logging;
 using AP = ZalleRo.AppPlatform.AccessoryManager;
-using Pref = ZalleRo.AppPlatform.Preferences;
 using ZalleRo.AppFramework;
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -1,4 +1,3 @@
-using ZalleRo.AppFramework.Helpers;
 
 namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 {

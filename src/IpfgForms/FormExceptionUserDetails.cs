@@ -13,13 +13,10 @@ using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppFramework.Utils.CommonTools;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.BusinessTypes.BusinessLayer.HearingInstruments;
-using ZalleRo.AppFramework.TypeExtender;
 using ZalleRo.AppFramework.Utils.AppEnvironment;
-using ZalleRo.AppFramework.Utils.AppProcess;
 using ZalleRo.AppFramework.Utils.ComponentManagement;
 using ZalleRo.AppFramework.BusinessTypes.BusinessLayer.HearingInstruments.InsightProgramming;
 using ZalleRo.AppFramework.BusinessTypes.BusinessLayer.HearingInstruments.InsightProgramming.DeviceProperties.Instrument;
-using ZalleRo.AppFramework.BusinessTypes.ExternalApplication.DSL;
 
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
