@@ -159,5 +159,20 @@ namespace ZalleRo.AppPlatform.Facade
 
 		/// <summary>The items that do not match (MismatchDialog).</summary>
 		public ArrayList Mismatch { get; set; }
+
+		/// <summary>The detection the event is about (FittingDeviceStatusRequested).</summary>
+		public DetectionResult Detection { get; set; }
+
+		/// <summary>The detection the user confirms (DetectionResults); the user's action is written back to it.</summary>
+		public UnifiedDetectionResult HiDetectionResult { get; set; }
+
+		public WFDStatusEventArgs WFDStatus { get; set; }
+		public WFDDetectionResult WFDDetection { get; set; }
+
+		/// <summary>The instruments before and after a change (HiSelected, HiRead).</summary>
+		public HiChangedInfo HiChangedInfo { get; set; }
+
+		public HiVersionConflictException HiVersionConflictException { get; set; }
+		public ProposedReceiverChangedInfo ProposedReceiverChangedInfo { get; set; }
 	}
 }
