@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
+using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Gui
@@ -22,6 +23,25 @@ namespace ZalleRo.AppPlatform.Gui
 		private ArrayList _visibleCurveList = new ArrayList();
 		private bool _showGraphs = true;
 		private TwoAssociation _frequencyBounds;
+		private IProgramNode _program;
+		private ITwoAssociationArray[] _soundInput;
+
+		/// <summary>Raised when the user has changed a curve's points; the event carries the curve.</summary>
+		public event EventHandler<CurveEventArgs> CurveChanged;
+
+		/// <summary>The program whose curves are shown.</summary>
+		public IProgramNode Program
+		{
+			get { return _program; }
+			set { _program = value; UpdateCurves(); }
+		}
+
+		/// <summary>Input spectra drawn under the curves; two of them are drawn as the band between them.</summary>
+		public ITwoAssociationArray[] SoundInput
+		{
+			get { return _soundInput; }
+			set { _soundInput = value; UpdateCurves(); }
+		}
 
 		public CurveDisplayControl()
 		{
@@ -193,6 +213,34 @@ namespace ZalleRo.AppPlatform.Gui
 				line.IsSelectable = false;
 				line.Tag = curve;
 				GraphLines.Add(line);
+			}
+			if (_soundInput == null) return;
+			GraphLine previous = null;
+			foreach (ITwoAssociationArray input in _soundInput)
+			{
+				if (input == null) continue;
+				GraphLine line = new GraphLine();
+				line.DataPoints = new DataPointArray(input.Key, input.Value);
+				line.DataPointSymbol = GraphLine.DataPointSymbols.None;
+				line.ColorPen = System.Drawing.Color.Gray;
+				line.ColorFill = System.Drawing.Color.FromArgb(60, System.Drawing.Color.Gray);
+				line.IsSelectable = false;
+				if (previous != null)
+				{
+					previous.DrawMode = GraphLine.DrawModeType.FillArea;
+					previous.AreaBoundsLine = line;
+				}
+				GraphLines.Add(line);
+				previous = line;
+			}
+		}
+
+		protected override void OnDataPointChanged(DataPointChangedEventArgs e)
+		{
+			base.OnDataPointChanged(e);
+			if (CurveChanged != null)
+			{
+				CurveChanged(this, new CurveEventArgs(new TwoAssociationArray(e.GraphLine.DataPoints.XValues, e.GraphLine.DataPoints.YValues)));
 			}
 		}
 
