@@ -7,7 +7,7 @@ namespace ZalleRo.AppPlatform.Gui
 {
 	public class FeatureSelector : Panel, ISupportInitialize
 	{
-		private readonly LayoutCollection<FeaturePage> _featurePages;
+		private readonly FeaturePageCollection _featurePages;
 		private FeaturePage _selectedPage;
 		private int _labelWidth = 160;
 
@@ -15,10 +15,10 @@ namespace ZalleRo.AppPlatform.Gui
 
 		public FeatureSelector()
 		{
-			_featurePages = new LayoutCollection<FeaturePage>(this);
+			_featurePages = new FeaturePageCollection(this);
 		}
 
-		public LayoutCollection<FeaturePage> FeaturePages
+		public FeaturePageCollection FeaturePages
 		{
 			get { return _featurePages; }
 		}
