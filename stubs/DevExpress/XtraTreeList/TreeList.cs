@@ -40,6 +40,7 @@ namespace DevExpress.XtraTreeList
 		private readonly HScrollBar _hScroll = new HScrollBar();
 		private readonly List<TreeListNode> _rows = new List<TreeListNode>();
 		private bool _rowsDirty = true;
+		private bool _scrollBarsDirty = true;
 		private TreeListNode _focusedNode;
 		private TreeListColumn _focusedColumn;
 		private int _topVisibleNodeIndex;
@@ -94,6 +95,9 @@ namespace DevExpress.XtraTreeList
 			_selection = new TreeListMultiSelection(this);
 			BackColor = SystemColors.Window;
 			TreeLevelWidth = 18;
+			HorzScrollVisibility = ScrollVisibility.Auto;
+			VertScrollVisibility = ScrollVisibility.Auto;
+			TreeLineStyle = LineStyle.Percent50;
 			PreviewLineCount = 1;
 			RootValue = 0;
 			_vScroll.Dock = DockStyle.Right;
@@ -486,7 +490,7 @@ namespace DevExpress.XtraTreeList
 		{
 			if (node == _focusedNode)
 				return;
-			if (ask)
+			if (ask && node != null)
 			{
 				BeforeFocusNodeEventArgs before = new BeforeFocusNodeEventArgs(node, _focusedNode, true);
 				if (BeforeFocusNode != null)
@@ -702,7 +706,7 @@ namespace DevExpress.XtraTreeList
 			Invalidate();
 		}
 
-		private void BestFitColumn(TreeListColumn column)
+		internal void BestFitColumn(TreeListColumn column)
 		{
 			int width = TextRenderer.MeasureText(column.Caption, HeaderFont).Width + 12;
 			foreach (TreeListNode node in VisibleRows)
@@ -713,9 +717,9 @@ namespace DevExpress.XtraTreeList
 		internal void LayoutChanged()
 		{
 			_rowsDirty = true;
+			_scrollBarsDirty = true;
 			if (_lockCount > 0)
 				return;
-			UpdateScrollBars();
 			Invalidate();
 		}
 
@@ -891,6 +895,7 @@ namespace DevExpress.XtraTreeList
 		{
 			if (_lockCount > 0)
 				return;
+			_scrollBarsDirty = false;
 			int rows = VisibleRows.Count;
 			int capacity = Math.Max(1, (ClientSize.Height - 2 * BorderWidth - HeaderHeight) / Math.Max(1, RowPitch));
 			bool vertical = VertScrollVisibility == ScrollVisibility.Always || (VertScrollVisibility != ScrollVisibility.Never && rows > capacity);
@@ -1016,7 +1021,10 @@ namespace DevExpress.XtraTreeList
 				return;
 			}
 			if (hit.Node == null)
+			{
+				CloseEditor();
 				return;
+			}
 			if (hit.HitInfoType == HitInfoType.Button)
 			{
 				hit.Node.Expanded = !hit.Node.Expanded;
@@ -1029,6 +1037,19 @@ namespace DevExpress.XtraTreeList
 					_selection.Remove(hit.Node);
 				else
 					_selection.Add(hit.Node);
+			}
+			else if (_optionsSelection.MultiSelect && (ModifierKeys & Keys.Shift) != 0 && _focusedNode != null)
+			{
+				// A range from the focused row to the clicked one.
+				List<TreeListNode> rows = VisibleRows;
+				int from = rows.IndexOf(_focusedNode);
+				int to = rows.IndexOf(hit.Node);
+				_selection.Set(null);
+				for (int i = Math.Min(from, to); i <= Math.Max(from, to); i++)
+				{
+					if (i >= 0)
+						_selection.Add(rows[i]);
+				}
 			}
 			else if (_optionsSelection.MultiSelect)
 				_selection.Set(hit.Node);
@@ -1363,6 +1384,9 @@ namespace DevExpress.XtraTreeList
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
+			// Scroll bars follow the rows once per paint, not on every added node.
+			if (_scrollBarsDirty)
+				UpdateScrollBars();
 			base.OnPaint(e);
 			Graphics g = e.Graphics;
 			Color empty = _appearance.Empty.GetBackColor(BackColor);
@@ -1631,6 +1655,15 @@ namespace DevExpress.XtraTreeList
 					return next;
 			}
 			return null;
+		}
+
+		/// <summary>Focus moving out of the tree (not into an editor's drop-down) closes the editor and keeps its value.</summary>
+		protected override void OnLeave(EventArgs e)
+		{
+			base.OnLeave(e);
+			PopupBaseEdit popupEdit = _activeEditor as PopupBaseEdit;
+			if (popupEdit == null || !popupEdit.IsPopupOpen)
+				CloseEditor();
 		}
 
 		protected override void OnGotFocus(EventArgs e)

@@ -2,7 +2,9 @@
 // The host's curve engine is not here, so UpdateCurves lays out one legend line per visible curve without values.
 using System;
 using System.Collections;
+using System.Drawing;
 using System.Windows.Forms;
+using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Gui
 {
@@ -15,9 +17,11 @@ namespace ZalleRo.AppPlatform.Gui
 		public static readonly double[] FrequencyArray91 = LogFrequencies(91);
 
 		private readonly GraphButton _graphButtonDelete = new GraphButton();
+		private readonly System.Windows.Forms.Label _info = new System.Windows.Forms.Label();
 		private DisplayType _displayType = DisplayType.Responses;
 		private ArrayList _visibleCurveList = new ArrayList();
 		private bool _showGraphs = true;
+		private TwoAssociation _frequencyBounds;
 
 		public CurveDisplayControl()
 		{
@@ -25,6 +29,53 @@ namespace ZalleRo.AppPlatform.Gui
 			_graphButtonDelete.Visible = false;
 			_graphButtonDelete.Click += delegate { GraphLines.Clear(); };
 			Controls.Add(_graphButtonDelete);
+			_info.AutoSize = true;
+			_info.Visible = false;
+			_info.BackColor = System.Drawing.SystemColors.Info;
+			_info.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			_info.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+			Controls.Add(_info);
+		}
+
+		/// <summary>Shows an information text over the graph.</summary>
+		public void ShowInfo(string text)
+		{
+			_info.Image = null;
+			_info.Text = text;
+			_info.Visible = true;
+			PerformLayout();
+		}
+
+		/// <summary>Changes the information text and shows the icon before it.</summary>
+		public void UpdateInfo(string text, System.Drawing.Icon icon)
+		{
+			_info.Image = icon != null ? icon.ToBitmap() : null;
+			_info.Text = icon != null ? "     " + text : text;
+			_info.Visible = true;
+			PerformLayout();
+		}
+
+		public void HideInfo()
+		{
+			_info.Visible = false;
+		}
+
+		/// <summary>Builds the lines of the visible curves again.</summary>
+		public void InitializeCurves()
+		{
+			UpdateCurves();
+		}
+
+		/// <summary>Reads the response curves again after a change of the fitting.</summary>
+		public void UpdateResponse()
+		{
+			UpdateCurves();
+		}
+
+		/// <summary>Reads the curves again after a change of the frequency compression.</summary>
+		public void UpdateFrequencyCompression()
+		{
+			UpdateCurves();
 		}
 
 		public DisplayType DisplayType
@@ -42,6 +93,13 @@ namespace ZalleRo.AppPlatform.Gui
 
 		/// <summary>The tool bar that drives this display.</summary>
 		public Control ToolBar { get; set; }
+
+		/// <summary>The frequency range the modifier works on (Key lower, Value upper bound), shaded on the graph; none for no range.</summary>
+		public TwoAssociation FrequencyBounds
+		{
+			get { return _frequencyBounds; }
+			set { _frequencyBounds = value; Invalidate(); }
+		}
 
 		public GraphButton GraphButtonDelete
 		{
@@ -138,10 +196,24 @@ namespace ZalleRo.AppPlatform.Gui
 			}
 		}
 
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (_frequencyBounds == null) return;
+			float left = ToScreen(_frequencyBounds.Key, YAxis.RangeStart).X;
+			float right = ToScreen(_frequencyBounds.Value, YAxis.RangeStart).X;
+			Rectangle plot = PlotRectangle;
+			using (Brush band = new SolidBrush(Color.FromArgb(40, SideColor.Get(EarSideInt))))
+			{
+				e.Graphics.FillRectangle(band, Math.Min(left, right), plot.Top, Math.Abs(right - left), plot.Height);
+			}
+		}
+
 		protected override void OnLayout(LayoutEventArgs e)
 		{
 			base.OnLayout(e);
 			_graphButtonDelete.Location = new System.Drawing.Point(Width - 2 * _graphButtonDelete.Width - 4, 2);
+			_info.Location = new System.Drawing.Point(Math.Max(0, (Width - _info.Width) / 2), Math.Max(0, Height - _info.Height - 4));
 		}
 
 		private static double[] LogFrequencies(int count)

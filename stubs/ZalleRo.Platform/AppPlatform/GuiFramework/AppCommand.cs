@@ -1,12 +1,13 @@
 // Stand-in for the platform's command: runs its handler, keeps its enabled/checked/visible state
-// and passes state changes on to the trigger items bound to it.
+// and passes state changes on to the trigger items bound to it. Logged in the facade's history, it is
+// undone and redone there.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 
 namespace ZalleRo.AppPlatform.GuiFramework
 {
-	public class AppCommand : IAppCommand, ICloneable
+	public class AppCommand : IAppCommand, ICloneable, ZalleRo.AppPlatform.Facade.ICommand
 	{
 		private static int _executeCount;
 
@@ -43,6 +44,9 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			get { return _executeCount; }
 		}
 
+		/// <summary>The command whose handler runs now; null outside of command execution.</summary>
+		public static AppCommand ExecutingCommand { get; private set; }
+
 		public CommandKey Key
 		{
 			get { return _key; }
@@ -51,6 +55,12 @@ namespace ZalleRo.AppPlatform.GuiFramework
 		public CommandManager Manager { get; internal set; }
 
 		public bool UpdateDataWhenExecuting { get; set; }
+
+		/// <summary>The history's text for the command: its key.</summary>
+		public string Description
+		{
+			get { return ToString(); }
+		}
 
 		public bool IsDone
 		{
@@ -174,16 +184,24 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			ForEachTrigger((agent, item) => agent.EnableTag(item, tag, bEnable));
 		}
 
+		/// <summary>Runs the command; disabled bound items cannot trigger it, code can.</summary>
 		public void Execute(params object[] p)
 		{
-			if (!_enabled)
-				return;
 			_executeCount++;
-			if (Manager != null)
-				Manager.OnCommandExecuting(this, p);
-			OnExecute(p);
-			if (Manager != null)
-				Manager.OnCommandExecuted(this, p);
+			AppCommand outer = ExecutingCommand;
+			ExecutingCommand = this;
+			try
+			{
+				if (Manager != null)
+					Manager.OnCommandExecuting(this, p);
+				OnExecute(p);
+				if (Manager != null)
+					Manager.OnCommandExecuted(this, p);
+			}
+			finally
+			{
+				ExecutingCommand = outer;
+			}
 		}
 
 		public void Update()

@@ -1,7 +1,5 @@
-// Stand-in for the communication service's test signal sent to a hearing instrument's signal generator.
-using ZalleRo.AppFramework.BusinessTypes;
-
-namespace ZalleRo.CommunicationService
+// Stand-in for the platform's test signal sent to a hearing instrument's in-situ signal generator.
+namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public abstract class Signal
 	{

@@ -1,0 +1,15 @@
+// Stand-in for the instrument side of the platform's facade root.
+using ZalleRo.AppPlatform.IAcP;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public partial interface IFacadeRoot
+	{
+		IHiNode GetHiNode();
+		IHiDriverNode GetHiDriverNode();
+		IAccessoryManagerNode GetAccessoryManagerNode();
+		INonFittingToolsNode GetNonFittingNode();
+		void ResolveCurrentHiProgramInconsistency();
+		AcPAccessoryLinkId GetCurrentUsedWFD(out AccTypeVersion typeVersion);
+	}
+}

@@ -1,0 +1,38 @@
+// Stand-in for the platform's program of a fitting: its program item and the feature values of the program.
+using System;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.HIManager;
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.AppPlatform.Facade
+{
+	public interface IProgramNode
+	{
+		ushort ProgramID { get; }
+		Side Side { get; }
+		IProgramItem ProgramItem { get; }
+		FittingStrategyType FittingStrategy { get; }
+		FrCParameter TargetFrequencyCompression { get; }
+		IFrequencyResponse ModificationShapeMpo { get; }
+		IInputSelection InputSelection { get; }
+		IMFTInterface MFTInterface { get; }
+		ISoundTypeTuning STTInterface { get; }
+		IAutomaticFineTuning AFTInterface { get; }
+		IProgram Program { get; }
+		FrequencyResponse DeltaFineTuningGainIOShape { get; }
+		FrequencyResponse DeltaFineTuningMpo { get; }
+		FrequencyResponse DeltaFineTuningExpansionIOShape { get; }
+		void ApplyDeltaFineTuning(FrequencyResponse expansionShape, FrequencyResponse gainShape, FrequencyResponse mpo);
+		void ApplyChanges();
+		bool IsFeatureAvailable(Type featureType);
+		IHIFeature GetFeature(Type featureType);
+		T GetFeature<T>() where T : class;
+		IValueRange GetFeatureParamDynamicRange(Type featureType, string paramName);
+		IFrequencySliceValueRange[] GetFrequencySliceValueRanges();
+		ITwoAssociationArray[] GetCurves(CurveArgs curveArgs);
+		void ApplyRealEarTarget();
+		void ResetFineTuning();
+		void DumpDisplayIOShape(string fileName);
+	}
+}
