@@ -9,5 +9,8 @@ namespace ZalleRo.AppPlatform
 		/// <summary>Keeps the instrument state of the sides for the ranges until disposed.</summary>
 		IDisposable CacheBusinessState(Side side);
 		void SavePreferenceChangesToConfigFiles();
+
+		/// <summary>The preference of a feature parameter in the programs of a type.</summary>
+		T GetHiFeatureBasedPreference<T>(ZalleRo.AppFramework.BusinessTypes.ProgramTypeBaseType programType, System.Type featureType, ZalleRo.AppPlatform.Facade.HIModelDefs.EParams parameter) where T : class, IPreference;
 	}
 }

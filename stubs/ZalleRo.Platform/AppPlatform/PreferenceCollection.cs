@@ -41,9 +41,15 @@ namespace ZalleRo.AppPlatform
 		public void SetPreferenceValue(PreferenceId id, object value)
 		{
 			IPreference pref = GetPreference(id);
-			if (value != null && !pref.OverallFactoryRange.IsValueObjectInRange(value is bool ? Preference.Format(value) : value))
+			bool open = id.InterfaceType == PreferenceInterfaceType.Enumeration && id.Values.Length == 0;
+			if (value != null && !open && !pref.OverallFactoryRange.IsValueObjectInRange(value is bool ? Preference.Format(value) : value))
 				throw new ArgumentOutOfRangeException("value", value, "Not allowed for " + id.Name);
 			_store.Set(_mode, id, value);
+		}
+
+		public T GetHiFeatureBasedPreference<T>(ZalleRo.AppFramework.BusinessTypes.ProgramTypeBaseType programType, Type featureType, ZalleRo.AppPlatform.Facade.HIModelDefs.EParams parameter) where T : class, IPreference
+		{
+			return new Preference(_store, _mode, PreferenceIdFeature.Get(programType.ToString(), featureType.Name, parameter.ToString())) as T;
 		}
 
 		public IDisposable CacheBusinessState(Side side)

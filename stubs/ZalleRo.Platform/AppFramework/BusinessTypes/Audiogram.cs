@@ -9,6 +9,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		{
 			DataType = dataType;
 			InSituMeasurement = InSituMeasurement.NormalCoupling;
+			InSituMeasurementVent = Vent.NotDefined;
 		}
 
 		public AudiometricDataType DataType { get; private set; }
@@ -26,6 +27,9 @@ namespace ZalleRo.AppFramework.BusinessTypes
 
 		public InSituMeasurement InSituMeasurement { get; set; }
 		public bool InSituAovEnabled { get; set; }
+
+		/// <summary>The vent of the instrument during the in-situ measurement.</summary>
+		public Vent InSituMeasurementVent { get; set; }
 
 		public DateTime CreationTime { get; set; }
 		public DateTime ModificationTime { get; set; }

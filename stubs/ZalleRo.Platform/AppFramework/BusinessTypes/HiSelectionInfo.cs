@@ -43,6 +43,8 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			get { return _features; }
 		}
 
+		public AcousticalCouplingParametersInfo AcousticalCouplingParametersInfo { get; set; }
+
 		public IEnumValueRange Colors { get; set; }
 		public IEnumValueRange BatterySizes { get; set; }
 		public IEnumValueRange RemoteControls { get; set; }

@@ -17,6 +17,9 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		bool IsHISupportedInFENTANIX { get; }
 		bool HasFeature(SelectionFeatureInfo feature);
 
+		/// <summary>The vents, tubes, hooks, shells and receivers the model can be fitted with.</summary>
+		AcousticalCouplingParametersInfo AcousticalCouplingParametersInfo { get; }
+
 		/// <summary>Shell colour codes.</summary>
 		IEnumValueRange Colors { get; }
 		IEnumValueRange BatterySizes { get; }

@@ -65,6 +65,15 @@ namespace ZalleRo.AppPlatform.Facade
 			return IsCancelled || HasProblem(side);
 		}
 
+		/// <summary>Takes the sides, problems and cancellation of a read result.</summary>
+		public void ConfigureFrom(ReadNvmResult readResult)
+		{
+			Side = readResult.Side;
+			for (int i = 0; i < ex.Length; i++)
+				ex[i] = readResult.Exception[i];
+			IsCancelled = readResult.IsCancelled;
+		}
+
 		public void SetCancelled(bool cancelled)
 		{
 			IsCancelled = cancelled;

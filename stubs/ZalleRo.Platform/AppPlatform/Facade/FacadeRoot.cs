@@ -21,6 +21,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_historyNode = new HistoryNode(this);
 			_patientNode = new PatientNode(this);
 			_preferencesNode = new PreferencesNode(this);
+			HiNode.SelectionInfoLookup = ProductCatalog.FindByHiid;
 			InitParts();
 		}
 

@@ -8,6 +8,31 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public partial class FittingFormulaNode : IFittingFormulaNode
 	{
+		public Vent[] GetProposedVent(ICurrentPatient patient, VentCategory[] categories)
+		{
+			Vent[] vents = { Vent.NotDefined, Vent.NotDefined };
+			foreach (ZalleRo.AppFramework.Side side in ZalleRo.AppFramework.Side.Both)
+			{
+				FittingNode fitting = patient.GetCurrentFitting(side) as FittingNode;
+				VentCategory category = categories != null && categories.Length > side ? categories[side] : VentCategory.Undefined;
+				if (fitting != null)
+					vents[side] = fitting.GetAcousticOptimizedVentForFittingAOV(category, 0);
+			}
+			return vents;
+		}
+
+		public Vent[] GetProposedVentWithoutAOV(ICurrentPatient patient, VentCategory[] categories)
+		{
+			Vent[] vents = { Vent.NotDefined, Vent.NotDefined };
+			foreach (ZalleRo.AppFramework.Side side in ZalleRo.AppFramework.Side.Both)
+			{
+				FittingNode fitting = patient.GetCurrentFitting(side) as FittingNode;
+				if (fitting != null)
+					vents[side] = categories != null && categories.Length > side && categories[side] == VentCategory.Closed ? Vent.Closed : fitting.GetAcousticOptimizedVent();
+			}
+			return vents;
+		}
+
 		/// <summary>The prescription formulas of a known model; none for an unknown one.</summary>
 		public IEnumValueRange GetTargetFormulas(string hiid)
 		{

@@ -1,5 +1,8 @@
 // Stand-in for the platform's shortcuts to the facade's current client and fitting.
+using System;
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -30,6 +33,80 @@ namespace ZalleRo.AppPlatform.Facade
 		public static FittingMode CurrentFittingMode
 		{
 			get { return FacadeRoot.GetPreferencesNode().ActiveFittingMode; }
+		}
+
+		/// <summary>The product data of the instrument fitted on the side, null when none is.</summary>
+		public static IHiSelectionInfo GetCurrentHiSelectionInfo(Side side)
+		{
+			IFittingNode fitting = GetCurrentFitting(side);
+			return fitting == null || fitting.ComposedHiid == null ? null : HiSelectionNode.QueryHISelectionInfoByHIID(fitting.ComposedHiid.Id);
+		}
+
+		public static string GetCurrentHiProductID(Side side)
+		{
+			IHiSelectionInfo info = GetCurrentHiSelectionInfo(side);
+			return info == null ? string.Empty : info.ProductID;
+		}
+
+		public static string GetCurrentHiName(Side side)
+		{
+			IHiSelectionInfo info = GetCurrentHiSelectionInfo(side);
+			return info == null ? string.Empty : info.ModelName;
+		}
+
+		/// <summary>The style of the instrument on the side; the first style when none is fitted.</summary>
+		public static ZalleRo.AppFramework.BusinessTypes.Style GetCurrentStyle(Side side)
+		{
+			IHiSelectionInfo info = GetCurrentHiSelectionInfo(side);
+			return info == null ? default(ZalleRo.AppFramework.BusinessTypes.Style) : info.Style;
+		}
+
+		/// <summary>The family of the fitted instruments (left first), Unknown when none is fitted.</summary>
+		public static FamilyInfo GetCurrentFamily()
+		{
+			IHiSelectionInfo info = GetCurrentHiSelectionInfo(Side.Left) ?? GetCurrentHiSelectionInfo(Side.Right);
+			return info == null ? FamilyInfo.Unknown : info.Family;
+		}
+
+		/// <summary>True if an instrument fitted on either side has the feature.</summary>
+		public static bool HasFeature(SelectionFeatureInfo feature)
+		{
+			foreach (Side side in Side.Both)
+			{
+				IHiSelectionInfo info = GetCurrentHiSelectionInfo(side);
+				if (info != null && info.HasFeature(feature))
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>The side worked on: the left one when it is fitted, else the right one when it is, else the left.</summary>
+		public static Side SelectedSide
+		{
+			get { return GetCurrentFitting(Side.Left) == null && GetCurrentFitting(Side.Right) != null ? Side.Right : Side.Left; }
+		}
+
+		/// <summary>The client's formula on the selected side, else the fitting mode's preferred one.</summary>
+		public static FormulaID SelectedFittingFormula
+		{
+			get
+			{
+				FormulaID formula;
+				if (Enum.TryParse(CurrentPatient.GetTargetFormula(SelectedSide), out formula))
+					return formula;
+				string preferred = FacadeRoot.GetPreferencesNode().GetFittingPreferences().GetEnumPreference(PreferenceIdCalculation.FittingFormula).Value;
+				return Enum.TryParse(preferred, out formula) ? formula : FormulaID.AdaptiveDigital;
+			}
+		}
+
+		/// <summary>The formulas of the instrument on the selected side, with the selected formula as default.</summary>
+		public static IEnumValueRange GetCurrentFittingFormula()
+		{
+			IHiSelectionInfo info = GetCurrentHiSelectionInfo(SelectedSide);
+			IEnumValueRange range = FacadeRoot.GetFittingFormulaNode().GetTargetFormulas(info == null ? null : info.HIID);
+			if (range.IsInRange(SelectedFittingFormula.ToString()))
+				range.DefaultValue = SelectedFittingFormula.ToString();
+			return range;
 		}
 
 		public static ICurrentPatient CurrentPatient

@@ -48,9 +48,26 @@ namespace ZalleRo.AppPlatform.Facade
 			p.GainRealEar = new[] { (short)(peakGain - 5), (short)(peakGain - 10) };
 			p.MPO2CC = new[] { peakOutput, (short)(peakOutput - 3) };
 			p.MPORealEar = new[] { (short)(peakOutput - 4), (short)(peakOutput - 7) };
+			p.AcousticalCouplingParametersInfo = Coupling(style);
 			if (family == FamilyInfo.Sonic)
 				p.Qualification = Qualification.Standard;
 			return p;
+		}
+
+		/// <summary>Behind-the-ear models take hooks and tubes, slim ones thin tubes, receiver-in-canal ones
+		/// receivers and domes, in-the-ear ones shells; all take the closed and open vents.</summary>
+		private static AcousticalCouplingParametersInfo Coupling(HiStyle style)
+		{
+			bool bte = style == HiStyle.BTE || style == HiStyle.Power;
+			bool slim = style == HiStyle.BteSlim;
+			bool ric = style == HiStyle.RIC;
+			AcousticalCouplingParametersInfo info = new AcousticalCouplingParametersInfo();
+			info.Vents = new EnumValueRange(new[] { Vent.Closed.ToString(), Vent.Closed_S2.ToString(), Vent.OpenSingle_S3d5.ToString(), Vent.Open.ToString() });
+			info.Tubes = new EnumValueRange(bte ? new[] { Tube.STD.ToString() } : slim ? new[] { Tube.Slim.ToString(), Tube.SlimVent.ToString() } : new[] { Tube.NotAvailable.ToString() });
+			info.Hooks = new EnumValueRange(bte ? new[] { Hook.LockIn2.ToString(), Hook.OpenEar.ToString() } : new[] { Hook.NotApplicable.ToString() });
+			info.Shells = new EnumValueRange(ric ? new[] { Shell.DomeWithVent.ToString(), Shell.DomeWithoutVent.ToString(), Shell.xRec.ToString() } : bte || slim ? new[] { Shell.DomeWithVent.ToString() } : new[] { Shell.Det.ToString() });
+			info.Receivers = new EnumValueRange(ric ? new[] { Receiver.Standard.ToString(), Receiver.Power.ToString() } : new[] { Receiver.NotSet.ToString() });
+			return info;
 		}
 
 		private static ITwoAssociationArray Curve(Func<double, double> level)

@@ -1,0 +1,16 @@
+// Stand-in for the platform's names of hearing instrument feature parameters.
+namespace ZalleRo.AppPlatform.Facade
+{
+	public static class HIModelDefs
+	{
+		public enum EParams
+		{
+			AMST_DIR_TOGGLE,
+			BinauralStreamingEnabled,
+			Enumeration,
+			InputSource,
+			IsActive,
+			MicStatus_VAL
+		}
+	}
+}
