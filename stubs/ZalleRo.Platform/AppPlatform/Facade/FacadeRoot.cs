@@ -180,6 +180,11 @@ namespace ZalleRo.AppPlatform.Facade
 
 		#endregion
 
+		public string GetErrorStateString(ZalleRo.AppPlatform.Hipi.ErrorState errorState)
+		{
+			return "ErrorState." + errorState;
+		}
+
 		public string GetExceptionString(Exception exception)
 		{
 			return exception == null ? string.Empty : exception.Message;

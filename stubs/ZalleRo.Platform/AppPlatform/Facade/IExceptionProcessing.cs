@@ -7,5 +7,8 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		/// <summary>The message key for the exception; its own message when no key is known.</summary>
 		string GetExceptionString(Exception exception);
+
+		/// <summary>The message key for an error state of the instrument communication.</summary>
+		string GetErrorStateString(ZalleRo.AppPlatform.Hipi.ErrorState errorState);
 	}
 }
