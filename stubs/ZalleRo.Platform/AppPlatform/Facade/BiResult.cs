@@ -25,7 +25,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public readonly Exception[] ex = new Exception[2];
 
 		/// <summary>The warning of each side (a problem that did not stop the operation), null when there is none.</summary>
-		public readonly Exception[] Warning = new Exception[2];
+		public readonly Warning[] Warning = new Warning[2];
 
 		public BiResult()
 			: this(AppFramework.Side.Both)
