@@ -6,5 +6,10 @@ namespace ZalleRo.AppFramework.BusinessTypes
 	public partial interface ICatalog
 	{
 		IHIInfoToolTip GetHIInfoToolTip();
+		IVoiceMessageInfo GetVoiceMessageInfo();
+
+		/// <summary>The sound types (listening situations) of a model.</summary>
+		ISTTCatalog GetSTTInfo(ZalleRo.AppPlatform.Hipi.ComposedHiid hiid);
+		IAudiologicalInfo GetAudiologicalInfo(ZalleRo.AppPlatform.Hipi.ComposedHiid hiid);
 	}
 }

@@ -7,9 +7,29 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		private readonly HIInfoToolTip _toolTip = new HIInfoToolTip();
 
+		private readonly VoiceMessageInfo _voiceMessages = new VoiceMessageInfo();
+		private readonly AudiologicalInfo _audiologicalInfo = new AudiologicalInfo();
+
 		public IHIInfoToolTip GetHIInfoToolTip()
 		{
 			return _toolTip;
+		}
+
+		public IVoiceMessageInfo GetVoiceMessageInfo()
+		{
+			return _voiceMessages;
+		}
+
+		/// <summary>Every model knows the sound types of the sound type tuning; the catalog view changes no program.</summary>
+		public ISTTCatalog GetSTTInfo(ZalleRo.AppPlatform.Hipi.ComposedHiid hiid)
+		{
+			return new ZalleRo.AppPlatform.HIManager.SoundTypeTuning(0, gainChange => { });
+		}
+
+		/// <summary>The same audiological data for every model.</summary>
+		public IAudiologicalInfo GetAudiologicalInfo(ZalleRo.AppPlatform.Hipi.ComposedHiid hiid)
+		{
+			return _audiologicalInfo;
 		}
 	}
 }

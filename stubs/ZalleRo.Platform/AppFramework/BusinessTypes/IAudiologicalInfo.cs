@@ -1,0 +1,9 @@
+// Stand-in for the platform's audiological data of an instrument model.
+namespace ZalleRo.AppFramework.BusinessTypes
+{
+	public interface IAudiologicalInfo
+	{
+		IAcousticalTransferInfo AcousticalTransferInfo { get; }
+		IDiagnosticsInfo DiagnosticsInfo { get; }
+	}
+}
