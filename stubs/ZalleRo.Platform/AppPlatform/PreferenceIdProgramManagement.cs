@@ -1,5 +1,6 @@
 // Stand-in for the platform's preference identifiers of one area.
 using System.Linq;
+using ZalleRo.AppFramework.BusinessTypes;
 
 namespace ZalleRo.AppPlatform
 {
@@ -10,12 +11,17 @@ namespace ZalleRo.AppPlatform
 		{
 		}
 
-		private static readonly string[] ProgramTypes = { "Automatic", "Calm", "Speech", "Noise", "Music", "Phone", "Comfort" };
+		/// <summary>The program types offered for the preferred programs.</summary>
+		private static readonly string[] ProgramTypes =
+		{
+			ProgramTypeBaseType.Universal.ToString(), ProgramTypeBaseType.Speech.ToString(), ProgramTypeBaseType.Speech_in_Noise.ToString(),
+			ProgramTypeBaseType.Comfort.ToString(), ProgramTypeBaseType.Music.ToString(), ProgramTypeBaseType.Telephone.ToString()
+		};
 
 		public static readonly PreferenceIdProgramManagement PreferredPrograms = new PreferenceIdProgramManagement("PreferenceIdProgramManagement.PreferredPrograms",
-			PreferenceInterfaceType.EnumerationArray, "Automatic,Speech,Noise", ProgramTypes, true);
+			PreferenceInterfaceType.EnumerationArray, "Universal,Speech_in_Noise,Music", ProgramTypes, true);
 
 		public static readonly PreferenceIdProgramManagement StartUpProgram = new PreferenceIdProgramManagement("PreferenceIdProgramManagement.StartUpProgram",
-			PreferenceInterfaceType.Enumeration, "Automatic", ProgramTypes, true);
+			PreferenceInterfaceType.Enumeration, "Universal", ProgramTypes, true);
 	}
 }

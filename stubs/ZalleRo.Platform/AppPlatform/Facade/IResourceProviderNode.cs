@@ -12,5 +12,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		/// <summary>The picture; actualId is the picture given.</summary>
 		Image GetProgramPicture(ProgramPictureId pictureId, bool customized, CultureInfo culture, out ProgramPictureId actualId);
+
+		/// <summary>The picture a program item shows by default, and the item's program type.</summary>
+		Image GetDefaultProgramPicture(object programItem, bool customized, CultureInfo culture, out ProgramPictureId pictureId, out ProgramTypeBaseTypePlusSpecialPrograms programType);
 	}
 }

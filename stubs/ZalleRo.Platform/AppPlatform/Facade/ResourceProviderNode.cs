@@ -22,6 +22,33 @@ namespace ZalleRo.AppPlatform.Facade
 			return Draw(pictureId.ToString());
 		}
 
+		public Image GetDefaultProgramPicture(object programItem, bool customized, CultureInfo culture, out ProgramPictureId pictureId, out ProgramTypeBaseTypePlusSpecialPrograms programType)
+		{
+			IProgramItem item = programItem as IProgramItem;
+			ProgramTypeBaseType type = item != null ? item.Type : ProgramTypeBaseType.Undefined;
+			programType = (ProgramTypeBaseTypePlusSpecialPrograms)Enum.Parse(typeof(ProgramTypeBaseTypePlusSpecialPrograms), type.ToString());
+			pictureId = PictureOf(type);
+			return GetProgramPicture(pictureId, customized, culture, out pictureId);
+		}
+
+		/// <summary>The picture of the listening situation a program type is for.</summary>
+		private static ProgramPictureId PictureOf(ProgramTypeBaseType type)
+		{
+			switch (type)
+			{
+				case ProgramTypeBaseType.Speech: return ProgramPictureId.Speech;
+				case ProgramTypeBaseType.Speech_in_Noise:
+				case ProgramTypeBaseType.Noise: return ProgramPictureId.SpeechInNoise;
+				case ProgramTypeBaseType.Music: return ProgramPictureId.Music;
+				case ProgramTypeBaseType.Comfort: return ProgramPictureId.Comfort;
+				case ProgramTypeBaseType.Telephone:
+				case ProgramTypeBaseType.Telecoil:
+				case ProgramTypeBaseType.EasyPhone:
+				case ProgramTypeBaseType.Cellular: return ProgramPictureId.Phone;
+				default: return ProgramPictureId.Automatic;
+			}
+		}
+
 		private static Image Draw(string name)
 		{
 			string initials = string.Empty;
