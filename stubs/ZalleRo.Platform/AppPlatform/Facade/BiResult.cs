@@ -25,7 +25,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public readonly Exception[] ex = new Exception[2];
 
 		/// <summary>The warning of each side (a problem that did not stop the operation), null when there is none.</summary>
-		public readonly Exception[] Warning = new Exception[2];
+		public readonly Warning[] Warning = new Warning[2];
 
 		public BiResult()
 			: this(AppFramework.Side.Both)
@@ -63,6 +63,15 @@ namespace ZalleRo.AppPlatform.Facade
 		public bool IsCancelledOrHasProblem(Side side)
 		{
 			return IsCancelled || HasProblem(side);
+		}
+
+		/// <summary>Takes the sides, problems and cancellation of a read result.</summary>
+		public void ConfigureFrom(ReadNvmResult readResult)
+		{
+			Side = readResult.Side;
+			for (int i = 0; i < ex.Length; i++)
+				ex[i] = readResult.Exception[i];
+			IsCancelled = readResult.IsCancelled;
 		}
 
 		public void SetCancelled(bool cancelled)
