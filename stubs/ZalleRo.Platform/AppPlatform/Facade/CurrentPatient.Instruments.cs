@@ -1,6 +1,7 @@
 // Stand-in for the instrument side of the current client: the fitting of each ear, made for the instrument
 // selected (or, when none was selected, found on the simulated programming interface), the program manager,
 // the current instruments node and the recalculation from the client's audiogram.
+using System;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.HIManager;
@@ -121,6 +122,12 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		private TransferFittingNode _transferFittingNode;
+		private readonly ExtModuleNode _extModuleNode = new ExtModuleNode();
+
+		public IExtModuleNode GetExtModuleNode()
+		{
+			return _extModuleNode;
+		}
 
 		public ITransferFittingNode TransferFittingNode
 		{
@@ -185,6 +192,45 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			get { return _fittingStrategy; }
 			set { _fittingStrategy = value; }
+		}
+
+		/// <summary>The strategy of this stand-in for the loss: linear for mild losses (below 40 dB HL on average), else WDRC.</summary>
+		public FittingStrategyType ProposedFittingStrategy
+		{
+			get
+			{
+				FittingNode fitting = Fitting(Side.Left) ?? Fitting(Side.Right);
+				if (fitting == null)
+					return FittingStrategyType.WDRC;
+				double sum = 0;
+				foreach (double f in FittingNode.Frequencies)
+					sum += fitting.HearingLossAt(f);
+				return sum / FittingNode.Frequencies.Length < 40 ? FittingStrategyType.Linear : FittingStrategyType.WDRC;
+			}
+		}
+
+		public bool HasFittingStrategy
+		{
+			get { return Fitting(Side.Left) != null || Fitting(Side.Right) != null; }
+		}
+
+		/// <summary>Sets the frequency compression of the base program to what the target (the audiogram) proposes.</summary>
+		public void UpdateFrC_ForBaseProgTemporary(Side side)
+		{
+			FittingNode fitting = Fitting(side);
+			if (fitting == null)
+				return;
+			IProgramNode program = fitting.BaseProgramNode;
+			IFrequencyCompressionA frc = program.GetFeature<IFrequencyCompressionA>();
+			FrCParameter target = program.TargetFrequencyCompression;
+			if (frc == null)
+				return;
+			frc.Enabled = target.Enabled;
+			if (frc.CutOffFrequency.DynamicRange.IsInRange(target.CutOffFrequency))
+				frc.SetCutOffFrequency(target.CutOffFrequency);
+			int compression = (int)Math.Round(target.Compression * 10);
+			if (frc.Compression.DynamicRange.IsInRange(compression))
+				frc.SetCompression(compression);
 		}
 	}
 }

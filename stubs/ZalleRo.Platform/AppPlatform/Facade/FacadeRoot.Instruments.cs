@@ -1,5 +1,6 @@
 // Stand-in for the instrument side of the platform's facade root.
 using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.IAcP;
 using ZalleRo.AppPlatform.PropertyProgram;
 
@@ -29,6 +30,12 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly HiDriverNode _hiDriverNode = new HiDriverNode();
 		private readonly AccessoryManagerNode _accessoryManagerNode = new AccessoryManagerNode();
 		private NonFittingToolsNode _nonFittingToolsNode;
+
+		/// <summary>The key of the message that describes a communication error state.</summary>
+		public string GetErrorStateString(ErrorState errorState)
+		{
+			return "ErrorState." + errorState;
+		}
 
 		public INonFittingToolsNode GetNonFittingNode()
 		{

@@ -12,6 +12,9 @@ namespace ZalleRo.AppPlatform.Facade
 		ICurrentHiNode GetCurrentHiNode();
 		IRecalcNode GetRecalcNode();
 		FittingStrategyType FittingStrategy { get; set; }
+		FittingStrategyType ProposedFittingStrategy { get; }
+		bool HasFittingStrategy { get; }
+		void UpdateFrC_ForBaseProgTemporary(Side side);
 		IPatientAccessories GetAccessories();
 		AcousticalCoupling GetAcousticalCoupling(Side side);
 		AcousticalCoupling GetAcousticalCouplingOrigin(Side side);
@@ -19,6 +22,7 @@ namespace ZalleRo.AppPlatform.Facade
 		Vent[] ProposedVent { get; }
 		IMixedModeManager MixedModeManager { get; }
 		ITransferFittingNode TransferFittingNode { get; }
+		IExtModuleNode GetExtModuleNode();
 		CompositeShapeDictionary[] CalculateTarget();
 		void UpdateAccessories();
 	}

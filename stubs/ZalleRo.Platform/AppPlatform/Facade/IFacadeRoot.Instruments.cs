@@ -1,4 +1,5 @@
 // Stand-in for the instrument side of the platform's facade root.
+using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.IAcP;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -10,6 +11,7 @@ namespace ZalleRo.AppPlatform.Facade
 		IAccessoryManagerNode GetAccessoryManagerNode();
 		INonFittingToolsNode GetNonFittingNode();
 		void ResolveCurrentHiProgramInconsistency();
+		string GetErrorStateString(ErrorState errorState);
 		AcPAccessoryLinkId GetCurrentUsedWFD(out AccTypeVersion typeVersion);
 	}
 }
