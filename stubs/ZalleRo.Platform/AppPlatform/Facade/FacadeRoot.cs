@@ -1,6 +1,7 @@
 // Stand-in for the platform's business facade: one in-memory instance holds the client store and the nodes.
 using System;
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.GUIResource;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -12,6 +13,8 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly HistoryNode _historyNode;
 		private readonly SelectionNode _selectionNode = new SelectionNode();
 		private readonly PreferencesNode _preferencesNode;
+		private readonly FittingFormulaNode _fittingFormulaNode = new FittingFormulaNode();
+		private readonly ResourceProviderNode _resourceProviderNode = new ResourceProviderNode();
 
 		public FacadeRoot()
 		{
@@ -68,10 +71,113 @@ namespace ZalleRo.AppPlatform.Facade
 			return _preferencesNode;
 		}
 
+		public IFittingFormulaNode GetFittingFormulaNode()
+		{
+			return _fittingFormulaNode;
+		}
+
+		public IResourceProviderNode GetResourceProviderNode()
+		{
+			return _resourceProviderNode;
+		}
+
 		public ISelectionNode GetSelectionNode()
 		{
 			return _selectionNode;
 		}
+
+		#region commands
+
+		private CommandScope _activeScope;
+
+		public ICommandCaller Command(Command key, Side side, bool undoable)
+		{
+			_activeScope = new CommandScope(this, _activeScope, key, side, undoable);
+			return _activeScope;
+		}
+
+		public ICommandCaller Command(Command key, Side side)
+		{
+			return Command(key, side, true);
+		}
+
+		/// <summary>A command on its own, outside any command in progress.</summary>
+		public ICommandCaller CommandNoEnclosingTransaction(Command key, Side side, bool undoable)
+		{
+			CommandScope saved = _activeScope;
+			_activeScope = null;
+			CommandScope scope = new CommandScope(this, null, key, side, undoable);
+			_activeScope = saved;
+			return scope;
+		}
+
+		/// <summary>Ends a command: the one in progress becomes its enclosing command.</summary>
+		public void EndCommand(CommandScope scope)
+		{
+			if (_activeScope == scope)
+				_activeScope = scope.Outer;
+		}
+
+		public Command ActiveCommand
+		{
+			get
+			{
+				CommandScope scope = _activeScope;
+				while (scope != null && scope.Outer != null)
+					scope = scope.Outer;
+				return scope != null ? scope.Key : AppFramework.GUIResource.Command.ExpectNothing;
+			}
+		}
+
+		public System.IDisposable TakeSnapshots(Command key)
+		{
+			return Command(key, Side.Both, true);
+		}
+
+		/// <summary>The command and sides last announced with SetFlags.</summary>
+		public Command FlagsCommand { get; private set; }
+		public Side FlagsSide { get; private set; }
+
+		public void SetFlags(Command key, Side side)
+		{
+			FlagsCommand = key;
+			FlagsSide = side;
+		}
+
+		#endregion
+
+		#region workflow
+
+		public event WorkflowDelegate OnWorkflowEvent;
+		public event WorkflowDelegate OnWorkflowToolEvent;
+
+		/// <summary>The stand-in's instruments need no update before a task, so every requested side remains;
+		/// the instrument side of the facade may add its checks.</summary>
+		public IWorkflowContext PrepareWorkflow(TaskGroupDefinition taskGroup, Side sides, bool showWarnings, bool doUpdate)
+		{
+			WorkflowContext context = new WorkflowContext(taskGroup, sides);
+			CheckWorkflow(context, showWarnings, doUpdate);
+			return context;
+		}
+
+		partial void CheckWorkflow(WorkflowContext context, bool showWarnings, bool doUpdate);
+
+		public void FireEvent(object sender, WorkflowEventArgs e)
+		{
+			WorkflowDelegate handlers = OnWorkflowEvent;
+			if (handlers != null)
+				handlers(sender ?? this, e);
+		}
+
+		/// <summary>Raises a workflow event of the tools.</summary>
+		public void FireToolEvent(object sender, WorkflowEventArgs e)
+		{
+			WorkflowDelegate handlers = OnWorkflowToolEvent;
+			if (handlers != null)
+				handlers(sender ?? this, e);
+		}
+
+		#endregion
 
 		public string GetExceptionString(Exception exception)
 		{
