@@ -2,6 +2,7 @@
 using System;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.IAcP;
+using ZalleRo.AppPlatform.IAcP.InfoModel;
 using ZalleRo.AppPlatform.ValueTypes;
 
 namespace ZalleRo.AppPlatform.AccessoryManager
@@ -13,18 +14,20 @@ namespace ZalleRo.AppPlatform.AccessoryManager
 
 		public ExtendedAccessory(AcPAccessory accessory)
 		{
-			Accessory = accessory;
+			Device = accessory;
 		}
 
-		public AcPAccessory Accessory { get; private set; }
-		public string SerialNumberFactory { get { return Accessory.TypeId.SerialNumber; } }
-		public IStringValueRange SerialNumberCustomRange { get { return Accessory.Settings.SerialNumberCustomParam.DynamicRange; } }
+		/// <summary>The accessory configuration itself.</summary>
+		public AcPAccessory Device { get; private set; }
+		public IAccessory Accessory { get { return Device; } }
+		public string SerialNumberFactory { get { return Device.TypeId.SerialNumber; } }
+		public IStringValueRange SerialNumberCustomRange { get { return Device.Settings.SerialNumberCustomParam.DynamicRange; } }
 		public IIntValueRange PairingIdRange { get { return _pairingIdRange; } }
 
 		public string SerialNumberCustom
 		{
-			get { return Accessory.Settings.SerialNumberCustomParam.Value; }
-			set { Accessory.Settings.SetSerialNumberCustom(value); }
+			get { return Device.Settings.SerialNumberCustomParam.Value; }
+			set { Device.Settings.SetSerialNumberCustom(value); }
 		}
 
 		public int PairingId
@@ -41,15 +44,15 @@ namespace ZalleRo.AppPlatform.AccessoryManager
 		/// <summary>Stores the name cut to the length the accessory holds; returns true when it had to be cut.</summary>
 		public bool SetEndUserName(string name, out string validName)
 		{
-			int max = Accessory.Settings.EndUserNameParam.DynamicRange.MaxLength;
+			int max = Device.Settings.EndUserNameParam.DynamicRange.MaxLength;
 			validName = name == null ? string.Empty : (name.Length > max ? name.Substring(0, max) : name);
-			Accessory.Settings.SetEndUserName(validName);
+			Device.Settings.SetEndUserName(validName);
 			return validName != name;
 		}
 
 		public ExtendedAccessory Clone()
 		{
-			ExtendedAccessory copy = new ExtendedAccessory(Accessory.Clone());
+			ExtendedAccessory copy = new ExtendedAccessory(Device.Clone());
 			copy._pairingId = _pairingId;
 			return copy;
 		}

@@ -1,13 +1,13 @@
 // Stand-in for the platform's accessory with its identity (factory and custom serial number, pairing id).
 using ZalleRo.AppPlatform.Hipi;
-using ZalleRo.AppPlatform.IAcP;
+using ZalleRo.AppPlatform.IAcP.InfoModel;
 using ZalleRo.AppPlatform.ValueTypes;
 
 namespace ZalleRo.AppPlatform.AccessoryManager
 {
 	public interface IExtendedAccessory
 	{
-		AcPAccessory Accessory { get; }
+		IAccessory Accessory { get; }
 		string SerialNumberFactory { get; }
 		string SerialNumberCustom { get; set; }
 		IStringValueRange SerialNumberCustomRange { get; }

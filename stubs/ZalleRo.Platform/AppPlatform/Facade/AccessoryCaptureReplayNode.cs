@@ -25,7 +25,7 @@ namespace ZalleRo.AppPlatform.Facade
 			if (device == null)
 				throw new InvalidOperationException("Accessories.Msg.NotConnected");
 			int i = SimulatedAccessoryInterface.Connected.IndexOf(device);
-			SimulatedAccessoryInterface.Connected[i] = accessory.Accessory.Clone();
+			SimulatedAccessoryInterface.Connected[i] = ((ExtendedAccessory)accessory).Device.Clone();
 		}
 
 		public List<IExtendedAccessory> ReadFromExtraBlob(IExtraBlobAccess extraBlob)
@@ -51,7 +51,7 @@ namespace ZalleRo.AppPlatform.Facade
 			StringBuilder sb = new StringBuilder();
 			foreach (IExtendedAccessory a in accessories)
 				sb.Append(string.Join("\t", new[] { a.Accessory.TypeId.Type, a.Accessory.TypeId.Version, a.SerialNumberFactory,
-					a.SerialNumberCustom, a.PairingId.ToString(), a.Accessory.Settings.EndUserName })).Append('\n');
+					a.SerialNumberCustom, a.PairingId.ToString(), ((ExtendedAccessory)a).Device.Settings.EndUserName })).Append('\n');
 			extraBlob.SetExtraBlob(BlobName, 1, Encoding.UTF8.GetBytes(sb.ToString()));
 		}
 

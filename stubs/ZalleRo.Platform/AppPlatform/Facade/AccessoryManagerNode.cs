@@ -97,7 +97,7 @@ namespace ZalleRo.AppPlatform.Facade
 				return accessory1 == accessory2;
 			return accessory1.Accessory.TypeId.Type == accessory2.Accessory.TypeId.Type
 				&& accessory1.SerialNumberCustom == accessory2.SerialNumberCustom && accessory1.PairingId == accessory2.PairingId
-				&& accessory1.Accessory.Settings.EqualsExactly(accessory2.Accessory.Settings);
+				&& ((ExtendedAccessory)accessory1).Device.Settings.EqualsExactly(((ExtendedAccessory)accessory2).Device.Settings);
 		}
 
 		public void DistributeConfigurationAcrossEqualType(IExtendedAccessory configuration)
@@ -131,7 +131,7 @@ namespace ZalleRo.AppPlatform.Facade
 				return SaveConnectedAccessoryResultType.FirmwareUpdateRequired;
 			}
 			AccessoryNode source = ofType[ofType.Count - 1];
-			AcPAccessory written = source.Accessory.Accessory.Clone();
+			AcPAccessory written = source.Accessory.Device.Clone();
 			int i = SimulatedAccessoryInterface.Connected.IndexOf(connected);
 			SimulatedAccessoryInterface.Connected[i] = new AcPAccessory(connected.TypeId, written.Settings);
 			foreach (AccessoryNode node in ofType)

@@ -19,7 +19,7 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		public ExtendedAccessory Accessory { get { return _accessory; } }
-		public AccTypeVersion AccessoryTypeVersion { get { return _accessory.Accessory.TypeId; } }
+		public AccTypeVersion AccessoryTypeVersion { get { return _accessory.Device.TypeId; } }
 		public bool Saved { get; set; }
 		public System.DateTime Added { get; private set; }
 

@@ -134,6 +134,9 @@ namespace ZalleRo.AppPlatform.Facade
 				_lastResult.DetectInfos[i] = info;
 			}
 			_lastResult.Action = action;
+			foreach (IDetectInfo info in detectInfos)
+				if (info != null && info.AssignedSide != Side.NotSet)
+					HipCoordinatorAccess.HipCoordinatorIf.AssignSide(info.AssignedSide);
 		}
 
 		public bool IsDeviceConnected(FittingDevice device)

@@ -1,11 +1,13 @@
 // Stand-in for the platform's accessory configuration: its type and version and the setting groups that the
 // accessory type supports (remote controls with a display have all of them, simple ones only the device group).
 using System;
+using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.IAcP.Features;
+using ZalleRo.AppPlatform.IAcP.InfoModel;
 
 namespace ZalleRo.AppPlatform.IAcP
 {
-	public class AcPAccessory : IInfoModelConfigure
+	public class AcPAccessory : IInfoModelConfigure, IAccessory, IParamGroupContainerSubset
 	{
 		private static readonly Type[] _simpleGroups = { typeof(IDeviceA) };
 

@@ -20,6 +20,7 @@ namespace ZalleRo.AppPlatform.IAcP.Features
 			_backlight = new EnumParam("BacklightIntervalSeconds", range);
 			LanguageName = "en";
 			FitterName = FitterPhone = FitterAddress1 = FitterAddress2 = string.Empty;
+			Programs = new ProgramSettingsPrograms();
 		}
 
 		public string EndUserName { get { return _endUserName.Value; } }
@@ -40,6 +41,7 @@ namespace ZalleRo.AppPlatform.IAcP.Features
 		public DateDisplayMode DateDisplayMode { get; set; }
 		public TimeDisplayMode TimeDisplayMode { get; set; }
 		public ProgramDisplayMode ProgramDisplayMode { get; set; }
+		public ProgramSettingsPrograms Programs { get; private set; }
 		public ActiveMyPilotSkin MyPilotSkin { get; set; }
 		public bool RepeatDialEnable { get; set; }
 		public bool VoiceDialEnable { get; set; }

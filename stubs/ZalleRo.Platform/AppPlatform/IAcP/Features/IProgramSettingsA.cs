@@ -4,5 +4,6 @@ namespace ZalleRo.AppPlatform.IAcP.Features
 	public interface IProgramSettingsA
 	{
 		ProgramDisplayMode ProgramDisplayMode { get; set; }
+		ProgramSettingsPrograms Programs { get; }
 	}
 }
