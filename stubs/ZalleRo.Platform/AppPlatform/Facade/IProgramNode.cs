@@ -34,5 +34,9 @@ namespace ZalleRo.AppPlatform.Facade
 		void ApplyRealEarTarget();
 		void ResetFineTuning();
 		void DumpDisplayIOShape(string fileName);
+		void RunAutomatedMFTModifierTests(string testFile);
+		void RunAutomatedSTTModifierTests(string testFile);
+		void RunAutomatedAFTModifierTests(string testFile);
+		void RunCurveDisplayTests(string fileName);
 	}
 }

@@ -205,6 +205,79 @@ namespace ZalleRo.AppPlatform.Facade
 			_mft.Reset();
 		}
 
+		/// <summary>Applies the lines "modifier interface;frequency area;steps" of the file and writes the resulting gain to file.result.txt.</summary>
+		public void RunAutomatedMFTModifierTests(string testFile)
+		{
+			RunTests(testFile, f => {
+				Type type = typeof(IMFTModifier).Assembly.GetType("ZalleRo.AppPlatform.HIManager." + f[0]);
+				IMFTModifier modifier = type == null ? null : _mft.GetModifier(type, (MFTModifierFrequencyArea)Enum.Parse(typeof(MFTModifierFrequencyArea), f[1]));
+				if (modifier == null)
+					return "unknown modifier";
+				int steps = int.Parse(f[2]);
+				if (!modifier.IsModificationPossible(steps))
+					return "not possible";
+				modifier.AddModification(steps);
+				return "ok";
+			});
+		}
+
+		/// <summary>Applies the lines "situation;modification;steps" of the file and writes the resulting gain to file.result.txt.</summary>
+		public void RunAutomatedSTTModifierTests(string testFile)
+		{
+			RunTests(testFile, f => {
+				SoundTypeModificationType modification = (SoundTypeModificationType)Enum.Parse(typeof(SoundTypeModificationType), f[1]);
+				if (!_soundTypeTuning.IsSoundTypeModificationPossible(f[0], modification))
+					return "not possible";
+				_soundTypeTuning.ApplySoundTypeModification(f[0], modification, int.Parse(f[2]));
+				return "ok";
+			});
+		}
+
+		/// <summary>Applies the first solution for the lines "situation;problem" of the file and writes the resulting gain to file.result.txt.</summary>
+		public void RunAutomatedAFTModifierTests(string testFile)
+		{
+			RunTests(testFile, f => {
+				ISolutionInfo[] solutions = _soundTypeTuning.GetSolutions(f[1], f[0]);
+				if (solutions.Length == 0)
+					return "no solution";
+				_soundTypeTuning.ApplySolution(solutions[0], f[0]);
+				return solutions[0].SolutionId;
+			});
+		}
+
+		private void RunTests(string testFile, Func<string[], string> step)
+		{
+			using (StreamWriter w = new StreamWriter(testFile + ".result.txt")) {
+				foreach (string line in File.ReadAllLines(testFile)) {
+					if (line.Trim().Length == 0 || line.StartsWith("#"))
+						continue;
+					string result;
+					try {
+						result = step(line.Split(';'));
+					}
+					catch (Exception ex) {
+						result = ex.Message;
+					}
+					w.Write(line + " => " + result + " | gain:");
+					foreach (double f in FittingNode.Frequencies)
+						w.Write(" " + Math.Round(GainAt(f), 1));
+					w.WriteLine();
+				}
+			}
+		}
+
+		/// <summary>Writes the output curves of the program for soft, moderate and loud input to the file.</summary>
+		public void RunCurveDisplayTests(string fileName)
+		{
+			using (StreamWriter w = new StreamWriter(fileName)) {
+				CurveArgs args = new CurveArgs { Type = CurveType.AidedIndex, Input = new double[] { 50, 65, 80 } };
+				ITwoAssociationArray[] curves = GetCurves(args);
+				for (int n = 0; n < curves.Length; n++)
+					for (int i = 0; i < curves[n].Count; i++)
+						w.WriteLine("{0};{1};{2}", args.Input[n], curves[n].Key[i], curves[n].Value[i]);
+			}
+		}
+
 		public void DumpDisplayIOShape(string fileName)
 		{
 			using (StreamWriter w = new StreamWriter(fileName)) {
