@@ -15,5 +15,8 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		PatientAccessory FMReceiverRight { get; set; }
 		string ShellColorLeft { get; set; }
 		string ShellColorRight { get; set; }
+		string XReceiverLengthLeft { get; set; }
+		string XReceiverLengthRight { get; set; }
+		void Assign(IPatientAccessories source);
 	}
 }

@@ -25,6 +25,25 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public PatientAccessory FMReceiverRight { get; set; }
 		public string ShellColorLeft { get; set; }
 		public string ShellColorRight { get; set; }
+		/// <summary>Length (unit size) of the external receiver of each ear.</summary>
+		public string XReceiverLengthLeft { get; set; }
+		public string XReceiverLengthRight { get; set; }
+
+		/// <summary>Takes over all choices of the source.</summary>
+		public void Assign(IPatientAccessories source)
+		{
+			RemoteControl = Copy(source.RemoteControl);
+			RemoteControlHiban = Copy(source.RemoteControlHiban);
+			RemoteControlSmartAccessories = Copy(source.RemoteControlSmartAccessories);
+			BridgeHiban = Copy(source.BridgeHiban);
+			FMTransmitter = Copy(source.FMTransmitter);
+			FMReceiverLeft = source.FMReceiverLeft;
+			FMReceiverRight = source.FMReceiverRight;
+			ShellColorLeft = source.ShellColorLeft;
+			ShellColorRight = source.ShellColorRight;
+			XReceiverLengthLeft = source.XReceiverLengthLeft;
+			XReceiverLengthRight = source.XReceiverLengthRight;
+		}
 
 		public PatientAccessory[] AllRemoteControls
 		{
