@@ -98,9 +98,12 @@ namespace ZalleRo.AppPlatform.Facade
 				return null;
 			int i = (int)side;
 			if (_fittings[i] == null) {
-				SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(side);
-				if (instrument != null)
-					SelectInstrument(side, new ComposedHiid(instrument.ProductId, instrument.Options));
+				// Both ears are taken at once, so that a pair is fitted binaurally.
+				foreach (Side s in new[] { Side.Left, Side.Right }) {
+					SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(s);
+					if (instrument != null && _fittings[(int)s] == null)
+						SelectInstrument(s, new ComposedHiid(instrument.ProductId, instrument.Options));
+				}
 			}
 			return _fittings[i];
 		}
