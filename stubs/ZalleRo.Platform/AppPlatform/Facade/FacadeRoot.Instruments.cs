@@ -12,6 +12,8 @@ namespace ZalleRo.AppPlatform.Facade
 		partial void InitParts()
 		{
 			ComponentManager.TheManager.RegisterComponent("PropertyProgramModel", () => new PropertyProgramModelComponent());
+			ComponentManager.TheManager.RegisterComponent("HipLeft", () => new HipComponent(Side.Left));
+			ComponentManager.TheManager.RegisterComponent("HipRight", () => new HipComponent(Side.Right));
 		}
 
 		/// <summary>The wireless fitting device in use, as an accessory link; null when none is selected.</summary>
