@@ -5,6 +5,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 	{
 		ISituationInfo HeadSituation { get; }
 		ISituationInfoGroup[] SubSituationGroup { get; }
-		bool IsAvailable { get; }
+		bool IsAvailable { get; set; }
+		bool IsRepresentativeMember(string situationId);
 	}
 }

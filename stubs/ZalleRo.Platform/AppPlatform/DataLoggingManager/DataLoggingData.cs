@@ -6,6 +6,9 @@ namespace ZalleRo.AppPlatform.DataLoggingManager
 {
 	public class DataLoggingData : IDataLoggingData
 	{
+		/// <summary>The value of a logged quantity that the instrument could not log.</summary>
+		public const double InvalidDataLoggingData = -1;
+
 		public DataLoggingData(double averageUsage, double percentageUsageManualMode, bool learningEnabled)
 		{
 			AverageUsage = averageUsage;

@@ -353,6 +353,26 @@ namespace ZalleRo.AppPlatform.Facade
 				w.WriteLine("{0};{1};{2};{3}", owner, feature.Name, name, feature.GetParam(name));
 		}
 
+		/// <summary>The values of the features, one "owner;feature;parameter;value" line each: of the programs or of the device.</summary>
+		public string[] GetExportList(ExportType exportType)
+		{
+			List<string> lines = new List<string>();
+			if (exportType == ExportType.SYSTEM_PROGRAM) {
+				foreach (KeyValuePair<Type, HiFeature> f in _features)
+					foreach (string name in f.Value.ParamNames)
+						lines.Add("Device;" + f.Value.Name + ";" + name + ";" + f.Value.GetParam(name));
+			}
+			else {
+				foreach (ProgramNode program in _programs)
+					foreach (Type t in ProgramNode.ProgramFeatureTypes) {
+						HiFeature feature = (HiFeature)program.GetFeature(t);
+						foreach (string name in feature.ParamNames)
+							lines.Add("Program" + program.ProgramID + ";" + feature.Name + ";" + name + ";" + feature.GetParam(name));
+					}
+			}
+			return lines.ToArray();
+		}
+
 		public void DumpFeedbackMeasurement(string fileName)
 		{
 			File.WriteAllText(fileName, _inSituNode.FeedbackManager.DumpThreshold());

@@ -59,5 +59,6 @@ namespace ZalleRo.AppPlatform.Facade
 		void StartTalkToEndUser(ref IWorkflowContext workflowContext);
 		void DumpFeatures(string fileName, bool append, string historyFileName);
 		void DumpFeedbackMeasurement(string fileName);
+		string[] GetExportList(ExportType exportType);
 	}
 }

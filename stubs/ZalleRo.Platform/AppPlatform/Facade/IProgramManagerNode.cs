@@ -36,6 +36,7 @@ namespace ZalleRo.AppPlatform.Facade
 		ProgramSelectorID[] GetPossibleProgramSelectors();
 		List<ProgramSelectorID> GetSettableProgramSelectors();
 		ProgramSelectorID[] GetProgramSelectorIDs(ushort programId);
+		ProgramSelectorID[] GetProgramSelectorIDs(IProgramItem programItem);
 		IProgramNode GetProgram(ProgramSelectorID selector);
 		IProgramNode GetProgram(ushort programId);
 		Side GetProgramItemSide(IProgramItem item);

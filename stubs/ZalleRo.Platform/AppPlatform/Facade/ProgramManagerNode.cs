@@ -172,6 +172,15 @@ namespace ZalleRo.AppPlatform.Facade
 			return list.ToArray();
 		}
 
+		public ProgramSelectorID[] GetProgramSelectorIDs(IProgramItem programItem)
+		{
+			List<ProgramSelectorID> list = new List<ProgramSelectorID>();
+			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _items)
+				if (programItem != null && entry.Value.EqualsBasic(programItem))
+					list.Add(entry.Key);
+			return list.ToArray();
+		}
+
 		public IProgramNode GetProgram(ProgramSelectorID selector)
 		{
 			IProgramItem item = GetProgramItem(selector);
