@@ -17,7 +17,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public static readonly Type[] DeviceFeatureTypes = {
 			typeof(IWirelessA), typeof(IWirelessB), typeof(IWirelessC), typeof(IVolumeControlA), typeof(IVolumeToggleA),
 			typeof(IManualVolumeControlA), typeof(IManualVolumeControlB), typeof(IManualToggleA), typeof(IHookSelectorA),
-			typeof(IAcousticAckEqualizerA), typeof(IAcousticAcknowledgeA), typeof(IRemoteControlA), typeof(IServiceIntervalA), typeof(IBinauralStreamingManualProgB), typeof(IInputLevelMeasurementA),
+			typeof(IAcousticAckEqualizerA), typeof(IAcousticAcknowledgeA), typeof(IRemoteControlA), typeof(IServiceIntervalA), typeof(IInputLevelMeasurementA),
 		};
 
 		private readonly List<ProgramNode> _programs = new List<ProgramNode>();

@@ -15,7 +15,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public static readonly Type[] ProgramFeatureTypes = {
 			typeof(INoiseCancellerA), typeof(IWindNoiseCancellerA), typeof(IReverberationCancellerA), typeof(IFeedbackCancellerA),
 			typeof(ISmartControlA), typeof(IInputSelectorA), typeof(IInputMixerA), typeof(IStreamInputMixerA),
-			typeof(IFrequencyCompressionA), typeof(IParameterSwitchingA), typeof(IPlainModeA), typeof(IBinauralStreamingManualProgA),
+			typeof(IFrequencyCompressionA), typeof(IParameterSwitchingA), typeof(IPlainModeA), typeof(IBinauralStreamingManualProgA), typeof(IBinauralStreamingManualProgB),
 		};
 
 		private readonly FittingNode _fitting;

@@ -82,6 +82,8 @@ namespace ZalleRo.AppPlatform.Hipi
 				AddInt("Duration", 0, 24, 1, 6);
 			else if (n == "IBinauralStreamingManualProgA")
 				AddEnum("DirectionSelectionByToggle", new[] { "Off", "On" }, "Off");
+			else if (n == "IBinauralStreamingManualProgB")
+				AddEnum("BinauralStreamingEnabled", new[] { "Off", "On" }, "Off");
 			else if (n == "IAcousticAcknowledgeA") {
 				AddEnum("Pitch", new[] { "Low", "Medium", "High" }, "Medium");
 				AddEnum("Intensity", new[] { "Soft", "Medium", "Loud" }, "Medium");
@@ -184,6 +186,8 @@ namespace ZalleRo.AppPlatform.Hipi
 		public void SetDuration(int value) { SetInt("Duration", value); }
 		public IEnumParam DirectionSelectionByToggle { get { return Enum("DirectionSelectionByToggle"); } }
 		public void SetDirectionSelectionByToggle(string value) { SetEnum("DirectionSelectionByToggle", value); }
+		public IEnumParam BinauralStreamingEnabled { get { return Enum("BinauralStreamingEnabled"); } }
+		public void SetBinauralStreamingEnabled(string value) { SetEnum("BinauralStreamingEnabled", value); }
 
 		public IEnumParam Pitch { get { return Enum("Pitch"); } }
 		public IEnumParam Intensity { get { return Enum("Intensity"); } }

@@ -3,5 +3,7 @@ namespace ZalleRo.AppPlatform.Hipi
 {
 	public interface IBinauralStreamingManualProgB : IHIFeature
 	{
+		IEnumParam BinauralStreamingEnabled { get; }
+		void SetBinauralStreamingEnabled(string value);
 	}
 }

@@ -1,0 +1,16 @@
+// Stand-in for the platform's names of instrument model parameters.
+namespace ZalleRo.AppFramework.BusinessTypes
+{
+	public static class HIModelDefs
+	{
+		public enum EParams
+		{
+			Enumeration,
+			IsActive,
+			InputSource,
+			MicStatus,
+			AMST,
+			BinauralStreamingEnabled,
+		}
+	}
+}
