@@ -2,6 +2,7 @@
 // so that the level (computed from the mixer volume, no microphone here) meets the target level.
 using System;
 using System.Threading;
+using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.MultiMedia;
 using ZalleRo.AppPlatform.SoundScenes;
 
@@ -14,12 +15,12 @@ namespace ZalleRo.AppPlatform.BizMultiMedia
 		private const double _subwooferOffset = -6d;
 
 		private readonly IScenePlayer _player;
-		private readonly object _inputLevelMeasurement;
+		private readonly IInputLevelMeasurementA _inputLevelMeasurement;
 		private volatile CalibrationState _status = CalibrationState.Idle;
 		private volatile bool _stopRequested;
 		private double _soundLevel;
 
-		public MultiMediaSoundCalibration(IScenePlayer player, object inputLevelMeasurement)
+		public MultiMediaSoundCalibration(IScenePlayer player, IInputLevelMeasurementA inputLevelMeasurement)
 		{
 			_player = player;
 			_inputLevelMeasurement = inputLevelMeasurement;
