@@ -1,4 +1,5 @@
 // Stand-in for the platform's settings store, kept in memory.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace ZalleRo.AppFramework
@@ -22,5 +23,7 @@ namespace ZalleRo.AppFramework
 		{
 			_values[name] = value;
 		}
+
+		public IDictionary Settings => Setting.ToDictionary(_values);
 	}
 }

@@ -36,13 +36,15 @@ namespace ZalleRo.AppFramework
 			}
 		}
 
-		/// <summary>The collection of that name; null when it was never created.</summary>
+		/// <summary>The collection of that name ("Chinook": the application's settings); an unknown one starts empty and is stored by Save.</summary>
 		public IConfigurationCollection GetConfiguration(string name)
 		{
+			if (string.Equals(name, "Chinook", StringComparison.OrdinalIgnoreCase))
+				return ComponentManager.TheManager.ChinookSettings;
 			lock (_loaded)
 			{
 				FileConfigurationCollection collection;
-				if (!_loaded.TryGetValue(name, out collection) && File.Exists(PathOf(name)))
+				if (!_loaded.TryGetValue(name, out collection))
 				{
 					collection = new FileConfigurationCollection(PathOf(name));
 					_loaded[name] = collection;
@@ -55,7 +57,7 @@ namespace ZalleRo.AppFramework
 		{
 			FileConfigurationCollection collection = configuration as FileConfigurationCollection;
 			if (collection == null)
-				throw new ArgumentException("Not a collection of this manager", nameof(configuration));
+				return; // the application's settings are stored by the component manager
 			if (overwrite || !File.Exists(collection.Path))
 			{
 				Directory.CreateDirectory(_folder);

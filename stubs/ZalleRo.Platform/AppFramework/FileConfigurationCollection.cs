@@ -1,4 +1,5 @@
 // Stand-in for a stored settings collection of the platform's configuration manager: key=value lines in a file.
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
@@ -39,6 +40,8 @@ namespace ZalleRo.AppFramework
 		{
 			_values[name] = value;
 		}
+
+		public IDictionary Settings => Setting.ToDictionary(_values);
 
 		public void Save()
 		{
