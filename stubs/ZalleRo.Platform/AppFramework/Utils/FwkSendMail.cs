@@ -1,9 +1,7 @@
-// Stand-in for the framework's e-mail sender: the mail is written as a .eml file, with its
-// attachments, to the Mail folder of the service folder (setting "ZalleRo.ServiceFolder") instead of a mail server.
+// Stand-in for the framework's e-mail sender: the mail goes to the local mail folder (setting
+// "ZalleRo.ServiceFolder", see MailFolder) instead of a mail server.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text;
 using System.Text.RegularExpressions;
 using ZalleRo.AppServices.ServiceAccess;
 
@@ -51,25 +49,13 @@ namespace ZalleRo.AppFramework.Utils
 
 		public void SendMail()
 		{
-			string folder = ServiceSettings.Folder("Mail");
-			string name = DateTime.Now.ToString("yyyyMMdd-HHmmss-fff") + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-			StringBuilder mail = new StringBuilder();
-			mail.Append("Date: ").Append(DateTime.Now.ToString("r")).Append("\r\n");
-			mail.Append("From: ").Append(_from).Append("\r\n");
-			mail.Append("To: ").Append(_to).Append("\r\n");
-			if (!string.IsNullOrEmpty(_cc))
-				mail.Append("Cc: ").Append(_cc).Append("\r\n");
-			if (!string.IsNullOrEmpty(_bcc))
-				mail.Append("Bcc: ").Append(_bcc).Append("\r\n");
-			mail.Append("Subject: ").Append(_subject).Append("\r\n");
-			foreach (string attachment in _attachments)
+			MailFolder.Write(new[]
 			{
-				string target = Path.Combine(folder, name + "-" + Path.GetFileName(attachment));
-				File.Copy(attachment, target, true);
-				mail.Append("X-Attachment: ").Append(Path.GetFileName(target)).Append("\r\n");
-			}
-			mail.Append("\r\n").Append(_body);
-			File.WriteAllText(Path.Combine(folder, name + ".eml"), mail.ToString(), Encoding.UTF8);
+				new KeyValuePair<string, string>("From", _from),
+				new KeyValuePair<string, string>("To", _to),
+				new KeyValuePair<string, string>("Cc", _cc),
+				new KeyValuePair<string, string>("Bcc", _bcc)
+			}, _subject, _body, _attachments);
 		}
 	}
 }

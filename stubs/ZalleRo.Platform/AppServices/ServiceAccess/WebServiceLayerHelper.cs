@@ -20,7 +20,7 @@ namespace ZalleRo.AppServices.ServiceAccess
 
 		public SupportMailService SupportMailReference(string version)
 		{
-			return new SupportMailService(ServiceSettings.Folder("Mail"));
+			return new SupportMailService();
 		}
 	}
 }
