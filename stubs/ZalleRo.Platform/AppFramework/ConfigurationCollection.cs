@@ -25,5 +25,13 @@ namespace ZalleRo.AppFramework
 		}
 
 		public IDictionary Settings => Setting.ToDictionary(_values);
+
+		public int GetIntSettingValue(string name, int defaultValue)
+		{
+			int value;
+			return int.TryParse(GetStringSettingValue(name, (string)null), out value) ? value : defaultValue;
+		}
+
+		public Setting GetSetting(string name) => (Setting)Settings[name];
 	}
 }

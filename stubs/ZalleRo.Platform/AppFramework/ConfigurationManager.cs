@@ -39,12 +39,18 @@ namespace ZalleRo.AppFramework
 		/// <summary>The collection of that name ("Chinook": the application's settings); an unknown one starts empty and is stored by Save.</summary>
 		public IConfigurationCollection GetConfiguration(string name)
 		{
+			return GetConfiguration(name, true);
+		}
+
+		/// <summary>As GetConfiguration(name); without create, an unknown collection gives null.</summary>
+		public IConfigurationCollection GetConfiguration(string name, bool create)
+		{
 			if (string.Equals(name, "Chinook", StringComparison.OrdinalIgnoreCase))
 				return ComponentManager.TheManager.ChinookSettings;
 			lock (_loaded)
 			{
 				FileConfigurationCollection collection;
-				if (!_loaded.TryGetValue(name, out collection))
+				if (!_loaded.TryGetValue(name, out collection) && (create || File.Exists(PathOf(name))))
 				{
 					collection = new FileConfigurationCollection(PathOf(name));
 					_loaded[name] = collection;

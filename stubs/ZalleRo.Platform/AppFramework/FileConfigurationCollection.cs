@@ -43,6 +43,14 @@ namespace ZalleRo.AppFramework
 
 		public IDictionary Settings => Setting.ToDictionary(_values);
 
+		public int GetIntSettingValue(string name, int defaultValue)
+		{
+			int value;
+			return int.TryParse(GetStringSettingValue(name, (string)null), out value) ? value : defaultValue;
+		}
+
+		public Setting GetSetting(string name) => (Setting)Settings[name];
+
 		public void Save()
 		{
 			List<string> lines = new List<string>();

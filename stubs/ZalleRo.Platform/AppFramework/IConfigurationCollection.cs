@@ -7,6 +7,9 @@ namespace ZalleRo.AppFramework
 	{
 		string GetStringSettingValue(string name, string defaultValue);
 		string GetStringSettingValue(string name, string[] defaultValue);
+		int GetIntSettingValue(string name, int defaultValue);
+		/// <summary>The setting of that name; null when it is not set.</summary>
+		Setting GetSetting(string name);
 		void ModifySetting(string name, string value);
 		/// <summary>The settings by name (values are Setting).</summary>
 		IDictionary Settings { get; }

@@ -13,6 +13,7 @@ namespace ZalleRo.AppFramework
 		}
 
 		public string[] Values { get; }
+		public string FirstValue => Values.Length > 0 ? Values[0] : null;
 		public SettingModeOverwrite[] ModeOverwrites { get; }
 		public bool IsModeSensitive => ModeOverwrites.Length > 0;
 
