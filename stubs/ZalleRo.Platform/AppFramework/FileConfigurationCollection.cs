@@ -1,4 +1,5 @@
 // Stand-in for a stored settings collection of the platform's configuration manager: key=value lines in a file.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -14,11 +15,18 @@ namespace ZalleRo.AppFramework
 			Path = path;
 			if (File.Exists(path))
 			{
-				foreach (string line in File.ReadAllLines(path))
+				try
 				{
-					int idx = line.IndexOf('=');
-					if (idx > 0)
-						_values[line.Substring(0, idx)] = line.Substring(idx + 1);
+					foreach (string line in File.ReadAllLines(path))
+					{
+						int idx = line.IndexOf('=');
+						if (idx > 0)
+							_values[line.Substring(0, idx)] = line.Substring(idx + 1);
+					}
+				}
+				catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+				{
+					throw new ConfigurationException("Configuration file cannot be read: " + path, ex);
 				}
 			}
 		}
