@@ -1,6 +1,6 @@
 // Platform types and namespaces under the short names that the module's files use, also where they don't import them.
 global using FittingUtils = ZalleRo.AppPlatform.Facade.FittingUtils;
-global using ListEntry = ZalleRo.AppFramework.ListEntry;
+global using ListEntry = ZalleRo.AppPlatform.Gui.ListEntry;
 global using GUIResource = ZalleRo.AppFramework.GUIResource;
 global using CommonTools = ZalleRo.AppFramework.Utils.CommonTools;
 global using AppEnvironment = ZalleRo.AppFramework.Utils.AppEnvironment;
