@@ -8,7 +8,7 @@ namespace ZalleRo.FittingApp.Fentanix
 	/// <summary>
 	/// Displays the curve of selected program of the current fitting
 	/// </summary>
-	public class FormCurveDisplay : ZalleRo.AppPlatform.Gui.FormDialogBase
+	public class FormCurveDisplay : FormDialogBase
 	{
 		private ZalleRo.AppPlatform.Gui.TableControl tableControl1;
 		private ZalleRo.AppPlatform.Gui.RowControl rowControl1;

@@ -13,7 +13,7 @@ using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 namespace ZalleRo.FittingApp.Fentanix
 {
-	public class FormUnifiedDetectionOk : ZalleRo.AppPlatform.Gui.FormDialogBase
+	public class FormUnifiedDetectionOk : FormDialogBase
 	{
 		private ZalleRo.AppPlatform.Gui.Label HiNameRight;
 		private ZalleRo.AppPlatform.Gui.Button buttonCancel;
