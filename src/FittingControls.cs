@@ -11,6 +11,7 @@ using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Services;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
+using Command = ZalleRo.AppFramework.GUIResource.Command;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

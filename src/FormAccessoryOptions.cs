@@ -19,6 +19,7 @@ using System.Globalization;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Constants;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
+using Command = ZalleRo.AppFramework.GUIResource.Command;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -20,6 +20,7 @@ using galbeRioReporting = ZalleRo.FittingApp.Fentanix.Reporting.iPfgReporting;
 using GalbeRioReportId = ZalleRo.FittingApp.Fentanix.Reporting.IPfgReportId;
 using GalbeRioReportType = ZalleRo.FittingApp.Fentanix.Reporting.IPfgReportType;
 using PictureBox = System.Windows.Forms.PictureBox;
+using galbeRioReportBuilderBase = ZalleRo.FittingApp.Fentanix.Reporting.iPfgReportBuilderBase;
 
 #endregion
 

@@ -8,6 +8,7 @@ using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Facade;
+using Command = ZalleRo.AppFramework.GUIResource.Command;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

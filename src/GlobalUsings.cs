@@ -5,3 +5,5 @@ global using GUIResource = ZalleRo.AppFramework.GUIResource;
 global using CommonTools = ZalleRo.AppFramework.Utils.CommonTools;
 global using AppEnvironment = ZalleRo.AppFramework.Utils.AppEnvironment;
 global using ComponentManagement = ZalleRo.AppFramework.Utils.ComponentManagement;
+global using GuiOption = ZalleRo.AppPlatform.Gui.GuiOption;
+global using MainFormManager = ZalleRo.AppPlatform.GuiFramework.MainFormManager;

@@ -12,6 +12,9 @@ using ZalleRo.FittingApp.Fentanix;
 
 namespace ZalleRo.AppPlatform.Gui
 {
+	// System is the framework's, also where the platform has a ZalleRo.AppPlatform.System namespace.
+	using System = global::System;
+
 	public class FormColorThemePicker : System.Windows.Forms.Form	{
 		private ColorPanel colorPanel1;
 
