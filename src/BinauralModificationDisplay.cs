@@ -43,7 +43,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			// Array order is left then right, so indexing by a Side value picks the matching table
 			// and label.
 			_modifications = new ModificationInfoTable[] {modificationInfoTableLeft, modificationInfoTableRight};
-			_modificationsLabel = new Label[] {modificationInfoLabelLeft, modificationInfoLabelRight};
+			_modificationsLabel = new System.Windows.Forms.Label[] {modificationInfoLabelLeft, modificationInfoLabelRight};
 		}
 
 

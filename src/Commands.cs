@@ -35,6 +35,7 @@ using ZalleRo.AppPlatform.PropertyProgram;
 using ZalleRo.AppPlatform.FirmwareUpdate;
 using ZalleRo.AppPlatform.AccessoryFM;
 using Command = ZalleRo.AppFramework.GUIResource.Command;
+using SignalReference = ZalleRo.AppPlatform.Gui.SignalReference;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -592,7 +592,7 @@ namespace ZalleRo.FittingApp.Fentanix
 					return true;
 				} // if		
 			} // if
-			else if (SaveBehavior == SaveBehavior.QuerySave)
+			else if (SaveBehavior == SaveBehavior.ForceDialog)
 			{
 				SaveBehavior = SaveBehavior.Normal;
 				Save save = QuerySaveAndReboot(prevDetectionResult, bCancelPossible);

@@ -12,6 +12,7 @@ using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Gui.Components.Routing;
+using ControlPaint = ZalleRo.AppPlatform.Gui.ControlPaint;
 
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -541,7 +541,7 @@ namespace ZalleRo.FittingApp.Fentanix
     public void CloseAndSave(bool bShowDialog)
     {
       // true asks the user via a dialog, false saves without asking.
-      CommonData.SaveBehavior = bShowDialog ? SaveBehavior.ShowDialog : SaveBehavior.Save;
+      CommonData.SaveBehavior = bShowDialog ? SaveBehavior.ForceDialog : SaveBehavior.SkipDialog;
       MainFrame.Instance.Close();
     }
 

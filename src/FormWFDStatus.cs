@@ -28,6 +28,7 @@ using Label = ZalleRo.AppPlatform.Gui.Label;
 using PictureBox = ZalleRo.AppPlatform.Gui.PictureBox;
 using ToolBarButton = ZalleRo.AppPlatform.Gui.ToolBarButton;
 using Timer = System.Windows.Forms.Timer;
+using IComponent = ZalleRo.AppFramework.Utils.ComponentManagement.IComponent;
 
 #endregion
 

@@ -143,6 +143,45 @@ namespace ZalleRo.FittingApp.Fentanix
     }
 
     /// <summary>
+    /// Shows the modifications of one side: one row per parameter (key: parameter name, value:
+    /// its values per frequency band) under headers naming the bands in kHz; the description
+    /// label below the table is the one given.
+    /// </summary>
+    public void SetModifications(Hashtable modifications, int[][] frequencyRange, Label description)
+    {
+      _description = description;
+
+      // One kHz header per band, e.g. 500-1000 Hz gives "0.5-1.0"; without bands the from/to
+      // headers are shown.
+      if ( frequencyRange != null && frequencyRange.Length > 0 )
+      {
+        _headerkHz = new string[frequencyRange.Length];
+        for ( int i = 0; i < frequencyRange.Length; i++ )
+        {
+          _headerkHz[i] = (frequencyRange[i][0] / 1000.0).ToString("0.0") + "-" + (frequencyRange[i][frequencyRange[i].Length - 1] / 1000.0).ToString("0.0");
+        }
+        AddBigHeader(_headerParameters, _headerFrequencyRange);
+      }
+      else
+      {
+        _headerkHz = _headerFromTo;
+        AddBigHeader(_headerParameters, null);
+      }
+      AddSmallHeader();
+      _smallHeader.Values = _headerkHz;
+
+      if ( modifications != null )
+      {
+        foreach ( DictionaryEntry entry in modifications )
+        {
+          AddModificationInfo((string)entry.Key, (string[])entry.Value);
+        }
+      }
+      _layoutDirty = true;
+      Invalidate(true);
+    }
+
+    /// <summary>
     /// Adds a row to the list of modification infos used for output of the modification values
     /// of a fitting parameter.
     /// </summary>

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.HIManager;
+using ControlPaint = ZalleRo.AppPlatform.Gui.ControlPaint;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -34,7 +34,7 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging {
 				DiscoveryEntityType serviceInfo = null;
 				UploadRegistrationService regService = null;
 
-				if(op == TransferOperation.Upload) {
+				if(op == TransferOperation.Send) {
 					// The BITS version is checked only on Vista. On other Windows versions only
 					// the running state of the service is checked below.
 					if(ProductInfo.WindowsMainVersion == WindowsMainVersion.Vista) {
@@ -78,7 +78,7 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging {
 
 						headerManager.Write(headerName);
 
-						if(op == TransferOperation.Upload && regService != null) {
+						if(op == TransferOperation.Send && regService != null) {
 							RegisterHeader(head, regService);
 						}
 
@@ -89,7 +89,7 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging {
 
 				// Upload uses level 3 and Export uses level 5.
 				int compressionLevel = 5;
-				if(op == TransferOperation.Upload) {
+				if(op == TransferOperation.Send) {
 					compressionLevel = 3;
 				}
 
@@ -109,7 +109,7 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging {
 					}
 				}
 
-				if(op == TransferOperation.Upload) {
+				if(op == TransferOperation.Send) {
 
 					// The job is created after the local files are deleted, so from here the zip
 					// is the only copy of the data.
