@@ -20,6 +20,12 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			_fadeTimer.Tick += FadeTimer_Tick;
 		}
 
+		/// <summary>The curtain never takes the focus from the window it covers.</summary>
+		protected override bool ShowWithoutActivation
+		{
+			get { return true; }
+		}
+
 		/// <summary>Makes the window that owns the curtain the owner of the curtain.</summary>
 		public void SetOwner(IWin32Window owner)
 		{
