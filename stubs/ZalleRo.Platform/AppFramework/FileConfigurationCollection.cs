@@ -1,4 +1,6 @@
 // Stand-in for a stored settings collection of the platform's configuration manager: key=value lines in a file.
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
@@ -13,11 +15,18 @@ namespace ZalleRo.AppFramework
 			Path = path;
 			if (File.Exists(path))
 			{
-				foreach (string line in File.ReadAllLines(path))
+				try
 				{
-					int idx = line.IndexOf('=');
-					if (idx > 0)
-						_values[line.Substring(0, idx)] = line.Substring(idx + 1);
+					foreach (string line in File.ReadAllLines(path))
+					{
+						int idx = line.IndexOf('=');
+						if (idx > 0)
+							_values[line.Substring(0, idx)] = line.Substring(idx + 1);
+					}
+				}
+				catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+				{
+					throw new ConfigurationException("Configuration file cannot be read: " + path, ex);
 				}
 			}
 		}
@@ -39,6 +48,16 @@ namespace ZalleRo.AppFramework
 		{
 			_values[name] = value;
 		}
+
+		public IDictionary Settings => Setting.ToDictionary(_values);
+
+		public int GetIntSettingValue(string name, int defaultValue)
+		{
+			int value;
+			return int.TryParse(GetStringSettingValue(name, (string)null), out value) ? value : defaultValue;
+		}
+
+		public Setting GetSetting(string name) => (Setting)Settings[name];
 
 		public void Save()
 		{

@@ -1,10 +1,17 @@
 // Stand-in for the platform's named settings.
+using System.Collections;
+
 namespace ZalleRo.AppFramework
 {
 	public interface IConfigurationCollection
 	{
 		string GetStringSettingValue(string name, string defaultValue);
 		string GetStringSettingValue(string name, string[] defaultValue);
+		int GetIntSettingValue(string name, int defaultValue);
+		/// <summary>The setting of that name; null when it is not set.</summary>
+		Setting GetSetting(string name);
 		void ModifySetting(string name, string value);
+		/// <summary>The settings by name (values are Setting).</summary>
+		IDictionary Settings { get; }
 	}
 }

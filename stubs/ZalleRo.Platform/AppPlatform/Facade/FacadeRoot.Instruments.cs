@@ -1,5 +1,6 @@
 // Stand-in for the instrument side of the platform's facade root.
 using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.IAcP;
 using ZalleRo.AppPlatform.PropertyProgram;
 
@@ -11,6 +12,8 @@ namespace ZalleRo.AppPlatform.Facade
 		partial void InitParts()
 		{
 			ComponentManager.TheManager.RegisterComponent("PropertyProgramModel", () => new PropertyProgramModelComponent());
+			ComponentManager.TheManager.RegisterComponent("HipLeft", () => new HipComponent(Side.Left));
+			ComponentManager.TheManager.RegisterComponent("HipRight", () => new HipComponent(Side.Right));
 		}
 
 		/// <summary>The wireless fitting device in use, as an accessory link; null when none is selected.</summary>
