@@ -8,6 +8,7 @@ namespace ZalleRo.AppPlatform.Gui
 		private Image _normalImage;
 		private Image _hoverImage;
 		private Image _pressedImage;
+		private Image _disabledImage;
 
 		public Image NormalImage
 		{
@@ -27,6 +28,13 @@ namespace ZalleRo.AppPlatform.Gui
 			set { _pressedImage = value; Invalidate(); }
 		}
 
+		/// <summary>Image shown while the button is disabled; none draws the normal image greyed.</summary>
+		public Image DisabledImage
+		{
+			get { return _disabledImage; }
+			set { _disabledImage = value; Invalidate(); }
+		}
+
 		protected override void OnDrawNormal(Graphics g)
 		{
 			DrawImage(g, _normalImage);
@@ -44,7 +52,8 @@ namespace ZalleRo.AppPlatform.Gui
 
 		protected override void OnDrawDisabled(Graphics g)
 		{
-			if (_normalImage != null) ControlPaint.DrawImageDisabled(g, _normalImage, ImageRect(_normalImage));
+			if (_disabledImage != null) DrawImage(g, _disabledImage);
+			else if (_normalImage != null) ControlPaint.DrawImageDisabled(g, _normalImage, ImageRect(_normalImage));
 		}
 
 		private void DrawImage(Graphics g, Image image)

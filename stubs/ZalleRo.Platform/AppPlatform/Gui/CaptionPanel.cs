@@ -76,6 +76,15 @@ namespace ZalleRo.AppPlatform.Gui
 			set { _textFontSize = value; Invalidate(); }
 		}
 
+		private FontStyle _textFontStyle = FontStyle.Regular;
+
+		/// <summary>Style of the caption text.</summary>
+		public FontStyle TextFontStyle
+		{
+			get { return _textFontStyle; }
+			set { _textFontStyle = value; Invalidate(); }
+		}
+
 		public ContentAlignment TextAlign
 		{
 			get { return _textAlign; }
@@ -239,7 +248,7 @@ namespace ZalleRo.AppPlatform.Gui
 				PaintShapes.PaintFrame(g, caption, captionBack, Color.Transparent, 0, EdgeSize, RoundEdges & RoundEdgeStyles.Top);
 				Rectangle textRect = caption;
 				textRect.Inflate(-4, 0);
-				Font font = _textFontSize == FontSize.Default ? Font : PaintShapes.FontOf(Font, _textFontSize, Font.Style);
+				Font font = _textFontSize == FontSize.Default && _textFontStyle == Font.Style ? Font : PaintShapes.FontOf(Font, _textFontSize, _textFontStyle);
 				if (_enableNumbering)
 				{
 					int d = caption.Height - 4;
@@ -265,6 +274,7 @@ namespace ZalleRo.AppPlatform.Gui
 					textRect.Width -= button.Width + 2;
 				}
 				TextRenderer.DrawText(g, Text, font, textRect, _textForeColor, Flags(_textAlign) | TextFormatFlags.EndEllipsis);
+				if (font != Font) font.Dispose();
 			}
 			int border = BorderSize;
 			if (border > 0 && _borderVisibility != BorderVisibility.None)
