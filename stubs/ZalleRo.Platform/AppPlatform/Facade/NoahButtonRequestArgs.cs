@@ -14,6 +14,4 @@ namespace ZalleRo.AppPlatform.Facade
 		public bool Success { get; set; }
 		public bool Available { get; set; }
 	}
-
-	public delegate void NoahButtonRequestDelegate(NoahButtonRequestArgs args);
 }

@@ -4,6 +4,4 @@ namespace ZalleRo.AppPlatform.Facade
 	public class NoahIdleArgs
 	{
 	}
-
-	public delegate void NoahIdleDelegate(NoahIdleArgs args);
 }

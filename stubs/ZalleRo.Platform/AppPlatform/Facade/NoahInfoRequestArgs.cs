@@ -11,6 +11,4 @@ namespace ZalleRo.AppPlatform.Facade
 		public Exception Exception { get; set; }
 		public bool Success { get; set; }
 	}
-
-	public delegate void NoahInfoRequestDelegate(NoahInfoRequestArgs args);
 }

@@ -13,6 +13,4 @@ namespace ZalleRo.AppPlatform.Facade
 		public short ModuleCode { get; private set; }
 		public bool Success { get; set; }
 	}
-
-	public delegate void NoahModuleInfoRequestDelegate(NoahModuleInfoRequestArgs args);
 }

@@ -24,6 +24,4 @@ namespace ZalleRo.AppPlatform.Facade
 		public bool ChildActivation { get; private set; }
 		public bool Success { get; set; }
 	}
-
-	public delegate void NoahStateChangingDelegate(NoahStateChangingArgs args);
 }

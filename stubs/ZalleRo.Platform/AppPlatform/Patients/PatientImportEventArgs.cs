@@ -22,6 +22,4 @@ namespace ZalleRo.AppPlatform.Patients
 		public IPersonalData[] PersonalData { get; private set; }
 		public IDictionary<Guid, VersionInt> PatientVersions { get; private set; }
 	}
-
-	public delegate void PatientImportEventHandler(object sender, PatientImportEventArgs e);
 }

@@ -15,6 +15,4 @@ namespace ZalleRo.AppPlatform.Patients
 		public IPersonalData PersonalData { get; private set; }
 		public PatientRecordConflictType ConflictType { get; private set; }
 	}
-
-	public delegate void PatientRecordConflictEventHandler(object sender, PatientRecordConflictEventArgs e);
 }
