@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace ZalleRo.AppPlatform
 {
-	public sealed class FittingMode
+	public sealed class FittingMode : ZalleRo.AppFramework.TypedIdentifier
 	{
 		private static readonly List<FittingMode> _all = new List<FittingMode>();
 
@@ -16,13 +16,12 @@ namespace ZalleRo.AppPlatform
 		public static readonly FittingMode Hybrid = new FittingMode("Hybrid", false);
 
 		private FittingMode(string name, bool isJunior)
+			: base(name)
 		{
-			Name = name;
 			IsJunior = isJunior;
 			_all.Add(this);
 		}
 
-		public string Name { get; private set; }
 		public bool IsJunior { get; private set; }
 
 		public static FittingMode[] GetValues()

@@ -7,7 +7,7 @@ using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform
 {
-	public class Preference : IEnumPreference, IBoolPreference
+	public class Preference : IEnumPreference, IBoolPreference, IIntPreference
 	{
 		private readonly PreferenceStore _store;
 		private readonly FittingMode _mode;
@@ -69,6 +69,15 @@ namespace ZalleRo.AppPlatform
 		bool IBoolPreference.Value
 		{
 			get { return string.Equals(_store.Get(_mode, Id), "True", StringComparison.OrdinalIgnoreCase); }
+		}
+
+		int IIntPreference.Value
+		{
+			get
+			{
+				int value;
+				return int.TryParse(_store.Get(_mode, Id), System.Globalization.NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0;
+			}
 		}
 
 		public IValueRange OverallFactoryRange

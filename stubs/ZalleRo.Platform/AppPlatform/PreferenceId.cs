@@ -35,7 +35,7 @@ namespace ZalleRo.AppPlatform
 		/// <summary>The preference areas, one type each.</summary>
 		public static Type[] GetPreferenceTypeValues()
 		{
-			return new[] { typeof(PreferenceIdCalculation), typeof(PreferenceIdMeasurement), typeof(PreferenceIdHiOption), typeof(PreferenceIdProgramManagement), typeof(PreferenceIdDataLogging) };
+			return new[] { typeof(PreferenceIdCalculation), typeof(PreferenceIdProgramOption), typeof(PreferenceIdMeasurement), typeof(PreferenceIdHiOption), typeof(PreferenceIdProgramManagement), typeof(PreferenceIdDataLogging) };
 		}
 
 		/// <summary>Every identifier of every area.</summary>

@@ -61,8 +61,19 @@ namespace ZalleRo.AppFramework.Utils
 
 		public static void Save()
 		{
-			Directory.CreateDirectory(Path.GetDirectoryName(FileName));
-			File.WriteAllLines(FileName, _names.Select(n => n + "=" + GetValue(n, string.Empty)).ToArray());
+			try
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(FileName));
+				File.WriteAllLines(FileName, _names.Select(n => n + "=" + GetValue(n, string.Empty)).ToArray());
+			}
+			catch (IOException e)
+			{
+				throw new ConfigurationException(FileName, e);
+			}
+			catch (UnauthorizedAccessException e)
+			{
+				throw new ConfigurationException(FileName, e);
+			}
 		}
 
 		private static bool GetBool(string name, bool defaultValue)

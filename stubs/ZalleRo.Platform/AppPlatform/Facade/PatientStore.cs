@@ -126,7 +126,7 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			string[] lines = File.ReadAllLines(fileName, Encoding.UTF8);
 			if (lines.Length == 0 || lines[0] != FileHeader)
-				throw new InvalidDataException("Not a client file: " + fileName);
+				throw new ZalleRo.AppFramework.ElrotoException("Msg.PatientImportFailed");
 			List<PatientRecord> result = new List<PatientRecord>();
 			Dictionary<string, string> values = null;
 			foreach (string line in lines.Skip(1))

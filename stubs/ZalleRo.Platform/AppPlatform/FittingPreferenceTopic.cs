@@ -1,0 +1,8 @@
+// Stand-in for the platform's groups of preferences.
+namespace ZalleRo.AppPlatform
+{
+	public enum FittingPreferenceTopic
+	{
+		FittingPreferences
+	}
+}
