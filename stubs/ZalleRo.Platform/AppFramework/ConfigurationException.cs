@@ -1,16 +1,14 @@
-// Stand-in for the platform's exception of a configuration file that cannot be read or written.
+// Stand-in for the platform's error in a configuration (settings) file that cannot be read or written.
 using System;
 
 namespace ZalleRo.AppFramework
 {
 	public class ConfigurationException : ChinookBaseException
 	{
-		public ConfigurationException(string fileName, Exception innerException)
-			: base("Msg.ConfigurationException", innerException)
+		/// <summary>The message names the file.</summary>
+		public ConfigurationException(string message, Exception innerException)
+			: base(message, innerException)
 		{
-			FileName = fileName;
 		}
-
-		public string FileName { get; private set; }
 	}
 }

@@ -68,11 +68,11 @@ namespace ZalleRo.AppFramework.Utils
 			}
 			catch (IOException e)
 			{
-				throw new ConfigurationException(FileName, e);
+				throw new ConfigurationException("Configuration file cannot be written: " + FileName, e);
 			}
 			catch (UnauthorizedAccessException e)
 			{
-				throw new ConfigurationException(FileName, e);
+				throw new ConfigurationException("Configuration file cannot be written: " + FileName, e);
 			}
 		}
 
