@@ -15,5 +15,13 @@ namespace ZalleRo.AppFramework
 			Trace.WriteLine(text);
 			return text;
 		}
+
+		/// <summary>As above, with details appended to the message.</summary>
+		public static string LogExceptionMessage(string message, Exception exception, params object[] details)
+		{
+			if (details != null && details.Length > 0)
+				message += " (" + string.Join(", ", Array.ConvertAll(details, d => Convert.ToString(d))) + ")";
+			return LogExceptionMessage(message, exception);
+		}
 	}
 }

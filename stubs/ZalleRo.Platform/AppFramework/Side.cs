@@ -164,6 +164,20 @@ namespace ZalleRo.AppFramework
 			return IntValue;
 		}
 
+		/// <summary>"S" gives the short form (L, R, B, -); any other format the name.</summary>
+		public string ToString(string format)
+		{
+			if (format != "S")
+				return ToString();
+			switch (IntValue)
+			{
+				case 0: return "L";
+				case 1: return "R";
+				case 2: return "B";
+				default: return "-";
+			}
+		}
+
 		public override string ToString()
 		{
 			switch (IntValue)
