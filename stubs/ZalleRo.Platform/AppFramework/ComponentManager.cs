@@ -51,7 +51,12 @@ namespace ZalleRo.AppFramework
 
 		public bool ComponentExists(string componentName)
 		{
-			return _components.ContainsKey(componentName) || _factories.ContainsKey(componentName);
+			if (_factories.ContainsKey(componentName))
+				return true;
+			foreach (string key in _components.Keys)
+				if (key.StartsWith(componentName + "/", StringComparison.OrdinalIgnoreCase))
+					return true;
+			return false;
 		}
 
 		public IComponent GetComponent(string componentName)
