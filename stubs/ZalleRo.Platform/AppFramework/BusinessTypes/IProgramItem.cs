@@ -14,5 +14,6 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		bool IsMuteProgram { get; }
 		void SetProgramId(ushort programId);
 		bool EqualsBasic(IProgramItem other);
+		bool EqualsWithVariation(IProgramItem other);
 	}
 }

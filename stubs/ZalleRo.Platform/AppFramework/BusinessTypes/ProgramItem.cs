@@ -47,6 +47,12 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			return other != null && other.Type == _type && other.BaseType == _baseType;
 		}
 
+		/// <summary>Same type and base type and the same variation.</summary>
+		public bool EqualsWithVariation(IProgramItem other)
+		{
+			return EqualsBasic(other) && other.Variation == Variation;
+		}
+
 		public static bool Contains(IList items, IProgramItem item)
 		{
 			foreach (object o in items) {

@@ -67,6 +67,21 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The fitting of the other ear when both ears are fitted.</summary>
 		public FittingNode Partner { get; set; }
 		public bool IsBinaural { get { return Partner != null; } }
+
+		public IFittingNode this[Side side]
+		{
+			get
+			{
+				if (side == Side) return this;
+				return Partner != null && Partner.Side == side ? Partner : null;
+			}
+		}
+
+		/// <summary>The receiver was chosen by the factory when the instrument carries the option for it.</summary>
+		public bool IsReceiverSelectedByFactoryTuning()
+		{
+			return _hiid != null && System.Array.IndexOf(_hiid.Options, "FactoryReceiver") >= 0;
+		}
 		public bool IsDirty { get { return _dirty; } }
 		public ushort ActiveProgramId { get; set; }
 		public ushort BaseProgramId { get { return _programs[0].ProgramID; } }

@@ -11,6 +11,9 @@ namespace ZalleRo.AppPlatform.Facade
 	public interface IFittingNode
 	{
 		Side Side { get; }
+		/// <summary>The fitting of one ear.</summary>
+		IFittingNode this[Side side] { get; }
+		bool IsReceiverSelectedByFactoryTuning();
 		ComposedHiid ComposedHiid { get; }
 		bool IsBinaural { get; }
 		bool IsDirty { get; }
