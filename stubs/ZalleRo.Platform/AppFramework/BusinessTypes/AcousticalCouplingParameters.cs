@@ -41,6 +41,16 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public void SetShell(string shell) { Shell = (Shell)Enum.Parse(typeof(Shell), shell); }
 		public void SetReceiver(string receiver) { Receiver = (Receiver)Enum.Parse(typeof(Receiver), receiver); }
 
+		/// <summary>The acoustic impedance class of a hook: slim tubes are low, open ear hooks high, the others standard.</summary>
+		public static string GetImpedance(Hook hook)
+		{
+			if (hook == Hook.SlimTube)
+				return "Low";
+			if (hook == Hook.OpenEar)
+				return "High";
+			return "Standard";
+		}
+
 		public AcousticalCouplingParameters Clone()
 		{
 			return (AcousticalCouplingParameters)MemberwiseClone();

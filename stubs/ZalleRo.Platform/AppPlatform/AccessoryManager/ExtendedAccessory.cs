@@ -1,5 +1,6 @@
 // Stand-in for the platform's accessory with its identity; values outside their ranges are refused.
 using System;
+using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.IAcP;
 using ZalleRo.AppPlatform.IAcP.InfoModel;
@@ -48,6 +49,23 @@ namespace ZalleRo.AppPlatform.AccessoryManager
 			validName = name == null ? string.Empty : (name.Length > max ? name.Substring(0, max) : name);
 			Device.Settings.SetEndUserName(validName);
 			return validName != name;
+		}
+
+		/// <summary>The accessory for another firmware of the same type keeps all settings; another type keeps none.</summary>
+		public IInfoModelConfigureFromConflictCollection CheckConvertTo(AccTypeVersion typeVersion)
+		{
+			InfoModelConfigureFromConflictCollection conflicts = new InfoModelConfigureFromConflictCollection();
+			if (typeVersion.Type != Device.TypeId.Type)
+				conflicts.Add("Settings", InfoModelConfigureFromTolerance.ConvertAccessory);
+			return conflicts;
+		}
+
+		public IExtendedAccessory ConvertTo(AccTypeVersion typeVersion)
+		{
+			ExtendedAccessory converted = new ExtendedAccessory(typeVersion.Type == Device.TypeId.Type
+				? new AcPAccessory(typeVersion, Device.Settings) : new AcPAccessory(typeVersion));
+			converted._pairingId = _pairingId;
+			return converted;
 		}
 
 		public ExtendedAccessory Clone()

@@ -2,6 +2,7 @@
 // its type is offered; users may only update, service may also go back to the installed version.
 using System;
 using System.Collections.Generic;
+using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.IAcP;
 using ZalleRo.AppPlatform.IAcP.Features;
 

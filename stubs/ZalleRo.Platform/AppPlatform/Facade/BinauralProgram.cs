@@ -24,6 +24,8 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
+		public IProgramItem ProgramItem { get { return _program.ProgramItem; } }
+
 		public void ApplyDeltaFineTuning(FrequencyResponse expansionShape, FrequencyResponse gainShape, FrequencyResponse mpo)
 		{
 			foreach (Side s in new[] { Side.Left, Side.Right }) {

@@ -97,6 +97,13 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
+		public void SaveNvm(ref IWorkflowContext workflowContext, Side sides, bool protectFitting)
+		{
+			SaveNvm(ref workflowContext, sides);
+			foreach (Side s in Sides(sides))
+				Instrument(s).Memory["Protected"] = protectFitting;
+		}
+
 		public void BinauralSaveNvm(ref IWorkflowContext workflowContext, Side sides, bool protectFitting)
 		{
 			Exception[] failures = new Exception[2];

@@ -127,6 +127,27 @@ namespace ZalleRo.AppPlatform.Facade
 		private TransferFittingNode _transferFittingNode;
 		private readonly ExtModuleNode _extModuleNode = new ExtModuleNode();
 
+		public bool HasAnyFitting
+		{
+			get { return Fitting(Side.Left) != null || Fitting(Side.Right) != null; }
+		}
+
+		/// <summary>The transfer function of the ear: the measured one where given, else the one stored for the ear,
+		/// else an average one of this stand-in (RECD rising from 5 to 15 dB, no open ear gain).</summary>
+		public Measurement GetCompletedAcousticTransferFunction(Measurement measured, AcousticTransferFunctionType transferType, Side side)
+		{
+			if (measured != null && measured.Points != null)
+				return measured;
+			Measurement stored = GetAcousticalCoupling(side).AcousticTransfer[transferType];
+			if (stored != null && stored.Points != null)
+				return stored;
+			double[] f = FittingNode.Frequencies;
+			double[] v = new double[f.Length];
+			for (int i = 0; i < f.Length; i++)
+				v[i] = transferType == AcousticTransferFunctionType.RECD ? 5 + 10.0 * i / (f.Length - 1) : 0;
+			return new Measurement { Source = DataSource.Derived, Points = new TwoAssociationArray(f, v) };
+		}
+
 		public IExtModuleNode GetExtModuleNode()
 		{
 			return _extModuleNode;

@@ -39,6 +39,11 @@ namespace ZalleRo.AppPlatform.Facade
 			return "ErrorState." + errorState;
 		}
 
+		public string GetErrorStateString(ErrorState errorState, object[] args)
+		{
+			return GetErrorStateString(errorState);
+		}
+
 		public INonFittingToolsNode GetNonFittingNode()
 		{
 			if (_nonFittingToolsNode == null)

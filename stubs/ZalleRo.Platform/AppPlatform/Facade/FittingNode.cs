@@ -77,6 +77,13 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
+		/// <summary>True when the programming interface reaches the instrument of this fitting (of both ears when binaural).</summary>
+		public bool IsFittingDeviceConnected()
+		{
+			return SimulatedProgrammingInterface.IsConnected && SimulatedProgrammingInterface.Get(Side) != null
+				&& (Partner == null || SimulatedProgrammingInterface.Get(Partner.Side) != null);
+		}
+
 		/// <summary>The receiver was chosen by the factory when the instrument carries the option for it.</summary>
 		public bool IsReceiverSelectedByFactoryTuning()
 		{

@@ -118,10 +118,10 @@ namespace ZalleRo.AppPlatform.Facade
 			return list;
 		}
 
-		public void AssignHiPair(IDetectInfo[] detectInfos, IWorkflowContext context, DetectAction action)
+		public DetectionResult AssignHiPair(IDetectInfo[] detectInfos, IWorkflowContext context, DetectAction action)
 		{
 			if (detectInfos == null || action == DetectAction.Cancel)
-				return;
+				return _lastResult;
 			foreach (IDetectInfo info in detectInfos) {
 				if (info == null || info.AssignedSide == Side.NotSet)
 					continue;
@@ -137,6 +137,7 @@ namespace ZalleRo.AppPlatform.Facade
 			foreach (IDetectInfo info in detectInfos)
 				if (info != null && info.AssignedSide != Side.NotSet)
 					HipCoordinatorAccess.HipCoordinatorIf.AssignSide(info.AssignedSide);
+			return _lastResult;
 		}
 
 		public bool IsDeviceConnected(FittingDevice device)

@@ -1,4 +1,5 @@
 // Stand-in for the platform's firmware update of one connected accessory.
+using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.IAcP;
 
 namespace ZalleRo.AppPlatform.Facade

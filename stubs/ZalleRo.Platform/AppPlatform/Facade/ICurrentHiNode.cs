@@ -16,6 +16,7 @@ namespace ZalleRo.AppPlatform.Facade
 		ReadNvmResult ReadNvm(ref IWorkflowContext workflowContext, Side side, bool detect);
 		void SaveNvm(Side sides);
 		void SaveNvm(ref IWorkflowContext workflowContext, Side sides);
+		void SaveNvm(ref IWorkflowContext workflowContext, Side sides, bool protectFitting);
 		void BinauralSaveNvm(ref IWorkflowContext workflowContext, Side sides, bool protectFitting);
 		string GetHiProductID(Side side);
 		bool SetHiProductIDs(ref IWorkflowContext workflowContext, Side side, string hiProductId, bool detect);

@@ -23,6 +23,8 @@ namespace ZalleRo.AppPlatform.Facade
 		IMixedModeManager MixedModeManager { get; }
 		ITransferFittingNode TransferFittingNode { get; }
 		IExtModuleNode GetExtModuleNode();
+		bool HasAnyFitting { get; }
+		Measurement GetCompletedAcousticTransferFunction(Measurement measured, AcousticTransferFunctionType transferType, Side side);
 		CompositeShapeDictionary[] CalculateTarget();
 		void UpdateAccessories();
 	}

@@ -12,6 +12,7 @@ namespace ZalleRo.AppPlatform.Facade
 		INonFittingToolsNode GetNonFittingNode();
 		void ResolveCurrentHiProgramInconsistency();
 		string GetErrorStateString(ErrorState errorState);
+		string GetErrorStateString(ErrorState errorState, object[] args);
 		AcPAccessoryLinkId GetCurrentUsedWFD(out AccTypeVersion typeVersion);
 	}
 }

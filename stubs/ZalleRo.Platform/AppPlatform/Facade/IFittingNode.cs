@@ -14,6 +14,7 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The fitting of one ear.</summary>
 		IFittingNode this[Side side] { get; }
 		bool IsReceiverSelectedByFactoryTuning();
+		bool IsFittingDeviceConnected();
 		ComposedHiid ComposedHiid { get; }
 		bool IsBinaural { get; }
 		bool IsDirty { get; }

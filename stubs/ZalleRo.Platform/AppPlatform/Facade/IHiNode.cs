@@ -21,7 +21,7 @@ namespace ZalleRo.AppPlatform.Facade
 		DetectionResult GetDetectionResult();
 		void ResetDetection(Side side);
 		IDetectInfoCollection GetHIListFromDevice(FittingDevice device);
-		void AssignHiPair(IDetectInfo[] detectInfos, IWorkflowContext context, DetectAction action);
+		DetectionResult AssignHiPair(IDetectInfo[] detectInfos, IWorkflowContext context, DetectAction action);
 		bool IsDeviceConnected(FittingDevice device);
 		bool IsHiConnected(Side side);
 		void Mute(ref IWorkflowContext context, Side side, bool mute);

@@ -5,5 +5,6 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		void SaveAndActivate(string settingName);
 		void Mute(bool mute);
+		System.Collections.ArrayList GetAvailableMeasurementSettings();
 	}
 }

@@ -7,6 +7,7 @@ namespace ZalleRo.AppPlatform.Facade
 	public interface IProgram
 	{
 		IProgramNode this[Side side] { get; }
+		IProgramItem ProgramItem { get; }
 		void ApplyDeltaFineTuning(FrequencyResponse expansionShape, FrequencyResponse gainShape, FrequencyResponse mpo);
 		void ApplyChanges();
 	}

@@ -47,6 +47,7 @@ namespace ZalleRo.AppPlatform.Facade
 		bool CanMakeZoomControlProgramItemIndependent(ProgramSelectorID selector, IProgramItem item);
 		ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item);
 		ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item, bool keepContent, bool silent);
+		ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item, bool keepContent, bool silent, ref IProgram program);
 		void SetNone(ProgramSelectorID selector);
 		void SetToDefault(ProgramSelectorID selector);
 		void RestoreLastSelectedItem(ProgramSelectorID selector);
@@ -63,8 +64,8 @@ namespace ZalleRo.AppPlatform.Facade
 		FittingStrategyType GetFittingStrategy(ProgramSelectorID selector);
 		void SetFittingStrategy(ProgramSelectorID selector, FittingStrategyType strategy);
 		bool HasFittingStrategyChanged();
-		bool IsProgramToggleSelected(ushort programId);
-		void SetProgramToggle(ushort programId, bool selected);
+		bool IsProgramToggleSelected(ProgramSelectorID selector);
+		void SetProgramToggle(ProgramSelectorID selector, bool selected);
 		List<Side> GetProgramToggleEnabled();
 		void SetProgramToggleEnabled(bool enabled);
 		RemoteControlType GetRemoteControls();

@@ -32,6 +32,7 @@ namespace ZalleRo.AppPlatform.Facade
 		IFrequencySliceValueRange[] GetFrequencySliceValueRanges();
 		ITwoAssociationArray[] GetCurves(CurveArgs curveArgs);
 		void ApplyRealEarTarget();
+		void ApplyRealEarTarget(FrequencyResponse realEarInsertionGain, FormulaID formula);
 		void ResetFineTuning();
 		void DumpDisplayIOShape(string fileName);
 		void RunAutomatedMFTModifierTests(string testFile);

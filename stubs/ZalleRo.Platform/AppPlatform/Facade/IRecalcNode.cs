@@ -5,5 +5,7 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		bool IsTransferFittingActive { get; set; }
 		void Recalculate(Recalculation recalculation);
+		RecalcResult[] QueryRecalculation();
+		void RecalculateTarget();
 	}
 }

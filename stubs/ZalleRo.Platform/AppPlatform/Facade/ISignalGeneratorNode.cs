@@ -1,5 +1,6 @@
 // Stand-in for the platform's in-situ signal generator of an instrument.
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -11,5 +12,8 @@ namespace ZalleRo.AppPlatform.Facade
 		void Enable(ref IWorkflowContext context);
 		void Start(ref IWorkflowContext context, Signal signal);
 		void Stop();
+		void Disable();
+		ITwoAssociationArray GetUpperLimitSineMeasurement();
+		ITwoAssociationArray GetLowerLimitSineMeasurement();
 	}
 }

@@ -29,6 +29,12 @@ namespace ZalleRo.AppPlatform.Facade
 			Instrument.Memory["MeasurementSetting"] = settingName;
 		}
 
+		/// <summary>The measurement settings of the standards an instrument is measured to.</summary>
+		public System.Collections.ArrayList GetAvailableMeasurementSettings()
+		{
+			return new System.Collections.ArrayList { "IEC60118-0", "ANSI-S3.22", "IEC60118-15" };
+		}
+
 		public void Mute(bool mute)
 		{
 			Instrument.Muted = mute;

@@ -271,6 +271,14 @@ namespace ZalleRo.AppPlatform.Facade
 			return result;
 		}
 
+		public ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item, bool keepContent, bool silent, ref IProgram program)
+		{
+			ProgramManagerErrorCodes result = SetProgramItem(selector, item, keepContent, silent);
+			IProgramNode node = result == ProgramManagerErrorCodes.NoError ? GetProgram(selector) : null;
+			program = node == null ? null : node.Program;
+			return result;
+		}
+
 		public void SetNone(ProgramSelectorID selector)
 		{
 			IProgramItem old = GetProgramItem(selector);
@@ -417,13 +425,18 @@ namespace ZalleRo.AppPlatform.Facade
 			return false;
 		}
 
-		public bool IsProgramToggleSelected(ushort programId)
+		public bool IsProgramToggleSelected(ProgramSelectorID selector)
 		{
-			return _toggle.Contains(programId);
+			IProgramItem item = GetProgramItem(selector);
+			return item != null && _toggle.Contains(item.ProgramId);
 		}
 
-		public void SetProgramToggle(ushort programId, bool selected)
+		public void SetProgramToggle(ProgramSelectorID selector, bool selected)
 		{
+			IProgramItem item = GetProgramItem(selector);
+			if (item == null)
+				return;
+			ushort programId = item.ProgramId;
 			if (selected && !_toggle.Contains(programId))
 				_toggle.Add(programId);
 			else if (!selected)

@@ -193,6 +193,18 @@ namespace ZalleRo.AppPlatform.Facade
 			_fitting.ApplyChanges();
 		}
 
+		/// <summary>Tunes the program so that its gain matches the given real-ear insertion gain (mean difference to the target).</summary>
+		public void ApplyRealEarTarget(FrequencyResponse realEarInsertionGain, FormulaID formula)
+		{
+			ResetFineTuning();
+			if (realEarInsertionGain == null || realEarInsertionGain.Count == 0)
+				return;
+			double sum = 0;
+			foreach (double f in FittingNode.Frequencies)
+				sum += realEarInsertionGain.ValueFromKey(f) - _fitting.TargetGainAt(f);
+			GainOffset = sum / FittingNode.Frequencies.Length;
+		}
+
 		public void ApplyRealEarTarget()
 		{
 			ResetFineTuning();
@@ -240,7 +252,7 @@ namespace ZalleRo.AppPlatform.Facade
 				ISolutionInfo[] solutions = _soundTypeTuning.GetSolutions(f[1], f[0]);
 				if (solutions.Length == 0)
 					return "no solution";
-				_soundTypeTuning.ApplySolution(solutions[0], f[0]);
+				_soundTypeTuning.ApplySolution(solutions[0].SolutionId, f[0], 1);
 				return solutions[0].SolutionId;
 			});
 		}

@@ -40,6 +40,32 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
+		/// <summary>Per side: UpdateDirty when the stored audiogram differs from the loss the fitting was calculated from.</summary>
+		public RecalcResult[] QueryRecalculation()
+		{
+			RecalcResult[] result = { RecalcResult.None, RecalcResult.None };
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				FittingNode fitting = _fitting(s);
+				if (fitting == null)
+					continue;
+				double[] loss = HearingLoss(_diagnostics(s), false);
+				for (int i = 0; i < loss.Length; i++)
+					if (Math.Abs(loss[i] - fitting.HearingLossAt(FittingNode.Frequencies[i])) > 0.5)
+						result[(int)s] = RecalcResult.UpdateDirty;
+			}
+			return result;
+		}
+
+		/// <summary>Takes over the stored audiogram into the target of each fitting, keeping the fine tuning.</summary>
+		public void RecalculateTarget()
+		{
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				FittingNode fitting = _fitting(s);
+				if (fitting != null)
+					fitting.SetHearingLoss(HearingLoss(_diagnostics(s), false));
+			}
+		}
+
 		/// <summary>The air conduction thresholds at the fitting's frequencies; no measurement means no loss.</summary>
 		public static double[] HearingLoss(Diagnostics diagnostics, bool inSitu)
 		{

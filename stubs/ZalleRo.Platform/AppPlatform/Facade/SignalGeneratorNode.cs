@@ -36,5 +36,28 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			CurrentSignal = null;
 		}
+
+		public void Disable()
+		{
+			CurrentSignal = null;
+			IsEnabled = false;
+		}
+
+		/// <summary>The loudest sine the instrument can play, in dB HL: its maximum output less the ear's reference of this stand-in.</summary>
+		public ITwoAssociationArray GetUpperLimitSineMeasurement()
+		{
+			double[] f = FittingNode.Frequencies;
+			double[] v = new double[f.Length];
+			for (int i = 0; i < f.Length; i++)
+				v[i] = _fitting.MpoAt(f[i]) - 15;
+			return new TwoAssociationArray(f, v);
+		}
+
+		/// <summary>The softest sine the instrument can play, in dB HL.</summary>
+		public ITwoAssociationArray GetLowerLimitSineMeasurement()
+		{
+			double[] f = FittingNode.Frequencies;
+			return new TwoAssociationArray(f, new double[f.Length]);
+		}
 	}
 }

@@ -1,5 +1,4 @@
 // Stand-in for the platform's instruments found through a wireless fitting device.
-using System.Collections.Generic;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Hipi;
 
@@ -11,11 +10,11 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			EnabledSides = enabledSides;
 			IsManualDetect = isManualDetect;
-			DetectInfos = new List<IDetectInfo>();
+			DetectInfos = new HiDetectInfoCollection();
 		}
 
 		public Side EnabledSides { get; private set; }
 		public bool IsManualDetect { get; private set; }
-		public List<IDetectInfo> DetectInfos { get; set; }
+		public IDetectInfoCollection DetectInfos { get; set; }
 	}
 }

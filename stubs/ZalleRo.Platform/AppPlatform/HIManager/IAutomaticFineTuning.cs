@@ -17,5 +17,8 @@ namespace ZalleRo.AppPlatform.HIManager
 		bool GetAutoProgramSelectionUpdate(string situationId, out ushort[] programIds);
 		IProblemInfo[] GetProblems(string situationId, ProgramTypeBaseType programType);
 		ISolutionInfo[] GetSolutions(string problemId, string situationId);
+		bool IsSolutionPossible(string solutionId, string situationId, bool stepUp);
+		void ApplySolution(string solutionId, string situationId, int steps);
+		System.Collections.Hashtable GetModificationDescription(string solutionId, string situationId, int steps);
 	}
 }

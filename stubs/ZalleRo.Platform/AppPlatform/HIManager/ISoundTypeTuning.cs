@@ -16,5 +16,6 @@ namespace ZalleRo.AppPlatform.HIManager
 		SoundTypeModificationType[] GetSoundTypeModifications(string situationId, SoundTypeModifierSet modifierSet);
 		bool IsSoundTypeModificationPossible(string situationId, SoundTypeModificationType modification);
 		void ApplySoundTypeModification(string situationId, SoundTypeModificationType modification, int steps);
+		System.Collections.Hashtable GetModificationDescription(string situationId, SoundTypeModificationType modification);
 	}
 }

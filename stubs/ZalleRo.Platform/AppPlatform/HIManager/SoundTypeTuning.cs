@@ -192,14 +192,38 @@ namespace ZalleRo.AppPlatform.HIManager
 			return new ISolutionInfo[] { new Solution(solution, problemId) };
 		}
 
-		/// <summary>Applies a solution: one dB less or more gain in the program.</summary>
-		public void ApplySolution(ISolutionInfo solution, string situationId)
+		public bool IsSolutionPossible(string solutionId, string situationId, bool stepUp)
 		{
-			string key = situationId + "." + solution.SolutionId;
-			_applied[key] = Applied(key) + 1;
-			_changeGain(solution.SolutionId == "LessGain" ? -1 : 1);
-			if (OnAFTHiProposalHintOverride != null && Math.Abs(_applied[key]) >= MaxSteps)
+			int applied = Applied(situationId + "." + solutionId);
+			return stepUp ? applied < MaxSteps : applied > 0;
+		}
+
+		/// <summary>Applies a solution (negative steps undo it): one dB less or more gain in the program per step.</summary>
+		public void ApplySolution(string solutionId, string situationId, int steps)
+		{
+			string key = situationId + "." + solutionId;
+			int applied = Math.Max(0, Math.Min(MaxSteps, Applied(key) + steps));
+			int change = applied - Applied(key);
+			if (change == 0)
+				return;
+			_applied[key] = applied;
+			_changeGain(solutionId == "LessGain" ? -change : change);
+			if (OnAFTHiProposalHintOverride != null && applied >= MaxSteps)
 				OnAFTHiProposalHintOverride(this, new AFTDynamicHintOverrideEventArgs("AFT.Hint.ConsiderOtherInstrument", new[] { situationId }));
+		}
+
+		/// <summary>What a solution changes: the gain of the program, by one dB per step.</summary>
+		public System.Collections.Hashtable GetModificationDescription(string solutionId, string situationId, int steps)
+		{
+			System.Collections.Hashtable description = new System.Collections.Hashtable();
+			int db = solutionId == "LessGain" ? -steps : steps;
+			description["Program.Gain"] = new[] { (db > 0 ? "+" : string.Empty) + db + " dB" };
+			return description;
+		}
+
+		public System.Collections.Hashtable GetModificationDescription(string situationId, SoundTypeModificationType modification)
+		{
+			return GetModificationDescription(modification == SoundTypeModificationType.STMR30 ? "MoreGain" : "LessGain", situationId, 1);
 		}
 
 		public ISoundTypeInfo GetSoundTypeInfo(string soundTypeId)

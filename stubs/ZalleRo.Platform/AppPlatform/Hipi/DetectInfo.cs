@@ -23,6 +23,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		public string SerialNumber { get; private set; }
 		public string HILabel { get; private set; }
 		public bool IsDetected { get; private set; }
+		public bool IsConnected { get { return SimulatedProgrammingInterface.FindBySerialNumber(SerialNumber) != null; } }
 		public Side FittingSide { get; private set; }
 		public Side AssignedSide { get; set; }
 		public FittingDevice FittingDevice { get; private set; }

@@ -166,6 +166,11 @@ namespace ZalleRo.AppPlatform.Hipi
 		public void SetSynchVC(bool value) { SetBool("SynchVC", value); }
 		public IEnumParam Mode { get { return Enum("Mode"); } }
 		public void SetMode(string value) { SetEnum("Mode", value); }
+		/// <summary>The wireless network (pairing) of the instrument.</summary>
+		public int NetworkID { get; private set; }
+		public byte HIClass { get; private set; }
+		public void SetNetworkID(int networkId) { NetworkID = networkId; OnValueChanged(); }
+		public void SetHIClass(byte hiClass) { HIClass = hiClass; OnValueChanged(); }
 		public IBoolParam SynchVolToggle { get { return Bool("SynchVolToggle"); } }
 		public void SetSynchVolToggle(bool value) { SetBool("SynchVolToggle", value); }
 		public IIntParam EQCutOffFrequency { get { return Int("EQCutOffFrequency"); } }

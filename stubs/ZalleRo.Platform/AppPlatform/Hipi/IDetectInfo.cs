@@ -10,6 +10,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		string SerialNumber { get; }
 		string HILabel { get; }
 		bool IsDetected { get; }
+		bool IsConnected { get; }
 		Side FittingSide { get; }
 		Side AssignedSide { get; set; }
 		FittingDevice FittingDevice { get; }

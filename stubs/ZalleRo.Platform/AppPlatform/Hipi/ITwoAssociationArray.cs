@@ -6,6 +6,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		double[] Key { get; }
 		double[] Value { get; }
 		int Count { get; }
+		TwoAssociation this[int index] { get; }
 		double ValueFromKey(double key);
 		double[] ValueFromKey(double[] keys);
 		ITwoAssociationArray Subtract(ITwoAssociationArray other);

@@ -5,5 +5,7 @@ namespace ZalleRo.AppPlatform.Hipi
 	{
 		IEnumParam Mode { get; }
 		void SetMode(string value);
+		void SetNetworkID(int networkId);
+		void SetHIClass(byte hiClass);
 	}
 }

@@ -29,6 +29,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		public double[] Key { get { return _key; } }
 		public double[] Value { get { return _value; } }
 		public int Count { get { return _key.Length; } }
+		public TwoAssociation this[int index] { get { return new TwoAssociation(_key[index], _value[index]); } }
 
 		/// <summary>Linear interpolation between the neighbouring keys; outside the keys the nearest value.</summary>
 		public double ValueFromKey(double key)

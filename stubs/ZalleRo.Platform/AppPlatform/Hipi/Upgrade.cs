@@ -78,7 +78,7 @@ namespace ZalleRo.AppPlatform.Hipi
 				throw new WrongHiConnectedException("FirmwareUpgrade.HiStatusChanged");
 			for (int percent = 0; percent <= 100; percent += 20)
 				if (UpgradeProgress != null)
-					UpgradeProgress(this, new UpgradeProgressEventArgs(percent));
+					UpgradeProgress(this, new UpgradeProgressEventArgs(percent, "FirmwareUpgrade.Progress"));
 			instrument.FirmwareVersion = instrument.AvailableFirmwareVersion;
 			return UpgradeResult.Ok;
 		}

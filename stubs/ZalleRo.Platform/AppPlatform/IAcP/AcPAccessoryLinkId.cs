@@ -3,13 +3,9 @@ namespace ZalleRo.AppPlatform.IAcP
 {
 	public class AcPAccessoryLinkId : AcDAccessoryLinkId, IAccessoryLinkId
 	{
-		public AcPAccessoryLinkId(AccTypeVersion typeVersion)
-			: base(typeVersion.Type, typeVersion.Version, typeVersion.PhysIf, typeVersion.SerialNumber)
+		public AcPAccessoryLinkId(AccTypeVersion typeVersion) : base(typeVersion)
 		{
-			TypeVersion = typeVersion;
 		}
-
-		public AccTypeVersion TypeVersion { get; private set; }
 
 		public AcPFirmwareUpdateRecommendation AcPFirmwareUpdateRecommendation
 		{

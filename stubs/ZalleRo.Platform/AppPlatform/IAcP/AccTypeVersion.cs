@@ -24,6 +24,25 @@ namespace ZalleRo.AppPlatform.IAcP
 				|| AcPFirmwareUpdateRecommendation == AcPFirmwareUpdateRecommendation.RequestUpdate;
 		}
 
+		/// <summary>Versions of one type compare by their numbers ("1.10" is newer than "1.9").</summary>
+		public static bool operator <(AccTypeVersion a, AccTypeVersion b)
+		{
+			return Compare(a.Version, b.Version) < 0;
+		}
+
+		public static bool operator >(AccTypeVersion a, AccTypeVersion b)
+		{
+			return Compare(a.Version, b.Version) > 0;
+		}
+
+		public static int Compare(string a, string b)
+		{
+			System.Version va, vb;
+			if (System.Version.TryParse(a, out va) && System.Version.TryParse(b, out vb))
+				return va.CompareTo(vb);
+			return string.CompareOrdinal(a, b);
+		}
+
 		public override string ToString()
 		{
 			return Type + " " + Version;

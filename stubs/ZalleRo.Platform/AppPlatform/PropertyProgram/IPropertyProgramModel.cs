@@ -9,5 +9,7 @@ namespace ZalleRo.AppPlatform.PropertyProgram
 		IWirelessFittingDevice GetSelectedWirelessFittingDevice(PhysicalInterface physicalInterface);
 		void SelectWirelessFittingDevice(IWirelessFittingDevice device);
 		void ClearPairedBTFittingDevice(IWirelessFittingDevice device);
+		void ClearSelectedWirelessFittingDevice(PhysicalInterface physicalInterface);
+		void AddToPairedBTFittingDevices(IWirelessFittingDevice[] devices);
 	}
 }

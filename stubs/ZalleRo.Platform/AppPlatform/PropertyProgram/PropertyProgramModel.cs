@@ -47,6 +47,18 @@ namespace ZalleRo.AppPlatform.PropertyProgram
 				_paired.Add(device);
 		}
 
+		public void ClearSelectedWirelessFittingDevice(PhysicalInterface physicalInterface)
+		{
+			_selected = null;
+		}
+
+		public void AddToPairedBTFittingDevices(IWirelessFittingDevice[] devices)
+		{
+			foreach (IWirelessFittingDevice device in devices ?? new IWirelessFittingDevice[0])
+				if (device != null && !_paired.Exists(p => p.UniqueId == device.UniqueId))
+					_paired.Add(device);
+		}
+
 		public void ClearPairedBTFittingDevice(IWirelessFittingDevice device)
 		{
 			if (device == null)

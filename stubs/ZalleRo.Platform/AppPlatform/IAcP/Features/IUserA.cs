@@ -7,5 +7,6 @@ namespace ZalleRo.AppPlatform.IAcP.Features
 	{
 		string EndUserName { get; }
 		IStringParam EndUserNameParam { get; }
+		void SetEndUserName(string name);
 	}
 }

@@ -1,14 +1,16 @@
 // Stand-in for the platform's conflicts found when an accessory configuration is converted: the names of the
 // settings that could not be taken over, each with the tolerance it needs.
 using System.Collections.Generic;
+using ZalleRo.AppPlatform.IAcP;
 
-namespace ZalleRo.AppPlatform.IAcP
+namespace ZalleRo.AppFramework
 {
 	public class InfoModelConfigureFromConflictCollection : IInfoModelConfigureFromConflictCollection
 	{
 		private readonly List<KeyValuePair<string, InfoModelConfigureFromTolerance>> _conflicts = new List<KeyValuePair<string, InfoModelConfigureFromTolerance>>();
 
 		public int Count { get { return _conflicts.Count; } }
+		public bool IsEmpty { get { return _conflicts.Count == 0; } }
 
 		public void Add(string setting, InfoModelConfigureFromTolerance tolerance)
 		{
