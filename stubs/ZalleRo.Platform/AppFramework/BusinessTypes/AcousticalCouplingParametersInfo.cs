@@ -5,6 +5,10 @@ namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public class AcousticalCouplingParametersInfo
 	{
+		public AcousticalCouplingParametersInfo()
+		{
+		}
+
 		public AcousticalCouplingParametersInfo(IEnumValueRange tubes, IEnumValueRange hooks, IEnumValueRange vents, IEnumValueRange shells, IEnumValueRange receivers)
 		{
 			Tubes = tubes;
@@ -14,10 +18,10 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			Receivers = receivers;
 		}
 
-		public IEnumValueRange Tubes { get; private set; }
-		public IEnumValueRange Hooks { get; private set; }
-		public IEnumValueRange Vents { get; private set; }
-		public IEnumValueRange Shells { get; private set; }
-		public IEnumValueRange Receivers { get; private set; }
+		public IEnumValueRange Tubes { get; set; }
+		public IEnumValueRange Hooks { get; set; }
+		public IEnumValueRange Vents { get; set; }
+		public IEnumValueRange Shells { get; set; }
+		public IEnumValueRange Receivers { get; set; }
 	}
 }

@@ -33,12 +33,6 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly AccessoryManagerNode _accessoryManagerNode = new AccessoryManagerNode();
 		private NonFittingToolsNode _nonFittingToolsNode;
 
-		/// <summary>The key of the message that describes a communication error state.</summary>
-		public string GetErrorStateString(ErrorState errorState)
-		{
-			return "ErrorState." + errorState;
-		}
-
 		public string GetErrorStateString(ErrorState errorState, object[] args)
 		{
 			return GetErrorStateString(errorState);

@@ -21,6 +21,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_historyNode = new HistoryNode(this);
 			_patientNode = new PatientNode(this);
 			_preferencesNode = new PreferencesNode(this);
+			HiNode.SelectionInfoLookup = ProductCatalog.FindByHiid;
 			InitParts();
 		}
 
@@ -178,6 +179,11 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		#endregion
+
+		public string GetErrorStateString(ZalleRo.AppPlatform.Hipi.ErrorState errorState)
+		{
+			return "ErrorState." + errorState;
+		}
 
 		public string GetExceptionString(Exception exception)
 		{
