@@ -13,6 +13,7 @@ namespace ZalleRo.AppPlatform.Facade
 		void Start(ref IWorkflowContext context, Signal signal);
 		void Stop();
 		void Disable();
+		void Modify(double levelDbHl);
 		ITwoAssociationArray GetUpperLimitSineMeasurement();
 		ITwoAssociationArray GetLowerLimitSineMeasurement();
 	}

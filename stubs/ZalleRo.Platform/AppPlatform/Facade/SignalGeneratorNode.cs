@@ -37,6 +37,14 @@ namespace ZalleRo.AppPlatform.Facade
 			CurrentSignal = null;
 		}
 
+		/// <summary>Changes the level of the signal being played.</summary>
+		public void Modify(double levelDbHl)
+		{
+			if (CurrentSignal == null)
+				throw new InvalidOperationException("No signal is playing.");
+			CurrentSignal.leveldBHl = levelDbHl;
+		}
+
 		public void Disable()
 		{
 			CurrentSignal = null;

@@ -15,6 +15,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public Side EnabledSides { get; private set; }
 		public bool IsManualDetect { get; private set; }
+		/// <summary>What the user chose to do with the instruments found.</summary>
+		public DetectAction Action { get; set; }
 		public IDetectInfoCollection DetectInfos { get; set; }
 	}
 }
