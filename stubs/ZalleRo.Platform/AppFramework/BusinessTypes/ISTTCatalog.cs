@@ -4,5 +4,6 @@ namespace ZalleRo.AppFramework.BusinessTypes
 	public interface ISTTCatalog
 	{
 		ISoundTypeInfo GetSoundTypeInfo(string soundTypeId);
+		ISoundTypeInfo[] SoundTypeInfos { get; }
 	}
 }

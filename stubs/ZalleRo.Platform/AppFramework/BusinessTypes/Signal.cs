@@ -9,5 +9,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public double leveldBHl;
 		/// <summary>The coupling under which the signal is measured.</summary>
 		public InSituMeasurement measuredWith;
+		/// <summary>The vent of the coupling during the measurement.</summary>
+		public Vent vent;
 	}
 }

@@ -11,6 +11,7 @@ namespace ZalleRo.AppPlatform.Facade
 		Ucl,
 		SrtUnaided,
 		FInHL,
+		FInHL95,
 		AidedIndex,
 		UnaidedIndex,
 		DetectedToneCurve,

@@ -6,6 +6,7 @@ namespace ZalleRo.AppPlatform.Facade
 		NotSet,
 		Standard,
 		CalculatedDetect,
+		CalculatedDetect1,
 		HiRestarted,
 		HINotWorking,
 	}

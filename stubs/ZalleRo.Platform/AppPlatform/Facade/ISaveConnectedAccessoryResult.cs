@@ -11,5 +11,8 @@ namespace ZalleRo.AppPlatform.Facade
 		AcPFirmwareUpdateRecommendation FirmwareUpdateRecommendation { get; }
 		AcPFirmwareUpdateRecommendation UpdateRecommendation { get; }
 		bool Considered { get; set; }
+		System.Collections.Generic.IList<Warning> Warnings { get; }
+		bool MayAddThisAccessoryType();
+		void AddAndSynchonizeAccessory();
 	}
 }

@@ -32,6 +32,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_programItem = programItem;
 			FittingStrategy = FittingStrategyType.WDRC;
 			_mft = new MFTProgram(programId);
+			_mft.SetFrequencyCompression = on => _features[typeof(IFrequencyCompressionA)].Enabled = on;
 			_soundTypeTuning = new SoundTypeTuning(programId, change => GainOffset += change);
 			foreach (Type t in ProgramFeatureTypes)
 				_features[t] = new HiFeature(t);

@@ -24,7 +24,7 @@ namespace ZalleRo.AppPlatform.Facade
 				AcPAccessoryLinkId link = new AcPAccessoryLinkId(connected.TypeId);
 				if (!_handled.Add(link.UniqueId))
 					continue;
-				_results.Add(new SaveConnectedAccessoryResult(connected.TypeId, _manager.SaveToConnected(connected)));
+				_results.Add(new SaveConnectedAccessoryResult(_manager, connected, connected.TypeId, _manager.SaveToConnected(connected)));
 			}
 		}
 	}

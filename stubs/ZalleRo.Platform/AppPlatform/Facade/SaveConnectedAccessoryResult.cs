@@ -5,8 +5,14 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public class SaveConnectedAccessoryResult : ISaveConnectedAccessoryResult
 	{
-		public SaveConnectedAccessoryResult(AccTypeVersion typeVersion, SaveConnectedAccessoryResultType resultType)
+		private readonly AccessoryManagerNode _manager;
+		private readonly AcPAccessory _connected;
+
+		public SaveConnectedAccessoryResult(AccessoryManagerNode manager, AcPAccessory connected, AccTypeVersion typeVersion, SaveConnectedAccessoryResultType resultType)
 		{
+			_manager = manager;
+			_connected = connected;
+			Warnings = new System.Collections.Generic.List<Warning>();
 			AccTypeVersion = typeVersion;
 			ResultType = resultType;
 		}
@@ -17,5 +23,19 @@ namespace ZalleRo.AppPlatform.Facade
 		public AcPFirmwareUpdateRecommendation FirmwareUpdateRecommendation { get { return AccTypeVersion.AcPFirmwareUpdateRecommendation; } }
 		public AcPFirmwareUpdateRecommendation UpdateRecommendation { get { return AccTypeVersion.AcPFirmwareUpdateRecommendation; } }
 		public bool Considered { get; set; }
+		public System.Collections.Generic.IList<Warning> Warnings { get; private set; }
+
+		/// <summary>A connected accessory the client has none of yet may be added when the client may have one more of its type.</summary>
+		public bool MayAddThisAccessoryType()
+		{
+			return ResultType == SaveConnectedAccessoryResultType.NewAccessory && _manager.MayAddAccessory(AccTypeVersion.Type);
+		}
+
+		/// <summary>Adds the connected accessory to the client's accessories and writes the configuration to it.</summary>
+		public void AddAndSynchonizeAccessory()
+		{
+			_manager.AddAccessory(AccTypeVersion.Type);
+			ResultType = _manager.SaveToConnected(_connected);
+		}
 	}
 }

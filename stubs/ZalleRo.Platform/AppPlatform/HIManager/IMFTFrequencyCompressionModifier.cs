@@ -3,5 +3,6 @@ namespace ZalleRo.AppPlatform.HIManager
 {
 	public interface IMFTFrequencyCompressionModifier : IMFTModifier
 	{
+		void SetFeatureState(bool enabled);
 	}
 }

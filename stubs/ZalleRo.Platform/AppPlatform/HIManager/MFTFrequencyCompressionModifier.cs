@@ -9,6 +9,12 @@ namespace ZalleRo.AppPlatform.HIManager
 		{
 		}
 
+		/// <summary>Switches the frequency compression of the program on or off.</summary>
+		public void SetFeatureState(bool enabled)
+		{
+			Program.FrequencyCompressionEnabled = enabled;
+		}
+
 		protected override double Min { get { return 0; } }
 		protected override double Max { get { return 10; } }
 	}

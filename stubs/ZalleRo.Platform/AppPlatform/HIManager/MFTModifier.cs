@@ -8,11 +8,14 @@ namespace ZalleRo.AppPlatform.HIManager
 	public abstract class MFTModifier : IMFTModifier
 	{
 		private readonly MFTProgram _program;
+
+		protected MFTProgram Program { get; private set; }
 		private EventHandler _before;
 		private EventHandler _after;
 
 		protected MFTModifier(MFTProgram program, MFTModifierFrequencyArea area)
 		{
+			Program = program;
 			_program = program;
 			ModifierFrequencyArea = area;
 		}

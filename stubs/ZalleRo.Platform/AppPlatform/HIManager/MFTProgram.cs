@@ -20,6 +20,18 @@ namespace ZalleRo.AppPlatform.HIManager
 
 		public ushort ProgramID { get; private set; }
 
+		/// <summary>Switches the program's frequency compression; set by the program to its feature.</summary>
+		public Action<bool> SetFrequencyCompression { get; set; }
+
+		public bool FrequencyCompressionEnabled
+		{
+			set
+			{
+				if (SetFrequencyCompression != null)
+					SetFrequencyCompression(value);
+			}
+		}
+
 		public event EventHandler Changed;
 
 		public double GetModification(string key)

@@ -226,6 +226,17 @@ namespace ZalleRo.AppPlatform.HIManager
 			return GetModificationDescription(modification == SoundTypeModificationType.STMR30 ? "MoreGain" : "LessGain", situationId, 1);
 		}
 
+		public ISoundTypeInfo[] SoundTypeInfos
+		{
+			get
+			{
+				List<ISoundTypeInfo> list = new List<ISoundTypeInfo>();
+				foreach (ISituationInfo info in Listing())
+					list.Add(GetSoundTypeInfo(info.SituationId));
+				return list.ToArray();
+			}
+		}
+
 		public ISoundTypeInfo GetSoundTypeInfo(string soundTypeId)
 		{
 			return new SoundTypeInfo(soundTypeId, Spectrum(soundTypeId), false);

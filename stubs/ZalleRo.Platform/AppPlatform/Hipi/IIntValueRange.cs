@@ -6,6 +6,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		int MinValue { get; }
 		int MaxValue { get; }
 		int StepSize { get; }
+		int StepWidth { get; }
 		bool IsInRange(int value);
 	}
 }

@@ -13,6 +13,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		public int MinValue { get; private set; }
 		public int MaxValue { get; private set; }
 		public int StepSize { get; private set; }
+		public int StepWidth { get { return StepSize; } }
 
 		public bool IsInRange(int value)
 		{

@@ -1,0 +1,8 @@
+// Stand-in for the platform's conditions of an open ear gain measurement.
+namespace ZalleRo.AppFramework.BusinessTypes
+{
+	public class OegMeasurementConditions
+	{
+		public SoundFieldType SoundFieldType { get; set; }
+	}
+}
