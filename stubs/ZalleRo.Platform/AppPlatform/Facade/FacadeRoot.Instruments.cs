@@ -33,6 +33,11 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly AccessoryManagerNode _accessoryManagerNode = new AccessoryManagerNode();
 		private NonFittingToolsNode _nonFittingToolsNode;
 
+		public string GetErrorStateString(ErrorState errorState, object[] args)
+		{
+			return GetErrorStateString(errorState);
+		}
+
 		public INonFittingToolsNode GetNonFittingNode()
 		{
 			if (_nonFittingToolsNode == null)

@@ -32,6 +32,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_programItem = programItem;
 			FittingStrategy = FittingStrategyType.WDRC;
 			_mft = new MFTProgram(programId);
+			_mft.SetFrequencyCompression = on => _features[typeof(IFrequencyCompressionA)].Enabled = on;
 			_soundTypeTuning = new SoundTypeTuning(programId, change => GainOffset += change);
 			foreach (Type t in ProgramFeatureTypes)
 				_features[t] = new HiFeature(t);
@@ -193,6 +194,18 @@ namespace ZalleRo.AppPlatform.Facade
 			_fitting.ApplyChanges();
 		}
 
+		/// <summary>Tunes the program so that its gain matches the given real-ear insertion gain (mean difference to the target).</summary>
+		public void ApplyRealEarTarget(FrequencyResponse realEarInsertionGain, FormulaID formula)
+		{
+			ResetFineTuning();
+			if (realEarInsertionGain == null || realEarInsertionGain.Count == 0)
+				return;
+			double sum = 0;
+			foreach (double f in FittingNode.Frequencies)
+				sum += realEarInsertionGain.ValueFromKey(f) - _fitting.TargetGainAt(f);
+			GainOffset = sum / FittingNode.Frequencies.Length;
+		}
+
 		public void ApplyRealEarTarget()
 		{
 			ResetFineTuning();
@@ -240,7 +253,7 @@ namespace ZalleRo.AppPlatform.Facade
 				ISolutionInfo[] solutions = _soundTypeTuning.GetSolutions(f[1], f[0]);
 				if (solutions.Length == 0)
 					return "no solution";
-				_soundTypeTuning.ApplySolution(solutions[0], f[0]);
+				_soundTypeTuning.ApplySolution(solutions[0].SolutionId, f[0], 1);
 				return solutions[0].SolutionId;
 			});
 		}

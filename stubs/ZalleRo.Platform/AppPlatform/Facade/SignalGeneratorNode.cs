@@ -36,5 +36,36 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			CurrentSignal = null;
 		}
+
+		/// <summary>Changes the level of the signal being played.</summary>
+		public void Modify(double levelDbHl)
+		{
+			if (CurrentSignal == null)
+				throw new InvalidOperationException("No signal is playing.");
+			CurrentSignal.leveldBHl = levelDbHl;
+		}
+
+		public void Disable()
+		{
+			CurrentSignal = null;
+			IsEnabled = false;
+		}
+
+		/// <summary>The loudest sine the instrument can play, in dB HL: its maximum output less the ear's reference of this stand-in.</summary>
+		public ITwoAssociationArray GetUpperLimitSineMeasurement()
+		{
+			double[] f = FittingNode.Frequencies;
+			double[] v = new double[f.Length];
+			for (int i = 0; i < f.Length; i++)
+				v[i] = _fitting.MpoAt(f[i]) - 15;
+			return new TwoAssociationArray(f, v);
+		}
+
+		/// <summary>The softest sine the instrument can play, in dB HL.</summary>
+		public ITwoAssociationArray GetLowerLimitSineMeasurement()
+		{
+			double[] f = FittingNode.Frequencies;
+			return new TwoAssociationArray(f, new double[f.Length]);
+		}
 	}
 }
