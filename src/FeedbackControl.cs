@@ -419,8 +419,8 @@ namespace ZalleRo.FittingApp.Fentanix
 
 					try {
 						if (GuiConfig.LogAllFittingActions) {
-							List<FittingLogging.TraceParam> lsp = new List<FittingLogging.TraceParam>();
-							lsp.Add(new FittingLogging.TraceParam("SideFeedbackThresholdChanged", new string[] { SelectedSide.ToString() }));
+							List<IpfgFittingLogging.TraceParam> lsp = new List<IpfgFittingLogging.TraceParam>();
+							lsp.Add(new IpfgFittingLogging.TraceParam("SideFeedbackThresholdChanged", new string[] { SelectedSide.ToString() }));
 							FALogHelper.TraceCommand(TraceAction.FeedbackManager, this, lsp);
 						}
 					} catch {
@@ -511,8 +511,8 @@ namespace ZalleRo.FittingApp.Fentanix
 
 				try {
 					if (GuiConfig.LogAllFittingActions) {
-						List<FittingLogging.TraceParam> lsp = new List<FittingLogging.TraceParam>();
-						lsp.Add(new FittingLogging.TraceParam("SideFeedbackTestStarted", new string[] { SelectedSide.ToString() }));
+						List<IpfgFittingLogging.TraceParam> lsp = new List<IpfgFittingLogging.TraceParam>();
+						lsp.Add(new IpfgFittingLogging.TraceParam("SideFeedbackTestStarted", new string[] { SelectedSide.ToString() }));
 						FALogHelper.TraceCommand(TraceAction.FeedbackManager, this, lsp);
 					}
 				} catch {
@@ -534,8 +534,8 @@ namespace ZalleRo.FittingApp.Fentanix
 
 				try {
 					if (GuiConfig.LogAllFittingActions) {
-						List<FittingLogging.TraceParam> lsp = new List<FittingLogging.TraceParam>();
-						lsp.Add(new FittingLogging.TraceParam("SideFeedbackTestStopped", new string[] { SelectedSide.ToString() }));
+						List<IpfgFittingLogging.TraceParam> lsp = new List<IpfgFittingLogging.TraceParam>();
+						lsp.Add(new IpfgFittingLogging.TraceParam("SideFeedbackTestStopped", new string[] { SelectedSide.ToString() }));
 						FALogHelper.TraceCommand(TraceAction.FeedbackManager, this, lsp);
 					}
 				} catch {
@@ -588,8 +588,8 @@ namespace ZalleRo.FittingApp.Fentanix
 
 				try {
 					if (GuiConfig.LogAllFittingActions) {
-						List<FittingLogging.TraceParam> lsp = new List<FittingLogging.TraceParam>();
-						lsp.Add(new FittingLogging.TraceParam("SideFeedbackTestReset", new string[] { SelectedSide.ToString() }));
+						List<IpfgFittingLogging.TraceParam> lsp = new List<IpfgFittingLogging.TraceParam>();
+						lsp.Add(new IpfgFittingLogging.TraceParam("SideFeedbackTestReset", new string[] { SelectedSide.ToString() }));
 						FALogHelper.TraceCommand(TraceAction.FeedbackManager, this, lsp);
 					}
 				} catch {

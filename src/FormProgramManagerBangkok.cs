@@ -477,7 +477,7 @@ namespace ZalleRo.FittingApp.Fentanix
 		{
 			// Pending messages are processed first so that the dialog repaints before the refill,
 			// which may be slow.
-			GuiTools.ProcessPendingMessages();
+			GuiTools.ProcessPendingMessages(true);
 
 			using (AppCursor.Wait())
 			{

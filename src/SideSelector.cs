@@ -74,6 +74,12 @@ namespace ZalleRo.FittingApp.Fentanix
 			UpdateButtons();
 		}
 
+		/// <summary>Lets one side be chosen or not; "both" needs both sides.</summary>
+		public void Enable(Side side, bool enable)
+		{
+			Enable(enable ? _enabledSides | side : _enabledSides & side.OtherSide);
+		}
+
 		private void UpdateButtons()
 		{
 			radioButtonRight.Enabled = _enabledSides.Contains(Side.Right);
