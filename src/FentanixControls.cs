@@ -152,7 +152,7 @@ namespace ZalleRo.FittingApp.Fentanix
             SmoothingMode smthMdUS = g.SmoothingMode;
             g.SmoothingMode = SmoothingMode.AntiAlias;
 
-            TextRenderingHint thRdUS = g.TextRenderingHint;
+            System.Drawing.Text.TextRenderingHint thRdUS = g.TextRenderingHint;
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 
             if (Enabled)

@@ -257,6 +257,35 @@ namespace ZalleRo.FittingApp.Fentanix
         }
         #endregion
 
+        /// <summary>
+        /// Fills each side's box from its result: the message (a side without a result, or whose
+        /// message is not to be shown, reads "Msg.NotRequested"), the detail text that the Detail
+        /// button adds, and the result's image. The Detail button shows only when a side has details.
+        /// </summary>
+        private void InitControls()
+        {
+            bool anyDetail = false;
+            foreach (Side side in Side.Sides)
+            {
+                FittingResult result = (_results != null && (int)side < _results.Length) ? _results[side] : null;
+                if (result == null || !result.ShowMessage)
+                {
+                    _normalMsgKey[side] = "Msg.NotRequested";
+                    _normalMsg[side] = GuiStrings.GetString("Msg.NotRequested");
+                    _detailMsg[side] = string.Empty;
+                    _pictureBoxes[side].Visible = false;
+                    continue;
+                }
+                _normalMsgKey[side] = result.Message ?? string.Empty;
+                _normalMsg[side] = result.Message != null ? GuiStrings.GetString(result.Message) : string.Empty;
+                _detailMsg[side] = result.DetailMessage != null ? GuiStrings.GetString(result.DetailMessage) : string.Empty;
+                anyDetail |= _detailMsg[side].Length > 0;
+                _pictureBoxes[side].Image = result.Image;
+                _pictureBoxes[side].Visible = result.Image != null;
+            }
+            buttonDetail.Visible = anyDetail;
+        }
+
         private int GetLabelHeight(Label label)
         {
             int labelHeight;

@@ -1295,6 +1295,21 @@ namespace ZalleRo.FittingApp.Fentanix
 		private IHiSelectionInfo[] _availableHIs;
 
 		/// <summary>
+		/// All instruments the selection offers, queried once without filters.
+		/// </summary>
+		private IHiSelectionInfo[] AvailableHIs
+		{
+			get
+			{
+				if (_availableHIs == null)
+				{
+					_availableHIs = FittingUtils.HiSelectionNode.QueryHISelectionInfo(null, null, null, null, null, null);
+				}
+				return _availableHIs;
+			}
+		}
+
+		/// <summary>
 		/// _savedSelectedHIName holds the HIs selected
 		/// </summary>
 		private IHiSelectionInfo[] _savedSelectedHiInfo;
