@@ -129,7 +129,7 @@ namespace ZalleRo.FittingApp.Fentanix
 						iconsReminder[side] = ResultBoxIcon.Check;
 
 						// A side with logging disabled is not read and reports a warning.
-						if (!CommonData.CurrentPatient.GetCurrentFitting(side).DataLoggingInterface.Enabled)
+						if (!FittingUtils.CurrentPatient.GetCurrentFitting(side).DataLoggingInterface.Enabled)
 						{
 							iconsReminder[side] = ResultBoxIcon.Warning;
 							success[side] = false;
