@@ -280,7 +280,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			get { return _instance._manager; }
 		}
 
-		public static void AddTriggerItems(CommandKey key, object[] items)
+		public static void AddTriggerItems(CommandKey key, params object[] items)
 		{
 			Manager.AddTriggerItems(key, items);
 		}
