@@ -290,27 +290,28 @@ namespace ZalleRo.FittingApp.Fentanix {
             _acousticCodePanel[Side.Left].Enabled = true;
             // Enabled is reset here so the switch below fully decides it on every layout pass.
             _acousticCodePanel[Side.Right].Enabled = true;
-            switch (sideWithCode)
+            // Side is a class, so its values are compared instead of switched on.
+            if (sideWithCode == Side.Left)
             {
-                case Side.Left:
-                    _acousticCodePanel[Side.Left].Enabled = true;
-                    _acousticCodePanel[Side.Right].Enabled = false;
-                    break;
-                case Side.Right:
-                    _acousticCodePanel[Side.Left].Enabled = false;
-                    _acousticCodePanel[Side.Right].Enabled = true;
-                    break;
-                case Side.Both: 
-                    _acousticCodePanel[Side.Left].Enabled = true;
-                    _acousticCodePanel[Side.Right].Enabled = true;
-                    break;
-                default:
-                    _acousticCodePanel[Side.Left].Enabled = false;
-                    _acousticCodePanel[Side.Right].Enabled = false;
-                    panelCouplingCode.Visible = false;
-                    _showCouplingCodePanel = false;
-                    break;
-                
+                _acousticCodePanel[Side.Left].Enabled = true;
+                _acousticCodePanel[Side.Right].Enabled = false;
+            }
+            else if (sideWithCode == Side.Right)
+            {
+                _acousticCodePanel[Side.Left].Enabled = false;
+                _acousticCodePanel[Side.Right].Enabled = true;
+            }
+            else if (sideWithCode == Side.Both)
+            {
+                _acousticCodePanel[Side.Left].Enabled = true;
+                _acousticCodePanel[Side.Right].Enabled = true;
+            }
+            else
+            {
+                _acousticCodePanel[Side.Left].Enabled = false;
+                _acousticCodePanel[Side.Right].Enabled = false;
+                panelCouplingCode.Visible = false;
+                _showCouplingCodePanel = false;
             }
 
             UpdateParamNames();

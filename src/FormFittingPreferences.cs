@@ -38,7 +38,7 @@ namespace ZalleRo.FittingApp.Fentanix
         /// Shows preferences only for the given modes, with the help button kept only for the case
         /// that GuiOption.IsOneModeJunior accepts.
         /// </summary>
-        public FormFittingPreferences(FittingMode[] modesToDisplay)
+        public FormFittingPreferences(params FittingMode[] modesToDisplay)
         {
             // Pending window messages are handled before the wait cursor appears and the control
             // tree is built.

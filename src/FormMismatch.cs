@@ -11,6 +11,7 @@ using ZalleRo.AppPlatform.Hipi;
 
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using System.Drawing;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -449,7 +449,7 @@ namespace ZalleRo.FittingApp.Fentanix
             foreach (Side p_side in Side.Sides)
             {
                 currentSide = p_side as Side;
-                Fitting currentFitting = FittingUtils.CurrentPatient.GetCurrentFitting(currentSide);
+                IFittingNode currentFitting = FittingUtils.CurrentPatient.GetCurrentFitting(currentSide);
 
                 if (currentFitting != null)
                 {

@@ -318,19 +318,18 @@ namespace ZalleRo.FittingApp.Fentanix
                     tip.SetToolTip(this.picWarning, GuiStrings.GetString(errorStateString));
                 }
                 this.laSerialNumber.Text = this._detectInfo.HILabel;
-                switch (this._detectInfo.FittingSide)
+                // Side is a class, so its values are compared instead of switched on.
+                if (this._detectInfo.FittingSide == Side.Left)
                 {
-                    case Side.Left:
-                        this.laHISide.Text = GuiStrings.GetString("SideLabel.L");
-                        break;
-
-                    case Side.Right:
-                        this.laHISide.Text = GuiStrings.GetString("SideLabel.R");
-                        break;
-
-                    default:
-                        this.laHISide.Text = GuiStrings.GetString("SideLabel.NA");
-                        break;
+                    this.laHISide.Text = GuiStrings.GetString("SideLabel.L");
+                }
+                else if (this._detectInfo.FittingSide == Side.Right)
+                {
+                    this.laHISide.Text = GuiStrings.GetString("SideLabel.R");
+                }
+                else
+                {
+                    this.laHISide.Text = GuiStrings.GetString("SideLabel.NA");
                 }
                 // The indexer throws if the HIID is missing from the list, so the list must hold
                 // an entry for every detected instrument.
