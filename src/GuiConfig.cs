@@ -92,8 +92,25 @@ namespace ZalleRo.FittingApp.Fentanix
 			return values;
 		}
 
-		/// <summary>Writes all values to the settings file.</summary>
+		/// <summary>
+		/// Writes all values to the settings file. A file that can't be written is traced; the
+		/// values stay in memory for this session.
+		/// </summary>
 		public static void Save()
+		{
+			try
+			{
+				Write();
+			}
+			catch (Exception e)
+			{
+				if (!(e is IOException || e is UnauthorizedAccessException))
+					throw;
+				System.Diagnostics.Trace.WriteLine("GuiConfig: " + FilePath + " not written: " + e.Message);
+			}
+		}
+
+		private static void Write()
 		{
 			lock (_lock)
 			{
