@@ -2,8 +2,11 @@ using System;
 using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppFramework.CustomResources;
 using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.FittingApp.Fentanix.FrCDiagnostics
