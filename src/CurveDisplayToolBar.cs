@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.FittingApp.UI;
 
 namespace ZalleRo.FittingApp.Fentanix
 {
