@@ -9,7 +9,9 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			IsActive,
 			InputSource,
 			MicStatus,
+			MicStatus_VAL,
 			AMST,
+			AMST_DIR_TOGGLE,
 			BinauralStreamingEnabled,
 		}
 	}
