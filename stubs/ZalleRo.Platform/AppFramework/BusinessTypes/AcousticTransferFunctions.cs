@@ -27,6 +27,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 					this[AcousticTransferFunctionType.RECD] = recd = new Recd(default(Style));
 				return recd;
 			}
+			set { this[AcousticTransferFunctionType.RECD] = value; }
 		}
 
 		/// <summary>The open ear gain of the ear; one with default conditions is kept when none was measured.</summary>
@@ -39,6 +40,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 					this[AcousticTransferFunctionType.OEG] = oeg = new Oeg();
 				return oeg;
 			}
+			set { this[AcousticTransferFunctionType.OEG] = value; }
 		}
 
 		public AcousticTransferFunctions Clone()

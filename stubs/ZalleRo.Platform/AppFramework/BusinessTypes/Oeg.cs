@@ -1,4 +1,6 @@
 // Stand-in for the platform's open ear gain measurement of one ear.
+using ZalleRo.AppPlatform.Hipi;
+
 namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public class Oeg : Measurement
@@ -6,6 +8,13 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public Oeg()
 		{
 			Conditions = new OegMeasurementConditions();
+		}
+
+		public Oeg(DataSource source, ITwoAssociationArray points)
+			: this()
+		{
+			Source = source;
+			Points = points;
 		}
 
 		public OegMeasurementConditions Conditions { get; set; }

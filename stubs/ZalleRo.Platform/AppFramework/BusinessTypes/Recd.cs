@@ -1,4 +1,6 @@
 // Stand-in for the platform's real-ear-to-coupler difference measurement of one ear.
+using ZalleRo.AppPlatform.Hipi;
+
 namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public class Recd : Measurement
@@ -6,6 +8,13 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public Recd(Style style)
 		{
 			Conditions = new RecdMeasurementConditions(style);
+		}
+
+		public Recd(Style style, DataSource source, ITwoAssociationArray points)
+			: this(style)
+		{
+			Source = source;
+			Points = points;
 		}
 
 		public RecdMeasurementConditions Conditions { get; set; }

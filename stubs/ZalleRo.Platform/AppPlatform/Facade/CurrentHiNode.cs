@@ -132,6 +132,19 @@ namespace ZalleRo.AppPlatform.Facade
 			return _productIds[(int)side];
 		}
 
+		public bool SetHiProductIDs(ref IWorkflowContext workflowContext, Side side, string[] hiProductIds, bool detect)
+		{
+			if (hiProductIds == null || hiProductIds.Length == 0)
+				return false;
+			foreach (Side s in Sides(side)) {
+				int index = (int)s;
+				string id = index < hiProductIds.Length ? hiProductIds[index] : hiProductIds[0];
+				if (!SetHiProductIDs(ref workflowContext, s, id, detect))
+					return false;
+			}
+			return true;
+		}
+
 		public bool SetHiProductIDs(ref IWorkflowContext workflowContext, Side side, string hiProductId, bool detect)
 		{
 			if (detect) {

@@ -160,6 +160,11 @@ namespace ZalleRo.AppPlatform.Facade
 			_dirty = true;
 		}
 
+		public IProgramNode GetProgramNode(int programId)
+		{
+			return programId < 0 || programId > ushort.MaxValue ? null : GetProgramNode((ushort)programId);
+		}
+
 		public IProgramNode GetProgramNode(ushort programId)
 		{
 			foreach (ProgramNode program in _programs)

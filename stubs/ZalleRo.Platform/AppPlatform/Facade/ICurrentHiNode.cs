@@ -20,6 +20,8 @@ namespace ZalleRo.AppPlatform.Facade
 		void BinauralSaveNvm(ref IWorkflowContext workflowContext, Side sides, bool protectFitting);
 		string GetHiProductID(Side side);
 		bool SetHiProductIDs(ref IWorkflowContext workflowContext, Side side, string hiProductId, bool detect);
+		/// <summary>Product IDs indexed by side (left, right).</summary>
+		bool SetHiProductIDs(ref IWorkflowContext workflowContext, Side side, string[] hiProductIds, bool detect);
 		void MigrateHiSettings(string[] oldProductIds);
 		void CheckModelConversion(ComposedHiid[] hiIds, bool checkLeft, bool checkRight);
 		HiVersionConflictException GetExceptionAllConflicts(IConfigureFromConflicts conflicts, Side side);

@@ -11,7 +11,6 @@ namespace ZalleRo.AppPlatform.Facade
 		IAccessoryManagerNode GetAccessoryManagerNode();
 		INonFittingToolsNode GetNonFittingNode();
 		void ResolveCurrentHiProgramInconsistency();
-		string GetErrorStateString(ErrorState errorState);
 		string GetErrorStateString(ErrorState errorState, object[] args);
 		AcPAccessoryLinkId GetCurrentUsedWFD(out AccTypeVersion typeVersion);
 	}

@@ -40,6 +40,7 @@ namespace ZalleRo.AppPlatform.Facade
 		IDataLoggingProvider DataLoggingInterface { get; }
 		void UpdateDataLoggingHistory(IDataLoggingProvider provider);
 		IProgramNode GetProgramNode(ushort programId);
+		IProgramNode GetProgramNode(int programId);
 		ushort[] GetProgramIDs(ProgramCategory category);
 		ushort[] GetProgramsIDsCoupledFeature(Type featureType);
 		List<ushort> GetProgramsIDsCoupledMpo();

@@ -9,6 +9,6 @@ namespace ZalleRo.AppPlatform.Facade
 		bool AreProgramItemsAllowed(Dictionary<ProgramSelectorID, IProgramItem> items);
 		ProgramManagerErrorCodes SetProgramItems(Dictionary<ProgramSelectorID, IProgramItem> items);
 		Dictionary<IProgramItem, ProgramManagerErrorCodes> CheckProgramItems();
-		IProgramItem[] GetPossibleProgramItems();
+		List<IProgramItem> GetPossibleProgramItems();
 	}
 }

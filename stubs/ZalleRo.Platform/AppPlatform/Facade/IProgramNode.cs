@@ -35,6 +35,8 @@ namespace ZalleRo.AppPlatform.Facade
 		void ApplyRealEarTarget(FrequencyResponse realEarInsertionGain, FormulaID formula);
 		void ResetFineTuning();
 		void DumpDisplayIOShape(string fileName);
+		/// <summary>Dumps the displayed IO shape to a file named after the program in the temporary folder.</summary>
+		void DumpDisplayIOShape();
 		void RunAutomatedMFTModifierTests(string testFile);
 		void RunAutomatedSTTModifierTests(string testFile);
 		void RunAutomatedAFTModifierTests(string testFile);

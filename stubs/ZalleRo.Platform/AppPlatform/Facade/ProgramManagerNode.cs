@@ -122,12 +122,12 @@ namespace ZalleRo.AppPlatform.Facade
 			return list.ToArray();
 		}
 
-		public IProgramItem[] GetPossibleProgramItems()
+		public List<IProgramItem> GetPossibleProgramItems()
 		{
 			List<IProgramItem> list = new List<IProgramItem>();
 			foreach (ProgramTypeBaseType type in _manualTypes)
 				list.Add(new ProgramItem(type, ProgramTypeBaseType.Base));
-			return list.ToArray();
+			return list;
 		}
 
 		public IProgramItem[] GetPossibleProgramItems(ProgramSelectorID selector)

@@ -291,6 +291,11 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
+		public void DumpDisplayIOShape()
+		{
+			DumpDisplayIOShape(Path.Combine(Path.GetTempPath(), "IOShape_" + ProgramID + ".csv"));
+		}
+
 		public void DumpDisplayIOShape(string fileName)
 		{
 			using (StreamWriter w = new StreamWriter(fileName)) {

@@ -177,6 +177,8 @@ namespace ZalleRo.AppPlatform.Hipi
 		public IIntParam GainCorrection { get { return Int("GainCorrection"); } }
 		public void SetEQCutOffFrequency(int value) { SetInt("EQCutOffFrequency", value); }
 		public void SetGainCorrection(int value) { SetInt("GainCorrection", value); }
+		public void SetEQCutOffFrequency(double value) { SetInt("EQCutOffFrequency", (int)Math.Round(value)); }
+		public void SetGainCorrection(double value) { SetInt("GainCorrection", (int)Math.Round(value)); }
 		public IIntParam Offset { get { return Int("Offset"); } }
 		public IIntParam Range { get { return Int("Range"); } }
 		public IEnumParam StepSize { get { return Enum("StepSize"); } }
@@ -232,6 +234,15 @@ namespace ZalleRo.AppPlatform.Hipi
 		{
 			if (IsLearning)
 				_recordedSerialNumber = serialNumber;
+		}
+
+		public bool RecordedSerialNumber(ref uint serialNumber)
+		{
+			int value = 0;
+			if (!RecordedSerialNumber(ref value))
+				return false;
+			serialNumber = (uint)value;
+			return true;
 		}
 
 		public bool RecordedSerialNumber(ref int serialNumber)

@@ -7,6 +7,8 @@ namespace ZalleRo.AppPlatform.Hipi
 		IIntParam EQCutOffFrequency { get; }
 		IIntParam GainCorrection { get; }
 		void SetEQCutOffFrequency(int value);
+		void SetEQCutOffFrequency(double value);
 		void SetGainCorrection(int value);
+		void SetGainCorrection(double value);
 	}
 }

@@ -6,5 +6,6 @@ namespace ZalleRo.AppPlatform.Hipi
 		IIntArrayParam AcceptedSerialNumbers { get; }
 		void SetIntoLearningMode(bool learning);
 		bool RecordedSerialNumber(ref int serialNumber);
+		bool RecordedSerialNumber(ref uint serialNumber);
 	}
 }

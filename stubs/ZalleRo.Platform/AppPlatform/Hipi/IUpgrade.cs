@@ -5,6 +5,8 @@ namespace ZalleRo.AppPlatform.Hipi
 	{
 		event UpgradeProgressEventHandler UpgradeProgress;
 		HiUpgradeState GetHiUpgradeState(ref string productId, ref string serialNumber, ref string upgradeVersion);
+		/// <summary>State of the connected instrument: its serial number and the product it is upgraded to.</summary>
+		HiUpgradeState GetHiUpgradeState(ref string connectedSerialNumber, ref string productId);
 		string AvailableUpdate(string hiid);
 		string AvailableUpdateVersion(string hiid);
 		bool IsUpgradeMandatory(string hiid);

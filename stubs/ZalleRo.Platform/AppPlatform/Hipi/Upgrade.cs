@@ -37,6 +37,12 @@ namespace ZalleRo.AppPlatform.Hipi
 			return string.CompareOrdinal(instrument.AvailableFirmwareVersion, instrument.FirmwareVersion) > 0 ? HiUpgradeState.SystemNewer : HiUpgradeState.UpToDate;
 		}
 
+		public HiUpgradeState GetHiUpgradeState(ref string connectedSerialNumber, ref string productId)
+		{
+			string upgradeVersion = null;
+			return GetHiUpgradeState(ref productId, ref connectedSerialNumber, ref upgradeVersion);
+		}
+
 		public string AvailableUpdate(string hiid)
 		{
 			SimulatedInstrument instrument = Instrument;
