@@ -6,11 +6,11 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public AcousticalCoupling()
 		{
 			Parameters = new AcousticalCouplingParameters();
-			AcousticTransfer = new AcousticTransferFunctions();
+			AcousticTransfer = new AcousticTransfer();
 		}
 
 		public AcousticalCouplingParameters Parameters { get; set; }
-		public AcousticTransferFunctions AcousticTransfer { get; private set; }
+		public AcousticTransfer AcousticTransfer { get; private set; }
 
 		public AcousticalCoupling Clone()
 		{

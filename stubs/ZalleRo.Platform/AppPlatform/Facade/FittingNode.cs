@@ -35,7 +35,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_hiid = hiid;
 			FineTuningProgramCouplingType = ProgramCouplingType.Independent;
 			foreach (Type t in DeviceFeatureTypes)
-				_features[t] = new HiFeature(t);
+				_features[t] = t == typeof(IRemoteControlA) ? new RemoteControl() : new HiFeature(t);
 			_inSituNode = new InSituNode(this);
 			AddProgram(new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) { ProgramSelector = ProgramSelectorID.P1 });
 			ActiveProgramId = BaseProgramId;

@@ -8,7 +8,7 @@ using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
 {
-	public interface IFittingNode
+	public interface IFittingNode : IFitting
 	{
 		Side Side { get; }
 		/// <summary>The fitting of one ear.</summary>
@@ -24,7 +24,6 @@ namespace ZalleRo.AppPlatform.Facade
 		IProgramNode[] ProgramNodes { get; }
 		ProgramCouplingType FineTuningProgramCouplingType { get; set; }
 		bool ExtendedRangeEnabled { get; set; }
-		bool HasExtendedRange { get; }
 		bool IsInExtendedRange { get; }
 		bool HasEasyTC { get; }
 		bool HasFM { get; }

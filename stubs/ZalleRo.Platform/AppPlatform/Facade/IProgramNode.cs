@@ -7,7 +7,7 @@ using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
 {
-	public interface IProgramNode
+	public interface IProgramNode : IFeatureAccess
 	{
 		ushort ProgramID { get; }
 		Side Side { get; }
@@ -27,7 +27,6 @@ namespace ZalleRo.AppPlatform.Facade
 		void ApplyChanges();
 		bool IsFeatureAvailable(Type featureType);
 		IHIFeature GetFeature(Type featureType);
-		T GetFeature<T>() where T : class;
 		IValueRange GetFeatureParamDynamicRange(Type featureType, string paramName);
 		IFrequencySliceValueRange[] GetFrequencySliceValueRanges();
 		ITwoAssociationArray[] GetCurves(CurveArgs curveArgs);

@@ -35,7 +35,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_mft.SetFrequencyCompression = on => _features[typeof(IFrequencyCompressionA)].Enabled = on;
 			_soundTypeTuning = new SoundTypeTuning(programId, change => GainOffset += change);
 			foreach (Type t in ProgramFeatureTypes)
-				_features[t] = new HiFeature(t);
+				_features[t] = t == typeof(IRemoteControlA) ? new RemoteControl() : new HiFeature(t);
 		}
 
 		public ushort ProgramID { get; private set; }

@@ -6,9 +6,19 @@ namespace ZalleRo.AppPlatform.Facade
 		public Warning(string id)
 		{
 			ID = id;
+			Arguments = new object[0];
+		}
+
+		public Warning(string id, params object[] arguments)
+		{
+			ID = id;
+			Arguments = arguments ?? new object[0];
 		}
 
 		/// <summary>The message key of the warning.</summary>
 		public string ID { get; private set; }
+
+		/// <summary>The arguments of the message.</summary>
+		public object[] Arguments { get; private set; }
 	}
 }

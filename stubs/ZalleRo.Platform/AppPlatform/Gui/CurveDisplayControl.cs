@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Hipi;
+using ZalleRo.AppFramework.BusinessTypes;
 
 namespace ZalleRo.AppPlatform.Gui
 {

@@ -1,7 +1,9 @@
 // Stand-in for the platform's curve: values over ascending keys, read by linear interpolation.
 using System;
 
-namespace ZalleRo.AppPlatform.Hipi
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public class TwoAssociationArray : ITwoAssociationArray
 	{

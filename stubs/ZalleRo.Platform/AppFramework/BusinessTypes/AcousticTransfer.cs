@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace ZalleRo.AppFramework.BusinessTypes
 {
-	public class AcousticTransferFunctions
+	public class AcousticTransfer
 	{
 		private readonly Dictionary<AcousticTransferFunctionType, Measurement> _measurements = new Dictionary<AcousticTransferFunctionType, Measurement>();
 
@@ -43,9 +43,9 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			set { this[AcousticTransferFunctionType.OEG] = value; }
 		}
 
-		public AcousticTransferFunctions Clone()
+		public AcousticTransfer Clone()
 		{
-			AcousticTransferFunctions copy = new AcousticTransferFunctions();
+			AcousticTransfer copy = new AcousticTransfer();
 			foreach (KeyValuePair<AcousticTransferFunctionType, Measurement> entry in _measurements)
 				copy._measurements[entry.Key] = entry.Value;
 			return copy;

@@ -1,0 +1,15 @@
+// Stand-in for the platform's error when the communication with an instrument fails, with its error state.
+using System;
+
+namespace ZalleRo.AppPlatform.Hipi
+{
+	public class HipCommunicationException : Exception
+	{
+		public HipCommunicationException(ErrorState errorState) : base("Msg.HipCommunication." + errorState)
+		{
+			ErrorState = errorState;
+		}
+
+		public ErrorState ErrorState { get; private set; }
+	}
+}
