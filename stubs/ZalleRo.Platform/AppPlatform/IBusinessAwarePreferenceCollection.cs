@@ -11,6 +11,6 @@ namespace ZalleRo.AppPlatform
 		void SavePreferenceChangesToConfigFiles();
 
 		/// <summary>The preference of a feature parameter in the programs of a type.</summary>
-		T GetHiFeatureBasedPreference<T>(ZalleRo.AppFramework.BusinessTypes.ProgramTypeBaseType programType, System.Type featureType, ZalleRo.AppPlatform.Facade.HIModelDefs.EParams parameter) where T : class, IPreference;
+		T GetHiFeatureBasedPreference<T>(ZalleRo.AppFramework.BusinessTypes.ProgramTypeBaseType programType, System.Type featureType, ZalleRo.AppFramework.BusinessTypes.HIModelDefs.EParams parameter) where T : class, IPreference;
 	}
 }

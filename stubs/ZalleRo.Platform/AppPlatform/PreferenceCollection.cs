@@ -47,7 +47,7 @@ namespace ZalleRo.AppPlatform
 			_store.Set(_mode, id, value);
 		}
 
-		public T GetHiFeatureBasedPreference<T>(ZalleRo.AppFramework.BusinessTypes.ProgramTypeBaseType programType, Type featureType, ZalleRo.AppPlatform.Facade.HIModelDefs.EParams parameter) where T : class, IPreference
+		public T GetHiFeatureBasedPreference<T>(ZalleRo.AppFramework.BusinessTypes.ProgramTypeBaseType programType, Type featureType, ZalleRo.AppFramework.BusinessTypes.HIModelDefs.EParams parameter) where T : class, IPreference
 		{
 			return new Preference(_store, _mode, PreferenceIdFeature.Get(programType.ToString(), featureType.Name, parameter.ToString())) as T;
 		}

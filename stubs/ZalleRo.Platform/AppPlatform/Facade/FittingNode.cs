@@ -10,7 +10,7 @@ using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
 {
-	public class FittingNode : IFittingNode
+	public class FittingNode : IFittingNode, IFeatureAccess
 	{
 		public static readonly double[] Frequencies = { 250, 500, 750, 1000, 1500, 2000, 3000, 4000, 6000, 8000 };
 
@@ -234,6 +234,19 @@ namespace ZalleRo.AppPlatform.Facade
 			if (featureType != null && _features.TryGetValue(featureType, out feature))
 				return feature;
 			return _programs[0].GetFeature(featureType);
+		}
+
+		public T GetFeature<T>() where T : class
+		{
+			return GetFeature(typeof(T)) as T;
+		}
+
+		/// <summary>Version of the fitting application that last wrote the instrument; null when it was this one.</summary>
+		public ZalleRo.AppFramework.Utils.CommonTools.VersionInt FittedWithAppVersion { get; set; }
+
+		public bool IsHiFittedWithOldAppVersion(ZalleRo.AppFramework.Utils.CommonTools.VersionInt version)
+		{
+			return FittedWithAppVersion != null && version != null && FittedWithAppVersion.CompareTo(version) < 0;
 		}
 
 		public bool IsFeatureSupported(string featureTag)

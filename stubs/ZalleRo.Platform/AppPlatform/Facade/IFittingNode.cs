@@ -44,6 +44,8 @@ namespace ZalleRo.AppPlatform.Facade
 		ushort[] GetProgramsIDsCoupledFeature(Type featureType);
 		List<ushort> GetProgramsIDsCoupledMpo();
 		bool IsFeatureAvailable(Type featureType);
+		/// <summary>True when the instrument was last written by an application older than the version.</summary>
+		bool IsHiFittedWithOldAppVersion(ZalleRo.AppFramework.Utils.CommonTools.VersionInt version);
 		IHIFeature GetFeature(Type featureType);
 		bool IsFeatureSupported(string featureTag);
 		IHIFeature AddFeature(string featureTag);

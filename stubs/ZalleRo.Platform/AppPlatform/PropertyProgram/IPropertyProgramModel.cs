@@ -3,7 +3,7 @@ namespace ZalleRo.AppPlatform.PropertyProgram
 {
 	public interface IPropertyProgramModel
 	{
-		AcDPhysIf SupportedPhysicalInterfaces { get; }
+		PhysicalInterfaceSet SupportedPhysicalInterfaces { get; }
 		IWirelessFittingDevice[] DetectFittingDevices(PhysicalInterface physicalInterface);
 		IWirelessFittingDevice[] GetAllPairedBTFittingDevices();
 		IWirelessFittingDevice GetSelectedWirelessFittingDevice(PhysicalInterface physicalInterface);

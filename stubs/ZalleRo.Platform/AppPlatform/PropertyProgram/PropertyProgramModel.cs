@@ -14,7 +14,7 @@ namespace ZalleRo.AppPlatform.PropertyProgram
 		/// <summary>The wireless fitting devices connected by USB to this machine (simulated).</summary>
 		public static IList<WirelessFittingDevice> PluggedDevices { get { return _plugged; } }
 
-		public AcDPhysIf SupportedPhysicalInterfaces { get { return AcDPhysIf.Bluetooth; } }
+		public PhysicalInterfaceSet SupportedPhysicalInterfaces { get { return new PhysicalInterfaceSet(PhysicalInterface.USB | PhysicalInterface.Bluetooth | PhysicalInterface.WFD); } }
 
 		public IWirelessFittingDevice[] DetectFittingDevices(PhysicalInterface physicalInterface)
 		{

@@ -1,5 +1,5 @@
 // Stand-in for the platform's names of hearing instrument feature parameters.
-namespace ZalleRo.AppPlatform.Facade
+namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public static class HIModelDefs
 	{
