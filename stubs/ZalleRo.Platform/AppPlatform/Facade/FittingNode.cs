@@ -10,7 +10,7 @@ using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
 {
-	public class FittingNode : IFittingNode
+	public class FittingNode : IFittingNode, IFeatureAccess
 	{
 		public static readonly double[] Frequencies = { 250, 500, 750, 1000, 1500, 2000, 3000, 4000, 6000, 8000 };
 
@@ -35,7 +35,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_hiid = hiid;
 			FineTuningProgramCouplingType = ProgramCouplingType.Independent;
 			foreach (Type t in DeviceFeatureTypes)
-				_features[t] = new HiFeature(t);
+				_features[t] = t == typeof(IRemoteControlA) ? new RemoteControl() : new HiFeature(t);
 			_inSituNode = new InSituNode(this);
 			AddProgram(new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) { ProgramSelector = ProgramSelectorID.P1 });
 			ActiveProgramId = BaseProgramId;
@@ -160,6 +160,11 @@ namespace ZalleRo.AppPlatform.Facade
 			_dirty = true;
 		}
 
+		public IProgramNode GetProgramNode(int programId)
+		{
+			return programId < 0 || programId > ushort.MaxValue ? null : GetProgramNode((ushort)programId);
+		}
+
 		public IProgramNode GetProgramNode(ushort programId)
 		{
 			foreach (ProgramNode program in _programs)
@@ -229,6 +234,19 @@ namespace ZalleRo.AppPlatform.Facade
 			if (featureType != null && _features.TryGetValue(featureType, out feature))
 				return feature;
 			return _programs[0].GetFeature(featureType);
+		}
+
+		public T GetFeature<T>() where T : class
+		{
+			return GetFeature(typeof(T)) as T;
+		}
+
+		/// <summary>Version of the fitting application that last wrote the instrument; null when it was this one.</summary>
+		public ZalleRo.AppFramework.Utils.CommonTools.VersionInt FittedWithAppVersion { get; set; }
+
+		public bool IsHiFittedWithOldAppVersion(ZalleRo.AppFramework.Utils.CommonTools.VersionInt version)
+		{
+			return FittedWithAppVersion != null && version != null && FittedWithAppVersion.CompareTo(version) < 0;
 		}
 
 		public bool IsFeatureSupported(string featureTag)

@@ -35,7 +35,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_mft.SetFrequencyCompression = on => _features[typeof(IFrequencyCompressionA)].Enabled = on;
 			_soundTypeTuning = new SoundTypeTuning(programId, change => GainOffset += change);
 			foreach (Type t in ProgramFeatureTypes)
-				_features[t] = new HiFeature(t);
+				_features[t] = t == typeof(IRemoteControlA) ? new RemoteControl() : new HiFeature(t);
 		}
 
 		public ushort ProgramID { get; private set; }
@@ -289,6 +289,11 @@ namespace ZalleRo.AppPlatform.Facade
 					for (int i = 0; i < curves[n].Count; i++)
 						w.WriteLine("{0};{1};{2}", args.Input[n], curves[n].Key[i], curves[n].Value[i]);
 			}
+		}
+
+		public void DumpDisplayIOShape()
+		{
+			DumpDisplayIOShape(Path.Combine(Path.GetTempPath(), "IOShape_" + ProgramID + ".csv"));
 		}
 
 		public void DumpDisplayIOShape(string fileName)

@@ -13,6 +13,7 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The message key of the warning.</summary>
 		public string ID { get; private set; }
 
+		/// <summary>The arguments of the message.</summary>
 		public object[] Arguments { get; private set; }
 	}
 }
