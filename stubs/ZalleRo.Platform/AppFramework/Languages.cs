@@ -6,10 +6,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Threading;
-using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.Utils;
 
-namespace ZalleRo.FittingApp
+namespace ZalleRo.AppFramework
 {
 	public class Languages
 	{
