@@ -99,11 +99,11 @@ namespace ZalleRo.FittingApp.Fentanix
 		private void InitLanguage()
 		{
             string currentLang = ZalleRo.FittingApp.Fentanix.Reporting.iPfgReportBuilderBase.GetCurrentCultureGui();
-            ArrayList languages = new ArrayList(ZalleRo.AppFramework.Languages.Instance.AllChinookLanguages.Keys);
+            ArrayList languages = new ArrayList(Languages.Instance.AllChinookLanguages.Keys);
 
             ArrayList listOfLanguages = new ArrayList(languages.Count);
 
-            SortedList translated = ZalleRo.AppFramework.Languages.Instance.GetDisplayLanguages((string[])languages.ToArray(typeof(string)));
+            SortedList translated = Languages.Instance.GetDisplayLanguages((string[])languages.ToArray(typeof(string)));
             
             int index = 0;
             // The SortedList keys are translated display names, so the combo box lists languages
