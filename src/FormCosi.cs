@@ -190,7 +190,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
             // With no component manager the form is in design mode. It stops here with cosiRows
             // still null, which is why FormCosi_Resize checks cosiRows for null.
-            if (ZalleRo.AppPlatform.GuiFramework.CommonData.ComponentManager == null)
+            if (CommonData.ComponentManager == null)
             {
                 // Design mode
                 return;

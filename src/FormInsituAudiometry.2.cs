@@ -95,7 +95,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 {
                     // The AO entry goes in front of all vent entries, but only when an AO mass
                     // exists to compute it from.
-                    ventEntries.Insert(0,new ListEntry(GuiStrings.GetString(this.TagAOV), this.AoVent));
+                    ventEntries.Insert(0,new ListEntry(GuiStrings.GetString(TagAOV), this.AoVent));
                 }
             }
 
@@ -276,17 +276,17 @@ namespace ZalleRo.FittingApp.Fentanix
                 // Walks the list by count with a separate index i, because RemoveAt shifts later
                 // lines down; i only advances past a kept line, so each of the original lines is
                 // visited exactly once.
-                if ((this.CrossHairCtrl[(int)side].GraphLines[i].Tag).ToString() == this.TagSimHtlCurve)
+                if ((this.CrossHairCtrl[(int)side].GraphLines[i].Tag).ToString() == TagSimHtlCurve)
                 {
                     // nop
                     i++;
                 }
-                else if ((this.CrossHairCtrl[(int)side].GraphLines[i].Tag).ToString() == this.TagSimUclCurve)
+                else if ((this.CrossHairCtrl[(int)side].GraphLines[i].Tag).ToString() == TagSimUclCurve)
                 {
                     // nop
                     i++;
                 }
-                else if ((this.CrossHairCtrl[(int)side].GraphLines[i].Tag).ToString() == this.TagTempHtl)
+                else if ((this.CrossHairCtrl[(int)side].GraphLines[i].Tag).ToString() == TagTempHtl)
                 {
                     //nop
                     i++;
@@ -628,7 +628,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 // The tag added here is how RetrieveCurve, RemoveGraphLine and InvalidateData find
                 // this line.
                 int index = CrossHairCtrl[side].GraphLines.Add(_Htl[side]);
-                this.CrossHairCtrl[side].GraphLines[index].Tag = this.TagHtlCurve;
+                this.CrossHairCtrl[side].GraphLines[index].Tag = TagHtlCurve;
             }
 
             // The legend text is only set once the line has points.
@@ -715,7 +715,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 _SimHtl[(int)side].ColorPen = side == Side.Left ? Color.FromArgb(200, Color.Green) : Color.FromArgb(200, Color.Green);
                 _SimHtl[(int)side].DataPointFillColor = Color.White;
                 int index = CrossHairCtrl[side].GraphLines.Add(_SimHtl[side]);
-                this.CrossHairCtrl[side].GraphLines[index].Tag = this.TagSimHtlCurve;
+                this.CrossHairCtrl[side].GraphLines[index].Tag = TagSimHtlCurve;
             }
 
             if ((_SimHtl[side].DataPoints.Count > 0))

@@ -264,7 +264,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			ca.Frequency = new double[] { 125 };
 			ca.Type = type;
 			ca.Input = null;
-			ca.OutputSignalReference = SignalReference.Ear;
+			ca.OutputSignalReference = ZalleRo.AppPlatform.Gui.SignalReference.Ear;
 
 			//temporary disable AC curve from autofitting
 			bool bufFlag = false;
@@ -514,7 +514,7 @@ namespace ZalleRo.FittingApp.Fentanix
 				_MaxOffsideArea[(int)side] = ConvertDbSplResponse2DbHlGraphLine(side, arr, true, true);
 				// The fill runs from the generator's upper limit up to 2 past the axis end, or to
 				// the axis start if that is larger, so the shading reaches the chart edge.
-				_MaxOffsideArea[(int)side].AreaBoundsLine = base.ConstantGraphLine(ucl, Math.Max(ucl.YAxis.RangeStart, ucl.YAxis.RangeEnd + 2));
+				_MaxOffsideArea[(int)side].AreaBoundsLine = ConstantGraphLine(ucl, Math.Max(ucl.YAxis.RangeStart, ucl.YAxis.RangeEnd + 2));
 				_MaxOffsideArea[(int)side].AreaBoundsLine.DrawMode = GraphLine.DrawModeType.FillAreaGrayscale;
 				//add creajeshons
 				_MaxOffsideArea[(int)side].ColorPen = Color.FromArgb(100, Color.Gray);
@@ -545,7 +545,7 @@ namespace ZalleRo.FittingApp.Fentanix
 				_MinSignalLevel[(int)side] = ConvertDbSplResponse2DbHlGraphLine(side, arr, true, true);
 				// The fill runs from the generator's lower limit down to the smaller end of the y
 				// axis.
-				_MinSignalLevel[(int)side].AreaBoundsLine = base.ConstantGraphLine(ucl, Math.Min(ucl.YAxis.RangeStart, ucl.YAxis.RangeEnd));
+				_MinSignalLevel[(int)side].AreaBoundsLine = ConstantGraphLine(ucl, Math.Min(ucl.YAxis.RangeStart, ucl.YAxis.RangeEnd));
 				_MinSignalLevel[(int)side].AreaBoundsLine.DrawMode = GraphLine.DrawModeType.FillArea;
 				_MinSignalLevel[(int)side].AreaBoundsLine.ShowLegendTextInToolTip = false;
 				//add creajeshons
@@ -621,7 +621,7 @@ namespace ZalleRo.FittingApp.Fentanix
 					//create new gl
 					_ExtendedArea[(int)side] = new GraphLine();
 					_ExtendedArea[(int)side].DataPoints = modArr;
-					_ExtendedArea[(int)side].AreaBoundsLine = base.ConstantGraphLine(this.CrossHairCtrl[(int)side], ExtendedLimit);
+					_ExtendedArea[(int)side].AreaBoundsLine = ConstantGraphLine(this.CrossHairCtrl[(int)side], ExtendedLimit);
 					_ExtendedArea[(int)side].AreaBoundsLine.DrawMode = GraphLine.DrawModeType.FillArea;
 					_ExtendedArea[(int)side].ColorPen = Color.FromArgb(50, Color.White);
 					_ExtendedArea[(int)side].ColorFill = Color.FromArgb(120, side == Side.Left ? SideColor.GetLeft() : SideColor.GetRight());

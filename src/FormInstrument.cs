@@ -280,7 +280,7 @@ namespace ZalleRo.FittingApp.Fentanix
         {
           if ( GuiConfig.LogAllFittingActions )
           {
-            Ipfg.FALogHelper.TraceHiInformation( CommonData.CurrentHiSelectionInfo, CommonData.CurrentHISerialNumbers );
+            IpfgFittingLogging.FALogHelper.TraceHiInformation( CommonData.CurrentHiSelectionInfo, CommonData.CurrentHISerialNumbers );
           }
         }
         catch
@@ -327,9 +327,9 @@ namespace ZalleRo.FittingApp.Fentanix
       {
         if ( GuiConfig.LogAllFittingActions )
         {
-          List<Ipfg.TraceParam> traceParams = new List<Ipfg.TraceParam>();
-          traceParams.Add( new Ipfg.TraceParam( "Experience", new string[] { cbExperience.SelectedItem.ToString() } ) );
-          Ipfg.FALogHelper.TraceCommand( (CommandKey)Ipfg.TraceAction.InstrumentSelection, cbExperience, traceParams );
+          List<IpfgFittingLogging.TraceParam> traceParams = new List<IpfgFittingLogging.TraceParam>();
+          traceParams.Add( new IpfgFittingLogging.TraceParam( "Experience", new string[] { cbExperience.SelectedItem.ToString() } ) );
+          IpfgFittingLogging.FALogHelper.TraceCommand( (CommandKey)IpfgFittingLogging.TraceAction.InstrumentSelection, cbExperience, traceParams );
         }
       }
       catch
@@ -346,9 +346,9 @@ namespace ZalleRo.FittingApp.Fentanix
       {
         if ( GuiConfig.LogAllFittingActions )
         {
-          List<Ipfg.TraceParam> traceParams = new List<Ipfg.TraceParam>();
-          traceParams.Add( new Ipfg.TraceParam( "FormerSignalProcessingStrategy", new string[] { cbStrategy.SelectedItem.ToString() } ) );
-          Ipfg.FALogHelper.TraceCommand( (CommandKey)Ipfg.TraceAction.InstrumentSelection, cbStrategy, traceParams );
+          List<IpfgFittingLogging.TraceParam> traceParams = new List<IpfgFittingLogging.TraceParam>();
+          traceParams.Add( new IpfgFittingLogging.TraceParam( "FormerSignalProcessingStrategy", new string[] { cbStrategy.SelectedItem.ToString() } ) );
+          IpfgFittingLogging.FALogHelper.TraceCommand( (CommandKey)IpfgFittingLogging.TraceAction.InstrumentSelection, cbStrategy, traceParams );
         }
       }
       catch

@@ -55,7 +55,7 @@ namespace ZalleRo.FittingApp.Fentanix
         {
             get
             {
-                if (screen.CurveSelection != CurveSelectionType.HTL)
+                if (screen.CurveSelection != FormInsituAudiometry.CurveType.HTL)
                 {
                     return false;
                 }

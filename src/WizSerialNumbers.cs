@@ -227,7 +227,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 balloon.Timeout = 60000; // 60 sec.
                 // The balloon is posted as a command, not shown directly, so it appears when the
                 // command is processed.
-                Commands.Post(Fentanix.CommandKey.ShowMessageBalloon, ShowBalloonHandler, balloon);
+                Commands.Post("ShowMessageBalloon", ShowBalloonHandler, balloon);
                 _privacyAlertBallonShown = true;
                 _balloon = balloon;
             }
@@ -644,7 +644,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
         internal Image StatusImage 
         { 
-            get { return IsSelected ? ZalleRo.AppPlatform.Gui.GuiTools.GetImage(
+            get { return IsSelected ? GuiTools.GetImage(
                                       "ImagesMisc." + (IsSynchronized ? "synchronized.png" : "unsynchronized.png")) : null; }
         }
 
