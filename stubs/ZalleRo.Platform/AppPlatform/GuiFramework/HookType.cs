@@ -1,0 +1,11 @@
+// Stand-in for the platform's kinds of Windows hook (the values of SetWindowsHookEx's idHook).
+namespace ZalleRo.AppPlatform.GuiFramework
+{
+	public enum HookType
+	{
+		WH_KEYBOARD = 2,
+		WH_GETMESSAGE = 3,
+		WH_CALLWNDPROC = 4,
+		WH_MOUSE = 7
+	}
+}
