@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.FittingApp.Insight;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

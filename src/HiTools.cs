@@ -18,10 +18,12 @@ using GuiFrameworkUtilities;
 using ProductResources;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using Hipi = ZalleRo.AppPlatform.Hipi;
-using SoundScenes = ZalleRo.AppPlatform.SoundScenes;
 
 namespace ZalleRo.FittingApp.Fentanix
 {
+	// Declared inside the namespace so that it is found before the namespace ZalleRo.FittingApp.SoundScenes.
+	using SoundScenes = global::ZalleRo.AppPlatform.SoundScenes;
+
     /// <summary>
     /// Tools for Hi operation (Detect, Save, Read, and other status related features)
     /// </summary>
