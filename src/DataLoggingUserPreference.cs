@@ -5,6 +5,7 @@ using ZalleRo.AppPlatform.DataLoggingManager.Parameters;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.FittingApp.GuiApplication.GuiImpl;
 using System.Drawing;
 using System.Windows.Forms;
 using IFittingNode = ZalleRo.AppPlatform.Facade.IFittingNode;
