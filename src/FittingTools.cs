@@ -23,7 +23,6 @@ using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.HIManager;
-using ZalleRo.AppPlatform.Style;
 
 using ZalleRo.Fitting.Fentanix.Csi.Utils;
 
