@@ -16,7 +16,6 @@ using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.IAcP;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
-using Warning = ZalleRo.AppPlatform.IAcP.Warning;
 
 namespace ZalleRo.FittingApp.Fentanix {
   public class FormAccessorySynchronization : FormBase 
