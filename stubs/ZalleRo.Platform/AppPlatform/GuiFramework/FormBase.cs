@@ -43,8 +43,8 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			OnReloading(EventArgs.Empty);
 		}
 
-		/// <summary>Called by the form manager before the form is shown.</summary>
-		internal void Open()
+		/// <summary>Called by the form manager, or by a dialog hosting the form, before the form is shown.</summary>
+		public void Open()
 		{
 			OnOpening(EventArgs.Empty);
 			_isOpen = true;
@@ -70,6 +70,23 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			_isOpen = false;
 			OnClosed(EventArgs.Empty);
 		}
+
+		/// <summary>Closes an open form (a dialog hosting it calls this); nothing when it is not open or a handler cancels.</summary>
+		public void Close()
+		{
+			if (!_isOpen)
+				return;
+			if (QueryClose())
+				NotifyClosed();
+		}
+
+		/// <summary>False when the form manager must not keep the form for reuse after it closes.</summary>
+		[DefaultValue(true)]
+		public bool CanCache { get; set; } = true;
+
+		/// <summary>The navigation control that moves to and from the form; null when a dialog hosts it.</summary>
+		[DefaultValue(null)]
+		public Control Navigator { get; set; }
 
 		protected virtual void OnOpening(EventArgs e)
 		{
