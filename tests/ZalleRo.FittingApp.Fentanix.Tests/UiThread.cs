@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Threading;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>
+	/// Runs test code on one long-lived STA thread, where every control of the tests is created, and gives up
+	/// after a timeout so that a test never waits on a dialog. Points the application-data folder at a temp
+	/// dir before the module's first use.
+	/// </summary>
+	internal static class UiThread
+	{
+		private static readonly BlockingCollection<Action> _queue = new BlockingCollection<Action>();
+
+		public static readonly string HomeDir = Path.Combine(Path.GetTempPath(), "fentanix-tests-" + Guid.NewGuid().ToString("N"));
+
+		static UiThread()
+		{
+			Directory.CreateDirectory(HomeDir);
+			Environment.SetEnvironmentVariable("HOME", HomeDir);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(HomeDir, ".config"));
+			Thread thread = new Thread(() =>
+			{
+				foreach (Action action in _queue.GetConsumingEnumerable())
+					action();
+			});
+			thread.IsBackground = true;
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+		}
+
+		public static void Run(Action action, int timeoutSeconds = 30)
+		{
+			Exception error = null;
+			ManualResetEventSlim done = new ManualResetEventSlim();
+			_queue.Add(() =>
+			{
+				try { action(); }
+				catch (Exception e) { error = e; }
+				finally { done.Set(); }
+			});
+			if (!done.Wait(TimeSpan.FromSeconds(timeoutSeconds)))
+				throw new TimeoutException("UI code did not return within " + timeoutSeconds + " s (a modal dialog?)");
+			if (error != null)
+				throw new Exception("UI code threw", error);
+		}
+	}
+}
