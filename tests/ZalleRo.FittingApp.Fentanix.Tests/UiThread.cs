@@ -21,6 +21,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			Directory.CreateDirectory(HomeDir);
 			Environment.SetEnvironmentVariable("HOME", HomeDir);
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(HomeDir, ".config"));
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(HomeDir, ".local", "share"));
 			Thread thread = new Thread(() =>
 			{
 				foreach (Action action in _queue.GetConsumingEnumerable())
