@@ -91,6 +91,7 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 				AssessmentTypeColumn = AddColumn(this, "AssessmentType", typeof(string));
 				MaxNumberOfColumnsColumn = AddColumn(this, "MaxNumberOfColumns", typeof(int));
 				MaxNumberOfColumnsColumn.DefaultValue = 1;
+				AddColumn(this, "Order", typeof(int));
 			}
 
 			public int Count
@@ -175,6 +176,7 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 				TextColumn = AddColumn(this, "Text", typeof(string));
 				QuestionTypeColumn = AddColumn(this, "QuestionType", typeof(string));
 				AssessmentColumn = AddColumn(this, "Assessment", typeof(string));
+				AddColumn(this, "Order", typeof(int));
 			}
 
 			public int Count
@@ -262,6 +264,7 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 				AnswerTypeColumn = AddColumn(this, "AnswerType", typeof(string));
 				ValueColumn = AddColumn(this, "Value", typeof(string));
 				QuestionColumn = AddColumn(this, "Question", typeof(string));
+				AddColumn(this, "Order", typeof(int));
 			}
 
 			public int Count
