@@ -20,14 +20,16 @@ namespace ZalleRo.AppPlatform.Gui
 		private TreeListNode _hoverNode;
 		private bool _hoverNodeEnabled = true;
 
-		/// <summary>The selected node: the focused one; setting it selects and focuses it.</summary>
+		/// <summary>The selected node: the focused one while it is selected; setting it selects and focuses it,
+		/// setting null only clears the selection.</summary>
 		public TreeListNode SelectedNode
 		{
-			get { return FocusedNode; }
+			get { return FocusedNode != null && Selection.Contains(FocusedNode) ? FocusedNode : null; }
 			set
 			{
 				Selection.Clear();
-				if (value != null) Selection.Add(value);
+				if (value == null) return;
+				Selection.Add(value);
 				FocusedNode = value;
 			}
 		}
