@@ -1,16 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ZalleRo.GuiFramework;
-using ZalleRo.GuiFramework.Utils;
-using ZalleRo.GuiControls;
-using ZalleRo.GuiControls.DomainControls;
-using ZalleRo.Framework;
-using ZalleRo.FrameworkUtilities;
-using ZalleRo.FacadeInterface;
-using ZalleRo.BusinessInterface;
-using ZalleRo.DataModel;
-using ZalleRo.DomainServices.Utilities;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Hipi;

@@ -15,8 +15,6 @@ using ZalleRo.AppFramework.BusinessTypes;
 
 using FeatureTools = ZalleRo.AppPlatform.Facade.FeatureTools;
 using GuiStrings = ZalleRo.AppPlatform.Facade.GuiFramework.GuiStrings;
-using IpfgCommon = ZalleRo.AppPlatform.Facade.IpfgExp.IpfgCommon;
-using CommonDataClasses = ZalleRo.AppPlatform.Facade.IpfgExp.CommonDataClasses;
 using Label = ZalleRo.AppPlatform.Gui.Label;
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.Resources;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.FittingApp;
 using ZalleRo.FittingApp.Fentanix;

@@ -6,11 +6,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using ZalleRo.AppCollections.Tools;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppFramework.Utils.CommonTools;
-using ZalleRo.FittingApplication.BusinessLayer;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -4,17 +4,14 @@ using System.Windows.Forms;
 using System.Collections;
 
 using ZalleRo;
-using ZalleRo.AppPlatform.Gui.ImageList;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.BusinessLayer;
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
-using ZalleRo.Elroto.Resources;
 using Label = ZalleRo.AppPlatform.Gui.Label;
 using Button = ZalleRo.AppPlatform.Gui.Button;
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Globalization;
 
-using GuiFramework;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.Utils;

@@ -8,8 +8,6 @@ using System.Globalization;
 using ZalleRo.AppPlatform.DataLoggingManager;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.Resources;
-using ZalleRo.Fentanix.Facade;
-using ZalleRo.Logging.Framework;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 namespace ZalleRo.FittingApp.Fentanix

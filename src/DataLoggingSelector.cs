@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using ZalleRo.AppPlatform.DataLoggingManager;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Gui.Initializer;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 

@@ -13,8 +13,6 @@ using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.HIManager;
-using ZalleRo.AppPlatform.Framework;
-using ZalleRo.AppPlatform.Log;
 using ZalleRo.AppPlatform.DataLoggingManager;
 
 namespace ZalleRo.FittingApp.Fentanix

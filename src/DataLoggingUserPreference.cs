@@ -1,7 +1,6 @@
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.DataLoggingManager;
-using ZalleRo.AppPlatform.DataLoggingManager.Parameters;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.Gui;
-using ZalleRo.AppFramework.GUIDialogs;
 
 using ZalleRo.AppPlatform.Gui;
 

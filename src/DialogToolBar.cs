@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-using ZalleRo.AppFramework.Gui;
-using ZalleRo.AppFramework.GUIDialogs;
 using ZalleRo.AppFramework.GUIResource;
 
 using ZalleRo.AppPlatform.Facade;

@@ -5,15 +5,10 @@ using System.Windows.Forms;
 
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.BusinessTypes.Dsl;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppPlatform;
-using ZalleRo.AppPlatform.BusinessDataAccess;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Gui.Adaptor;
-using ZalleRo.AppPlatform.Gui.FeatureControls;
-using ZalleRo.AppPlatform.Gui.Piramid;
 
 using ZalleRo.AppPlatform.Hipi;
 

@@ -11,7 +11,6 @@ using ZalleRo.AppFramework.CustomResources;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Gui.Components.Routing;
 using ControlPaint = ZalleRo.AppPlatform.Gui.ControlPaint;
 
 

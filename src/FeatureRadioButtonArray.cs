@@ -8,9 +8,7 @@ using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Hipi;
 
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.Gui;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.GUIDialogs;
 using ZalleRo.AppFramework.GUIResource;
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -9,7 +9,6 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppFramework.Utils;
-using ZalleRo.AppPlatform.GUI;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;

@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using ZalleRo.BaseUnits;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.HIManager;

@@ -8,7 +8,6 @@ using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Services;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using Command = ZalleRo.AppFramework.GUIResource.Command;

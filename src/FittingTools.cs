@@ -15,7 +15,6 @@ using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppFramework.Utils.AppEnvironment;
 using ZalleRo.AppFramework.Utils.ComponentManagement;
-using ZalleRo.AppFramework.Utils.LogEntry;
 
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Facade;
@@ -24,7 +23,6 @@ using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.HIManager;
 
-using ZalleRo.Fitting.Fentanix.Csi.Utils;
 
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.FittingApp.Fentanix.Reporting;

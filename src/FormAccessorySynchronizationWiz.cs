@@ -1,4 +1,3 @@
-using Dsl;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.GuiFramework;
@@ -7,7 +6,6 @@ using System.Drawing;
 using System;
 using ZalleRo.AppPlatform;
 using ZalleRo.FittingApp.Fentanix.Models;
-using ZalleRo.AppPlatform.Tracing;
 using System.ComponentModel;
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -1,12 +1,9 @@
-using Dsl;
 using System;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 using System.Drawing;
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.AppPlatform.IAcP.Utils;
-using ZalleRo.AppPlatform.Tracing;
 using ZalleRo.FittingApp.Fentanix.Models;
 using System.ComponentModel;
 

@@ -9,7 +9,6 @@ using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.AppPlatform.Style;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using Gui = ZalleRo.AppPlatform.Gui;
 

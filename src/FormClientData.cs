@@ -3,10 +3,7 @@ using System.Windows.Forms;
 
 using Mvx = ZalleRo.AppFramework.ComponentManager;
 
-using ZalleRo.Framework;
-using ZalleRo.AppPlatform.Utils;
 
-using ZalleRo.AppPlatform.Commands;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Patients;
 using ZalleRo.AppPlatform.GuiFramework;

@@ -10,7 +10,6 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.Hipi;
-using ZalleRo.AppPlatform.Utils;
 
 
 using Button = ZalleRo.AppPlatform.Gui.Button;

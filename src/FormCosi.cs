@@ -16,7 +16,6 @@ using ZalleRo.AppPlatform.Resources;
 using ZalleRo.AppPlatform.SoundScenes;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.AppPlatform.Assessment;
-using ZalleRo.AppPlatform.SoundScenes.BusinessInterface;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -1,6 +1,4 @@
-using Dsl;
 using System;
-using Dsl.DataLogging;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 using System.ComponentModel;

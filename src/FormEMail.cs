@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Gui.Forms;
 using ExceptionMsgBuilder = ZalleRo.AppFramework.ExceptionMsgBuilder;
 using MsgBox = ZalleRo.AppPlatform.Gui.MsgBox;
 using Process = System.Diagnostics.Process;

@@ -3,19 +3,14 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.DataModel;
 using ZalleRo.AppFramework.GUIResource;
 
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.AppPlatform.Facade.IPFGResources;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.NoahIntegration;
-using ZalleRo.AppPlatform.Tracing;
-using ZalleRo.AppPlatform.Utils;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
-using ZalleRo.BusinessInterface.Extension;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -6,7 +6,6 @@ using ZalleRo.AppPlatform.GuiFramework;
 using System.Resources;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.AppPlatform.Tracing;
 using ZalleRo.FittingApp.Fentanix.Models;
 using Panel = System.Windows.Forms.Panel;
 

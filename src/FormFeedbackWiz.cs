@@ -10,9 +10,7 @@ using ZalleRo;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.AppPlatform.Framework;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.AppPlatform.Gui.Reporting.Factories;
 using ZalleRo.FittingApp.Fentanix;
 
 using Label = ZalleRo.AppPlatform.Gui.Label;

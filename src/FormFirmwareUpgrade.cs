@@ -5,7 +5,6 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.AppPlatform.Facade.Fittings;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using Button = ZalleRo.AppPlatform.Gui.Button;

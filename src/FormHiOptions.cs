@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.BusinessLayer;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.GUIModule;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppFramework.Utils.ComponentManagement;

@@ -10,12 +10,9 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.Utils;
 
-using ZalleRo.AppPlatform.Exceptions;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.GuiFramework.Exceptions;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.AppPlatform.Gui.UserControl;
 using ZalleRo.AppPlatform.Hipi;
 
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;

@@ -10,13 +10,11 @@ namespace ZalleRo.FittingApp.Fentanix
     using ZalleRo.AppFramework;
     using ZalleRo.AppFramework.BusinessTypes;
     using ZalleRo.AppFramework.GUIResource;
-    using ZalleRo.AppFramework.Recording;
     using ZalleRo.AppPlatform;
     using ZalleRo.AppPlatform.Facade;
     using ZalleRo.AppPlatform.Gui;
     using ZalleRo.AppPlatform.Hipi;
     using ZalleRo.AppPlatform.SoundScenes;
-    using ZalleRo.ServiceAccess;
 
 	#endregion
 

@@ -10,7 +10,6 @@ using ZalleRo.AppPlatform.Gui;
 
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Hipi;
-using ZalleRo.AppPlatform.PropertyProgramModel;
 
 namespace ZalleRo.FittingApp.Fentanix {
 	#region class FormInsituAudiometry

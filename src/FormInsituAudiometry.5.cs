@@ -3,16 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.AppPlatform.Framework.Business.Exceptions;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Framework.Facade.FacadeInterface.Measurement;
-using ZalleRo.AppPlatform.Framework.Facade.FacadeInterface;
-using ZalleRo.AppPlatform.Framework.Core;
-using ZalleRo.AppPlatform.Framework.Core.Exceptions;
-using ZalleRo.AppPlatform.Framework;
-using ZalleRo.AppPlatform.Framework.Business;
-using ZalleRo.AppPlatform.Framework.GUI;
-using ZalleRo.AppPlatform.Framework.Business.Facade;
 
 
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.AppPlatform.Fitting;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppFramework;

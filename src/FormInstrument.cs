@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.InsightApp.Gui.Controls;
 using ZalleRo.AppPlatform.GuiFramework;
 using Ipfg = ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using DevExpress.Utils;

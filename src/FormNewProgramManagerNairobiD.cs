@@ -5,11 +5,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.Basic.Logging;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.CustomResources;
 using ZalleRo.AppFramework.GUIResource;
-using ZalleRo.AppFramework.Resources;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;

@@ -6,10 +6,8 @@ using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.Shared;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppXStackAPI;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 namespace ZalleRo.FittingApp.Fentanix

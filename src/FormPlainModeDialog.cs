@@ -4,7 +4,6 @@ using System.ComponentModel;
 
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Hearing;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppPlatform.MultiMedia;
 using ZalleRo.AppPlatform.SoundScenes;

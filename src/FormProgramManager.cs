@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.GUIResource;
-using ZalleRo.AppFramework.Instrumentation;
-using ZalleRo.AppFramework.Logging;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.HIManager;

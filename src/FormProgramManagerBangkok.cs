@@ -10,7 +10,6 @@ using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.AppPlatform.GuiFramework.Security;
 using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using AppCommand = ZalleRo.AppFramework.GUIResource.Command;

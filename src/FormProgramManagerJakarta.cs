@@ -8,12 +8,9 @@ using System.Collections.Specialized;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.GUIResource;
-using ZalleRo.AppPlatform.Acp;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Gui.AppGuiControls;
 using ZalleRo.AppPlatform.HIManager;
-using ZalleRo.AppPlatform.Utils;
 using ZalleRo.FittingApp.Fentanix;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 

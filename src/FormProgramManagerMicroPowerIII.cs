@@ -9,7 +9,6 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.AppFramework.Reporting;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppPlatform.BusinessInterface.DataAccessBusinessRules.SharedBusinessObjects;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Gui.Attributes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.Resources;

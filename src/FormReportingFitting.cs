@@ -9,7 +9,6 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Reporting;
 using ZalleRo.FittingApp.Fentanix.Reporting;
-using ZalleRo.Common.Util;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -7,16 +7,8 @@ using System.Globalization;
 
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.Gui;
-using ZalleRo.AppFramework.Utilities;
 
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.AppPlatform.Hi;
-using ZalleRo.AppPlatform.Hi.Rules;
-using ZalleRo.AppPlatform.Hi.Objects;
-using ZalleRo.AppPlatform.Hi.Rules.Style;
-using ZalleRo.AppPlatform.Gui.Controls.Elements;
-using ZalleRo.AppPlatform.Gui.Controls.Colorado;
 using ZalleRo.AppPlatform.Reporting;
 using ZalleRo.FittingApp.Fentanix.Reporting;
 

@@ -11,7 +11,6 @@ namespace ZalleRo.FittingApp.Fentanix {
     using DevExpress.XtraTreeList.Nodes;
     using ZalleRo.AppPlatform.Facade;
     using ZalleRo.AppPlatform.Gui;
-    using ZalleRo.AppPlatform.IAcP.FeaturesProvider;
     using ZalleRo.FittingApp.Fentanix;
     using ZalleRo.FittingApp.Fentanix.Reporting;
     using ZalleRo.AppFramework.CustomResources;

@@ -17,11 +17,8 @@ using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.AppPlatform.HdsCommon;
-using ZalleRo.AppPlatform.HdsCommon.Slots;
 using ZalleRo.AppPlatform.MultiMedia;
 using ZalleRo.AppPlatform.SoundScenes;
-using ZalleRo.AppPlatform.SoundScenes.SceneData;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 namespace ZalleRo.FittingApp.Fentanix

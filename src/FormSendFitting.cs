@@ -11,7 +11,6 @@ using ZalleRo.AppFramework.Data;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using System.IO;
-using ZalleRo.AppPlatform.Utils;
 using DataTable = System.Data.DataTable;
 
 namespace ZalleRo.FittingApp.Fentanix {

@@ -4,10 +4,7 @@ using System.Windows.Forms;
 
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.Gui;
 using ZalleRo.AppFramework.GUIResource;
-using ZalleRo.AppFramework.Resources;
-using ZalleRo.AppFramework.Shared;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.FittingApp.Fentanix.IpfgForms;

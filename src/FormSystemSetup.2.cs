@@ -10,8 +10,6 @@ using ZalleRo.AppFramework.Utils.CommonTools;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppFramework.Utils.ComponentManagement;
-using FrameworkUtilities.Services;
-using FrameworkUtilities.Debugging;
 
 using MsgBox = ZalleRo.AppPlatform.Gui.MsgBox;
 

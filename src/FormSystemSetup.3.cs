@@ -7,18 +7,15 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform;
-using ZalleRo.AppPlatform.DataUpload;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using static ZalleRo.AppPlatform.Gui.AudiogramControl;
 using ZalleRo.AppPlatform.Hipi;
-using ZalleRo.AppPlatform.HiDriver;
 using ZalleRo.AppPlatform.MultiMedia;
 using ZalleRo.AppPlatform.MultiMediaUtils;
 using ZalleRo.AppPlatform.SoundScenes;
 using ZalleRo.FittingApp.Fentanix;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
-using ZalleRo.AppPlatform.Logging;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

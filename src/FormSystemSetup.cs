@@ -6,10 +6,6 @@ using System.Globalization;
 
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppinterfaceFramework;
-using ZalleRo.AppinterfaceFramework.BaseLoader;
-using ZalleRo.FittingApp.InformationMailer;
-using ZalleRo.AppPlatform.Traces;
 using PlatformGui = ZalleRo.AppPlatform.Gui;
 #endregion
 

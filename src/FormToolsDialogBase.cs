@@ -10,9 +10,6 @@ using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Gui.Controls;
-using ZalleRo.AppPlatform.Framework;
-using ZalleRo.AppPlatform.Framework.mscorlib;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.FittingApp.Fentanix

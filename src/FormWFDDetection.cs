@@ -9,12 +9,9 @@ using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.DataChange;
 using ZalleRo.AppPlatform;
-using ZalleRo.AppPlatform.ProductSelection;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Hipi;
-using ZalleRo.AppPlatform.Gui.Snap;
 using ZalleRo.AppPlatform.Gui;
 
 

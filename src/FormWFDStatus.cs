@@ -14,12 +14,10 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppFramework.Utils.ComponentManagement;
 using ZalleRo.AppPlatform;
-using ZalleRo.AppPlatform.ACP;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.IAcP;
 using ZalleRo.AppPlatform.PropertyProgram;
-using ZalleRo.AppPlatform.PropertyProgram.DCTBinding;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
 using Button = ZalleRo.AppPlatform.Gui.Button;

@@ -4,8 +4,6 @@ using System.ComponentModel;
 
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.GuiFramework;
-using ZalleRo.AppPlatform.Fentanix;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
 

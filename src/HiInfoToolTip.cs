@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
-using ZalleRo.AppFramework.Data.Db;
 using DataFac = ZalleRo.AppFramework.Data.Main.DataFacade;
 using ZalleRo.AppFramework.BusinessTypes;
 using System.IO;
-using ZalleRo.AppFramework.Utilities.Diagnostics;
 
 
 using System.Drawing;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using ZalleRo.AppFramework.BusinessTypes;
 using DataFac = ZalleRo.AppFramework.Data.Main.DataFacade;
 using System.Drawing;
-using ZalleRo.AppFramework.Data.Db;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

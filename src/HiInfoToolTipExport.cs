@@ -11,7 +11,6 @@ using ZalleRo.AppFramework.Utils.CommonTools;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
-using ZalleRo.AppPlatform.Hipi.Processing;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.Resources;
 

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using FG = ZalleRo.AppFramework.GuiFramework;
-using ZalleRo.AppPlatform.Fentanix;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
 

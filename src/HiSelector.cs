@@ -5,8 +5,6 @@ using System.Runtime.CompilerServices;
 
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.GuiFramework;
-using ZalleRo.AppPlatform.Fentanix;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
 

@@ -10,12 +10,7 @@ using ZalleRo.AppFramework.BusinessTypes.Feature;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Gui.ColorSchemes;
-using ZalleRo.AppPlatform.ProductSelection;
-using ZalleRo.LogAnalysis.Client;
 
-using GuiFrameworkUtilities;
-using ProductResources;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using Hipi = ZalleRo.AppPlatform.Hipi;
 

@@ -5,7 +5,6 @@ using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppFramework.GUIResource;
 
-using GuiFrameworkUtilities;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

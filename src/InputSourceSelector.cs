@@ -4,7 +4,6 @@ namespace ZalleRo.FittingApp.Fentanix
     using ZalleRo.AppFramework.BusinessTypes;
     using ZalleRo.AppFramework.CustomResources;
     using ZalleRo.AppFramework.GUIResource;
-    using ZalleRo.AppFramework.Logging;
     using ZalleRo.AppPlatform;
     using ZalleRo.AppPlatform.Facade;
     using ZalleRo.AppPlatform.Gui;

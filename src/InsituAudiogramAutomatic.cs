@@ -9,7 +9,6 @@ using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
-using ZalleRo.AppPlatform.Utils;
 using ZalleRo.FittingApp.Fentanix;
 
 namespace ZalleRo.FittingApp.Fentanix

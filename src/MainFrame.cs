@@ -7,11 +7,8 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.Utils.Log;
 using ZalleRo.AppFramework.Utils.ComponentManagement ;
 using ZalleRo.AppPlatform.NoahIntegration;
-using ZalleRo.AppPlatform.Entities;
-using ZalleRo.AppPlatform.Entities.Services;
 using ZalleRo.AppPlatform.Interface.NoahIntegration;
 using ZalleRo.AppPlatform.Gui;
 

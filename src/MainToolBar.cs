@@ -14,14 +14,8 @@ using DevExpress.XtraEditors.Controls;
 using ZalleRo.Resources;
 
 using ZalleRo.AppFramework;
-using ZalleRo.AppFramework.Device;
-using ZalleRo.AppFramework.HiProgram;
-using ZalleRo.AppFramework.HiProgram.Resources;
-using ZalleRo.AppFramework.Device.State;
-using ZalleRo.AppFramework.Device.Standard;
 using ZalleRo.AppFramework.Utils;
 
-using ZalleRo.AppFramework.Resources;
 
 
 namespace ZalleRo.FittingApp.Fentanix

@@ -3,7 +3,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ZalleRo.AppPlatform.General;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.SoundScenes;
 

@@ -8,7 +8,6 @@ using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppPlatform.GuiFramework.Constraint;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

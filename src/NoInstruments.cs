@@ -5,9 +5,7 @@ using System.ComponentModel;
 using System.IO;
 using ZalleRo.AppFramework.Utils.AppEnvironment;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Gui.Helper;
 using System.Drawing;
-using ZalleRo.AppPlatformEx.Gui;
 using GroupBox = ZalleRo.AppPlatform.Gui.GroupBox;
 
 namespace ZalleRo.FittingApp.Fentanix

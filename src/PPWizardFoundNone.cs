@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.PropertyProgram;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
-using ZalleRo.FittingUtilities.Global;
-using ZalleRo.AppPlatform.PropertyProgram.Exceptions;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

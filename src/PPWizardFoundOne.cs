@@ -5,9 +5,7 @@ using System.Drawing;
 
 using System.Windows.Forms;
 using ZalleRo.AppPlatform.PropertyProgram;
-using ZalleRo.AppPlatform.PropertyProgram.Exceptions;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
-using ZalleRo.FittingUtilities.Global;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using ZalleRo.AppPlatform.PropertyProgram;
-using ZalleRo.AppPlatform.PropertyProgram.Exceptions;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -3,7 +3,6 @@ using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Hearing;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.FittingApp.Fentanix

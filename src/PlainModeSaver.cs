@@ -4,7 +4,6 @@ using System.Diagnostics;
 
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Hearing;
 using ZalleRo.AppPlatform.Hipi;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;

@@ -6,7 +6,6 @@ using System.Resources;
 using System.ComponentModel;
 
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.BusinessLayer;
 
 namespace ZalleRo.FittingApp.Fentanix
 {

@@ -14,12 +14,9 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.CustomResources;
 
-using ZalleRo.Acp.Common;
 
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 
-using Acp = ZalleRo.AppPlatform.Facade.Acp;
-using IpfgExp = ZalleRo.AppPlatform.Facade.IpfgExp;
 using GuiStrings = ZalleRo.AppPlatform.Facade.GuiFramework.GuiStrings;
 using FeatureTools = ZalleRo.AppPlatform.Facade.FeatureTools;
 

@@ -8,7 +8,6 @@ namespace ZalleRo.FittingApp.Fentanix
 	using DevExpress.XtraTreeList;
 	using DevExpress.XtraTreeList.Columns;
 	using DevExpress.XtraTreeList.Nodes;
-	using ZalleRo.AppFramework.Customizing;
 	using ZalleRo.AppFramework.CustomResources;
 	using ZalleRo.AppPlatform.Gui;
 	using ZalleRo.AppPlatform.Facade;

@@ -6,14 +6,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppPlatform.BusinessInterface;
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.AppPlatform.Framework;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
-using SoundScenesManager;
-using SoundScenesManager.CfgSceneMenu;
-using MultiMediaLib;
 
 namespace ZalleRo.FittingApp.Fentanix {
 	public class ProgramStructureControl : System.Windows.Forms.UserControl {

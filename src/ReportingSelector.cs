@@ -13,8 +13,6 @@ using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Reporting;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using ZalleRo.FittingApp.Fentanix.Reporting;
-using ZalleRo.FittingApp.GuiSupport;
-using ZalleRo.FittingApp.iPFG_Reporting;
 
 #endregion
 

@@ -10,7 +10,6 @@ using DevExpress.XtraTreeList.Columns;
 
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Utilities;
 
 using Button = ZalleRo.AppPlatform.Gui.Button;
 using Panel = System.Windows.Forms.Panel;

@@ -1,9 +1,7 @@
 namespace ZalleRo.FittingApp.Fentanix
 {
   using System;
-  using Framework       = ZalleRo.Framework;
   using AppFramework    = ZalleRo.AppFramework;
-  using BusinessInterface=ZalleRo.Ipfg.BusinessInterface;
 
   public class SelectedShellColorChangedEventArgs : EventArgs
   {

@@ -7,8 +7,6 @@ using System.ComponentModel;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.GUIResource;
-using ZalleRo.AppPlatform.ExtNOAH.Data;
-using ZalleRo.AppPlatform.ExtNOAH.NodeTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;

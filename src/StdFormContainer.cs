@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Collections.Generic;
 
-using ZalleRo.Products;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppFramework.BusinessTypes;
@@ -13,9 +12,6 @@ using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.NoahIntegration;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Facade;
-using ZalleRo.BusinessInterface;
-using ZalleRo.GuiControls;
-using ZalleRo.Framework;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using PictureBox = System.Windows.Forms.PictureBox;
 

@@ -10,10 +10,8 @@ using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.NoahIntegration;
-using ZalleRo.AppFramework.Gui;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
-using ZalleRo.Resources.Galberio;
 using PictureBox = System.Windows.Forms.PictureBox;
 
 namespace ZalleRo.FittingApp.Fentanix {

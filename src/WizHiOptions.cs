@@ -5,9 +5,7 @@ using System.Resources;
 using System.Windows.Forms;
 
 using ZalleRo.AppFramework.GUIResource;
-using ZalleRo.AppFramework.Service;
 using ZalleRo.AppFramework;
-using ZalleRo.AppPlatform.GUIComponent;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.HIManager;

@@ -15,8 +15,6 @@ using CheckBox = ZalleRo.AppPlatform.Gui.CheckBox;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.FittingApp.Fentanix;
 using ZalleRo.AppPlatform.IAcP.Features;
-using ZalleRo.Framework;
-using ZalleRo.AppFramework.Logging;
 using AP = ZalleRo.AppPlatform.AccessoryManager;
 using ZalleRo.AppFramework;
 

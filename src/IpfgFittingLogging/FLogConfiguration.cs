@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Security.AccessControl;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Gui;
-using ZalleRo.AppPlatform.Service;
 
 namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 {

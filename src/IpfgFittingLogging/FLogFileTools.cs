@@ -6,8 +6,6 @@ using DevExpress.XtraEditors;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppFramework.Utils.AppEnvironment;
 using ZalleRo.AppFramework;
-using ZalleRo.IpfgGuiFramework.GuiProperty;
-using ZalleRo.IpfgGuiFramework.GuiShared.GuiTools;
 using ZalleRo.AppServices.ServiceAccess;
 using ZalleRo.AppServices.ServiceAccess.FLogServices.UploadRegistrationService;
 using ZalleRo.AppServices.ServiceAccess.ChinookServices.DiscoveryService;

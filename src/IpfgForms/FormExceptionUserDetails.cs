@@ -12,17 +12,13 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppFramework.Utils.CommonTools;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppFramework.BusinessTypes.BusinessLayer.HearingInstruments;
 using ZalleRo.AppFramework.Utils.AppEnvironment;
 using ZalleRo.AppFramework.Utils.ComponentManagement;
-using ZalleRo.AppFramework.BusinessTypes.BusinessLayer.HearingInstruments.InsightProgramming;
-using ZalleRo.AppFramework.BusinessTypes.BusinessLayer.HearingInstruments.InsightProgramming.DeviceProperties.Instrument;
 
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 
 using ZalleRo.AppServices.ServiceAccess;
-using ZalleRo.AppServices.ParameteringFrameCollection;
 
 namespace ZalleRo.FittingApp.Fentanix.IpfgForms
 {

@@ -8,7 +8,6 @@ using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Hipi;
-using ZalleRo.AppPlatformEx.Gui;
 using ZalleRo.FittingApp.Fentanix.IpfgFittingLogging;
 using Label = ZalleRo.AppPlatform.Gui.Label;
 

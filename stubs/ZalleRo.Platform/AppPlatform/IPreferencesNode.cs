@@ -1,5 +1,4 @@
 // Stand-in for the facade's preferences node: fitting modes and their fitting preferences.
-using ZalleRo.AppPlatform.Style;
 
 namespace ZalleRo.AppPlatform
 {

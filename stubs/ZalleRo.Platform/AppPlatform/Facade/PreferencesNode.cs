@@ -2,7 +2,6 @@
 // is proposed from the client's age (under 4 baby, under 13 child, under 19 teen).
 using System;
 using ZalleRo.AppFramework.BusinessTypes;
-using ZalleRo.AppPlatform.Style;
 
 namespace ZalleRo.AppPlatform.Facade
 {

@@ -1,7 +1,0 @@
-// Stand-in for the namespace ZalleRo.AppFramework.Data.Db, which src/ imports without using any of its types.
-namespace ZalleRo.AppFramework.Data.Db
-{
-	internal static class NamespaceAnchor
-	{
-	}
-}

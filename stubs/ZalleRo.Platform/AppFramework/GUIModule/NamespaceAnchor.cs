@@ -1,7 +1,0 @@
-// Stand-in for the namespace ZalleRo.AppFramework.GUIModule, which src/ imports without using any of its types.
-namespace ZalleRo.AppFramework.GUIModule
-{
-	internal static class NamespaceAnchor
-	{
-	}
-}

@@ -1,7 +1,0 @@
-// Stand-in for the namespace ZalleRo.AppPlatform.Hi.Rules, which src/ imports without using any of its types.
-namespace ZalleRo.AppPlatform.Hi.Rules
-{
-	internal static class NamespaceAnchor
-	{
-	}
-}

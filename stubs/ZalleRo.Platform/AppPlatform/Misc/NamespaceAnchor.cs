@@ -1,7 +1,0 @@
-// Stand-in for the namespace ZalleRo.AppPlatform.Misc, which src/ imports without using any of its types.
-namespace ZalleRo.AppPlatform.Misc
-{
-	internal static class NamespaceAnchor
-	{
-	}
-}

@@ -1,7 +1,0 @@
-// Stand-in for the namespace ZalleRo.BusinessInterface.Extension, which src/ imports without using any of its types.
-namespace ZalleRo.BusinessInterface.Extension
-{
-	internal static class NamespaceAnchor
-	{
-	}
-}

@@ -1,7 +1,0 @@
-// Stand-in for the namespace Dsl.DataLogging, which src/ imports without using any of its types.
-namespace Dsl.DataLogging
-{
-	internal static class NamespaceAnchor
-	{
-	}
-}

@@ -1,7 +1,0 @@
-// Stand-in for the namespace FrameworkUtilities.Services, which src/ imports without using any of its types.
-namespace FrameworkUtilities.Services
-{
-	internal static class NamespaceAnchor
-	{
-	}
-}

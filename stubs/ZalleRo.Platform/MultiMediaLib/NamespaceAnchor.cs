@@ -1,7 +1,0 @@
-// Stand-in for the namespace MultiMediaLib, which src/ imports without using any of its types.
-namespace MultiMediaLib
-{
-	internal static class NamespaceAnchor
-	{
-	}
-}
