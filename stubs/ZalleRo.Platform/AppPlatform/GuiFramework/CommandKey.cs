@@ -27,12 +27,6 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			return new CommandKey(command.ToString());
 		}
 
-		/// <summary>The command identifier of the same name.</summary>
-		public static explicit operator ZalleRo.AppFramework.GUIResource.Command(CommandKey key)
-		{
-			return (ZalleRo.AppFramework.GUIResource.Command)System.Enum.Parse(typeof(ZalleRo.AppFramework.GUIResource.Command), key.Value);
-		}
-
 		public static bool operator ==(CommandKey a, CommandKey b)
 		{
 			if (ReferenceEquals(a, b))
