@@ -278,6 +278,16 @@ namespace DevExpress.XtraTreeList
 			return AppendNode(nodeData, parentNodeId < 0 ? null : FindNodeByID(parentNodeId));
 		}
 
+		/// <summary>Adds a node under the node with parentNodeId (-1: at the root) with its image, selected image and state image (-1: none).</summary>
+		public TreeListNode AppendNode(object nodeData, int parentNodeId, int imageIndex, int selectImageIndex, int stateImageIndex)
+		{
+			TreeListNode node = AppendNode(nodeData, parentNodeId);
+			node.ImageIndex = imageIndex;
+			node.SelectImageIndex = selectImageIndex;
+			node.StateImageIndex = stateImageIndex;
+			return node;
+		}
+
 		/// <summary>Adds a node with these cell values (an object[] in column order) under the parent (null: at the root).</summary>
 		public TreeListNode AppendNode(object nodeData, TreeListNode parentNode)
 		{

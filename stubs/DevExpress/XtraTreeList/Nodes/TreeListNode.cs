@@ -24,6 +24,7 @@ namespace DevExpress.XtraTreeList.Nodes
 		public int Id { get; private set; }
 		public object Tag { get; set; }
 		public int ImageIndex { get; set; }
+		public int SelectImageIndex { get; set; } = -1;
 
 		/// <summary>The collection that holds this node.</summary>
 		public TreeListNodes Owner { get; internal set; }

@@ -8,7 +8,7 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		private static readonly SelectionFeatureInfo[] Options =
 		{
-			SelectionFeatureInfo.T, SelectionFeatureInfo.FM, SelectionFeatureInfo.FMIntegration, SelectionFeatureInfo.Remote,
+			SelectionFeatureInfo.T_Coil, SelectionFeatureInfo.FM, SelectionFeatureInfo.FMIntegration, SelectionFeatureInfo.Remote,
 			SelectionFeatureInfo.CordlessFMAccessory, SelectionFeatureInfo.ExternalReceiver, SelectionFeatureInfo.RemovableBooster
 		};
 

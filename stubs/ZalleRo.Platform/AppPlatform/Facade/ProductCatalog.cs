@@ -19,10 +19,10 @@ namespace ZalleRo.AppPlatform.Facade
 
 		private static readonly List<HiSelectionInfo> _products = new List<HiSelectionInfo>
 		{
-			Product("SIM.BTE.01", "Sim BTE", FamilyInfo.Atlanta, HiStyle.BTE, HiCategory.Standard, 10, 90, 55, 125, SelectionFeatureInfo.T, SelectionFeatureInfo.FM, SelectionFeatureInfo.Remote, SelectionFeatureInfo.HIDiagnostic),
-			Product("SIM.BTE.02", "Sim BTE Power", FamilyInfo.Atlanta, HiStyle.Power, HiCategory.Premium, 20, 110, 75, 138, SelectionFeatureInfo.Power, SelectionFeatureInfo.T, SelectionFeatureInfo.FM, SelectionFeatureInfo.Remote),
-			Product("SIM.RIC.01", "Sim RIC", FamilyInfo.Milan, HiStyle.RIC, HiCategory.Premium, 30, 80, 50, 118, SelectionFeatureInfo.Receiver, SelectionFeatureInfo.ExternalReceiver, SelectionFeatureInfo.OpenDesign, SelectionFeatureInfo.Remote),
-			Product("SIM.ITE.01", "Sim ITE", FamilyInfo.Sonic, HiStyle.ITE, HiCategory.Standard, 40, 85, 50, 120, SelectionFeatureInfo.T, SelectionFeatureInfo.D),
+			Product("SIM.BTE.01", "Sim BTE", FamilyInfo.Atlanta, HiStyle.BTE, HiCategory.Standard, 10, 90, 55, 125, SelectionFeatureInfo.T_Coil, SelectionFeatureInfo.FM, SelectionFeatureInfo.Remote, SelectionFeatureInfo.HIDiagnostic),
+			Product("SIM.BTE.02", "Sim BTE Power", FamilyInfo.Atlanta, HiStyle.Power, HiCategory.Premium, 20, 110, 75, 138, SelectionFeatureInfo.Power, SelectionFeatureInfo.T_Coil, SelectionFeatureInfo.FM, SelectionFeatureInfo.Remote),
+			Product("SIM.RIC.01", "Sim RIC", FamilyInfo.Milan, HiStyle.RIC, HiCategory.Premium, 30, 80, 50, 118, SelectionFeatureInfo.ExternalReceiver, SelectionFeatureInfo.OpenDesign, SelectionFeatureInfo.Remote),
+			Product("SIM.ITE.01", "Sim ITE", FamilyInfo.Sonic, HiStyle.ITE, HiCategory.Standard, 40, 85, 50, 120, SelectionFeatureInfo.T_Coil, SelectionFeatureInfo.D_Zoom),
 			Product("SIM.CIC.01", "Sim CIC", FamilyInfo.Sonic, HiStyle.CIC, HiCategory.Standard, 50, 70, 40, 112),
 			Product("SIM.SLIM.01", "Sim Slim", FamilyInfo.Florence, HiStyle.BteSlim, HiCategory.Standard, 60, 70, 45, 115, SelectionFeatureInfo.SlimUnit, SelectionFeatureInfo.OpenDesign),
 		};

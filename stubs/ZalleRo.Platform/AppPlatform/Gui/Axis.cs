@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using ZalleRo.AppFramework.BusinessTypes;
 
 namespace ZalleRo.AppPlatform.Gui
 {
@@ -63,6 +64,17 @@ namespace ZalleRo.AppPlatform.Gui
 		public double[] GridValues { get; private set; }
 
 		public double[] SnapValues { get; private set; }
+
+		/// <summary>The values curves are sampled on along this axis; setting it also sets the grid lines.</summary>
+		public DoubleArray LogGrid
+		{
+			get { return new DoubleArray(GridValues.Length > 0 ? GridValues : new List<double>(Labels()).ToArray()); }
+			set
+			{
+				GridValues = value == null ? new double[0] : value.ToArray();
+				Changed();
+			}
+		}
 
 		public bool IsLogarithmic
 		{

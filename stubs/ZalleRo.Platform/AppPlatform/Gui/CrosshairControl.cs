@@ -78,12 +78,12 @@ namespace ZalleRo.AppPlatform.Gui
 		/// <summary>Shows X and Y in a tool tip while the mouse is on the plot.</summary>
 		public bool ToolTipOnGrid { get; set; }
 
-		public void MoveCrosshairUp(int step)
+		public void MoveCrosshairUp(double step)
 		{
 			MoveBy(YAxis.IsInverted ? -step : step);
 		}
 
-		public void MoveCrosshairDown(int step)
+		public void MoveCrosshairDown(double step)
 		{
 			MoveBy(YAxis.IsInverted ? step : -step);
 		}
@@ -93,11 +93,11 @@ namespace ZalleRo.AppPlatform.Gui
 			Y = _y + delta;
 		}
 
-		/// <summary>Sets the point of the selected line at the cursor.</summary>
-		public void SetDataPoint()
+		/// <summary>Sets the point of the selected line at the cursor, drawn with the symbol.</summary>
+		public void SetDataPoint(GraphLine.DataPointSymbols symbol)
 		{
 			if (SelectedGraphLine == null) return;
-			SetPoint(new DataPoint(_x, _y));
+			SetPoint(new DataPoint(_x, _y, symbol));
 		}
 
 		/// <summary>Takes away the point of the selected line at the cursor's X.</summary>

@@ -93,6 +93,12 @@ namespace ZalleRo.AppPlatform.Gui
 			UpdateCurves();
 		}
 
+		/// <summary>Reads the one curve again when it is shown.</summary>
+		public void Update(DisplayCurveType curveType)
+		{
+			if (_visibleCurveList.Contains(curveType)) UpdateCurves();
+		}
+
 		/// <summary>Reads the curves again after a change of the frequency compression.</summary>
 		public void UpdateFrequencyCompression()
 		{

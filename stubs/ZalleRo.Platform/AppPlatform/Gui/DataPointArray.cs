@@ -14,6 +14,11 @@ namespace ZalleRo.AppPlatform.Gui
 			AddRange(x, y);
 		}
 
+		public void Add(double x, double y)
+		{
+			Add(new DataPoint(x, y));
+		}
+
 		public void AddRange(double[] x, double[] y)
 		{
 			int n = System.Math.Min(x.Length, y.Length);

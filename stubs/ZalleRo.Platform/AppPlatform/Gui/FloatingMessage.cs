@@ -14,6 +14,12 @@ namespace ZalleRo.AppPlatform.Gui
 			Show(text, exclude, MessageBoxIcon.None, AnchorStyles.Bottom, autoClose, SystemColors.Info);
 		}
 
+		/// <summary>Shows the message; it closes by itself after 5 seconds.</summary>
+		public static void Show(string text, Rectangle exclude, MessageBoxIcon icon, AnchorStyles anchor)
+		{
+			Show(text, exclude, icon, anchor, true, SystemColors.Info);
+		}
+
 		public static void Show(string text, Rectangle exclude, MessageBoxIcon icon, AnchorStyles anchor, bool autoClose)
 		{
 			Show(text, exclude, icon, anchor, autoClose, SystemColors.Info);

@@ -283,6 +283,12 @@ namespace ZalleRo.AppPlatform.Gui
 			return new DataPoint(_xAxis.FromRelative((double)(p.X - r.Left) / r.Width), _yAxis.FromRelative((double)(r.Bottom - p.Y) / r.Height));
 		}
 
+		/// <summary>The screen x coordinate of the x value.</summary>
+		public int GetXCoord(double x)
+		{
+			return (int)Math.Round(ToScreen(x, _yAxis.RangeStart).X);
+		}
+
 		/// <summary>The screen points of the line's data points.</summary>
 		public Point[] GetCoords(GraphLine graphLine)
 		{
@@ -322,12 +328,11 @@ namespace ZalleRo.AppPlatform.Gui
 			Invalidate();
 		}
 
-		/// <summary>Sets the point at x of the selected line (replacing one there) and raises DataPointChanged.</summary>
+		/// <summary>Sets the point at x of the selected line (replacing one there), with dp's symbol unless SetDataPointSymbol changes it, and raises DataPointChanged.</summary>
 		protected virtual void SetPoint(DataPoint dp)
 		{
 			GraphLine line = _selectedGraphLine;
 			dp = SnapToGrid(dp);
-			dp.Symbol = GraphLine.DataPointSymbols.Default;
 			if (SetDataPointSymbol != null) SetDataPointSymbol(this, ref dp);
 			DataPointArray points = line.DataPoints;
 			int index = points.FindIndex(p => SameX(p.X, dp.X));

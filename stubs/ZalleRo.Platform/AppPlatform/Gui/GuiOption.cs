@@ -40,6 +40,12 @@ namespace ZalleRo.AppPlatform.Gui
 			return false;
 		}
 
+		private static bool HasLithiumBattery(IHiSelectionInfo info)
+		{
+			return info.HasFeature(SelectionFeatureInfo.Lithium_ion_Battery_13) || info.HasFeature(SelectionFeatureInfo.Lithium_ion_Battery_312_10A)
+				|| info.HasFeature(SelectionFeatureInfo.Lithium_ion_Battery_675);
+		}
+
 		/// <summary>The family's name is one of names, or starts with one of the prefixes ending in '*'.</summary>
 		private static bool FamilyIs(FamilyInfo family, params string[] names)
 		{
@@ -79,9 +85,9 @@ namespace ZalleRo.AppPlatform.Gui
 		public static bool IsBangkokLike { get { return CurrentFamilyIs("Bangkok*"); } }
 		public static bool IsLosAngelesLike { get { return CurrentFamilyIs("LosAngeles*"); } }
 		/// <summary>The rechargeable (lithium) models of the family.</summary>
-		public static bool IsLosAngelesISR { get { return Any(i => FamilyIs(i.Family, "LosAngeles*") && i.HasFeature(SelectionFeatureInfo.Lithium)); } }
+		public static bool IsLosAngelesISR { get { return Any(i => FamilyIs(i.Family, "LosAngeles*") && HasLithiumBattery(i)); } }
 		public static bool IsManilaLike { get { return CurrentFamilyIs("Manila*"); } }
-		public static bool IsManilaISR { get { return Any(i => FamilyIs(i.Family, "Manila*") && i.HasFeature(SelectionFeatureInfo.Lithium)); } }
+		public static bool IsManilaISR { get { return Any(i => FamilyIs(i.Family, "Manila*") && HasLithiumBattery(i)); } }
 		public static bool IsFlorence { get { return CurrentFamilyIs("Florence"); } }
 		public static bool IsFlorenceArt { get { return CurrentFamilyIs("FlorenceArt"); } }
 		public static bool IsFlorenceArtLike { get { return CurrentFamilyIs("FlorenceArt*"); } }

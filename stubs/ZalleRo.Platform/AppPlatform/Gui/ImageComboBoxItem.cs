@@ -10,6 +10,11 @@ namespace ZalleRo.AppPlatform.Gui
 		{
 		}
 
+		public ImageComboBoxItem(string text, int imageIndex, bool mark)
+			: this(text, imageIndex, mark, Color.Empty, null)
+		{
+		}
+
 		public ImageComboBoxItem(string text, int imageIndex, bool mark, Color foreColor, object tag)
 		{
 			Text = text;
