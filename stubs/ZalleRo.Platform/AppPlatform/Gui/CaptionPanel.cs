@@ -27,6 +27,9 @@ namespace ZalleRo.AppPlatform.Gui
 		private bool _buttonEnabled = true;
 		private bool _buttonHover;
 
+		/// <summary>Set once EndInit has run.</summary>
+		protected bool initialized;
+
 		public event EventHandler ButtonClick;
 
 		public CaptionPanel()
@@ -44,7 +47,14 @@ namespace ZalleRo.AppPlatform.Gui
 
 		public virtual void EndInit()
 		{
+			initialized = true;
 			ResumeLayout(true);
+		}
+
+		/// <summary>The form the panel is on, or null.</summary>
+		public Form ParentForm
+		{
+			get { return FindForm(); }
 		}
 
 		public int TextHeight
