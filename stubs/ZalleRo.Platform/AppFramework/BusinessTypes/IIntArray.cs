@@ -7,5 +7,6 @@ namespace ZalleRo.AppFramework.BusinessTypes
 	{
 		int Count { get; }
 		int this[int index] { get; set; }
+		bool Contains(int value);
 	}
 }

@@ -25,6 +25,11 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			set { _values[index] = value; }
 		}
 
+		public bool Contains(int value)
+		{
+			return System.Array.IndexOf(_values, value) >= 0;
+		}
+
 		public IEnumerator GetEnumerator()
 		{
 			return _values.GetEnumerator();

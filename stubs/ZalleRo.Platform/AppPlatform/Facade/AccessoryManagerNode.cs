@@ -9,7 +9,7 @@ using ZalleRo.AppPlatform.IAcP;
 
 namespace ZalleRo.AppPlatform.Facade
 {
-	public class AccessoryManagerNode : IAccessoryManagerNode
+	public class AccessoryManagerNode : IAccessoryManagerNode, IExceptionProcessingEx
 	{
 		/// <summary>How many accessories of one type a client may have.</summary>
 		public const int MaxAccessoriesPerType = 4;
@@ -157,6 +157,12 @@ namespace ZalleRo.AppPlatform.Facade
 		public AcPFirmwareUpdateUserRole GetUserRole()
 		{
 			return AcPFirmwareUpdateUserRole.User;
+		}
+
+		/// <summary>The exception's message as the display key, the whole exception as the debug text.</summary>
+		public MessageDescription GetDescription(Exception exception)
+		{
+			return exception == null ? null : new MessageDescription(exception.Message, exception.ToString());
 		}
 
 		public IDisposable PauseHipMonitoring()

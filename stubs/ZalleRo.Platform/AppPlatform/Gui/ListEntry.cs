@@ -3,13 +3,13 @@ namespace ZalleRo.AppPlatform.Gui
 {
 	public class ListEntry
 	{
-		public ListEntry(object key, object value)
+		public ListEntry(string key, object value)
 		{
 			Key = key;
 			Value = value;
 		}
 
-		public object Key { get; set; }
+		public string Key { get; set; }
 		public object Value { get; set; }
 
 		public override bool Equals(object obj)
@@ -25,7 +25,7 @@ namespace ZalleRo.AppPlatform.Gui
 
 		public override string ToString()
 		{
-			return Key != null ? Key.ToString() : string.Empty;
+			return Key ?? string.Empty;
 		}
 	}
 }
