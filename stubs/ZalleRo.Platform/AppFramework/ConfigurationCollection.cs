@@ -26,6 +26,12 @@ namespace ZalleRo.AppFramework
 
 		public IDictionary Settings => Setting.ToDictionary(_values);
 
+		public bool GetBoolSettingValue(string name, bool defaultValue)
+		{
+			bool value;
+			return bool.TryParse(GetStringSettingValue(name, (string)null), out value) ? value : defaultValue;
+		}
+
 		public int GetIntSettingValue(string name, int defaultValue)
 		{
 			int value;

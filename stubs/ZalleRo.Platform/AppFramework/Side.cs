@@ -36,6 +36,14 @@ namespace ZalleRo.AppFramework
 			_right = side != null && side._right;
 		}
 
+		/// <summary>From the text of a side: its name (Left, Right, Both, NotSet) or short form (L, R, B).</summary>
+		public Side(string text)
+		{
+			string t = (text ?? string.Empty).Trim();
+			_left = t.Equals("Left", StringComparison.OrdinalIgnoreCase) || t == "L" || t.Equals("Both", StringComparison.OrdinalIgnoreCase) || t == "B";
+			_right = t.Equals("Right", StringComparison.OrdinalIgnoreCase) || t == "R" || t.Equals("Both", StringComparison.OrdinalIgnoreCase) || t == "B";
+		}
+
 		/// <summary>0 left, 1 right, 2 both, -1 not set.</summary>
 		public int IntValue
 		{

@@ -1,5 +1,6 @@
-// Stand-in for a facade command in progress. Commands started inside another one belong to it; when the
-// outermost undoable command ends after a change of the client data, it becomes one entry of the undo list.
+// Stand-in for a facade command in progress. Commands started inside another one belong to it. When the
+// outermost command ends after a change of the client data, it becomes one entry of the undo list, and,
+// unless it is silent, the GUI is told (AfterInvokeCommand).
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.GUIResource;
 
@@ -9,18 +10,20 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		private readonly FacadeRoot _root;
 		private readonly CommandScope _outer;
+		private readonly bool _silent;
 		private readonly CurrentPatient _patient;
 		private readonly PatientStateCommand _entry;
 		private readonly int _changeCount;
 		private bool _disposed;
 
-		public CommandScope(FacadeRoot root, CommandScope outer, Command key, Side side, bool undoable)
+		public CommandScope(FacadeRoot root, CommandScope outer, Command key, Side side, bool silent)
 		{
 			_root = root;
 			_outer = outer;
+			_silent = silent;
 			Key = key;
 			Side = side;
-			if (outer != null || !undoable)
+			if (outer != null)
 				return;
 			_patient = (CurrentPatient)root.PatientNodeImpl.GetCurrentPatient();
 			_changeCount = _patient.ChangeCount;
@@ -44,11 +47,15 @@ namespace ZalleRo.AppPlatform.Facade
 				return;
 			_disposed = true;
 			_root.EndCommand(this);
-			if (_entry != null && _patient.ChangeCount != _changeCount)
+			if (_outer != null)
+				return;
+			if (_patient.ChangeCount != _changeCount)
 			{
 				_entry.Done(_patient.Record.Clone());
 				_root.HistoryNodeImpl.CommandNodeImpl.Add(_entry);
 			}
+			if (!_silent)
+				_root.FireEvent(_root, new WorkflowEventArgs(WorkflowEventArgs.EAction.AfterInvokeCommand, Key) { Side = Side });
 		}
 	}
 }

@@ -5,7 +5,7 @@ using ZalleRo.AppFramework.GUIResource;
 
 namespace ZalleRo.AppPlatform.Facade
 {
-	public partial class FacadeRoot : IFacadeRoot
+	public partial class FacadeRoot : IFacadeRoot, IExceptionProcessingEx
 	{
 		private readonly PatientStore _store = new PatientStore();
 		private readonly ContextNode _contextNode = new ContextNode();
@@ -91,23 +91,23 @@ namespace ZalleRo.AppPlatform.Facade
 
 		private CommandScope _activeScope;
 
-		public ICommandCaller Command(Command key, Side side, bool undoable)
+		public ICommandCaller Command(Command key, Side side, bool silent)
 		{
-			_activeScope = new CommandScope(this, _activeScope, key, side, undoable);
+			_activeScope = new CommandScope(this, _activeScope, key, side, silent);
 			return _activeScope;
 		}
 
 		public ICommandCaller Command(Command key, Side side)
 		{
-			return Command(key, side, true);
+			return Command(key, side, false);
 		}
 
 		/// <summary>A command on its own, outside any command in progress.</summary>
-		public ICommandCaller CommandNoEnclosingTransaction(Command key, Side side, bool undoable)
+		public ICommandCaller CommandNoEnclosingTransaction(Command key, Side side, bool silent)
 		{
 			CommandScope saved = _activeScope;
 			_activeScope = null;
-			CommandScope scope = new CommandScope(this, null, key, side, undoable);
+			CommandScope scope = new CommandScope(this, null, key, side, silent);
 			_activeScope = saved;
 			return scope;
 		}
@@ -183,6 +183,12 @@ namespace ZalleRo.AppPlatform.Facade
 		public string GetErrorStateString(ZalleRo.AppPlatform.Hipi.ErrorState errorState)
 		{
 			return "ErrorState." + errorState;
+		}
+
+		/// <summary>The exception's message key; its type and message as debug information.</summary>
+		public MessageDescription GetDescription(Exception exception)
+		{
+			return exception == null ? null : new MessageDescription(GetExceptionString(exception), exception.GetType().Name + ": " + exception.Message);
 		}
 
 		public string GetExceptionString(Exception exception)

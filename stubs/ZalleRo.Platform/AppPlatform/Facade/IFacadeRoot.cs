@@ -15,10 +15,11 @@ namespace ZalleRo.AppPlatform.Facade
 		IFittingFormulaNode GetFittingFormulaNode();
 		IResourceProviderNode GetResourceProviderNode();
 
-		/// <summary>Starts a command; the changes until it is disposed form one undoable step.</summary>
-		ICommandCaller Command(Command key, Side side, bool undoable);
+		/// <summary>Starts a command: the changes until it is disposed form one undoable step; a command that is not
+		/// silent is reported to the GUI when it ends.</summary>
+		ICommandCaller Command(Command key, Side side, bool silent);
 		ICommandCaller Command(Command key, Side side);
-		ICommandCaller CommandNoEnclosingTransaction(Command key, Side side, bool undoable);
+		ICommandCaller CommandNoEnclosingTransaction(Command key, Side side, bool silent);
 
 		/// <summary>The outermost command in progress, ExpectNothing when there is none.</summary>
 		Command ActiveCommand { get; }

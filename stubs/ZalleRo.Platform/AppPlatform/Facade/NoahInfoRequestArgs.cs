@@ -5,7 +5,8 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public class NoahInfoRequestArgs
 	{
-		public string NoahVersion { get; set; }
+		/// <summary>Noah's version, major part first.</summary>
+		public short[] NoahVersion { get; set; }
 		public NoahModuleState NoahModuleState { get; set; }
 		public DateTime LastStoredFittingDate { get; set; }
 		public Exception Exception { get; set; }

@@ -1,7 +1,5 @@
 // Stand-in for the platform's component lookup.
-using ZalleRo.AppFramework.Utils.ComponentManagement;
-
-namespace ZalleRo.AppFramework
+namespace ZalleRo.AppFramework.Utils.ComponentManagement
 {
 	public interface IComponentManagerBase
 	{
