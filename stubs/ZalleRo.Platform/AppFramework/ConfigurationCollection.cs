@@ -26,16 +26,16 @@ namespace ZalleRo.AppFramework
 
 		public IDictionary Settings => Setting.ToDictionary(_values);
 
-		public int GetIntSettingValue(string name, int defaultValue)
-		{
-			int value;
-			return int.TryParse(GetStringSettingValue(name, (string)null), out value) ? value : defaultValue;
-		}
-
 		public bool GetBoolSettingValue(string name, bool defaultValue)
 		{
 			bool value;
 			return bool.TryParse(GetStringSettingValue(name, (string)null), out value) ? value : defaultValue;
+		}
+
+		public int GetIntSettingValue(string name, int defaultValue)
+		{
+			int value;
+			return int.TryParse(GetStringSettingValue(name, (string)null), out value) ? value : defaultValue;
 		}
 
 		public bool GetBoolSettingValue(string name, bool[] defaultValue)

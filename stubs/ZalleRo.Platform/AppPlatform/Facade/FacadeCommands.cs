@@ -1,4 +1,4 @@
-// Stand-in for the platform's facade command keys, grouped by area; each is one of the framework's command keys.
+// Stand-in for the facade's own command identifiers, grouped by area; each is one of the platform's commands.
 using ZalleRo.AppFramework.GUIResource;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -7,7 +7,7 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		public static class Hearing
 		{
-			/// <summary>Applies a changed program structure to the instruments.</summary>
+			/// <summary>Setting the program structure applies the program structure changes.</summary>
 			public const Command SetProgramStructure = Command.ProgramStructureApplyChanges;
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in for the facade's description of an exception as a message (key, arguments and debug text).
+// Stand-in for the facade's translation of exceptions into message descriptions.
 using System;
 
 namespace ZalleRo.AppPlatform.Facade
