@@ -32,6 +32,17 @@ namespace ZalleRo.AppFramework
 			return int.TryParse(GetStringSettingValue(name, (string)null), out value) ? value : defaultValue;
 		}
 
+		public bool GetBoolSettingValue(string name, bool defaultValue)
+		{
+			bool value;
+			return bool.TryParse(GetStringSettingValue(name, (string)null), out value) ? value : defaultValue;
+		}
+
+		public bool GetBoolSettingValue(string name, bool[] defaultValue)
+		{
+			return GetBoolSettingValue(name, defaultValue != null && defaultValue.Length > 0 && defaultValue[0]);
+		}
+
 		public Setting GetSetting(string name) => (Setting)Settings[name];
 	}
 }

@@ -8,6 +8,8 @@ namespace ZalleRo.AppFramework
 		string GetStringSettingValue(string name, string defaultValue);
 		string GetStringSettingValue(string name, string[] defaultValue);
 		int GetIntSettingValue(string name, int defaultValue);
+		bool GetBoolSettingValue(string name, bool defaultValue);
+		bool GetBoolSettingValue(string name, bool[] defaultValue);
 		/// <summary>The setting of that name; null when it is not set.</summary>
 		Setting GetSetting(string name);
 		void ModifySetting(string name, string value);
