@@ -1,5 +1,4 @@
-// Stand-in for the report builders' helpers: the patient and fitting a report is about.
-using ZalleRo.AppFramework;
+// Stand-in for the platform's helpers of the report builders: the client and fitting a report is made of.
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 
@@ -7,30 +6,45 @@ namespace ZalleRo.AppPlatform.Reporting
 {
 	public static class ReportBuilderTools
 	{
-		public static ICurrentPatient CurrentPatient => FittingUtils.CurrentPatient;
+		/// <summary>The client the report is made for.</summary>
+		public static ICurrentPatient CurrentPatient
+		{
+			get { return FittingUtils.CurrentPatient; }
+		}
 
-		/// <summary>True while the patient is fitted in one of the junior fitting modes.</summary>
+		/// <summary>The fitting the report is made of.</summary>
+		public static IFittingNode GetFitting()
+		{
+			return FittingUtils.CurrentFitting;
+		}
+
+		/// <summary>True when the client is a child or a teen (the junior reports apply).</summary>
 		public static bool IsJunior
 		{
 			get
 			{
-				FittingMode mode = FittingUtils.CurrentFittingMode;
-				return mode != null && mode.IsJunior;
+				ICurrentPatient patient = CurrentPatient;
+				if (patient == null)
+				{
+					return false;
+				}
+				ClientType type = patient.ClientType;
+				return type == ClientType.Child || type == ClientType.Teen || type == ClientType.Baby;
 			}
 		}
 
-		/// <summary>The fitting the report is about: the current fitting of both sides.</summary>
-		public static IFittingNode GetFitting() => FittingUtils.CurrentFitting;
-
-		/// <summary>True when the patient has an FM transmitter or an FM receiver.</summary>
+		/// <summary>True when the client has an FM transmitter or an FM receiver on either ear.</summary>
 		public static bool HasFMAccessories()
 		{
 			ICurrentPatient patient = CurrentPatient;
-			IPatientAccessories accessories = patient?.GetAccessories();
+			IPatientAccessories accessories = patient == null ? null : patient.GetAccessories();
 			if (accessories == null)
+			{
 				return false;
+			}
 			return (accessories.FMTransmitter != null && accessories.FMTransmitter.Length > 0)
-				|| accessories.FMReceiverLeft != null || accessories.FMReceiverRight != null;
+				|| accessories.FMReceiverLeft != null
+				|| accessories.FMReceiverRight != null;
 		}
 	}
 }
