@@ -6,9 +6,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Threading;
+using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.Utils;
 
-namespace ZalleRo.AppFramework
+namespace ZalleRo.FittingApp
 {
 	public class Languages
 	{
