@@ -29,10 +29,11 @@ namespace ZalleRo.FittingApp.Fentanix
 
 		private string _stringId = string.Empty;
 		private Side _side = Side.NotSet;
+		private bool _settingSelected;
 		#endregion
 
 		#region Events
-		/// <summary>Raised when the user (or the code) selects or deselects the accessory.</summary>
+		/// <summary>Raised when the user selects or deselects the accessory (not when the code sets Selected).</summary>
 		public event EventHandler SelectedChanged;
 		#endregion
 
@@ -92,7 +93,19 @@ namespace ZalleRo.FittingApp.Fentanix
 		public bool Selected
 		{
 			get { return this._checkBoxSelected.Checked; }
-			set { this._checkBoxSelected.Checked = value; }
+			set
+			{
+				this._settingSelected = true;
+				try
+				{
+					this._checkBoxSelected.Checked = value;
+				}
+				finally
+				{
+					this._settingSelected = false;
+				}
+				this.UpdateControls();
+			}
 		}
 
 		/// <summary>
@@ -207,7 +220,7 @@ namespace ZalleRo.FittingApp.Fentanix
 		private void checkBoxSelected_CheckedChanged(object sender, EventArgs e)
 		{
 			this.UpdateControls();
-			if (this.SelectedChanged != null)
+			if (!this._settingSelected && this.SelectedChanged != null)
 			{
 				this.SelectedChanged(this, e);
 			}
