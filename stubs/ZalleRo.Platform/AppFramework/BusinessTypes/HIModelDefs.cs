@@ -1,16 +1,18 @@
-// Stand-in for the platform's names of instrument model parameters.
+// Stand-in for the platform's names of hearing instrument feature parameters.
 namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public static class HIModelDefs
 	{
 		public enum EParams
 		{
-			Enumeration,
-			IsActive,
-			InputSource,
-			MicStatus,
-			AMST,
+			AMST_DIR_TOGGLE,
 			BinauralStreamingEnabled,
+			Enumeration,
+			InputSource,
+			IsActive,
+			MicStatus,
+			MicStatus_VAL,
+			AMST
 		}
 	}
 }

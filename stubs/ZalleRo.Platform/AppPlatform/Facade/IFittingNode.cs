@@ -8,7 +8,7 @@ using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
 {
-	public interface IFittingNode
+	public interface IFittingNode : IFitting
 	{
 		Side Side { get; }
 		/// <summary>The fitting of one ear.</summary>
@@ -24,7 +24,6 @@ namespace ZalleRo.AppPlatform.Facade
 		IProgramNode[] ProgramNodes { get; }
 		ProgramCouplingType FineTuningProgramCouplingType { get; set; }
 		bool ExtendedRangeEnabled { get; set; }
-		bool HasExtendedRange { get; }
 		bool IsInExtendedRange { get; }
 		bool HasEasyTC { get; }
 		bool HasFM { get; }
@@ -40,10 +39,13 @@ namespace ZalleRo.AppPlatform.Facade
 		IDataLoggingProvider DataLoggingInterface { get; }
 		void UpdateDataLoggingHistory(IDataLoggingProvider provider);
 		IProgramNode GetProgramNode(ushort programId);
+		IProgramNode GetProgramNode(int programId);
 		ushort[] GetProgramIDs(ProgramCategory category);
 		ushort[] GetProgramsIDsCoupledFeature(Type featureType);
 		List<ushort> GetProgramsIDsCoupledMpo();
 		bool IsFeatureAvailable(Type featureType);
+		/// <summary>True when the instrument was last written by an application older than the version.</summary>
+		bool IsHiFittedWithOldAppVersion(ZalleRo.AppFramework.Utils.CommonTools.VersionInt version);
 		IHIFeature GetFeature(Type featureType);
 		bool IsFeatureSupported(string featureTag);
 		IHIFeature AddFeature(string featureTag);

@@ -7,7 +7,7 @@ using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
 {
-	public interface IProgramNode
+	public interface IProgramNode : IFeatureAccess
 	{
 		ushort ProgramID { get; }
 		Side Side { get; }
@@ -27,7 +27,6 @@ namespace ZalleRo.AppPlatform.Facade
 		void ApplyChanges();
 		bool IsFeatureAvailable(Type featureType);
 		IHIFeature GetFeature(Type featureType);
-		T GetFeature<T>() where T : class;
 		IValueRange GetFeatureParamDynamicRange(Type featureType, string paramName);
 		IFrequencySliceValueRange[] GetFrequencySliceValueRanges();
 		ITwoAssociationArray[] GetCurves(CurveArgs curveArgs);
@@ -35,6 +34,8 @@ namespace ZalleRo.AppPlatform.Facade
 		void ApplyRealEarTarget(FrequencyResponse realEarInsertionGain, FormulaID formula);
 		void ResetFineTuning();
 		void DumpDisplayIOShape(string fileName);
+		/// <summary>Dumps the displayed IO shape to a file named after the program in the temporary folder.</summary>
+		void DumpDisplayIOShape();
 		void RunAutomatedMFTModifierTests(string testFile);
 		void RunAutomatedSTTModifierTests(string testFile);
 		void RunAutomatedAFTModifierTests(string testFile);

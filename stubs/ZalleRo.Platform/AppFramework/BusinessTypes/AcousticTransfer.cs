@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace ZalleRo.AppFramework.BusinessTypes
 {
-	public class AcousticTransferFunctions
+	public class AcousticTransfer
 	{
 		private readonly Dictionary<AcousticTransferFunctionType, Measurement> _measurements = new Dictionary<AcousticTransferFunctionType, Measurement>();
 
@@ -27,6 +27,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 					this[AcousticTransferFunctionType.RECD] = recd = new Recd(default(Style));
 				return recd;
 			}
+			set { this[AcousticTransferFunctionType.RECD] = value; }
 		}
 
 		/// <summary>The open ear gain of the ear; one with default conditions is kept when none was measured.</summary>
@@ -39,11 +40,12 @@ namespace ZalleRo.AppFramework.BusinessTypes
 					this[AcousticTransferFunctionType.OEG] = oeg = new Oeg();
 				return oeg;
 			}
+			set { this[AcousticTransferFunctionType.OEG] = value; }
 		}
 
-		public AcousticTransferFunctions Clone()
+		public AcousticTransfer Clone()
 		{
-			AcousticTransferFunctions copy = new AcousticTransferFunctions();
+			AcousticTransfer copy = new AcousticTransfer();
 			foreach (KeyValuePair<AcousticTransferFunctionType, Measurement> entry in _measurements)
 				copy._measurements[entry.Key] = entry.Value;
 			return copy;
