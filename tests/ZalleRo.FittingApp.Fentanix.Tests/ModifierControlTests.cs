@@ -1,0 +1,55 @@
+using System;
+using System.Diagnostics;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	public class ModifierControlTests
+	{
+		private class TestModifierControl : ModifierControl
+		{
+			public ModifierButton Up { get { return buttonUp; } }
+			public ModifierButton Down { get { return buttonDown; } }
+		}
+
+		private static void Press(ModifierButton button, int holdMilliseconds)
+		{
+			MouseEventArgs left = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
+			Invoke(button, "OnMouseDown", left);
+			Stopwatch held = Stopwatch.StartNew();
+			while (held.ElapsedMilliseconds < holdMilliseconds)
+				Application.DoEvents();
+			Invoke(button, "OnMouseUp", left);
+			Invoke(button, "OnClick", EventArgs.Empty);
+		}
+
+		private static void Invoke(Control control, string method, EventArgs args)
+		{
+			typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { args });
+		}
+
+		[Fact]
+		public void ClickStepsByTheIncrementAndHoldingStepsFurther()
+		{
+			UiThread.Run(() =>
+			{
+				using (TestModifierControl modifier = new TestModifierControl())
+				{
+					int steps = 0;
+					object source = null;
+					modifier.ModifierChanged += (s, e) => { steps = e.Steps; source = s; };
+					modifier.Increment = 2;
+
+					Press(modifier.Down, 0);
+					Assert.Equal(-2, steps);
+					Assert.Same(modifier, source);
+
+					Press(modifier.Up, 1400);
+					Assert.Equal(4, steps);
+				}
+			});
+		}
+	}
+}
