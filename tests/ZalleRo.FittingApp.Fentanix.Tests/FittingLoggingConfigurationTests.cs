@@ -7,11 +7,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 {
 	public class FittingLoggingConfigurationTests
 	{
-		static FittingLoggingConfigurationTests()
-		{
-			UiThread.Run(() => { });
-		}
-
 		private static void EnableAllGlobally()
 		{
 			GuiConfig.LogAllFittingActions = true;

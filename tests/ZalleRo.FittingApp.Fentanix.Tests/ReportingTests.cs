@@ -8,11 +8,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 {
 	public class ReportingTests
 	{
-		static ReportingTests()
-		{
-			UiThread.Run(() => { });
-		}
-
 		[Fact]
 		public void EveryReportIdIsOffered()
 		{

@@ -6,11 +6,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 {
 	public class SettingsTests
 	{
-		static SettingsTests()
-		{
-			UiThread.Run(() => { });
-		}
-
 		[Fact]
 		public void SettingIsWrittenToTheFileAndReadBackAfterReload()
 		{
