@@ -7,4 +7,3 @@ global using AppEnvironment = ZalleRo.AppFramework.Utils.AppEnvironment;
 global using ComponentManagement = ZalleRo.AppFramework.Utils.ComponentManagement;
 global using GuiOption = ZalleRo.AppPlatform.Gui.GuiOption;
 global using MainFormManager = ZalleRo.AppPlatform.GuiFramework.MainFormManager;
-global using Languages = ZalleRo.AppFramework.Languages;
