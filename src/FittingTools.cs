@@ -1241,6 +1241,35 @@ namespace ZalleRo.FittingApp.Fentanix {
       return ShowResult(new ChinookBaseException("Msg.InternalError"), requestedSide, title);
     }
 
+    /// <summary>
+    ///  Show the fitting result of a business operation: one result per requested side, and the
+    ///  result dialog when a side has a problem. A cancelled operation shows nothing and answers Cancel.
+    /// </summary>
+    /// <param name="biResult">Result to be displayed.</param>
+    /// <param name="requestedSide">Side that was requested.</param>
+    /// <param name="title">the caption.</param>
+    public static object ShowResult(BiResult biResult, Side requestedSide, string title) {
+      if(biResult.IsCancelled) {
+        return DialogResult.Cancel;
+      }
+
+      FittingResult[] results = new FittingResult[2];
+      bool problem = false;
+      foreach(Side s in requestedSide) {
+        Exception ex = biResult.ex[s];
+        results[s] = ex == null ? new FittingResult(true, "") : new FittingResult(false, GuiStrings.GetString(ex.Message));
+        problem |= ex != null;
+      }
+
+      if(problem) {
+        using(FormFittingResult form = new FormFittingResult(GuiStrings.GetString(title), results)) {
+          form.ShowDialog();
+        }
+      }
+
+      return results;
+    }
+
     private static void ApplicationSpecificAfterActivate() { }
 
     #endregion

@@ -975,7 +975,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 // are told.
                 if (!this.SmartMode)
                 {
-                    FittingTools.SetSelectedProgram(this.programSelector.SelectedProgramID, false);
+                    FittingTools.SetSelectedProgram((ushort)this.programSelector.SelectedProgramID, false);
                 }
                 this.UpdateControls();
                 if (!this.SmartMode)

@@ -98,7 +98,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			
 			// The logging hint is shown only when the device's current data is known and stored
 			// logging data exists for that side.
-			if ((result.DetailedSituationID[AppFramework.Side.Left] == (int)DetailHiState.CurrentDataKnown) 
+			if (((int)result.DetailedSituationID[AppFramework.Side.Left] == (int)DetailHiState.CurrentDataKnown) 
 				&& DataLoggingTools.GetHasHILoggingData(null, AppFramework.Side.Left))
 			{
 				labelInfoLeft.Visible = true;
@@ -107,7 +107,7 @@ namespace ZalleRo.FittingApp.Fentanix
 				
 			}
 			
-			if ((result.DetailedSituationID[AppFramework.Side.Right] == (int)DetailHiState.CurrentDataKnown) 
+			if (((int)result.DetailedSituationID[AppFramework.Side.Right] == (int)DetailHiState.CurrentDataKnown) 
 				&& DataLoggingTools.GetHasHILoggingData(null, AppFramework.Side.Right))
 			{
 				labelInfoRight.Visible = true;

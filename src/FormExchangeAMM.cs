@@ -84,7 +84,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
 				// detect
 				IWorkflowContext workflowContext = null;
-				detectionResult = NonFittingTools.Detect(out workflowContext, side);
+				detectionResult = NonFittingTools.Detect(ref workflowContext, side);
 
 				// Retry is offered when no side reports an HIID, or when either side reports a
 				// missing identifier or serial number. Cancel ends detection with null; any other

@@ -1488,10 +1488,10 @@ namespace ZalleRo.FittingApp.Fentanix
                             string applicationName = Application.ProductName;
                             try
                             {
-                                ZalleRo.AppFramework.FittingDeviceBatteryLevel b = HiTools.GetFitDevBatteryLevel(fitDev);
+                                ZalleRo.AppFramework.BatteryLevel b = HiTools.GetFitDevBatteryLevel(fitDev);
                                 // This relies on the enum order: any level below FDRechargeable50
                                 // counts as too low for an upgrade.
-                                if ((int)b < (int)ZalleRo.AppFramework.FittingDeviceBatteryLevel.FDRechargeable50)
+                                if ((int)b < (int)ZalleRo.AppFramework.BatteryLevel.FDRechargeable50)
                                 {
                                     message = GuiStrings.GetString("Msg.NoahLink.LowBatteryHiUpgrade");
                                 }

@@ -69,7 +69,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
         protected override void InitMeasurementConditions()
         {
-            ZalleRo.AppFramework.BusinessTypes.ProductionParameter productionParameter = FittingUtils.SelectedFittingFormula;
+            ZalleRo.AppFramework.BusinessTypes.FormulaID productionParameter = FittingUtils.SelectedFittingFormula;
 
             // The handler is detached while the list is refilled. Otherwise setting SelectedIndex
             // would fire it and write the sound field type back to both sides during

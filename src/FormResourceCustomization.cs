@@ -338,7 +338,7 @@ namespace ZalleRo.FittingApp.Fentanix {
                     // The image index i is shared by imageListProgramPictures, the combo box item
                     // and the list box entry. These three lists must stay parallel, because the
                     // list box selection is copied to the combo box by index.
-                    this.imageListProgramPictures.Images.Add(resourceProviderNode.GetProgramPicture(programPictureIds[i], true, this.CurrentCultureInfo, ref pictureId));
+                    this.imageListProgramPictures.Images.Add(resourceProviderNode.GetProgramPicture(programPictureIds[i], true, this.CurrentCultureInfo, out pictureId));
                     ImageComboBoxItem item = new ImageComboBoxItem("", i);
                     item.Tag = programPictureIds[i];
                     this.imageComboBox.Items.Add(item);
@@ -384,7 +384,7 @@ namespace ZalleRo.FittingApp.Fentanix {
             // culture.
             if (_customizedDictionaryOwner == DictionaryOwner.Customer) {
                 ICustomResources fitterCustomResources = iPfgReporting.GetCustomisableParagraphs(DictionaryOwner.Default);
-                string currentUiLanguage = Languages.Instance.CurrentUILanguage;
+                string currentUiLanguage = Languages.Instance.CurrentUILanguage.Name;
                 string langKey = headerKey;
                 string langKeyDescription = descriptionKey;
                 string langKeyPictureId = pictureKey;

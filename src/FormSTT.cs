@@ -167,7 +167,7 @@ namespace ZalleRo.FittingApp.Fentanix
 		{
 			mediaToolBar.Initialize();
 
-			soundTypePicturePanel.PanelType = (PanelType) GuiConfig.GetIntValue("STT.PanelType", (int) PanelType.Pictures);
+			soundTypePicturePanel.PanelType = (PanelType) GuiConfig.GetIntValue("STT.PanelType", (int) PanelType.Picture);
 
 			FittingTools.RegisterMPOChangedEvent();
 
@@ -458,7 +458,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			// Index 0 is the right button and index 1 the left, matching the Tag order. Modifier
 			// events pick entry 0 when steps are positive and entry 1 otherwise, so this order
 			// must stay the same in all three places.
-			ZalleRo.AppPlatform.Gui.ModifierButton[] modButtons = new ZalleRo.AppPlatform.Gui.ModifierButton[] 
+			ModifierButton[] modButtons = new ModifierButton[] 
             { modControl.ButtonRight, modControl.ButtonLeft };
             ZalleRo.AppPlatform.Gui.Label[] modLabels = new ZalleRo.AppPlatform.Gui.Label[] 
             { modControl.LabelRight, modControl.LabelLeft };
@@ -691,7 +691,7 @@ namespace ZalleRo.FittingApp.Fentanix
 				_dontShowMpoChangedMessageState = GuiConfig.DontShowMPOChangedMessage;
 				GuiConfig.DontShowMPOChangedMessage = true;
 			}
-			else if(PanelType == PanelType.Pictures)
+			else if(PanelType == PanelType.Picture)
 			{
 				GuiConfig.DontShowMPOChangedMessage = _dontShowMpoChangedMessageState;
 			}

@@ -423,7 +423,7 @@ namespace ZalleRo.FittingApp.Fentanix
                     {
                         string hiId = GetBaseHIID(detectInfo.HIID.Id);
                         IHiSelectionInfo selectionInfo = CommonData.FacadeRoot.GetHiNode().GetHiSelectionInfoByFullHIID(hiId);
-                        if (selectionInfo.Style <= InsightDemo.WFAP.HiData.HiStyle.L16)
+                        if (selectionInfo.Style <= Style.L16)
                         {
                             detectInfo.AssignedSide = detectInfo.FittingSide;
                             // Combining with the other side by & removes this side from the free

@@ -7,3 +7,4 @@ global using AppEnvironment = ZalleRo.AppFramework.Utils.AppEnvironment;
 global using ComponentManagement = ZalleRo.AppFramework.Utils.ComponentManagement;
 global using GuiOption = ZalleRo.AppPlatform.Gui.GuiOption;
 global using MainFormManager = ZalleRo.AppPlatform.GuiFramework.MainFormManager;
+global using HIManager = ZalleRo.AppPlatform.HIManager;

@@ -23,6 +23,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		ITE,
 		In_The_Ear,
 		ItcCustom,
+		L16,
 		Mini,
 		Minicanal,
 		Power,
