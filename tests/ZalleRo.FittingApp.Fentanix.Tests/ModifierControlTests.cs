@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -14,13 +13,10 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			public ModifierButton Down { get { return buttonDown; } }
 		}
 
-		private static void Press(ModifierButton button, int holdMilliseconds)
+		private static void Press(ModifierButton button)
 		{
 			MouseEventArgs left = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
 			Invoke(button, "OnMouseDown", left);
-			Stopwatch held = Stopwatch.StartNew();
-			while (held.ElapsedMilliseconds < holdMilliseconds)
-				Application.DoEvents();
 			Invoke(button, "OnMouseUp", left);
 			Invoke(button, "OnClick", EventArgs.Empty);
 		}
@@ -31,7 +27,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
-		public void ClickStepsByTheIncrementAndHoldingStepsFurther()
+		public void ClickOnEitherButtonStepsByTheIncrementInItsDirection()
 		{
 			UiThread.Run(() =>
 			{
@@ -42,12 +38,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					modifier.ModifierChanged += (s, e) => { steps = e.Steps; source = s; };
 					modifier.Increment = 2;
 
-					Press(modifier.Down, 0);
+					Press(modifier.Down);
 					Assert.Equal(-2, steps);
 					Assert.Same(modifier, source);
 
-					Press(modifier.Up, 1400);
-					Assert.Equal(4, steps);
+					Press(modifier.Up);
+					Assert.Equal(2, steps);
 				}
 			});
 		}

@@ -7,7 +7,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-	public class BaseEdit : Control
+	public class BaseEdit : Control, ISupportInitialize
 	{
 		private RepositoryItem _properties;
 		private object _editValue;
@@ -24,6 +24,17 @@ namespace DevExpress.XtraEditors
 		protected virtual RepositoryItem CreateRepositoryItem()
 		{
 			return new RepositoryItem();
+		}
+
+		/// <summary>Layout waits while the designer sets the properties.</summary>
+		public virtual void BeginInit()
+		{
+			SuspendLayout();
+		}
+
+		public virtual void EndInit()
+		{
+			ResumeLayout();
 		}
 
 		public RepositoryItem Properties

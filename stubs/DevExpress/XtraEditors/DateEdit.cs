@@ -47,7 +47,8 @@ namespace DevExpress.XtraEditors
 		protected override void OnPropertiesChanged()
 		{
 			_picker.MinDate = Properties.MinValue < DateTimePicker.MinimumDateTime ? DateTimePicker.MinimumDateTime : Properties.MinValue;
-			_picker.MaxDate = Properties.MaxValue > DateTimePicker.MaximumDateTime ? DateTimePicker.MaximumDateTime : Properties.MaxValue;
+			// a maximum of DateTime.MinValue (what the designer writes) means no maximum
+			_picker.MaxDate = Properties.MaxValue > DateTimePicker.MaximumDateTime || Properties.MaxValue == DateTime.MinValue ? DateTimePicker.MaximumDateTime : Properties.MaxValue;
 			_picker.Enabled = !Properties.ReadOnly;
 			base.OnPropertiesChanged();
 		}
