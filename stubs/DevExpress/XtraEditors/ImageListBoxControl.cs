@@ -1,4 +1,5 @@
 // Stand-in for DevExpress.XtraEditors.ImageListBoxControl: a list box whose items show images of an image list, on a WinForms ListBox.
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -6,7 +7,7 @@ using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors
 {
-	public class ImageListBoxControl : ListBox
+	public class ImageListBoxControl : ListBox, ISupportInitialize
 	{
 		private readonly ImageListBoxItemCollection _items;
 		private int _hotIndex = -1;
@@ -33,6 +34,16 @@ namespace DevExpress.XtraEditors
 		{
 			get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default; }
 			set { base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+		}
+
+		void ISupportInitialize.BeginInit()
+		{
+			BeginUpdate();
+		}
+
+		void ISupportInitialize.EndInit()
+		{
+			EndUpdate();
 		}
 
 		internal ObjectCollection BaseItems

@@ -1,9 +1,10 @@
 // Stand-in for DevExpress.XtraEditors.PopupContainerControl: a panel shown as the drop-down of a PopupContainerEdit.
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors
 {
-	public class PopupContainerControl : Panel
+	public class PopupContainerControl : Panel, ISupportInitialize
 	{
 		public PopupContainerControl()
 		{
@@ -13,5 +14,15 @@ namespace DevExpress.XtraEditors
 
 		/// <summary>The editor whose drop-down shows this panel now.</summary>
 		public PopupContainerEdit OwnerEdit { get; internal set; }
+
+		void ISupportInitialize.BeginInit()
+		{
+			SuspendLayout();
+		}
+
+		void ISupportInitialize.EndInit()
+		{
+			ResumeLayout(true);
+		}
 	}
 }

@@ -1,12 +1,13 @@
 // Stand-in for the platform's date picker: the date editor with the WinForms picker's Value, range, format and
 // ValueChanged, a tool tip, and Enter moving on to the next control.
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace ZalleRo.AppPlatform.Gui
 {
-	public class DateTimePicker : DevExpress.XtraEditors.DateEdit
+	public class DateTimePicker : DevExpress.XtraEditors.DateEdit, ISupportInitialize
 	{
 		private readonly ToolTip _toolTip = new ToolTip();
 		private string _text = "";
@@ -60,6 +61,16 @@ namespace ZalleRo.AppPlatform.Gui
 				_toolTip.SetToolTip(this, _text);
 				foreach (Control child in Controls) _toolTip.SetToolTip(child, _text);
 			}
+		}
+
+		void ISupportInitialize.BeginInit()
+		{
+			SuspendLayout();
+		}
+
+		void ISupportInitialize.EndInit()
+		{
+			ResumeLayout(true);
 		}
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
