@@ -46,8 +46,11 @@ namespace DevExpress.XtraEditors
 
 		protected override void OnPropertiesChanged()
 		{
+			// A MaxValue of DateTime.MinValue (the designer's "new DateTime(0)") sets no upper limit.
+			DateTime max = Properties.MaxValue == DateTime.MinValue || Properties.MaxValue > DateTimePicker.MaximumDateTime ? DateTimePicker.MaximumDateTime : Properties.MaxValue;
+			_picker.MinDate = DateTimePicker.MinimumDateTime;
+			_picker.MaxDate = max;
 			_picker.MinDate = Properties.MinValue < DateTimePicker.MinimumDateTime ? DateTimePicker.MinimumDateTime : Properties.MinValue;
-			_picker.MaxDate = Properties.MaxValue > DateTimePicker.MaximumDateTime ? DateTimePicker.MaximumDateTime : Properties.MaxValue;
 			_picker.Enabled = !Properties.ReadOnly;
 			base.OnPropertiesChanged();
 		}
