@@ -33,7 +33,7 @@ namespace ZalleRo.FittingApp.Fentanix
 		// local variables
 		private Control _parent;
 		private FormContainerBase _formContainer;
-		private Hashtable _containers;
+		private Hashtable _containers = new Hashtable();
 		private IComponentManager _componentManager;
 		private bool _firstUpdate;
 		private bool _initialized;

@@ -50,6 +50,7 @@ namespace ZalleRo.AppPlatform.Gui
 
 		private readonly GroupCollection _groups;
 		private NavigationBarItem _selectedItem;
+		private bool _initializing;
 		private readonly List<KeyValuePair<Rectangle, object>> _hitAreas = new List<KeyValuePair<Rectangle, object>>();
 
 		public event NavigationBarGroupChangingEventHandler GroupExpandChanging;
@@ -107,11 +108,13 @@ namespace ZalleRo.AppPlatform.Gui
 
 		void ISupportInitialize.BeginInit()
 		{
+			_initializing = true;
 			SuspendLayout();
 		}
 
 		void ISupportInitialize.EndInit()
 		{
+			_initializing = false;
 			ResumeLayout();
 			Invalidate();
 		}
@@ -119,6 +122,15 @@ namespace ZalleRo.AppPlatform.Gui
 		internal void SetExpanded(NavigationBarGroup group, bool expand)
 		{
 			if (group.Expanded == expand) return;
+			// While the designer code sets the bar up, the state is only recorded, as its groups have no items yet.
+			if (_initializing)
+			{
+				if (expand && AutoCollapse)
+					foreach (NavigationBarGroup other in _groups)
+						if (other != group) other.SetExpandedState(false);
+				group.SetExpandedState(expand);
+				return;
+			}
 			bool hasSelected = _selectedItem != null && group.Items.Contains(_selectedItem);
 			NavigationBarGroupChangingEventArgs changing = new NavigationBarGroupChangingEventArgs(group, expand, hasSelected);
 			if (GroupExpandChanging != null) GroupExpandChanging(this, changing);
