@@ -15,14 +15,14 @@ namespace DevExpress.XtraEditors
 		/// <summary>The editor whose drop-down shows this panel now.</summary>
 		public PopupContainerEdit OwnerEdit { get; internal set; }
 
-		public void BeginInit()
+		void ISupportInitialize.BeginInit()
 		{
 			SuspendLayout();
 		}
 
-		public void EndInit()
+		void ISupportInitialize.EndInit()
 		{
-			ResumeLayout();
+			ResumeLayout(true);
 		}
 	}
 }
