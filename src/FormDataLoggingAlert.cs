@@ -40,25 +40,17 @@ namespace ZalleRo.FittingApp.Fentanix
 		private void InitializeComponent()
 		{
 			this.dataLoggingAlert = new DataLoggingAlert();
-			this.buttonClose = new ZalleRo.AppPlatform.Gui.Button();
 			this.panelDialogButtons.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// panelDialogButtons
 			//
-			this.panelDialogButtons.Controls.Add(this.buttonClose);
+			this.buttonClose = AddDialogButton("buttonClose", DialogResult.OK, "Text.Close");
 			//
 			// dataLoggingAlert
 			//
 			this.dataLoggingAlert.Dock = DockStyle.Fill;
 			this.dataLoggingAlert.Name = "dataLoggingAlert";
-			//
-			// buttonClose
-			//
-			this.buttonClose.DialogResult = DialogResult.OK;
-			this.buttonClose.Dock = DockStyle.Right;
-			this.buttonClose.Name = "buttonClose";
-			this.buttonClose.Text = GuiStrings.GetString("Text.Close");
 			//
 			// FormDataLoggingAlert
 			//

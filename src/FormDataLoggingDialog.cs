@@ -48,13 +48,12 @@ namespace ZalleRo.FittingApp.Fentanix
 		private void InitializeComponent()
 		{
 			this.dataLoggingSelector = new DataLoggingSelector();
-			this.buttonClose = new ZalleRo.AppPlatform.Gui.Button();
 			this.panelDialogButtons.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// panelDialogButtons
 			//
-			this.panelDialogButtons.Controls.Add(this.buttonClose);
+			this.buttonClose = AddDialogButton("buttonClose", DialogResult.OK, "Text.Close");
 			//
 			// dataLoggingSelector
 			//
@@ -62,13 +61,6 @@ namespace ZalleRo.FittingApp.Fentanix
 			this.dataLoggingSelector.Dock = DockStyle.Fill;
 			this.dataLoggingSelector.Name = "dataLoggingSelector";
 			this.dataLoggingSelector.Navigator = null;
-			//
-			// buttonClose
-			//
-			this.buttonClose.DialogResult = DialogResult.OK;
-			this.buttonClose.Dock = DockStyle.Right;
-			this.buttonClose.Name = "buttonClose";
-			this.buttonClose.Text = GuiStrings.GetString("Text.Close");
 			//
 			// FormDataLoggingDialog
 			//

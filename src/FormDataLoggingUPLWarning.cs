@@ -26,13 +26,12 @@ namespace ZalleRo.FittingApp.Fentanix
 		private void InitializeComponent()
 		{
 			this.labelMessage = new Label();
-			this.buttonOK = new ZalleRo.AppPlatform.Gui.Button();
 			this.panelDialogButtons.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// panelDialogButtons
 			//
-			this.panelDialogButtons.Controls.Add(this.buttonOK);
+			this.buttonOK = AddDialogButton("buttonOK", DialogResult.OK, "Text.OK");
 			//
 			// labelMessage
 			//
@@ -40,13 +39,6 @@ namespace ZalleRo.FittingApp.Fentanix
 			this.labelMessage.Name = "labelMessage";
 			this.labelMessage.Padding = new Padding(12);
 			this.labelMessage.Text = GuiStrings.GetString("Msg.DataLogging.UserPreferenceLearning");
-			//
-			// buttonOK
-			//
-			this.buttonOK.DialogResult = DialogResult.OK;
-			this.buttonOK.Dock = DockStyle.Right;
-			this.buttonOK.Name = "buttonOK";
-			this.buttonOK.Text = GuiStrings.GetString("Text.OK");
 			//
 			// FormDataLoggingUPLWarning
 			//

@@ -61,15 +61,13 @@ namespace ZalleRo.FittingApp.Fentanix
 			this.labelMessage = new Label();
 			this.checkBoxLeft = new CheckBox();
 			this.checkBoxRight = new CheckBox();
-			this.buttonOK = new ZalleRo.AppPlatform.Gui.Button();
-			this.buttonCancel = new ZalleRo.AppPlatform.Gui.Button();
 			this.panelDialogButtons.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// panelDialogButtons
 			//
-			this.panelDialogButtons.Controls.Add(this.buttonOK);
-			this.panelDialogButtons.Controls.Add(this.buttonCancel);
+			this.buttonOK = AddDialogButton("buttonOK", DialogResult.OK, "Text.OK");
+			this.buttonCancel = AddDialogButton("buttonCancel", DialogResult.Cancel, "Text.Cancel");
 			//
 			// labelMessage
 			//
@@ -93,20 +91,6 @@ namespace ZalleRo.FittingApp.Fentanix
 			this.checkBoxRight.Size = new System.Drawing.Size(376, 20);
 			this.checkBoxRight.Text = GuiStrings.GetString("Side.Right");
 			this.checkBoxRight.CheckedChanged += new EventHandler(this.checkBox_CheckedChanged);
-			//
-			// buttonOK
-			//
-			this.buttonOK.DialogResult = DialogResult.OK;
-			this.buttonOK.Dock = DockStyle.Right;
-			this.buttonOK.Name = "buttonOK";
-			this.buttonOK.Text = GuiStrings.GetString("Text.OK");
-			//
-			// buttonCancel
-			//
-			this.buttonCancel.DialogResult = DialogResult.Cancel;
-			this.buttonCancel.Dock = DockStyle.Right;
-			this.buttonCancel.Name = "buttonCancel";
-			this.buttonCancel.Text = GuiStrings.GetString("Text.Cancel");
 			//
 			// FormDataSource
 			//

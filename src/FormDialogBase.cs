@@ -139,6 +139,20 @@ namespace ZalleRo.FittingApp.Fentanix {
 			OnReloding(EventArgs.Empty);
 		}
 
+		/// <summary>
+		/// Creates a button of the dialog button panel, docked right, with its result and the text of
+		/// the given key. Buttons are added in call order.
+		/// </summary>
+		protected ZalleRo.AppPlatform.Gui.Button AddDialogButton(string name, DialogResult dialogResult, string textKey) {
+			ZalleRo.AppPlatform.Gui.Button button = new ZalleRo.AppPlatform.Gui.Button();
+			button.DialogResult = dialogResult;
+			button.Dock = DockStyle.Right;
+			button.Name = name;
+			button.Text = GuiStrings.GetString(textKey);
+			panelDialogButtons.Controls.Add(button);
+			return button;
+		}
+
 		protected override void OnLoad(EventArgs e) {
 			// The open notification is sent before the design-mode check, so it also goes out at
 			// design time.

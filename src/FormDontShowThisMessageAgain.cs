@@ -43,13 +43,12 @@ namespace ZalleRo.FittingApp.Fentanix
 		{
 			this.labelMessage = new Label();
 			this.checkBoxDontShow = new CheckBox();
-			this.buttonOK = new ZalleRo.AppPlatform.Gui.Button();
 			this.panelDialogButtons.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// panelDialogButtons
 			//
-			this.panelDialogButtons.Controls.Add(this.buttonOK);
+			this.buttonOK = AddDialogButton("buttonOK", DialogResult.OK, "Text.OK");
 			//
 			// labelMessage
 			//
@@ -63,13 +62,6 @@ namespace ZalleRo.FittingApp.Fentanix
 			this.checkBoxDontShow.Name = "checkBoxDontShow";
 			this.checkBoxDontShow.Padding = new Padding(12, 0, 12, 0);
 			this.checkBoxDontShow.Text = GuiStrings.GetString("Text.DontShowThisMessageAgain");
-			//
-			// buttonOK
-			//
-			this.buttonOK.DialogResult = DialogResult.OK;
-			this.buttonOK.Dock = DockStyle.Right;
-			this.buttonOK.Name = "buttonOK";
-			this.buttonOK.Text = GuiStrings.GetString("Text.OK");
 			//
 			// FormDontShowThisMessageAgain
 			//

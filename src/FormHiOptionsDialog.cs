@@ -49,15 +49,13 @@ namespace ZalleRo.FittingApp.Fentanix
 		private void InitializeComponent()
 		{
 			this.formHiOptions = new FormHiOptions();
-			this.buttonOK = new ZalleRo.AppPlatform.Gui.Button();
-			this.buttonCancel = new ZalleRo.AppPlatform.Gui.Button();
 			this.panelDialogButtons.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// panelDialogButtons
 			//
-			this.panelDialogButtons.Controls.Add(this.buttonOK);
-			this.panelDialogButtons.Controls.Add(this.buttonCancel);
+			this.buttonOK = AddDialogButton("buttonOK", DialogResult.OK, "Text.OK");
+			this.buttonCancel = AddDialogButton("buttonCancel", DialogResult.Cancel, "Text.Cancel");
 			//
 			// formHiOptions
 			//
@@ -65,20 +63,6 @@ namespace ZalleRo.FittingApp.Fentanix
 			this.formHiOptions.Dock = DockStyle.Fill;
 			this.formHiOptions.Name = "formHiOptions";
 			this.formHiOptions.Navigator = null;
-			//
-			// buttonOK
-			//
-			this.buttonOK.DialogResult = DialogResult.OK;
-			this.buttonOK.Dock = DockStyle.Right;
-			this.buttonOK.Name = "buttonOK";
-			this.buttonOK.Text = GuiStrings.GetString("Text.OK");
-			//
-			// buttonCancel
-			//
-			this.buttonCancel.DialogResult = DialogResult.Cancel;
-			this.buttonCancel.Dock = DockStyle.Right;
-			this.buttonCancel.Name = "buttonCancel";
-			this.buttonCancel.Text = GuiStrings.GetString("Text.Cancel");
 			//
 			// FormHiOptionsDialog
 			//

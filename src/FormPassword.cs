@@ -48,15 +48,14 @@ namespace ZalleRo.FittingApp.Fentanix
 		{
 			this.labelMessage = new Label();
 			this.textBoxPassword = new TextBox();
-			this.buttonOK = new ZalleRo.AppPlatform.Gui.Button();
-			this.buttonCancel = new ZalleRo.AppPlatform.Gui.Button();
 			this.panelDialogButtons.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// panelDialogButtons
 			//
-			this.panelDialogButtons.Controls.Add(this.buttonOK);
-			this.panelDialogButtons.Controls.Add(this.buttonCancel);
+			this.buttonOK = AddDialogButton("buttonOK", DialogResult.OK, "Text.OK");
+			this.buttonCancel = AddDialogButton("buttonCancel", DialogResult.Cancel, "Text.Cancel");
+			this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
 			//
 			// labelMessage
 			//
@@ -71,21 +70,6 @@ namespace ZalleRo.FittingApp.Fentanix
 			this.textBoxPassword.Name = "textBoxPassword";
 			this.textBoxPassword.Size = new System.Drawing.Size(336, 20);
 			this.textBoxPassword.UseSystemPasswordChar = true;
-			//
-			// buttonOK
-			//
-			this.buttonOK.DialogResult = DialogResult.OK;
-			this.buttonOK.Dock = DockStyle.Right;
-			this.buttonOK.Name = "buttonOK";
-			this.buttonOK.Text = GuiStrings.GetString("Text.OK");
-			this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
-			//
-			// buttonCancel
-			//
-			this.buttonCancel.DialogResult = DialogResult.Cancel;
-			this.buttonCancel.Dock = DockStyle.Right;
-			this.buttonCancel.Name = "buttonCancel";
-			this.buttonCancel.Text = GuiStrings.GetString("Text.Cancel");
 			//
 			// FormPassword
 			//

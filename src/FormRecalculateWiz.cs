@@ -119,15 +119,15 @@ namespace ZalleRo.FittingApp.Fentanix
 		private void InitializeComponent()
 		{
 			this.labelMessage = new Label();
-			this.buttonOK = new ZalleRo.AppPlatform.Gui.Button();
-			this.buttonCancel = new ZalleRo.AppPlatform.Gui.Button();
 			this.panelDialogButtons.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// panelDialogButtons
 			//
-			this.panelDialogButtons.Controls.Add(this.buttonOK);
-			this.panelDialogButtons.Controls.Add(this.buttonCancel);
+			this.buttonOK = AddDialogButton("buttonOK", DialogResult.OK, "Text.OK");
+			this.buttonCancel = AddDialogButton("buttonCancel", DialogResult.Cancel, "Text.Cancel");
+			this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
+			this.buttonCancel.Click += new EventHandler(this.buttonCancel_Click);
 			//
 			// labelMessage
 			//
@@ -135,22 +135,6 @@ namespace ZalleRo.FittingApp.Fentanix
 			this.labelMessage.Name = "labelMessage";
 			this.labelMessage.Padding = new Padding(12);
 			this.labelMessage.Text = GuiStrings.GetString("Msg.RecalculateWiz");
-			//
-			// buttonOK
-			//
-			this.buttonOK.DialogResult = DialogResult.OK;
-			this.buttonOK.Dock = DockStyle.Right;
-			this.buttonOK.Name = "buttonOK";
-			this.buttonOK.Text = GuiStrings.GetString("Text.OK");
-			this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
-			//
-			// buttonCancel
-			//
-			this.buttonCancel.DialogResult = DialogResult.Cancel;
-			this.buttonCancel.Dock = DockStyle.Right;
-			this.buttonCancel.Name = "buttonCancel";
-			this.buttonCancel.Text = GuiStrings.GetString("Text.Cancel");
-			this.buttonCancel.Click += new EventHandler(this.buttonCancel_Click);
 			//
 			// FormRecalculateWiz
 			//

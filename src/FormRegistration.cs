@@ -45,15 +45,14 @@ namespace ZalleRo.FittingApp.Fentanix
 		{
 			this.labelInfo = new Label();
 			this.labelOffice = new Label();
-			this.buttonRegister = new ZalleRo.AppPlatform.Gui.Button();
-			this.buttonClose = new ZalleRo.AppPlatform.Gui.Button();
 			this.panelDialogButtons.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// panelDialogButtons
 			//
-			this.panelDialogButtons.Controls.Add(this.buttonRegister);
-			this.panelDialogButtons.Controls.Add(this.buttonClose);
+			this.buttonRegister = AddDialogButton("buttonRegister", DialogResult.None, "Registration.Register");
+			this.buttonClose = AddDialogButton("buttonClose", DialogResult.Cancel, "Text.Close");
+			this.buttonRegister.Click += new EventHandler(this.buttonRegister_Click);
 			//
 			// labelInfo
 			//
@@ -68,20 +67,6 @@ namespace ZalleRo.FittingApp.Fentanix
 			this.labelOffice.Dock = DockStyle.Fill;
 			this.labelOffice.Name = "labelOffice";
 			this.labelOffice.Padding = new Padding(12);
-			//
-			// buttonRegister
-			//
-			this.buttonRegister.Dock = DockStyle.Right;
-			this.buttonRegister.Name = "buttonRegister";
-			this.buttonRegister.Text = GuiStrings.GetString("Registration.Register");
-			this.buttonRegister.Click += new EventHandler(this.buttonRegister_Click);
-			//
-			// buttonClose
-			//
-			this.buttonClose.DialogResult = DialogResult.Cancel;
-			this.buttonClose.Dock = DockStyle.Right;
-			this.buttonClose.Name = "buttonClose";
-			this.buttonClose.Text = GuiStrings.GetString("Text.Close");
 			//
 			// FormRegistration
 			//

@@ -73,15 +73,14 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 			this.textBoxCompany = new TextBox();
 			this.labelCity = new Label();
 			this.textBoxCity = new TextBox();
-			this.buttonOK = new ZalleRo.AppPlatform.Gui.Button();
-			this.buttonCancel = new ZalleRo.AppPlatform.Gui.Button();
 			this.panelDialogButtons.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// panelDialogButtons
 			//
-			this.panelDialogButtons.Controls.Add(this.buttonOK);
-			this.panelDialogButtons.Controls.Add(this.buttonCancel);
+			this.buttonOK = AddDialogButton("buttonOK", DialogResult.OK, "Text.OK");
+			this.buttonCancel = AddDialogButton("buttonCancel", DialogResult.Cancel, "Text.Cancel");
+			this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
 			//
 			// fields
 			//
@@ -89,21 +88,6 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 			Place(this.labelCompany, this.textBoxCompany, "Company", "FLog.Sender.Company", 60);
 			Place(this.labelCity, this.textBoxCity, "City", "FLog.Sender.City", 108);
 			this.textBoxIdentityCode.TextChanged += new EventHandler(this.textBoxIdentityCode_TextChanged);
-			//
-			// buttonOK
-			//
-			this.buttonOK.DialogResult = DialogResult.OK;
-			this.buttonOK.Dock = DockStyle.Right;
-			this.buttonOK.Name = "buttonOK";
-			this.buttonOK.Text = GuiStrings.GetString("Text.OK");
-			this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
-			//
-			// buttonCancel
-			//
-			this.buttonCancel.DialogResult = DialogResult.Cancel;
-			this.buttonCancel.Dock = DockStyle.Right;
-			this.buttonCancel.Name = "buttonCancel";
-			this.buttonCancel.Text = GuiStrings.GetString("Text.Cancel");
 			//
 			// FormFLogSenderInfo
 			//
