@@ -75,65 +75,104 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 
 		#endregion
 
-		#region Assessment
+		#region Item base
 
-		public class AssessmentDataTable : DataTable
+		/// <summary>Columns and count shared by the three tables: ID and Text come first.</summary>
+		public abstract class ItemDataTable : DataTable
 		{
 			internal readonly DataColumn IDColumn;
 			internal readonly DataColumn TextColumn;
-			internal readonly DataColumn AssessmentTypeColumn;
-			internal readonly DataColumn MaxNumberOfColumnsColumn;
 
-			public AssessmentDataTable() : base("Assessment")
+			protected ItemDataTable(string tableName) : base(tableName)
 			{
 				IDColumn = AddIdColumn(this);
 				TextColumn = AddColumn(this, "Text", typeof(string));
-				AssessmentTypeColumn = AddColumn(this, "AssessmentType", typeof(string));
-				MaxNumberOfColumnsColumn = AddColumn(this, "MaxNumberOfColumns", typeof(int));
-				MaxNumberOfColumnsColumn.DefaultValue = 1;
-				AddColumn(this, "Order", typeof(int));
 			}
 
 			public int Count
 			{
 				get { return Rows.Count; }
 			}
+		}
 
-			public AssessmentRow this[int index]
+		/// <summary>Table whose rows are TRow, made by the given constructor.</summary>
+		public abstract class ItemDataTable<TRow> : ItemDataTable where TRow : ItemRow
+		{
+			private readonly Func<DataRowBuilder, TRow> _newRow;
+
+			protected ItemDataTable(string tableName, Func<DataRowBuilder, TRow> newRow) : base(tableName)
 			{
-				get { return (AssessmentRow)Rows[index]; }
+				_newRow = newRow;
+			}
+
+			public TRow this[int index]
+			{
+				get { return (TRow)Rows[index]; }
 			}
 
 			protected override Type GetRowType()
 			{
-				return typeof(AssessmentRow);
+				return typeof(TRow);
 			}
 
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
 			{
-				return new AssessmentRow(builder);
+				return _newRow(builder);
 			}
 		}
 
-		public class AssessmentRow : DataRow
+		public abstract class ItemRow : DataRow
+		{
+			private readonly ItemDataTable _itemTable;
+
+			internal ItemRow(DataRowBuilder builder) : base(builder)
+			{
+				_itemTable = (ItemDataTable)Table;
+			}
+
+			public string ID
+			{
+				get { return Get<string>(this, _itemTable.IDColumn); }
+				set { this[_itemTable.IDColumn] = value; }
+			}
+
+			public string Text
+			{
+				get { return Get<string>(this, _itemTable.TextColumn); }
+				set { this[_itemTable.TextColumn] = value; }
+			}
+
+			public bool IsIDNull()
+			{
+				return IsNull(_itemTable.IDColumn);
+			}
+		}
+
+		#endregion
+
+		#region Assessment
+
+		public class AssessmentDataTable : ItemDataTable<AssessmentRow>
+		{
+			internal readonly DataColumn AssessmentTypeColumn;
+			internal readonly DataColumn MaxNumberOfColumnsColumn;
+
+			public AssessmentDataTable() : base("Assessment", builder => new AssessmentRow(builder))
+			{
+				AssessmentTypeColumn = AddColumn(this, "AssessmentType", typeof(string));
+				MaxNumberOfColumnsColumn = AddColumn(this, "MaxNumberOfColumns", typeof(int));
+				MaxNumberOfColumnsColumn.DefaultValue = 1;
+				AddColumn(this, "Order", typeof(int));
+			}
+		}
+
+		public class AssessmentRow : ItemRow
 		{
 			private readonly AssessmentDataTable _table;
 
 			internal AssessmentRow(DataRowBuilder builder) : base(builder)
 			{
 				_table = (AssessmentDataTable)Table;
-			}
-
-			public string ID
-			{
-				get { return Get<string>(this, _table.IDColumn); }
-				set { this[_table.IDColumn] = value; }
-			}
-
-			public string Text
-			{
-				get { return Get<string>(this, _table.TextColumn); }
-				set { this[_table.TextColumn] = value; }
 			}
 
 			public string AssessmentType
@@ -148,11 +187,6 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 				set { this[_table.MaxNumberOfColumnsColumn] = value; }
 			}
 
-			public bool IsIDNull()
-			{
-				return IsNull(_table.IDColumn);
-			}
-
 			public QuestionRow[] GetQuestionRows()
 			{
 				return Array.ConvertAll(GetChildRows(Table.ChildRelations[0]), r => (QuestionRow)r);
@@ -163,62 +197,26 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 
 		#region Question
 
-		public class QuestionDataTable : DataTable
+		public class QuestionDataTable : ItemDataTable<QuestionRow>
 		{
-			internal readonly DataColumn IDColumn;
-			internal readonly DataColumn TextColumn;
 			internal readonly DataColumn QuestionTypeColumn;
 			internal readonly DataColumn AssessmentColumn;
 
-			public QuestionDataTable() : base("Question")
+			public QuestionDataTable() : base("Question", builder => new QuestionRow(builder))
 			{
-				IDColumn = AddIdColumn(this);
-				TextColumn = AddColumn(this, "Text", typeof(string));
 				QuestionTypeColumn = AddColumn(this, "QuestionType", typeof(string));
 				AssessmentColumn = AddColumn(this, "Assessment", typeof(string));
 				AddColumn(this, "Order", typeof(int));
 			}
-
-			public int Count
-			{
-				get { return Rows.Count; }
-			}
-
-			public QuestionRow this[int index]
-			{
-				get { return (QuestionRow)Rows[index]; }
-			}
-
-			protected override Type GetRowType()
-			{
-				return typeof(QuestionRow);
-			}
-
-			protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-			{
-				return new QuestionRow(builder);
-			}
 		}
 
-		public class QuestionRow : DataRow
+		public class QuestionRow : ItemRow
 		{
 			private readonly QuestionDataTable _table;
 
 			internal QuestionRow(DataRowBuilder builder) : base(builder)
 			{
 				_table = (QuestionDataTable)Table;
-			}
-
-			public string ID
-			{
-				get { return Get<string>(this, _table.IDColumn); }
-				set { this[_table.IDColumn] = value; }
-			}
-
-			public string Text
-			{
-				get { return Get<string>(this, _table.TextColumn); }
-				set { this[_table.TextColumn] = value; }
 			}
 
 			public string QuestionType
@@ -234,11 +232,6 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 				set { this[_table.AssessmentColumn] = value; }
 			}
 
-			public bool IsIDNull()
-			{
-				return IsNull(_table.IDColumn);
-			}
-
 			public AnswerRow[] GetAnswerRows()
 			{
 				return Array.ConvertAll(GetChildRows(Table.ChildRelations[0]), r => (AnswerRow)r);
@@ -249,64 +242,28 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 
 		#region Answer
 
-		public class AnswerDataTable : DataTable
+		public class AnswerDataTable : ItemDataTable<AnswerRow>
 		{
-			internal readonly DataColumn IDColumn;
-			internal readonly DataColumn TextColumn;
 			internal readonly DataColumn AnswerTypeColumn;
 			internal readonly DataColumn ValueColumn;
 			internal readonly DataColumn QuestionColumn;
 
-			public AnswerDataTable() : base("Answer")
+			public AnswerDataTable() : base("Answer", builder => new AnswerRow(builder))
 			{
-				IDColumn = AddIdColumn(this);
-				TextColumn = AddColumn(this, "Text", typeof(string));
 				AnswerTypeColumn = AddColumn(this, "AnswerType", typeof(string));
 				ValueColumn = AddColumn(this, "Value", typeof(string));
 				QuestionColumn = AddColumn(this, "Question", typeof(string));
 				AddColumn(this, "Order", typeof(int));
 			}
-
-			public int Count
-			{
-				get { return Rows.Count; }
-			}
-
-			public AnswerRow this[int index]
-			{
-				get { return (AnswerRow)Rows[index]; }
-			}
-
-			protected override Type GetRowType()
-			{
-				return typeof(AnswerRow);
-			}
-
-			protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-			{
-				return new AnswerRow(builder);
-			}
 		}
 
-		public class AnswerRow : DataRow
+		public class AnswerRow : ItemRow
 		{
 			private readonly AnswerDataTable _table;
 
 			internal AnswerRow(DataRowBuilder builder) : base(builder)
 			{
 				_table = (AnswerDataTable)Table;
-			}
-
-			public string ID
-			{
-				get { return Get<string>(this, _table.IDColumn); }
-				set { this[_table.IDColumn] = value; }
-			}
-
-			public string Text
-			{
-				get { return Get<string>(this, _table.TextColumn); }
-				set { this[_table.TextColumn] = value; }
 			}
 
 			public string AnswerType
@@ -327,11 +284,6 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 			{
 				get { return Get<string>(this, _table.QuestionColumn); }
 				set { this[_table.QuestionColumn] = value; }
-			}
-
-			public bool IsIDNull()
-			{
-				return IsNull(_table.IDColumn);
 			}
 		}
 
