@@ -6,7 +6,7 @@ namespace ZalleRo.AppFramework
 {
 	public class ConfigurationCollection : IConfigurationCollection
 	{
-		private readonly Dictionary<string, string> _values = new Dictionary<string, string>();
+		protected readonly Dictionary<string, string> _values = new Dictionary<string, string>();
 
 		public string GetStringSettingValue(string name, string defaultValue)
 		{

@@ -1,15 +1,12 @@
 // Stand-in for a stored settings collection of the platform's configuration manager: key=value lines in a file.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
 namespace ZalleRo.AppFramework
 {
-	internal sealed class FileConfigurationCollection : IConfigurationCollection
+	internal sealed class FileConfigurationCollection : ConfigurationCollection
 	{
-		private readonly Dictionary<string, string> _values = new Dictionary<string, string>();
-
 		public FileConfigurationCollection(string path)
 		{
 			Path = path;
@@ -32,43 +29,6 @@ namespace ZalleRo.AppFramework
 		}
 
 		public string Path { get; }
-
-		public string GetStringSettingValue(string name, string defaultValue)
-		{
-			string value;
-			return _values.TryGetValue(name, out value) ? value : defaultValue;
-		}
-
-		public string GetStringSettingValue(string name, string[] defaultValue)
-		{
-			return GetStringSettingValue(name, defaultValue != null && defaultValue.Length > 0 ? defaultValue[0] : null);
-		}
-
-		public void ModifySetting(string name, string value)
-		{
-			_values[name] = value;
-		}
-
-		public IDictionary Settings => Setting.ToDictionary(_values);
-
-		public bool GetBoolSettingValue(string name, bool defaultValue)
-		{
-			bool value;
-			return bool.TryParse(GetStringSettingValue(name, (string)null), out value) ? value : defaultValue;
-		}
-
-		public int GetIntSettingValue(string name, int defaultValue)
-		{
-			int value;
-			return int.TryParse(GetStringSettingValue(name, (string)null), out value) ? value : defaultValue;
-		}
-
-		public bool GetBoolSettingValue(string name, bool[] defaultValue)
-		{
-			return GetBoolSettingValue(name, defaultValue != null && defaultValue.Length > 0 && defaultValue[0]);
-		}
-
-		public Setting GetSetting(string name) => (Setting)Settings[name];
 
 		public void Save()
 		{
