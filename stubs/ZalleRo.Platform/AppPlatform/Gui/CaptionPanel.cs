@@ -250,7 +250,7 @@ namespace ZalleRo.AppPlatform.Gui
 			using (Brush b = new SolidBrush(parentBack)) g.FillRectangle(b, ClientRectangle);
 			Color body = _captionPanelStyle == CaptionPanelStyles.ReversedBackground ? _textBackColor : BackColor;
 			PaintShapes.PaintFrame(g, ClientRectangle, body, Color.Transparent, 0, EdgeSize, RoundEdges);
-			if (BackgroundImage != null) g.DrawImage(BackgroundImage, ImageRectangle(BackgroundImage.Size));
+			if (BackgroundImage != null) g.DrawImage(BackgroundImage, PaintShapes.ImageRectangle(BodyRectangle, BackgroundImage.Size, _imageDrawMode));
 			Rectangle caption = CaptionRectangle;
 			if (caption.Height > 0)
 			{
@@ -304,27 +304,6 @@ namespace ZalleRo.AppPlatform.Gui
 						if ((_borderVisibility & BorderVisibility.Bottom) != 0) g.DrawLine(pen, 0, bt, r, bt);
 					}
 				}
-			}
-		}
-
-		private Rectangle ImageRectangle(Size image)
-		{
-			Rectangle area = BodyRectangle;
-			switch (_imageDrawMode)
-			{
-				case ImageDrawMode.Stretched:
-					return area;
-				case ImageDrawMode.Scale:
-				case ImageDrawMode.Cover:
-					float scale = _imageDrawMode == ImageDrawMode.Scale
-						? Math.Min((float)area.Width / image.Width, (float)area.Height / image.Height)
-						: Math.Max((float)area.Width / image.Width, (float)area.Height / image.Height);
-					Size s = new Size((int)(image.Width * scale), (int)(image.Height * scale));
-					return new Rectangle(area.X + (area.Width - s.Width) / 2, area.Y + (area.Height - s.Height) / 2, s.Width, s.Height);
-				case ImageDrawMode.DrawBottomRight:
-					return new Rectangle(area.Right - image.Width, area.Bottom - image.Height, image.Width, image.Height);
-				default:
-					return new Rectangle(area.X + (area.Width - image.Width) / 2, area.Y + (area.Height - image.Height) / 2, image.Width, image.Height);
 			}
 		}
 

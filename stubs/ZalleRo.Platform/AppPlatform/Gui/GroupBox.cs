@@ -67,28 +67,7 @@ namespace ZalleRo.AppPlatform.Gui
 			using (Brush b = new SolidBrush(BackColor.A == 255 ? BackColor : parentBack)) e.Graphics.FillRectangle(b, ClientRectangle);
 			if (BackgroundImage != null)
 			{
-				e.Graphics.DrawImage(BackgroundImage, ImageRectangle(BackgroundImage.Size));
-			}
-		}
-
-		private Rectangle ImageRectangle(Size image)
-		{
-			Rectangle area = DisplayRectangle;
-			switch (_imageDrawMode)
-			{
-				case ImageDrawMode.Stretched:
-					return area;
-				case ImageDrawMode.Scale:
-				case ImageDrawMode.Cover:
-					float scale = _imageDrawMode == ImageDrawMode.Scale
-						? System.Math.Min((float)area.Width / image.Width, (float)area.Height / image.Height)
-						: System.Math.Max((float)area.Width / image.Width, (float)area.Height / image.Height);
-					Size s = new Size((int)(image.Width * scale), (int)(image.Height * scale));
-					return new Rectangle(area.X + (area.Width - s.Width) / 2, area.Y + (area.Height - s.Height) / 2, s.Width, s.Height);
-				case ImageDrawMode.DrawBottomRight:
-					return new Rectangle(area.Right - image.Width, area.Bottom - image.Height, image.Width, image.Height);
-				default:
-					return new Rectangle(area.X + (area.Width - image.Width) / 2, area.Y + (area.Height - image.Height) / 2, image.Width, image.Height);
+				e.Graphics.DrawImage(BackgroundImage, PaintShapes.ImageRectangle(DisplayRectangle, BackgroundImage.Size, _imageDrawMode));
 			}
 		}
 

@@ -73,5 +73,26 @@ namespace ZalleRo.AppPlatform.Gui
 			}
 			return new Font(font.FontFamily, points, style);
 		}
+
+		/// <summary>Where an image of the given size is drawn in the area, in the given mode.</summary>
+		internal static Rectangle ImageRectangle(Rectangle area, Size image, ImageDrawMode mode)
+		{
+			switch (mode)
+			{
+				case ImageDrawMode.Stretched:
+					return area;
+				case ImageDrawMode.Scale:
+				case ImageDrawMode.Cover:
+					float scale = mode == ImageDrawMode.Scale
+						? System.Math.Min((float)area.Width / image.Width, (float)area.Height / image.Height)
+						: System.Math.Max((float)area.Width / image.Width, (float)area.Height / image.Height);
+					Size s = new Size((int)(image.Width * scale), (int)(image.Height * scale));
+					return new Rectangle(area.X + (area.Width - s.Width) / 2, area.Y + (area.Height - s.Height) / 2, s.Width, s.Height);
+				case ImageDrawMode.DrawBottomRight:
+					return new Rectangle(area.Right - image.Width, area.Bottom - image.Height, image.Width, image.Height);
+				default:
+					return new Rectangle(area.X + (area.Width - image.Width) / 2, area.Y + (area.Height - image.Height) / 2, image.Width, image.Height);
+			}
+		}
 	}
 }
