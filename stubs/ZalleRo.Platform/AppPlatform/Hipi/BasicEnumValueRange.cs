@@ -20,7 +20,7 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		public string DefaultValue { get; private set; }
 
-		public bool IsValueObjectInRange(object value)
+		public virtual bool IsValueObjectInRange(object value)
 		{
 			return value != null && Array.IndexOf(_values, value.ToString()) >= 0;
 		}
