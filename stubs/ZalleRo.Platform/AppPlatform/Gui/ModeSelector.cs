@@ -72,6 +72,8 @@ namespace ZalleRo.AppPlatform.Gui
 			int width = Width / 3;
 			for (int i = 0; i < _buttons.Length; i++)
 			{
+				// Adding the buttons in the constructor lays out before all of them exist.
+				if (_buttons[i] == null) continue;
 				_buttons[i].SetBounds(i * width, 0, i == 2 ? Width - 2 * width : width, Height);
 			}
 		}

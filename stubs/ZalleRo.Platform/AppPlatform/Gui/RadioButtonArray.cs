@@ -30,6 +30,8 @@ namespace ZalleRo.AppPlatform.Gui
 		protected override void OnLayout(LayoutEventArgs levent)
 		{
 			base.OnLayout(levent);
+			// Adding the controls in the constructor lays out before all of them exist.
+			if (label == null || buttons == null) return;
 			System.Drawing.Rectangle area = DisplayRectangle;
 			int row = System.Math.Max(label.PreferredHeight, 20);
 			int y = area.Top;
@@ -37,7 +39,7 @@ namespace ZalleRo.AppPlatform.Gui
 			y += row;
 			foreach (RadioButton button in buttons)
 			{
-				if (!button.Visible && Visible) continue;
+				if (button == null || (!button.Visible && Visible)) continue;
 				button.SetBounds(area.Left + 4, y, area.Width - 4, row);
 				y += row;
 			}
