@@ -30,8 +30,8 @@ namespace ZalleRo.AppPlatform.Gui
 		protected override void OnLayout(LayoutEventArgs levent)
 		{
 			base.OnLayout(levent);
-			// the buttons are not made yet while the constructor adds the label
-			if (buttons == null) return;
+			// Adding the controls in the constructor lays out before all of them exist.
+			if (label == null || buttons == null) return;
 			System.Drawing.Rectangle area = DisplayRectangle;
 			int row = System.Math.Max(label.PreferredHeight, 20);
 			int y = area.Top;
@@ -39,8 +39,7 @@ namespace ZalleRo.AppPlatform.Gui
 			y += row;
 			foreach (RadioButton button in buttons)
 			{
-				if (button == null) continue;
-				if (!button.Visible && Visible) continue;
+				if (button == null || (!button.Visible && Visible)) continue;
 				button.SetBounds(area.Left + 4, y, area.Width - 4, row);
 				y += row;
 			}
