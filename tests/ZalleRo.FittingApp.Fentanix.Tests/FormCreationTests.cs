@@ -10,19 +10,14 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 	public class FormCreationTests
 	{
 		/// <summary>
-		/// Faults found and not mended yet (see the helper's report); any other type that throws fails the test.
+		/// Types that fail when created bare, without the program's start and a fitted client (see the README's
+		/// start section), or that don't return under Mono; any other type that throws fails the test.
 		/// </summary>
 		private static readonly HashSet<string> _knownFaults = new HashSet<string>
 		{
-			// GuiTools.GetImage/GetIcon/cursors: the embedded images (Images24.*, cursors) are not in the project; the
-			// first control that loads the shared tool bar images throws, so that fault is recognised by its message too
-			"Accessories", "DialogToolBar", "DragControlBase", "FormNewProgramManager", "FormNewProgramManagerNairobiD", "FormProgramOpt",
-			"InfoSlide", "NoInstruments", "ProgramItemControl", "ProgramStructureControl",
-			// platform NavigationBar raises GroupExpandChanged while the designer builds a group without items
-			"NavigationPanel", "WizNavigationPanel", "StdFormContainer", "WizFormContainer",
-			// need a fitted client / the program's start, or fail in their own constructors
-			// don't return: FormPlainModeDialog and the program manager forms (every FormProgramManager*, see below)
-			"FormAbout", "FormFittingPreferences", "FormFollowUp", "FormPlainModeDialog", "FormRecalculate",
+			// need a fitted client or the program's start; FormPlainModeDialog and the program manager forms
+			// (every FormProgramManager*, see below) and the FormNewProgramManager forms don't return
+			"FormProgramOpt", "FormFittingPreferences", "FormFollowUp", "FormNewProgramManager", "FormNewProgramManagerNairobiD", "FormPlainModeDialog", "FormRecalculate",
 			"FormSoundSetup", "FormSystemSetup", "FormTarget", "FormSignalProcessing",
 		};
 
@@ -55,8 +50,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Exception cause = e;
 					while ((cause is TargetInvocationException || cause.Message == "UI code threw") && cause.InnerException != null)
 						cause = cause.InnerException;
-					if (cause is ArgumentException && cause.Message == "stream" && cause.StackTrace.Contains("ToolBarImageSet"))
-						continue;
 					failures.Add(type.FullName + ": " + cause.GetType().Name + ": " + cause.Message
 						+ Environment.NewLine + cause.StackTrace);
 				}
