@@ -1,4 +1,5 @@
-// Stand-in for the platform's table column: a panel in a row, sized by pixels, percent or the remaining space, whose Space pads its content.
+// Stand-in for the platform's table column: a panel in a row, sized by pixels, percent or the remaining space, whose Space pads its content;
+// a single control in it fills it inside that padding.
 using System.Windows.Forms;
 
 namespace ZalleRo.AppPlatform.Gui
@@ -58,6 +59,17 @@ namespace ZalleRo.AppPlatform.Gui
 		{
 			base.OnVisibleChanged(e);
 			RelayoutRow();
+		}
+
+		protected override void OnLayout(LayoutEventArgs levent)
+		{
+			base.OnLayout(levent);
+			if (Controls.Count == 1)
+			{
+				System.Drawing.Rectangle area = DisplayRectangle;
+				Controls[0].SetBounds(area.Left + Padding.Left, area.Top + Padding.Top,
+					area.Width - Padding.Horizontal, area.Height - Padding.Vertical);
+			}
 		}
 	}
 }
