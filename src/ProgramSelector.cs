@@ -846,7 +846,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			// Reading Handle forces the window handle to exist so that BeginInvoke can be used.
 			// The base resize is then deferred until the current message has been handled.
 			IntPtr ptr = this.Handle;
-			this.BeginInvoke(new OnResizeDelegate(base.OnResize), new object[]{e});
+			this.BeginInvoke(new OnResizeDelegate(args => base.OnResize(args)), new object[]{e});
 		}
 
 		private delegate void OnResizeDelegate(System.EventArgs e);
