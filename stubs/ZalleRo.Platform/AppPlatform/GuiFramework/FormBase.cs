@@ -80,9 +80,8 @@ namespace ZalleRo.AppPlatform.GuiFramework
 				NotifyClosed();
 		}
 
-		/// <summary>False when the form manager must not keep the form for reuse after it closes.</summary>
-		[DefaultValue(true)]
-		public bool CanCache { get; set; } = true;
+		/// <summary>True when the form manager keeps the form for reuse after it closes.</summary>
+		public bool CanCache { get; set; }
 
 		/// <summary>The navigation control that moves to and from the form; null when a dialog hosts it.</summary>
 		[DefaultValue(null)]

@@ -1,6 +1,8 @@
 // Stand-in for the platform's form manager: creates the selected form, shows it in the container
-// and closes the previous one, raising FormSelecting, FormReleasing and FormSelected.
+// and closes the previous one, raising FormSelecting, FormReleasing and FormSelected. A form whose
+// CanCache is true is kept, hidden, when it closes and shown again when its type is selected.
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace ZalleRo.AppPlatform.GuiFramework
@@ -11,6 +13,7 @@ namespace ZalleRo.AppPlatform.GuiFramework
 
 		private IFormBase _currentForm;
 		private Control _container;
+		private readonly Dictionary<Type, IFormBase> _cachedForms = new Dictionary<Type, IFormBase>();
 
 		/// <summary>Raised before a form of another type is selected.</summary>
 		public event FormSelectingHandler FormSelecting;
@@ -69,7 +72,10 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			if (!ReleaseCurrentForm(true))
 				return _currentForm;
 
-			IFormBase newForm = (IFormBase)Activator.CreateInstance(formType);
+			IFormBase newForm;
+			if (!_cachedForms.TryGetValue(formType, out newForm) || newForm.Control.IsDisposed)
+				newForm = (IFormBase)Activator.CreateInstance(formType);
+			_cachedForms.Remove(formType);
 			FormBase formBase = newForm as FormBase;
 			if (formBase != null)
 				formBase.Open();
@@ -99,6 +105,9 @@ namespace ZalleRo.AppPlatform.GuiFramework
 		public void Dispose()
 		{
 			ReleaseCurrentForm(false);
+			foreach (IFormBase cached in _cachedForms.Values)
+				cached.Control.Dispose();
+			_cachedForms.Clear();
 			_container = null;
 			if (_instance == this)
 				_instance = null;
@@ -122,7 +131,10 @@ namespace ZalleRo.AppPlatform.GuiFramework
 				control.Parent.Controls.Remove(control);
 			if (formBase != null)
 				formBase.NotifyClosed();
-			control.Dispose();
+			if (formBase != null && formBase.CanCache && cancelPossible)
+				_cachedForms[form.GetType()] = form;
+			else
+				control.Dispose();
 			return true;
 		}
 
