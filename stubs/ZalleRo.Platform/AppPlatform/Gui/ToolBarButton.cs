@@ -44,9 +44,9 @@ namespace ZalleRo.AppPlatform.Gui
 			}
 		}
 
+		/// <summary>Opens the drop-down menu, when one is set, for a click in the DropDownClickArea.</summary>
 		protected override void ShowDropDownMenu()
 		{
-			if (ButtonStyle != ButtonStyle.DropDown) return;
 			Point p = PointToClient(Cursor.Position);
 			if (_dropDownClickArea == DropDownClickArea.Entire || p.X >= Width - 14)
 			{
