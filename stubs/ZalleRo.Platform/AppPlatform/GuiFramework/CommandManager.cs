@@ -15,6 +15,7 @@ namespace ZalleRo.AppPlatform.GuiFramework
 		private readonly List<CommandKey> _disabledByManager = new List<CommandKey>();
 		private bool _inIdle;
 		private bool _disposed;
+		private readonly System.Threading.Thread _thread = System.Threading.Thread.CurrentThread;
 
 		/// <summary>Raised before a command's handler runs.</summary>
 		public event ExecuteHandler CommandExecuting;
@@ -25,6 +26,7 @@ namespace ZalleRo.AppPlatform.GuiFramework
 		public CommandManager()
 		{
 			IdleProcessingEnabled = true;
+			RegisterTriggerAgent(typeof(System.Windows.Forms.Button), new ButtonCommandTriggerAgent());
 			Application.Idle += Application_Idle;
 		}
 
@@ -218,9 +220,11 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			Idle();
 		}
 
+		/// <summary>As on Windows, where Application.Idle is raised per thread: only the creating thread's idle time counts.</summary>
 		private void Application_Idle(object sender, EventArgs e)
 		{
-			Idle();
+			if (System.Threading.Thread.CurrentThread == _thread)
+				Idle();
 		}
 
 		#endregion
