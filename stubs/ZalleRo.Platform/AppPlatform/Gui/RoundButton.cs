@@ -46,7 +46,9 @@ namespace ZalleRo.AppPlatform.Gui
 					path.AddEllipse(0, 0, Width - 1, Height - 1);
 					e.Graphics.SetClip(path);
 				}
-				EdgeSize = new Size(Width / 2, Height / 2);
+				Size edgeSize = new Size(Width / 2, Height / 2);
+				if (EdgeSize != edgeSize)
+					EdgeSize = edgeSize;
 			}
 			base.OnPaint(e);
 			e.Graphics.ResetClip();
