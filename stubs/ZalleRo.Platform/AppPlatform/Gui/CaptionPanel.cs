@@ -1,4 +1,5 @@
 // Stand-in for the platform's caption panel: a panel with a caption bar (text, optional number and button) above its body.
+// The caption's button is a control of the panel's own, the first of its controls, before those put in the panel.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -25,7 +26,7 @@ namespace ZalleRo.AppPlatform.Gui
 		private Image _buttonImage;
 		private bool _buttonVisible = true;
 		private bool _buttonEnabled = true;
-		private bool _buttonHover;
+		private readonly CaptionButton _button;
 
 		/// <summary>Set once EndInit has run.</summary>
 		protected bool initialized;
@@ -38,6 +39,8 @@ namespace ZalleRo.AppPlatform.Gui
 			BorderSize = 1;
 			RoundEdges = RoundEdgeStyles.All;
 			EdgeSize = new Size(8, 8);
+			_button = new CaptionButton(this);
+			Controls.Add(_button);
 		}
 
 		public virtual void BeginInit()
@@ -60,7 +63,7 @@ namespace ZalleRo.AppPlatform.Gui
 		public int TextHeight
 		{
 			get { return _textHeight; }
-			set { _textHeight = value; PerformLayout(); Invalidate(); }
+			set { _textHeight = value; PerformLayout(); Invalidate(); UpdateButton(); }
 		}
 
 		public Color TextBackColor
@@ -105,7 +108,7 @@ namespace ZalleRo.AppPlatform.Gui
 		public Size CaptionInflateSize
 		{
 			get { return _captionInflateSize; }
-			set { _captionInflateSize = value; PerformLayout(); Invalidate(); }
+			set { _captionInflateSize = value; PerformLayout(); Invalidate(); UpdateButton(); }
 		}
 
 		public BorderVisibility BorderVisibility
@@ -149,19 +152,19 @@ namespace ZalleRo.AppPlatform.Gui
 		public Image ButtonImage
 		{
 			get { return _buttonImage; }
-			set { _buttonImage = value; Invalidate(); }
+			set { _buttonImage = value; Invalidate(); UpdateButton(); }
 		}
 
 		public bool ButtonVisible
 		{
 			get { return _buttonVisible; }
-			set { _buttonVisible = value; Invalidate(); }
+			set { _buttonVisible = value; Invalidate(); UpdateButton(); }
 		}
 
 		public bool ButtonEnabled
 		{
 			get { return _buttonEnabled; }
-			set { _buttonEnabled = value; Invalidate(); }
+			set { _buttonEnabled = value; Invalidate(); UpdateButton(); }
 		}
 
 		public Rectangle CaptionRectangle
@@ -211,31 +214,18 @@ namespace ZalleRo.AppPlatform.Gui
 			get { return _buttonImage != null && _buttonVisible; }
 		}
 
-		protected override void OnMouseMove(MouseEventArgs e)
+		/// <summary>Places the caption's button on the caption bar and shows it while it has an image.</summary>
+		private void UpdateButton()
 		{
-			base.OnMouseMove(e);
-			bool hover = HasButton && ButtonRectangle.Contains(e.Location);
-			if (hover != _buttonHover)
-			{
-				_buttonHover = hover;
-				Invalidate(ButtonRectangle);
-			}
+			_button.Bounds = ButtonRectangle;
+			_button.Visible = HasButton;
+			_button.Invalidate();
 		}
 
-		protected override void OnMouseLeave(EventArgs e)
+		protected override void OnLayout(LayoutEventArgs levent)
 		{
-			base.OnMouseLeave(e);
-			_buttonHover = false;
-			Invalidate();
-		}
-
-		protected override void OnMouseClick(MouseEventArgs e)
-		{
-			base.OnMouseClick(e);
-			if (HasButton && _buttonEnabled && ButtonRectangle.Contains(e.Location))
-			{
-				OnButtonClick(EventArgs.Empty);
-			}
+			base.OnLayout(levent);
+			UpdateButton();
 		}
 
 		protected virtual void OnButtonClick(EventArgs e)
@@ -272,17 +262,7 @@ namespace ZalleRo.AppPlatform.Gui
 					textRect.Width -= d + 4;
 				}
 				if (HasButton)
-				{
-					Rectangle button = ButtonRectangle;
-					if (_buttonHover && _buttonEnabled)
-					{
-						using (Brush b = new SolidBrush(Color.FromArgb(60, Color.White))) g.FillRectangle(b, button);
-					}
-					Rectangle imageRect = new Rectangle(button.X + (button.Width - _buttonImage.Width) / 2, button.Y + (button.Height - _buttonImage.Height) / 2, _buttonImage.Width, _buttonImage.Height);
-					if (_buttonEnabled && Enabled) g.DrawImage(_buttonImage, imageRect);
-					else ControlPaint.DrawImageDisabled(g, _buttonImage, imageRect);
-					textRect.Width -= button.Width + 2;
-				}
+					textRect.Width -= ButtonRectangle.Width + 2;
 				TextRenderer.DrawText(g, Text, font, textRect, _textForeColor, Flags(_textAlign) | TextFormatFlags.EndEllipsis);
 				if (font != Font) font.Dispose();
 			}
@@ -304,6 +284,57 @@ namespace ZalleRo.AppPlatform.Gui
 						if ((_borderVisibility & BorderVisibility.Bottom) != 0) g.DrawLine(pen, 0, bt, r, bt);
 					}
 				}
+			}
+		}
+
+		/// <summary>The caption's button: its image, lighter under the mouse; a click raises the panel's ButtonClick.</summary>
+		private class CaptionButton : Control
+		{
+			private readonly CaptionPanel _owner;
+			private bool _hover;
+
+			public CaptionButton(CaptionPanel owner)
+			{
+				_owner = owner;
+				Visible = false;
+				SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
+			}
+
+			protected override void OnMouseEnter(EventArgs e)
+			{
+				base.OnMouseEnter(e);
+				_hover = true;
+				Invalidate();
+			}
+
+			protected override void OnMouseLeave(EventArgs e)
+			{
+				base.OnMouseLeave(e);
+				_hover = false;
+				Invalidate();
+			}
+
+			protected override void OnClick(EventArgs e)
+			{
+				base.OnClick(e);
+				if (_owner._buttonEnabled)
+					_owner.OnButtonClick(EventArgs.Empty);
+			}
+
+			protected override void OnPaint(PaintEventArgs e)
+			{
+				Graphics g = e.Graphics;
+				Color back = _owner._captionPanelStyle == CaptionPanelStyles.ReversedBackground ? _owner.BackColor : _owner._textBackColor;
+				using (Brush b = new SolidBrush(back)) g.FillRectangle(b, ClientRectangle);
+				if (_hover && _owner._buttonEnabled)
+				{
+					using (Brush b = new SolidBrush(Color.FromArgb(60, Color.White))) g.FillRectangle(b, ClientRectangle);
+				}
+				Image image = _owner._buttonImage;
+				if (image == null) return;
+				Rectangle imageRect = new Rectangle((Width - image.Width) / 2, (Height - image.Height) / 2, image.Width, image.Height);
+				if (_owner._buttonEnabled && _owner.Enabled) g.DrawImage(image, imageRect);
+				else ControlPaint.DrawImageDisabled(g, image, imageRect);
 			}
 		}
 
