@@ -82,6 +82,7 @@ namespace ZalleRo.AppPlatform.Gui
 			foreach (FeaturePage page in _featurePages)
 			{
 				FeatureSelectorLabel label = page.FeatureSelectorLabel;
+				label.Text = string.IsNullOrEmpty(page.Text) ? page.Name : page.Text;
 				if (label.Parent != this)
 				{
 					Controls.Add(label);

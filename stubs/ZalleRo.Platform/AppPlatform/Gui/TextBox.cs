@@ -31,9 +31,10 @@ namespace ZalleRo.AppPlatform.Gui
 			set { _inputType = value; }
 		}
 
+		/// <summary>As Windows counts them: an empty box has one line.</summary>
 		public int NumberOfLines
 		{
-			get { return Lines.Length; }
+			get { return System.Math.Max(1, Lines.Length); }
 		}
 
 		/// <summary>The text and selection; setting it puts them back.</summary>
