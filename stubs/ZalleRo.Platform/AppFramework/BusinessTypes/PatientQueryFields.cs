@@ -1,18 +1,19 @@
-// Stand-in for the platform's client search fields.
+// Stand-in for the platform's client search fields. The search panel and the search code name each
+// field differently: each pair is one value.
 namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public enum PatientQueryFields
 	{
 		SearchAll,
-		DisplayAllClients,
+		DisplayAllClients = SearchAll,
 		PatientNumber,
-		ClientNumber,
+		ClientNumber = PatientNumber,
 		FamilyName,
-		LastName,
+		LastName = FamilyName,
 		BirthDate,
-		DateOfBirth,
+		DateOfBirth = BirthDate,
 		DateOfLastVisit,
-		LastSessionDate,
+		LastSessionDate = DateOfLastVisit,
 		IdentificationNumber
 	}
 }

@@ -25,7 +25,7 @@ namespace ZalleRo.AppPlatform.Facade
 			Side = side;
 			if (outer != null)
 				return;
-			_patient = (CurrentPatient)root.PatientNodeImpl.GetCurrentPatient();
+			_patient = root.PatientNodeImpl.Current;
 			_changeCount = _patient.ChangeCount;
 			CommandNode node = root.HistoryNodeImpl.CommandNodeImpl;
 			_entry = new PatientStateCommand(node, key.ToString(), side, _patient, _patient.Record.Clone());

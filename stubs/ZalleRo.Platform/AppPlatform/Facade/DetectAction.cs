@@ -1,18 +1,19 @@
-// Stand-in for the platform's actions after a detection.
+// Stand-in for the platform's actions after a detection. The module names some actions twice (the
+// detection dialogs set one name, HiTools reads the other): each pair is one value.
 namespace ZalleRo.AppPlatform.Facade
 {
 	public enum DetectAction
 	{
 		None,
-		Nothing,
+		Nothing = None,
 		OK,
 		Accept,
-		AcceptFromHI,
+		SelectHI = Accept,
 		ReadFromHi,
-		ReadHI,
+		ReadHI = ReadFromHi,
+		AcceptFromHI = ReadFromHi,
 		UseCurrentData,
 		InitializeData,
-		SelectHI,
 		Redetect,
 		Retry,
 		Cancel,

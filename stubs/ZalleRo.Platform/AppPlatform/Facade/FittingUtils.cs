@@ -92,7 +92,7 @@ namespace ZalleRo.AppPlatform.Facade
 			get
 			{
 				FormulaID formula;
-				if (Enum.TryParse(CurrentPatient.GetTargetFormula(SelectedSide), out formula))
+				if (CurrentPatient != null && Enum.TryParse(CurrentPatient.GetTargetFormula(SelectedSide), out formula))
 					return formula;
 				string preferred = FacadeRoot.GetPreferencesNode().GetFittingPreferences().GetEnumPreference(PreferenceIdCalculation.FittingFormula).Value;
 				return Enum.TryParse(preferred, out formula) ? formula : FormulaID.AdaptiveDigital;
@@ -109,6 +109,7 @@ namespace ZalleRo.AppPlatform.Facade
 			return range;
 		}
 
+		/// <summary>The client loaded, null while none is selected.</summary>
 		public static ICurrentPatient CurrentPatient
 		{
 			get { return PatientNode.GetCurrentPatient(); }

@@ -32,7 +32,7 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			get
 			{
-				CurrentPatient patient = (CurrentPatient)_root.PatientNodeImpl.GetCurrentPatient();
+				CurrentPatient patient = _root.PatientNodeImpl.Current;
 				return _root.Store.SessionsOf(patient.PatientID) ?? new List<SessionNode>();
 			}
 		}
@@ -51,12 +51,12 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>A snapshot needs a client to belong to.</summary>
 		public bool CanTakeSnapshot
 		{
-			get { return ((CurrentPatient)_root.PatientNodeImpl.GetCurrentPatient()).PatientID != Guid.Empty; }
+			get { return (_root.PatientNodeImpl.Current).PatientID != Guid.Empty; }
 		}
 
 		public Guid AddSnapshot(string name, string description)
 		{
-			CurrentPatient patient = (CurrentPatient)_root.PatientNodeImpl.GetCurrentPatient();
+			CurrentPatient patient = _root.PatientNodeImpl.Current;
 			SnapshotNode snapshot = new SnapshotNode(this, Guid.NewGuid(), name, description, patient.Record.Clone());
 			_openSession.Add(snapshot);
 			return snapshot.Id;
@@ -79,7 +79,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void Restore(SnapshotNode node, bool undoable)
 		{
-			CurrentPatient patient = (CurrentPatient)_root.PatientNodeImpl.GetCurrentPatient();
+			CurrentPatient patient = _root.PatientNodeImpl.Current;
 			PatientRecord before = patient.Record.Clone();
 			PatientRecord state = node.State.Clone();
 			state.Sessions = patient.Record.Sessions;

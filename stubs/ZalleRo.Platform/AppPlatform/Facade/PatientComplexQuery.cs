@@ -73,16 +73,12 @@ namespace ZalleRo.AppPlatform.Facade
 			switch (field)
 			{
 				case PatientQueryFields.PatientNumber:
-				case PatientQueryFields.ClientNumber:
 					return pd.PatientNumber ?? string.Empty;
 				case PatientQueryFields.FamilyName:
-				case PatientQueryFields.LastName:
 					return pd.LastName ?? string.Empty;
 				case PatientQueryFields.BirthDate:
-				case PatientQueryFields.DateOfBirth:
 					return pd.BirthDate;
 				case PatientQueryFields.DateOfLastVisit:
-				case PatientQueryFields.LastSessionDate:
 					return pd.DateLastFitting;
 				default:
 					return null;

@@ -49,9 +49,16 @@ namespace ZalleRo.AppPlatform.Facade
 				CurrentPatientChanged(this, EventArgs.Empty);
 		}
 
+		/// <summary>The client loaded, null while none is selected.</summary>
 		public ICurrentPatient GetCurrentPatient()
 		{
-			return _current;
+			return _current.PatientID == Guid.Empty ? null : _current;
+		}
+
+		/// <summary>The loaded client, or the client without a record while none is selected.</summary>
+		public CurrentPatient Current
+		{
+			get { return _current; }
 		}
 
 		/// <summary>Loads the client; Guid.Empty gives the client without a record (none selected).</summary>

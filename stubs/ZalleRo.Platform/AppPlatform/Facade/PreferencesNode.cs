@@ -45,7 +45,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		private IPersonalData Client
 		{
-			get { return _root.PatientNodeImpl.GetCurrentPatient().GetPersonalData(); }
+			get { return _root.PatientNodeImpl.Current.GetPersonalData(); }
 		}
 
 		/// <summary>The mode for the client's age; Standard when the birth date is not known.</summary>

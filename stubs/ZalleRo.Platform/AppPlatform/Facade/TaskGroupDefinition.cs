@@ -7,7 +7,7 @@ namespace ZalleRo.AppPlatform.Facade
 		Fitting,
 		FollowUpFitting,
 		InSituAudiometry,
-		Insitu,
+		Insitu = InSituAudiometry,
 		Insight,
 		MYSELF,
 		NoWizard,
