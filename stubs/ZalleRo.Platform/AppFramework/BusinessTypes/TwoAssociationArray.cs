@@ -1,11 +1,13 @@
-// Stand-in for the platform's curve: values over ascending keys, read by linear interpolation.
+// Stand-in for the platform's curve: values over ascending keys, read by linear interpolation; a
+// collection of its points.
 using System;
+using System.Collections;
 
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppFramework.BusinessTypes
 {
-	public class TwoAssociationArray : ITwoAssociationArray
+	public class TwoAssociationArray : ITwoAssociationArray, ICollection
 	{
 		protected double[] _key;
 		protected double[] _value;
@@ -32,6 +34,25 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public double[] Value { get { return _value; } }
 		public int Count { get { return _key.Length; } }
 		public TwoAssociation this[int index] { get { return new TwoAssociation(_key[index], _value[index]); } }
+
+		#region ICollection
+
+		object ICollection.SyncRoot { get { return this; } }
+		bool ICollection.IsSynchronized { get { return false; } }
+
+		void ICollection.CopyTo(Array array, int index)
+		{
+			for (int i = 0; i < Count; i++)
+				array.SetValue(this[i], index + i);
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			for (int i = 0; i < Count; i++)
+				yield return this[i];
+		}
+
+		#endregion
 
 		/// <summary>Linear interpolation between the neighbouring keys; outside the keys the nearest value.</summary>
 		public double ValueFromKey(double key)
