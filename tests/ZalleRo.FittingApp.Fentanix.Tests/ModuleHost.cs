@@ -1,16 +1,21 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Xunit;
 using ZalleRo.AppFramework.Utils.ComponentManagement;
+using ZalleRo.AppPlatform.GuiFramework;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
 	/// <summary>
 	/// Starts the module once, on the UI thread, as the host (stubs/Host) does: the component from
-	/// FrameComponentFactory, its IGuiContainer, and IGuiContainer.Init on the main window when that loads.
-	/// The tests of the jobs run on this one program.
+	/// the splash screen, FrameComponentFactory, its IGuiContainer, and IGuiContainer.Init on the main window when that
+	/// loads (a failing Init fails every test that starts the module). The tests of the jobs run on this one program.
 	/// </summary>
 	internal static class ModuleHost
 	{
+		private static Exception _initError;
+
 		public static Form Window { get; private set; }
 
 		public static IGuiContainer Container { get; private set; }
@@ -20,14 +25,23 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			UiThread.Run(() =>
 			{
 				if (Window != null)
+				{
+					Assert.True(_initError == null, "IGuiContainer.Init failed: " + _initError);
 					return;
+				}
+				SplashScreen.ShowForm("Fitting application");
 				IComponent component = new FrameComponentFactory().CreateComponent("Fentanix", FrameComponentFactory.ComponentHint, null);
 				component.Init();
 				Container = (IGuiContainer)component.GetInterface("IGuiContainer");
 				Window = new Form { Size = new Size(1400, 1000) };
-				Window.Load += (sender, e) => Container.Init(Window);
+				Window.Load += (sender, e) =>
+				{
+					try { Container.Init(Window); }
+					catch (Exception error) { _initError = error; }
+				};
 				Window.Show();
 				Application.DoEvents();
+				Assert.True(_initError == null, "IGuiContainer.Init failed: " + _initError);
 			}, 60);
 		}
 	}

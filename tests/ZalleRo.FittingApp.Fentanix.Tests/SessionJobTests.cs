@@ -1,0 +1,173 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.GuiFramework;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>
+	/// What a user does in the started module (ModuleHost): clicks a menu item or button by its name, answers the
+	/// dialog that the click opens.
+	/// </summary>
+	internal static class JobSteps
+	{
+		/// <summary>The control or menu/tool strip item of that name in the window, its dialogs included.</summary>
+		public static object Find(Control root, string name)
+		{
+			Control control = root.Controls.Find(name, true).FirstOrDefault();
+			if (control != null)
+				return control;
+			foreach (ToolStrip strip in Descendants(root).OfType<ToolStrip>())
+			{
+				ToolStripItem item = Items(strip.Items).FirstOrDefault(i => i.Name == name);
+				if (item != null)
+					return item;
+			}
+			return null;
+		}
+
+		/// <summary>Updates the commands as the idle loop does, then clicks the item of the main window.</summary>
+		public static void Click(string name)
+		{
+			Click(ModuleHost.Window, name);
+		}
+
+		public static void Click(Control root, string name)
+		{
+			Commands.Manager.Idle();
+			object found = Find(root, name);
+			Assert.True(found != null, name + " not found");
+			ToolStripItem item = found as ToolStripItem;
+			if (item != null)
+			{
+				Assert.True(item.Enabled, name + " is disabled");
+				item.PerformClick();
+			}
+			else
+			{
+				Assert.True(((Control)found).Enabled, name + " is disabled");
+				((IButtonControl)found).PerformClick();
+			}
+		}
+
+		/// <summary>Runs open; once a dialog of type T shows, runs answer on it and closes it if still open.</summary>
+		public static T Answer<T>(Action open, Action<T> answer) where T : Form
+		{
+			T seen = null;
+			Exception error = null;
+			using (Timer timer = new Timer { Interval = 50 })
+			{
+				timer.Tick += delegate
+				{
+					T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+					if (form == null || seen != null)
+						return;
+					seen = form;
+					timer.Stop();
+					try { answer(form); }
+					catch (Exception e) { error = e; }
+					if (!form.IsDisposed && form.Visible)
+						form.Close();
+				};
+				timer.Start();
+				open();
+			}
+			if (error != null)
+				throw new Exception("answering " + typeof(T).Name + " failed", error);
+			Assert.True(seen != null, typeof(T).Name + " was not shown");
+			return seen;
+		}
+
+		private static System.Collections.Generic.IEnumerable<Control> Descendants(Control root)
+		{
+			foreach (Control child in root.Controls)
+			{
+				yield return child;
+				foreach (Control c in Descendants(child))
+					yield return c;
+			}
+		}
+
+		private static System.Collections.Generic.IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+		{
+			foreach (ToolStripItem item in items)
+			{
+				yield return item;
+				ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
+				if (dropDown != null)
+					foreach (ToolStripItem child in Items(dropDown.DropDownItems))
+						yield return child;
+			}
+		}
+	}
+
+	public class SessionJobTests
+	{
+		[Fact]
+		public void ExitClosesTheHostWindowExceptDuringASave()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				int closing = 0;
+				FormClosingEventHandler keepOpen = (s, e) => { closing++; e.Cancel = true; };
+				ModuleHost.Window.FormClosing += keepOpen;
+				try
+				{
+					using (CommonData.SavingLock.Lock())
+						JobSteps.Click("barButtonItemExit");
+					Assert.Equal(0, closing);
+
+					JobSteps.Click("barButtonItemExit");
+					Assert.Equal(1, closing);
+					Assert.True(ModuleHost.Window.Visible);
+				}
+				finally
+				{
+					ModuleHost.Window.FormClosing -= keepOpen;
+				}
+			});
+		}
+
+		[Fact]
+		public void NoahMenuIsHiddenAndImportOfferedStandalone()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				Assert.False(CommonData.IsNoah);
+				Assert.False(((ToolStripItem)JobSteps.Find(ModuleHost.Window, "barSubItemNoah")).Available);
+				Assert.True(((ToolStripItem)JobSteps.Find(ModuleHost.Window, "barButtonItemImport")).Available);
+				Assert.True(((ToolStripItem)JobSteps.Find(ModuleHost.Window, "barButtonItemExportToNoah")).Available);
+			});
+		}
+
+		[Fact]
+		public void SnapshotTakenIsListedAndRestoresTheClient()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = FittingUtils.PatientNode.CreateNewPatient();
+				patient.FittingComment = "before";
+				JobSteps.Answer<FormSnapshot>(() => JobSteps.Click("tbSnapshot"), form =>
+				{
+					form.Controls.Find("textBoxName", true)[0].Text = "First visit";
+					JobSteps.Click(form, "buttonOK");
+				});
+				patient.FittingComment = "after";
+
+				JobSteps.Answer<FormSession>(() => JobSteps.Click("tbSession"), form =>
+				{
+					ZalleRo.AppPlatform.Gui.TreeList list = (ZalleRo.AppPlatform.Gui.TreeList)form.Controls.Find("treeListSession", true)[0];
+					Assert.Equal("First visit", ((ISnapshotNode)list.SelectedNode.Tag).Name);
+					JobSteps.Click(form, "buttonRestore");
+				});
+				Assert.Equal("before", FittingUtils.CurrentPatient.FittingComment);
+			});
+		}
+	}
+}
