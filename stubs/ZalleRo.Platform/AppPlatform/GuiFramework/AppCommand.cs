@@ -259,6 +259,10 @@ namespace ZalleRo.AppPlatform.GuiFramework
 						agent.Check(item, true);
 					if (_toolTip != null)
 						agent.SetToolTip(item, _toolTip);
+					if (_imageIndex >= 0)
+						agent.SetImageIndex(item, _imageIndex);
+					if (_image != null)
+						agent.SetImage(item, _image);
 				}
 			}
 		}
