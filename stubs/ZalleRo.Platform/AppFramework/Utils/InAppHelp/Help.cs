@@ -1,5 +1,6 @@
-// Stand-in for the platform's in-application help. No help files are installed: Show records the
-// topic asked for; the help button shows for controls that enabled help.
+// Stand-in for the platform's in-application help. The help viewer is the host's: no help files are
+// installed, and Show opens a plain window of its own that names the topic asked for. The help button
+// shows for controls that enabled help.
 using System.Collections.Generic;
 using System.Windows.Forms;
 
@@ -23,15 +24,29 @@ namespace ZalleRo.AppFramework.Utils.InAppHelp
 			get { return _languages; }
 		}
 
+		/// <summary>The help viewer's window while it is open.</summary>
+		public static Form Viewer { get; private set; }
+
+		/// <summary>Shows the topic in the help viewer's window, which opens (or comes to the front) for it.</summary>
 		public static void Show(string topic)
 		{
 			LastTopic = topic;
+			if (Viewer == null || Viewer.IsDisposed)
+			{
+				Viewer = new Form { Text = "Help", Size = new System.Drawing.Size(500, 300), StartPosition = FormStartPosition.CenterScreen, ShowInTaskbar = false };
+				Viewer.Controls.Add(new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true });
+				Viewer.FormClosed += (sender, e) => Viewer = null;
+			}
+			Viewer.Text = "Help - " + topic;
+			Viewer.Controls[0].Text = "Help topic: " + topic;
+			Viewer.Show();
+			Viewer.Activate();
 		}
 
 		/// <summary>Shows the help of the control: its topic is the control's name.</summary>
 		public static void Show(Control control)
 		{
-			LastTopic = control != null ? control.Name : null;
+			Show(control != null ? control.Name : null);
 		}
 
 		public static void Enable(Control control, bool enable)
