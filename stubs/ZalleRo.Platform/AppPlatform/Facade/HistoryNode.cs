@@ -90,6 +90,9 @@ namespace ZalleRo.AppPlatform.Facade
 				entry.Done(patient.Record.Clone());
 				_commandNode.Add(entry);
 			}
+			// the module reloads its screens and open tools on these
+			_root.FireEvent(_root, new WorkflowEventArgs(WorkflowEventArgs.EAction.ClientReload));
+			_root.FireToolEvent(_root, new WorkflowEventArgs(WorkflowEventArgs.EAction.SnapshotRestored));
 		}
 
 		public void DeleteSnapshot(Guid snapshotId)
