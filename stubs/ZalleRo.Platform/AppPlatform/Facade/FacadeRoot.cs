@@ -7,7 +7,7 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public partial class FacadeRoot : IFacadeRoot, IExceptionProcessingEx
 	{
-		private readonly PatientStore _store = new PatientStore();
+		private readonly PatientStore _store = new PatientStore(PatientStore.DefaultFileName);
 		private readonly ContextNode _contextNode = new ContextNode();
 		private readonly PatientNode _patientNode;
 		private readonly HistoryNode _historyNode;

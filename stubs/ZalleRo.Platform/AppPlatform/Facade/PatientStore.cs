@@ -1,4 +1,5 @@
-// Stand-in for the platform's client database, kept in memory, and its client file format.
+// Stand-in for the platform's client database and its client file format: the records are kept in
+// memory and written, in that format, to a file under the user's application data on every change.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,6 +15,28 @@ namespace ZalleRo.AppPlatform.Facade
 		public const string FileHeader = "ZalleRo client file 1";
 
 		private readonly Dictionary<Guid, PatientRecord> _records = new Dictionary<Guid, PatientRecord>();
+		private readonly string _fileName;
+
+		/// <summary>The client database of the user: &lt;application data&gt;/ZalleRo/Clients.txt.</summary>
+		public static string DefaultFileName
+		{
+			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ZalleRo", "Clients.txt"); }
+		}
+
+		/// <summary>Reads the records kept in the file, if it exists.</summary>
+		public PatientStore(string fileName)
+		{
+			_fileName = fileName;
+			if (File.Exists(fileName))
+				foreach (PatientRecord record in ReadFile(fileName))
+					_records[record.PersonalData.PatientID] = record;
+		}
+
+		private void Save()
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(_fileName));
+			WriteFile(_fileName, _records.Values, false);
+		}
 
 		public int Count
 		{
@@ -39,6 +62,7 @@ namespace ZalleRo.AppPlatform.Facade
 			PatientRecord old;
 			copy.Sessions = _records.TryGetValue(copy.PersonalData.PatientID, out old) ? old.Sessions : record.Sessions;
 			_records[copy.PersonalData.PatientID] = copy;
+			Save();
 		}
 
 		public List<SessionNode> SessionsOf(Guid id)
@@ -49,7 +73,10 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public bool Remove(Guid id)
 		{
-			return _records.Remove(id);
+			bool removed = _records.Remove(id);
+			if (removed)
+				Save();
+			return removed;
 		}
 
 		public IPersonalData[] All()

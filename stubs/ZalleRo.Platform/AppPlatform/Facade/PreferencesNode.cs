@@ -1,7 +1,9 @@
 // Stand-in for the facade's preferences node. The active fitting mode starts as Standard; a junior mode
-// is proposed from the client's age (under 4 baby, under 13 child, under 19 teen).
+// is proposed from the client's age (under 4 baby, under 13 child, under 19 teen). The active mode is kept
+// in the application configuration.
 using System;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppFramework.Utils;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -9,7 +11,7 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		private readonly FacadeRoot _root;
 		private readonly PreferenceStore _store = new PreferenceStore();
-		private FittingMode _activeMode = FittingMode.Standard;
+		private FittingMode _activeMode = FittingMode.FromName(ChinookConfig.GetValue(ActiveFittingModeKey, string.Empty)) ?? FittingMode.Standard;
 		private Guid _proposalRememberedFor = Guid.Empty;
 		private FittingMode _proposalRemembered;
 
@@ -23,9 +25,14 @@ namespace ZalleRo.AppPlatform.Facade
 			get { return _activeMode; }
 		}
 
+		/// <summary>The configuration entry that keeps the active fitting mode.</summary>
+		private const string ActiveFittingModeKey = "ActiveFittingMode";
+
 		public void SwitchActiveFittingMode(FittingMode mode)
 		{
 			_activeMode = mode;
+			ChinookConfig.SetValue(ActiveFittingModeKey, mode.Name);
+			ChinookConfig.Save();
 		}
 
 		public IPreferenceCollection GetFittingPreferences()
