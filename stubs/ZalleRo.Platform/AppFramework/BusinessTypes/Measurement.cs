@@ -5,6 +5,12 @@ namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public class Measurement
 	{
+		/// <summary>A new measurement has an empty curve.</summary>
+		public Measurement()
+		{
+			Points = new TwoAssociationArray(0);
+		}
+
 		public DataSource Source { get; set; }
 		public ITwoAssociationArray Points { get; set; }
 	}

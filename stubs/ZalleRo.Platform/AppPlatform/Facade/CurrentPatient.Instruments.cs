@@ -136,10 +136,10 @@ namespace ZalleRo.AppPlatform.Facade
 		/// else an average one of this stand-in (RECD rising from 5 to 15 dB, no open ear gain).</summary>
 		public Measurement GetCompletedAcousticTransferFunction(Measurement measured, AcousticTransferFunctionType transferType, Side side)
 		{
-			if (measured != null && measured.Points != null)
+			if (measured != null && measured.Points != null && measured.Points.Count > 0)
 				return measured;
 			Measurement stored = GetAcousticalCoupling(side).AcousticTransfer[transferType];
-			if (stored != null && stored.Points != null)
+			if (stored != null && stored.Points != null && stored.Points.Count > 0)
 				return stored;
 			double[] f = FittingNode.Frequencies;
 			double[] v = new double[f.Length];

@@ -88,9 +88,7 @@ namespace ZalleRo.AppPlatform.Facade
 			if (featureType == typeof(IInputSelector))
 				return _inputSelector;
 			HiFeature feature;
-			if (featureType == null || !_features.TryGetValue(featureType, out feature))
-				throw new ArgumentException("Feature not available in the program: " + featureType);
-			return feature;
+			return featureType != null && _features.TryGetValue(featureType, out feature) ? feature : null;
 		}
 
 		public T GetFeature<T>() where T : class
