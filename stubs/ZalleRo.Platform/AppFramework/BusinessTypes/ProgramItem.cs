@@ -33,7 +33,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public ushort ProgramId { get { return _programId; } }
 		public string Variation { get; set; }
 		public string Name { get { return "ProgramType." + _type + (_baseType != ProgramTypeBaseType.None ? "." + _baseType : string.Empty); } }
-		public bool IsNoneProgram { get { return _type == ProgramTypeBaseType.None || _type == ProgramTypeBaseType.P1NoProgram; } }
+		public bool IsNoneProgram { get { return _type == ProgramTypeBaseType.None || _type == ProgramTypeBaseType.Unknown || _type == ProgramTypeBaseType.P1NoProgram; } }
 		public bool IsAutoPilotProgram { get { return _type == ProgramTypeBaseType.Universal; } }
 		public bool IsMuteProgram { get { return _type == ProgramTypeBaseType.Unused; } }
 

@@ -58,6 +58,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public ReadNvmResult ReadNvm(ref IWorkflowContext workflowContext, Side side, bool detect)
 		{
+			SimulatedProgrammingInterface.CheckDevice(side);
 			ReadNvmResult result = new ReadNvmResult { Side = side, SituationID = ReadNvmSituation.Success };
 			foreach (Side s in Sides(side)) {
 				SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(s);

@@ -37,7 +37,7 @@ namespace ZalleRo.AppPlatform.Facade
 			foreach (Type t in DeviceFeatureTypes)
 				_features[t] = t == typeof(IRemoteControlA) ? new RemoteControl() : new HiFeature(t);
 			_inSituNode = new InSituNode(this);
-			AddProgram(new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) { ProgramSelector = ProgramSelectorID.P1 });
+			AddProgram(new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) { ProgramSelector = ProgramSelectorID.AutoPilot });
 			ActiveProgramId = BaseProgramId;
 		}
 

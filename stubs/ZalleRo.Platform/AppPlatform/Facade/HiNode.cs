@@ -56,6 +56,7 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			if (EmulationMode)
 				throw new NoCommunicationInEmulationModeException();
+			SimulatedProgrammingInterface.CheckDevice(side);
 			FittingDevice used = (device == FittingDevice.Automatic || device == FittingDevice.NotSet) ? SimulatedProgrammingInterface.Device : device;
 			DetectionResult result = new DetectionResult(side);
 			result.Device = used;

@@ -10,7 +10,7 @@ using HiStyle = ZalleRo.AppFramework.BusinessTypes.Style;
 
 namespace ZalleRo.AppPlatform.Facade
 {
-	public static class ProductCatalog
+	public static partial class ProductCatalog
 	{
 		/// <summary>The firmware version of every model in the catalog.</summary>
 		public const string FirmwareVersion = "1.0";

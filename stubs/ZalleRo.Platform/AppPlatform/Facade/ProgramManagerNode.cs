@@ -1,6 +1,8 @@
 // Stand-in for the platform's program manager: program slots of the instruments with the program item on each,
 // the last applied state (for reset), sniffers, program toggle, fitting strategy and remote controls. Setting an
-// item on a slot adds or changes the program in the fittings of both sides.
+// item on a slot adds or changes the program in the fittings of both sides. The AutoPilot has a slot of its own;
+// a free manual slot holds the empty entry of the fitted family, and the program types offered are those of the
+// module's families (each program manager screen lists those of its family).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,6 +18,18 @@ namespace ZalleRo.AppPlatform.Facade
 		private static readonly ProgramTypeBaseType[] _manualTypes = {
 			ProgramTypeBaseType.Comfort, ProgramTypeBaseType.Speech, ProgramTypeBaseType.Speech_in_Noise, ProgramTypeBaseType.Music,
 			ProgramTypeBaseType.Telephone, ProgramTypeBaseType.Telecoil, ProgramTypeBaseType.Tinnitus, ProgramTypeBaseType.Audibility };
+		private static readonly ProgramTypeBaseType[] _familyTypes = {
+			ProgramTypeBaseType.Omni, ProgramTypeBaseType.DirAdapt, ProgramTypeBaseType.ZoomInfo, ProgramTypeBaseType.ZoomTuning, ProgramTypeBaseType.HP,
+			ProgramTypeBaseType.Cellular, ProgramTypeBaseType.Speech, ProgramTypeBaseType.Speech_in_Noise, ProgramTypeBaseType.Surround,
+			ProgramTypeBaseType.FM, ProgramTypeBaseType.FM_Plus, ProgramTypeBaseType.Comfort, ProgramTypeBaseType.Noise, ProgramTypeBaseType.Music,
+			ProgramTypeBaseType.Standard, ProgramTypeBaseType.P1, ProgramTypeBaseType.P2, ProgramTypeBaseType.P3, ProgramTypeBaseType.P4,
+			ProgramTypeBaseType.P1Plus, ProgramTypeBaseType.P2Plus, ProgramTypeBaseType.P3Plus, ProgramTypeBaseType.P123, ProgramTypeBaseType.P123Plus,
+			ProgramTypeBaseType.P1MainBasicTypeOne, ProgramTypeBaseType.P1MainBasicTypeTwo, ProgramTypeBaseType.P1MainBasicTypeThree,
+			ProgramTypeBaseType.P1MainBasicTypeMix, ProgramTypeBaseType.P1MainBasicTypeDOS, ProgramTypeBaseType.P1TeleCoil, ProgramTypeBaseType.P1AudioInput,
+			ProgramTypeBaseType.P1UserProgram, ProgramTypeBaseType.P1PFMMicro, ProgramTypeBaseType.P1PFMPickup, ProgramTypeBaseType.P1PFMHybrid,
+			ProgramTypeBaseType.P1PFMBoostR, ProgramTypeBaseType.NFProgram1, ProgramTypeBaseType.NFProgram2, ProgramTypeBaseType.NFProgram3,
+			ProgramTypeBaseType.NFProgram5, ProgramTypeBaseType.NFProgram6, ProgramTypeBaseType.NFProgram7,
+			ProgramTypeBaseType.NFRemoteTestProgram, ProgramTypeBaseType.FMOnly, ProgramTypeBaseType.FMMicOnly };
 
 		private readonly Func<Side, FittingNode> _fitting;
 		private Dictionary<ProgramSelectorID, IProgramItem> _items = new Dictionary<ProgramSelectorID, IProgramItem>();
@@ -31,11 +45,11 @@ namespace ZalleRo.AppPlatform.Facade
 		public ProgramManagerNode(Func<Side, FittingNode> fitting)
 		{
 			_fitting = fitting;
-			ProgramItem autoPilot = new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) { ProgramSelector = ProgramSelectorID.P1 };
+			ProgramItem autoPilot = new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) { ProgramSelector = ProgramSelectorID.AutoPilot };
 			autoPilot.SetProgramId(1);
-			_items[ProgramSelectorID.P1] = autoPilot;
+			_items[ProgramSelectorID.AutoPilot] = autoPilot;
 			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
-			StartUpProgram = ProgramSelectorID.P1;
+			StartUpProgram = ProgramSelectorID.AutoPilot;
 			AcousticIntroTiming = AcousticIntroTimingRange[1];
 			ClassifierSensitivity = "Normal";
 		}
@@ -43,7 +57,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public int NumberOfDynamicPrograms { get { return _manualSelectors.Length; } }
 		public ProgramSelectorID StartUpProgram { get; set; }
 		public Side HasProgramToggle { get { return _toggleEnabled ? FittedSides : Side.NotSet; } }
-		public Side HasManualToggle { get { return HasManualProgramSelected ? FittedSides : Side.NotSet; } }
+		public Side HasManualToggle { get { return ModelHasSelector(ProgramSelectorID.Toggle) ? FittedSides : Side.NotSet; } }
 		public Side ManualProgramSide { get { return HasManualProgramSelected ? FittedSides : Side.NotSet; } }
 		public bool HasManualProgramSelected { get { return GetAllProgramItems().Length > GetAutoPilotProgramItems().Length; } }
 		public bool HasFMProgramSelected { get { return HasType(ProgramTypeBaseType.FM); } }
@@ -64,6 +78,34 @@ namespace ZalleRo.AppPlatform.Facade
 			{
 				bool left = _fitting(Side.Left) != null, right = _fitting(Side.Right) != null;
 				return left && right ? Side.Both : left ? Side.Left : right ? Side.Right : Side.NotSet;
+			}
+		}
+
+		/// <summary>A fitted model carries the selector (a push button or a toggle).</summary>
+		private bool ModelHasSelector(ProgramSelectorID selector)
+		{
+			foreach (FittingNode f in Fittings)
+				if (f.ComposedHiid != null && ProductCatalog.HasProgramSelector(f.ComposedHiid.Id, selector))
+					return true;
+			return false;
+		}
+
+		/// <summary>The empty entry of a free manual slot in the fitted family's program lists.</summary>
+		private ProgramTypeBaseType EmptyType
+		{
+			get
+			{
+				foreach (FittingNode f in Fittings) {
+					IHiSelectionInfo info = f.ComposedHiid == null ? null : ProductCatalog.FindByHiid(f.ComposedHiid.Id);
+					string family = info == null ? string.Empty : info.Family.ToString();
+					if (family.StartsWith("Bangkok"))
+						return ProgramTypeBaseType.None;
+					if (family.StartsWith("Chicago") || family == "MicroPowerPlus" || family == "NanoBTE")
+						return ProgramTypeBaseType.P1NoProgram;
+					if (family.StartsWith("Jakarta"))
+						return ProgramTypeBaseType.Unused;
+				}
+				return ProgramTypeBaseType.Unknown;
 			}
 		}
 
@@ -90,7 +132,9 @@ namespace ZalleRo.AppPlatform.Facade
 		public IProgramItem GetProgramItem(ProgramSelectorID selector)
 		{
 			IProgramItem item;
-			return _items.TryGetValue(selector, out item) ? item : null;
+			if (_items.TryGetValue(selector, out item))
+				return item;
+			return Array.IndexOf(_manualSelectors, selector) >= 0 ? new ProgramItem(EmptyType, ProgramTypeBaseType.None) { ProgramSelector = selector } : null;
 		}
 
 		public IProgramItem GetProgramItemClone(ProgramSelectorID selector)
@@ -117,7 +161,7 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			List<IProgramItem> list = new List<IProgramItem>();
 			foreach (IProgramItem item in _items.Values)
-				if (!item.IsAutoPilotProgram && Array.IndexOf(_manualSelectors, item.ProgramSelector) < 0)
+				if (!item.IsAutoPilotProgram)
 					list.Add(item);
 			return list.ToArray();
 		}
@@ -132,8 +176,10 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public IProgramItem[] GetPossibleProgramItems(ProgramSelectorID selector)
 		{
-			List<IProgramItem> list = new List<IProgramItem>(GetPossibleProgramItems());
-			list.Insert(0, new ProgramItem(ProgramTypeBaseType.None, ProgramTypeBaseType.None));
+			List<IProgramItem> list = new List<IProgramItem>();
+			foreach (ProgramTypeBaseType type in _familyTypes)
+				list.Add(new ProgramItem(type, ProgramTypeBaseType.Base));
+			list.Add(new ProgramItem(EmptyType, ProgramTypeBaseType.None));
 			foreach (IProgramItem item in list)
 				item.ProgramSelector = selector;
 			return list.ToArray();
@@ -204,12 +250,13 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public bool HasProgramSelector(ProgramSelectorID selector)
 		{
-			return _items.ContainsKey(selector);
+			return _items.ContainsKey(selector) || ModelHasSelector(selector);
 		}
 
 		public bool IsSelectorEnabled(ProgramSelectorID selector)
 		{
-			return HasProgramSelector(selector) && !GetProgramItem(selector).IsNoneProgram;
+			IProgramItem item = GetProgramItem(selector);
+			return item != null && !item.IsNoneProgram;
 		}
 
 		public bool IsProgramItemAllowed(ProgramSelectorID selector, IProgramItem item)

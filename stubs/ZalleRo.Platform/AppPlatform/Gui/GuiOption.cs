@@ -57,14 +57,24 @@ namespace ZalleRo.AppPlatform.Gui
 			return false;
 		}
 
+		/// <summary>The model's family or its product line (the product id up to its version: "Hongkong_I") is one of names.</summary>
+		private static bool FamilyOrLineIs(IHiSelectionInfo info, params string[] names)
+		{
+			foreach (string n in names)
+			{
+				if (n.EndsWith("*") && info.ProductID != null && info.ProductID.StartsWith(n.TrimEnd('*'), StringComparison.Ordinal)) return true;
+			}
+			return FamilyIs(info.Family, names);
+		}
+
 		private static bool CurrentFamilyIs(params string[] names)
 		{
-			return Any(info => FamilyIs(info.Family, names));
+			return Any(info => FamilyOrLineIs(info, names));
 		}
 
 		private static bool CurrentFamilyIs(HiCategory category, params string[] names)
 		{
-			return Any(info => info.Category == category && FamilyIs(info.Family, names));
+			return Any(info => info.Category == category && FamilyOrLineIs(info, names));
 		}
 
 		private static bool IsPremium
@@ -109,7 +119,7 @@ namespace ZalleRo.AppPlatform.Gui
 		public static bool IsMini100 { get { return CurrentFamilyIs("Mini100*"); } }
 		public static bool IsMicroPower_III { get { return CurrentFamilyIs(HiCategory.Standard, "MicroPower"); } }
 		public static bool IsMicroPower_IX { get { return CurrentFamilyIs(HiCategory.Premium, "MicroPower"); } }
-		public static bool IsMicroExtra { get { return CurrentFamilyIs("MicroPowerPlus"); } }
+		public static bool IsMicroExtra { get { return CurrentFamilyIs("MicroExtra*"); } }
 		public static bool IsJuniorMicro { get { return CurrentFamilyIs("Juno_Micro"); } }
 		public static bool IsNanoBTE_III { get { return CurrentFamilyIs(HiCategory.Standard, "NanoBTE"); } }
 		public static bool IsNanoBTE_V { get { return CurrentFamilyIs(HiCategory.Premium, "NanoBTE"); } }

@@ -148,7 +148,9 @@ namespace ZalleRo.AppPlatform.HIManager
 
 		public SoundTypeModificationType[] GetSoundTypeModifications(string situationId, SoundTypeModifierSet modifierSet)
 		{
-			return new[] { SoundTypeModificationType.STMR30, SoundTypeModificationType.STMR31 };
+			// A pair (more, less) for each modifier: loudness, balance, response, noise suppression.
+			return new[] { SoundTypeModificationType.STMR10, SoundTypeModificationType.STMR11, SoundTypeModificationType.STMR20, SoundTypeModificationType.STMR21,
+				SoundTypeModificationType.STMR30, SoundTypeModificationType.STMR31, SoundTypeModificationType.STMR40, SoundTypeModificationType.STMR41 };
 		}
 
 		private int Applied(string key)
@@ -162,7 +164,8 @@ namespace ZalleRo.AppPlatform.HIManager
 			return Math.Abs(Applied(situationId + "." + modification)) < MaxSteps;
 		}
 
-		/// <summary>STMR30 makes the sound type louder, STMR31 softer.</summary>
+		/// <summary>Each pair's first modification raises, the second lowers; the loudness (STMR10/11) and response
+		/// (STMR30/31) modifications change the program's gain, the others are recorded.</summary>
 		public void ApplySoundTypeModification(string situationId, SoundTypeModificationType modification, int steps)
 		{
 			string key = situationId + "." + modification;
@@ -170,7 +173,8 @@ namespace ZalleRo.AppPlatform.HIManager
 			if (allowed <= 0)
 				return;
 			_applied[key] = Applied(key) + allowed;
-			_changeGain(modification == SoundTypeModificationType.STMR30 ? allowed : -allowed);
+			if (modification <= SoundTypeModificationType.STMR11 || modification == SoundTypeModificationType.STMR30 || modification == SoundTypeModificationType.STMR31)
+				_changeGain(IsRaising(modification) ? allowed : -allowed);
 		}
 
 		public IProblemInfo[] GetProblems(string situationId, ProgramTypeBaseType programType)
@@ -223,7 +227,12 @@ namespace ZalleRo.AppPlatform.HIManager
 
 		public System.Collections.Hashtable GetModificationDescription(string situationId, SoundTypeModificationType modification)
 		{
-			return GetModificationDescription(modification == SoundTypeModificationType.STMR30 ? "MoreGain" : "LessGain", situationId, 1);
+			return GetModificationDescription(IsRaising(modification) ? "MoreGain" : "LessGain", situationId, 1);
+		}
+
+		private static bool IsRaising(SoundTypeModificationType modification)
+		{
+			return ((int)modification - (int)SoundTypeModificationType.STMR10) % 2 == 0;
 		}
 
 		public ISoundTypeInfo[] SoundTypeInfos

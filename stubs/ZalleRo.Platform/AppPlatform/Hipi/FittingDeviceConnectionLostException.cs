@@ -4,7 +4,7 @@ using ZalleRo.AppFramework;
 
 namespace ZalleRo.AppPlatform.Hipi
 {
-	public class FittingDeviceConnectionLostException : Exception
+	public class FittingDeviceConnectionLostException : ChinookBaseException
 	{
 		public FittingDeviceConnectionLostException(Side side) : base("Msg.FittingDeviceConnectionLost")
 		{

@@ -4,7 +4,7 @@ using ZalleRo.AppFramework;
 
 namespace ZalleRo.AppPlatform.Hipi
 {
-	public class FittingDeviceVersionMismatchException : Exception
+	public class FittingDeviceVersionMismatchException : ChinookBaseException
 	{
 		public enum MismatchReason
 		{

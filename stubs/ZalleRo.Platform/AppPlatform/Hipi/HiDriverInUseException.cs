@@ -4,7 +4,7 @@ using ZalleRo.AppFramework;
 
 namespace ZalleRo.AppPlatform.Hipi
 {
-	public class HiDriverInUseException : Exception
+	public class HiDriverInUseException : ChinookBaseException
 	{
 		public HiDriverInUseException() : base("Msg.HiDriverInUse")
 		{

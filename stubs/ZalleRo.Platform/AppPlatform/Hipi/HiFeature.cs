@@ -73,7 +73,7 @@ namespace ZalleRo.AppPlatform.Hipi
 				AddEnum("StepSize", new[] { "1dB", "2dB", "4dB" }, "2dB");
 			}
 			else if (n == "IParameterSwitchingA")
-				AddEnum("Speed", new[] { "Slow", "Normal", "Fast" }, "Normal");
+				AddEnum("Speed", new[] { "veryslow", "slow", "moderate", "fast", "veryfast" }, "moderate");
 			else if (n == "IPlainModeA")
 				AddEnum("TestMode", new[] { "Off", "RealEar", "Coupler" }, "Off");
 			else if (n == "IHookSelectorA")

@@ -3,7 +3,7 @@ using System;
 
 namespace ZalleRo.AppPlatform.Hipi
 {
-	public class HipCommunicationException : Exception
+	public class HipCommunicationException : ZalleRo.AppFramework.ChinookBaseException
 	{
 		public HipCommunicationException(ErrorState errorState) : base("Msg.HipCommunication." + errorState)
 		{

@@ -1,6 +1,10 @@
 // Stand-in for the programming interface (fitting device) with the hearing instruments on it. A pair by
-// default; the host may remove one side or both (Configure) to simulate one instrument or none.
+// default; the host may remove one side or both (Configure) to simulate one instrument or none. Its own
+// settings file, SimulatedInstruments.cfg in the user's application data folder (ZalleRo), chooses the model
+// on each side ("Left=Bangkok_V", "Right=None") and can make the device fail ("DeviceError=true").
+using System;
 using System.Collections.Generic;
+using System.IO;
 using ZalleRo.AppFramework;
 
 namespace ZalleRo.AppPlatform.Hipi
@@ -10,18 +14,64 @@ namespace ZalleRo.AppPlatform.Hipi
 		private static readonly SimulatedInstrument[] _instruments = new SimulatedInstrument[2];
 		private static bool _connected = true;
 
+		/// <summary>The model that the interface holds on a side that the settings file doesn't name.</summary>
+		public const string DefaultModel = "SIM.BTE.01";
+
 		static SimulatedProgrammingInterface()
 		{
-			Configure(Side.Both);
+			Dictionary<string, string> settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+			try
+			{
+				if (File.Exists(SettingsFile))
+				{
+					foreach (string line in File.ReadAllLines(SettingsFile))
+					{
+						int eq = line.IndexOf('=');
+						if (eq > 0)
+							settings[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+					}
+				}
+			}
+			catch (IOException)
+			{
+			}
+			string left, right, error;
+			Configure(settings.TryGetValue("Left", out left) ? left : DefaultModel, settings.TryGetValue("Right", out right) ? right : DefaultModel);
+			DeviceError = settings.TryGetValue("DeviceError", out error) && string.Equals(error, "true", StringComparison.OrdinalIgnoreCase);
+		}
+
+		/// <summary>The settings file of the simulated programming interface, in the user's application data folder.</summary>
+		public static string SettingsFile
+		{
+			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ZalleRo", "SimulatedInstruments.cfg"); }
+		}
+
+		/// <summary>The programming device fails: detecting and reading the instruments throw its error.</summary>
+		public static bool DeviceError { get; set; }
+
+		/// <summary>Throws the device's error when the setting makes it fail.</summary>
+		public static void CheckDevice(Side side)
+		{
+			if (DeviceError)
+				throw new FittingDeviceConnectionLostException(side);
 		}
 
 		/// <summary>Puts simulated instruments on the given sides (Both, Left, Right; NotSet for none).</summary>
 		public static void Configure(Side sides)
 		{
-			_instruments[(int)Side.Left] = (sides == Side.Both || sides == Side.Left)
-				? new SimulatedInstrument(Side.Left, "SIM.BTE.01", "L0000001") : null;
-			_instruments[(int)Side.Right] = (sides == Side.Both || sides == Side.Right)
-				? new SimulatedInstrument(Side.Right, "SIM.BTE.01", "R0000001") : null;
+			Configure(sides == Side.Both || sides == Side.Left ? DefaultModel : null, sides == Side.Both || sides == Side.Right ? DefaultModel : null);
+		}
+
+		/// <summary>Puts an instrument of the model (a product id of the catalogue) on each side; null, empty or "None" for none.</summary>
+		public static void Configure(string leftModel, string rightModel)
+		{
+			_instruments[(int)Side.Left] = IsNone(leftModel) ? null : new SimulatedInstrument(Side.Left, leftModel, "L0000001");
+			_instruments[(int)Side.Right] = IsNone(rightModel) ? null : new SimulatedInstrument(Side.Right, rightModel, "R0000001");
+		}
+
+		private static bool IsNone(string model)
+		{
+			return string.IsNullOrEmpty(model) || string.Equals(model, "None", StringComparison.OrdinalIgnoreCase);
 		}
 
 		public static bool IsConnected
