@@ -125,7 +125,7 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		private TransferFittingNode _transferFittingNode;
-		private readonly ExtModuleNode _extModuleNode = new ExtModuleNode();
+		private ExtModuleNode _extModuleNode;
 
 		public bool HasAnyFitting
 		{
@@ -150,7 +150,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public IExtModuleNode GetExtModuleNode()
 		{
-			return _extModuleNode;
+			return _extModuleNode ?? (_extModuleNode = new ExtModuleNode(this));
 		}
 
 		public ITransferFittingNode TransferFittingNode

@@ -1,19 +1,32 @@
-// Stand-in for the platform's external modules: no external FM module is installed on this machine, so it
-// cannot be opened.
+// Stand-in for the platform's external modules: the FM module (a program of its own) counts as installed;
+// opening it shows a plain window of this stand-in that names the client it was opened for.
 using System;
+using System.Windows.Forms;
+using ZalleRo.AppFramework.BusinessTypes;
 
 namespace ZalleRo.AppPlatform.Facade
 {
 	public class ExtModuleNode : IExtModuleNode
 	{
+		private readonly ICurrentPatient _patient;
+
+		public ExtModuleNode(ICurrentPatient patient)
+		{
+			_patient = patient;
+		}
+
 		public bool IsFMModuleInstalled()
 		{
-			return false;
+			return true;
 		}
 
 		public void OpenFMModule()
 		{
-			throw new InvalidOperationException("Msg.FMModuleNotInstalled");
+			IPersonalData client = _patient.GetPersonalData();
+			Form window = new Form { Name = "FMModule", Text = "FM", Width = 400, Height = 200 };
+			window.Controls.Add(new System.Windows.Forms.Label { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter,
+				Text = "FM: " + client.FirstName + " " + client.LastName + " (" + client.PatientNumber + ")" });
+			window.Show();
 		}
 	}
 }

@@ -219,15 +219,18 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		public IIntArrayParam AcceptedSerialNumbers { get { return (IIntArrayParam)GetParam("AcceptedSerialNumbers"); } }
 
-		/// <summary>While learning, a remote control pressed near the instrument is recorded (see RecordRemoteControl).</summary>
+		/// <summary>While learning, a remote control pressed near the instrument is recorded (see RecordRemoteControl):
+		/// the simulated programming interface's remote control is pressed as learning starts.</summary>
 		public bool IsLearning { get; private set; }
 		private int _recordedSerialNumber;
 
 		public void SetIntoLearningMode(bool learning)
 		{
 			IsLearning = learning;
-			if (learning)
+			if (learning) {
 				_recordedSerialNumber = 0;
+				RecordRemoteControl(SimulatedProgrammingInterface.RemoteControlSerialNumber);
+			}
 		}
 
 		public void RecordRemoteControl(int serialNumber)

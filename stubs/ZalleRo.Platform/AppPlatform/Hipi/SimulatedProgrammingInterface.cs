@@ -1,7 +1,8 @@
 // Stand-in for the programming interface (fitting device) with the hearing instruments on it. A pair by
 // default; the host may remove one side or both (Configure) to simulate one instrument or none. Its own
 // settings file, SimulatedInstruments.cfg in the user's application data folder (ZalleRo), chooses the model
-// on each side ("Left=Bangkok_V", "Right=None") and can make the device fail ("DeviceError=true").
+// on each side ("Left=Bangkok_V", "Right=None"), the serial number of the remote control beside them
+// ("RemoteControl=10000001") and can make the device fail ("DeviceError=true").
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,6 +38,9 @@ namespace ZalleRo.AppPlatform.Hipi
 			}
 			string left, right, error;
 			Configure(settings.TryGetValue("Left", out left) ? left : DefaultModel, settings.TryGetValue("Right", out right) ? right : DefaultModel);
+			int remote;
+			string remoteText;
+			RemoteControlSerialNumber = settings.TryGetValue("RemoteControl", out remoteText) && int.TryParse(remoteText, out remote) ? remote : 10000001;
 			DeviceError = settings.TryGetValue("DeviceError", out error) && string.Equals(error, "true", StringComparison.OrdinalIgnoreCase);
 		}
 
@@ -45,6 +49,10 @@ namespace ZalleRo.AppPlatform.Hipi
 		{
 			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ZalleRo", "SimulatedInstruments.cfg"); }
 		}
+
+		/// <summary>The serial number of the remote control beside the instruments, which a learning instrument records
+		/// (setting "RemoteControl"; 0 for none).</summary>
+		public static int RemoteControlSerialNumber { get; set; }
 
 		/// <summary>The programming device fails: detecting and reading the instruments throw its error.</summary>
 		public static bool DeviceError { get; set; }
