@@ -96,16 +96,22 @@ namespace ZalleRo.AppPlatform.Facade
 		public IProgramNode[] ProgramNodes { get { return _programs.ToArray(); } }
 		public ProgramCouplingType FineTuningProgramCouplingType { get; set; }
 		public bool ExtendedRangeEnabled { get; set; }
-		public bool HasExtendedRange { get { return true; } }
+		/// <summary>The product data of the fitted model (null for a model outside the catalogue).</summary>
+		private IHiSelectionInfo Model { get { return _hiid == null ? null : ProductCatalog.FindByHiid(_hiid.Id); } }
+		private bool ModelHas(SelectionFeatureInfo feature) { return Model != null && Model.HasFeature(feature); }
+		/// <summary>Power models have the extended gain range.</summary>
+		public bool HasExtendedRange { get { return ModelHas(SelectionFeatureInfo.Power); } }
 		public bool IsInExtendedRange { get { return ExtendedRangeEnabled; } }
 		public bool HasEasyTC { get { return HasTCoil; } }
-		public bool HasFM { get { return false; } }
-		public bool HasTCoil { get { return true; } }
+		public bool HasFM { get { return ModelHas(SelectionFeatureInfo.FM); } }
+		public bool HasTCoil { get { return ModelHas(SelectionFeatureInfo.T_Coil); } }
 		public bool HasRemoteControl { get { return IsFeatureAvailable(typeof(IWirelessB)); } }
 		public bool HasPairingId { get { return PairingIdNetworkId != 0; } }
-		public byte PairingIdHiClass { get { return 1; } }
+		/// <summary>The pairing class of the model: its style, counted from 1.</summary>
+		public byte PairingIdHiClass { get { return (byte)(Model == null ? 0 : (int)Model.Style + 1); } }
 		public int PairingIdNetworkId { get; set; }
-		public bool IsFrequencyCompressionSupported { get { return true; } }
+		/// <summary>Premium and power models compress frequencies.</summary>
+		public bool IsFrequencyCompressionSupported { get { return Model != null && (Model.Category == HiCategory.Premium || ModelHas(SelectionFeatureInfo.Power)); } }
 		public bool? AutoPilotHasAudibilitySetting { get; set; }
 
 		public bool IsFrCEnabled

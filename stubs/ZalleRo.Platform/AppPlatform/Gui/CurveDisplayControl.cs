@@ -1,5 +1,7 @@
 // Stand-in for the platform's curve display: a graph that shows, for one ear, the curves chosen for its display type.
-// The host's curve engine is not here, so UpdateCurves lays out one legend line per visible curve without values.
+// The host's curve engine is not here: UpdateCurves draws the program's response and its target, and each visible
+// curve, by a simple rule of this stand-in from the program's gains and the fitting's targets (output curves for a
+// 65 dB input; thresholds and uncomfortable levels from the fitting's hearing loss).
 using System;
 using System.Collections;
 using System.Drawing;
@@ -206,20 +208,77 @@ namespace ZalleRo.AppPlatform.Gui
 			return longText ? text + " (" + "DisplayType." + _displayType + ")" : text;
 		}
 
-		/// <summary>Lays out one line per visible curve for the current settings.</summary>
+		/// <summary>The program shown: the one set, else the active program of the ear's current fitting.</summary>
+		private ProgramNode ShownProgram
+		{
+			get
+			{
+				if (_program != null || EarSideInt < 0) return _program as ProgramNode;
+				ICurrentPatient patient = FittingUtils.PatientNode.GetCurrentPatient();
+				IFittingNode fitting = patient == null ? null : patient.GetCurrentFitting(EarSideInt == 0 ? ZalleRo.AppFramework.Side.Left : ZalleRo.AppFramework.Side.Right);
+				return fitting == null ? null : fitting.GetProgramNode(fitting.ActiveProgramId) as ProgramNode;
+			}
+		}
+
+		private bool IsGainDisplay
+		{
+			get { return _displayType == DisplayType.Responses || _displayType == DisplayType.TargetGain; }
+		}
+
+		/// <summary>A curve's level at a frequency: gains on gain displays, else output levels for a 65 dB input.</summary>
+		private double Level(ProgramNode program, object curve, double f)
+		{
+			double loss = program.Fitting.HearingLossAt(f), target = program.Fitting.TargetGainAt(f);
+			double input = IsGainDisplay ? 0 : 65;
+			if (curve == null) return IsGainDisplay ? program.GainAt(f) : Math.Min(input + program.GainAt(f), program.MpoAt(f));
+			if ("Target".Equals(curve)) return input + target;
+			switch ((DisplayCurveType)curve)
+			{
+				case DisplayCurveType.AC2: return loss;
+				case DisplayCurveType.BC: return Math.Max(0, loss - 10);
+				case DisplayCurveType.UCL: return program.Fitting.MpoAt(f);
+				case DisplayCurveType.UnaidedIndex50Percentile: return 65 - loss;
+				case DisplayCurveType.UnaidedIndex90Percentile: return 77 - loss;
+				case DisplayCurveType.AidedIndex50Percentile: return 65 - loss + program.GainAt(f);
+				case DisplayCurveType.AidedIndex90Percentile: return 77 - loss + program.GainAt(f);
+				case DisplayCurveType.FeedbackThresholdCurve: return 50 - 5 * Math.Log(f / 250, 2);
+				case DisplayCurveType.DetectedToneCurve: return 30 - 5 * Math.Log(f / 250, 2);
+				default: return 55;
+			}
+		}
+
+		private void AddCurve(ProgramNode program, object curve, string legend, Color color)
+		{
+			GraphLine line = new GraphLine();
+			line.TextLegend = legend;
+			line.ColorPen = color;
+			line.IsSelectable = false;
+			line.Tag = curve;
+			if (program != null)
+			{
+				double[] f = FittingNode.Frequencies;
+				double[] v = new double[f.Length];
+				for (int i = 0; i < f.Length; i++) v[i] = Math.Round(Level(program, curve, f[i]), 1);
+				line.DataPoints = new DataPointArray(f, v);
+			}
+			GraphLines.Add(line);
+		}
+
+		/// <summary>Draws the program's response and target and one line per visible curve for the current settings.</summary>
 		public void UpdateCurves()
 		{
 			GraphLines.Clear();
 			if (!_showGraphs) return;
+			ProgramNode program = ShownProgram;
+			if (program != null && _displayType != DisplayType.Feedback)
+			{
+				AddCurve(program, null, "Curve.Response", SideColor.Get(EarSideInt));
+				AddCurve(program, "Target", "Curve.Target", Color.Gray);
+			}
 			foreach (object curve in _visibleCurveList)
 			{
 				if (!(curve is DisplayCurveType)) continue;
-				GraphLine line = new GraphLine();
-				line.TextLegend = GetTextLegend((DisplayCurveType)curve, false);
-				line.ColorPen = SideColor.Get(EarSideInt);
-				line.IsSelectable = false;
-				line.Tag = curve;
-				GraphLines.Add(line);
+				AddCurve(program, curve, GetTextLegend((DisplayCurveType)curve, false), SideColor.Get(EarSideInt));
 			}
 			if (_soundInput == null) return;
 			GraphLine previous = null;
