@@ -73,7 +73,7 @@ namespace ZalleRo.AppPlatform.Hipi
 				AddEnum("StepSize", new[] { "1dB", "2dB", "4dB" }, "2dB");
 			}
 			else if (n == "IParameterSwitchingA")
-				AddEnum("Speed", new[] { "Slow", "Normal", "Fast" }, "Normal");
+				AddEnum("Speed", new[] { "veryslow", "slow", "moderate", "fast", "veryfast" }, "moderate");
 			else if (n == "IPlainModeA")
 				AddEnum("TestMode", new[] { "Off", "RealEar", "Coupler" }, "Off");
 			else if (n == "IHookSelectorA")
@@ -219,15 +219,18 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		public IIntArrayParam AcceptedSerialNumbers { get { return (IIntArrayParam)GetParam("AcceptedSerialNumbers"); } }
 
-		/// <summary>While learning, a remote control pressed near the instrument is recorded (see RecordRemoteControl).</summary>
+		/// <summary>While learning, a remote control pressed near the instrument is recorded (see RecordRemoteControl):
+		/// the simulated programming interface's remote control is pressed as learning starts.</summary>
 		public bool IsLearning { get; private set; }
 		private int _recordedSerialNumber;
 
 		public void SetIntoLearningMode(bool learning)
 		{
 			IsLearning = learning;
-			if (learning)
+			if (learning) {
 				_recordedSerialNumber = 0;
+				RecordRemoteControl(SimulatedProgrammingInterface.RemoteControlSerialNumber);
+			}
 		}
 
 		public void RecordRemoteControl(int serialNumber)
