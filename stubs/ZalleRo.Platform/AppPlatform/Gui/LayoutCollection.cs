@@ -49,7 +49,7 @@ namespace ZalleRo.AppPlatform.Gui
 			_owner.PerformLayout();
 		}
 
-		/// <summary>Splits length among the items: fixed pixels first, then percentages of the whole, the rest shared by the proportional ones.</summary>
+		/// <summary>Splits length among the items: fixed pixels first, then percentages of what the pixels leave, the rest shared by the proportional ones.</summary>
 		internal static int[] Split(int length, int[] kinds, int[] values, int[] minimums)
 		{
 			int n = kinds.Length;
@@ -57,10 +57,16 @@ namespace ZalleRo.AppPlatform.Gui
 			int used = 0, proportional = 0;
 			for (int i = 0; i < n; i++)
 			{
-				if (kinds[i] == 2) sizes[i] = values[i];
-				else if (kinds[i] == 1) sizes[i] = length * values[i] / 100;
-				else { proportional++; continue; }
-				if (sizes[i] < minimums[i]) sizes[i] = minimums[i];
+				if (kinds[i] != 2) continue;
+				sizes[i] = System.Math.Max(values[i], minimums[i]);
+				used += sizes[i];
+			}
+			int free = System.Math.Max(0, length - used);
+			for (int i = 0; i < n; i++)
+			{
+				if (kinds[i] == 2) continue;
+				if (kinds[i] != 1) { proportional++; continue; }
+				sizes[i] = System.Math.Max(free * values[i] / 100, minimums[i]);
 				used += sizes[i];
 			}
 			if (proportional > 0)
