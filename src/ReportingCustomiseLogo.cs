@@ -415,6 +415,9 @@ namespace ZalleRo.FittingApp.Fentanix
 
     private void Save(bool forced)
     {
+      // Nothing was read (the page was never shown), so there is nothing to commit.
+      if (_ReportingLogo == null)
+        return;
       try
       {
         // If no button is checked, the previous selection is kept.
