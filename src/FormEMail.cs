@@ -814,6 +814,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
+            bool fieldsRefused = false;
             try
             {
                 string sErrorField = "";
@@ -842,8 +843,8 @@ namespace ZalleRo.FittingApp.Fentanix
                                 MessageBoxIcon.Exclamation
                         );
                     // This return still runs the finally block. The addresses and contact details
-                    // are saved, and the attachments are deleted before the user can correct the
-                    // fields.
+                    // are saved; the attachments are kept for the corrected fields.
+                    fieldsRefused = true;
                     return;
                 }
 
@@ -906,7 +907,8 @@ namespace ZalleRo.FittingApp.Fentanix
                 GuiConfig.SetValue("SMTPMail.Name", this.tbName.Text);
                 GuiConfig.SetValue("SMTPMail.Phone", this.tbPhone.Text);
                 
-                DeleteFiles();
+                if (!fieldsRefused)
+                    DeleteFiles();
             }
 
             // The wait cursor is only set after validation passes, and it is reset here after the
