@@ -470,6 +470,8 @@ namespace ZalleRo.FittingApp.Fentanix
             if (_curveDisplay == null)
             {
                 _curveDisplay = this.binauralCurveDisplay.Register(DisplayType.TargetGain);
+                _curveDisplay[(int)Side.Right].GraphButtonClicked += new GraphControl.GraphButtonClickedHandler(this.targetControlRight_GraphButtonClicked);
+                _curveDisplay[(int)Side.Left].GraphButtonClicked += new GraphControl.GraphButtonClickedHandler(this.targetControlLeft_GraphButtonClicked);
             }
 
             foreach (ESide es in Side.Sides)
@@ -738,6 +740,11 @@ namespace ZalleRo.FittingApp.Fentanix
                 {
                     formIOShape[(int)sd].Close();
                 }
+            }
+            if (_curveDisplay != null)
+            {
+                _curveDisplay[(int)Side.Right].GraphButtonClicked -= new GraphControl.GraphButtonClickedHandler(this.targetControlRight_GraphButtonClicked);
+                _curveDisplay[(int)Side.Left].GraphButtonClicked -= new GraphControl.GraphButtonClickedHandler(this.targetControlLeft_GraphButtonClicked);
             }
             binauralCurveDisplay.Unregister();
             // The array is cleared so that the next Opening registers with the display again.
