@@ -166,9 +166,11 @@ namespace ZalleRo.AppPlatform.Gui
 		public static bool AFTShowAutopilotProgramsExpanded { get { return IsPremium; } }
 		public static bool STTAvailable { get { return IsPremium; } }
 
+		/// <summary>The automatic programs are chosen as one (smart) program: every simulated instrument has them
+		/// (ProgramManagerNode), and the AFT's program selector selects nothing else while their list is collapsed.</summary>
 		public static bool HasSmartMode()
 		{
-			return IsPremium;
+			return IsFitted;
 		}
 
 		/// <summary>Standard models offer the cancellers only on or off, premium ones a range of strengths.</summary>
