@@ -42,7 +42,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 
         #region constructor/destructor
         /// <summary>
-        /// This subscribes to static ClientTools events. Dispose must detach the same five
+        /// This subscribes to static ClientTools events. Dispose must detach the same six
         /// handlers, or ClientTools keeps this instance reachable.
         /// </summary>
         private ClientListModel() {
@@ -51,6 +51,7 @@ namespace ZalleRo.FittingApp.Fentanix {
             ClientTools.SelectedPatientUpdated += new EventHandler(ClientTools_SelectedPatientUpdated);
             ClientTools.SelectedPatientChanged += new EventHandler(ClientTools_SelectedPatientChanged);
             ClientTools.NewPatientSearchResult += new NewPatientSearchResultHandler(ClientTools_NewPatientSearchResult);
+            ClientTools.PatientImported += new PatientImportedHandler(ClientTools_PatientImported);
         }
 
         ~ClientListModel() {
@@ -143,6 +144,9 @@ namespace ZalleRo.FittingApp.Fentanix {
         private void ClientTools_NewPatientSearchResult(object sender, PatientsEventArgs e) {
             SetNewSearchList(e.PersonalData);
         }
+        private void ClientTools_PatientImported(object sender, ZalleRo.AppPlatform.Patients.PatientImportEventArgs e) {
+            SetNewSearchList(e.PersonalData);
+        }
         #endregion
 
         #region IDisposable implementation
@@ -156,6 +160,7 @@ namespace ZalleRo.FittingApp.Fentanix {
             ClientTools.SelectedPatientUpdated -= new EventHandler(ClientTools_SelectedPatientUpdated);
             ClientTools.SelectedPatientChanged -= new EventHandler(ClientTools_SelectedPatientChanged);
             ClientTools.NewPatientSearchResult -= new NewPatientSearchResultHandler(ClientTools_NewPatientSearchResult);
+            ClientTools.PatientImported -= new PatientImportedHandler(ClientTools_PatientImported);
         }
         #endregion
     }
