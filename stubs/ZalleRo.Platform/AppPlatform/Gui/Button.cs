@@ -84,6 +84,17 @@ namespace ZalleRo.AppPlatform.Gui
 			}
 		}
 
+		/// <summary>Index of the image in the image list; as on Windows, the button repaints only when it changes.</summary>
+		public new int ImageIndex
+		{
+			get { return base.ImageIndex; }
+			set
+			{
+				if (base.ImageIndex != value)
+					base.ImageIndex = value;
+			}
+		}
+
 		/// <summary>Image and text are centred together as one block; otherwise the image keeps ImageAlign.</summary>
 		public bool ImageAndTextAlignmentCombined { get; set; } = true;
 

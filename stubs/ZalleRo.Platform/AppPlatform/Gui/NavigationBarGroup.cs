@@ -62,13 +62,13 @@ namespace ZalleRo.AppPlatform.Gui
 		public string Text
 		{
 			get { return _text; }
-			set { _text = value ?? ""; Changed(); }
+			set { if (_text != (value ?? "")) { _text = value ?? ""; Changed(); } }
 		}
 
 		public bool Enabled
 		{
 			get { return _enabled; }
-			set { _enabled = value; Changed(); }
+			set { if (_enabled != value) { _enabled = value; Changed(); } }
 		}
 
 		/// <summary>Whether the items show; set by the bar when its heading is clicked.</summary>

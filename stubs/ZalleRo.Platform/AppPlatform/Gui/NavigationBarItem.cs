@@ -14,19 +14,19 @@ namespace ZalleRo.AppPlatform.Gui
 		public string Text
 		{
 			get { return _text; }
-			set { _text = value ?? ""; Changed(); }
+			set { if (_text != (value ?? "")) { _text = value ?? ""; Changed(); } }
 		}
 
 		public bool Enabled
 		{
 			get { return _enabled; }
-			set { _enabled = value; Changed(); }
+			set { if (_enabled != value) { _enabled = value; Changed(); } }
 		}
 
 		public bool Visible
 		{
 			get { return _visible; }
-			set { _visible = value; Changed(); }
+			set { if (_visible != value) { _visible = value; Changed(); } }
 		}
 
 		public Image Image { get; set; }
