@@ -208,7 +208,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public IRecalcNode GetRecalcNode()
 		{
 			if (_recalcNode == null)
-				_recalcNode = new RecalcNode(Fitting, GetDiagnostics);
+				_recalcNode = new RecalcNode(Fitting, GetDiagnostics, e => _root.FireEvent(_root, e));
 			return _recalcNode;
 		}
 

@@ -41,7 +41,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public INonFittingToolsNode GetNonFittingNode()
 		{
 			if (_nonFittingToolsNode == null)
-				_nonFittingToolsNode = new NonFittingToolsNode(_hiNode);
+				_nonFittingToolsNode = new NonFittingToolsNode(_hiNode, this);
 			return _nonFittingToolsNode;
 		}
 

@@ -1,4 +1,6 @@
 // Stand-in for the platform's tools on instruments outside a fitting; detection goes through the HI node.
+// Instruments found through a wireless fitting device are handed to the GUI (tool event WFDDetection),
+// which assigns them to the ears.
 using System;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Hipi;
@@ -8,11 +10,13 @@ namespace ZalleRo.AppPlatform.Facade
 	public class NonFittingToolsNode : INonFittingToolsNode
 	{
 		private readonly HiNode _hiNode;
+		private readonly FacadeRoot _root;
 		private int _detached;
 
-		public NonFittingToolsNode(HiNode hiNode)
+		public NonFittingToolsNode(HiNode hiNode, FacadeRoot root)
 		{
 			_hiNode = hiNode;
+			_root = root;
 		}
 
 		public bool IsConnected { get; private set; }
@@ -25,7 +29,18 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public DetectionResult Detect(ref IWorkflowContext context, Side side, bool showResult)
 		{
-			return _hiNode.Detect(ref context, FittingDevice.Automatic, side, showResult);
+			DetectionResult result = _hiNode.Detect(ref context, FittingDevice.Automatic, side, showResult);
+			if (result.Device != FittingDevice.WFD || _root == null)
+				return result;
+			WorkflowEventArgs e = new WorkflowEventArgs(WorkflowEventArgs.EAction.WFDDetection, side);
+			e.WFDDetection = new WFDDetectionResult(side, true) { DetectInfos = result.DetectInfoCollection };
+			_root.FireToolEvent(_root, e);
+			if (e.Answer == System.Windows.Forms.DialogResult.Cancel || e.WFDDetection.Action == DetectAction.Cancel)
+				return null;
+			IDetectInfo[] infos = new IDetectInfo[e.WFDDetection.DetectInfos.Count];
+			for (int i = 0; i < infos.Length; i++)
+				infos[i] = e.WFDDetection.DetectInfos[i];
+			return _hiNode.AssignHiPair(infos, context, e.WFDDetection.Action);
 		}
 
 		public void CheckConnection(out IWorkflowContext context, Side side)

@@ -144,7 +144,8 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		/// <summary>Adds the clients of the file to the store. A client already stored is kept unless
-		/// the conflict handler sets OverwritePatientRecord.</summary>
+		/// the conflict handler sets OverwritePatientRecord; where its audiogram differs from the file's,
+		/// the GUI chooses between them (ClientAudiogramRelationWindow: No takes the file's).</summary>
 		public IPersonalData[] LoadPatientsFromFile(string fileName, IDictionary<Guid, VersionInt> patientVersions)
 		{
 			List<IPersonalData> imported = new List<IPersonalData>();
@@ -160,6 +161,15 @@ namespace ZalleRo.AppPlatform.Facade
 						: PatientRecordConflictType.ClientDataSame;
 					if (OnPatientImportConflictEvent != null)
 						OnPatientImportConflictEvent(this, new PatientRecordConflictEventArgs(record.PersonalData, conflict));
+				}
+				if (existing != null && OverwritePatientRecord && !PatientStore.SameAudiograms(existing, record))
+				{
+					// The file's audiogram is linked to its fitting; the stored one is the client's global audiogram.
+					WorkflowEventArgs e = new WorkflowEventArgs(WorkflowEventArgs.EAction.ClientAudiogramRelationWindow, ZalleRo.AppFramework.Side.Both);
+					_root.FireEvent(_root, e);
+					if (e.Answer != System.Windows.Forms.DialogResult.No)
+						for (int s = 0; s < 2; s++)
+							record.Diagnostics[s].Audiogram = existing.Diagnostics[s].Audiogram;
 				}
 				if (existing == null || OverwritePatientRecord)
 				{

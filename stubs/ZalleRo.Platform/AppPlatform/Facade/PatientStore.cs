@@ -243,6 +243,18 @@ namespace ZalleRo.AppPlatform.Facade
 			return text.Length == 0 ? DateTime.MinValue : DateTime.Parse(text, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
 		}
 
+		/// <summary>True when both records hold the same audiogram curves on both sides.</summary>
+		public static bool SameAudiograms(PatientRecord a, PatientRecord b)
+		{
+			for (int s = 0; s < 2; s++)
+			{
+				Audiogram x = a.Diagnostics[s].Audiogram, y = b.Diagnostics[s].Audiogram;
+				if (Curve(x.AC) != Curve(y.AC) || Curve(x.BC) != Curve(y.BC) || Curve(x.UCL) != Curve(y.UCL))
+					return false;
+			}
+			return true;
+		}
+
 		/// <summary>"freq:level;freq:level", empty when there is no curve.</summary>
 		private static string Curve(AudiogramMeasurement m)
 		{

@@ -1,5 +1,6 @@
 // Stand-in for the platform's recalculation: each fitting takes the hearing loss of the stored audiogram of its
-// side (the in-situ audiogram when asked for) and recomputes its target from it.
+// side (the in-situ audiogram when asked for) and recomputes its target from it. Where a side has both an
+// audiogram and an in-situ audiogram and the caller chose neither, the GUI is asked (AskForAudiogramType).
 using System;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
@@ -10,24 +11,53 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		private readonly Func<Side, FittingNode> _fitting;
 		private readonly Func<Side, Diagnostics> _diagnostics;
+		private readonly Action<WorkflowEventArgs> _fireEvent;
 
-		public RecalcNode(Func<Side, FittingNode> fitting, Func<Side, Diagnostics> diagnostics)
+		public RecalcNode(Func<Side, FittingNode> fitting, Func<Side, Diagnostics> diagnostics, Action<WorkflowEventArgs> fireEvent)
 		{
 			_fitting = fitting;
 			_diagnostics = diagnostics;
+			_fireEvent = fireEvent;
+		}
+
+		private static bool HasInSituAudiogram(Diagnostics diagnostics)
+		{
+			return diagnostics != null && diagnostics.InSituAudiogram != null && diagnostics.InSituAudiogram.AC != null
+				&& diagnostics.Audiogram != null && diagnostics.Audiogram.AC != null;
+		}
+
+		/// <summary>The audiogram type per side: the caller's, or the GUI's answer where both audiograms exist.</summary>
+		private AudiogramType[] ChooseAudiogramTypes(Recalculation recalculation)
+		{
+			AudiogramType[] types = recalculation.audiogramType != null ? (AudiogramType[])recalculation.audiogramType.Clone()
+				: new[] { AudiogramType.Audiogram, AudiogramType.Audiogram };
+			Side ask = Side.NotSet;
+			foreach (Side s in new[] { Side.Left, Side.Right })
+				if (recalculation.side.Contains(s) && _fitting(s) != null && types[(int)s] == AudiogramType.Audiogram && HasInSituAudiogram(_diagnostics(s)))
+					ask = ask | s;
+			if (ask != Side.NotSet && _fireEvent != null)
+			{
+				WorkflowEventArgs e = new WorkflowEventArgs(WorkflowEventArgs.EAction.AskForAudiogramType, ask);
+				_fireEvent(e);
+				foreach (Side s in new[] { Side.Left, Side.Right })
+					if (ask.Contains(s) && e.AudiogramType[(int)s] != AudiogramType.None)
+						types[(int)s] = e.AudiogramType[(int)s];
+			}
+			return types;
 		}
 
 		public bool IsTransferFittingActive { get; set; }
 
 		public void Recalculate(Recalculation recalculation)
 		{
+			AudiogramType[] types = ChooseAudiogramTypes(recalculation);
 			foreach (Side s in new[] { Side.Left, Side.Right }) {
 				if (recalculation.side != Side.Both && recalculation.side != s)
 					continue;
 				FittingNode fitting = _fitting(s);
 				if (fitting == null)
 					continue;
-				bool inSitu = recalculation.audiogramType != null && recalculation.audiogramType[(int)s] == AudiogramType.InSitu;
+				bool inSitu = types[(int)s] == AudiogramType.InSitu;
 				fitting.SetHearingLoss(HearingLoss(_diagnostics(s), inSitu));
 				foreach (IProgramNode p in fitting.ProgramNodes) {
 					if (recalculation.ProgramID != 0 && p.ProgramID != recalculation.ProgramID)
