@@ -1,5 +1,6 @@
 // Stand-in for a facade command in progress. Commands started inside another one belong to it. When the
-// outermost command ends after a change of the client data, it becomes one entry of the undo list, and,
+// outermost command ends after a change of the client data or of the fine tuning of its fittings, it becomes one
+// entry of the undo list, and,
 // unless it is silent, the GUI is told (AfterInvokeCommand).
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.GUIResource;
@@ -14,6 +15,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly CurrentPatient _patient;
 		private readonly PatientStateCommand _entry;
 		private readonly int _changeCount;
+		private readonly FineTuningState _fineTuning;
 		private bool _disposed;
 
 		public CommandScope(FacadeRoot root, CommandScope outer, Command key, Side side, bool silent)
@@ -27,8 +29,9 @@ namespace ZalleRo.AppPlatform.Facade
 				return;
 			_patient = root.PatientNodeImpl.Current;
 			_changeCount = _patient.ChangeCount;
+			_fineTuning = _patient.CaptureFineTuning();
 			CommandNode node = root.HistoryNodeImpl.CommandNodeImpl;
-			_entry = new PatientStateCommand(node, key.ToString(), side, _patient, _patient.Record.Clone());
+			_entry = new PatientStateCommand(node, key.ToString(), side, _patient, _patient.Record.Clone(), _fineTuning);
 			if (node.TakeGuiSnapshot != null)
 				node.TakeGuiSnapshot(key, _entry);
 		}
@@ -49,9 +52,10 @@ namespace ZalleRo.AppPlatform.Facade
 			_root.EndCommand(this);
 			if (_outer != null)
 				return;
-			if (_patient.ChangeCount != _changeCount)
+			FineTuningState fineTuning = _patient.CaptureFineTuning();
+			if (_patient.ChangeCount != _changeCount || fineTuning.Text != _fineTuning.Text)
 			{
-				_entry.Done(_patient.Record.Clone());
+				_entry.Done(_patient.Record.Clone(), fineTuning);
 				_root.HistoryNodeImpl.CommandNodeImpl.Add(_entry);
 			}
 			if (!_silent)

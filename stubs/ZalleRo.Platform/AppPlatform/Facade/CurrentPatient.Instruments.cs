@@ -205,6 +205,23 @@ namespace ZalleRo.AppPlatform.Facade
 			return _currentHiNode;
 		}
 
+		/// <summary>A copy of the fine tuning of the fittings made so far, for undo.</summary>
+		public FineTuningState CaptureFineTuning()
+		{
+			return FineTuningState.Capture(MadeFitting);
+		}
+
+		public void RestoreFineTuning(FineTuningState state)
+		{
+			if (state != null)
+				state.Restore(MadeFitting);
+		}
+
+		private FittingNode MadeFitting(Side side)
+		{
+			return side == Side.Left || side == Side.Right ? _fittings[(int)side] : null;
+		}
+
 		public IRecalcNode GetRecalcNode()
 		{
 			if (_recalcNode == null)

@@ -342,11 +342,11 @@ namespace ZalleRo.AppPlatform.Facade
 			_dirty = true;
 		}
 
+		/// <summary>The present fine tuning becomes the baseline of the changes the modifiers show.</summary>
 		public void ResetActualModifier()
 		{
-			ProgramNode program = (ProgramNode)GetProgramNode(ActiveProgramId);
-			if (program != null)
-				program.ResetFineTuning();
+			foreach (ProgramNode program in _programs)
+				program.Mft.ResetBaseline();
 		}
 
 		public void ResetFineTuning()

@@ -1,5 +1,5 @@
-// Stand-in for a facade command on the client data: undo and redo swap the client record before and
-// after the command, between the GUI's snapshot callbacks.
+// Stand-in for a facade command on the client data: undo and redo swap the client record and the fine tuning of
+// the fittings before and after the command, between the GUI's snapshot callbacks.
 using System;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.GuiFramework;
@@ -12,9 +12,17 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly CurrentPatient _patient;
 		private readonly PatientRecord _before;
 		private PatientRecord _after;
+		private readonly FineTuningState _fineTuningBefore;
+		private FineTuningState _fineTuningAfter;
 
 		public PatientStateCommand(CommandNode node, string description, Side side, CurrentPatient patient, PatientRecord before)
+			: this(node, description, side, patient, before, null)
 		{
+		}
+
+		public PatientStateCommand(CommandNode node, string description, Side side, CurrentPatient patient, PatientRecord before, FineTuningState fineTuningBefore)
+		{
+			_fineTuningBefore = fineTuningBefore;
 			_node = node;
 			Description = description;
 			Side = side;
@@ -32,22 +40,30 @@ namespace ZalleRo.AppPlatform.Facade
 			_after = after;
 		}
 
+		/// <summary>Records the client data and the fine tuning at the end of the command.</summary>
+		public void Done(PatientRecord after, FineTuningState fineTuningAfter)
+		{
+			_after = after;
+			_fineTuningAfter = fineTuningAfter;
+		}
+
 		public void Undo()
 		{
-			Restore(_before, true);
+			Restore(_before, _fineTuningBefore, true);
 		}
 
 		public void Redo()
 		{
-			Restore(_after, false);
+			Restore(_after, _fineTuningAfter, false);
 		}
 
-		private void Restore(PatientRecord state, bool undo)
+		private void Restore(PatientRecord state, FineTuningState fineTuning, bool undo)
 		{
 			if (_node.PreRestoreGuiSnapshot != null)
 				_node.PreRestoreGuiSnapshot(GuiSnapshotId, undo);
 			if (state != null)
 				_patient.Record = state.Clone();
+			_patient.RestoreFineTuning(fineTuning);
 			if (_node.RestoreGuiSnapshot != null)
 				_node.RestoreGuiSnapshot(GuiSnapshotId, undo);
 		}

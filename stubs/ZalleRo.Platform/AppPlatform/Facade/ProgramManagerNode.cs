@@ -370,6 +370,7 @@ namespace ZalleRo.AppPlatform.Facade
 				if (t != null) {
 					t.GainOffset = ((ProgramNode)p).GainOffset;
 					t.MpoOffset = ((ProgramNode)p).MpoOffset;
+					t.Mft.CopyFrom(((ProgramNode)p).Mft);
 				}
 			}
 		}

@@ -73,6 +73,9 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		public IMFTInterface MFTInterface { get { return _mft; } }
+
+		/// <summary>The fine-tuning modifications of the program.</summary>
+		public MFTProgram Mft { get { return _mft; } }
 		public ISoundTypeTuning STTInterface { get { return _soundTypeTuning; } }
 		public IAutomaticFineTuning AFTInterface { get { return _soundTypeTuning; } }
 

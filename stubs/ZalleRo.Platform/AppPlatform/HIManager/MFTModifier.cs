@@ -47,7 +47,8 @@ namespace ZalleRo.AppPlatform.HIManager
 		public double[] GetModifierValues()
 		{
 			double current = Current;
-			return new double[] { Min, Max, current, current, current, current };
+			double change = _program.GetChange(Key);
+			return new double[] { Min, Max, current, change, current, change };
 		}
 
 		public bool IsModificationPossible(bool oneStepUp)

@@ -1,6 +1,7 @@
 // Stand-in for the platform's fine tuning of one program: the modifiers by kind and level of detail (0: broadband,
 // 1: low/mid/high, 2 and more: also very high) and the changes they made, which the program's gain and maximum
-// output follow in the frequency areas of the modifiers.
+// output follow in the frequency areas of the modifiers. The change a modifier shows is counted from a baseline
+// that the screens reset when they load (ResetActualModifier).
 using System;
 using System.Collections.Generic;
 using ZalleRo.AppFramework.BusinessTypes;
@@ -12,6 +13,7 @@ namespace ZalleRo.AppPlatform.HIManager
 		private readonly Dictionary<string, double> _values = new Dictionary<string, double>();
 		private readonly Dictionary<string, double[]> _gainBands = new Dictionary<string, double[]>();
 		private readonly Dictionary<string, double[]> _mpoBands = new Dictionary<string, double[]>();
+		private readonly Dictionary<string, double> _baseline = new Dictionary<string, double>();
 
 		public MFTProgram(ushort programId)
 		{
@@ -56,6 +58,47 @@ namespace ZalleRo.AppPlatform.HIManager
 			_values.Clear();
 			_gainBands.Clear();
 			_mpoBands.Clear();
+		}
+
+		/// <summary>The change of the modifier since the baseline.</summary>
+		public double GetChange(string key)
+		{
+			double baseline;
+			return GetModification(key) - (_baseline.TryGetValue(key, out baseline) ? baseline : 0);
+		}
+
+		/// <summary>The present values become the baseline of the changes shown.</summary>
+		public void ResetBaseline()
+		{
+			_baseline.Clear();
+			foreach (KeyValuePair<string, double> value in _values)
+				_baseline[value.Key] = value.Value;
+		}
+
+		/// <summary>Takes over the modifications of the other program (copy, undo).</summary>
+		public void CopyFrom(MFTProgram other)
+		{
+			Copy(other._values, _values);
+			Copy(other._gainBands, _gainBands);
+			Copy(other._mpoBands, _mpoBands);
+		}
+
+		private static void Copy<T>(Dictionary<string, T> from, Dictionary<string, T> to)
+		{
+			to.Clear();
+			foreach (KeyValuePair<string, T> item in from)
+				to[item.Key] = item.Value is double[] ? (T)(object)((double[])(object)item.Value).Clone() : item.Value;
+		}
+
+		/// <summary>The modifications as text, equal for equal modifications.</summary>
+		public string State
+		{
+			get
+			{
+				List<string> keys = new List<string>(_values.Keys);
+				keys.Sort(StringComparer.Ordinal);
+				return string.Join(";", keys.ConvertAll(k => k + "=" + _values[k].ToString(System.Globalization.CultureInfo.InvariantCulture)).ToArray());
+			}
 		}
 
 		public double GainModificationAt(double frequency)
