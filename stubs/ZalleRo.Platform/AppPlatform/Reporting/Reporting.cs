@@ -1,7 +1,15 @@
 // Stand-in for the platform's reporting component: printer choice, report language and the window
 // that owns its dialogs; it prints and previews the pages that a module's report builder draws.
+// A printer is a device that this stand-in doesn't drive: the pages are drawn to images, shown in a
+// preview window of its own, and printed as PNG files to the folder named by the setting
+// "ZalleRo.PrintFolder" (environment variable or appSettings; below the temporary directory unless rooted).
 using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Drawing.Printing;
+using System.Reflection;
 using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
@@ -42,25 +50,85 @@ namespace ZalleRo.AppPlatform.Reporting
 			});
 		}
 
-		/// <summary>Sends the document to the chosen printer.</summary>
-		protected void PrintDocument(PrintDocument document)
+		public const string PrintFolderSettingName = "ZalleRo.PrintFolder";
+
+		/// <summary>The folder the printed pages are written to.</summary>
+		public static string PrintFolder
 		{
-			document.PrinterSettings = _printerSettings;
-			document.Print();
+			get
+			{
+				string name = Environment.GetEnvironmentVariable(PrintFolderSettingName);
+				if (string.IsNullOrEmpty(name))
+					name = ConfigurationManager.AppSettings[PrintFolderSettingName];
+				if (string.IsNullOrEmpty(name))
+					name = "ZalleRo.Printer";
+				return Path.IsPathRooted(name) ? name : Path.Combine(Path.GetTempPath(), name);
+			}
 		}
 
-		/// <summary>Shows the document in a print preview owned by WindowsHandle's window.</summary>
+		/// <summary>Prints the document's pages as image files to the print folder.</summary>
+		protected void PrintDocument(PrintDocument document)
+		{
+			SavePages(RenderPages(document), document.DocumentName);
+		}
+
+		/// <summary>Writes the pages as "name_time_page.png" to the print folder; returns the files.</summary>
+		public static string[] SavePages(List<Bitmap> pages, string documentName)
+		{
+			string folder = PrintFolder;
+			Directory.CreateDirectory(folder);
+			string name = string.Concat((documentName ?? "Report").Split(Path.GetInvalidFileNameChars())) + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss_fff", CultureInfo.InvariantCulture);
+			string[] files = new string[pages.Count];
+			for (int i = 0; i < pages.Count; i++)
+			{
+				files[i] = Path.Combine(folder, name + "_" + (i + 1) + ".png");
+				pages[i].Save(files[i], ImageFormat.Png);
+				pages[i].Dispose();
+			}
+			return files;
+		}
+
+		/// <summary>Shows the document's pages in a preview window owned by WindowsHandle's window.</summary>
 		protected void PreviewDocument(PrintDocument document)
 		{
-			document.PrinterSettings = _printerSettings;
+			List<Bitmap> pages = RenderPages(document);
 			RunOnOwner(delegate
 			{
-				using (PrintPreviewDialog dialog = new PrintPreviewDialog())
-				{
-					dialog.Document = document;
+				using (ReportPreviewForm dialog = new ReportPreviewForm(pages, document.DocumentName))
 					dialog.ShowDialog(Owner);
-				}
 			});
+		}
+
+		/// <summary>Page size A4 in hundredths of an inch, as a printer's page is given to the document.</summary>
+		private static readonly Rectangle _pageBounds = new Rectangle(0, 0, 827, 1169);
+
+		/// <summary>The pages that the document draws, each on an image of the page's size.</summary>
+		public static List<Bitmap> RenderPages(PrintDocument document)
+		{
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			Type type = typeof(PrintDocument);
+			List<Bitmap> pages = new List<Bitmap>();
+			PrintEventArgs print = new PrintEventArgs();
+			type.GetMethod("OnBeginPrint", flags).Invoke(document, new object[] { print });
+			if (print.Cancel)
+				return pages;
+			Rectangle margins = Rectangle.Inflate(_pageBounds, -100, -100);
+			bool more = true;
+			while (more && pages.Count < 500)
+			{
+				Bitmap page = new Bitmap(_pageBounds.Width, _pageBounds.Height);
+				page.SetResolution(100, 100);
+				using (Graphics g = Graphics.FromImage(page))
+				{
+					g.Clear(Color.White);
+					PrintPageEventArgs e = new PrintPageEventArgs(g, margins, _pageBounds, null);
+					type.GetMethod("OnPrintPage", flags).Invoke(document, new object[] { e });
+					more = e.HasMorePages && !e.Cancel;
+				}
+				pages.Add(page);
+			}
+			type.GetMethod("OnEndPrint", flags).Invoke(document, new object[] { print });
+			return pages;
 		}
 
 		private Control Owner
