@@ -1,5 +1,7 @@
 // Stand-in for the platform's customisable string dictionaries, kept in memory per name: texts set are
-// read back after CommitChanges; lookups without a custom text answer the factory text or the key.
+// read back after CommitChanges; lookups without a custom text answer the factory text or the key. The
+// customisable paragraphs are the platform's: one per program type (with its program item) and the
+// report's miscellaneous paragraphs.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -11,6 +13,7 @@ namespace ZalleRo.AppFramework.CustomResources
 	public class CustomResources : ICustomResources
 	{
 		private static readonly Dictionary<string, CustomResources> _instances = new Dictionary<string, CustomResources>();
+		private static readonly string[] _miscellaneousParagraphs = { "Report.HearingInstrument", "Report.Tubing", "Report.SerialNumber" };
 
 		private Dictionary<string, string> _committed = new Dictionary<string, string>();
 		private Dictionary<string, string> _working = new Dictionary<string, string>();
@@ -23,6 +26,10 @@ namespace ZalleRo.AppFramework.CustomResources
 			if (!_instances.TryGetValue(name, out instance))
 			{
 				instance = new CustomResources();
+				foreach (IProgramItem item in ZalleRo.AppPlatform.Facade.ProgramManagerNode.ProgramTypes)
+					instance.AddFilterKey(ZalleRo.AppPlatform.Facade.GuiFramework.GuiStrings.GetProgramItemKey(item, false, true), item);
+				foreach (string key in _miscellaneousParagraphs)
+					instance.AddFilterKey(key, null);
 				_instances.Add(name, instance);
 			}
 			return instance;

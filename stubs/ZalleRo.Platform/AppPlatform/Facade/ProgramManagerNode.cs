@@ -17,6 +17,18 @@ namespace ZalleRo.AppPlatform.Facade
 			ProgramTypeBaseType.Comfort, ProgramTypeBaseType.Speech, ProgramTypeBaseType.Speech_in_Noise, ProgramTypeBaseType.Music,
 			ProgramTypeBaseType.Telephone, ProgramTypeBaseType.Telecoil, ProgramTypeBaseType.Tinnitus, ProgramTypeBaseType.Audibility };
 
+		/// <summary>The program types the platform offers: the universal program and the manual ones.</summary>
+		public static IProgramItem[] ProgramTypes
+		{
+			get
+			{
+				List<IProgramItem> list = new List<IProgramItem> { new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) };
+				foreach (ProgramTypeBaseType type in _manualTypes)
+					list.Add(new ProgramItem(type, ProgramTypeBaseType.Base));
+				return list.ToArray();
+			}
+		}
+
 		private readonly Func<Side, FittingNode> _fitting;
 		private Dictionary<ProgramSelectorID, IProgramItem> _items = new Dictionary<ProgramSelectorID, IProgramItem>();
 		private Dictionary<ProgramSelectorID, IProgramItem> _applied = new Dictionary<ProgramSelectorID, IProgramItem>();

@@ -1,10 +1,16 @@
-// Stand-in for the platform's customised report header text.
+// Stand-in for the platform's customised report header text; it starts with the platform's default text.
 using System;
+using ZalleRo.AppPlatform.Facade.GuiFramework;
 
 namespace ZalleRo.AppPlatform.Reporting
 {
 	public class CustomLogoText
 	{
+		public CustomLogoText()
+		{
+			Text = GuiStrings.GetString("Reporting.DefaultLogoText");
+		}
+
 		/// <summary>The text as entered.</summary>
 		public string Text { get; private set; }
 
