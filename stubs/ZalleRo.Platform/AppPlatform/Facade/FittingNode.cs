@@ -385,6 +385,28 @@ namespace ZalleRo.AppPlatform.Facade
 					foreach (Type t in ProgramNode.ProgramFeatureTypes)
 						DumpFeature(w, "Program" + program.ProgramID, (HiFeature)program.GetFeature(t));
 			}
+			if (!string.IsNullOrEmpty(historyFileName))
+				DumpStatus(historyFileName);
+		}
+
+		/// <summary>Writes the status of the ear's instrument: its identity, firmware, last write and memory.</summary>
+		private void DumpStatus(string fileName)
+		{
+			SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(Side);
+			using (StreamWriter w = new StreamWriter(fileName, false)) {
+				w.WriteLine("Side;{0}", Side);
+				if (instrument == null) {
+					w.WriteLine("Instrument;none");
+					return;
+				}
+				w.WriteLine("Product;{0}", instrument.ProductId);
+				w.WriteLine("Name;{0}", instrument.Name);
+				w.WriteLine("SerialNumber;{0}", instrument.SerialNumber);
+				w.WriteLine("Firmware;{0}", instrument.FirmwareVersion);
+				w.WriteLine("LastWrite;{0:o}", instrument.LastWrite);
+				foreach (KeyValuePair<string, object> entry in instrument.Memory)
+					w.WriteLine("Memory;{0};{1}", entry.Key, entry.Value);
+			}
 		}
 
 		private static void DumpFeature(StreamWriter w, string owner, HiFeature feature)
