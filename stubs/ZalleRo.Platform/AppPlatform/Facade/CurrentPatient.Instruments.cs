@@ -205,10 +205,27 @@ namespace ZalleRo.AppPlatform.Facade
 			return _currentHiNode;
 		}
 
+		/// <summary>A copy of the fine tuning of the fittings made so far, for undo.</summary>
+		public FineTuningState CaptureFineTuning()
+		{
+			return FineTuningState.Capture(MadeFitting);
+		}
+
+		public void RestoreFineTuning(FineTuningState state)
+		{
+			if (state != null)
+				state.Restore(MadeFitting);
+		}
+
+		private FittingNode MadeFitting(Side side)
+		{
+			return side == Side.Left || side == Side.Right ? _fittings[(int)side] : null;
+		}
+
 		public IRecalcNode GetRecalcNode()
 		{
 			if (_recalcNode == null)
-				_recalcNode = new RecalcNode(Fitting, GetDiagnostics);
+				_recalcNode = new RecalcNode(Fitting, GetDiagnostics, e => _root.FireEvent(_root, e));
 			return _recalcNode;
 		}
 

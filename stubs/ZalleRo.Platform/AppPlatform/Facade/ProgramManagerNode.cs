@@ -31,6 +31,18 @@ namespace ZalleRo.AppPlatform.Facade
 			ProgramTypeBaseType.NFProgram5, ProgramTypeBaseType.NFProgram6, ProgramTypeBaseType.NFProgram7,
 			ProgramTypeBaseType.NFRemoteTestProgram, ProgramTypeBaseType.FMOnly, ProgramTypeBaseType.FMMicOnly };
 
+		/// <summary>The program types the platform offers: the universal program and the manual ones.</summary>
+		public static IProgramItem[] ProgramTypes
+		{
+			get
+			{
+				List<IProgramItem> list = new List<IProgramItem> { new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) };
+				foreach (ProgramTypeBaseType type in _manualTypes)
+					list.Add(new ProgramItem(type, ProgramTypeBaseType.Base));
+				return list.ToArray();
+			}
+		}
+
 		private readonly Func<Side, FittingNode> _fitting;
 		private Dictionary<ProgramSelectorID, IProgramItem> _items = new Dictionary<ProgramSelectorID, IProgramItem>();
 		private Dictionary<ProgramSelectorID, IProgramItem> _applied = new Dictionary<ProgramSelectorID, IProgramItem>();
@@ -417,6 +429,7 @@ namespace ZalleRo.AppPlatform.Facade
 				if (t != null) {
 					t.GainOffset = ((ProgramNode)p).GainOffset;
 					t.MpoOffset = ((ProgramNode)p).MpoOffset;
+					t.Mft.CopyFrom(((ProgramNode)p).Mft);
 				}
 			}
 		}
