@@ -26,9 +26,10 @@ namespace ZalleRo.AppPlatform
 			get { return Id.InterfaceType; }
 		}
 
+		/// <summary>A value is stored for the mode, or the preference has a factory default.</summary>
 		public bool HasValue
 		{
-			get { return true; }
+			get { return _store.Get(_mode, Id) != null || Id.FactoryDefault != null; }
 		}
 
 		public bool HasNonNullValue
@@ -41,9 +42,10 @@ namespace ZalleRo.AppPlatform
 			get { return Id.IsModeSensitive; }
 		}
 
+		/// <summary>A preference with a single possible value can't be changed.</summary>
 		public bool IsReadOnly
 		{
-			get { return false; }
+			get { return Id.Values != null && Id.Values.Length == 1; }
 		}
 
 		public object NullableValue

@@ -1,4 +1,4 @@
-// Stand-in for the platform's brand pictures. No pictures are installed: a picture is absent (null).
+// Stand-in for the platform's brand pictures. No pictures are installed: each picture is a blank placeholder image.
 using System.Drawing;
 
 namespace ZalleRo.Resources
@@ -18,7 +18,7 @@ namespace ZalleRo.Resources
 
 		public Image GetPicture(string key)
 		{
-			return null;
+			return new Bitmap(64, 64);
 		}
 	}
 }

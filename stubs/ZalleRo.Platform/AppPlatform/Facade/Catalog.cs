@@ -20,10 +20,12 @@ namespace ZalleRo.AppPlatform.Facade
 			return _voiceMessages;
 		}
 
-		/// <summary>Every model knows the sound types of the sound type tuning; the catalog view changes no program.</summary>
+		/// <summary>Every model knows the sound types of the sound type tuning (those its category supports); the catalog
+		/// view changes no program.</summary>
 		public ISTTCatalog GetSTTInfo(ZalleRo.AppPlatform.Hipi.ComposedHiid hiid)
 		{
-			return new ZalleRo.AppPlatform.HIManager.SoundTypeTuning(0, gainChange => { });
+			IHiSelectionInfo model = hiid == null ? null : ProductCatalog.FindByHiid(hiid.Id);
+			return new ZalleRo.AppPlatform.HIManager.SoundTypeTuning(0, gainChange => { }, () => model != null && model.Category == HiCategory.Premium);
 		}
 
 		/// <summary>The same audiological data for every model.</summary>

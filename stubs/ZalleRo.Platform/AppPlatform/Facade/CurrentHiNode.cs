@@ -241,11 +241,13 @@ namespace ZalleRo.AppPlatform.Facade
 			return serialNumber != null && _suppressedUpgrades.Contains(serialNumber);
 		}
 
-		private readonly VoiceMessageProvider _voiceMessageProvider = new VoiceMessageProvider();
+		private VoiceMessageProvider _voiceMessageProvider;
 
+		/// <summary>Voice messages are supported when a premium model is fitted.</summary>
 		public IVoiceMessageProvider GetVoiceMessageProvider()
 		{
-			return _voiceMessageProvider;
+			return _voiceMessageProvider ?? (_voiceMessageProvider = new VoiceMessageProvider(() =>
+				(_fitting(Side.Left) != null && _fitting(Side.Left).IsPremium) || (_fitting(Side.Right) != null && _fitting(Side.Right).IsPremium)));
 		}
 
 		public void InitSystemSettings()

@@ -119,9 +119,10 @@ namespace ZalleRo.AppPlatform.Facade
 			_cancellerEnabled = enable;
 		}
 
+		/// <summary>Premium models estimate the feedback threshold without a test.</summary>
 		public bool SupportsEstimatedFeedbackThresholds()
 		{
-			return true;
+			return _fitting.IsPremium;
 		}
 
 		public void CheckForApplyEstimatedFBThreshold(bool featureOn, bool isFirstSide)

@@ -97,7 +97,8 @@ namespace ZalleRo.AppPlatform.Facade
 		public ProgramCouplingType FineTuningProgramCouplingType { get; set; }
 		public bool ExtendedRangeEnabled { get; set; }
 		/// <summary>The product data of the fitted model (null for a model outside the catalogue).</summary>
-		private IHiSelectionInfo Model { get { return _hiid == null ? null : ProductCatalog.FindByHiid(_hiid.Id); } }
+		internal IHiSelectionInfo Model { get { return _hiid == null ? null : ProductCatalog.FindByHiid(_hiid.Id); } }
+		internal bool IsPremium { get { return Model != null && Model.Category == HiCategory.Premium; } }
 		private bool ModelHas(SelectionFeatureInfo feature) { return Model != null && Model.HasFeature(feature); }
 		/// <summary>Power models have the extended gain range.</summary>
 		public bool HasExtendedRange { get { return ModelHas(SelectionFeatureInfo.Power); } }

@@ -21,7 +21,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly FittingNode _fitting;
 		private readonly Dictionary<Type, HiFeature> _features = new Dictionary<Type, HiFeature>();
 		private IProgramItem _programItem;
-		private readonly InputSelectorWrap _inputSelector = new InputSelectorWrap();
+		private readonly InputSelectorWrap _inputSelector;
 		private readonly MFTProgram _mft;
 		private readonly SoundTypeTuning _soundTypeTuning;
 
@@ -33,7 +33,8 @@ namespace ZalleRo.AppPlatform.Facade
 			FittingStrategy = FittingStrategyType.WDRC;
 			_mft = new MFTProgram(programId);
 			_mft.SetFrequencyCompression = on => _features[typeof(IFrequencyCompressionA)].Enabled = on;
-			_soundTypeTuning = new SoundTypeTuning(programId, change => GainOffset += change);
+			_soundTypeTuning = new SoundTypeTuning(programId, change => GainOffset += change, () => fitting.IsPremium);
+			_inputSelector = new InputSelectorWrap(() => fitting.IsBinaural);
 			foreach (Type t in ProgramFeatureTypes)
 				_features[t] = t == typeof(IRemoteControlA) ? new RemoteControl() : new HiFeature(t);
 		}

@@ -190,8 +190,8 @@ namespace ZalleRo.AppPlatform.Gui
 		/// <summary>Levels of the fine tuning modifiers: 1 coarse, 2 fine.</summary>
 		public static int ModifierLevelMax { get { return 2; } }
 
-		/// <summary>Steps of the feedback test progress bar; 0 moves it with every report.</summary>
-		public static int NbOfStepsProgressBarFBTest { get { return 0; } }
+		/// <summary>Steps of the feedback test progress bar: the simulated test reports once per frequency it measures.</summary>
+		public static int NbOfStepsProgressBarFBTest { get { return IsFitted ? FittingNode.Frequencies.Length : 0; } }
 
 		public static bool IsModeJunior(FittingMode mode)
 		{

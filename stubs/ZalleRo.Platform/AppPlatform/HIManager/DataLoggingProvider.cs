@@ -31,9 +31,10 @@ namespace ZalleRo.AppPlatform.HIManager
 		}
 
 		public bool Enabled { get; set; }
-		public bool IsDataLoggingSupported { get { return true; } }
-		public bool IsLearningSupported { get { return true; } }
-		public bool IsWirelessProgramsLoggingSupported { get { return true; } }
+		/// <summary>Every model but the completely-in-canal ones logs; premium models learn; wireless (remote) models log their wireless programs.</summary>
+		public bool IsDataLoggingSupported { get { return _fitting.Model != null && _fitting.Model.Style != ZalleRo.AppFramework.BusinessTypes.Style.CIC; } }
+		public bool IsLearningSupported { get { return _fitting.IsPremium; } }
+		public bool IsWirelessProgramsLoggingSupported { get { return _fitting.Model != null && _fitting.Model.HasFeature(ZalleRo.AppFramework.BusinessTypes.SelectionFeatureInfo.Remote); } }
 		public bool LearningEnabled { get { return Log.LearningEnabled; } set { Log.LearningEnabled = value; } }
 		public IBoolValueRange LearningEnabledRange { get { return _learningRange; } }
 		public ModelSource DataLoggingSource { get { return ModelSource.HI; } }

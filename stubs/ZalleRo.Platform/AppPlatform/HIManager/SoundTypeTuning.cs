@@ -24,10 +24,14 @@ namespace ZalleRo.AppPlatform.HIManager
 		private readonly Dictionary<string, int> _applied = new Dictionary<string, int>();
 		private readonly Dictionary<string, List<string>> _added = new Dictionary<string, List<string>>();
 
-		public SoundTypeTuning(ushort programId, Action<double> changeGain)
+		private readonly Func<bool> _premium;
+
+		/// <summary>premium: the fitted model is a premium one; standard ones don't tune the music sound types.</summary>
+		public SoundTypeTuning(ushort programId, Action<double> changeGain, Func<bool> premium)
 		{
 			_programId = programId;
 			_changeGain = changeGain;
+			_premium = premium;
 		}
 
 		public event AFTDynamicHintOverride OnAFTDynamicHintOverride;
@@ -44,16 +48,21 @@ namespace ZalleRo.AppPlatform.HIManager
 			return new SoundTypeData(_frequencies, lsl, usl);
 		}
 
+		private SoundTypeInfo Info(string situationId, bool isAddedItem)
+		{
+			return new SoundTypeInfo(situationId, Spectrum(situationId), isAddedItem) { IsSupported = _premium() || !situationId.StartsWith("Music") };
+		}
+
 		private ISituationInfoGroup Group(string[] group)
 		{
 			List<ISituationInfoGroup> subs = new List<ISituationInfoGroup>();
 			for (int i = 1; i < group.Length; i++)
-				subs.Add(new SituationInfoGroup(new SoundTypeInfo(group[i], Spectrum(group[i]), false), null, true));
+				subs.Add(new SituationInfoGroup(Info(group[i], false), null, true));
 			List<string> added;
 			if (_added.TryGetValue(group[0], out added))
 				foreach (string id in added)
-					subs.Add(new SituationInfoGroup(new SoundTypeInfo(id, Spectrum(id), true), null, true));
-			return new SituationInfoGroup(new SoundTypeInfo(group[0], Spectrum(group[0]), false), subs.ToArray(), true);
+					subs.Add(new SituationInfoGroup(Info(id, true), null, true));
+			return new SituationInfoGroup(Info(group[0], false), subs.ToArray(), true);
 		}
 
 		private ISituationInfoGroup[] Groups()
@@ -248,7 +257,7 @@ namespace ZalleRo.AppPlatform.HIManager
 
 		public ISoundTypeInfo GetSoundTypeInfo(string soundTypeId)
 		{
-			return new SoundTypeInfo(soundTypeId, Spectrum(soundTypeId), false);
+			return Info(soundTypeId, false);
 		}
 
 		private class Problem : IProblemInfo

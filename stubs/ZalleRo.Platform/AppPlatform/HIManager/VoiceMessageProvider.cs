@@ -29,8 +29,11 @@ namespace ZalleRo.AppPlatform.HIManager
 			public bool Enabled { get; set; }
 		}
 
-		public VoiceMessageProvider()
+		private readonly Func<bool> _supported;
+
+		public VoiceMessageProvider(Func<bool> supported)
 		{
+			_supported = supported;
 			foreach (ProgramSelectorID s in new[] { ProgramSelectorID.P1, ProgramSelectorID.P2, ProgramSelectorID.P3, ProgramSelectorID.P4, ProgramSelectorID.P5 }) {
 				VoiceMessageEvent e = new VoiceMessageEvent("Program." + s);
 				_programEvents[s] = e;
@@ -41,7 +44,7 @@ namespace ZalleRo.AppPlatform.HIManager
 			SetToDefault();
 		}
 
-		public bool IsVoiceMessageSupported { get { return true; } }
+		public bool IsVoiceMessageSupported { get { return _supported(); } }
 		public bool Enabled { get; set; }
 		public string CurrentLanguage { get; set; }
 		public string CurrentSex { get; set; }

@@ -27,8 +27,12 @@ namespace ZalleRo.AppPlatform.Hipi
 			}
 		}
 
-		public InputSelectorWrap()
+		private readonly Func<bool> _binaural;
+
+		/// <summary>binaural: both sides are fitted, so the selection is made on both.</summary>
+		public InputSelectorWrap(Func<bool> binaural)
 		{
+			_binaural = binaural;
 			Enabled = true;
 		}
 
@@ -36,7 +40,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		public string Name { get { return "InputSelector"; } }
 		public string HIFeatureID { get { return Name; } }
 		public bool Enabled { get; set; }
-		public bool IsBinaural { get { return true; } }
+		public bool IsBinaural { get { return _binaural(); } }
 
 		public IHIFeature this[Side side]
 		{

@@ -1,5 +1,5 @@
 // Stand-in for the platform's product picture database. No pictures are installed: a product's picture
-// id is its product id and its picture is absent (null).
+// id is its product id and its picture is a blank placeholder image.
 using System.Drawing;
 
 namespace ZalleRo.AppPlatform.Resources
@@ -24,7 +24,7 @@ namespace ZalleRo.AppPlatform.Resources
 
 		public Image GetPicture(string maker, string pictureId, string side, string color)
 		{
-			return null;
+			return new Bitmap(64, 64);
 		}
 	}
 }
