@@ -32,6 +32,8 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public int DisplayRanking { get; private set; }
 		public string SAPPartNumber { get; private set; }
 		public bool IsHISupportedInFENTANIX { get; set; }
+		/// <summary>The newest firmware version that the software holds for the model.</summary>
+		public string NewestFirmwareVersion { get; set; }
 
 		public bool HasFeature(SelectionFeatureInfo feature)
 		{

@@ -44,7 +44,7 @@ namespace ZalleRo.AppPlatform.Facade
 			foreach (Side s in Sides(side)) {
 				SimulatedInstrument instrument = Instrument(s);
 				FittingNode fitting = _fitting(s);
-				if (fitting != null && fitting.ComposedHiid != null && fitting.ComposedHiid.Id != instrument.ProductId)
+				if (fitting != null && fitting.ComposedHiid != null && ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(fitting.ComposedHiid.Id) != instrument.ProductId)
 					throw new WrongHiConnectedException("Msg.WrongHiConnected");
 				if (fitting != null)
 					fitting.ApplyChanges();

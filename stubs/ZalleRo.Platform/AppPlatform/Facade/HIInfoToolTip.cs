@@ -23,10 +23,11 @@ namespace ZalleRo.AppPlatform.Facade
 			return model == null ? string.Empty : "HiDescription." + model.ProductID;
 		}
 
+		/// <summary>Every model of the catalog is built on the core system ("CoreSystem"); then its features.</summary>
 		public string[] GetFeatureKeys(string productId)
 		{
 			HiSelectionInfo model = Model(productId);
-			return model == null ? new string[0] : model.Features.Where(f => !Options.Contains(f)).Select(f => "Feature." + f).ToArray();
+			return model == null ? new string[0] : new[] { "CoreSystem" }.Concat(model.Features.Where(f => !Options.Contains(f)).Select(f => "Feature." + f)).ToArray();
 		}
 
 		public string[] GetOptionKeys(string productId)

@@ -73,8 +73,8 @@ namespace ZalleRo.AppPlatform.Facade
 					result.DetailedException[i] = new FittingDeviceConnectionLostException(s);
 					continue;
 				}
-				result.HIID[i] = instrument.ProductId;
-				result.ComposedHiid[i] = new ComposedHiid(instrument.ProductId, instrument.Options);
+				result.HIID[i] = instrument.Hiid;
+				result.ComposedHiid[i] = new ComposedHiid(instrument.Hiid, instrument.Options);
 				result.HILabel[i] = instrument.Name;
 				result.HiName[i] = instrument.Name;
 				result.HiProductID[i] = instrument.ProductId;

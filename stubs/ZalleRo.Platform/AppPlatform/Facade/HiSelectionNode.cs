@@ -19,13 +19,14 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public IHiSelectionInfo[] QueryHISelectionInfo(FamilyInfo[] families, ZalleRo.AppFramework.BusinessTypes.Style[] styles, HiCategory[] categories, SelectionFeatureInfo[] features, string[] productIds, string[] modelNames)
 		{
+			// A null or empty list is no filter; the features asked for must all be there.
 			return ProductCatalog.All.Where(p =>
-				(families == null || families.Contains(p.Family))
-				&& (styles == null || styles.Contains(p.Style))
-				&& (categories == null || categories.Contains(p.Category))
+				(families == null || families.Length == 0 || families.Contains(p.Family))
+				&& (styles == null || styles.Length == 0 || styles.Contains(p.Style))
+				&& (categories == null || categories.Length == 0 || categories.Contains(p.Category))
 				&& (features == null || features.All(p.HasFeature))
-				&& (productIds == null || productIds.Contains(p.ProductID))
-				&& (modelNames == null || modelNames.Contains(p.ModelName))).ToArray();
+				&& (productIds == null || productIds.Length == 0 || productIds.Contains(p.ProductID))
+				&& (modelNames == null || modelNames.Length == 0 || modelNames.Contains(p.ModelName))).ToArray();
 		}
 
 		/// <summary>A pair is of one family; a side without a model goes with anything.</summary>

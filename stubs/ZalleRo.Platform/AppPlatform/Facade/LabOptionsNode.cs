@@ -8,7 +8,8 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public class LabOptionsNode : ILabOptionsNode
 	{
-		private static readonly string[] _supported = { "Wireless", "TCoil", "DataLogging" };
+		/// <summary>Volume control, program switch, overtuned, telecoil, reed switch.</summary>
+		private static readonly string[] _supported = { "V", "P", "O", "T", "R" };
 		private readonly Side _side;
 		private string[] _configured;
 		private string _displayedSerialNumber;
@@ -18,7 +19,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_side = side;
 			SimulatedInstrument instrument = Instrument;
 			_configured = (string[])instrument.Options.Clone();
-			_displayedSerialNumber = instrument.SerialNumber;
+			_displayedSerialNumber = instrument.Memory.ContainsKey("DisplayedSerialNumber") ? (string)instrument.Memory["DisplayedSerialNumber"] : instrument.SerialNumber;
 		}
 
 		private SimulatedInstrument Instrument

@@ -1,5 +1,6 @@
 // Stand-in for the platform's measurement (homologation) settings of one simulated instrument.
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -29,10 +30,19 @@ namespace ZalleRo.AppPlatform.Facade
 			Instrument.Memory["MeasurementSetting"] = settingName;
 		}
 
-		/// <summary>The measurement settings of the standards an instrument is measured to.</summary>
+		/// <summary>The measurement settings in the instrument's image: full-on gain (FOG) and reference test gain
+		/// (RTG) with the microphone, the telecoil ones when the model has a telecoil, the audio input ones when it
+		/// takes FM, and the manufacturing and lab settings.</summary>
 		public System.Collections.ArrayList GetAvailableMeasurementSettings()
 		{
-			return new System.Collections.ArrayList { "IEC60118-0", "ANSI-S3.22", "IEC60118-15" };
+			IHiSelectionInfo model = ProductCatalog.FindByProductId(Instrument.ProductId);
+			System.Collections.ArrayList settings = new System.Collections.ArrayList { "HomologationFOG-m", "HomologationRTG-m", "HomologationRTGIEC-m",
+				"onlyHomologationFOGminus10dB-m", "FOG-6-m", "ImageDefault", "onlyLabFOG-mbbfs", "onlyLabFOGminus7dB-m", "onlyLabFOGplus5dB-m" };
+			if (model != null && model.HasFeature(SelectionFeatureInfo.T_Coil))
+				settings.AddRange(new[] { "HomologationFOG-t", "HomologationFOG-mt", "HomologationRTG-t", "HomologationRTG-mt", "HomologationRTGIEC-t", "HomologationRTGIEC-mt" });
+			if (model != null && model.HasFeature(SelectionFeatureInfo.FM))
+				settings.Add("HomologationRTG-ai");
+			return settings;
 		}
 
 		public void Mute(bool mute)

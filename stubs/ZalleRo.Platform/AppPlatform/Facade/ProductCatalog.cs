@@ -15,6 +15,9 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The firmware version of every model in the catalog.</summary>
 		public const string FirmwareVersion = "1.0";
 
+		/// <summary>The newer firmware that the catalog holds for the power models.</summary>
+		public const string NewerFirmwareVersion = "1.1";
+
 		public static readonly double[] Frequencies = { 250, 500, 1000, 2000, 4000, 6000 };
 
 		private static readonly List<HiSelectionInfo> _products = new List<HiSelectionInfo>
@@ -30,7 +33,12 @@ namespace ZalleRo.AppPlatform.Facade
 		private static HiSelectionInfo Product(string productId, string name, FamilyInfo family, HiStyle style, HiCategory category, int ranking,
 			double maxLoss, short peakGain, short peakOutput, params SelectionFeatureInfo[] features)
 		{
+			// Every model is a time-domain instrument (the selection asks for it); models with the instrument
+			// diagnostics offer Insight.
+			features = features.Concat(new[] { SelectionFeatureInfo.TimeDomain })
+				.Concat(features.Contains(SelectionFeatureInfo.HIDiagnostic) ? new[] { SelectionFeatureInfo.SaviaInsight } : new SelectionFeatureInfo[0]).ToArray();
 			HiSelectionInfo p = new HiSelectionInfo(productId, name, family, style, category, ranking, features);
+			p.NewestFirmwareVersion = style == HiStyle.Power ? NewerFirmwareVersion : FirmwareVersion;
 			p.Colors = new EnumValueRange(new[] { "F01", "F03", "F12", "F33" });
 			p.BatterySizes = new EnumValueRange(style == HiStyle.Power ? new[] { "675" } : style == HiStyle.CIC ? new[] { "10A" } : new[] { "312", "13" });
 			p.RemoteControls = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.Remote) ? new[] { "RemoteControlBasic" } : new string[0]);
@@ -55,14 +63,16 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		/// <summary>Behind-the-ear models take hooks and tubes, slim ones thin tubes, receiver-in-canal ones
-		/// receivers and domes, in-the-ear ones shells; all take the closed and open vents.</summary>
+		/// receivers and domes, in-the-ear ones shells; all take the closed and open vents, the vents of shells (the
+		/// shell kinds) and the multi-vent domes (the vent kinds of domes).</summary>
 		private static AcousticalCouplingParametersInfo Coupling(HiStyle style)
 		{
 			bool bte = style == HiStyle.BTE || style == HiStyle.Power;
 			bool slim = style == HiStyle.BteSlim;
 			bool ric = style == HiStyle.RIC;
 			AcousticalCouplingParametersInfo info = new AcousticalCouplingParametersInfo();
-			info.Vents = new EnumValueRange(new[] { Vent.Closed.ToString(), Vent.Closed_S2.ToString(), Vent.OpenSingle_S3d5.ToString(), Vent.Open.ToString() });
+			info.Vents = new EnumValueRange(new[] { Vent.Closed.ToString(), Vent.Closed_S2.ToString(), Vent.OpenSingle_S3d5.ToString(), Vent.Open.ToString(),
+				Vent.OpenMulti_M3d5_2d8.ToString(), Vent.cShell.ToString(), Vent.M1c.ToString(), Vent.M2.ToString(), Vent.V03.ToString() });
 			info.Tubes = new EnumValueRange(bte ? new[] { Tube.STD.ToString() } : slim ? new[] { Tube.Slim.ToString(), Tube.SlimVent.ToString() } : new[] { Tube.NotAvailable.ToString() });
 			info.Hooks = new EnumValueRange(bte ? new[] { Hook.LockIn2.ToString(), Hook.OpenEar.ToString() } : new[] { Hook.NotApplicable.ToString() });
 			info.Shells = new EnumValueRange(ric ? new[] { Shell.DomeWithVent.ToString(), Shell.DomeWithoutVent.ToString(), Shell.xRec.ToString() } : bte || slim ? new[] { Shell.DomeWithVent.ToString() } : new[] { Shell.Det.ToString() });
@@ -83,6 +93,13 @@ namespace ZalleRo.AppPlatform.Facade
 		public static IHiSelectionInfo FindByProductId(string productId)
 		{
 			return _products.FirstOrDefault(p => p.ProductID == productId);
+		}
+
+		/// <summary>The newest firmware version of a model (the catalog's firmware for an unknown one).</summary>
+		public static string NewestFirmwareVersion(string productId)
+		{
+			HiSelectionInfo model = FindByProductId(productId) as HiSelectionInfo;
+			return model == null ? FirmwareVersion : model.NewestFirmwareVersion;
 		}
 
 		/// <summary>The model of a full instrument id (product id with or without firmware version).</summary>

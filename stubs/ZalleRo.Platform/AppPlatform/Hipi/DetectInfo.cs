@@ -8,7 +8,7 @@ namespace ZalleRo.AppPlatform.Hipi
 	{
 		public DetectInfo(SimulatedInstrument instrument, FittingDevice device)
 		{
-			HIID = new ComposedHiid(instrument.ProductId, instrument.Options);
+			HIID = new ComposedHiid(instrument.Hiid, instrument.Options);
 			SerialNumber = instrument.SerialNumber;
 			HILabel = instrument.Name;
 			IsDetected = true;

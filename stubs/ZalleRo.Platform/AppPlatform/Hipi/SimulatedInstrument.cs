@@ -16,7 +16,7 @@ namespace ZalleRo.AppPlatform.Hipi
 			Name = productId;
 			Options = new string[0];
 			FirmwareVersion = "1.0";
-			AvailableFirmwareVersion = "1.0";
+			AvailableFirmwareVersion = ZalleRo.AppPlatform.Facade.ProductCatalog.NewestFirmwareVersion(productId);
 			Memory = new Dictionary<string, object>();
 			DataLog = new SimulatedDataLog();
 		}
@@ -27,7 +27,10 @@ namespace ZalleRo.AppPlatform.Hipi
 		public string Name { get; set; }
 		public string[] Options { get; set; }
 		public string FirmwareVersion { get; set; }
+		/// <summary>The newest firmware that the software holds for the instrument's model.</summary>
 		public string AvailableFirmwareVersion { get; set; }
+		/// <summary>The full instrument id: product id and firmware version.</summary>
+		public string Hiid { get { return ZalleRo.AppFramework.Utils.IdInterpreter.ConstructId(ProductId, FirmwareVersion); } }
 		public bool Muted { get; set; }
 		public int BeepCount { get; set; }
 		/// <summary>Values written to the instrument, by feature name and program.</summary>

@@ -1,6 +1,6 @@
-// Stand-in for the platform's firmware upgrade of one simulated instrument. The firmware is the text after the
-// last dot of the product id ("SIM.BTE.01" has firmware 01); the newest firmware is the instrument's available
-// firmware version, which the host (or a test) sets.
+// Stand-in for the platform's firmware upgrade of one simulated instrument. The instrument holds its firmware
+// version; the newest firmware is the one that the product catalog holds for its model (the instrument's
+// available firmware version).
 using System;
 using ZalleRo.AppFramework;
 
@@ -33,8 +33,10 @@ namespace ZalleRo.AppPlatform.Hipi
 			SimulatedInstrument instrument = Instrument;
 			productId = instrument.ProductId;
 			serialNumber = instrument.SerialNumber;
-			upgradeVersion = instrument.AvailableFirmwareVersion;
-			return string.CompareOrdinal(instrument.AvailableFirmwareVersion, instrument.FirmwareVersion) > 0 ? HiUpgradeState.SystemNewer : HiUpgradeState.UpToDate;
+			upgradeVersion = instrument.FirmwareVersion;
+			// A newer package can be installed (or the firmware formatted); firmware newer than the package is the system's.
+			int compare = string.CompareOrdinal(instrument.AvailableFirmwareVersion, instrument.FirmwareVersion);
+			return compare > 0 ? HiUpgradeState.Format : compare < 0 ? HiUpgradeState.SystemNewer : HiUpgradeState.UpToDate;
 		}
 
 		public HiUpgradeState GetHiUpgradeState(ref string connectedSerialNumber, ref string productId)
@@ -46,7 +48,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		public string AvailableUpdate(string hiid)
 		{
 			SimulatedInstrument instrument = Instrument;
-			return string.CompareOrdinal(instrument.AvailableFirmwareVersion, instrument.FirmwareVersion) > 0 ? hiid + "@" + instrument.AvailableFirmwareVersion : null;
+			return string.CompareOrdinal(instrument.AvailableFirmwareVersion, instrument.FirmwareVersion) > 0 ? ZalleRo.AppFramework.Utils.IdInterpreter.ConstructId(ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(hiid), instrument.AvailableFirmwareVersion) : null;
 		}
 
 		public string AvailableUpdateVersion(string hiid)

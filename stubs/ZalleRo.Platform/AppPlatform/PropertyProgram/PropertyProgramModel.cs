@@ -1,6 +1,6 @@
 // Stand-in for the platform's model of the wireless fitting devices. The devices plugged in by USB are the
 // simulated ones the host sets (none by default); a device detected by USB is paired, selecting one makes it
-// the device in use.
+// the device in use. A wireless search finds the simulated devices in range (one by default).
 using System.Collections.Generic;
 
 namespace ZalleRo.AppPlatform.PropertyProgram
@@ -8,11 +8,15 @@ namespace ZalleRo.AppPlatform.PropertyProgram
 	public class PropertyProgramModel : IPropertyProgramModel
 	{
 		private static readonly List<WirelessFittingDevice> _plugged = new List<WirelessFittingDevice>();
+		private static readonly List<WirelessFittingDevice> _inRange = new List<WirelessFittingDevice> { new WirelessFittingDevice("WFD0000001", "1.0", 100) };
 		private readonly List<IWirelessFittingDevice> _paired = new List<IWirelessFittingDevice>();
 		private IWirelessFittingDevice _selected;
 
 		/// <summary>The wireless fitting devices connected by USB to this machine (simulated).</summary>
 		public static IList<WirelessFittingDevice> PluggedDevices { get { return _plugged; } }
+
+		/// <summary>The wireless fitting devices in radio range of this machine (simulated).</summary>
+		public static IList<WirelessFittingDevice> DevicesInRange { get { return _inRange; } }
 
 		public PhysicalInterfaceSet SupportedPhysicalInterfaces { get { return new PhysicalInterfaceSet(PhysicalInterface.USB | PhysicalInterface.Bluetooth | PhysicalInterface.WFD); } }
 
@@ -20,7 +24,7 @@ namespace ZalleRo.AppPlatform.PropertyProgram
 		{
 			List<IWirelessFittingDevice> found = new List<IWirelessFittingDevice>();
 			if (physicalInterface == PhysicalInterface.Bluetooth || physicalInterface == PhysicalInterface.WFD)
-				found.AddRange(_paired);
+				found.AddRange(_inRange);
 			else
 				foreach (WirelessFittingDevice device in _plugged) {
 					found.Add(device);

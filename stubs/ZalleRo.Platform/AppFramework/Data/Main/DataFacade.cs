@@ -23,7 +23,8 @@ namespace ZalleRo.AppFramework.Data.Main
 			IHiSelectionInfo model = ProductCatalog.FindByHiid(hiid);
 			if (model == null)
 				return new string[0];
-			return new[] { model.HIID, Utils.IdInterpreter.ConstructId(model.HIID, ProductCatalog.FirmwareVersion) };
+			return new[] { model.HIID, Utils.IdInterpreter.ConstructId(model.HIID, ProductCatalog.FirmwareVersion),
+				Utils.IdInterpreter.ConstructId(model.HIID, ProductCatalog.NewestFirmwareVersion(model.HIID)) }.Distinct().ToArray();
 		}
 
 		private class Entry : IHILineInfo, IHIInfo
