@@ -1,4 +1,4 @@
-// Stand-in for the platform's microphone modes of an input selector.
+// Stand-in for the platform's input sources and microphone modes of an input selector.
 namespace ZalleRo.AppFramework.BusinessTypes
 {
 	public enum InputSourceFlat
@@ -7,5 +7,8 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		Adaptive,
 		Fixed,
 		Zoom,
+		Microphone,
+		TCoil,
+		AudioInput,
 	}
 }

@@ -41,12 +41,12 @@ namespace ZalleRo.AppPlatform.Facade
 			p.NewestFirmwareVersion = style == HiStyle.Power ? NewerFirmwareVersion : FirmwareVersion;
 			p.Colors = new EnumValueRange(new[] { "F01", "F03", "F12", "F33" });
 			p.BatterySizes = new EnumValueRange(style == HiStyle.Power ? new[] { "675" } : style == HiStyle.CIC ? new[] { "10A" } : new[] { "312", "13" });
-			p.RemoteControls = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.Remote) ? new[] { "RemoteControlBasic" } : new string[0]);
+			p.RemoteControls = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.Remote) ? new[] { "SoundPilot2" } : new string[0]);
 			p.RemoteControlsHiban = new EnumValueRange(p.RemoteControls.Values);
 			p.FMTransmitters = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.FM) ? new[] { "FMTransmitter" } : new string[0]);
 			p.FMReceivers = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.FM) ? new[] { "FMReceiver" } : new string[0]);
-			p.BridgesHiban = new EnumValueRange(new[] { "StreamingBridge" });
-			p.AccessoriesHiban = new EnumValueRange(p.RemoteControls.Values.Concat(new[] { "StreamingBridge" }));
+			p.BridgesHiban = new EnumValueRange(new[] { "CommButton" });
+			p.AccessoriesHiban = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.Remote) ? new[] { "MyPilot", "CommButton" } : new[] { "CommButton" });
 			// The loss range: from 0 dB (low tones) up to maxLoss, a little less in the high tones.
 			p.MinHL = Curve(f => 0);
 			p.MaxHL = Curve(f => maxLoss - (f >= 4000 ? 10 : 0));

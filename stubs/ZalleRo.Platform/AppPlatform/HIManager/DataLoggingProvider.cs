@@ -41,17 +41,18 @@ namespace ZalleRo.AppPlatform.HIManager
 		public DateTime LoggingEnd { get { return Log.End; } }
 		public double HoursUsage { get { return Log.TotalHours; } }
 		public double AverageUsage { get { return Log.HoursPerDay.Count == 0 ? 0 : Log.TotalHours / Log.HoursPerDay.Count; } }
-		public ushort[] AutomaticProgramIDs { get { return new List<ushort>(Log.AutomaticProgramHours.Keys).ToArray(); } }
-		public ushort[] ManualProgramIDs { get { return new List<ushort>(Log.ProgramHours.Keys).ToArray(); } }
+		public ushort[] AutomaticProgramIDs { get { return Fitted(Log.AutomaticProgramHours.Keys, false); } }
+		public ushort[] ManualProgramIDs { get { return Fitted(Log.ProgramHours.Keys, false); } }
 
-		public ushort[] AverageVolCorrAutomaticProgramIDs { get { return Corrected(Log.AutomaticProgramHours.Keys); } }
-		public ushort[] AverageVolCorrManualProgramIDs { get { return Corrected(Log.ProgramHours.Keys); } }
+		public ushort[] AverageVolCorrAutomaticProgramIDs { get { return Fitted(Log.AutomaticProgramHours.Keys, true); } }
+		public ushort[] AverageVolCorrManualProgramIDs { get { return Fitted(Log.ProgramHours.Keys, true); } }
 
-		private ushort[] Corrected(IEnumerable<ushort> ids)
+		/// <summary>The logged programs that the fitting holds (with a volume correction, if asked).</summary>
+		private ushort[] Fitted(IEnumerable<ushort> ids, bool corrected)
 		{
 			List<ushort> list = new List<ushort>();
 			foreach (ushort id in ids)
-				if (Log.VolumeCorrections.ContainsKey(id))
+				if (_fitting.GetProgramNode(id) != null && (!corrected || Log.VolumeCorrections.ContainsKey(id)))
 					list.Add(id);
 			return list.ToArray();
 		}

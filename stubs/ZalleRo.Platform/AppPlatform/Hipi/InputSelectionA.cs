@@ -7,8 +7,19 @@ namespace ZalleRo.AppPlatform.Hipi
 	{
 		public static string MapToBeamFormerStrengthString(BeamFormerStrength beamFormerStrength)
 		{
-			// Without a beam former every directional strength falls back to the omni microphone.
-			return beamFormerStrength == BeamFormerStrength.Off ? BeamFormerStrength.Off.ToString() : BeamFormerStrength.Omni.ToString();
+			// The keys of the directional microphones: omni, real ear zoom, static and adaptive multi band.
+			switch (beamFormerStrength)
+			{
+				case BeamFormerStrength.Off:
+				case BeamFormerStrength.Omni:
+					return "Omni";
+				case BeamFormerStrength.Direct:
+					return "RealEarZoom";
+				case BeamFormerStrength.MultiBandBF:
+					return "MultiBandBF";
+				default:
+					return "MultiBandBF_static";
+			}
 		}
 	}
 }

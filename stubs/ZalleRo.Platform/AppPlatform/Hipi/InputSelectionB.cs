@@ -7,7 +7,19 @@ namespace ZalleRo.AppPlatform.Hipi
 	{
 		public static string MapToBeamFormerStrengthString(BeamFormerStrength beamFormerStrength)
 		{
-			return beamFormerStrength.ToString();
+			// The keys of the beam former: off, real ear, static, adaptive.
+			switch (beamFormerStrength)
+			{
+				case BeamFormerStrength.Off:
+				case BeamFormerStrength.Omni:
+					return "off";
+				case BeamFormerStrength.Direct:
+					return "real";
+				case BeamFormerStrength.MultiBandBF:
+					return "adaptive";
+				default:
+					return "static";
+			}
 		}
 	}
 }

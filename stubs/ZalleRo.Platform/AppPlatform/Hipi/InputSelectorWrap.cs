@@ -1,5 +1,6 @@
 // Stand-in for the platform's input selector of a program on both sides. Each side holds its input source,
-// beam former strength and direction; values outside the possible ones are refused.
+// beam former strength and direction; values outside the possible ones are refused. The simulated instruments
+// have the beam former: its strengths are off, real ear, static and adaptive.
 using System;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
@@ -8,22 +9,22 @@ namespace ZalleRo.AppPlatform.Hipi
 {
 	public class InputSelectorWrap : IInputSelector, IInputSelectorWrap
 	{
-		private static readonly string[] _sources = { "Omni", "Adaptive", "Fixed", "Zoom" };
-		private static readonly string[] _strengths = { "Omni", "Direct", "MultiBandBF", "MultiBandBFStatic" };
+		private static readonly string[] _sources = { "Microphone", "TCoil", "AudioInput" };
+		private static readonly string[] _strengths = { "off", "real", "static", "adaptive" };
 		private static readonly string[] _directions = { "Front", "Back", "Left", "Right" };
 		private readonly SideSelection[] _sides = { new SideSelection(), new SideSelection() };
 
 		private class SideSelection : IInputSelection
 		{
-			public string Source = "Adaptive";
-			public string Strength = "MultiBandBF";
+			public string Source = "Microphone";
+			public string Strength = "adaptive";
 			public string Direction = "Front";
 
-			public bool HasBeamFormer { get { return Strength != "Omni"; } }
+			public bool HasBeamFormer { get { return true; } }
 
 			public BeamFormerStrength BeamFormerStrength
 			{
-				get { return (BeamFormerStrength)Enum.Parse(typeof(BeamFormerStrength), Strength); }
+				get { return Strength == "off" ? BeamFormerStrength.Off : Strength == "real" ? BeamFormerStrength.Direct : Strength == "static" ? BeamFormerStrength.MultiBandBFStatic : BeamFormerStrength.MultiBandBF; }
 			}
 		}
 
@@ -76,7 +77,7 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		public IBasicEnumValueRange GetPossibleInputSourcesAsEnumRange(Side side, bool superset)
 		{
-			return new BasicEnumValueRange(GetPossibleInputSources(side, superset), "Adaptive");
+			return new BasicEnumValueRange(GetPossibleInputSources(side, superset), "Microphone");
 		}
 
 		public void SetInputSource(Side side, string inputSource)

@@ -1,6 +1,6 @@
 // Stand-in for the data logging memory of a simulated instrument: wearing time per day, time per program,
 // per program kind and per noise canceller strength and microphone mode, volume corrections per program.
-// The host (or a test) fills it through Log...; empty, the instrument has logged nothing.
+// A simulated instrument comes with a week of use (FewDaysOfUse); the host (or a test) may clear or change it.
 using System;
 using System.Collections.Generic;
 
@@ -17,6 +17,31 @@ namespace ZalleRo.AppPlatform.Hipi
 			NoiseCancellerHours = new Dictionary<string, double>(StringComparer.OrdinalIgnoreCase);
 			MicModeHours = new Dictionary<string, double>(StringComparer.OrdinalIgnoreCase);
 			LearningEnabled = true;
+		}
+
+		/// <summary>A week of use up to <paramref name="end"/>: 8 to 12 hours a day, mostly in the automatic program
+		/// (id 1, the wearer turned it up 3.5 dB), some time in manual programs 2 and 3 (the latter hardly used).</summary>
+		public static SimulatedDataLog FewDaysOfUse(DateTime end)
+		{
+			SimulatedDataLog log = new SimulatedDataLog();
+			log.HoursPerDay.AddRange(new[] { 10.0, 11.5, 9.0, 12.0, 8.5, 10.0, 11.0 });
+			log.Start = end.Date.AddDays(-log.HoursPerDay.Count);
+			double total = log.TotalHours;
+			log.AutomaticProgramHours[1] = 0.8 * total;
+			log.ProgramHours[2] = 0.17 * total;
+			log.ProgramHours[3] = 0.03 * total;
+			log.VolumeCorrections[1] = 3.5;
+			log.VolumeCorrections[2] = -1.0;
+			log.WirelessHours = 0.05 * total;
+			string[] strengths = { "weak", "moderate", "strong", "wind", "reverberation" };
+			double[] shares = { 0.2, 0.3, 0.1, 0.05, 0.05 };
+			for (int i = 0; i < strengths.Length; i++)
+				log.NoiseCancellerHours[strengths[i]] = shares[i] * total;
+			string[] modes = { "omni", "realearsound", "surroundzoom", "fixzoom", "dirlist" };
+			shares = new[] { 0.3, 0.25, 0.25, 0.1, 0.1 };
+			for (int i = 0; i < modes.Length; i++)
+				log.MicModeHours[modes[i]] = shares[i] * total;
+			return log;
 		}
 
 		public DateTime Start { get; set; }

@@ -18,7 +18,7 @@ namespace ZalleRo.AppPlatform.Hipi
 			FirmwareVersion = "1.0";
 			AvailableFirmwareVersion = ZalleRo.AppPlatform.Facade.ProductCatalog.NewestFirmwareVersion(productId);
 			Memory = new Dictionary<string, object>();
-			DataLog = new SimulatedDataLog();
+			DataLog = SimulatedDataLog.FewDaysOfUse(DateTime.Today);
 		}
 
 		public Side Side { get; private set; }

@@ -1,13 +1,17 @@
-// Stand-in for the accessory interface (infrared, Bluetooth) and the accessories within its reach. None by
-// default; the host (or a test) connects simulated accessories, whose newest available firmware it also sets.
+// Stand-in for the accessory interface (infrared, Bluetooth, the module's own) and the accessories within its
+// reach: by default one MyPilot on the module's interface, for which a newer firmware is available; the host
+// (or a test) connects more simulated accessories, whose newest available firmware it also sets.
 using System.Collections.Generic;
 
 namespace ZalleRo.AppPlatform.IAcP
 {
 	public static class SimulatedAccessoryInterface
 	{
-		private static readonly List<AcPAccessory> _connected = new List<AcPAccessory>();
-		private static readonly Dictionary<string, string> _newestFirmware = new Dictionary<string, string>();
+		private static readonly List<AcPAccessory> _connected = new List<AcPAccessory>
+		{
+			new AcPAccessory(new AccTypeVersion("MyPilot", "1.0", AcDPhysIf.FENTANIX, "MP0000001"))
+		};
+		private static readonly Dictionary<string, string> _newestFirmware = new Dictionary<string, string> { { "MyPilot", "1.1" } };
 
 		public static IList<AcPAccessory> Connected { get { return _connected; } }
 
