@@ -66,6 +66,8 @@ namespace ZalleRo.FittingApp.Fentanix
 			//
 			// FormHiOptionsDialog
 			//
+			// the dialog takes the hosted form's designed size, which the docked form then keeps
+			this.ClientSize = new Size(this.formHiOptions.Width, this.formHiOptions.Height + this.panelDialogButtons.Height);
 			this.AcceptButton = this.buttonOK;
 			this.CancelButton = this.buttonCancel;
 			this.Controls.Add(this.formHiOptions);
