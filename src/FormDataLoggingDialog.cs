@@ -64,6 +64,8 @@ namespace ZalleRo.FittingApp.Fentanix
 			//
 			// FormDataLoggingDialog
 			//
+			// the dialog takes the hosted form's designed size, which the docked form then keeps
+			this.ClientSize = new Size(this.dataLoggingSelector.Width, this.dataLoggingSelector.Height + this.panelDialogButtons.Height);
 			this.AcceptButton = this.buttonClose;
 			this.CancelButton = this.buttonClose;
 			this.Controls.Add(this.dataLoggingSelector);
