@@ -28,7 +28,11 @@ namespace ZalleRo.FittingApp.Fentanix
 		/// </summary>
 		public enum Animation {
 			CommLeft        = 104,
+			SideLeft        = CommLeft,
+			hiSearchHiSign  = CommLeft,
 			CommRight       = 105,
+			SideRight       = CommRight,
+			hiSearchHiSignRight = CommRight,
 			SaveLeft        = 106,
 			SaveRight       = 107,
 			BusyLeft        = 108,

@@ -52,6 +52,7 @@ namespace ZalleRo.FittingApp.Fentanix
 		public static CommandKey CmdUpdateUI = "UpdateUICommand";
 		public static CommandKey CmdEditUndo = Command.EditUndo;
 		public static CommandKey CmdEditRedo = Command.EditRedo;
+		public static CommandKey CmdSetProgramFittingSides = Command.SetProgramFittingSides;
 		public static CommandKey CmdSelectForm = Command.SelectForm;
 		public static CommandKey CmdSelectMedia = "SelectMediaCommand";
 		public static CommandKey CmdSelectCurveDisplayType = "SelectCurveDisplayTypeCommand";

@@ -748,7 +748,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 
           // The coupling update runs inside the command scope, which is disposed as soon as the
           // update returns.
-          using (CommonData.FacadeRoot.Command(Command.AcousticCodeSetup, side, false)) {
+          using (CommonData.FacadeRoot.Command((Command)CommandKey.AcousticCodeSetup, side, false)) {
             FittingUtils.CurrentPatient.UpdateAcousticalCoupling(side);
           }
 

@@ -1543,7 +1543,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 				}
 
 				// After the change, the curves, display type and fitting listeners are refreshed.
-				CurveDisplayController.Instance.UpdateCurves();
+				FittingUtils.UpdateCurveDisplay();
 				CurveDisplayController.Instance.OnSelectedDisplayTypeChanged(null);
 				FittingTools.NotifyFittingChanged(this);
 			}

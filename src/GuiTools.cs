@@ -180,8 +180,8 @@ namespace ZalleRo.FittingApp.Fentanix
                 BusyMessage.Show(msg, e.Side == Side.Left ? BusyMessage.Animation.BusyLeft : BusyMessage.Animation.BusyRight);
             else
                 BusyMessage.Show(msg,
-                    e.Side.Contains(Side.Left) ? BusyMessage.Animation.CommLeft : BusyMessage.Animation.None,
-                    e.Side.Contains(Side.Right) ? BusyMessage.Animation.CommRight : BusyMessage.Animation.None);
+                    e.Side.Contains(Side.Left) ? BusyMessage.Animation.SideLeft : BusyMessage.Animation.None,
+                    e.Side.Contains(Side.Right) ? BusyMessage.Animation.SideRight : BusyMessage.Animation.None);
         }
 
         public static void CloseModelessMsg(WorkflowEventArgs e)

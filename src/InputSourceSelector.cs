@@ -209,7 +209,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 ZalleRo.AppFramework.Side side = this.GetSide(button);
                 // The write happens inside the fitting-sides command scope so it goes to the ears
                 // being fitted.
-                using (CommonData.FacadeRoot.Command(GUIResource.Command.SetInputSource, FittingTools.Fittings.Sides, true))
+                using (CommonData.FacadeRoot.Command(Commands.CmdSetProgramFittingSides, FittingTools.Fittings.Sides, true))
                 {
                     this.InputSelectorWrap.SetInputSource(side, button.Tag.ToString());
                 }

@@ -262,8 +262,8 @@ namespace ZalleRo.FittingApp.Fentanix
 			{
 				BusyMessage.Show(GuiStrings.GetString("Text.ActivatingVoiceMessage")+" '"+GetSoundEventMsgText(voiceMsgEvent.Name)+"'"
 								, side == Side.Left
-								? BusyMessage.Animation.CommLeft
-								: BusyMessage.Animation.CommRight);
+								? BusyMessage.Animation.hiSearchHiSign
+								: BusyMessage.Animation.hiSearchHiSignRight);
 
 				FittingResult[] fitRes		= FittingTools.ActivateHI(side);
 				// The result array is indexed by the side. A missing or failed activation skips

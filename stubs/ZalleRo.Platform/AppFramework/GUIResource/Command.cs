@@ -104,6 +104,7 @@ namespace ZalleRo.AppFramework.GUIResource
 		SetInsituVentAndAov,
 		SetNewFeedbackThreshold,
 		SetParam,
+		SetProgramFittingSides,
 		SetValue,
 		ShowDial,
 		ShowProgramOptionsDialog,

@@ -102,6 +102,12 @@ namespace ZalleRo.AppPlatform.Facade
 			return Command(key, side, false);
 		}
 
+		/// <summary>The command of a key named after a facade command.</summary>
+		public ICommandCaller Command(ZalleRo.AppPlatform.GuiFramework.CommandKey key, Side side, bool silent)
+		{
+			return Command((Command)key, side, silent);
+		}
+
 		/// <summary>A command on its own, outside any command in progress.</summary>
 		public ICommandCaller CommandNoEnclosingTransaction(Command key, Side side, bool silent)
 		{

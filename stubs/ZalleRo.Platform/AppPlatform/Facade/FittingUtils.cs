@@ -20,6 +20,13 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
+		/// <summary>Updates the curve displays on the screen after a change of the fitting.</summary>
+		public static void UpdateCurveDisplay()
+		{
+			foreach (ZalleRo.AppPlatform.Gui.CurveDisplayControl display in ZalleRo.AppPlatform.Gui.CurveDisplayControl.Shown.ToArray())
+				display.UpdateCurves();
+		}
+
 		public static IPatientNode PatientNode
 		{
 			get { return FacadeRoot.GetPatientNode(); }

@@ -19,6 +19,7 @@ namespace ZalleRo.AppPlatform.Facade
 		/// silent is reported to the GUI when it ends.</summary>
 		ICommandCaller Command(Command key, Side side, bool silent);
 		ICommandCaller Command(Command key, Side side);
+		ICommandCaller Command(ZalleRo.AppPlatform.GuiFramework.CommandKey key, Side side, bool silent);
 		ICommandCaller CommandNoEnclosingTransaction(Command key, Side side, bool silent);
 
 		/// <summary>The outermost command in progress, ExpectNothing when there is none.</summary>

@@ -44,8 +44,13 @@ namespace ZalleRo.AppPlatform.Gui
 			set { _soundInput = value; UpdateCurves(); }
 		}
 
+		/// <summary>The curve displays on the screen, which FittingUtils.UpdateCurveDisplay updates.</summary>
+		internal static readonly System.Collections.Generic.List<CurveDisplayControl> Shown = new System.Collections.Generic.List<CurveDisplayControl>();
+
 		public CurveDisplayControl()
 		{
+			HandleCreated += delegate { Shown.Add(this); };
+			HandleDestroyed += delegate { Shown.Remove(this); };
 			_graphButtonDelete.Text = "\u2716";
 			_graphButtonDelete.Visible = false;
 			_graphButtonDelete.Click += delegate { GraphLines.Clear(); };

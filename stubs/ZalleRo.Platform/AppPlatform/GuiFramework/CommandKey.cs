@@ -27,6 +27,14 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			return new CommandKey(command.ToString());
 		}
 
+		/// <summary>The facade command of a key named after one.</summary>
+		public static explicit operator ZalleRo.AppFramework.GUIResource.Command(CommandKey key)
+		{
+			return (ZalleRo.AppFramework.GUIResource.Command)Enum.Parse(typeof(ZalleRo.AppFramework.GUIResource.Command), key.Value);
+		}
+
+		public static readonly CommandKey AcousticCodeSetup = ZalleRo.AppFramework.GUIResource.Command.AcousticCodeSetup;
+
 		public static bool operator ==(CommandKey a, CommandKey b)
 		{
 			if (ReferenceEquals(a, b))
