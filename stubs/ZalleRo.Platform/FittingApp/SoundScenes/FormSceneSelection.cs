@@ -1,4 +1,4 @@
-// Stand-in for the sound scene picker: lists the scenes of the selected category and selects the chosen one.
+// Stand-in for the sound scene picker: lists the scenes of the collection and selects the chosen one with its category.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -15,7 +15,7 @@ namespace ZalleRo.FittingApp.SoundScenes
 			FormBorderStyle = FormBorderStyle.FixedToolWindow;
 			StartPosition = FormStartPosition.Manual;
 			Size = new Size(260, 320);
-			_listScenes = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+			_listScenes = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false, DisplayMember = "Name" };
 			_listScenes.SelectedIndexChanged += ListScenes_SelectedIndexChanged;
 			Controls.Add(_listScenes);
 			Instance = this;
@@ -51,13 +51,12 @@ namespace ZalleRo.FittingApp.SoundScenes
 			SceneManager manager = SceneManager.Instance;
 			if (manager == null)
 				return;
-			CategoryItem category = manager.SceneSelector.SelectedCategory;
 			foreach (SceneItem scene in manager.AllScenes)
 			{
-				if (category == null || scene.Category.MainCategory == category.MainCategory)
-					_listScenes.Items.Add(scene.Name);
+				_listScenes.Items.Add(scene);
+				if (scene.Name == manager.SceneSelector.SelectedSceneName)
+					_listScenes.SelectedItem = scene;
 			}
-			_listScenes.SelectedItem = manager.SceneSelector.SelectedSceneName;
 		}
 
 		protected override void OnFormClosed(FormClosedEventArgs e)
@@ -69,8 +68,12 @@ namespace ZalleRo.FittingApp.SoundScenes
 
 		private void ListScenes_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (SceneManager.Instance != null && _listScenes.SelectedItem != null)
-				SceneManager.Instance.SceneSelector.SelectedSceneName = (string)_listScenes.SelectedItem;
+			SceneItem scene = _listScenes.SelectedItem as SceneItem;
+			if (SceneManager.Instance != null && scene != null)
+			{
+				SceneManager.Instance.SceneSelector.SelectedCategory = scene.Category;
+				SceneManager.Instance.SceneSelector.SelectedSceneName = scene.Name;
+			}
 		}
 	}
 }
