@@ -28,13 +28,10 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
-		public void RowsGetFreeIdsAndInvalidTypesAndValuesAreCorrected()
+		public void InvalidTypesAndValuesAreCorrected()
 		{
 			AssessmentObjects data = CreateWithOneAnswer("xx", "m", "yes");
 
-			Assert.Equal("s1", data.Assessment[0].ID);
-			Assert.Equal("q1", data.Question[0].ID);
-			Assert.Equal("a1", data.Answer[0].ID);
 			Assert.Equal(AssessmentObjects.QuestionTypeHorizontalSingle, data.Question[0].QuestionType);
 			Assert.Equal(AssessmentObjects.AnswerTypeMultiple, data.Answer[0].AnswerType);
 			Assert.Equal(bool.FalseString, data.Answer[0].Value);

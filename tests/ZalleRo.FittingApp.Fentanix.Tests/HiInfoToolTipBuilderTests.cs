@@ -25,6 +25,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					builder.Create();
 
 					string text = left.Text + "\n" + right.Text;
+					Assert.NotEmpty(builder.Features);
+					Assert.NotEmpty(builder.Options);
 					Assert.StartsWith(detected.ModelName + " ToolTip.HiDescription." + detected.ProductID, left.Text);
 					foreach (string feature in builder.Features.Values)
 						Assert.Contains(feature, text);

@@ -42,6 +42,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Window.Show();
 				Application.DoEvents();
 				Assert.True(_initError == null, "IGuiContainer.Init failed: " + _initError);
+				// Init lets message boxes wait for an answer in the first instance; in the tests none may wait.
+				ZalleRo.AppPlatform.Gui.MsgBox.AutoExporting = true;
 			}, 60);
 		}
 	}

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
@@ -27,6 +28,16 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					return item;
 			}
 			return null;
+		}
+
+		/// <summary>A new client, selected as the client list selects one (with the instruments of the simulated pair).</summary>
+		public static ICurrentPatient NewClient()
+		{
+			ClientTools.UnSelectPatient();
+			ICurrentPatient patient = FittingUtils.PatientNode.CreateNewPatient();
+			ClientTools.SelectedPatientID = patient.GetPersonalData().PatientID;
+			Assert.Same(patient, FittingUtils.CurrentPatient);
+			return patient;
 		}
 
 		/// <summary>Updates the commands as the idle loop does, then clicks the item of the main window.</summary>
@@ -53,16 +64,20 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			}
 		}
 
-		/// <summary>Runs open; once a dialog of type T shows, runs answer on it and closes it if still open.</summary>
-		public static T Answer<T>(Action open, Action<T> answer) where T : Form
+		/// <summary>
+		/// Runs open; once a dialog of type T shows, runs answer on it and closes it if still open. The module's dialogs
+		/// show while open runs (the tests' module answers message boxes, and so skips its dialogs, otherwise).
+		/// </summary>
+		public static T Answer<T>(Action open, Action<T> answer, Func<T, bool> match = null) where T : Form
 		{
 			T seen = null;
 			Exception error = null;
+			MsgBox.AutoExporting = false;
 			using (Timer timer = new Timer { Interval = 50 })
 			{
 				timer.Tick += delegate
 				{
-					T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+					T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (match == null || match(f)));
 					if (form == null || seen != null)
 						return;
 					seen = form;
@@ -73,7 +88,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						form.Close();
 				};
 				timer.Start();
-				open();
+				try { open(); }
+				finally { MsgBox.AutoExporting = true; }
 			}
 			if (error != null)
 				throw new Exception("answering " + typeof(T).Name + " failed", error);
@@ -146,12 +162,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
-		public void SnapshotTakenIsListedAndRestoresTheClient()
+		public void SnapshotRestoredFromTheSessionsIsListedInTheHistory()
 		{
 			ModuleHost.Start();
 			UiThread.Run(() =>
 			{
-				ICurrentPatient patient = FittingUtils.PatientNode.CreateNewPatient();
+				ICurrentPatient patient = JobSteps.NewClient();
 				patient.FittingComment = "before";
 				JobSteps.Answer<FormSnapshot>(() => JobSteps.Click("tbSnapshot"), form =>
 				{
@@ -167,6 +183,75 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					JobSteps.Click(form, "buttonRestore");
 				});
 				Assert.Equal("before", FittingUtils.CurrentPatient.FittingComment);
+
+				Commands.Execute(Commands.CmdShowHistory);
+				FormHistory history = Application.OpenForms.OfType<FormHistory>().Single();
+				Assert.Contains("First visit", ((ListBox)history.Controls.Find("listBoxCommands", true)[0]).Items.Cast<string>());
+				Commands.Execute(Commands.CmdShowHistory);
+				Assert.True(history.IsDisposed);
+			});
+		}
+
+		[Fact]
+		public void FittingModeChangeForAClientIsConfirmedOrCancelledInItsDialog()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				ZalleRo.AppPlatform.IPreferencesNode preferences = CommonData.FacadeRoot.GetPreferencesNode();
+				Assert.Equal(ZalleRo.AppPlatform.FittingMode.Standard, preferences.ActiveFittingMode);
+				int changed = 0;
+				EventHandler count = (s, e) => changed++;
+				Commands.SetFittingModeCommand.FittingModeChanged += count;
+				try
+				{
+					JobSteps.Answer<FormChangeFittingMode>(() => Commands.Execute(Commands.CmdSetCustomFittingMode),
+						form => JobSteps.Click(form, "buttonCancel"));
+					Assert.Equal(ZalleRo.AppPlatform.FittingMode.Standard, preferences.ActiveFittingMode);
+					Assert.Equal(0, changed);
+
+					JobSteps.Answer<FormChangeFittingMode>(() => Commands.Execute(Commands.CmdSetCustomFittingMode),
+						form => JobSteps.Click(form, "buttonOK"));
+					Assert.Equal(ZalleRo.AppPlatform.FittingMode.Custom, preferences.ActiveFittingMode);
+					Assert.Equal(1, changed);
+				}
+				finally
+				{
+					Commands.SetFittingModeCommand.FittingModeChanged -= count;
+					preferences.SwitchActiveFittingMode(ZalleRo.AppPlatform.FittingMode.Standard);
+				}
+			});
+		}
+
+		[Fact]
+		public void SaveAsksWhatToSaveAndKeepsTheClient()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				patient.FittingComment = "saved";
+				SaveEventArgs saved = null;
+				SaveEventHandler onSaved = (s, e) => saved = e;
+				CommonData.Saved += onSaved;
+				try
+				{
+					JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonCancel"));
+					Assert.Null(saved);
+
+					JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form =>
+					{
+						Assert.True(((System.Windows.Forms.CheckBox)form.Controls.Find("checkBoxSaveDb", true)[0]).Checked);
+						JobSteps.Click(form, "buttonOK");
+					});
+					Assert.True(saved.Result.Db);
+					Assert.False(CommonData.HasUnsavedData(true, false, false));
+				}
+				finally
+				{
+					CommonData.Saved -= onSaved;
+				}
 			});
 		}
 	}
