@@ -71,19 +71,31 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		public static T Answer<T>(Action open, Action<T> answer, Func<T, bool> match = null) where T : Form
 		{
 			T seen = null;
+			Answer(open, Reply.To<T>(form => { seen = form; answer(form); }, match));
+			return seen;
+		}
+
+		/// <summary>Runs open and answers the dialogs that it shows one after another, each with its reply.</summary>
+		public static void Answer(Action open, params Reply[] replies)
+		{
+			int next = 0;
 			Exception error = null;
+			System.Collections.Generic.List<Form> seen = new System.Collections.Generic.List<Form>();
 			MsgBox.AutoExporting = false;
 			using (Timer timer = new Timer { Interval = 50 })
 			{
 				timer.Tick += delegate
 				{
-					T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (match == null || match(f)));
-					if (form == null || seen != null)
+					if (next >= replies.Length)
 						return;
-					seen = form;
-					timer.Stop();
-					try { answer(form); }
-					catch (Exception e) { error = e; }
+					Reply reply = replies[next];
+					Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !seen.Contains(f) && reply.Match(f));
+					if (form == null)
+						return;
+					seen.Add(form);
+					next++;
+					try { reply.Act(form); }
+					catch (Exception e) { error = error ?? e; }
 					if (!form.IsDisposed && form.Visible)
 						form.Close();
 				};
@@ -92,9 +104,20 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				finally { MsgBox.AutoExporting = true; }
 			}
 			if (error != null)
-				throw new Exception("answering " + typeof(T).Name + " failed", error);
-			Assert.True(seen != null, typeof(T).Name + " was not shown");
-			return seen;
+				throw new Exception("answering a dialog failed", error);
+			Assert.True(next == replies.Length, (replies.Length - next) + " of the dialogs were not shown");
+		}
+
+		/// <summary>The answer to a dialog of type T (that matches).</summary>
+		public class Reply
+		{
+			public Func<Form, bool> Match;
+			public Action<Form> Act;
+
+			public static Reply To<T>(Action<T> act, Func<T, bool> match = null) where T : Form
+			{
+				return new Reply { Match = f => f is T && (match == null || match((T)f)), Act = f => act((T)f) };
+			}
 		}
 
 		private static System.Collections.Generic.IEnumerable<Control> Descendants(Control root)
