@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
@@ -27,6 +28,16 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					return item;
 			}
 			return null;
+		}
+
+		/// <summary>A new client, selected as the client list selects one (with the instruments of the simulated pair).</summary>
+		public static ICurrentPatient NewClient()
+		{
+			ClientTools.UnSelectPatient();
+			ICurrentPatient patient = FittingUtils.PatientNode.CreateNewPatient();
+			ClientTools.SelectedPatientID = patient.GetPersonalData().PatientID;
+			Assert.Same(patient, FittingUtils.CurrentPatient);
+			return patient;
 		}
 
 		/// <summary>Updates the commands as the idle loop does, then clicks the item of the main window.</summary>
@@ -53,32 +64,60 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			}
 		}
 
-		/// <summary>Runs open; once a dialog of type T shows, runs answer on it and closes it if still open.</summary>
-		public static T Answer<T>(Action open, Action<T> answer) where T : Form
+		/// <summary>
+		/// Runs open; once a dialog of type T shows, runs answer on it and closes it if still open. The module's dialogs
+		/// show while open runs (the tests' module answers message boxes, and so skips its dialogs, otherwise).
+		/// </summary>
+		public static T Answer<T>(Action open, Action<T> answer, Func<T, bool> match = null) where T : Form
 		{
 			T seen = null;
+			Answer(open, Reply.To<T>(form => { seen = form; answer(form); }, match));
+			return seen;
+		}
+
+		/// <summary>Runs open and answers the dialogs that it shows one after another, each with its reply.</summary>
+		public static void Answer(Action open, params Reply[] replies)
+		{
+			int next = 0;
 			Exception error = null;
+			System.Collections.Generic.List<Form> seen = new System.Collections.Generic.List<Form>();
+			MsgBox.AutoExporting = false;
 			using (Timer timer = new Timer { Interval = 50 })
 			{
 				timer.Tick += delegate
 				{
-					T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-					if (form == null || seen != null)
+					if (next >= replies.Length)
 						return;
-					seen = form;
-					timer.Stop();
-					try { answer(form); }
-					catch (Exception e) { error = e; }
+					Reply reply = replies[next];
+					Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !seen.Contains(f) && reply.Match(f));
+					if (form == null)
+						return;
+					seen.Add(form);
+					next++;
+					try { reply.Act(form); }
+					catch (Exception e) { error = error ?? e; }
 					if (!form.IsDisposed && form.Visible)
 						form.Close();
 				};
 				timer.Start();
-				open();
+				try { open(); }
+				finally { MsgBox.AutoExporting = true; }
 			}
 			if (error != null)
-				throw new Exception("answering " + typeof(T).Name + " failed", error);
-			Assert.True(seen != null, typeof(T).Name + " was not shown");
-			return seen;
+				throw new Exception("answering a dialog failed", error);
+			Assert.True(next == replies.Length, (replies.Length - next) + " of the dialogs were not shown");
+		}
+
+		/// <summary>The answer to a dialog of type T (that matches).</summary>
+		public class Reply
+		{
+			public Func<Form, bool> Match;
+			public Action<Form> Act;
+
+			public static Reply To<T>(Action<T> act, Func<T, bool> match = null) where T : Form
+			{
+				return new Reply { Match = f => f is T && (match == null || match((T)f)), Act = f => act((T)f) };
+			}
 		}
 
 		private static System.Collections.Generic.IEnumerable<Control> Descendants(Control root)
@@ -146,12 +185,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
-		public void SnapshotTakenIsListedAndRestoresTheClient()
+		public void SnapshotRestoredFromTheSessionsIsListedInTheHistory()
 		{
 			ModuleHost.Start();
 			UiThread.Run(() =>
 			{
-				ICurrentPatient patient = FittingUtils.PatientNode.CreateNewPatient();
+				ICurrentPatient patient = JobSteps.NewClient();
 				patient.FittingComment = "before";
 				JobSteps.Answer<FormSnapshot>(() => JobSteps.Click("tbSnapshot"), form =>
 				{
@@ -167,6 +206,75 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					JobSteps.Click(form, "buttonRestore");
 				});
 				Assert.Equal("before", FittingUtils.CurrentPatient.FittingComment);
+
+				Commands.Execute(Commands.CmdShowHistory);
+				FormHistory history = Application.OpenForms.OfType<FormHistory>().Single();
+				Assert.Contains("First visit", ((ListBox)history.Controls.Find("listBoxCommands", true)[0]).Items.Cast<string>());
+				Commands.Execute(Commands.CmdShowHistory);
+				Assert.True(history.IsDisposed);
+			});
+		}
+
+		[Fact]
+		public void FittingModeChangeForAClientIsConfirmedOrCancelledInItsDialog()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				ZalleRo.AppPlatform.IPreferencesNode preferences = CommonData.FacadeRoot.GetPreferencesNode();
+				Assert.Equal(ZalleRo.AppPlatform.FittingMode.Standard, preferences.ActiveFittingMode);
+				int changed = 0;
+				EventHandler count = (s, e) => changed++;
+				Commands.SetFittingModeCommand.FittingModeChanged += count;
+				try
+				{
+					JobSteps.Answer<FormChangeFittingMode>(() => Commands.Execute(Commands.CmdSetCustomFittingMode),
+						form => JobSteps.Click(form, "buttonCancel"));
+					Assert.Equal(ZalleRo.AppPlatform.FittingMode.Standard, preferences.ActiveFittingMode);
+					Assert.Equal(0, changed);
+
+					JobSteps.Answer<FormChangeFittingMode>(() => Commands.Execute(Commands.CmdSetCustomFittingMode),
+						form => JobSteps.Click(form, "buttonOK"));
+					Assert.Equal(ZalleRo.AppPlatform.FittingMode.Custom, preferences.ActiveFittingMode);
+					Assert.Equal(1, changed);
+				}
+				finally
+				{
+					Commands.SetFittingModeCommand.FittingModeChanged -= count;
+					preferences.SwitchActiveFittingMode(ZalleRo.AppPlatform.FittingMode.Standard);
+				}
+			});
+		}
+
+		[Fact]
+		public void SaveAsksWhatToSaveAndKeepsTheClient()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				patient.FittingComment = "saved";
+				SaveEventArgs saved = null;
+				SaveEventHandler onSaved = (s, e) => saved = e;
+				CommonData.Saved += onSaved;
+				try
+				{
+					JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonCancel"));
+					Assert.Null(saved);
+
+					JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form =>
+					{
+						Assert.True(((System.Windows.Forms.CheckBox)form.Controls.Find("checkBoxSaveDb", true)[0]).Checked);
+						JobSteps.Click(form, "buttonOK");
+					});
+					Assert.True(saved.Result.Db);
+					Assert.False(CommonData.HasUnsavedData(true, false, false));
+				}
+				finally
+				{
+					CommonData.Saved -= onSaved;
+				}
 			});
 		}
 	}
