@@ -15,9 +15,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		/// </summary>
 		private static readonly HashSet<string> _knownFaults = new HashSet<string>
 		{
-			// need a fitted client or the program's start; FormPlainModeDialog and the program manager forms
-			// (every FormProgramManager*, see below) and the FormNewProgramManager forms don't return
-			"FormProgramOpt", "FormFittingPreferences", "FormFollowUp", "FormNewProgramManager", "FormNewProgramManagerNairobiD", "FormPlainModeDialog", "FormRecalculate",
+			// need a fitted client or the program's start; FormPlainModeDialog doesn't return
+			"FormProgramOpt", "FormFollowUp", "FormPlainModeDialog", "FormRecalculate",
 			"FormSoundSetup", "FormSystemSetup", "FormTarget", "FormSignalProcessing",
 		};
 
@@ -28,8 +27,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			List<Type> types = module.GetTypes()
 				.Where(t => !t.IsAbstract && !t.ContainsGenericParameters
 					&& (typeof(Form).IsAssignableFrom(t) || typeof(UserControl).IsAssignableFrom(t))
-					&& t.GetConstructor(Type.EmptyTypes) != null && !_knownFaults.Contains(t.Name)
-					&& !t.Name.StartsWith("FormProgramManager"))
+					&& t.GetConstructor(Type.EmptyTypes) != null && !_knownFaults.Contains(t.Name))
 				.OrderBy(t => t.FullName).ToList();
 			List<string> failures = new List<string>();
 			// the forms join the module's commands, which the program creates first (FentanixGuiContainer.Init)
