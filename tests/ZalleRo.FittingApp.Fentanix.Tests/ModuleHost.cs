@@ -1,11 +1,12 @@
 using System.Drawing;
 using System.Windows.Forms;
 using ZalleRo.AppFramework.Utils.ComponentManagement;
+using ZalleRo.AppPlatform.GuiFramework;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
 	/// <summary>
-	/// Starts the module once, on the UI thread, as the host (stubs/Host) does: the component from
+	/// Starts the module once, on the UI thread, as the host (stubs/Host) does: the splash screen, the component from
 	/// FrameComponentFactory, its IGuiContainer, and IGuiContainer.Init on the main window when that loads.
 	/// The tests of the jobs run on this one program.
 	/// </summary>
@@ -21,6 +22,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			{
 				if (Window != null)
 					return;
+				SplashScreen.ShowForm("Fitting application");
 				IComponent component = new FrameComponentFactory().CreateComponent("Fentanix", FrameComponentFactory.ComponentHint, null);
 				component.Init();
 				Container = (IGuiContainer)component.GetInterface("IGuiContainer");
