@@ -31,6 +31,17 @@ namespace ZalleRo.AppPlatform.Gui
 			set { _inputType = value; }
 		}
 
+		/// <summary>As on Windows, setting the text it already has (null standing for empty) changes nothing and raises no TextChanged.</summary>
+		public override string Text
+		{
+			get { return base.Text; }
+			set
+			{
+				if (base.Text != (value ?? ""))
+					base.Text = value;
+			}
+		}
+
 		/// <summary>As Windows counts them: an empty box has one line.</summary>
 		public int NumberOfLines
 		{
