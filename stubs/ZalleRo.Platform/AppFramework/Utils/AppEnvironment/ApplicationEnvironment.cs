@@ -1,5 +1,6 @@
 // Stand-in for the platform's application folders and product name; everything lives below the user's
-// application data folder, except the base directory (where the application runs from).
+// application data folder, except the base directory (where the application runs from) and the installed
+// configuration below it (Config).
 using System;
 using System.IO;
 
@@ -36,7 +37,7 @@ namespace ZalleRo.AppFramework.Utils.AppEnvironment
 
 		public string ConfigDirectory
 		{
-			get { return Folder(Path.Combine(ProductDirectory, "Config")); }
+			get { return Folder(Path.Combine(BaseDirectory, "Config")); }
 		}
 
 		public string CustomizableConfigDirectory
