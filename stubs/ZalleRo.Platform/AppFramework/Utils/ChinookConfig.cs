@@ -190,8 +190,8 @@ namespace ZalleRo.AppFramework.Utils
 			set { SetValue("EnableVerboseTraceLevelOnHID", value); }
 		}
 
-		/// <summary>Normal-to-equivalent hearing level corrections; null when none is configured.</summary>
-		public static FrequencyResponse DefaultNhl2EhlCorrection { get; set; }
+		/// <summary>Normal-to-equivalent hearing level corrections: the default (none, at the ABR frequencies of the system setup), and the custom ones (null when none is configured).</summary>
+		public static FrequencyResponse DefaultNhl2EhlCorrection { get; set; } = new FrequencyResponse(new double[] { 250, 500, 750, 1000, 1500, 2000, 3000, 4000, 6000 }, new double[9]);
 		public static FrequencyResponse CustomNhl2EhlCorrection { get; set; }
 
 		#endregion
