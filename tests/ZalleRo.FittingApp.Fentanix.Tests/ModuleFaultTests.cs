@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppPlatform.Gui;
+using Button = System.Windows.Forms.Button;
+using CheckBox = System.Windows.Forms.CheckBox;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	public class ModuleFaultTests
+	{
+		/// <summary>Runs the command and, once its modal dialog T is open, acts on it; returns the message boxes' texts.</summary>
+		private static List<string> RunWithDialog<T>(AppPlatform.GuiFramework.CommandKey key, Action<T> onDialog) where T : Form
+		{
+			List<string> messages = new List<string>();
+			MsgBoxHandler collect = (sender, e) => messages.Add(e.Text);
+			Timer timer = new Timer { Interval = 200 };
+			timer.Tick += (sender, e) =>
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				if (dialog == null)
+					return;
+				timer.Stop();
+				// the dialog is shown; the message boxes it opens now take their default answers
+				MsgBox.AutoExporting = true;
+				onDialog(dialog);
+			};
+			bool autoExporting = MsgBox.AutoExporting;
+			MsgBox.AutoExporting = false;
+			MsgBox.AfterShow += collect;
+			try
+			{
+				timer.Start();
+				Commands.Manager.Commands[key].Execute();
+			}
+			finally
+			{
+				timer.Dispose();
+				MsgBox.AutoExporting = autoExporting;
+				MsgBox.AfterShow -= collect;
+			}
+			return messages;
+		}
+
+		private static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true)[0];
+		}
+
+		[Fact]
+		public void SystemSetupOkKeepsTheSettingsWithoutAnErrorBox()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				bool simulation = GuiConfig.EnableDataLoggingSimulationMode;
+				List<string> messages = RunWithDialog<FormSystemSetup>(Commands.CmdEditConfig, form =>
+				{
+					Find<CheckBox>(form, "checkBoxEnableDLSimulationMode").Checked = !simulation;
+					Find<Button>(form, "buttonOK").PerformClick();
+				});
+				Assert.Equal(!simulation, GuiConfig.EnableDataLoggingSimulationMode);
+				Assert.All(messages, m => Assert.Equal("Msg.SystemSetupChangedAskToRestart", m));
+			}, 60);
+		}
+	}
+}
