@@ -14,16 +14,16 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			UiThread.Run(() =>
 			{
 				JobSteps.NewClient();
-				Assert.False(HiTools.IsHiMuted(Side.Right));
-				JobSteps.Click("tbMuteRight");
-				Assert.True(HiTools.IsHiMuted(Side.Right));
-				Assert.False(HiTools.IsHiMuted(Side.Left));
-				JobSteps.Click("tbMuteLeft");
-				JobSteps.Click("tbMuteRight");
-				Assert.False(HiTools.IsHiMuted(Side.Right));
-				Assert.True(HiTools.IsHiMuted(Side.Left));
-				JobSteps.Click("tbMuteLeft");
-				Assert.False(HiTools.IsHiMuted(Side.Left));
+				foreach (Side side in new[] { Side.Right, Side.Left })
+				{
+					Side other = side == Side.Right ? Side.Left : Side.Right;
+					Assert.False(HiTools.IsHiMuted(side));
+					JobSteps.Click("tbMute" + side);
+					Assert.True(HiTools.IsHiMuted(side));
+					Assert.False(HiTools.IsHiMuted(other));
+					JobSteps.Click("tbMute" + side);
+					Assert.False(HiTools.IsHiMuted(side));
+				}
 			});
 		}
 
