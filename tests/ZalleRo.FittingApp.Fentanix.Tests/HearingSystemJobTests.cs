@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	public class HearingSystemJobTests
+	{
+		[Fact]
+		public void EachMuteButtonTogglesItsOwnSide()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				foreach (Side side in new[] { Side.Right, Side.Left })
+				{
+					Side other = side == Side.Right ? Side.Left : Side.Right;
+					Assert.False(HiTools.IsHiMuted(side));
+					JobSteps.Click("tbMute" + side);
+					Assert.True(HiTools.IsHiMuted(side));
+					Assert.False(HiTools.IsHiMuted(other));
+					JobSteps.Click("tbMute" + side);
+					Assert.False(HiTools.IsHiMuted(side));
+				}
+			});
+		}
+
+		[Fact]
+		public void OnlineActivationItemSwitchesAndShowsTheSetting()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				bool before = GuiConfig.OnlineActivation;
+				JobSteps.Click("barButtonItemOnlineActivation");
+				Assert.Equal(!before, GuiConfig.OnlineActivation);
+				Commands.Manager.Idle();
+				Assert.Equal(!before, Commands.Manager.Commands[Commands.CmdOnlineActivation].Checked);
+				JobSteps.Click("barButtonItemOnlineActivation");
+				Assert.Equal(before, GuiConfig.OnlineActivation);
+			});
+		}
+
+		[Fact]
+		public void RecalculationIsConfirmedOrCancelledInItsDialog()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				List<string> changes = new List<string>();
+				ProgramChangedEventHandler onChange = (s, e) => changes.Add(e.Hint);
+				FittingTools.ProgramChanged += onChange;
+				try
+				{
+					JobSteps.Answer<FormRecalculate>(() => JobSteps.Click("tbRecalculate"), form => JobSteps.Click(form, "buttonCancel"));
+					Assert.Empty(changes);
+
+					JobSteps.Answer<FormRecalculate>(() => JobSteps.Click("tbRecalculate"), form =>
+					{
+						((RadioButton)form.Controls.Find("radioButtonComplete", true)[0]).Checked = true;
+						JobSteps.Click(form, "buttonOK");
+					});
+					Assert.Equal(new[] { "ResetHI" }, changes);
+				}
+				finally
+				{
+					FittingTools.ProgramChanged -= onChange;
+				}
+			});
+		}
+	}
+}
