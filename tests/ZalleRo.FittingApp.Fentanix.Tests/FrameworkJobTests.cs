@@ -66,11 +66,13 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
-		public void ModePopupSwitchesToTheWizardAndBack()
+		public void ModePopupSwitchesToTheWizardWhoseToolBarShowsTheCommandsImagesAndBack()
 		{
 			ModuleHost.Start();
 			UiThread.Run(() =>
 			{
+				IAppCommand mute = Commands.Manager.Commands[Commands.CmdMuteHiLeft];
+				mute.ImageIndex = ToolBarImageSet.VolumeInaktiveLeft;
 				StdFormContainer std = Assert.IsType<StdFormContainer>(Gui.SelectedFormContainer);
 				Field<Button>(std, "buttonFittingMode").PerformClick();
 				ContextMenuStrip popup = Field<ContextMenuStrip>(std, "popupMenuModes");
@@ -78,7 +80,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				ToolStripItem wizard = popup.Items.Cast<ToolStripItem>().Single(i => i.Text == "barButtonItemWizardMode");
 				popup.Close();
 				wizard.PerformClick();
-				Assert.IsType<WizFormContainer>(Gui.SelectedFormContainer);
+				WizFormContainer wiz = Assert.IsType<WizFormContainer>(Gui.SelectedFormContainer);
+				// the wizard's tool bar, bound after the command's image was set, shows it
+				Assert.Same(ToolBarImageSet.GetImage(mute.ImageIndex), Field<Button>(Field<WizToolBar>(wiz, "wizToolBar"), "tbMuteLeft").Image);
 				Commands.Manager.Commands[Commands.CmdSetStandardFittingMode].Execute("Standard");
 				Assert.IsType<StdFormContainer>(Gui.SelectedFormContainer);
 			}, 60);
