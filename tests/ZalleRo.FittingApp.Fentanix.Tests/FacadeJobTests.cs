@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppFramework.GUIResource;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.HIManager;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>The jobs that run on the facade: clients, searches, detection, fine tuning, reports, fitting logging.</summary>
+	public class FacadeJobTests
+	{
+		private static Form _owner;
+
+		/// <summary>The control in a field of the form, "field.field" for one of a user control.</summary>
+		private static T Find<T>(object parent, string path) where T : Control
+		{
+			foreach (string name in path.Split('.'))
+				parent = parent.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(parent);
+			return (T)parent;
+		}
+
+		/// <summary>Answers the modal dialogs of type T that open while the action runs.</summary>
+		private static void Answering<T>(Action<T> answer, Action action) where T : Form
+		{
+			Timer timer = new Timer { Interval = 200 };
+			timer.Tick += delegate
+			{
+				foreach (T form in Application.OpenForms.OfType<T>().ToArray())
+					if (form.Visible)
+						answer(form);
+			};
+			timer.Start();
+			try { action(); }
+			finally { timer.Dispose(); }
+		}
+
+		private static FormClientData ClientScreen()
+		{
+			// The module's dialogs are owned by the host window (MainFrame); the tests' host window is
+			// found disposed after the start, so the container's top-level form stands in for it.
+			if (ModuleHost.Window.IsDisposed)
+				MainFrame.Instance.GuiContainerHost = _owner = _owner ?? new Form();
+			_owner?.Show();
+			((FentanixGuiContainer)ModuleHost.Container).SelectContainerForm(typeof(FormClientData), false);
+			return (FormClientData)MainFormManager.Instance.CurrentForm;
+		}
+
+		private static IPersonalData[] Search(FormClientData screen, int field, string text)
+		{
+			IPersonalData[] found = null;
+			NewPatientSearchResultHandler handler = (s, e) => found = e.PersonalData;
+			ClientTools.NewPatientSearchResult += handler;
+			try
+			{
+				Find<ComboBox>(screen, "clientSearch.cbx_Search").SelectedIndex = field;
+				if (text != null)
+					Find<TextBox>(screen, "clientSearch.tbx_searchEntry").Text = text;
+				Find<Button>(screen, "btn_SearchClient").PerformClick();
+			}
+			finally { ClientTools.NewPatientSearchResult -= handler; }
+			return found ?? new IPersonalData[0];
+		}
+
+		private static void NewClient(FormClientData screen, string first, string last)
+		{
+			Answering<FormSave>(f => Find<Button>(f, "buttonOK").PerformClick(), () => Find<Button>(screen, "btn_NewClient").PerformClick());
+			Find<TextBox>(screen, "clientEntry.tbx_FirstName").Text = first;
+			Find<TextBox>(screen, "clientEntry.tbx_LastName").Text = last;
+			Answering<FormSave>(f => Find<Button>(f, "buttonOK").PerformClick(), () => Find<Button>(screen, "btn_ClientDetailsSaveApply").PerformClick());
+		}
+
+		[Fact]
+		public void ClientIsCreatedFoundByEachFieldEditedKeptAndDeleted()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				FormClientData screen = ClientScreen();
+				NewClient(screen, "Ida", "Quellbrunn");
+				IPersonalData ida = FittingUtils.CurrentPatient.GetPersonalData();
+				Assert.Equal("Quellbrunn", ida.LastName);
+
+				Assert.Contains(Search(screen, 0, null), p => p.PatientID == ida.PatientID);
+				Assert.Equal(new[] { ida.PatientID }, Search(screen, 1, "Quellb").Select(p => p.PatientID));
+				Assert.Equal(new[] { ida.PatientID }, Search(screen, 4, ida.PatientNumber.TrimStart('0')).Select(p => p.PatientID));
+				Assert.Empty(Search(screen, 1, "Nobody-such"));
+
+				Find<TextBox>(screen, "clientEntry.tbx_LastName").Text = "Quellbrunn-Ost";
+				Find<Button>(screen, "btn_ClientDetailsSaveApply").PerformClick();
+				Assert.Equal("Quellbrunn-Ost", FittingUtils.CurrentPatient.GetPersonalData().LastName);
+				Assert.Contains("LastName=Quellbrunn", File.ReadAllText(PatientStore.DefaultFileName));
+				Assert.Contains(ida.PatientID.ToString(), new PatientStore(PatientStore.DefaultFileName).All().Select(p => p.PatientID.ToString()));
+
+				ZalleRo.AppPlatform.Gui.MsgBox.AutoExporting = true;
+				Assert.True(ClientTools.DeleteSelectedPatient());
+				Assert.Null(FittingUtils.CurrentPatient);
+				Assert.DoesNotContain(ida.PatientID.ToString(), File.ReadAllText(PatientStore.DefaultFileName));
+			});
+		}
+
+		[Fact]
+		public void DetectionKeepsThePairAndFineTuningIsUndoneRedoneAndCopied()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				NewClient(ClientScreen(), "Olaf", "Tannreuth");
+				Answering<FormUnifiedDetectionOk>(f => Find<Button>(f, "buttonAcceptHi").PerformClick(),
+					() => Commands.Manager.Commands[Commands.CmdDetectHi].Execute());
+				DetectionResult pair = CommonData.FacadeRoot.GetHiNode().GetDetectionResult();
+				Assert.NotNull(pair.HIID[0]);
+				Assert.NotNull(pair.HIID[1]);
+
+				IFittingNode left = FittingUtils.GetCurrentFitting(Side.Left), right = FittingUtils.GetCurrentFitting(Side.Right);
+				ProgramNode leftProgram = (ProgramNode)left.GetProgramNode(left.ActiveProgramId), rightProgram = (ProgramNode)right.GetProgramNode(right.ActiveProgramId);
+				double before = leftProgram.GainAt(1000);
+				using (CommonData.FacadeRoot.Command(Command.FittingMFTModification, Side.Left, true))
+					leftProgram.MFTInterface.GetModifier(typeof(IMFTGlobalGainModifier), MFTModifierFrequencyArea.Broadband).AddModification(4);
+				Assert.Equal(before + 4, leftProgram.GainAt(1000), 3);
+				left.ResetActualModifier();
+				Assert.Equal(before + 4, leftProgram.GainAt(1000), 3);
+
+				Commands.Manager.Commands[Commands.CmdEditUndo].Execute();
+				Assert.Equal(before, leftProgram.GainAt(1000), 3);
+				Commands.Manager.Commands[Commands.CmdEditRedo].Execute();
+				Assert.Equal(before + 4, leftProgram.GainAt(1000), 3);
+
+				FittingUtils.CurrentPatient.ProgramManagerNode.CopyProgramCurves(null, Side.Left);
+				Assert.Equal(leftProgram.GainAt(1000), rightProgram.GainAt(1000), 3);
+			});
+		}
+	}
+}
