@@ -1,4 +1,5 @@
 // Stand-in for the platform's caption panel: a panel with a caption bar (text, optional number and button) above its body.
+// The caption's button holds the panel's first child place (the panel draws it), so the controls put into the panel follow it from index 1.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -38,6 +39,7 @@ namespace ZalleRo.AppPlatform.Gui
 			BorderSize = 1;
 			RoundEdges = RoundEdgeStyles.All;
 			EdgeSize = new Size(8, 8);
+			Controls.Add(new Control { Name = "captionButton", Visible = false });
 		}
 
 		public virtual void BeginInit()
