@@ -40,6 +40,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					catch (Exception error) { _initError = error; }
 				};
 				Window.Show();
+				// the module's start lets its boxes and dialogs wait for an answer (the first instance); no test may wait
+				ZalleRo.AppPlatform.Gui.MsgBox.AutoExporting = true;
 				Application.DoEvents();
 				Assert.True(_initError == null, "IGuiContainer.Init failed: " + _initError);
 				// Init lets message boxes wait for an answer in the first instance; in the tests none may wait.
