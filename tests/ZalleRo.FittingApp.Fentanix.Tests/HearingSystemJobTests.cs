@@ -71,5 +71,36 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			});
 		}
+
+		[Fact]
+		public void HiOptionChangedAndConfirmedIsKept()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				int changed = 0;
+				System.EventHandler onChange = (s, e) => changed++;
+				FittingTools.HiOptionsChanged += onChange;
+				try
+				{
+					bool beeps = false;
+					JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
+					{
+						CheckBox box = (CheckBox)form.Controls.Find("checkBoxConfirmationBeeps", true)[0];
+						beeps = box.Checked;
+						box.Checked = !beeps;
+						JobSteps.Click(form, "buttonOK");
+					});
+					Assert.Equal(1, changed);
+					JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
+						Assert.Equal(!beeps, ((CheckBox)form.Controls.Find("checkBoxConfirmationBeeps", true)[0]).Checked));
+				}
+				finally
+				{
+					FittingTools.HiOptionsChanged -= onChange;
+				}
+			});
+		}
 	}
 }
