@@ -108,6 +108,19 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			Assert.True(next == replies.Length, (replies.Length - next) + " of the dialogs were not shown");
 		}
 
+		/// <summary>Checks the name that the file dialog (Mono's own) suggests, types the path and presses Save/Open.</summary>
+		public static Reply FileDialog(string suggested, string path, string button)
+		{
+			return Reply.To<Form>(form =>
+			{
+				System.Windows.Forms.ComboBox name = form.Controls.OfType<System.Windows.Forms.ComboBox>()
+					.Single(c => c.GetType() == typeof(System.Windows.Forms.ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+				Assert.Equal(suggested, name.Text);
+				name.Text = path;
+				form.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == button).PerformClick();
+			}, form => form.GetType().DeclaringType == typeof(CommonDialog));
+		}
+
 		/// <summary>The answer to a dialog of type T (that matches).</summary>
 		public class Reply
 		{
