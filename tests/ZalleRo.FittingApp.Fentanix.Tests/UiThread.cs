@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
@@ -53,7 +55,15 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			});
 			if (!done.Wait(TimeSpan.FromSeconds(timeoutSeconds)))
 			{
-				StartThread();
+				// the dialogs left open are closed on their own thread, so that it goes on with the next test
+				for (int i = 0; i < 10 && !done.IsSet; i++)
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+						form.BeginInvoke(new Action(form.Close));
+					done.Wait(TimeSpan.FromSeconds(1));
+				}
+				if (!done.IsSet)
+					StartThread();
 				throw new TimeoutException("UI code did not return within " + timeoutSeconds + " s (a modal dialog?)");
 			}
 			if (error != null)
