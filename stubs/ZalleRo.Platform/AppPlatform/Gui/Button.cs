@@ -126,7 +126,12 @@ namespace ZalleRo.AppPlatform.Gui
 		public bool Pushed
 		{
 			get { return _pushed; }
-			set { _pushed = value; Invalidate(); }
+			set
+			{
+				if (_pushed == value) return;
+				_pushed = value;
+				Invalidate();
+			}
 		}
 
 		/// <summary>A second button that shows the hover look together with this one.</summary>
