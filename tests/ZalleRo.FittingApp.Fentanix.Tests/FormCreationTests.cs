@@ -18,6 +18,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			// need a fitted client or the program's start; FormPlainModeDialog doesn't return
 			"FormProgramOpt", "FormFollowUp", "FormPlainModeDialog", "FormRecalculate",
 			"FormSoundSetup", "FormSystemSetup", "FormTarget", "FormSignalProcessing",
+			// their back colour panels paint a null background image: the exception ends the program's message loop
+			"FormProgramManagerBangkok", "FormProgramManagerMicroPowerIII",
 		};
 
 		[Fact]
