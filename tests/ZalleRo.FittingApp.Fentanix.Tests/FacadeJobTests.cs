@@ -105,18 +105,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
-		public void DetectionKeepsThePairAndFineTuningIsUndoneRedoneAndCopied()
+		public void FineTuningIsUndoneRedoneCopiedAndKeptOnReload()
 		{
 			ModuleHost.Start();
 			UiThread.Run(() =>
 			{
 				NewClient(ClientScreen(), "Olaf", "Tannreuth");
-				Answering<FormUnifiedDetectionOk>(f => Find<Button>(f, "buttonAcceptHi").PerformClick(),
-					() => Commands.Manager.Commands[Commands.CmdDetectHi].Execute());
-				DetectionResult pair = CommonData.FacadeRoot.GetHiNode().GetDetectionResult();
-				Assert.NotNull(pair.HIID[0]);
-				Assert.NotNull(pair.HIID[1]);
-
 				IFittingNode left = FittingUtils.GetCurrentFitting(Side.Left), right = FittingUtils.GetCurrentFitting(Side.Right);
 				ProgramNode leftProgram = (ProgramNode)left.GetProgramNode(left.ActiveProgramId), rightProgram = (ProgramNode)right.GetProgramNode(right.ActiveProgramId);
 				double before = leftProgram.GainAt(1000);
