@@ -51,17 +51,18 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			return (FormClientData)MainFormManager.Instance.CurrentForm;
 		}
 
-		private static IPersonalData[] Search(FormClientData screen, int field, string text)
+		/// <summary>The search that the client screen's search panel starts for the field (as the panel names it).</summary>
+		private static IPersonalData[] Search(PatientQueryFields field, object entry)
 		{
 			IPersonalData[] found = null;
 			NewPatientSearchResultHandler handler = (s, e) => found = e.PersonalData;
 			ClientTools.NewPatientSearchResult += handler;
 			try
 			{
-				Find<ComboBox>(screen, "clientSearch.cbx_Search").SelectedIndex = field;
-				if (text != null)
-					Find<TextBox>(screen, "clientSearch.tbx_searchEntry").Text = text;
-				Find<Button>(screen, "btn_SearchClient").PerformClick();
+				if (field == PatientQueryFields.DisplayAllClients)
+					ClientTools.SearchAll();
+				else
+					ClientTools.Search(field, entry);
 			}
 			finally { ClientTools.NewPatientSearchResult -= handler; }
 			return found ?? new IPersonalData[0];
@@ -69,6 +70,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 
 		private static void NewClient(FormClientData screen, string first, string last)
 		{
+			ZalleRo.AppPlatform.Gui.MsgBox.AutoExporting = true;
+			Answering<FormSave>(f => Find<Button>(f, "buttonOK").PerformClick(), () => ClientTools.UnSelectPatient());
+			FittingUtils.PatientNode.ReleaseCurrentPatient(); // a client that other tests made on the facade alone
 			Answering<FormSave>(f => Find<Button>(f, "buttonOK").PerformClick(), () => Find<Button>(screen, "btn_NewClient").PerformClick());
 			Find<TextBox>(screen, "clientEntry.tbx_FirstName").Text = first;
 			Find<TextBox>(screen, "clientEntry.tbx_LastName").Text = last;
@@ -86,10 +90,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				IPersonalData ida = FittingUtils.CurrentPatient.GetPersonalData();
 				Assert.Equal("Quellbrunn", ida.LastName);
 
-				Assert.Contains(Search(screen, 0, null), p => p.PatientID == ida.PatientID);
-				Assert.Equal(new[] { ida.PatientID }, Search(screen, 1, "Quellb").Select(p => p.PatientID));
-				Assert.Equal(new[] { ida.PatientID }, Search(screen, 4, ida.PatientNumber.TrimStart('0')).Select(p => p.PatientID));
-				Assert.Empty(Search(screen, 1, "Nobody-such"));
+				Assert.Contains(Search(PatientQueryFields.DisplayAllClients, null), p => p.PatientID == ida.PatientID);
+				Assert.Equal(new[] { ida.PatientID }, Search(PatientQueryFields.LastName, "Quellb").Select(p => p.PatientID));
+				Assert.Equal(new[] { ida.PatientID }, Search(PatientQueryFields.ClientNumber, ida.PatientNumber.TrimStart('0')).Select(p => p.PatientID));
+				Assert.Contains(Search(PatientQueryFields.LastSessionDate, DateTime.Today), p => p.PatientID == ida.PatientID);
+				Assert.Empty(Search(PatientQueryFields.DateOfBirth, new DateTime(1901, 2, 3)));
+				Assert.Empty(Search(PatientQueryFields.LastName, "Nobody-such"));
 
 				Find<TextBox>(screen, "clientEntry.tbx_LastName").Text = "Quellbrunn-Ost";
 				Find<Button>(screen, "btn_ClientDetailsSaveApply").PerformClick();
@@ -97,7 +103,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Contains("LastName=Quellbrunn", File.ReadAllText(PatientStore.DefaultFileName));
 				Assert.Contains(ida.PatientID.ToString(), new PatientStore(PatientStore.DefaultFileName).All().Select(p => p.PatientID.ToString()));
 
-				ZalleRo.AppPlatform.Gui.MsgBox.AutoExporting = true;
 				Assert.True(ClientTools.DeleteSelectedPatient());
 				Assert.Null(FittingUtils.CurrentPatient);
 				Assert.DoesNotContain(ida.PatientID.ToString(), File.ReadAllText(PatientStore.DefaultFileName));

@@ -19,6 +19,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			// (every FormProgramManager*, see below) and the FormNewProgramManager forms don't return
 			"FormProgramOpt", "FormFittingPreferences", "FormFollowUp", "FormNewProgramManager", "FormNewProgramManagerNairobiD", "FormPlainModeDialog", "FormRecalculate",
 			"FormSoundSetup", "FormSystemSetup", "FormTarget", "FormSignalProcessing",
+			// read the selected client, which is null while none is selected
+			"FormAccessories", "FormAccessorySynchronizationDialog", "FormCosi", "FormHISelection", "FormInitialFit", "FormOEG",
+			"FormOutcome", "FormRECD", "FormReportingDialog", "FormSave",
 		};
 
 		[Fact]

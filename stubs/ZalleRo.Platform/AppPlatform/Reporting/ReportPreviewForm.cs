@@ -1,5 +1,5 @@
 // Stand-in for the platform's report preview window: the pages drawn by the report, one below the other,
-// and a button that prints them (to the print folder, see Reporting).
+// a button that prints them (to the print folder, see Reporting) and one that closes the window.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -23,8 +23,11 @@ namespace ZalleRo.AppPlatform.Reporting
 				panel.Controls.Add(new PictureBox { Image = page, Size = page.Size, Margin = new Padding(10) });
 			Button print = new Button { Text = "Print", Dock = DockStyle.Top };
 			print.Click += delegate { Reporting.SavePages(CopyPages(), _documentName); };
+			Button close = new Button { Text = "Close", Dock = DockStyle.Top, DialogResult = DialogResult.Cancel };
+			CancelButton = close;
 			Controls.Add(panel);
 			Controls.Add(print);
+			Controls.Add(close);
 		}
 
 		private List<Bitmap> CopyPages()
