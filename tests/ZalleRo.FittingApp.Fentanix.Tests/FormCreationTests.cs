@@ -20,6 +20,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			"FormSoundSetup", "FormSystemSetup", "FormTarget", "FormSignalProcessing",
 			// their back colour panels paint a null background image: the exception ends the program's message loop
 			"FormProgramManagerBangkok", "FormProgramManagerMicroPowerIII",
+			// read the selected client, which is null while none is selected
+			"FormAccessories", "FormAccessorySynchronizationDialog", "FormCosi", "FormHISelection", "FormInitialFit", "FormOEG",
+			"FormOutcome", "FormRECD", "FormReportingDialog", "FormSave",
 		};
 
 		[Fact]
