@@ -130,11 +130,12 @@ namespace ZalleRo.AppFramework
 			return FromFlags(a._left || b._left, a._right || b._right);
 		}
 
+		/// <summary>A side not set yet (a null field) counts as NotSet.</summary>
 		public static bool operator ==(Side a, Side b)
 		{
 			if (ReferenceEquals(a, b)) return true;
-			if (ReferenceEquals(a, null) || ReferenceEquals(b, null)) return false;
-			return a._left == b._left && a._right == b._right;
+			Side x = ReferenceEquals(a, null) ? NotSet : a, y = ReferenceEquals(b, null) ? NotSet : b;
+			return x._left == y._left && x._right == y._right;
 		}
 
 		public static bool operator !=(Side a, Side b)

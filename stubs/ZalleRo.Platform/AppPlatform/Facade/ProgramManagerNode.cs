@@ -51,7 +51,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
 			StartUpProgram = ProgramSelectorID.AutoPilot;
 			AcousticIntroTiming = AcousticIntroTimingRange[1];
-			ClassifierSensitivity = "Normal";
+			ClassifierSensitivity = "moderate";
 		}
 
 		public int NumberOfDynamicPrograms { get { return _manualSelectors.Length; } }
