@@ -8,11 +8,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 {
 	internal static class AssemblySetup
 	{
-		/// <summary>Points the application-data folders at a temp dir before any test runs.</summary>
+		/// <summary>Points the application-data folders at a temp dir and starts the module, as the host does, before any test runs.</summary>
 		[ModuleInitializer]
 		internal static void Initialize()
 		{
 			UiThread.Run(() => { });
+			ModuleHost.Start();
 		}
 	}
 }

@@ -21,6 +21,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			{
 				if (Window != null)
 					return;
+				ZalleRo.AppPlatform.GuiFramework.SplashScreen.ShowForm("Fitting application");
 				IComponent component = new FrameComponentFactory().CreateComponent("Fentanix", FrameComponentFactory.ComponentHint, null);
 				component.Init();
 				Container = (IGuiContainer)component.GetInterface("IGuiContainer");
