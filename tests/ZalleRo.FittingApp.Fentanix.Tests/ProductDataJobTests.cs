@@ -50,15 +50,19 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			Commands.Manager.Commands[command].Execute();
 		}
 
+		/// <summary>A client (one for these tests: selecting another would ask to save this one) and the pair detected.</summary>
 		private static void NewClientWithDetectedPair()
 		{
-			ICurrentPatient patient = FittingUtils.PatientNode.CreateNewPatient();
-			patient.SaveToDB(false);
-			// A client screen that an earlier test created and disposed may still listen to the selection and
-			// throw; the selection is made before the listeners are told.
-			try { ClientTools.SelectedPatientID = patient.GetPersonalData().PatientID; }
-			catch (ArgumentOutOfRangeException) { }
-			Assert.Equal(patient.GetPersonalData().PatientID, ClientTools.SelectedPatientID);
+			if (!ClientTools.HasPatientSelected)
+			{
+				ICurrentPatient patient = FittingUtils.PatientNode.CreateNewPatient();
+				patient.SaveToDB(false);
+				// A client screen that an earlier test created and disposed may still listen to the selection and
+				// throw; the selection is made before the listeners are told.
+				try { ClientTools.SelectedPatientID = patient.GetPersonalData().PatientID; }
+				catch (ArgumentOutOfRangeException) { }
+				Assert.Equal(patient.GetPersonalData().PatientID, ClientTools.SelectedPatientID);
+			}
 			IWorkflowContext context = null;
 			CommonData.FacadeRoot.GetHiNode().Detect(ref context, Side.Both);
 		}
@@ -109,11 +113,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			{
 				SimulatedInstrument right = SimulatedProgrammingInterface.Get(Side.Right);
 				string model = right.ProductId;
-				right.ProductId = "SIM.BTE.02";
-				right.AvailableFirmwareVersion = ProductCatalog.NewestFirmwareVersion(right.ProductId);
 				try
 				{
 					NewClientWithDetectedPair();
+					right.ProductId = "SIM.BTE.02";
+					right.AvailableFirmwareVersion = ProductCatalog.NewestFirmwareVersion(right.ProductId);
+					FittingUtils.GetCurrentFitting(Side.Right).ReconfigureHipVersion(right.ProductId, new string[0]);
 					using (FormFirmwareUpgrade form = new FormFirmwareUpgrade(null, CommonData.CurrentHiProductIDs, CommonData.CurrentHISerialNumbers, new bool[2]))
 					{
 						OpenTool(form);
@@ -129,6 +134,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					right.ProductId = model;
 					right.AvailableFirmwareVersion = ProductCatalog.NewestFirmwareVersion(model);
+					FittingUtils.GetCurrentFitting(Side.Right).ReconfigureHipVersion(model, new string[0]);
 				}
 			});
 		}
