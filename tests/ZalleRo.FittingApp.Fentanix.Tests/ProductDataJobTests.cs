@@ -122,7 +122,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					using (FormFirmwareUpgrade form = new FormFirmwareUpgrade(null, CommonData.CurrentHiProductIDs, CommonData.CurrentHISerialNumbers, new bool[2]))
 					{
 						OpenTool(form);
-						Call(form, "Detect", Side.Both);
+						Call(form, "CheckUpdate", Side.Left, null, null);
+						Call(form, "CheckUpdate", Side.Right, null, null);
 						ComboBox right2 = Field<ComboBox>(form, "comboBoxUpgradeRight");
 						Assert.Equal("FirmwareUpgrade.UpgradeAvailable", Field<Control>(form, "labelUpgradeStateRight").Text);
 						Assert.Contains("[1.1]", right2.Items[0].ToString());
