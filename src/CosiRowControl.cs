@@ -55,6 +55,8 @@ namespace ZalleRo.FittingApp.Fentanix
 					_situation.SituationDescription = textBoxDescription.Text;
 					if (comboBoxSoundType.SelectedItem != null)
 						_situation.SoundType = (string)comboBoxSoundType.SelectedItem;
+					_situation.DegreeOfChange = comboBoxChange.SelectedIndex;
+					_situation.FinalAbility = comboBoxAbility.SelectedIndex;
 				}
 				return _situation;
 			}
@@ -130,6 +132,8 @@ namespace ZalleRo.FittingApp.Fentanix
 				textBoxDescription.Text = _situation.SituationDescription;
 				int soundType = comboBoxSoundType.Items.IndexOf(_situation.SoundType);
 				comboBoxSoundType.SelectedIndex = soundType;
+				comboBoxChange.SelectedIndex = _situation.DegreeOfChange;
+				comboBoxAbility.SelectedIndex = _situation.FinalAbility;
 			}
 			_updating = false;
 		}

@@ -6,6 +6,7 @@ using Xunit;
 using ZalleRo.AppPlatform.Gui;
 using Button = System.Windows.Forms.Button;
 using CheckBox = System.Windows.Forms.CheckBox;
+using ComboBox = System.Windows.Forms.ComboBox;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
@@ -64,6 +65,25 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(!simulation, GuiConfig.EnableDataLoggingSimulationMode);
 				Assert.All(messages, m => Assert.Equal("Msg.SystemSetupChangedAskToRestart", m));
 			}, 60);
+		}
+
+		[Fact]
+		public void OutcomeAnswersAreGivenAndKeptWithTheAssessment()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				Control outcome = (Control)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormOutcome));
+				ComboBox change = Find<ComboBox>(outcome, "comboBoxChange");
+				ComboBox ability = Find<ComboBox>(outcome, "comboBoxAbility");
+				Assert.True(change.Enabled && ability.Enabled);
+				change.SelectedIndex = 3;
+				ability.SelectedIndex = 1;
+				// the row's situation is the one of the client's COSI session that the screen keeps
+				AppPlatform.Assessment.ISituation situation = ((CosiRowControl)change.Parent).Situation;
+				Assert.Equal(3, situation.DegreeOfChange);
+				Assert.Equal(1, situation.FinalAbility);
+			});
 		}
 	}
 }

@@ -8,5 +8,8 @@ namespace ZalleRo.AppPlatform.Assessment
 		string SituationDescription { get; set; }
 		string SoundType { get; set; }
 		string AudioSample { get; set; }
+		/// <summary>The outcome answers: degree of change and final ability, 0 (worse / hardly ever) to 4; -1 when not answered.</summary>
+		int DegreeOfChange { get; set; }
+		int FinalAbility { get; set; }
 	}
 }

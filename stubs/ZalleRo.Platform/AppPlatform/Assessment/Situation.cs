@@ -8,6 +8,8 @@ namespace ZalleRo.AppPlatform.Assessment
 		public string SituationDescription { get; set; } = string.Empty;
 		public string SoundType { get; set; } = string.Empty;
 		public string AudioSample { get; set; }
+		public int DegreeOfChange { get; set; } = -1;
+		public int FinalAbility { get; set; } = -1;
 
 		public Situation Clone()
 		{
