@@ -12,8 +12,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 {
 	public class ModuleFaultTests
 	{
-		/// <summary>Runs the command and, once its modal dialog T is open, acts on it; returns the message boxes' texts.</summary>
-		private static List<string> RunWithDialog<T>(AppPlatform.GuiFramework.CommandKey key, Action<T> onDialog) where T : Form
+		/// <summary>Runs open and, once the modal dialog T that it opens is shown, acts on it; returns the message boxes' texts.</summary>
+		private static List<string> RunWithDialog<T>(Action open, Action<T> onDialog) where T : Form
 		{
 			List<string> messages = new List<string>();
 			MsgBoxHandler collect = (sender, e) => messages.Add(e.Text);
@@ -34,7 +34,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			try
 			{
 				timer.Start();
-				Commands.Manager.Commands[key].Execute();
+				open();
 			}
 			finally
 			{
@@ -57,7 +57,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			UiThread.Run(() =>
 			{
 				bool simulation = GuiConfig.EnableDataLoggingSimulationMode;
-				List<string> messages = RunWithDialog<FormSystemSetup>(Commands.CmdEditConfig, form =>
+				List<string> messages = RunWithDialog<FormSystemSetup>(() => Commands.Manager.Commands[Commands.CmdEditConfig].Execute(), form =>
 				{
 					Find<CheckBox>(form, "checkBoxEnableDLSimulationMode").Checked = !simulation;
 					Find<Button>(form, "buttonOK").PerformClick();
@@ -84,6 +84,27 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(3, situation.DegreeOfChange);
 				Assert.Equal(1, situation.FinalAbility);
 			});
+		}
+
+		[Fact]
+		public void HiSelectionMarksTheAudiogramCheckBoxWhenTicked()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				Control instrument = (Control)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormInstrument));
+				Button select = Find<Button>(instrument, "buttonStandardSelection");
+				System.Drawing.Image image = null;
+				RunWithDialog<FormHISelection>(select.PerformClick, form =>
+				{
+					CheckBox audiogram = Find<CheckBox>(form, "checkBoxUseAudiogram");
+					audiogram.Checked = false;
+					audiogram.Checked = true;
+					image = audiogram.Image;
+					form.Close();
+				});
+				Assert.NotNull(image);
+			}, 60);
 		}
 	}
 }
