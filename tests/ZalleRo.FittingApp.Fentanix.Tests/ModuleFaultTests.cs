@@ -106,5 +106,17 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.NotNull(image);
 			}, 60);
 		}
+
+		[Fact]
+		public void AutomaticFineTuningOpensWithTheSelectedProgram()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ClientTools.CreateNewPatient(new AppFramework.BusinessTypes.PersonalData { FirstName = "Anna", LastName = "Berg" });
+				FormAFT aft = (FormAFT)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormAFT));
+				Assert.Equal(FittingTools.SelectedProgramID, (int)aft.GetSelectedProgram().ProgramID);
+			}, 60);
+		}
 	}
 }
