@@ -6,13 +6,14 @@ using Xunit;
 using ZalleRo.AppPlatform.Gui;
 using Button = System.Windows.Forms.Button;
 using CheckBox = System.Windows.Forms.CheckBox;
+using ComboBox = System.Windows.Forms.ComboBox;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
 	public class ModuleFaultTests
 	{
-		/// <summary>Runs the command and, once its modal dialog T is open, acts on it; returns the message boxes' texts.</summary>
-		private static List<string> RunWithDialog<T>(AppPlatform.GuiFramework.CommandKey key, Action<T> onDialog) where T : Form
+		/// <summary>Runs open and, once the modal dialog T that it opens is shown, acts on it; returns the message boxes' texts.</summary>
+		private static List<string> RunWithDialog<T>(Action open, Action<T> onDialog) where T : Form
 		{
 			List<string> messages = new List<string>();
 			MsgBoxHandler collect = (sender, e) => messages.Add(e.Text);
@@ -33,7 +34,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			try
 			{
 				timer.Start();
-				Commands.Manager.Commands[key].Execute();
+				open();
 			}
 			finally
 			{
@@ -56,13 +57,65 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			UiThread.Run(() =>
 			{
 				bool simulation = GuiConfig.EnableDataLoggingSimulationMode;
-				List<string> messages = RunWithDialog<FormSystemSetup>(Commands.CmdEditConfig, form =>
+				List<string> messages = RunWithDialog<FormSystemSetup>(() => Commands.Manager.Commands[Commands.CmdEditConfig].Execute(), form =>
 				{
 					Find<CheckBox>(form, "checkBoxEnableDLSimulationMode").Checked = !simulation;
 					Find<Button>(form, "buttonOK").PerformClick();
 				});
 				Assert.Equal(!simulation, GuiConfig.EnableDataLoggingSimulationMode);
 				Assert.All(messages, m => Assert.Equal("Msg.SystemSetupChangedAskToRestart", m));
+			}, 60);
+		}
+
+		[Fact]
+		public void OutcomeAnswersAreGivenAndKeptWithTheAssessment()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				Control outcome = (Control)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormOutcome));
+				ComboBox change = Find<ComboBox>(outcome, "comboBoxChange");
+				ComboBox ability = Find<ComboBox>(outcome, "comboBoxAbility");
+				Assert.True(change.Enabled && ability.Enabled);
+				change.SelectedIndex = 3;
+				ability.SelectedIndex = 1;
+				// the row's situation is the one of the client's COSI session that the screen keeps
+				AppPlatform.Assessment.ISituation situation = ((CosiRowControl)change.Parent).Situation;
+				Assert.Equal(3, situation.DegreeOfChange);
+				Assert.Equal(1, situation.FinalAbility);
+			});
+		}
+
+		[Fact]
+		public void HiSelectionMarksTheAudiogramCheckBoxWhenTicked()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				Control instrument = (Control)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormInstrument));
+				Button select = Find<Button>(instrument, "buttonStandardSelection");
+				System.Drawing.Image image = null;
+				RunWithDialog<FormHISelection>(select.PerformClick, form =>
+				{
+					CheckBox audiogram = Find<CheckBox>(form, "checkBoxUseAudiogram");
+					audiogram.Checked = false;
+					audiogram.Checked = true;
+					image = audiogram.Image;
+					form.Close();
+				});
+				Assert.NotNull(image);
+			}, 60);
+		}
+
+		[Fact]
+		public void AutomaticFineTuningOpensWithTheSelectedProgram()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ClientTools.CreateNewPatient(new AppFramework.BusinessTypes.PersonalData { FirstName = "Anna", LastName = "Berg" });
+				FormAFT aft = (FormAFT)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormAFT));
+				Assert.Equal(FittingTools.SelectedProgramID, (int)aft.GetSelectedProgram().ProgramID);
 			}, 60);
 		}
 	}
