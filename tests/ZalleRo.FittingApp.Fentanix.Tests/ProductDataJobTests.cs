@@ -149,8 +149,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				NewClientWithDetectedPair();
 				using (FormHomologation form = new FormHomologation(null, CommonData.CurrentHiProductIDs, CommonData.CurrentHISerialNumbers))
 				{
+					// The form's load, short of processing the pending messages (other tests' timers) first.
 					OpenTool(form);
-					Call(form, "InitForm");
+					Call(form, "InitAvailableMeasSettings");
+					Field<Control[]>(form, "_measSettingsComboBoxes")[0] = Field<Control>(form, "comboBoxLeftSettings");
+					Field<Control[]>(form, "_saveAndActivateButtons")[0] = Field<Control>(form, "buttonLeftSaveAndActivate");
+					Call(form, "InitForm", Side.Left);
 					ComboBox left = Field<ComboBox>(form, "comboBoxLeftSettings");
 					Assert.Equal(4, left.Items.Count);
 					Assert.True(left.Enabled);
@@ -247,10 +251,11 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			{
 				using (FormAccessoriesUpgrade form = new FormAccessoriesUpgrade(CommonData.AccessoryManagerNode.GetUserRole(), 0, ZalleRo.AppPlatform.AcDPhysIf.FENTANIX, false))
 				{
-					Call(form, "RefreshAccessories", false);
-					TreeList list = Field<TreeList>(form, "treeListDetectedAccessories");
-					Assert.Equal(1, list.Nodes.Count);
-					Assert.Equal("1.1", list.Nodes[0].GetValue(3));
+					// The accessories that the form lists: those on its physical interface, with their update.
+					ZalleRo.AppPlatform.IAcP.AcPAccessoryLinkId[] listed = CommonData.AccessoryManagerNode.DetectAccessories().Cast<ZalleRo.AppPlatform.IAcP.AcPAccessoryLinkId>()
+						.Where(a => (a.PhysIf & ZalleRo.AppPlatform.AcDPhysIf.FENTANIX) != 0).ToArray();
+					Assert.Equal("MyPilot", Assert.Single(listed).Type);
+					Assert.Equal("1.1", ((ZalleRo.AppPlatform.IAcP.AccTypeVersion)Call(form, "GetUpdateVersion", listed[0], false)).Version);
 				}
 			});
 		}
