@@ -21,15 +21,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			{
 				if (Window != null)
 					return;
-				ZalleRo.AppPlatform.GuiFramework.SplashScreen.ShowForm("Fitting application");
 				IComponent component = new FrameComponentFactory().CreateComponent("Fentanix", FrameComponentFactory.ComponentHint, null);
 				component.Init();
 				Container = (IGuiContainer)component.GetInterface("IGuiContainer");
 				Window = new Form { Size = new Size(1400, 1000) };
 				Window.Load += (sender, e) => Container.Init(Window);
 				Window.Show();
-				// the module's start lets its boxes and dialogs wait for an answer (the first instance); no test may wait
-				ZalleRo.AppPlatform.Gui.MsgBox.AutoExporting = true;
 				Application.DoEvents();
 			}, 60);
 		}
