@@ -15,39 +15,15 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 	/// <summary>The jobs that run on the facade: clients, searches, detection, fine tuning, reports, fitting logging.</summary>
 	public class FacadeJobTests
 	{
-		private static Form _owner;
-
-		/// <summary>The control in a field of the form, "field.field" for one of a user control.</summary>
-		private static T Find<T>(object parent, string path) where T : Control
+		/// <summary>The control of that name in the form.</summary>
+		private static T Find<T>(Control parent, string name) where T : Control
 		{
-			foreach (string name in path.Split('.'))
-				parent = parent.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(parent);
-			return (T)parent;
-		}
-
-		/// <summary>Answers the modal dialogs of type T that open while the action runs.</summary>
-		private static void Answering<T>(Action<T> answer, Action action) where T : Form
-		{
-			Timer timer = new Timer { Interval = 200 };
-			timer.Tick += delegate
-			{
-				foreach (T form in Application.OpenForms.OfType<T>().ToArray())
-					if (form.Visible)
-						answer(form);
-			};
-			timer.Start();
-			try { action(); }
-			finally { timer.Dispose(); }
+			return (T)parent.Controls.Find(name, true).Single();
 		}
 
 		private static FormClientData ClientScreen()
 		{
-			// The module's dialogs are owned by the host window (MainFrame); the tests' host window is
-			// found disposed after the start, so the container's top-level form stands in for it.
-			if (ModuleHost.Window.IsDisposed)
-				MainFrame.Instance.GuiContainerHost = _owner = _owner ?? new Form();
-			_owner?.Show();
-			((FentanixGuiContainer)ModuleHost.Container).SelectContainerForm(typeof(FormClientData), false);
+			Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
 			return (FormClientData)MainFormManager.Instance.CurrentForm;
 		}
 
@@ -70,13 +46,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 
 		private static void NewClient(FormClientData screen, string first, string last)
 		{
-			ZalleRo.AppPlatform.Gui.MsgBox.AutoExporting = true;
-			Answering<FormSave>(f => Find<Button>(f, "buttonOK").PerformClick(), () => ClientTools.UnSelectPatient());
+			ClientTools.UnSelectPatient();
 			FittingUtils.PatientNode.ReleaseCurrentPatient(); // a client that other tests made on the facade alone
-			Answering<FormSave>(f => Find<Button>(f, "buttonOK").PerformClick(), () => Find<Button>(screen, "btn_NewClient").PerformClick());
-			Find<TextBox>(screen, "clientEntry.tbx_FirstName").Text = first;
-			Find<TextBox>(screen, "clientEntry.tbx_LastName").Text = last;
-			Answering<FormSave>(f => Find<Button>(f, "buttonOK").PerformClick(), () => Find<Button>(screen, "btn_ClientDetailsSaveApply").PerformClick());
+			JobSteps.Click(screen, "btn_NewClient");
+			Find<TextBox>(screen, "tbx_FirstName").Text = first;
+			Find<TextBox>(screen, "tbx_LastName").Text = last;
+			JobSteps.Click(screen, "btn_ClientDetailsSaveApply");
 		}
 
 		[Fact]
@@ -97,8 +72,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Empty(Search(PatientQueryFields.DateOfBirth, new DateTime(1901, 2, 3)));
 				Assert.Empty(Search(PatientQueryFields.LastName, "Nobody-such"));
 
-				Find<TextBox>(screen, "clientEntry.tbx_LastName").Text = "Quellbrunn-Ost";
-				Find<Button>(screen, "btn_ClientDetailsSaveApply").PerformClick();
+				Find<TextBox>(screen, "tbx_LastName").Text = "Quellbrunn-Ost";
+				JobSteps.Click(screen, "btn_ClientDetailsSaveApply");
 				Assert.Equal("Quellbrunn-Ost", FittingUtils.CurrentPatient.GetPersonalData().LastName);
 				Assert.Contains("LastName=Quellbrunn", File.ReadAllText(PatientStore.DefaultFileName));
 				Assert.Contains(ida.PatientID.ToString(), new PatientStore(PatientStore.DefaultFileName).All().Select(p => p.PatientID.ToString()));

@@ -82,7 +82,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			Exception error = null;
 			System.Collections.Generic.List<Form> seen = new System.Collections.Generic.List<Form>();
 			MsgBox.AutoExporting = false;
-			using (Timer timer = new Timer { Interval = 50 })
+			// one timer per dialog: a reply that opens the next dialog (nested) runs in its timer's tick, which Mono doesn't re-enter
+			Timer[] timers = replies.Select(r => new Timer { Interval = 50 }).ToArray();
+			foreach (Timer timer in timers)
 			{
 				timer.Tick += delegate
 				{
@@ -100,8 +102,13 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						form.Close();
 				};
 				timer.Start();
-				try { open(); }
-				finally { MsgBox.AutoExporting = true; }
+			}
+			try { open(); }
+			finally
+			{
+				MsgBox.AutoExporting = true;
+				foreach (Timer timer in timers)
+					timer.Dispose();
 			}
 			if (error != null)
 				throw new Exception("answering a dialog failed", error);
@@ -247,8 +254,10 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.Equal(ZalleRo.AppPlatform.FittingMode.Standard, preferences.ActiveFittingMode);
 					Assert.Equal(0, changed);
 
-					JobSteps.Answer<FormChangeFittingMode>(() => Commands.Execute(Commands.CmdSetCustomFittingMode),
-						form => JobSteps.Click(form, "buttonOK"));
+					// OK recalculates the fittings, after which the simulated pair's learning is told of
+					JobSteps.Answer(() => Commands.Execute(Commands.CmdSetCustomFittingMode),
+						JobSteps.Reply.To<FormChangeFittingMode>(form => JobSteps.Click(form, "buttonOK")),
+						JobSteps.Reply.To<FormDataLoggingUPLWarning>(form => JobSteps.Click(form, "buttonOK")));
 					Assert.Equal(ZalleRo.AppPlatform.FittingMode.Custom, preferences.ActiveFittingMode);
 					Assert.Equal(1, changed);
 				}
