@@ -14,6 +14,7 @@ namespace ZalleRo.AppPlatform.HIManager
 		private readonly Dictionary<ushort, double> _appliedCorrections = new Dictionary<ushort, double>();
 		private readonly BoolValueRange _learningRange = new BoolValueRange(true, true);
 		private bool _learntValuesRejected;
+		private bool _learntValuesApplied;
 
 		public DataLoggingProvider(FittingNode fitting)
 		{
@@ -133,7 +134,7 @@ namespace ZalleRo.AppPlatform.HIManager
 
 		public bool ApplicableLearntValuesAvailable
 		{
-			get { return !_learntValuesRejected && LearningEnabled && Log.VolumeCorrections.Count > _appliedCorrections.Count; }
+			get { return !_learntValuesRejected && !_learntValuesApplied && LearningEnabled && Log.VolumeCorrections.Count > _appliedCorrections.Count; }
 		}
 
 		public void ApplyAverageVolCorrAutomaticMode(ushort programId)
@@ -180,6 +181,7 @@ namespace ZalleRo.AppPlatform.HIManager
 			foreach (ushort id in new List<ushort>(Log.VolumeCorrections.Keys))
 				if (allPrograms || id == _fitting.ActiveProgramId)
 					Apply(id);
+			_learntValuesApplied = true;
 		}
 
 		public void ApplyLearntValuesRejected()
