@@ -153,7 +153,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			// Only the last line is checked for length.
 			if (customizedTextBox.NumberOfLines > 7
 				||
-				customizedTextBox.Lines[customizedTextBox.NumberOfLines-1].Length > 46)
+				(customizedTextBox.TextLength > 0 && customizedTextBox.Lines[customizedTextBox.NumberOfLines-1].Length > 46))
 			{
                     customizedTextBox.EditState = _editState;
 			}
