@@ -262,7 +262,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public bool HasProgramSelector(ProgramSelectorID selector)
 		{
-			return _items.ContainsKey(selector) || ModelHasSelector(selector);
+			return _items.ContainsKey(selector) || Array.IndexOf(_manualSelectors, selector) >= 0 || ModelHasSelector(selector);
 		}
 
 		public bool IsSelectorEnabled(ProgramSelectorID selector)
