@@ -114,7 +114,8 @@ namespace ZalleRo.AppPlatform.HIManager
 
 		public ISoundTypeInfoGroup GetSoundTypeSelectionUpdate(ProgramTypeBaseType programType)
 		{
-			return new SituationInfoGroup(new SoundTypeInfo(programType.ToString(), Spectrum(programType.ToString()), false), Groups(), true);
+			// The program's default sound type: the group named for its type (speech, music...), else the first one.
+			return (ISoundTypeInfoGroup)(Find(programType.ToString()) ?? Groups()[0]);
 		}
 
 		public ISituationInfoGroup GetSituationSelectionUpdate(ProgramTypeBaseType programType)
