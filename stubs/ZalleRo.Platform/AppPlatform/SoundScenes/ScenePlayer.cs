@@ -1,5 +1,4 @@
 // Stand-in for the platform's sound scene player: plays the selected scene and keeps its state; no sound card is driven.
-using System;
 using ZalleRo.AppPlatform.MultiMedia;
 
 namespace ZalleRo.AppPlatform.SoundScenes
@@ -37,11 +36,12 @@ namespace ZalleRo.AppPlatform.SoundScenes
 			}
 		}
 
+		/// <summary>Plays the selected scene; with no scene selected there is nothing to play.</summary>
 		public void Play()
 		{
 			SceneItem scene = SceneMedia;
 			if (scene == null)
-				throw new InvalidOperationException("No media for scene '" + _selector.SelectedSceneName + "'");
+				return;
 			PlayingScene = scene;
 			State = PlayerState.PLAYING;
 		}
