@@ -1,5 +1,7 @@
 // Stands for the host fitting application: it loads the module's GUI component into its main window, as the
-// fitting application does, and asks it to save and clean up when the window closes. Nothing more.
+// fitting application does, and asks it to save and clean up when the window closes. An error that reaches its
+// message loop is written to the log and shown in WinForms' own exception dialog (Continue/Quit), as a host with no
+// handler of its own shows it under .NET; Mono would end the program instead. Nothing more.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -15,6 +17,13 @@ namespace Host
 		private static void Main()
 		{
 			Application.EnableVisualStyles();
+			Application.ThreadException += (sender, e) =>
+			{
+				Console.Error.WriteLine(e.Exception);
+				using (ThreadExceptionDialog dialog = new ThreadExceptionDialog(e.Exception))
+					if (dialog.ShowDialog() == DialogResult.Abort)
+						Application.Exit();
+			};
 			SplashScreen.ShowForm("Fitting application");
 
 			IComponent component = new FrameComponentFactory().CreateComponent("Fentanix", FrameComponentFactory.ComponentHint, null);
