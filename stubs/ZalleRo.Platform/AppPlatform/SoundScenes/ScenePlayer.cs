@@ -1,4 +1,5 @@
 // Stand-in for the platform's sound scene player: plays the selected scene and keeps its state; no sound card is driven.
+using System;
 using ZalleRo.AppPlatform.MultiMedia;
 
 namespace ZalleRo.AppPlatform.SoundScenes
@@ -36,12 +37,14 @@ namespace ZalleRo.AppPlatform.SoundScenes
 			}
 		}
 
-		/// <summary>Plays the selected scene; with no scene selected there is nothing to play.</summary>
+		/// <summary>Plays the selected scene; with no scene selected there is nothing to play, a selected scene with no media fails.</summary>
 		public void Play()
 		{
 			SceneItem scene = SceneMedia;
-			if (scene == null)
+			if (scene == null && string.IsNullOrEmpty(_selector.SelectedSceneName))
 				return;
+			if (scene == null)
+				throw new InvalidOperationException("No media for scene '" + _selector.SelectedSceneName + "'");
 			PlayingScene = scene;
 			State = PlayerState.PLAYING;
 		}
