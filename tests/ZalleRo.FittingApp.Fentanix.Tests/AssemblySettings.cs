@@ -27,15 +27,16 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 	}
 
 	/// <summary>
-	/// Runs the tests of the jobs first, on the module as the host started it, and the form creation test last: the bare
-	/// forms that it creates and disposes stay joined to the module's static events, as they would in no program.
+	/// Runs the start test first, on the screen that the start shows, then the tests of the jobs, and the form creation
+	/// test last: the bare forms that it creates and disposes stay joined to the module's static events, as they would
+	/// in no program.
 	/// </summary>
 	public class JobsFirstOrderer : ITestCollectionOrderer
 	{
 		public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
 		{
-			return testCollections.OrderBy(c => c.DisplayName.EndsWith("FormCreationTests") ? 2
-				: c.DisplayName.EndsWith("JobTests") || c.DisplayName.EndsWith("StartTests") ? 0 : 1).ThenBy(c => c.DisplayName);
+			return testCollections.OrderBy(c => c.DisplayName.EndsWith("StartTests") ? -1 : c.DisplayName.EndsWith("FormCreationTests") ? 2
+				: c.DisplayName.EndsWith("JobTests") ? 0 : 1).ThenBy(c => c.DisplayName);
 		}
 	}
 }

@@ -14,6 +14,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		{
 			if (SceneManager.Instance == null)
 				SceneManager.CreateInstance();
+			string selected = SceneManager.Instance.SceneSelector.SelectedSceneName;
+			SceneManager.Instance.SceneSelector.SelectedSceneName = "SceneWithoutMedia";
 			MultiMediaSoundCalibration calibration = new MultiMediaSoundCalibration(SceneManager.Instance.ScenePlayer, null);
 			SoundCalibrationWorker worker = new SoundCalibrationWorker(null, calibration, Side.Both);
 			ManualResetEventSlim failed = new ManualResetEventSlim();
@@ -24,7 +26,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 
 			worker.Start();
 
-			Assert.False(worker.WaitUntilDone());
+			bool done = worker.WaitUntilDone();
+			SceneManager.Instance.SceneSelector.SelectedSceneName = selected;
+			Assert.False(done);
 			Assert.True(failed.Wait(TimeSpan.FromSeconds(10)));
 			Assert.IsType<InvalidOperationException>(failure);
 			Assert.False(completed);
