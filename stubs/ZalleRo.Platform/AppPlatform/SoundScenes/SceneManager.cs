@@ -1,4 +1,5 @@
-// Stand-in for the platform's sound scene manager: scenes of the loaded collection, selection and player.
+// Stand-in for the platform's sound scene manager: scenes of the loaded collection, selection (the first scene to
+// begin with) and player.
 using System;
 using System.ComponentModel;
 using System.Threading;
@@ -13,6 +14,12 @@ namespace ZalleRo.AppPlatform.SoundScenes
 		{
 			AllScenes = ResourceLocator.Scenes;
 			ScenePlayer = new ScenePlayer(_sceneSelector, AllScenes);
+			// the first scene of the collection is selected from the start
+			if (AllScenes.Count > 0)
+			{
+				_sceneSelector.SelectedCategory = AllScenes[0].Category;
+				_sceneSelector.SelectedSceneName = AllScenes[0].Name;
+			}
 		}
 
 		public static SceneManager Instance { get; private set; }

@@ -37,12 +37,9 @@ namespace ZalleRo.AppPlatform.SoundScenes
 			}
 		}
 
-		/// <summary>Plays the selected scene; with no scene selected there is nothing to play, a selected scene with no media fails.</summary>
 		public void Play()
 		{
 			SceneItem scene = SceneMedia;
-			if (scene == null && string.IsNullOrEmpty(_selector.SelectedSceneName))
-				return;
 			if (scene == null)
 				throw new InvalidOperationException("No media for scene '" + _selector.SelectedSceneName + "'");
 			PlayingScene = scene;
