@@ -41,6 +41,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.True(screen != null && screen.GetType().FullName == (string)item.Tag, item.Text + " did not open " + item.Tag);
 					Assert.False(screen.Control.IsDisposed);
 				}
+				MainFormManager.Instance.SelectForm(typeof(FormClientData));
 			});
 		}
 	}
