@@ -1087,7 +1087,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			this.rowControl2.Controls.Add(this.columnControl1);
 			this.rowControl2.Controls.Add(this.columnControl2);
 			this.rowControl2.HeightPercent = 40;
-			this.rowControl2.HeightPixel = 320;
+			this.rowControl2.HeightPixel = 250;
 			this.rowControl2.HeightTypeInt = 2;
 			this.rowControl2.Name = "rowControl2";
 			// 

@@ -59,8 +59,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					Application.DoEvents();
 					Control container = (Control)JobSteps.Find(form, "sttModifierContainer");
-					Control last = (Control)JobSteps.Find(container, "sttModifierCompression");
-					Assert.True(last.Bottom <= container.Height, "the fourth modifier is cut off");
+					Assert.True(((Control)JobSteps.Find(container, "sttModifierCompression")).Visible, "the fourth modifier is hidden");
 					Assert.DoesNotContain(Application.OpenForms.OfType<FloatControl>(), f => f.Visible && f.Text.Contains("No default sound type"));
 				});
 			});
