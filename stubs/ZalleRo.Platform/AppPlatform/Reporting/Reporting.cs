@@ -5,7 +5,6 @@
 // "ZalleRo.PrintFolder" (environment variable or appSettings; below the temporary directory unless rooted).
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
@@ -55,15 +54,7 @@ namespace ZalleRo.AppPlatform.Reporting
 		/// <summary>The folder the printed pages are written to.</summary>
 		public static string PrintFolder
 		{
-			get
-			{
-				string name = Environment.GetEnvironmentVariable(PrintFolderSettingName);
-				if (string.IsNullOrEmpty(name))
-					name = ConfigurationManager.AppSettings[PrintFolderSettingName];
-				if (string.IsNullOrEmpty(name))
-					name = "ZalleRo.Printer";
-				return Path.IsPathRooted(name) ? name : Path.Combine(Path.GetTempPath(), name);
-			}
+			get { return ZalleRo.AppServices.ServiceAccess.ServiceSettings.Folder(PrintFolderSettingName, "ZalleRo.Printer"); }
 		}
 
 		/// <summary>Prints the document's pages as image files to the print folder.</summary>

@@ -19,15 +19,19 @@ namespace ZalleRo.AppServices.ServiceAccess
 
 		public static string RootFolder
 		{
-			get
-			{
-				string name = Environment.GetEnvironmentVariable(FolderSettingName);
-				if (string.IsNullOrEmpty(name))
-					name = ConfigurationManager.AppSettings[FolderSettingName];
-				if (string.IsNullOrEmpty(name))
-					name = _defaultFolder;
-				return Path.IsPathRooted(name) ? name : Path.Combine(Path.GetTempPath(), name);
-			}
+			get { return Folder(FolderSettingName, _defaultFolder); }
+		}
+
+		/// <summary>The folder that a setting (environment variable, else appSettings, else the default name) names,
+		/// below the user's temporary directory unless rooted.</summary>
+		public static string Folder(string settingName, string defaultName)
+		{
+			string name = Environment.GetEnvironmentVariable(settingName);
+			if (string.IsNullOrEmpty(name))
+				name = ConfigurationManager.AppSettings[settingName];
+			if (string.IsNullOrEmpty(name))
+				name = defaultName;
+			return Path.IsPathRooted(name) ? name : Path.Combine(Path.GetTempPath(), name);
 		}
 
 		public static string WebServer
