@@ -53,7 +53,11 @@ namespace ZalleRo.AppPlatform.Gui
 				return;
 			}
 			Color parentBack = Parent != null ? Parent.BackColor : SystemColors.Control;
-			using (Brush b = new SolidBrush(parentBack)) e.Graphics.FillRectangle(b, ClientRectangle);
+			// A see-through parent or panel shows what lies behind it, as WinForms paints a transparent back colour.
+			if (parentBack.A < 255 || BackColor.A < 255)
+				base.OnPaintBackground(e);
+			else
+				using (Brush b = new SolidBrush(parentBack)) e.Graphics.FillRectangle(b, ClientRectangle);
 			PaintShapes.PaintFrame(e.Graphics, ClientRectangle, BackColor, Color.Transparent, 0, _edgeSize, _roundEdges);
 		}
 
