@@ -108,7 +108,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public string GetTargetFormula(Side side)
 		{
-			return _record.TargetFormula[Index(side)];
+			string formula = _record.TargetFormula[Index(side)];
+			return string.IsNullOrEmpty(formula) ? FittingUtils.PreferredFittingFormula.ToString() : formula;
 		}
 
 		public void SetTargetFormula(Side side, string targetFormula)

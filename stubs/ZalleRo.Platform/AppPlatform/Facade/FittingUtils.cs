@@ -99,8 +99,16 @@ namespace ZalleRo.AppPlatform.Facade
 			get
 			{
 				FormulaID formula;
-				if (CurrentPatient != null && Enum.TryParse(CurrentPatient.GetTargetFormula(SelectedSide), out formula))
-					return formula;
+				return CurrentPatient != null && Enum.TryParse(CurrentPatient.GetTargetFormula(SelectedSide), out formula) ? formula : PreferredFittingFormula;
+			}
+		}
+
+		/// <summary>The fitting mode's preferred formula, which a client's fitting takes until another one is set.</summary>
+		public static FormulaID PreferredFittingFormula
+		{
+			get
+			{
+				FormulaID formula;
 				string preferred = FacadeRoot.GetPreferencesNode().GetFittingPreferences().GetEnumPreference(PreferenceIdCalculation.FittingFormula).Value;
 				return Enum.TryParse(preferred, out formula) ? formula : FormulaID.AdaptiveDigital;
 			}

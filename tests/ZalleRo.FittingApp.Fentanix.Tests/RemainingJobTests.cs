@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppFramework.GUIResource;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.HIManager;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>The jobs of the wizard, the Fitting menu, the media and status tool bars and the lab tools.</summary>
+	public class RemainingJobTests
+	{
+		private static ProgramNode ActiveProgram(Side side)
+		{
+			IFittingNode fitting = FittingUtils.GetCurrentFitting(side);
+			return (ProgramNode)fitting.GetProgramNode(fitting.ActiveProgramId);
+		}
+
+		[Fact]
+		public void CopyItemsOfTheFittingMenuCopyTheFineTuningToTheOtherSide()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormMFT));
+				try
+				{
+					foreach (Side from in new[] { Side.Right, Side.Left })
+					{
+						ProgramNode source = ActiveProgram(from), target = ActiveProgram(from == Side.Right ? Side.Left : Side.Right);
+						using (CommonData.FacadeRoot.Command(Command.FittingMFTModification, from, true))
+							source.MFTInterface.GetModifier(typeof(IMFTGlobalGainModifier), MFTModifierFrequencyArea.Broadband).AddModification(from == Side.Right ? 6 : -3);
+						Assert.NotEqual(source.GainAt(1000), target.GainAt(1000), 3);
+						JobSteps.Click(from == Side.Right ? "barButtonItemCopyRL" : "barButtonItemCopyLR");
+						Assert.Equal(source.GainAt(1000), target.GainAt(1000), 3);
+					}
+				}
+				finally { MainFormManager.Instance.SelectForm(typeof(FormClientData)); }
+			});
+		}
+
+		[Fact]
+		public void ImportSettingsRestoresTheSavedFitting()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				patient.ExperienceLevel = 30;
+				JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
+				patient.ExperienceLevel = 80;
+				string[] transferred = null;
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemImportSettings"), JobSteps.Reply.To<FormImportSettings>(form =>
+				{
+					JobSteps.Click(form, "btnImport");
+					transferred = ((DataGridView)JobSteps.Find(form, "dgvTransferredPrograms")).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
+				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(form => JobSteps.Click(form, "buttonOK")));
+				Assert.Equal(30, FittingUtils.CurrentPatient.ExperienceLevel);
+				Assert.NotEmpty(transferred);
+				Assert.All(transferred, name => Assert.False(string.IsNullOrEmpty(name)));
+			});
+		}
+	}
+}
