@@ -65,5 +65,51 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.All(transferred, name => Assert.False(string.IsNullOrEmpty(name)));
 			});
 		}
+
+		[Fact]
+		public void PlainModeOfTheFineTuningScreenIsSwitchedOnAndOffWithASnapshotEach()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				FormMFT mft = (FormMFT)MainFormManager.Instance.SelectForm(typeof(FormMFT));
+				try
+				{
+					int snapshots = CommonData.HistoryNode.SessionsForCurrentPatient.SelectMany(s => s.Snapshots).Count();
+					JobSteps.Click("barButtonItemPlainMode");
+					Assert.True(mft.PlainMode);
+					Assert.True(Commands.IsPlainModeEnabled);
+					Commands.Manager.Idle();
+					Assert.False(Commands.Manager.Commands[Commands.CmdSave].Enabled);
+					JobSteps.Click("barButtonItemPlainMode");
+					Assert.False(mft.PlainMode);
+					Assert.False(Commands.IsPlainModeEnabled);
+					Assert.Equal(snapshots + 2, CommonData.HistoryNode.SessionsForCurrentPatient.SelectMany(s => s.Snapshots).Count());
+				}
+				finally { MainFormManager.Instance.SelectForm(typeof(FormClientData)); }
+			});
+		}
+
+		[Fact]
+		public void DataLoggingAlertMarkedSolvedStaysSolved()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				Assert.True(DataLoggingTools.HasActiveAlerts);
+				JobSteps.Answer<FormDataLoggingAlert>(() => JobSteps.Click("tbAlert"), form =>
+				{
+					Control[] boxes = form.Controls.Find("checkBoxSolved", true);
+					Assert.NotEmpty(boxes);
+					foreach (CheckBox box in boxes)
+						box.Checked = true;
+				});
+				Assert.False(DataLoggingTools.HasActiveAlerts);
+				JobSteps.Answer<FormDataLoggingAlert>(() => JobSteps.Click("tbAlert"), form =>
+					Assert.All(form.Controls.Find("checkBoxSolved", true), box => Assert.True(((CheckBox)box).Checked)));
+			});
+		}
 	}
 }
