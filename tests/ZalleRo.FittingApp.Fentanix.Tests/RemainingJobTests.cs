@@ -1,11 +1,14 @@
 using System;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppPlatform.Facade;
+using FormColorThemePicker = ZalleRo.AppPlatform.Gui.FormColorThemePicker;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.HIManager;
 
@@ -110,6 +113,64 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				JobSteps.Answer<FormDataLoggingAlert>(() => JobSteps.Click("tbAlert"), form =>
 					Assert.All(form.Controls.Find("checkBoxSolved", true), box => Assert.True(((CheckBox)box).Checked)));
 			});
+		}
+
+		[Fact]
+		public void WizardStepsGoForwardAndBackAndNeedAClient()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ClientTools.UnSelectPatient();
+				MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				Commands.Execute(Commands.CmdSelectWizardContainer);
+				try
+				{
+					Control steps = ModuleHost.Window.Controls.Find("wizNavigation", true).Single();
+					Assert.IsType<FormClientList>(MainFormManager.Instance.CurrentForm);
+					JobSteps.Click(steps, "buttonNext");
+					Assert.IsType<FormClientList>(MainFormManager.Instance.CurrentForm);
+
+					JobSteps.NewClient();
+					JobSteps.Click(steps, "buttonNext");
+					Assert.IsType<FormAudiogram>(MainFormManager.Instance.CurrentForm);
+					JobSteps.Click(steps, "buttonNext");
+					Assert.IsType<FormInstrument>(MainFormManager.Instance.CurrentForm);
+					JobSteps.Click(steps, "buttonPrev");
+					Assert.IsType<FormAudiogram>(MainFormManager.Instance.CurrentForm);
+				}
+				finally { Commands.Execute(Commands.CmdSelectStandardContainer); }
+			}, 60);
+		}
+
+		[Fact]
+		public void ThemeColourPickedInTheWizardBecomesItsBaseColour()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				Color before = GuiTheme.Wizard.BaseColor;
+				GuiConfig.SetValue("Forms.ThemeColorsEnabled", true);
+				Commands.Execute(Commands.CmdSelectWizardContainer);
+				try
+				{
+					JobSteps.Click("barButtonItemThemColors");
+					FormColorThemePicker picker = Application.OpenForms.OfType<FormColorThemePicker>().Single();
+					Control wells = picker.Controls[0];
+					wells.GetType().GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+						.Invoke(wells, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+					Assert.NotEqual(before, picker.Color);
+					Assert.Equal(picker.Color, GuiTheme.Wizard.BaseColor);
+					Assert.Same(GuiTheme.Wizard, GuiTheme.Current);
+					picker.Close();
+				}
+				finally
+				{
+					GuiTheme.Wizard.BaseColor = before;
+					GuiConfig.SetValue("Forms.ThemeColorsEnabled", false);
+					Commands.Execute(Commands.CmdSelectStandardContainer);
+				}
+			}, 60);
 		}
 	}
 }
