@@ -172,5 +172,30 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			}, 60);
 		}
+
+		[Fact]
+		public void SceneChosenFromTheMediaToolBarIsPlayed()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				Control player = ModuleHost.Window.Controls.Find("mediaToolBar", true).Single().Controls.Find("playerControl", true).Single();
+				var scenes = ZalleRo.AppPlatform.SoundScenes.SceneManager.Instance;
+				Assert.NotNull(scenes);
+				((Button)player.Controls[1]).PerformClick();
+				ListBox list = ZalleRo.FittingApp.SoundScenes.FormSceneSelection.Instance.Controls.OfType<ListBox>().Single();
+				Assert.True(list.Visible && list.Items.Count > 1);
+				list.SelectedIndex = list.Items.Count - 1;
+				string chosen = scenes.SceneSelector.SelectedSceneName;
+				((Button)player.Controls[1]).PerformClick();
+				Assert.Null(ZalleRo.FittingApp.SoundScenes.FormSceneSelection.Instance);
+				Assert.Equal(chosen, player.Controls[1].Text);
+
+				((Button)player.Controls[0]).PerformClick();
+				Assert.Equal(ZalleRo.AppPlatform.MultiMedia.PlayerState.PLAYING, scenes.ScenePlayer.State);
+				((Button)player.Controls[0]).PerformClick();
+				Assert.NotEqual(ZalleRo.AppPlatform.MultiMedia.PlayerState.PLAYING, scenes.ScenePlayer.State);
+			});
+		}
 	}
 }

@@ -85,9 +85,10 @@ namespace ZalleRo.AppPlatform.SoundScenes
 			}
 		}
 
+		/// <summary>The media lie below the installation folder, beside the platform's assembly.</summary>
 		public static void Initialize()
 		{
-			MediaRoot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Media");
+			MediaRoot = Path.Combine(Path.GetDirectoryName(typeof(ResourceLocator).Assembly.Location), "Media");
 			ConfigRoot = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ZalleRo", "MultiMedia");
 		}
 
