@@ -1,0 +1,201 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppFramework.GUIResource;
+using ZalleRo.AppPlatform.Facade;
+using FormColorThemePicker = ZalleRo.AppPlatform.Gui.FormColorThemePicker;
+using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.HIManager;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>The jobs of the wizard, the Fitting menu, the media and status tool bars and the lab tools.</summary>
+	public class RemainingJobTests
+	{
+		private static ProgramNode ActiveProgram(Side side)
+		{
+			IFittingNode fitting = FittingUtils.GetCurrentFitting(side);
+			return (ProgramNode)fitting.GetProgramNode(fitting.ActiveProgramId);
+		}
+
+		[Fact]
+		public void CopyItemsOfTheFittingMenuCopyTheFineTuningToTheOtherSide()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormMFT));
+				try
+				{
+					foreach (Side from in new[] { Side.Right, Side.Left })
+					{
+						ProgramNode source = ActiveProgram(from), target = ActiveProgram(from == Side.Right ? Side.Left : Side.Right);
+						using (CommonData.FacadeRoot.Command(Command.FittingMFTModification, from, true))
+							source.MFTInterface.GetModifier(typeof(IMFTGlobalGainModifier), MFTModifierFrequencyArea.Broadband).AddModification(from == Side.Right ? 6 : -3);
+						Assert.NotEqual(source.GainAt(1000), target.GainAt(1000), 3);
+						JobSteps.Click(from == Side.Right ? "barButtonItemCopyRL" : "barButtonItemCopyLR");
+						Assert.Equal(source.GainAt(1000), target.GainAt(1000), 3);
+					}
+				}
+				finally { MainFormManager.Instance.SelectForm(typeof(FormClientData)); }
+			});
+		}
+
+		[Fact]
+		public void ImportSettingsRestoresTheSavedFitting()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				patient.ExperienceLevel = 30;
+				JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
+				patient.ExperienceLevel = 80;
+				string[] transferred = null;
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemImportSettings"), JobSteps.Reply.To<FormImportSettings>(form =>
+				{
+					JobSteps.Click(form, "btnImport");
+					transferred = ((DataGridView)JobSteps.Find(form, "dgvTransferredPrograms")).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
+				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(form => JobSteps.Click(form, "buttonOK")));
+				Assert.Equal(30, FittingUtils.CurrentPatient.ExperienceLevel);
+				Assert.NotEmpty(transferred);
+				Assert.All(transferred, name => Assert.False(string.IsNullOrEmpty(name)));
+			});
+		}
+
+		[Fact]
+		public void PlainModeOfTheFineTuningScreenIsSwitchedOnAndOffWithASnapshotEach()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				FormMFT mft = (FormMFT)MainFormManager.Instance.SelectForm(typeof(FormMFT));
+				try
+				{
+					int snapshots = CommonData.HistoryNode.SessionsForCurrentPatient.SelectMany(s => s.Snapshots).Count();
+					JobSteps.Click("barButtonItemPlainMode");
+					Assert.True(mft.PlainMode);
+					Assert.True(Commands.IsPlainModeEnabled);
+					Commands.Manager.Idle();
+					Assert.False(Commands.Manager.Commands[Commands.CmdSave].Enabled);
+					JobSteps.Click("barButtonItemPlainMode");
+					Assert.False(mft.PlainMode);
+					Assert.False(Commands.IsPlainModeEnabled);
+					Assert.Equal(snapshots + 2, CommonData.HistoryNode.SessionsForCurrentPatient.SelectMany(s => s.Snapshots).Count());
+				}
+				finally { MainFormManager.Instance.SelectForm(typeof(FormClientData)); }
+			});
+		}
+
+		[Fact]
+		public void DataLoggingAlertMarkedSolvedStaysSolved()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				Assert.True(DataLoggingTools.HasActiveAlerts);
+				JobSteps.Answer<FormDataLoggingAlert>(() => JobSteps.Click("tbAlert"), form =>
+				{
+					Control[] boxes = form.Controls.Find("checkBoxSolved", true);
+					Assert.NotEmpty(boxes);
+					foreach (CheckBox box in boxes)
+						box.Checked = true;
+				});
+				Assert.False(DataLoggingTools.HasActiveAlerts);
+				JobSteps.Answer<FormDataLoggingAlert>(() => JobSteps.Click("tbAlert"), form =>
+					Assert.All(form.Controls.Find("checkBoxSolved", true), box => Assert.True(((CheckBox)box).Checked)));
+			});
+		}
+
+		[Fact]
+		public void WizardStepsGoForwardAndBackAndNeedAClient()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ClientTools.UnSelectPatient();
+				MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				Commands.Execute(Commands.CmdSelectWizardContainer);
+				try
+				{
+					Control steps = ModuleHost.Window.Controls.Find("wizNavigation", true).Single();
+					Assert.IsType<FormClientList>(MainFormManager.Instance.CurrentForm);
+					JobSteps.Click(steps, "buttonNext");
+					Assert.IsType<FormClientList>(MainFormManager.Instance.CurrentForm);
+
+					JobSteps.NewClient();
+					JobSteps.Click(steps, "buttonNext");
+					Assert.IsType<FormAudiogram>(MainFormManager.Instance.CurrentForm);
+					JobSteps.Click(steps, "buttonNext");
+					Assert.IsType<FormInstrument>(MainFormManager.Instance.CurrentForm);
+					JobSteps.Click(steps, "buttonPrev");
+					Assert.IsType<FormAudiogram>(MainFormManager.Instance.CurrentForm);
+				}
+				finally { Commands.Execute(Commands.CmdSelectStandardContainer); }
+			}, 60);
+		}
+
+		[Fact]
+		public void ThemeColourPickedInTheWizardBecomesItsBaseColour()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				Color before = GuiTheme.Wizard.BaseColor;
+				GuiConfig.SetValue("Forms.ThemeColorsEnabled", true);
+				Commands.Execute(Commands.CmdSelectWizardContainer);
+				try
+				{
+					JobSteps.Click("barButtonItemThemColors");
+					FormColorThemePicker picker = Application.OpenForms.OfType<FormColorThemePicker>().Single();
+					Control wells = picker.Controls[0];
+					wells.GetType().GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+						.Invoke(wells, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+					Assert.NotEqual(before, picker.Color);
+					Assert.Equal(picker.Color, GuiTheme.Wizard.BaseColor);
+					Assert.Same(GuiTheme.Wizard, GuiTheme.Current);
+					picker.Close();
+				}
+				finally
+				{
+					GuiTheme.Wizard.BaseColor = before;
+					GuiConfig.SetValue("Forms.ThemeColorsEnabled", false);
+					Commands.Execute(Commands.CmdSelectStandardContainer);
+				}
+			}, 60);
+		}
+
+		[Fact]
+		public void SceneChosenFromTheMediaToolBarIsPlayed()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				Control player = ModuleHost.Window.Controls.Find("mediaToolBar", true).Single().Controls.Find("playerControl", true).Single();
+				var scenes = ZalleRo.AppPlatform.SoundScenes.SceneManager.Instance;
+				Assert.NotNull(scenes);
+				((Button)player.Controls[1]).PerformClick();
+				ListBox list = ZalleRo.FittingApp.SoundScenes.FormSceneSelection.Instance.Controls.OfType<ListBox>().Single();
+				Assert.True(list.Visible && list.Items.Count > 1);
+				list.SelectedIndex = list.Items.Count - 1;
+				string chosen = scenes.SceneSelector.SelectedSceneName;
+				((Button)player.Controls[1]).PerformClick();
+				Assert.Null(ZalleRo.FittingApp.SoundScenes.FormSceneSelection.Instance);
+				Assert.Equal(chosen, player.Controls[1].Text);
+
+				((Button)player.Controls[0]).PerformClick();
+				Assert.Equal(ZalleRo.AppPlatform.MultiMedia.PlayerState.PLAYING, scenes.ScenePlayer.State);
+				((Button)player.Controls[0]).PerformClick();
+				Assert.NotEqual(ZalleRo.AppPlatform.MultiMedia.PlayerState.PLAYING, scenes.ScenePlayer.State);
+			});
+		}
+	}
+}
