@@ -48,9 +48,20 @@ namespace ZalleRo.AppPlatform.GuiFramework
 		{
 			OnOpening(EventArgs.Empty);
 			_isOpen = true;
+			// A modal dialog hosting the form opens it in its load; the form is opened once the dialog shows.
+			Form host = FindForm();
+			if (host != null && host.Modal)
+				host.Shown += HostShown;
 		}
 
-		/// <summary>Called by the form manager after the form is shown.</summary>
+		private void HostShown(object sender, EventArgs e)
+		{
+			((Form)sender).Shown -= HostShown;
+			if (_isOpen)
+				NotifyOpened();
+		}
+
+		/// <summary>Called by the form manager after the form is shown, and when a modal dialog hosting the form shows.</summary>
 		internal void NotifyOpened()
 		{
 			OnOpened(EventArgs.Empty);
