@@ -11,6 +11,10 @@ using ZalleRo.AppPlatform.Facade;
 using FormColorThemePicker = ZalleRo.AppPlatform.Gui.FormColorThemePicker;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.HIManager;
+using ZalleRo.AppPlatform.Hipi;
+using NavigationBar = ZalleRo.AppPlatform.Gui.NavigationBar;
+using NavigationBarItem = ZalleRo.AppPlatform.Gui.NavigationBarItem;
+using ListEntry = ZalleRo.AppPlatform.Gui.ListEntry;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
@@ -195,6 +199,75 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(ZalleRo.AppPlatform.MultiMedia.PlayerState.PLAYING, scenes.ScenePlayer.State);
 				((Button)player.Controls[0]).PerformClick();
 				Assert.NotEqual(ZalleRo.AppPlatform.MultiMedia.PlayerState.PLAYING, scenes.ScenePlayer.State);
+			});
+		}
+
+		/// <summary>The navigation bar's item that opens the screen, after the commands' update; opens it when asked.</summary>
+		private static NavigationBarItem NavItem(Type screen, bool open = false)
+		{
+			Commands.Manager.Idle();
+			NavigationBar bar = ModuleHost.Window.Controls.Find("navigationBar", true).OfType<NavigationBar>().Single(b => b.Visible);
+			NavigationBarItem item = bar.Groups.SelectMany(g => g.Items).SingleOrDefault(i => (string)i.Tag == screen.FullName);
+			if (open)
+			{
+				Assert.True(item != null && item.Enabled, screen.Name + " is not offered");
+				// a collapsed group opens on its first screen, as a click on its heading does; then the item is clicked
+				bar.SelectedItem = item;
+				bar.SelectedItem = item;
+				Assert.IsType(screen, MainFormManager.Instance.CurrentForm);
+			}
+			return item;
+		}
+
+		[Fact]
+		public void NeedsAssessmentIsOpenInTheCustomFittingModeAndKeepsTheSituation()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				ZalleRo.AppPlatform.IPreferencesNode preferences = CommonData.FacadeRoot.GetPreferencesNode();
+				try
+				{
+					preferences.SwitchActiveFittingMode(ZalleRo.AppPlatform.FittingMode.JuniorChild);
+					Assert.False(NavItem(typeof(FormCosi)).Enabled);
+					preferences.SwitchActiveFittingMode(ZalleRo.AppPlatform.FittingMode.Custom);
+					NavItem(typeof(FormCosi), true);
+					MainFormManager.Instance.CurrentForm.Control.Controls.Find("cosiRowControl1", true)[0].Controls.Find("textBoxDescription", true)[0].Text = "Church choir";
+					Assert.Equal("Church choir", patient.GetAssessment().COSI.GetSessions()[0].GetSituations()[0].SituationDescription);
+				}
+				finally
+				{
+					preferences.SwitchActiveFittingMode(ZalleRo.AppPlatform.FittingMode.Standard);
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				}
+			});
+		}
+
+		[Fact]
+		public void SignalProcessingOfAFamilyThatHasItSetsEveryProgramsStrategy()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SimulatedProgrammingInterface.Configure("Hongkong_I", "Hongkong_I");
+				try
+				{
+					JobSteps.NewClient();
+					NavItem(typeof(IpfgForms.FormSignalProcessing), true);
+					Control screen = MainFormManager.Instance.CurrentForm.Control;
+					ComboBox strategies = (ComboBox)screen.Controls.Find("cbx_FittingStrategyAll", true).Single();
+					Assert.True(strategies.Items.Count > 1);
+					strategies.SelectedIndex = strategies.Items.Count - 1;
+					FittingStrategyType chosen = (FittingStrategyType)((ListEntry)strategies.SelectedItem).Value;
+					Assert.All(FittingUtils.GetCurrentFitting(Side.Left).ProgramNodes, p => Assert.Equal(chosen, p.FittingStrategy));
+				}
+				finally
+				{
+					SimulatedProgrammingInterface.Configure(SimulatedProgrammingInterface.DefaultModel, SimulatedProgrammingInterface.DefaultModel);
+					ClientTools.UnSelectPatient();
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				}
 			});
 		}
 	}
