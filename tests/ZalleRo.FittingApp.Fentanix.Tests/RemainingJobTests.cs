@@ -270,5 +270,25 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			});
 		}
+
+		[Fact]
+		public void ExchangeAmmOpensReadyToDetectAfterTheClientIsSaved()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				Commands.Manager.Idle();
+				Assert.True(Commands.Manager.Commands[Commands.CmdExchangeAMM].Enabled);
+				// the menu item shows in a development installation only: the job runs through its command
+				// the lab tool asks to save the client first
+				JobSteps.Answer(() => Commands.Execute(Commands.CmdExchangeAMM), JobSteps.Reply.To<FormSave>(save => JobSteps.Click(save, "buttonOK")),
+					JobSteps.Reply.To<FormExchangeAMM>(form =>
+					{
+						Assert.True(form.Controls.Find("buttonDetectHI", true).Single().Enabled);
+						JobSteps.Click(form, "buttonClose");
+					}));
+			});
+		}
 	}
 }
