@@ -94,7 +94,11 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.False(Commands.IsPlainModeEnabled);
 					Assert.Equal(snapshots + 2, CommonData.HistoryNode.SessionsForCurrentPatient.SelectMany(s => s.Snapshots).Count());
 				}
-				finally { MainFormManager.Instance.SelectForm(typeof(FormClientData)); }
+				finally
+				{
+					mft.PlainMode = Commands.IsPlainModeEnabled = false;
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				}
 			});
 		}
 
@@ -289,6 +293,48 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						JobSteps.Click(form, "buttonClose");
 					}));
 			});
+		}
+
+		/// <summary>Switches the logging of fitting actions on the system setup's fitting logging page.</summary>
+		private static void SetFittingLogging(bool on)
+		{
+			JobSteps.Answer<FormSystemSetup>(() => Commands.Execute(Commands.CmdEditConfig), form =>
+			{
+				((CheckBox)form.Controls.Find("checkBoxLogAllFittingActions", true).Single()).Checked = on;
+				((CheckBox)form.Controls.Find("checkBoxLogFittingActions", true).Single()).Checked = on;
+				ZalleRo.AppPlatform.Gui.MsgBox.AutoExporting = true; // the setup's notices take their default answers
+				JobSteps.Click(form, "buttonOK");
+			});
+		}
+
+		[Fact]
+		public void LoggedSessionsAreListedForSendingAndDeletedOnRequest()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SetFittingLogging(true);
+				try
+				{
+					// a session is logged from leaving the client screen to the next client
+					JobSteps.NewClient();
+					MainFormManager.Instance.SelectForm(typeof(FormAudiogram));
+					JobSteps.Click("tbMuteRight");
+					JobSteps.Click("tbMuteRight");
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
+					JobSteps.NewClient();
+					JobSteps.Answer(() => JobSteps.Click("barButtonItemSendFittingActionLogFile"), JobSteps.Reply.To<IpfgFittingLogging.FormFLogTransferData>(form =>
+					{
+						Assert.NotEmpty(((ZalleRo.AppPlatform.Gui.TreeList)form.Controls.Find("treeList1", true).Single()).Nodes);
+						Assert.False(form.Controls.Find("buttonSelectAll", true).Single().Enabled, "the logged sessions are not all selected");
+						JobSteps.Click(form, "buttonDelete");
+					}), JobSteps.Reply.To<Form>(box => box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick(),
+						box => box.GetType().DeclaringType == typeof(MessageBox)));
+					Commands.Manager.Idle();
+					Assert.False(Commands.Manager.Commands[Commands.CmdSendFittingActionLogs].Enabled);
+				}
+				finally { SetFittingLogging(false); }
+			}, 60);
 		}
 	}
 }
