@@ -8,13 +8,13 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppPlatform.Facade;
-using FormColorThemePicker = ZalleRo.AppPlatform.Gui.FormColorThemePicker;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
 using NavigationBar = ZalleRo.AppPlatform.Gui.NavigationBar;
 using NavigationBarItem = ZalleRo.AppPlatform.Gui.NavigationBarItem;
 using ListEntry = ZalleRo.AppPlatform.Gui.ListEntry;
+using FormColorThemePicker = ZalleRo.AppPlatform.Gui.FormColorThemePicker;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
