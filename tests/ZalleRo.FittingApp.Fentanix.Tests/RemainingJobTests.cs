@@ -8,9 +8,13 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppPlatform.Facade;
-using FormColorThemePicker = ZalleRo.AppPlatform.Gui.FormColorThemePicker;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.HIManager;
+using ZalleRo.AppPlatform.Hipi;
+using NavigationBar = ZalleRo.AppPlatform.Gui.NavigationBar;
+using NavigationBarItem = ZalleRo.AppPlatform.Gui.NavigationBarItem;
+using ListEntry = ZalleRo.AppPlatform.Gui.ListEntry;
+using FormColorThemePicker = ZalleRo.AppPlatform.Gui.FormColorThemePicker;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
@@ -90,7 +94,11 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.False(Commands.IsPlainModeEnabled);
 					Assert.Equal(snapshots + 2, CommonData.HistoryNode.SessionsForCurrentPatient.SelectMany(s => s.Snapshots).Count());
 				}
-				finally { MainFormManager.Instance.SelectForm(typeof(FormClientData)); }
+				finally
+				{
+					mft.PlainMode = Commands.IsPlainModeEnabled = false;
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				}
 			});
 		}
 
@@ -196,6 +204,137 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				((Button)player.Controls[0]).PerformClick();
 				Assert.NotEqual(ZalleRo.AppPlatform.MultiMedia.PlayerState.PLAYING, scenes.ScenePlayer.State);
 			});
+		}
+
+		/// <summary>The navigation bar's item that opens the screen, after the commands' update; opens it when asked.</summary>
+		private static NavigationBarItem NavItem(Type screen, bool open = false)
+		{
+			Commands.Manager.Idle();
+			NavigationBar bar = ModuleHost.Window.Controls.Find("navigationBar", true).OfType<NavigationBar>().Single(b => b.Visible);
+			NavigationBarItem item = bar.Groups.SelectMany(g => g.Items).SingleOrDefault(i => (string)i.Tag == screen.FullName);
+			if (open)
+			{
+				Assert.True(item != null && item.Enabled, screen.Name + " is not offered");
+				// a collapsed group opens on its first screen, as a click on its heading does; then the item is clicked
+				bar.SelectedItem = item;
+				bar.SelectedItem = item;
+				Assert.IsType(screen, MainFormManager.Instance.CurrentForm);
+			}
+			return item;
+		}
+
+		[Fact]
+		public void NeedsAssessmentIsOpenInTheCustomFittingModeAndKeepsTheSituation()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				ZalleRo.AppPlatform.IPreferencesNode preferences = CommonData.FacadeRoot.GetPreferencesNode();
+				try
+				{
+					preferences.SwitchActiveFittingMode(ZalleRo.AppPlatform.FittingMode.JuniorChild);
+					Assert.False(NavItem(typeof(FormCosi)).Enabled);
+					preferences.SwitchActiveFittingMode(ZalleRo.AppPlatform.FittingMode.Custom);
+					NavItem(typeof(FormCosi), true);
+					MainFormManager.Instance.CurrentForm.Control.Controls.Find("cosiRowControl1", true)[0].Controls.Find("textBoxDescription", true)[0].Text = "Church choir";
+					Assert.Equal("Church choir", patient.GetAssessment().COSI.GetSessions()[0].GetSituations()[0].SituationDescription);
+				}
+				finally
+				{
+					preferences.SwitchActiveFittingMode(ZalleRo.AppPlatform.FittingMode.Standard);
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				}
+			});
+		}
+
+		[Fact]
+		public void SignalProcessingOfAFamilyThatHasItSetsEveryProgramsStrategy()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SimulatedProgrammingInterface.Configure("Hongkong_I", "Hongkong_I");
+				try
+				{
+					JobSteps.NewClient();
+					NavItem(typeof(IpfgForms.FormSignalProcessing), true);
+					Control screen = MainFormManager.Instance.CurrentForm.Control;
+					ComboBox strategies = (ComboBox)screen.Controls.Find("cbx_FittingStrategyAll", true).Single();
+					Assert.True(strategies.Items.Count > 1);
+					strategies.SelectedIndex = strategies.Items.Count - 1;
+					FittingStrategyType chosen = (FittingStrategyType)((ListEntry)strategies.SelectedItem).Value;
+					Assert.All(FittingUtils.GetCurrentFitting(Side.Left).ProgramNodes, p => Assert.Equal(chosen, p.FittingStrategy));
+				}
+				finally
+				{
+					SimulatedProgrammingInterface.Configure(SimulatedProgrammingInterface.DefaultModel, SimulatedProgrammingInterface.DefaultModel);
+					ClientTools.UnSelectPatient();
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				}
+			});
+		}
+
+		[Fact]
+		public void ExchangeAmmOpensReadyToDetectAfterTheClientIsSaved()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				Commands.Manager.Idle();
+				Assert.True(Commands.Manager.Commands[Commands.CmdExchangeAMM].Enabled);
+				// the menu item shows in a development installation only: the job runs through its command
+				// the lab tool asks to save the client first
+				JobSteps.Answer(() => Commands.Execute(Commands.CmdExchangeAMM), JobSteps.Reply.To<FormSave>(save => JobSteps.Click(save, "buttonOK")),
+					JobSteps.Reply.To<FormExchangeAMM>(form =>
+					{
+						Assert.True(form.Controls.Find("buttonDetectHI", true).Single().Enabled);
+						JobSteps.Click(form, "buttonClose");
+					}));
+			});
+		}
+
+		/// <summary>Switches the logging of fitting actions on the system setup's fitting logging page.</summary>
+		private static void SetFittingLogging(bool on)
+		{
+			JobSteps.Answer<FormSystemSetup>(() => Commands.Execute(Commands.CmdEditConfig), form =>
+			{
+				((CheckBox)form.Controls.Find("checkBoxLogAllFittingActions", true).Single()).Checked = on;
+				((CheckBox)form.Controls.Find("checkBoxLogFittingActions", true).Single()).Checked = on;
+				ZalleRo.AppPlatform.Gui.MsgBox.AutoExporting = true; // the setup's notices take their default answers
+				JobSteps.Click(form, "buttonOK");
+			});
+		}
+
+		[Fact]
+		public void LoggedSessionsAreListedForSendingAndDeletedOnRequest()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SetFittingLogging(true);
+				try
+				{
+					// a session is logged from leaving the client screen to the next client
+					JobSteps.NewClient();
+					MainFormManager.Instance.SelectForm(typeof(FormAudiogram));
+					JobSteps.Click("tbMuteRight");
+					JobSteps.Click("tbMuteRight");
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
+					JobSteps.NewClient();
+					JobSteps.Answer(() => JobSteps.Click("barButtonItemSendFittingActionLogFile"), JobSteps.Reply.To<IpfgFittingLogging.FormFLogTransferData>(form =>
+					{
+						Assert.NotEmpty(((ZalleRo.AppPlatform.Gui.TreeList)form.Controls.Find("treeList1", true).Single()).Nodes);
+						Assert.False(form.Controls.Find("buttonSelectAll", true).Single().Enabled, "the logged sessions are not all selected");
+						JobSteps.Click(form, "buttonDelete");
+					}), JobSteps.Reply.To<Form>(box => box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick(),
+						box => box.GetType().DeclaringType == typeof(MessageBox)));
+					Commands.Manager.Idle();
+					Assert.False(Commands.Manager.Commands[Commands.CmdSendFittingActionLogs].Enabled);
+				}
+				finally { SetFittingLogging(false); }
+			}, 60);
 		}
 	}
 }
