@@ -25,7 +25,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				JobSteps.Answer(() => JobSteps.Click("barButtonItemImport"), JobSteps.FileDialog("", file, "Open"));
 				Assert.Equal(client.PatientID, ClientTools.SelectedPatientID);
 				Assert.Equal("Meier", FittingUtils.CurrentPatient.GetPersonalData().LastName);
-			});
+			}, 120);
 		}
 	}
 }

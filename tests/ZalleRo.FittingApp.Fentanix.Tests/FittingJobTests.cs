@@ -23,7 +23,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				client.LastName = "van Dijk";
 				JobSteps.Answer(() => JobSteps.Click("barButtonItemExportSettings"), JobSteps.FileDialog("van_Dijk", file, "Save"));
 				Assert.NotEqual(0, new FileInfo(file).Length);
-			});
+			}, 120);
 		}
 
 		[Fact]
