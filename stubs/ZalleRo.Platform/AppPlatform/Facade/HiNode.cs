@@ -72,11 +72,12 @@ namespace ZalleRo.AppPlatform.Facade
 					allFound = false;
 					result.DetailedSituationID[i] = DetailedSituation.HINotWorking;
 					result.DetailedException[i] = new FittingDeviceConnectionLostException(s);
+					result.DetectInfos[i] = new DetectInfo(s, used, result.DetailedException[i]);
 					continue;
 				}
 				result.HIID[i] = instrument.Hiid;
 				result.ComposedHiid[i] = new ComposedHiid(instrument.Hiid, instrument.Options);
-				result.HILabel[i] = instrument.Name;
+				result.HILabel[i] = instrument.Label;
 				result.HiName[i] = instrument.Name;
 				result.HiProductID[i] = instrument.ProductId;
 				result.SerialNumber[i] = instrument.SerialNumber;

@@ -10,13 +10,24 @@ namespace ZalleRo.AppPlatform.Hipi
 		{
 			HIID = new ComposedHiid(instrument.Hiid, instrument.Options);
 			SerialNumber = instrument.SerialNumber;
-			HILabel = instrument.Name;
+			HILabel = instrument.Label;
 			IsDetected = true;
 			FittingSide = instrument.Side;
 			AssignedSide = instrument.Side;
 			FittingDevice = device;
 			ConnectionId = instrument.Side == Side.Left ? HIConnectionId.Left : HIConnectionId.Right;
 			DetectionErrorState = ErrorState.None;
+		}
+
+		/// <summary>The info of a side on which no instrument answered: not detected, with the detection's error.</summary>
+		public DetectInfo(Side side, FittingDevice device, Exception error)
+		{
+			FittingSide = side;
+			AssignedSide = side;
+			FittingDevice = device;
+			ConnectionId = side == Side.Left ? HIConnectionId.Left : HIConnectionId.Right;
+			DetectionErrorState = ErrorState.None;
+			DetectionException = error;
 		}
 
 		public ComposedHiid HIID { get; private set; }

@@ -14,6 +14,7 @@ namespace ZalleRo.AppPlatform.Hipi
 			ProductId = productId;
 			SerialNumber = serialNumber;
 			Name = productId;
+			Label = productId;
 			Options = new string[0];
 			FirmwareVersion = "1.0";
 			AvailableFirmwareVersion = ZalleRo.AppPlatform.Facade.ProductCatalog.NewestFirmwareVersion(productId);
@@ -25,6 +26,8 @@ namespace ZalleRo.AppPlatform.Hipi
 		public string ProductId { get; set; }
 		public string SerialNumber { get; set; }
 		public string Name { get; set; }
+		/// <summary>The label (display serial number) that the instrument shows.</summary>
+		public string Label { get; set; }
 		public string[] Options { get; set; }
 		public string FirmwareVersion { get; set; }
 		/// <summary>The newest firmware that the software holds for the instrument's model.</summary>

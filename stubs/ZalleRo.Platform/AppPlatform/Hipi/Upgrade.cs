@@ -1,8 +1,12 @@
 // Stand-in for the platform's firmware upgrade of one simulated instrument. The instrument holds its firmware
 // version; the newest firmware is the one that the product catalog holds for its model (the instrument's
-// available firmware version).
+// available firmware version). Exchanging the module (lab tool) makes it another model of its family with a new label.
 using System;
+using System.Linq;
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppFramework.Utils;
+using ZalleRo.AppPlatform.Facade;
 
 namespace ZalleRo.AppPlatform.Hipi
 {
@@ -48,7 +52,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		public string AvailableUpdate(string hiid)
 		{
 			SimulatedInstrument instrument = Instrument;
-			return string.CompareOrdinal(instrument.AvailableFirmwareVersion, instrument.FirmwareVersion) > 0 ? ZalleRo.AppFramework.Utils.IdInterpreter.ConstructId(ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(hiid), instrument.AvailableFirmwareVersion) : null;
+			return string.CompareOrdinal(instrument.AvailableFirmwareVersion, instrument.FirmwareVersion) > 0 ? IdInterpreter.ConstructId(IdInterpreter.GetBaseId(hiid), instrument.AvailableFirmwareVersion) : null;
 		}
 
 		public string AvailableUpdateVersion(string hiid)
@@ -103,23 +107,28 @@ namespace ZalleRo.AppPlatform.Hipi
 			Instrument.Muted = false;
 		}
 
-		/// <summary>The models of the same family (product id without its last part) the instrument can become.</summary>
+		/// <summary>The catalog's models of the instrument's family that it can become, as full ids (with their newest firmware).</summary>
 		public string[] GetReplacementHIVersions(string hiid, bool includeCurrent)
 		{
-			if (string.IsNullOrEmpty(hiid))
+			IHiSelectionInfo current = ProductCatalog.FindByHiid(hiid);
+			if (current == null)
 				return new string[0];
-			int dot = hiid.LastIndexOf('.');
-			string family = dot < 0 ? hiid : hiid.Substring(0, dot);
-			string[] all = { family + ".01", family + ".02" };
-			return includeCurrent ? all : Array.FindAll(all, id => id != hiid);
+			return ProductCatalog.All.Where(p => p.Family == current.Family && (includeCurrent || p.ProductID != current.ProductID))
+				.Select(p => IdInterpreter.ConstructId(p.ProductID, ProductCatalog.NewestFirmwareVersion(p.ProductID))).ToArray();
 		}
 
+		/// <summary>Makes the connected instrument (of id hiid) the replacement model, showing the given display serial number.</summary>
 		public void SetupReplacementHI(string serialNumber, string hiid, string replacementHiid)
 		{
 			SimulatedInstrument instrument = Instrument;
-			if (instrument.SerialNumber != serialNumber && !string.IsNullOrEmpty(serialNumber))
+			if (instrument.Hiid != hiid)
 				throw new WrongHiConnectedException("FirmwareUpgrade.HiStatusChanged");
-			instrument.ProductId = replacementHiid;
+			for (int percent = 0; percent <= 100; percent += 50)
+				if (UpgradeProgress != null)
+					UpgradeProgress(this, new UpgradeProgressEventArgs(percent, "FirmwareUpgrade.Progress"));
+			instrument.ProductId = IdInterpreter.GetBaseId(replacementHiid);
+			instrument.FirmwareVersion = IdInterpreter.GetVersion(replacementHiid);
+			instrument.Label = serialNumber;
 			instrument.Memory.Clear();
 		}
 	}
