@@ -1,0 +1,51 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.Hipi;
+using Reply = ZalleRo.FittingApp.Fentanix.Tests.JobSteps.Reply;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>The module's jobs of issue 18 as a user runs them: the screens' buttons and the dialogs they open.</summary>
+	public class ModuleFaultUseTests
+	{
+		/// <summary>Presses the button of that text on Mono's message box.</summary>
+		private static Reply MessageBoxAnswer(string button)
+		{
+			return Reply.To<Form>(f => f.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == button).PerformClick(),
+				f => f.GetType().Name == "MessageBoxForm");
+		}
+
+		[Fact]
+		public void ExchangeAmmGivesTheOneConnectedInstrumentItsNewLabel()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SimulatedProgrammingInterface.Configure(null, SimulatedProgrammingInterface.DefaultModel);
+				try
+				{
+					JobSteps.NewClient();
+					JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdExchangeAMM].Execute(),
+						Reply.To<FormSave>(f => JobSteps.Click(f, "buttonOK")),
+						Reply.To<FormExchangeAMM>(f =>
+						{
+							JobSteps.Click(f, "buttonDetectHI");
+							((Control)JobSteps.Find(f, "textBoxDisplaySerialNumber")).Text = "AMM12345";
+							JobSteps.Click(f, "buttonSaveToHI");
+						}),
+						MessageBoxAnswer("OK"));
+					Assert.Equal("AMM12345", SimulatedProgrammingInterface.Get(Side.Right).Label);
+				}
+				finally
+				{
+					SimulatedProgrammingInterface.Configure(SimulatedProgrammingInterface.DefaultModel, SimulatedProgrammingInterface.DefaultModel);
+					ClientTools.UnSelectPatient();
+					Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+				}
+			}, 60);
+		}
+	}
+}
