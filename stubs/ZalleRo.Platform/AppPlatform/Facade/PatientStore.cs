@@ -1,5 +1,6 @@
 // Stand-in for the platform's client database and its client file format: the records are kept in
-// memory and written, in that format, to a file under the user's application data on every change.
+// memory and written, in that format, to a file under the user's application data on every change
+// (personal data, audiograms, fitting data and the COSI assessment).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -7,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Assessment;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -143,6 +145,7 @@ namespace ZalleRo.AppPlatform.Facade
 					Line(sb, side + ".SpeechUCL", a.SpeechUCL.ToString(CultureInfo.InvariantCulture));
 					Line(sb, side + ".TargetFormula", r.TargetFormula[s]);
 				}
+				WriteCosi(sb, r.Cosi, anonymize);
 				sb.AppendLine("[End]");
 			}
 			File.WriteAllText(fileName, sb.ToString(), Encoding.UTF8);
@@ -214,7 +217,51 @@ namespace ZalleRo.AppPlatform.Facade
 				a.SpeechUCL = double.Parse(Get(v, side + ".SpeechUCL", "0"), CultureInfo.InvariantCulture);
 				r.TargetFormula[s] = Get(v, side + ".TargetFormula");
 			}
+			ReadCosi(v, r.Cosi);
 			return r;
+		}
+
+		/// <summary>The COSI session: its data and, numbered from 1, each listening situation with its outcome answers.</summary>
+		private static void WriteCosi(StringBuilder sb, Session cosi, bool anonymize)
+		{
+			Line(sb, "Cosi.Notes", anonymize ? string.Empty : cosi.Notes);
+			Line(sb, "Cosi.EstablishedTime", Date(cosi.EstablishedTime));
+			Line(sb, "Cosi.OutcomeAssessedTime", Date(cosi.OutcomeAssessedTime));
+			Line(sb, "Cosi.HIExperience", cosi.HIExperience.ToString());
+			Line(sb, "Cosi.SignalProcessingType", cosi.SignalProcessingType.ToString());
+			ISituation[] situations = cosi.GetSituations();
+			for (int i = 0; i < situations.Length; i++)
+			{
+				string key = "Cosi." + (i + 1).ToString(CultureInfo.InvariantCulture) + ".";
+				Line(sb, key + "Category", situations[i].Category.ToString());
+				Line(sb, key + "Priority", situations[i].Priority.ToString());
+				Line(sb, key + "Description", situations[i].SituationDescription);
+				Line(sb, key + "SoundType", situations[i].SoundType);
+				Line(sb, key + "AudioSample", situations[i].AudioSample);
+				Line(sb, key + "DegreeOfChange", situations[i].DegreeOfChange.ToString(CultureInfo.InvariantCulture));
+				Line(sb, key + "FinalAbility", situations[i].FinalAbility.ToString(CultureInfo.InvariantCulture));
+			}
+		}
+
+		private static void ReadCosi(Dictionary<string, string> v, Session cosi)
+		{
+			cosi.Notes = Get(v, "Cosi.Notes");
+			cosi.EstablishedTime = ParseDate(Get(v, "Cosi.EstablishedTime", Date(cosi.EstablishedTime)));
+			cosi.OutcomeAssessedTime = ParseDate(Get(v, "Cosi.OutcomeAssessedTime"));
+			cosi.HIExperience = (HIExperience)Enum.Parse(typeof(HIExperience), Get(v, "Cosi.HIExperience", cosi.HIExperience.ToString()));
+			cosi.SignalProcessingType = (SignalProcessingType)Enum.Parse(typeof(SignalProcessingType), Get(v, "Cosi.SignalProcessingType", cosi.SignalProcessingType.ToString()));
+			for (int i = 1; v.ContainsKey("Cosi." + i.ToString(CultureInfo.InvariantCulture) + ".Category"); i++)
+			{
+				string key = "Cosi." + i.ToString(CultureInfo.InvariantCulture) + ".";
+				ISituation situation = cosi.CreateSituation();
+				situation.Category = (Category)Enum.Parse(typeof(Category), Get(v, key + "Category", "UnKnown"));
+				situation.Priority = (Priority)Enum.Parse(typeof(Priority), Get(v, key + "Priority", "UnKnown"));
+				situation.SituationDescription = Get(v, key + "Description");
+				situation.SoundType = Get(v, key + "SoundType");
+				situation.AudioSample = Get(v, key + "AudioSample", null);
+				situation.DegreeOfChange = int.Parse(Get(v, key + "DegreeOfChange", "-1"), CultureInfo.InvariantCulture);
+				situation.FinalAbility = int.Parse(Get(v, key + "FinalAbility", "-1"), CultureInfo.InvariantCulture);
+			}
 		}
 
 		private static string Initial(string name)
