@@ -472,6 +472,8 @@ namespace ZalleRo.FittingApp.Fentanix
                 _curveDisplay = this.binauralCurveDisplay.Register(DisplayType.TargetGain);
                 _curveDisplay[(int)Side.Right].GraphButtonClicked += new GraphControl.GraphButtonClickedHandler(this.targetControlRight_GraphButtonClicked);
                 _curveDisplay[(int)Side.Left].GraphButtonClicked += new GraphControl.GraphButtonClickedHandler(this.targetControlLeft_GraphButtonClicked);
+                _curveDisplay[(int)Side.Right].Controls.Add(this.graphButtonZoomRight);
+                _curveDisplay[(int)Side.Left].Controls.Add(this.graphButtonZoomLeft);
             }
 
             foreach (ESide es in Side.Sides)

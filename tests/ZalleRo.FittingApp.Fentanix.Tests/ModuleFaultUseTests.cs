@@ -47,5 +47,21 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			}, 60);
 		}
+			[Fact]
+		public void TargetGraphButtonOpensTheIOShape()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				Control target = (Control)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormTarget));
+				Control right = target.Controls.Find("curveDisplayRight", true).Single();
+				AppPlatform.Gui.GraphButton zoom = right.Controls.OfType<AppPlatform.Gui.GraphButton>().Single(b => b.Text == "graphButtonZoomRight");
+				zoom.PerformClick();
+				FormIOShape shape = Application.OpenForms.OfType<FormIOShape>().SingleOrDefault(f => f.Visible);
+				Assert.NotNull(shape);
+				shape.Close();
+			}, 60);
+		}
 	}
 }

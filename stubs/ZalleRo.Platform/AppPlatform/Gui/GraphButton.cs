@@ -9,7 +9,7 @@ namespace ZalleRo.AppPlatform.Gui
 		public GraphButton()
 		{
 			FlatStyle = FlatStyle.Flat;
-			FlatAppearance.BorderSize = 0;
+			FlatAppearance.BorderSize = 1;
 			Size = new Size(20, 20);
 			ImageAlign = ContentAlignment.MiddleCenter;
 		}

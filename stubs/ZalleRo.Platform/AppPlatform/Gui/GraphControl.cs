@@ -389,6 +389,15 @@ namespace ZalleRo.AppPlatform.Gui
 		{
 		}
 
+		/// <summary>A graph button placed on the graph raises GraphButtonClicked, naming itself, when clicked.</summary>
+		protected override void OnControlAdded(ControlEventArgs e)
+		{
+			base.OnControlAdded(e);
+			GraphButton button = e.Control as GraphButton;
+			if (button != null && button != _copyButton)
+				button.Click += delegate { if (GraphButtonClicked != null) GraphButtonClicked(this, new GraphButtonClickedEventArgs(button)); };
+		}
+
 		private void OnCopyButtonClick(object sender, EventArgs e)
 		{
 			if (GraphButtonClicked != null) GraphButtonClicked(this, new GraphButtonClickedEventArgs(_copyButton));
@@ -482,6 +491,16 @@ namespace ZalleRo.AppPlatform.Gui
 		{
 			base.OnLayout(e);
 			_copyButton.Location = new Point(Width - _copyButton.Width - 2, 2);
+			// the graph buttons placed by the graph's user sit side by side in the top left corner
+			int left = 2;
+			foreach (Control control in Controls)
+			{
+				if (control is GraphButton && control != _copyButton)
+				{
+					control.Location = new Point(left, 2);
+					left += control.Width + 2;
+				}
+			}
 		}
 
 		protected virtual Pen GetXGridLinePen(double val, bool hasLabel)
