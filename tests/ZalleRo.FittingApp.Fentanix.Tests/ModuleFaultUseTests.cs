@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Hipi;
 using Reply = ZalleRo.FittingApp.Fentanix.Tests.JobSteps.Reply;
 
@@ -61,6 +62,35 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				FormIOShape shape = Application.OpenForms.OfType<FormIOShape>().SingleOrDefault(f => f.Visible);
 				Assert.NotNull(shape);
 				shape.Close();
+			}, 60);
+		}
+			[Fact]
+		public void WizardImportListsAndSelectsTheImportedClient()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				string file = System.IO.Path.Combine(UiThread.HomeDir, "wizard-import.ipfg");
+				AppFramework.BusinessTypes.IPersonalData client = JobSteps.NewClient().GetPersonalData();
+				client.LastName = "Wizard";
+				FittingUtils.PatientNode.DumpPatientsToFile(new[] { client }, file, false);
+				// Mono's file dialog opens on the desktop folder and refuses to open while it is missing
+				System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+				ClientTools.UnSelectPatient();
+				Commands.Manager.Commands[Commands.CmdSelectWizardContainer].Execute();
+				try
+				{
+					Assert.IsType<FormClientList>(AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormClientList)));
+					JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdImport].Execute(), JobSteps.FileDialog("", file, "Open"));
+					Assert.Equal(client.PatientID, ClientTools.SelectedPatientID);
+					Assert.Contains(ClientListModel.ClientList, pd => pd.PatientID == client.PatientID);
+				}
+				finally
+				{
+					Commands.Manager.Commands[Commands.CmdSelectStandardContainer].Execute();
+					ClientTools.UnSelectPatient();
+					Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+				}
 			}, 60);
 		}
 	}
