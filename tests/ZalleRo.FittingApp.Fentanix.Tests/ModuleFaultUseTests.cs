@@ -76,18 +76,18 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				FittingUtils.PatientNode.DumpPatientsToFile(new[] { client }, file, false);
 				// Mono's file dialog opens on the desktop folder and refuses to open while it is missing
 				System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
-				ClientTools.UnSelectPatient();
 				Commands.Manager.Commands[Commands.CmdSelectWizardContainer].Execute();
 				try
 				{
 					Assert.IsType<FormClientList>(AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormClientList)));
+					ClientTools.UnSelectPatient();
 					JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdImport].Execute(), JobSteps.FileDialog("", file, "Open"));
 					Assert.Equal(client.PatientID, ClientTools.SelectedPatientID);
 					Assert.Contains(ClientListModel.ClientList, pd => pd.PatientID == client.PatientID);
 				}
 				finally
 				{
-					Commands.Manager.Commands[Commands.CmdSelectStandardContainer].Execute();
+					Commands.Manager.Commands[Commands.CmdSetStandardFittingMode].Execute("Standard");
 					ClientTools.UnSelectPatient();
 					Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
 				}
