@@ -1,0 +1,97 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.Hipi;
+using Reply = ZalleRo.FittingApp.Fentanix.Tests.JobSteps.Reply;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>The module's jobs of issue 18 as a user runs them: the screens' buttons and the dialogs they open.</summary>
+	public class ModuleFaultUseTests
+	{
+		/// <summary>Presses the button of that text on Mono's message box.</summary>
+		private static Reply MessageBoxAnswer(string button)
+		{
+			return Reply.To<Form>(f => f.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == button).PerformClick(),
+				f => f.GetType().Name == "MessageBoxForm");
+		}
+
+		[Fact]
+		public void ExchangeAmmGivesTheOneConnectedInstrumentItsNewLabel()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SimulatedProgrammingInterface.Configure(null, SimulatedProgrammingInterface.DefaultModel);
+				try
+				{
+					JobSteps.NewClient();
+					JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdExchangeAMM].Execute(),
+						Reply.To<FormSave>(f => JobSteps.Click(f, "buttonOK")),
+						Reply.To<FormExchangeAMM>(f =>
+						{
+							JobSteps.Click(f, "buttonDetectHI");
+							((Control)JobSteps.Find(f, "textBoxDisplaySerialNumber")).Text = "AMM12345";
+							JobSteps.Click(f, "buttonSaveToHI");
+						}),
+						MessageBoxAnswer("OK"));
+					Assert.Equal("AMM12345", SimulatedProgrammingInterface.Get(Side.Right).Label);
+				}
+				finally
+				{
+					SimulatedProgrammingInterface.Configure(SimulatedProgrammingInterface.DefaultModel, SimulatedProgrammingInterface.DefaultModel);
+					ClientTools.UnSelectPatient();
+					Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+				}
+			}, 60);
+		}
+			[Fact]
+		public void TargetGraphButtonOpensTheIOShape()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				Control target = (Control)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormTarget));
+				Control right = target.Controls.Find("curveDisplayRight", true).Single();
+				AppPlatform.Gui.GraphButton zoom = right.Controls.OfType<AppPlatform.Gui.GraphButton>().Single(b => b.Text == "graphButtonZoomRight");
+				zoom.PerformClick();
+				FormIOShape shape = Application.OpenForms.OfType<FormIOShape>().SingleOrDefault(f => f.Visible);
+				Assert.NotNull(shape);
+				shape.Close();
+			}, 60);
+		}
+			[Fact]
+		public void WizardImportListsAndSelectsTheImportedClient()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				string file = System.IO.Path.Combine(UiThread.HomeDir, "wizard-import.ipfg");
+				AppFramework.BusinessTypes.IPersonalData client = JobSteps.NewClient().GetPersonalData();
+				client.LastName = "Wizard";
+				FittingUtils.PatientNode.DumpPatientsToFile(new[] { client }, file, false);
+				// Mono's file dialog opens on the desktop folder and refuses to open while it is missing
+				System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+				Commands.Manager.Commands[Commands.CmdSelectWizardContainer].Execute();
+				try
+				{
+					Assert.IsType<FormClientList>(AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormClientList)));
+					ClientTools.UnSelectPatient();
+					JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdImport].Execute(), JobSteps.FileDialog("", file, "Open"));
+					Assert.Equal(client.PatientID, ClientTools.SelectedPatientID);
+					Assert.Contains(ClientListModel.ClientList, pd => pd.PatientID == client.PatientID);
+				}
+				finally
+				{
+					Commands.Manager.Commands[Commands.CmdSetStandardFittingMode].Execute("Standard");
+					ClientTools.UnSelectPatient();
+					Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+				}
+			}, 60);
+		}
+	}
+}
