@@ -193,9 +193,37 @@ namespace ZalleRo.AppPlatform.Gui
 
 		protected override void OnClick(EventArgs e)
 		{
-			base.OnClick(e);
+			Form form = FindForm();
+			DialogResult result = DialogResult;
+			if (result == DialogResult.None || form == null || !form.Modal || _formDialogResult == null)
+			{
+				base.OnClick(e);
+			}
+			else
+			{
+				// Windows gives the modal form the button's DialogResult before the Click handlers and closes
+				// it after them (its FormClosing sees what they started; a handler may set None to keep it
+				// open). Mono's form closes as soon as its DialogResult is set, before the handlers: the result
+				// is set here without closing, and the form closes after the handlers.
+				_formDialogResult.SetValue(form, result);
+				DialogResult = DialogResult.None;
+				try
+				{
+					base.OnClick(e);
+				}
+				finally
+				{
+					DialogResult = result;
+				}
+				if (form.DialogResult != DialogResult.None && form.Visible)
+					form.DialogResult = form.DialogResult;
+			}
 			ShowDropDownMenu();
 		}
+
+		/// <summary>Mono's field behind Form.DialogResult (set without closing the form).</summary>
+		private static readonly System.Reflection.FieldInfo _formDialogResult =
+			typeof(Form).GetField("dialog_result", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 
 		protected virtual void ShowDropDownMenu()
 		{
