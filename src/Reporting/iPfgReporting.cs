@@ -186,6 +186,20 @@ namespace ZalleRo.FittingApp.Fentanix.Reporting
 			using (Font titleFont = new Font(FontFamily.GenericSansSerif, 16f, FontStyle.Bold))
 			using (Font textFont = new Font(FontFamily.GenericSansSerif, 10f))
 			{
+				// The fitter's header (system setup, customise reports) above the title: the logo, right, or the text.
+				ReportingLogo header = new ReportingLogo();
+				if (header.Selection == ReportingLogoSelection.Logo && header.Logo != null)
+				{
+					float scale = Math.Min(1f, 80f / header.Logo.Height);
+					e.Graphics.DrawImage(header.Logo, bounds.Right - header.Logo.Width * scale, y, header.Logo.Width * scale, header.Logo.Height * scale);
+					y += header.Logo.Height * scale + textFont.GetHeight(e.Graphics);
+				}
+				else if (header.Selection == ReportingLogoSelection.Text && header.CustomLogoText.DisplayText != null)
+				{
+					e.Graphics.DrawString(header.CustomLogoText.DisplayText, textFont, Brushes.Black, new RectangleF(bounds.Left, y, bounds.Width, bounds.Bottom - y));
+					y += e.Graphics.MeasureString(header.CustomLogoText.DisplayText, textFont, bounds.Width).Height + textFont.GetHeight(e.Graphics);
+				}
+
 				string title = iPfgReportBuilderBase.GetReportTitle(page.Report.ReportId);
 				e.Graphics.DrawString(title, titleFont, Brushes.Black, bounds.Left, y);
 				y += titleFont.GetHeight(e.Graphics) * 2;
