@@ -42,7 +42,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					System.Windows.Forms.ComboBox p1 = (System.Windows.Forms.ComboBox)JobSteps.Find(form, "comboP1");
 					p1.SelectedItem = p1.Items.Cast<ListEntry>().First(i => ((IProgramItem)i.Value).Type == ProgramTypeBaseType.Speech);
 					JobSteps.Click(form, "buttonOK");
-				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
+				}));
 				Assert.Equal(ProgramTypeBaseType.Speech, patient.ProgramManagerNode.GetProgramItem(ProgramSelectorID.P1).Type);
 				MainFormManager.Instance.SelectForm(typeof(FormClientData));
 			});

@@ -58,12 +58,11 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					JobSteps.Answer<FormRecalculate>(() => JobSteps.Click("tbRecalculate"), form => JobSteps.Click(form, "buttonCancel"));
 					Assert.Empty(changes);
 
-					// the simulated models learn the client's preferences: the recalculation tells of it
 					JobSteps.Answer(() => JobSteps.Click("tbRecalculate"), JobSteps.Reply.To<FormRecalculate>(form =>
 					{
 						((RadioButton)form.Controls.Find("radioButtonComplete", true)[0]).Checked = true;
 						JobSteps.Click(form, "buttonOK");
-					}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(form => JobSteps.Click(form, "buttonOK")));
+					}));
 					Assert.Equal(new[] { "ResetHI" }, changes);
 				}
 				finally

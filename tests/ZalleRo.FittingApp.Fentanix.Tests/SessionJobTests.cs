@@ -254,10 +254,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.Equal(ZalleRo.AppPlatform.FittingMode.Standard, preferences.ActiveFittingMode);
 					Assert.Equal(0, changed);
 
-					// OK recalculates the fittings, after which the simulated pair's learning is told of
+					// OK recalculates the fittings
 					JobSteps.Answer(() => Commands.Execute(Commands.CmdSetCustomFittingMode),
-						JobSteps.Reply.To<FormChangeFittingMode>(form => JobSteps.Click(form, "buttonOK")),
-						JobSteps.Reply.To<FormDataLoggingUPLWarning>(form => JobSteps.Click(form, "buttonOK")));
+						JobSteps.Reply.To<FormChangeFittingMode>(form => JobSteps.Click(form, "buttonOK")));
 					Assert.Equal(ZalleRo.AppPlatform.FittingMode.Custom, preferences.ActiveFittingMode);
 					Assert.Equal(1, changed);
 				}

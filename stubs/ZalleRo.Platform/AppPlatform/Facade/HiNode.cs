@@ -26,7 +26,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public FittingDevice[] FittingDevices
 		{
-			get { return new FittingDevice[] { SimulatedProgrammingInterface.Device }; }
+			get { return new FittingDevice[] { SimulatedProgrammingInterface.Device, FittingDevice.WirelessFittingDevice }; }
 		}
 
 		public void ApplicationIsOpened(string version)
@@ -57,7 +57,7 @@ namespace ZalleRo.AppPlatform.Facade
 			if (EmulationMode)
 				throw new NoCommunicationInEmulationModeException();
 			SimulatedProgrammingInterface.CheckDevice(side);
-			FittingDevice used = (device == FittingDevice.Automatic || device == FittingDevice.NotSet) ? SimulatedProgrammingInterface.Device : device;
+			FittingDevice used = (device == FittingDevice.Automatic || device == FittingDevice.NotSet) ? SimulatedProgrammingInterface.AutomaticDevice : device;
 			DetectionResult result = new DetectionResult(side);
 			result.Device = used;
 			result.LastDevice = _lastResult.Device;

@@ -30,10 +30,10 @@ namespace ZalleRo.AppPlatform.Facade
 		private AudiogramType[] ChooseAudiogramTypes(Recalculation recalculation)
 		{
 			AudiogramType[] types = recalculation.audiogramType != null ? (AudiogramType[])recalculation.audiogramType.Clone()
-				: new[] { AudiogramType.Audiogram, AudiogramType.Audiogram };
+				: new[] { AudiogramType.None, AudiogramType.None };
 			Side ask = Side.NotSet;
 			foreach (Side s in new[] { Side.Left, Side.Right })
-				if (recalculation.side.Contains(s) && _fitting(s) != null && types[(int)s] == AudiogramType.Audiogram && HasInSituAudiogram(_diagnostics(s)))
+				if (recalculation.side.Contains(s) && _fitting(s) != null && types[(int)s] == AudiogramType.None && HasInSituAudiogram(_diagnostics(s)))
 					ask = ask | s;
 			if (ask != Side.NotSet && _fireEvent != null)
 			{

@@ -7,7 +7,8 @@ namespace ZalleRo.AppPlatform.Facade
 	public class Recalculation
 	{
 		public Side side = Side.Both;
-		public AudiogramType[] audiogramType = { AudiogramType.Audiogram, AudiogramType.Audiogram };
+		/// <summary>The measurement per side, [0] left, [1] right; None where the caller doesn't choose.</summary>
+		public AudiogramType[] audiogramType = { AudiogramType.None, AudiogramType.None };
 
 		/// <summary>The program to recalculate; 0 for all programs.</summary>
 		public ushort ProgramID { get; set; }

@@ -36,7 +36,8 @@ namespace ZalleRo.AppPlatform.HIManager
 		public bool IsDataLoggingSupported { get { return _fitting.Model != null && _fitting.Model.Style != ZalleRo.AppFramework.BusinessTypes.Style.CIC; } }
 		public bool IsLearningSupported { get { return _fitting.IsPremium; } }
 		public bool IsWirelessProgramsLoggingSupported { get { return _fitting.Model != null && _fitting.Model.HasFeature(ZalleRo.AppFramework.BusinessTypes.SelectionFeatureInfo.Remote); } }
-		public bool LearningEnabled { get { return Log.LearningEnabled; } set { Log.LearningEnabled = value; } }
+		/// <summary>Only a model that learns has learning on (and so learnt values to apply).</summary>
+		public bool LearningEnabled { get { return IsLearningSupported && Log.LearningEnabled; } set { Log.LearningEnabled = value; } }
 		public IBoolValueRange LearningEnabledRange { get { return _learningRange; } }
 		public ModelSource DataLoggingSource { get { return ModelSource.HI; } }
 		public DateTime LoggingStart { get { return Log.Start; } }

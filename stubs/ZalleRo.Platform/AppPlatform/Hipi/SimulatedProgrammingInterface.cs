@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.Utils;
 
 namespace ZalleRo.AppPlatform.Hipi
 {
@@ -89,6 +90,22 @@ namespace ZalleRo.AppPlatform.Hipi
 		}
 
 		public static FittingDevice Device { get; set; } = FittingDevice.NoahLink;
+
+		/// <summary>The device that automatic detection goes through: the first configured communication link,
+		/// the wireless fitting device in range when that link names it, else the wired device.</summary>
+		public static FittingDevice AutomaticDevice
+		{
+			get
+			{
+				foreach (string link in ChinookConfig.CommunicationAvailableLinks)
+				{
+					FittingDevice device;
+					if (Enum.TryParse(link, out device))
+						return device == FittingDevice.WFD ? FittingDevice.WFD : Device;
+				}
+				return Device;
+			}
+		}
 
 		public static SimulatedInstrument Get(Side side)
 		{
