@@ -359,7 +359,7 @@ namespace ZalleRo.FittingApp.Fentanix
         private void OnSideClick(object sender, EventArgs e)
         {
             // The sender is rbLeft or rbRight, whose Tag Init has set to a Side.
-            Side selectedSide = (Side) ((int) (sender as Control).Tag);
+            Side selectedSide = (Side) (sender as Control).Tag;
             Side assignedSide = this._detectInfo.AssignedSide;
             if (selectedSide != assignedSide)
             {

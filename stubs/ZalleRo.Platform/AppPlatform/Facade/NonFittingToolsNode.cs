@@ -1,6 +1,6 @@
 // Stand-in for the platform's tools on instruments outside a fitting; detection goes through the HI node.
 // Instruments found through a wireless fitting device are handed to the GUI (tool event WFDDetection),
-// which assigns them to the ears.
+// which assigns them to the ears; the device keeps that assignment, so instruments it knows are not asked for again.
 using System;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Hipi;
@@ -12,6 +12,9 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly HiNode _hiNode;
 		private readonly FacadeRoot _root;
 		private int _detached;
+		/// <summary>The serial numbers that the GUI assigned through the wireless fitting device, [0] left, [1] right.</summary>
+		private readonly string[] _wfdSerials = new string[2];
+		private DetectAction _wfdAction;
 
 		public NonFittingToolsNode(HiNode hiNode, FacadeRoot root)
 		{
@@ -32,14 +35,27 @@ namespace ZalleRo.AppPlatform.Facade
 			DetectionResult result = _hiNode.Detect(ref context, FittingDevice.Automatic, side, showResult);
 			if (result.Device != FittingDevice.WFD || _root == null)
 				return result;
+			IDetectInfo[] infos = new IDetectInfo[result.DetectInfoCollection.Count];
+			bool known = true;
+			for (int i = 0; i < infos.Length; i++)
+			{
+				infos[i] = result.DetectInfoCollection[i];
+				int knownSide = Array.IndexOf(_wfdSerials, infos[i].SerialNumber);
+				known &= knownSide >= 0;
+				infos[i].AssignedSide = knownSide == 1 ? Side.Right : knownSide == 0 ? Side.Left : Side.NotSet;
+			}
+			if (known)
+				return _hiNode.AssignHiPair(infos, context, _wfdAction);
 			WorkflowEventArgs e = new WorkflowEventArgs(WorkflowEventArgs.EAction.WFDDetection, side);
 			e.WFDDetection = new WFDDetectionResult(side, true) { DetectInfos = result.DetectInfoCollection };
 			_root.FireToolEvent(_root, e);
 			if (e.Answer == System.Windows.Forms.DialogResult.Cancel || e.WFDDetection.Action == DetectAction.Cancel)
 				return null;
-			IDetectInfo[] infos = new IDetectInfo[e.WFDDetection.DetectInfos.Count];
+			_wfdSerials[0] = _wfdSerials[1] = null;
 			for (int i = 0; i < infos.Length; i++)
-				infos[i] = e.WFDDetection.DetectInfos[i];
+				if (infos[i].AssignedSide == Side.Left || infos[i].AssignedSide == Side.Right)
+					_wfdSerials[(int)infos[i].AssignedSide] = infos[i].SerialNumber;
+			_wfdAction = e.WFDDetection.Action;
 			return _hiNode.AssignHiPair(infos, context, e.WFDDetection.Action);
 		}
 
