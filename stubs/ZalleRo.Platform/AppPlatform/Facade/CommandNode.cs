@@ -1,4 +1,5 @@
-// Stand-in for the facade's undo/redo list: done commands up to CurrentCommandId, undone ones after it.
+// Stand-in for the facade's undo/redo list: done commands up to CurrentCommandId, undone ones after it. After an
+// undo or redo the GUI is told to reload the client's screens (and its dialogs, after an undo).
 using System;
 using System.Collections.Generic;
 
@@ -60,6 +61,8 @@ namespace ZalleRo.AppPlatform.Facade
 				return;
 			_commands[_current].Undo();
 			_current--;
+			_root.FireEvent(this, new WorkflowEventArgs(WorkflowEventArgs.EAction.LastCommandUndone));
+			_root.FireEvent(this, new WorkflowEventArgs(WorkflowEventArgs.EAction.ClientReload));
 		}
 
 		public void RedoCommand()
@@ -68,6 +71,7 @@ namespace ZalleRo.AppPlatform.Facade
 				return;
 			_current++;
 			_commands[_current].Redo();
+			_root.FireEvent(this, new WorkflowEventArgs(WorkflowEventArgs.EAction.ClientReload));
 		}
 
 		public void DeleteCommands()
