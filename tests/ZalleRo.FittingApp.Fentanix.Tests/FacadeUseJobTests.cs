@@ -1,11 +1,14 @@
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.Facade;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>The jobs that wait for an event of the facade: the audiogram type asked for in a recalculation.</summary>
+	/// <summary>The jobs that wait for an event of the facade: the audiogram type and the wireless fitting device's detection.</summary>
 	public class FacadeUseJobTests
 	{
 		private static AudiogramMeasurement Flat(double level)
@@ -39,6 +42,38 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				});
 				Assert.Equal(60, ((FittingNode)FittingUtils.GetCurrentFitting(Side.Left)).HearingLossAt(1000), 3);
 				Assert.Equal(40, ((FittingNode)FittingUtils.GetCurrentFitting(Side.Right)).HearingLossAt(1000), 3);
+			});
+		}
+
+		[Fact]
+		public void LabOptionsDetectThroughTheWirelessFittingDeviceAfterTheSidesAreChosen()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				string[] links = ChinookConfig.CommunicationAvailableLinks;
+				ChinookConfig.CommunicationAvailableLinks = new[] { FittingDevice.WFD.ToString() };
+				try
+				{
+					// the lab options detect when they first show; their options open once the instruments are found
+					JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdLabOptions].Execute(),
+						JobSteps.Reply.To<FormWFDDetection>(form =>
+						{
+							Control list = form.Controls.Find("pnHIList", true).Single();
+							for (int i = 0; i < 100 && list.Controls.Count == 0; i++)
+								Application.DoEvents();
+							WFDHIItemControl found = list.Controls.OfType<WFDHIItemControl>().First(c => c.IsHiDetected);
+							((RadioButton)found.Controls.Find("rbLeft", true).Single()).PerformClick();
+							JobSteps.Click(form, "buttonReadHi");
+						}),
+						JobSteps.Reply.To<FormLabOptions>(form => JobSteps.Click(form, "buttonCancel"),
+							form => form.Controls.Find("checkBoxOR", true).Single().Enabled));
+				}
+				finally
+				{
+					ChinookConfig.CommunicationAvailableLinks = links;
+				}
 			});
 		}
 	}
