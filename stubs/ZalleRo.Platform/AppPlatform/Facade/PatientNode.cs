@@ -145,7 +145,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		/// <summary>Adds the clients of the file to the store. A client already stored is kept unless
 		/// the conflict handler sets OverwritePatientRecord; where its audiogram differs from the file's,
-		/// the GUI chooses between them (ClientAudiogramRelationWindow: No takes the file's).</summary>
+		/// the GUI chooses the one that the client keeps (ClientAudiogramRelationWindow: No takes the file's).</summary>
 		public IPersonalData[] LoadPatientsFromFile(string fileName, IDictionary<Guid, VersionInt> patientVersions)
 		{
 			List<IPersonalData> imported = new List<IPersonalData>();
@@ -162,18 +162,24 @@ namespace ZalleRo.AppPlatform.Facade
 					if (OnPatientImportConflictEvent != null)
 						OnPatientImportConflictEvent(this, new PatientRecordConflictEventArgs(record.PersonalData, conflict));
 				}
-				if (existing != null && OverwritePatientRecord && !PatientStore.SameAudiograms(existing, record))
+				bool store = existing == null || OverwritePatientRecord;
+				PatientRecord stored = store ? record : existing;
+				if (existing != null && !PatientStore.SameAudiograms(existing, record))
 				{
 					// The file's audiogram is linked to its fitting; the stored one is the client's global audiogram.
 					WorkflowEventArgs e = new WorkflowEventArgs(WorkflowEventArgs.EAction.ClientAudiogramRelationWindow, ZalleRo.AppFramework.Side.Both);
 					_root.FireEvent(_root, e);
-					if (e.Answer != System.Windows.Forms.DialogResult.No)
+					PatientRecord chosen = e.Answer == System.Windows.Forms.DialogResult.No ? record : existing;
+					if (chosen != stored)
+					{
 						for (int s = 0; s < 2; s++)
-							record.Diagnostics[s].Audiogram = existing.Diagnostics[s].Audiogram;
+							stored.Diagnostics[s].Audiogram = chosen.Diagnostics[s].Audiogram;
+						store = true;
+					}
 				}
-				if (existing == null || OverwritePatientRecord)
+				if (store)
 				{
-					_root.Store.Store(record);
+					_root.Store.Store(stored);
 					if (_current.PatientID == id)
 						_current = new CurrentPatient(_root, _root.Store.Load(id), false);
 				}
