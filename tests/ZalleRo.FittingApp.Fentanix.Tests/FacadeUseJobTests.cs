@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -8,7 +9,7 @@ using ZalleRo.AppPlatform.Facade;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>The jobs that wait for an event of the facade: the audiogram type and the wireless fitting device's detection.</summary>
+	/// <summary>The jobs that wait for an event of the facade: the audiogram type, the audiogram source and the wireless fitting device's detection.</summary>
 	public class FacadeUseJobTests
 	{
 		private static AudiogramMeasurement Flat(double level)
@@ -74,6 +75,33 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					ChinookConfig.CommunicationAvailableLinks = links;
 				}
+			});
+		}
+
+		[Fact]
+		public void ImportedClientKeepsTheAudiogramChosenInTheSourceDialog()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				string file = Path.Combine(UiThread.HomeDir, "relation.ipfg");
+				ICurrentPatient patient = JobSteps.NewClient();
+				System.Guid id = patient.GetPersonalData().PatientID;
+				patient.GetDiagnostics(Side.Left).Audiogram.AC = Flat(40);
+				patient.SaveToDB(false);
+				FittingUtils.PatientNode.DumpPatientsToFile(new[] { patient.GetPersonalData() }, file, false);
+				patient.GetDiagnostics(Side.Left).Audiogram.AC = Flat(60);
+				patient.SaveToDB(false);
+
+				// the client's global audiogram stays; then the one linked to the file's fitting is taken
+				JobSteps.Answer<FormAudiogramSource>(() => FittingUtils.PatientNode.LoadPatientsFromFile(file, null), form =>
+				{
+					((RadioButton)form.Controls.Find("radioButtonGlobal", true).Single()).Checked = true;
+					JobSteps.Click(form, "buttonOK");
+				});
+				Assert.Equal(60, FittingUtils.PatientNode.GetCurrentPatient(id).GetDiagnostics(Side.Left).Audiogram.AC.Points.ValueFromKey(1000), 3);
+				JobSteps.Answer<FormAudiogramSource>(() => FittingUtils.PatientNode.LoadPatientsFromFile(file, null), form => JobSteps.Click(form, "buttonOK"));
+				Assert.Equal(40, FittingUtils.PatientNode.GetCurrentPatient(id).GetDiagnostics(Side.Left).Audiogram.AC.Points.ValueFromKey(1000), 3);
 			});
 		}
 	}
