@@ -169,11 +169,14 @@ namespace ZalleRo.AppPlatform.Facade
 
 		partial void CheckWorkflow(WorkflowContext context, bool showWarnings, bool doUpdate);
 
+		/// <summary>Raises a workflow event; UpdateScreens then reloads the screen that the form manager shows.</summary>
 		public void FireEvent(object sender, WorkflowEventArgs e)
 		{
 			WorkflowDelegate handlers = OnWorkflowEvent;
 			if (handlers != null)
 				handlers(sender ?? this, e);
+			if (e.Action == WorkflowEventArgs.EAction.UpdateScreens)
+				ZalleRo.AppPlatform.GuiFramework.MainFormManager.Instance.ReloadAll();
 		}
 
 		/// <summary>Raises a workflow event of the tools.</summary>
