@@ -60,7 +60,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				ChinookConfig.CommunicationAvailableLinks = new[] { FittingDevice.WFD.ToString() };
 				try
 				{
-					// the lab options detect when they first show; their options open once the instruments are found
+					// the lab options detect when they first show; their options open once the instruments are found, and OK writes them
 					JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdLabOptions].Execute(),
 						JobSteps.Reply.To<FormWFDDetection>(form =>
 						{
@@ -71,8 +71,11 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 							((RadioButton)found.Controls.Find("rbLeft", true).Single()).PerformClick();
 							JobSteps.Click(form, "buttonReadHi");
 						}),
-						JobSteps.Reply.To<FormLabOptions>(form => JobSteps.Click(form, "buttonCancel"),
-							form => form.Controls.Find("checkBoxOR", true).Single().Enabled));
+						JobSteps.Reply.To<FormLabOptions>(form =>
+						{
+							((CheckBox)form.Controls.Find("checkBoxOR", true).Single()).Checked = true;
+							JobSteps.Click(form, "buttonOK");
+						}, form => form.Controls.Find("checkBoxOR", true).Single().Enabled));
 				}
 				finally
 				{

@@ -173,7 +173,8 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
-		/// <summary>A fitting converts to another model when the models share the product family (the text before the last dot).</summary>
+		/// <summary>A fitting converts to another model when the models share the product family (the text before the last dot
+		/// of the product id, an instrument id's firmware left out).</summary>
 		public void CheckModelConversion(ComposedHiid[] hiIds, bool checkLeft, bool checkRight)
 		{
 			HiVersionConflictException conflicts = new HiVersionConflictException();
@@ -190,6 +191,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		private static string Family(string productId)
 		{
+			productId = ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(productId);
 			int dot = productId.LastIndexOf('.');
 			return dot < 0 ? productId : productId.Substring(0, dot);
 		}
