@@ -2,7 +2,8 @@
 // default; the host may remove one side or both (Configure) to simulate one instrument or none. Its own
 // settings file, SimulatedInstruments.cfg in the user's application data folder (ZalleRo), chooses the model
 // on each side ("Left=Bangkok_V", "Right=None"), the serial number of the remote control beside them
-// ("RemoteControl=10000001") and can make the device fail ("DeviceError=true").
+// ("RemoteControl=10000001") and can make the device fail ("DeviceError=true"). Automatic detection goes through the
+// first configured communication link: the wireless fitting device in range, or else the wired device.
 using System;
 using System.Collections.Generic;
 using System.IO;
