@@ -2,11 +2,13 @@
 // default; the host may remove one side or both (Configure) to simulate one instrument or none. Its own
 // settings file, SimulatedInstruments.cfg in the user's application data folder (ZalleRo), chooses the model
 // on each side ("Left=Bangkok_V", "Right=None"), the serial number of the remote control beside them
-// ("RemoteControl=10000001") and can make the device fail ("DeviceError=true").
+// ("RemoteControl=10000001") and can make the device fail ("DeviceError=true"). Automatic detection goes through the
+// first configured communication link: the wireless fitting device in range, or else the wired device.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.Utils;
 
 namespace ZalleRo.AppPlatform.Hipi
 {
@@ -89,6 +91,22 @@ namespace ZalleRo.AppPlatform.Hipi
 		}
 
 		public static FittingDevice Device { get; set; } = FittingDevice.NoahLink;
+
+		/// <summary>The device that automatic detection goes through: the first configured communication link,
+		/// the wireless fitting device in range when that link names it, else the wired device.</summary>
+		public static FittingDevice AutomaticDevice
+		{
+			get
+			{
+				foreach (string link in ChinookConfig.CommunicationAvailableLinks)
+				{
+					FittingDevice device;
+					if (Enum.TryParse(link, out device))
+						return device == FittingDevice.WFD ? FittingDevice.WFD : Device;
+				}
+				return Device;
+			}
+		}
 
 		public static SimulatedInstrument Get(Side side)
 		{
