@@ -66,7 +66,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					JobSteps.Click(form, "btnImport");
 					transferred = ((DataGridView)JobSteps.Find(form, "dgvTransferredPrograms")).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
-				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(form => JobSteps.Click(form, "buttonOK")));
+				}));
 				Assert.Equal(30, FittingUtils.CurrentPatient.ExperienceLevel);
 				Assert.NotEmpty(transferred);
 				Assert.All(transferred, name => Assert.False(string.IsNullOrEmpty(name)));
