@@ -15,7 +15,6 @@ namespace ZalleRo.AppPlatform.Facade
 		private ProgramManagerNode _programManagerNode;
 		private CurrentHiNode _currentHiNode;
 		private RecalcNode _recalcNode;
-		private FittingStrategyType _fittingStrategy = FittingStrategyType.WDRC;
 		private readonly DataLoggingHistoryNode _dataLoggingHistory = new DataLoggingHistoryNode();
 		private IPatientAccessories _accessories = new PatientAccessories();
 		private IPatientAccessories _storedAccessories = new PatientAccessories();
@@ -229,10 +228,11 @@ namespace ZalleRo.AppPlatform.Facade
 			return _recalcNode;
 		}
 
+		/// <summary>The strategy of the whole fitting, as the program manager last applied it (the family's default at first).</summary>
 		public FittingStrategyType FittingStrategy
 		{
-			get { return _fittingStrategy; }
-			set { _fittingStrategy = value; }
+			get { return ((ProgramManagerNode)ProgramManagerNode).AppliedGeneralStrategy; }
+			set { ((ProgramManagerNode)ProgramManagerNode).AppliedGeneralStrategy = value; }
 		}
 
 		/// <summary>The strategy of this stand-in for the loss: linear for mild losses (below 40 dB HL on average), else WDRC.</summary>

@@ -1,6 +1,6 @@
 // Stand-in for the platform's product database, continued: a model of this stand-in for each family and
 // performance category that the module's screens branch on (program manager variants, signal processing,
-// premium features), and the program selectors (push button, toggle) that a model carries.
+// premium features), and the program selectors (push button, toggle, phone program) that a model carries.
 using System.Collections.Generic;
 using System.Linq;
 using ZalleRo.AppFramework.BusinessTypes;
@@ -15,6 +15,8 @@ namespace ZalleRo.AppPlatform.Facade
 			{ "PlatformA_V", new[] { ProgramSelectorID.PushButton } },
 			{ "PlatformB_V", new[] { ProgramSelectorID.Toggle } },
 			{ "NairobiD_V", new[] { ProgramSelectorID.Toggle } },
+			{ "Bangkok_V", new[] { ProgramSelectorID.EasyTC } },
+			{ "MicroPower_III", new[] { ProgramSelectorID.EasyPhone } },
 		};
 
 		static ProductCatalog()

@@ -1,5 +1,5 @@
 // Stand-in for the platform's program manager: program slots of the instruments with the program item on each,
-// the last applied state (for reset), sniffers, program toggle, fitting strategy and remote controls. Setting an
+// the last applied state (for reset, sniffers included), sniffers, program toggle, fitting strategy and remote controls. Setting an
 // item on a slot adds or changes the program in the fittings of both sides. The AutoPilot has a slot of its own;
 // a free manual slot holds the empty entry of the fitted family, and the program types offered are those of the
 // module's families (each program manager screen lists those of its family).
@@ -49,6 +49,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly Dictionary<ProgramSelectorID, FittingStrategyType> _strategies = new Dictionary<ProgramSelectorID, FittingStrategyType>();
 		private readonly Dictionary<ProgramSelectorID, FittingStrategyType> _appliedStrategies = new Dictionary<ProgramSelectorID, FittingStrategyType>();
 		private readonly HashSet<ProgramSelectorID> _sniffers = new HashSet<ProgramSelectorID>();
+		private readonly HashSet<ProgramSelectorID> _appliedSniffers = new HashSet<ProgramSelectorID>();
 		private readonly ArrayList _toggle = new ArrayList();
 		private readonly IIntArray[] _acceptedSerialNumbers = new IIntArray[2];
 		private RemoteControlType _remoteControls = RemoteControlType.None;
@@ -68,7 +69,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public int NumberOfDynamicPrograms { get { return _manualSelectors.Length; } }
 		public ProgramSelectorID StartUpProgram { get; set; }
-		public Side HasProgramToggle { get { return _toggleEnabled ? FittedSides : Side.NotSet; } }
+		public Side HasProgramToggle { get { return HasManualToggle; } }
 		public Side HasManualToggle { get { return ModelHasSelector(ProgramSelectorID.Toggle) ? FittedSides : Side.NotSet; } }
 		public Side ManualProgramSide { get { return HasManualProgramSelected ? FittedSides : Side.NotSet; } }
 		public bool HasManualProgramSelected { get { return GetAllProgramItems().Length > GetAutoPilotProgramItems().Length; } }
@@ -93,7 +94,7 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
-		/// <summary>A fitted model carries the selector (a push button or a toggle).</summary>
+		/// <summary>A fitted model carries the selector (a push button, a toggle or a phone program).</summary>
 		private bool ModelHasSelector(ProgramSelectorID selector)
 		{
 			foreach (FittingNode f in Fittings)
@@ -102,14 +103,27 @@ namespace ZalleRo.AppPlatform.Facade
 			return false;
 		}
 
-		/// <summary>The empty entry of a free manual slot in the fitted family's program lists.</summary>
-		private ProgramTypeBaseType EmptyType
+		/// <summary>The family of the first fitted model (empty when none is fitted).</summary>
+		private string Family
 		{
 			get
 			{
 				foreach (FittingNode f in Fittings) {
 					IHiSelectionInfo info = f.ComposedHiid == null ? null : ProductCatalog.FindByHiid(f.ComposedHiid.Id);
-					string family = info == null ? string.Empty : info.Family.ToString();
+					if (info != null)
+						return info.Family.ToString();
+				}
+				return string.Empty;
+			}
+		}
+
+		/// <summary>The empty entry of a free manual slot in the fitted family's program lists.</summary>
+		private ProgramTypeBaseType EmptyType
+		{
+			get
+			{
+				{
+					string family = Family;
 					if (family.StartsWith("Bangkok"))
 						return ProgramTypeBaseType.None;
 					if (family.StartsWith("Chicago") || family == "MicroPowerPlus" || family == "NanoBTE")
@@ -146,7 +160,7 @@ namespace ZalleRo.AppPlatform.Facade
 			IProgramItem item;
 			if (_items.TryGetValue(selector, out item))
 				return item;
-			return Array.IndexOf(_manualSelectors, selector) >= 0 ? new ProgramItem(EmptyType, ProgramTypeBaseType.None) { ProgramSelector = selector } : null;
+			return Array.IndexOf(_manualSelectors, selector) >= 0 || ModelHasSelector(selector) ? new ProgramItem(EmptyType, ProgramTypeBaseType.None) { ProgramSelector = selector } : null;
 		}
 
 		public IProgramItem GetProgramItemClone(ProgramSelectorID selector)
@@ -454,15 +468,49 @@ namespace ZalleRo.AppPlatform.Facade
 			return IsSnifferEnabled(selector) ? FittedSides : Side.NotSet;
 		}
 
+		/// <summary>The fitting strategies of the fitted family: the first is its default.</summary>
 		public ICollection GetFittingStrategyValueRange(ProgramSelectorID selector)
 		{
+			string family = Family;
+			if (family.StartsWith("Bangkok"))
+				return new[] { FittingStrategyType.DWDRC, FittingStrategyType.DSC };
+			if (family.StartsWith("MicroPower"))
+				return new[] { FittingStrategyType.DesigneDWDRC, FittingStrategyType.StandardDSC };
 			return new[] { FittingStrategyType.WDRC, FittingStrategyType.Linear };
 		}
 
 		public FittingStrategyType GetFittingStrategy(ProgramSelectorID selector)
 		{
 			FittingStrategyType strategy;
-			return _strategies.TryGetValue(selector, out strategy) ? strategy : FittingStrategyType.WDRC;
+			return _strategies.TryGetValue(selector, out strategy) ? strategy : DefaultStrategy;
+		}
+
+		private FittingStrategyType DefaultStrategy
+		{
+			get
+			{
+				foreach (FittingStrategyType s in GetFittingStrategyValueRange(ProgramSelectorID.General))
+					return s;
+				return FittingStrategyType.WDRC;
+			}
+		}
+
+		/// <summary>The strategy of the whole fitting (General or NotSet) as last applied, else the family's default.</summary>
+		public FittingStrategyType AppliedGeneralStrategy
+		{
+			get
+			{
+				FittingStrategyType strategy;
+				if (_appliedStrategies.TryGetValue(ProgramSelectorID.General, out strategy) || _appliedStrategies.TryGetValue(ProgramSelectorID.NotSet, out strategy))
+					return strategy;
+				return DefaultStrategy;
+			}
+			set
+			{
+				_strategies[ProgramSelectorID.General] = _appliedStrategies[ProgramSelectorID.General] = value;
+				_strategies.Remove(ProgramSelectorID.NotSet);
+				_appliedStrategies.Remove(ProgramSelectorID.NotSet);
+			}
 		}
 
 		public void SetFittingStrategy(ProgramSelectorID selector, FittingStrategyType strategy)
@@ -506,7 +554,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public List<Side> GetProgramToggleEnabled()
 		{
 			List<Side> sides = new List<Side>();
-			if (_toggleEnabled)
+			if (_toggleEnabled && HasProgramToggle != Side.NotSet)
 				foreach (FittingNode f in Fittings)
 					sides.Add(f.Side);
 			return sides;
@@ -586,6 +634,8 @@ namespace ZalleRo.AppPlatform.Facade
 			_appliedStrategies.Clear();
 			foreach (KeyValuePair<ProgramSelectorID, FittingStrategyType> entry in _strategies)
 				_appliedStrategies[entry.Key] = entry.Value;
+			_appliedSniffers.Clear();
+			_appliedSniffers.UnionWith(_sniffers);
 			foreach (FittingNode f in Fittings)
 				f.ApplyChanges();
 		}
@@ -600,6 +650,8 @@ namespace ZalleRo.AppPlatform.Facade
 			_strategies.Clear();
 			foreach (KeyValuePair<ProgramSelectorID, FittingStrategyType> entry in _appliedStrategies)
 				_strategies[entry.Key] = entry.Value;
+			_sniffers.Clear();
+			_sniffers.UnionWith(_appliedSniffers);
 		}
 	}
 }
