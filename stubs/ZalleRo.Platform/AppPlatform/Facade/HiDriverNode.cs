@@ -50,7 +50,10 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			if (!IsDeviceConnected(device))
 				return BatteryLevel.NotSet;
-			// Only the wireless devices run on a battery; the simulated one is kept charged.
+			// Only the wireless devices and the NOAHlink run on a battery; the simulated ones are kept charged (a NOAHlink's
+			// rechargeable cells at the level an upgrade needs).
+			if ((device & FittingDevice.NoahLink) != 0)
+				return BatteryLevel.FDRechargeable50;
 			return (device & (FittingDevice.WFD | FittingDevice.Wireless | FittingDevice.WirelessDongle)) != 0 ? BatteryLevel.Full : BatteryLevel.NotSet;
 		}
 	}
