@@ -124,7 +124,7 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			List<AccessoryNode> ofType = OfType(connected.TypeId.Type);
 			if (ofType.Count == 0)
-				return SaveConnectedAccessoryResultType.NewAccessory;
+				return SaveConnectedAccessoryResultType.Unknown;
 			string newest = SimulatedAccessoryInterface.NewestFirmware(connected.TypeId.Type);
 			if (newest != null && string.CompareOrdinal(newest, connected.TypeId.Version) > 0) {
 				connected.TypeId.AcPFirmwareUpdateRecommendation = AcPFirmwareUpdateRecommendation.RequestUpdate;

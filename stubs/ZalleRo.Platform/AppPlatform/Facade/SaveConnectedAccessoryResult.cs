@@ -25,10 +25,16 @@ namespace ZalleRo.AppPlatform.Facade
 		public bool Considered { get; set; }
 		public System.Collections.Generic.IList<Warning> Warnings { get; private set; }
 
+		/// <summary>The key of the result's message (GuiStrings.GetString of a result): its kind.</summary>
+		public override string ToString()
+		{
+			return "Accessories.SaveResult." + ResultType;
+		}
+
 		/// <summary>A connected accessory the client has none of yet may be added when the client may have one more of its type.</summary>
 		public bool MayAddThisAccessoryType()
 		{
-			return ResultType == SaveConnectedAccessoryResultType.NewAccessory && _manager.MayAddAccessory(AccTypeVersion.Type);
+			return ResultType == SaveConnectedAccessoryResultType.Unknown && _manager.MayAddAccessory(AccTypeVersion.Type);
 		}
 
 		/// <summary>Adds the connected accessory to the client's accessories and writes the configuration to it.</summary>

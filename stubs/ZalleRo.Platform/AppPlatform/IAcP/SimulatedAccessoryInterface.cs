@@ -1,5 +1,5 @@
 // Stand-in for the accessory interface (infrared, Bluetooth, the module's own) and the accessories within its
-// reach: by default one MyPilot on the module's interface, for which a newer firmware is available; the host
+// reach: by default one MyPilot, in reach over infrared and the module's interface, for which a newer firmware is available; the host
 // (or a test) connects more simulated accessories, whose newest available firmware it also sets.
 using System.Collections.Generic;
 
@@ -9,7 +9,7 @@ namespace ZalleRo.AppPlatform.IAcP
 	{
 		private static readonly List<AcPAccessory> _connected = new List<AcPAccessory>
 		{
-			new AcPAccessory(new AccTypeVersion("MyPilot", "1.0", AcDPhysIf.FENTANIX, "MP0000001"))
+			new AcPAccessory(new AccTypeVersion("MyPilot", "1.0", AcDPhysIf.AcDIrDA | AcDPhysIf.FENTANIX, "MP0000001"))
 		};
 		private static readonly Dictionary<string, string> _newestFirmware = new Dictionary<string, string> { { "MyPilot", "1.1" } };
 
