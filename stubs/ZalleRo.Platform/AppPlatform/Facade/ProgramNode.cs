@@ -125,10 +125,14 @@ namespace ZalleRo.AppPlatform.Facade
 			return ranges;
 		}
 
-		/// <summary>Gain of the program at a frequency: the fitting's target gain plus the fine tuning.</summary>
+		/// <summary>
+		/// Gain of the program at a frequency: the fitting's target gain plus the fine tuning; a linear strategy (no
+		/// compression) gives 5 dB less, so that loud sounds stay under the maximum output.
+		/// </summary>
 		public double GainAt(double frequency)
 		{
-			return Math.Max(0, _fitting.TargetGainAt(frequency) + GainOffset + _mft.GainModificationAt(frequency));
+			double strategy = FittingStrategy == FittingStrategyType.Linear ? -5 : 0;
+			return Math.Max(0, _fitting.TargetGainAt(frequency) + strategy + GainOffset + _mft.GainModificationAt(frequency));
 		}
 
 		public ITwoAssociationArray[] GetCurves(CurveArgs curveArgs)

@@ -1,4 +1,5 @@
-// Stand-in for the platform's combo box: a WinForms combo box with border colours and a drop-down as wide as its longest item.
+// Stand-in for the platform's combo box: a WinForms combo box with border colours and a drop-down as wide as its longest item
+// (items of the font's height unless drawn by the owner, as on Windows).
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -27,6 +28,20 @@ namespace ZalleRo.AppPlatform.Gui
 		{
 			get { return _dropDownButtonColor; }
 			set { _dropDownButtonColor = value; Invalidate(); }
+		}
+
+		/// <summary>
+		/// The height of an item. As on Windows, a combo box that draws its items itself (DrawMode Normal) keeps the
+		/// height of its font, whatever is set; Mono's would take the set height and cut the items' text away.
+		/// </summary>
+		public new int ItemHeight
+		{
+			get { return base.ItemHeight; }
+			set
+			{
+				if (DrawMode != DrawMode.Normal)
+					base.ItemHeight = value;
+			}
 		}
 
 		public void BeginInit()

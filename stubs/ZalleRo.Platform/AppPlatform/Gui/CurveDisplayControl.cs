@@ -225,9 +225,10 @@ namespace ZalleRo.AppPlatform.Gui
 			}
 		}
 
+		/// <summary>Only the target gain display shows gains; the responses are output levels (dB SPL), on the scale of the sound input drawn under them.</summary>
 		private bool IsGainDisplay
 		{
-			get { return _displayType == DisplayType.Responses || _displayType == DisplayType.TargetGain; }
+			get { return _displayType == DisplayType.TargetGain; }
 		}
 
 		/// <summary>A curve's level at a frequency: gains on gain displays, else output levels for a 65 dB input.</summary>
