@@ -152,6 +152,8 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			ushort id = (ushort)(_programs.Count == 0 ? 1 : _programs[_programs.Count - 1].ProgramID + 1);
 			ProgramNode program = new ProgramNode(this, id, item);
+			if (item.ProgramId == 0)
+				item.SetProgramId(id);
 			_programs.Add(program);
 			_dirty = true;
 			return program;
