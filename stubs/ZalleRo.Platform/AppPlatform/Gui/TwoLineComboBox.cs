@@ -9,6 +9,14 @@ namespace ZalleRo.AppPlatform.Gui
 		public TwoLineComboBox()
 		{
 			DrawMode = DrawMode.OwnerDrawVariable;
+			ItemHeight = 2 * Font.Height + 2;
+		}
+
+		/// <summary>The items' height follows the font (Mono sizes the drop-down list by it).</summary>
+		protected override void OnFontChanged(System.EventArgs e)
+		{
+			base.OnFontChanged(e);
+			ItemHeight = 2 * Font.Height + 2;
 		}
 
 		protected override void OnMeasureItem(MeasureItemEventArgs e)
