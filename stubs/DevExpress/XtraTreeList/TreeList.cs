@@ -1597,7 +1597,14 @@ namespace DevExpress.XtraTreeList
 			CustomDrawNodeCellEventArgs e = new CustomDrawNodeCellEventArgs(node, g, new GraphicsCache(g), content, column, appearance, value, node.GetDisplayText(column));
 			if (CustomDrawNodeCell != null)
 				CustomDrawNodeCell(this, e);
-			if (!e.Handled)
+			Image picture = value as Image;
+			if (!e.Handled && picture != null)
+			{
+				// an image value is shown as the image (the editor that DevExpress picks for a picture)
+				int w = Math.Min(picture.Width, content.Width), h = Math.Min(picture.Height, content.Height);
+				g.DrawImage(picture, content.X + (content.Width - w) / 2, content.Y + (content.Height - h) / 2, w, h);
+			}
+			else if (!e.Handled)
 			{
 				Rectangle textBounds = Rectangle.Inflate(content, -2, 0);
 				TextRenderer.DrawText(g, e.CellText, appearance.GetFont(Font), textBounds, appearance.GetForeColor(ForeColor), appearance.TextOptions.GetFlags());
