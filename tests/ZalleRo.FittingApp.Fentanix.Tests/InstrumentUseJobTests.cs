@@ -59,7 +59,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					((System.Windows.Forms.CheckBox)JobSteps.Find(form, "checkBoxEasyPhone")).Checked = true;
 					Choose(form, "comboEasyPhone", ProgramTypeBaseType.Noise);
 					JobSteps.Click(form, "buttonOK");
-				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
+				}));
 				Assert.Equal(ProgramTypeBaseType.Noise, patient.ProgramManagerNode.GetProgramItem(ProgramSelectorID.EasyPhone).Type);
 				Assert.True(patient.ProgramManagerNode.IsSnifferEnabled(ProgramSelectorID.EasyPhone));
 			});
