@@ -1,6 +1,7 @@
 // Stand-in for the platform's application folders and product name; everything lives below the user's
 // application data folder, except the base directory (where the application runs from) and the installed
-// configuration below it (Config).
+// configuration below it (Config). The base directory is the folder of the platform's assembly, with a separator at
+// its end: the application's folder, also where a test host runs the module from its output folder.
 using System;
 using System.IO;
 
@@ -22,7 +23,7 @@ namespace ZalleRo.AppFramework.Utils.AppEnvironment
 
 		public string BaseDirectory
 		{
-			get { return AppDomain.CurrentDomain.BaseDirectory; }
+			get { return Path.GetDirectoryName(typeof(ApplicationEnvironment).Assembly.Location) + Path.DirectorySeparatorChar; }
 		}
 
 		public string ApplicationCompanyRootDirectory
