@@ -75,7 +75,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						{
 							((CheckBox)form.Controls.Find("checkBoxOR", true).Single()).Checked = true;
 							JobSteps.Click(form, "buttonOK");
-						}, form => form.Controls.Find("checkBoxOR", true).Single().Enabled));
+						}, form => form.Controls.Find("checkBoxOR", true).Single().Visible)); // shown once the right side's options are read (the load has ended)
 				}
 				finally
 				{
