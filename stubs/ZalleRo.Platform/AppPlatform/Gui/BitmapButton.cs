@@ -1,4 +1,5 @@
-// Stand-in for the platform's bitmap button: a button that shows one image when normal, one on hover and one when pressed or pushed.
+// Stand-in for the platform's bitmap button: a button that shows one image when normal, one on hover and one when pressed or pushed,
+// framed by a thin line so that it shows where it is also when its image is blank.
 using System.Drawing;
 
 namespace ZalleRo.AppPlatform.Gui
@@ -59,6 +60,7 @@ namespace ZalleRo.AppPlatform.Gui
 		private void DrawImage(Graphics g, Image image)
 		{
 			if (image != null) g.DrawImage(image, ImageRect(image));
+			System.Windows.Forms.ControlPaint.DrawBorder(g, ClientRectangle, SystemColors.ControlDark, System.Windows.Forms.ButtonBorderStyle.Solid);
 		}
 
 		private Rectangle ImageRect(Image image)
