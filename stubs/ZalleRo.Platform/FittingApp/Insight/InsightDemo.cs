@@ -1,4 +1,5 @@
-// Stand-in for the Insight demo that the module shows full screen: a page in the host form for the instruments' sides.
+// Stand-in for the Insight demo that the module shows full screen: a page in the host form for the instruments' sides,
+// its title with a Close button below it at the top (so that it shows also where the window runs past the screen).
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -43,11 +44,11 @@ namespace ZalleRo.FittingApp.Insight
 			title.TextAlign = ContentAlignment.MiddleCenter;
 			title.Text = GuiStrings.GetString("Insight.ApplicationTitle");
 			Button close = new Button();
-			close.Dock = DockStyle.Bottom;
+			close.Dock = DockStyle.Top;
 			close.Text = GuiStrings.GetString("Text.Close");
 			close.Click += delegate { _host.Close(); };
-			_page.Controls.Add(title);
 			_page.Controls.Add(close);
+			_page.Controls.Add(title);
 			host.Controls.Add(_page);
 			return true;
 		}
