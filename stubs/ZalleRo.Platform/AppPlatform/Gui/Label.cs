@@ -1,4 +1,5 @@
-// Stand-in for the platform's label: a WinForms label with platform font sizes, rounded background and border.
+// Stand-in for the platform's label: a WinForms label with platform font sizes, rounded background and border; its image at the left
+// with its text beside it.
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -137,7 +138,7 @@ namespace ZalleRo.AppPlatform.Gui
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			if (_textWrap && !_roundBackground && _borderSize == 0)
+			if (_textWrap && !_roundBackground && _borderSize == 0 && (Image == null || Text.Length == 0))
 			{
 				base.OnPaint(e);
 				return;
@@ -154,7 +155,9 @@ namespace ZalleRo.AppPlatform.Gui
 			flags |= col == 1 ? TextFormatFlags.Left : col == 2 ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Right;
 			if (Image != null)
 			{
-				e.Graphics.DrawImage(Image, ImageRectangle());
+				Rectangle image = ImageRectangle();
+				e.Graphics.DrawImage(Image, image);
+				rect = Rectangle.FromLTRB(System.Math.Max(rect.Left, image.Right + 2), rect.Top, rect.Right, rect.Bottom);
 			}
 			TextRenderer.DrawText(e.Graphics, Text, Font, rect, Enabled ? ForeColor : SystemColors.GrayText, flags);
 		}
