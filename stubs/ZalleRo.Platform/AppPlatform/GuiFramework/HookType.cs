@@ -3,9 +3,6 @@ namespace ZalleRo.AppPlatform.GuiFramework
 {
 	public enum HookType
 	{
-		WH_KEYBOARD = 2,
-		WH_GETMESSAGE = 3,
-		WH_CALLWNDPROC = 4,
-		WH_MOUSE = 7
+		WH_KEYBOARD = 2
 	}
 }

@@ -1,83 +1,66 @@
 // Stand-in for the platform's hook on the calling thread's Windows messages (SetWindowsHookEx for the current thread).
+// Windows' hook isn't there under Mono: the stand-in is a WinForms message filter on the thread that installs it. It
+// sees the key messages as that thread's message loop takes them, as a keyboard hook (WH_KEYBOARD) does, and passes
+// them on.
 using System;
-using System.Runtime.InteropServices;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
 
 namespace ZalleRo.AppPlatform.GuiFramework
 {
-	public class LocalWindowsHook
+	public class LocalWindowsHook : IMessageFilter
 	{
 		public delegate void HookEventHandler(object sender, HookEventArgs e);
 
-		private delegate IntPtr HookProc(int code, IntPtr wParam, IntPtr lParam);
+		private const int HC_ACTION = 0;
+		private const int WM_KEYDOWN = 0x100, WM_KEYUP = 0x101, WM_SYSKEYDOWN = 0x104, WM_SYSKEYUP = 0x105;
 
-		private readonly HookType _hookType;
-		private readonly HookProc _filterFunc;
-		private IntPtr _hhook = IntPtr.Zero;
+		private Thread _thread;
+		private readonly HashSet<int> _keysDown = new HashSet<int>();
 
 		public event HookEventHandler HookInvoked;
 
 		public LocalWindowsHook(HookType hook)
 		{
-			_hookType = hook;
-			_filterFunc = CoreHookProc;
 		}
 
-		public bool IsInstalled
-		{
-			get { return _hhook != IntPtr.Zero; }
-		}
-
-		/// <summary>Hooks the calling thread; the handlers get every call, then the next hook gets it.</summary>
+		/// <summary>Hooks the calling thread's key messages; the handlers get each one, then it goes on.</summary>
 		public void Install()
 		{
-			if (_hhook != IntPtr.Zero)
+			if (_thread != null)
 				return;
-			try
-			{
-				_hhook = SetWindowsHookEx((int)_hookType, _filterFunc, IntPtr.Zero, GetCurrentThreadId());
-			}
-			catch (DllNotFoundException)
-			{
-				_hhook = IntPtr.Zero;
-			}
-			catch (EntryPointNotFoundException)
-			{
-				_hhook = IntPtr.Zero;
-			}
+			_thread = Thread.CurrentThread;
+			Application.AddMessageFilter(this);
 		}
 
 		public void Uninstall()
 		{
-			if (_hhook == IntPtr.Zero)
+			if (_thread == null)
 				return;
-			UnhookWindowsHookEx(_hhook);
-			_hhook = IntPtr.Zero;
+			Application.RemoveMessageFilter(this);
+			_thread = null;
+			_keysDown.Clear();
 		}
 
-		protected virtual void OnHookInvoked(HookEventArgs e)
+		bool IMessageFilter.PreFilterMessage(ref Message m)
 		{
+			bool released = m.Msg == WM_KEYUP || m.Msg == WM_SYSKEYUP;
+			if (Thread.CurrentThread != _thread || !(released || m.Msg == WM_KEYDOWN || m.Msg == WM_SYSKEYDOWN))
+				return false;
+			int key = m.WParam.ToInt32();
+			// The keystroke's lParam: repeat count, scan code and context from the message; bit 30 the key's state
+			// before it (Mono always sets it), bit 31 set on release.
+			bool wasDown = released || _keysDown.Contains(key);
+			if (released)
+				_keysDown.Remove(key);
+			else
+				_keysDown.Add(key);
+			int lParam = (int)(m.LParam.ToInt64() & 0x3FFFFFFF) | (wasDown ? 0x40000000 : 0) | (released ? unchecked((int)0x80000000) : 0);
 			HookEventHandler handler = HookInvoked;
 			if (handler != null)
-				handler(this, e);
+				handler(this, new HookEventArgs(HC_ACTION, m.WParam, new IntPtr(lParam)));
+			return false;
 		}
-
-		private IntPtr CoreHookProc(int code, IntPtr wParam, IntPtr lParam)
-		{
-			if (code >= 0)
-				OnHookInvoked(new HookEventArgs(code, wParam, lParam));
-			return CallNextHookEx(_hhook, code, wParam, lParam);
-		}
-
-		[DllImport("user32.dll")]
-		private static extern IntPtr SetWindowsHookEx(int idHook, HookProc lpfn, IntPtr hMod, int dwThreadId);
-
-		[DllImport("user32.dll")]
-		private static extern bool UnhookWindowsHookEx(IntPtr hhook);
-
-		[DllImport("user32.dll")]
-		private static extern IntPtr CallNextHookEx(IntPtr hhook, int code, IntPtr wParam, IntPtr lParam);
-
-		[DllImport("kernel32.dll")]
-		private static extern int GetCurrentThreadId();
 	}
 }
