@@ -28,13 +28,19 @@ namespace ZalleRo.AppPlatform.Gui
 		public event CancelEventHandler IsAlwaysResponseLimitReached;
 		/// <summary>Asks whether there is a point to delete; Cancel disables deleting.</summary>
 		public event CancelEventHandler IsDataPointAvailable;
+		/// <summary>Raised when the context menu's delete is chosen, before the control deletes the point; Cancel keeps it.</summary>
 		public event CancelEventHandler BeforeDeletePoint;
 
 		public CrosshairControl()
 		{
 			_noResponseItem = new ToolStripMenuItem("CrosshairControl.NoResponse", null, delegate { if (NoResponse != null) NoResponse(this, EventArgs.Empty); });
 			_alwaysResponseItem = new ToolStripMenuItem("CrosshairControl.AlwaysResponse", null, delegate { if (AlwaysResponse != null) AlwaysResponse(this, EventArgs.Empty); });
-			_deleteItem = new ToolStripMenuItem("CrosshairControl.DeleteDataPoint", null, delegate { DeleteDataPoint(); });
+			_deleteItem = new ToolStripMenuItem("CrosshairControl.DeleteDataPoint", null, delegate
+			{
+				CancelEventArgs before = new CancelEventArgs();
+				if (BeforeDeletePoint != null) BeforeDeletePoint(this, before);
+				if (!before.Cancel) DeleteDataPoint();
+			});
 			_menu.Items.AddRange(new ToolStripItem[] { _noResponseItem, _alwaysResponseItem, _deleteItem });
 		}
 
@@ -107,9 +113,6 @@ namespace ZalleRo.AppPlatform.Gui
 			if (line == null) return;
 			int index = line.DataPoints.IndexOfValueX(_x);
 			if (index < 0) return;
-			CancelEventArgs before = new CancelEventArgs();
-			if (BeforeDeletePoint != null) BeforeDeletePoint(this, before);
-			if (before.Cancel) return;
 			line.DataPoints.RemoveAt(index);
 			Invalidate();
 			OnDataPointChanged(new DataPointChangedEventArgs(line, -1));
