@@ -23,7 +23,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
-		public void TypedLevelIsAddedAsAPointOfTheSelectedSide()
+		public void TypedLevelIsAddedAsAPointOfTheSelectedSideAndBackspaceDeletesIt()
 		{
 			ModuleHost.Start();
 			UiThread.Run(() =>
@@ -37,6 +37,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(y - 5, right.Y);
 				Type(right, Keys.Return);
 				Assert.Contains(right.GraphLines.Cast<GraphLine>(), l => l.DataPoints.Any(p => p.X == x && p.Y == y - 5));
+				Type(right, Keys.Left);
+				Type(right, Keys.Back);
+				Assert.DoesNotContain(right.GraphLines.Cast<GraphLine>(), l => l.DataPoints.Any(p => p.X == x && p.Y == y - 5));
 				MainFormManager.Instance.SelectForm(typeof(FormClientData));
 			}, 60);
 		}
