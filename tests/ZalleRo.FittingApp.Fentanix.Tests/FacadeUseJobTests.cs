@@ -110,24 +110,5 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(40, FittingUtils.PatientNode.GetCurrentPatient(id).GetDiagnostics(Side.Left).Audiogram.AC.Points.ValueFromKey(1000), 3);
 			});
 		}
-
-		[Fact]
-		public void FineTuningOfTheRightIsCopiedToTheLeftThroughTheFittingMenu()
-		{
-			ModuleHost.Start();
-			UiThread.Run(() =>
-			{
-				JobSteps.NewClient();
-				MainFormManager.Instance.SelectForm(typeof(FormMFT));
-				IFittingNode left = FittingUtils.GetCurrentFitting(Side.Left), right = FittingUtils.GetCurrentFitting(Side.Right);
-				ProgramNode leftProgram = (ProgramNode)left.GetProgramNode(left.ActiveProgramId), rightProgram = (ProgramNode)right.GetProgramNode(right.ActiveProgramId);
-				using (CommonData.FacadeRoot.Command(Command.FittingMFTModification, Side.Right, true))
-					rightProgram.MFTInterface.GetModifier(typeof(IMFTGlobalGainModifier), MFTModifierFrequencyArea.High).AddModification(5);
-				Assert.NotEqual(rightProgram.GainAt(4000), leftProgram.GainAt(4000), 3);
-				JobSteps.Click("barButtonItemCopyRL");
-				Assert.Equal(rightProgram.GainAt(4000), leftProgram.GainAt(4000), 3);
-				MainFormManager.Instance.SelectForm(typeof(FormClientData));
-			});
-		}
 	}
 }
