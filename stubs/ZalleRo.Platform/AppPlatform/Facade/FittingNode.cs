@@ -37,6 +37,7 @@ namespace ZalleRo.AppPlatform.Facade
 			foreach (Type t in DeviceFeatureTypes)
 				_features[t] = t == typeof(IRemoteControlA) ? new RemoteControl() : new HiFeature(t);
 			_inSituNode = new InSituNode(this);
+			UpdateHookImpedances();
 			AddProgram(new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) { ProgramSelector = ProgramSelectorID.AutoPilot });
 			ActiveProgramId = BaseProgramId;
 		}
@@ -376,6 +377,17 @@ namespace ZalleRo.AppPlatform.Facade
 		public void ReconfigureHipVersion(string hiid, string[] options)
 		{
 			_hiid = new ComposedHiid(hiid, options);
+			UpdateHookImpedances();
+		}
+
+		/// <summary>The hook selector offers the slim tube ("SlimTube") only while the instrument's model and firmware take one.</summary>
+		private void UpdateHookImpedances()
+		{
+			EnumValueRange range = (EnumValueRange)((IHookSelectorA)_features[typeof(IHookSelectorA)]).Impedance.DynamicRange;
+			if (ProductCatalog.TakesSlimTube(_hiid == null ? null : _hiid.Id))
+				range.Add("SlimTube", (byte)range.Length);
+			else
+				range.Remove("SlimTube");
 		}
 
 		public void StartTalkToEndUser(ref IWorkflowContext workflowContext)

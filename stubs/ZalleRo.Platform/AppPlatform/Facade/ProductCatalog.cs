@@ -18,6 +18,9 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The newer firmware that the catalog holds for the power models.</summary>
 		public const string NewerFirmwareVersion = "1.1";
 
+		/// <summary>The firmware from which the power models take a slim tube on their hook.</summary>
+		public const string SlimTubeFirmwareVersion = NewerFirmwareVersion;
+
 		public static readonly double[] Frequencies = { 250, 500, 1000, 2000, 4000, 6000 };
 
 		private static readonly List<HiSelectionInfo> _products = new List<HiSelectionInfo>
@@ -100,6 +103,17 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			HiSelectionInfo model = FindByProductId(productId) as HiSelectionInfo;
 			return model == null ? FirmwareVersion : model.NewestFirmwareVersion;
+		}
+
+		/// <summary>True when the instrument of a full id (without a version: the firmware it ships with) takes a slim tube on its hook:
+		/// a power model with the firmware that the slim tube needs.</summary>
+		public static bool TakesSlimTube(string hiid)
+		{
+			IHiSelectionInfo model = FindByHiid(hiid);
+			if (model == null || model.Style != HiStyle.Power)
+				return false;
+			string version = ZalleRo.AppFramework.Utils.IdInterpreter.GetVersion(hiid);
+			return string.CompareOrdinal(version == string.Empty ? FirmwareVersion : version, SlimTubeFirmwareVersion) >= 0;
 		}
 
 		/// <summary>The model of a full instrument id (product id with or without firmware version).</summary>
