@@ -816,9 +816,9 @@ namespace ZalleRo.FittingApp.Fentanix
                 Rectangle bounds = this.RectangleToScreen(this.Bounds);
                 y = bounds.Top ;
                 // The window covers the width of its side's curve control. It runs from the top of
-                // this form to 5 px above rowControl1. For example, with the form top at 100 and
-                // the row top at 400, the height is 400 − 100 − 5 = 295.
-                form.SetDesktopBounds(this.RectangleToScreen(_curveDisplay[(int)side].Bounds).Left, y, _curveDisplay[(int)side].Width, this.RectangleToScreen(this.rowControl1.Bounds).Top - y-5);
+                // this form to 5 px above rowControl2 (the row below the curve displays). For example,
+                // with the form top at 100 and the row top at 400, the height is 400 − 100 − 5 = 295.
+                form.SetDesktopBounds(this.RectangleToScreen(_curveDisplay[(int)side].Bounds).Left, y, _curveDisplay[(int)side].Width, this.RectangleToScreen(this.rowControl2.Bounds).Top - y-5);
             }
         }
 
