@@ -62,12 +62,13 @@ namespace ZalleRo.FittingApp.Fentanix {
             // pictures and vents read the selections that the panels' Init sets up.
             _acousticParamsPanel = new AcousticParamsPanel[] {acousticParamsPanelLeft, acousticParamsPanelRight};
             _acousticCodePanel = new AcousticalCouplingCodePanel[] { acousticalCouplingCodePanelLeft, acousticalCouplingCodePanelRight };
-            acousticParamsPanelLeft.ParamChanged += OnParamChanged;
-            acousticParamsPanelRight.ParamChanged += OnParamChanged;
             acousticalCouplingCodePanelLeft.CouplingCodeChanged += OnCouplingCodeChanged;
             acousticalCouplingCodePanelRight.CouplingCodeChanged += OnCouplingCodeChanged;
             UpdateButtonImage();
             UpdateLayout(acParams);
+            // Attached after both ear panels are initialized: a change raised while one is set up reads both.
+            acousticParamsPanelLeft.ParamChanged += OnParamChanged;
+            acousticParamsPanelRight.ParamChanged += OnParamChanged;
             UpdateVentCategory();
         }
 

@@ -1,7 +1,7 @@
 // Stand-in for the platform's unit sizes of a receiver.
 namespace ZalleRo.AppFramework.BusinessTypes
 {
-	public enum UnitSize
+	public enum UnitSize : byte
 	{
 		None,
 	}

@@ -1,0 +1,38 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.Gui;
+using ZalleRo.AppPlatform.GuiFramework;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>Jobs of JOBS.md that had no test running them to their result.</summary>
+	public class AuditJobTests
+	{
+		[Fact]
+		public void AcousticCouplingVentChangedAndConfirmedIsKept()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				string chosen = null;
+				JobSteps.Answer<FormAcousticParamsDialog>(() => JobSteps.Click("tbAcousticParams"), form =>
+				{
+					// the vent of both ears (right and left panel)
+					foreach (ImageComboBox vent in form.Controls.Find("Vent", true).OfType<ImageComboBox>())
+					{
+						vent.SelectedIndex = vent.SelectedIndex == 1 ? 2 : 1;
+						chosen = (string)((ImageComboBoxItem)vent.SelectedItem).Tag;
+					}
+					JobSteps.Click(form, "buttonOK");
+				});
+				Assert.Equal(chosen, patient.GetAcousticalCoupling(Side.Right).Parameters.Vent.ToString());
+				Assert.Equal(chosen, patient.GetAcousticalCoupling(Side.Left).Parameters.Vent.ToString());
+				Assert.Equal(chosen, patient.GetAcousticalCouplingOrigin(Side.Right).Parameters.Vent.ToString());
+			});
+		}
+	}
+}
