@@ -34,5 +34,23 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(chosen, patient.GetAcousticalCouplingOrigin(Side.Right).Parameters.Vent.ToString());
 			});
 		}
+
+		[Fact]
+		public void SupportReportSavedIsCopiedToTheChosenFolder()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ClientTools.UnSelectPatient();
+				string folder = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(UiThread.HomeDir, "support")).FullName;
+				GuiConfig.ExceptionLogPath = folder; // the folder dialog opens on it
+				JobSteps.Answer(() => Commands.Execute(Commands.CmdSupportReport),
+					JobSteps.Reply.To<FormSupportReport>(form => JobSteps.Click(form, "btnSave")),
+					JobSteps.Reply.To<Form>(dialog => dialog.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == "OK").PerformClick(),
+						dialog => dialog.GetType().DeclaringType == typeof(CommonDialog)),
+					JobSteps.Reply.To<Form>(box => Assert.Equal("Exception.SupportMail.Save", box.Text), box => box.GetType().Name == "MessageBoxForm"));
+				Assert.Contains(System.IO.Directory.GetFiles(folder, "*.zip"), zip => System.IO.Path.GetFileName(zip).StartsWith("SupportInfo"));
+			});
+		}
 	}
 }
