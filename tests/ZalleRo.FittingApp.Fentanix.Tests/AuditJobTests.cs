@@ -52,5 +52,28 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Contains(System.IO.Directory.GetFiles(folder, "*.zip"), zip => System.IO.Path.GetFileName(zip).StartsWith("SupportInfo"));
 			});
 		}
+
+		[Fact]
+		public void FeedbackTestMeasuresTheThresholdThatOkApplies()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				IFeedbackManagerNode right = FittingTools.GetCurrentFitting(Side.Right).GetInSituNode().FeedbackManagerNode;
+				JobSteps.Answer<FormFeedbackDialog>(() => JobSteps.Click("tbFeedbackManager"), form =>
+				{
+					JobSteps.Click(form, "buttonStartTest");
+					for (int i = 0; i < 250 && !right.IsFeedbackThresholdMeasured; i++)
+					{
+						Application.DoEvents();
+						System.Threading.Thread.Sleep(20);
+					}
+					JobSteps.Click(form, "buttonOK");
+				});
+				Assert.True(right.IsFeedbackThresholdMeasured);
+				Assert.True(right.IsFeedbackThresholdApplied);
+			});
+		}
 	}
 }
