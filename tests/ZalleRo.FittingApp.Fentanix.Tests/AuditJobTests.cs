@@ -75,5 +75,22 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.True(right.IsFeedbackThresholdApplied);
 			});
 		}
+
+		[Fact]
+		public void EndFittingSavesTheCommentAndReturnsToTheClientScreen()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormEndFitting));
+				Control screen = MainFormManager.Instance.CurrentForm.Control;
+				screen.Controls.Find("textBoxFittingComment", true)[0].Text = "End of visit";
+				JobSteps.Answer<FormSave>(() => JobSteps.Click(screen, "buttonSave"), form => JobSteps.Click(form, "buttonOK"));
+				Assert.IsType<FormClientData>(MainFormManager.Instance.CurrentForm);
+				Assert.Equal("End of visit", patient.FittingComment);
+				Assert.False(CommonData.HasUnsavedData(true, false, false));
+			});
+		}
 	}
 }
