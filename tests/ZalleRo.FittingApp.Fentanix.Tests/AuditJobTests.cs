@@ -92,5 +92,40 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.False(CommonData.HasUnsavedData(true, false, false));
 			});
 		}
+
+		private static System.Collections.Generic.IEnumerable<DevExpress.XtraTreeList.Nodes.TreeListNode> Nodes(DevExpress.XtraTreeList.Nodes.TreeListNodes nodes)
+		{
+			foreach (DevExpress.XtraTreeList.Nodes.TreeListNode node in nodes)
+			{
+				yield return node;
+				foreach (DevExpress.XtraTreeList.Nodes.TreeListNode child in Nodes(node.Nodes))
+					yield return child;
+			}
+		}
+
+		[Fact]
+		public void FittingPreferenceChangedAndConfirmedIsKept()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ZalleRo.AppPlatform.IPreference changed = null;
+				bool chosen = false;
+				JobSteps.Answer<FormFittingPreferences>(() => JobSteps.Click("barButtonItemFittingPreferences"), form =>
+				{
+					DevExpress.XtraTreeList.TreeList list = (DevExpress.XtraTreeList.TreeList)form.Controls.Find("treeListPrefs", true)[0];
+					DevExpress.XtraTreeList.Columns.TreeListColumn standard = list.Columns.Cast<DevExpress.XtraTreeList.Columns.TreeListColumn>().Single(c => c.Caption == "FittingMode.Standard");
+					// the first yes/no preference of the standard mode, switched over as its cell's choice does
+					FittingPreferencesControl.PreferenceEntry entry = Nodes(list.Nodes).Select(n => n.GetValue(standard.AbsoluteIndex)).OfType<FittingPreferencesControl.PreferenceEntry>().First(e => e.Value is bool);
+					changed = entry.Preference;
+					chosen = !(bool)entry.Value;
+					entry.Value = chosen;
+					JobSteps.Click(form, "buttonOK");
+				});
+				ZalleRo.AppPlatform.IPreferenceCollection prefs = CommonData.FacadeRoot.GetPreferencesNode().GetBusinessAwareFittingPreferences(ZalleRo.AppPlatform.FittingMode.Standard);
+				Assert.Equal(chosen, prefs.GetPreference(changed.Id).NullableValue);
+				prefs.SetPreferenceValue(changed.Id, !chosen);
+			});
+		}
 	}
 }
