@@ -127,5 +127,25 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				prefs.SetPreferenceValue(changed.Id, !chosen);
 			});
 		}
+
+		[Fact]
+		public void AudiogramPointClickedIsKeptWhenLeavingTheScreen()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormAudiogram));
+				AudiogramControl right = (AudiogramControl)MainFormManager.Instance.CurrentForm.Control.Controls.Find("agControlRight", true)[0];
+				// a left click in the plot at 1 kHz, 40 dB HL (the AC curve is selected)
+				System.Drawing.PointF at = (System.Drawing.PointF)typeof(GraphControl).GetMethod("ToScreen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(right, new object[] { 1000.0, 40.0 });
+				typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(right, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)System.Math.Round(at.X), (int)System.Math.Round(at.Y), 0) });
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+				var ac = patient.GetDiagnostics(Side.Right).Audiogram.AC;
+				Assert.NotNull(ac);
+				Assert.Equal(40, ac.Points.Value[System.Array.IndexOf(ac.Points.Key, 1000.0)]);
+			});
+		}
 	}
 }
