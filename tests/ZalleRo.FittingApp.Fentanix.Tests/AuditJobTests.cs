@@ -147,5 +147,28 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(40, ac.Points.Value[System.Array.IndexOf(ac.Points.Key, 1000.0)]);
 			});
 		}
+
+		[Fact]
+		public void ActivateWritesTheChangedFittingToBothInstruments()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				foreach (Side side in new[] { Side.Left, Side.Right })
+					FittingTools.GetCurrentFitting(side).AudiogramChanged();
+				System.DateTime before = System.DateTime.Now;
+				Commands.Manager.Idle();
+				Assert.True(Commands.Manager.Commands[Commands.CmdActivateHi].Hilited);
+				JobSteps.Click("tbActivate");
+				foreach (Side side in new[] { Side.Left, Side.Right })
+				{
+					Assert.False(FittingTools.GetCurrentFitting(side).IsDirty);
+					Assert.True(ZalleRo.AppPlatform.Hipi.SimulatedProgrammingInterface.Get(side).LastWrite >= before, side + " not written");
+				}
+				Commands.Manager.Idle();
+				Assert.False(Commands.Manager.Commands[Commands.CmdActivateHi].Hilited);
+			});
+		}
 	}
 }
