@@ -170,5 +170,33 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.False(Commands.Manager.Commands[Commands.CmdActivateHi].Hilited);
 			});
 		}
+
+		[Fact]
+		public void AccessoryTickedInTheChoiceIsTheSessionsRemoteControl()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormInstrument));
+				JobSteps.Answer<FormAccessories>(() => JobSteps.Click(MainFormManager.Instance.CurrentForm.Control, "buttonAccessories"), form =>
+				{
+					System.Windows.Forms.CheckBox pilot = Nodes(form).OfType<System.Windows.Forms.CheckBox>().First(c => c.Text == "Accessories.SoundPilot2");
+					pilot.Checked = true;
+					JobSteps.Click(form, "buttonOK");
+				});
+				Assert.Single(AccessoriesHelper.UpdatePatientAccessoriesforCurrentHI().RemoteControl);
+			});
+		}
+
+		private static System.Collections.Generic.IEnumerable<Control> Nodes(Control root)
+		{
+			foreach (Control child in root.Controls)
+			{
+				yield return child;
+				foreach (Control c in Nodes(child))
+					yield return c;
+			}
+		}
 	}
 }
