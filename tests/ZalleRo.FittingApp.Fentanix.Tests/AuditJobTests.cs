@@ -137,10 +137,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				ICurrentPatient patient = JobSteps.NewClient();
 				Commands.Execute(Commands.CmdSelectForm, typeof(FormAudiogram));
 				AudiogramControl right = (AudiogramControl)MainFormManager.Instance.CurrentForm.Control.Controls.Find("agControlRight", true)[0];
-				// a left click in the plot at 1 kHz, 40 dB HL (the AC curve is selected)
-				System.Drawing.PointF at = (System.Drawing.PointF)typeof(GraphControl).GetMethod("ToScreen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(right, new object[] { 1000.0, 40.0 });
-				typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-					.Invoke(right, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)System.Math.Round(at.X), (int)System.Math.Round(at.Y), 0) });
+				ClickPlot(right, 1000, 40); // the AC curve is selected
 				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
 				var ac = patient.GetDiagnostics(Side.Right).Audiogram.AC;
 				Assert.NotNull(ac);
@@ -197,6 +194,30 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				foreach (Control c in Nodes(child))
 					yield return c;
 			}
+		}
+
+		/// <summary>A left click in the graph's plot at (x, y).</summary>
+		private static void ClickPlot(GraphControl graph, double x, double y)
+		{
+			const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			System.Drawing.PointF at = (System.Drawing.PointF)typeof(GraphControl).GetMethod("ToScreen", hidden).Invoke(graph, new object[] { x, y });
+			typeof(Control).GetMethod("OnMouseDown", hidden).Invoke(graph,
+				new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)System.Math.Round(at.X), (int)System.Math.Round(at.Y), 0) });
+		}
+
+		[Fact]
+		public void RecdValueClickedIsKeptWithTheCouplingWhenLeavingTheScreen()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormRECD));
+				ClickPlot((GraphControl)MainFormManager.Instance.CurrentForm.Control.Controls.Find("transferControlRight", true)[0], 1000, 30);
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+				ZalleRo.AppPlatform.Hipi.ITwoAssociationArray recd = patient.GetAcousticalCouplingOrigin(Side.Right).AcousticTransfer[ZalleRo.AppFramework.BusinessTypes.AcousticTransferFunctionType.RECD].Points;
+				Assert.Equal(30, recd.Value[System.Array.IndexOf(recd.Key, 1000.0)]);
+			});
 		}
 	}
 }
