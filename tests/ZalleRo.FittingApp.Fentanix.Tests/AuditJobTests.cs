@@ -219,5 +219,27 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(30, recd.Value[System.Array.IndexOf(recd.Key, 1000.0)]);
 			});
 		}
+
+		[Fact]
+		public void MeasurementSettingChosenIsSavedToTheInstrument()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				string chosen = null;
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemMeasurementSettings"),
+					JobSteps.Reply.To<FormSave>(save => JobSteps.Click(save, "buttonOK")),
+					JobSteps.Reply.To<FormHomologation>(form =>
+					{
+						System.Windows.Forms.ComboBox right = (System.Windows.Forms.ComboBox)form.Controls.Find("comboBoxRightSettings", true)[0];
+						right.SelectedIndex = 1;
+						chosen = ((ListEntry)right.SelectedItem).Value.ToString();
+						JobSteps.Click(form, "buttonRightSaveAndActivate");
+					}, form => ((System.Windows.Forms.ComboBox)form.Controls.Find("comboBoxRightSettings", true)[0]).Items.Count > 1), // read once shown
+					JobSteps.Reply.To<Form>(box => { }, box => box.GetType().Name == "MessageBoxForm"));
+				Assert.Equal(chosen, ZalleRo.AppPlatform.Hipi.SimulatedProgrammingInterface.Get(Side.Right).Memory["MeasurementSetting"]);
+			});
+		}
 	}
 }
