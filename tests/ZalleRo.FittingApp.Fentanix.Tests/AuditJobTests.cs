@@ -241,5 +241,24 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(chosen, ZalleRo.AppPlatform.Hipi.SimulatedProgrammingInterface.Get(Side.Right).Memory["MeasurementSetting"]);
 			});
 		}
+
+		[Fact]
+		public void SoundSetupVolumeSetByHandIsKeptOnOkAndRestoredOnCancel()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ZalleRo.AppPlatform.MultiMedia.MixerLineControl wave = ZalleRo.AppPlatform.MultiMedia.MultiMediaManager.Instance.MixerController.GetMixerLineControl(ZalleRo.AppPlatform.MultiMedia.MIXERLINE_COMPONENTTYPE.WaveOut);
+				int chosen = 0;
+				foreach (string button in new[] { "buttonOK", "buttonCancel" })
+					JobSteps.Answer<FormSoundSetup>(() => JobSteps.Click("barButtonItemSoundSetup"), form =>
+					{
+						System.Windows.Forms.TrackBar slider = ((ZalleRo.AppPlatform.Zephyr.OpenLib.VolumeControl)form.Controls.Find("volumeControlManual", true)[0]).Slider;
+						slider.Value = button == "buttonOK" ? (chosen = slider.Value == slider.Minimum ? slider.Maximum : slider.Minimum) : (slider.Maximum + slider.Minimum) / 2;
+						JobSteps.Click(form, button);
+					});
+				Assert.Equal(chosen, wave.Volume);
+			});
+		}
 	}
 }
