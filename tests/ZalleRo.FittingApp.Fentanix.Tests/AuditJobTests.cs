@@ -1,0 +1,281 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.Gui;
+using ZalleRo.AppPlatform.GuiFramework;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>Jobs of JOBS.md that had no test running them to their result.</summary>
+	public class AuditJobTests
+	{
+		[Fact]
+		public void AcousticCouplingVentChangedAndConfirmedIsKept()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				string chosen = null;
+				JobSteps.Answer<FormAcousticParamsDialog>(() => JobSteps.Click("tbAcousticParams"), form =>
+				{
+					// the vent of both ears (right and left panel)
+					foreach (ImageComboBox vent in form.Controls.Find("Vent", true).OfType<ImageComboBox>())
+					{
+						vent.SelectedIndex = vent.SelectedIndex == 1 ? 2 : 1;
+						chosen = (string)((ImageComboBoxItem)vent.SelectedItem).Tag;
+					}
+					JobSteps.Click(form, "buttonOK");
+				});
+				Assert.Equal(chosen, patient.GetAcousticalCoupling(Side.Right).Parameters.Vent.ToString());
+				Assert.Equal(chosen, patient.GetAcousticalCoupling(Side.Left).Parameters.Vent.ToString());
+				Assert.Equal(chosen, patient.GetAcousticalCouplingOrigin(Side.Right).Parameters.Vent.ToString());
+			});
+		}
+
+		[Fact]
+		public void SupportReportSavedIsCopiedToTheChosenFolder()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ClientTools.UnSelectPatient();
+				string folder = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(UiThread.HomeDir, "support")).FullName;
+				GuiConfig.ExceptionLogPath = folder; // the folder dialog opens on it
+				JobSteps.Answer(() => Commands.Execute(Commands.CmdSupportReport),
+					JobSteps.Reply.To<FormSupportReport>(form => JobSteps.Click(form, "btnSave")),
+					JobSteps.Reply.To<Form>(dialog => dialog.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == "OK").PerformClick(),
+						dialog => dialog.GetType().DeclaringType == typeof(CommonDialog)),
+					JobSteps.Reply.To<Form>(box => Assert.Equal("Exception.SupportMail.Save", box.Text), box => box.GetType().Name == "MessageBoxForm"));
+				Assert.Contains(System.IO.Directory.GetFiles(folder, "*.zip"), zip => System.IO.Path.GetFileName(zip).StartsWith("SupportInfo"));
+			});
+		}
+
+		[Fact]
+		public void FeedbackTestMeasuresTheThresholdThatOkApplies()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				IFeedbackManagerNode right = FittingTools.GetCurrentFitting(Side.Right).GetInSituNode().FeedbackManagerNode;
+				JobSteps.Answer<FormFeedbackDialog>(() => JobSteps.Click("tbFeedbackManager"), form =>
+				{
+					JobSteps.Click(form, "buttonStartTest");
+					for (int i = 0; i < 250 && !right.IsFeedbackThresholdMeasured; i++)
+					{
+						Application.DoEvents();
+						System.Threading.Thread.Sleep(20);
+					}
+					JobSteps.Click(form, "buttonOK");
+				});
+				Assert.True(right.IsFeedbackThresholdMeasured);
+				Assert.True(right.IsFeedbackThresholdApplied);
+			});
+		}
+
+		[Fact]
+		public void EndFittingSavesTheCommentAndReturnsToTheClientScreen()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormEndFitting));
+				Control screen = MainFormManager.Instance.CurrentForm.Control;
+				screen.Controls.Find("textBoxFittingComment", true)[0].Text = "End of visit";
+				JobSteps.Answer<FormSave>(() => JobSteps.Click(screen, "buttonSave"), form => JobSteps.Click(form, "buttonOK"));
+				Assert.IsType<FormClientData>(MainFormManager.Instance.CurrentForm);
+				Assert.Equal("End of visit", patient.FittingComment);
+				Assert.False(CommonData.HasUnsavedData(true, false, false));
+			});
+		}
+
+		private static System.Collections.Generic.IEnumerable<DevExpress.XtraTreeList.Nodes.TreeListNode> Nodes(DevExpress.XtraTreeList.Nodes.TreeListNodes nodes)
+		{
+			foreach (DevExpress.XtraTreeList.Nodes.TreeListNode node in nodes)
+			{
+				yield return node;
+				foreach (DevExpress.XtraTreeList.Nodes.TreeListNode child in Nodes(node.Nodes))
+					yield return child;
+			}
+		}
+
+		[Fact]
+		public void FittingPreferenceChangedAndConfirmedIsKept()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ZalleRo.AppPlatform.IPreference changed = null;
+				bool chosen = false;
+				JobSteps.Answer<FormFittingPreferences>(() => JobSteps.Click("barButtonItemFittingPreferences"), form =>
+				{
+					DevExpress.XtraTreeList.TreeList list = (DevExpress.XtraTreeList.TreeList)form.Controls.Find("treeListPrefs", true)[0];
+					DevExpress.XtraTreeList.Columns.TreeListColumn standard = list.Columns.Cast<DevExpress.XtraTreeList.Columns.TreeListColumn>().Single(c => c.Caption == "FittingMode.Standard");
+					// the first yes/no preference of the standard mode, switched over as its cell's choice does
+					FittingPreferencesControl.PreferenceEntry entry = Nodes(list.Nodes).Select(n => n.GetValue(standard.AbsoluteIndex)).OfType<FittingPreferencesControl.PreferenceEntry>().First(e => e.Value is bool);
+					changed = entry.Preference;
+					chosen = !(bool)entry.Value;
+					entry.Value = chosen;
+					JobSteps.Click(form, "buttonOK");
+				});
+				ZalleRo.AppPlatform.IPreferenceCollection prefs = CommonData.FacadeRoot.GetPreferencesNode().GetBusinessAwareFittingPreferences(ZalleRo.AppPlatform.FittingMode.Standard);
+				Assert.Equal(chosen, prefs.GetPreference(changed.Id).NullableValue);
+				prefs.SetPreferenceValue(changed.Id, !chosen);
+			});
+		}
+
+		[Fact]
+		public void AudiogramPointClickedIsKeptWhenLeavingTheScreen()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormAudiogram));
+				AudiogramControl right = (AudiogramControl)MainFormManager.Instance.CurrentForm.Control.Controls.Find("agControlRight", true)[0];
+				ClickPlot(right, 1000, 40); // the AC curve is selected
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+				var ac = patient.GetDiagnostics(Side.Right).Audiogram.AC;
+				Assert.NotNull(ac);
+				Assert.Equal(40, ac.Points.Value[System.Array.IndexOf(ac.Points.Key, 1000.0)]);
+			});
+		}
+
+		[Fact]
+		public void ActivateWritesTheChangedFittingToBothInstruments()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				foreach (Side side in new[] { Side.Left, Side.Right })
+					FittingTools.GetCurrentFitting(side).AudiogramChanged();
+				System.DateTime before = System.DateTime.Now;
+				Commands.Manager.Idle();
+				Assert.True(Commands.Manager.Commands[Commands.CmdActivateHi].Hilited);
+				JobSteps.Click("tbActivate");
+				foreach (Side side in new[] { Side.Left, Side.Right })
+				{
+					Assert.False(FittingTools.GetCurrentFitting(side).IsDirty);
+					Assert.True(ZalleRo.AppPlatform.Hipi.SimulatedProgrammingInterface.Get(side).LastWrite >= before, side + " not written");
+				}
+				Commands.Manager.Idle();
+				Assert.False(Commands.Manager.Commands[Commands.CmdActivateHi].Hilited);
+			});
+		}
+
+		[Fact]
+		public void AccessoryTickedInTheChoiceIsTheSessionsRemoteControl()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormInstrument));
+				JobSteps.Answer<FormAccessories>(() => JobSteps.Click(MainFormManager.Instance.CurrentForm.Control, "buttonAccessories"), form =>
+				{
+					System.Windows.Forms.CheckBox pilot = Nodes(form).OfType<System.Windows.Forms.CheckBox>().First(c => c.Text == "Accessories.SoundPilot2");
+					pilot.Checked = true;
+					JobSteps.Click(form, "buttonOK");
+				});
+				Assert.Single(AccessoriesHelper.UpdatePatientAccessoriesforCurrentHI().RemoteControl);
+			});
+		}
+
+		private static System.Collections.Generic.IEnumerable<Control> Nodes(Control root)
+		{
+			foreach (Control child in root.Controls)
+			{
+				yield return child;
+				foreach (Control c in Nodes(child))
+					yield return c;
+			}
+		}
+
+		/// <summary>A left click in the graph's plot at (x, y).</summary>
+		private static void ClickPlot(GraphControl graph, double x, double y)
+		{
+			const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			System.Drawing.PointF at = (System.Drawing.PointF)typeof(GraphControl).GetMethod("ToScreen", hidden).Invoke(graph, new object[] { x, y });
+			typeof(Control).GetMethod("OnMouseDown", hidden).Invoke(graph,
+				new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)System.Math.Round(at.X), (int)System.Math.Round(at.Y), 0) });
+		}
+
+		[Fact]
+		public void RecdValueClickedIsKeptWithTheCouplingWhenLeavingTheScreen()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormRECD));
+				ClickPlot((GraphControl)MainFormManager.Instance.CurrentForm.Control.Controls.Find("transferControlRight", true)[0], 1000, 30);
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+				ZalleRo.AppPlatform.Hipi.ITwoAssociationArray recd = patient.GetAcousticalCouplingOrigin(Side.Right).AcousticTransfer[ZalleRo.AppFramework.BusinessTypes.AcousticTransferFunctionType.RECD].Points;
+				Assert.Equal(30, recd.Value[System.Array.IndexOf(recd.Key, 1000.0)]);
+			});
+		}
+
+		[Fact]
+		public void MeasurementSettingChosenIsSavedToTheInstrument()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				string chosen = null;
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemMeasurementSettings"),
+					JobSteps.Reply.To<FormSave>(save => JobSteps.Click(save, "buttonOK")),
+					JobSteps.Reply.To<FormHomologation>(form =>
+					{
+						System.Windows.Forms.ComboBox right = (System.Windows.Forms.ComboBox)form.Controls.Find("comboBoxRightSettings", true)[0];
+						right.SelectedIndex = 1;
+						chosen = ((ListEntry)right.SelectedItem).Value.ToString();
+						JobSteps.Click(form, "buttonRightSaveAndActivate");
+					}, form => ((System.Windows.Forms.ComboBox)form.Controls.Find("comboBoxRightSettings", true)[0]).Items.Count > 1), // read once shown
+					JobSteps.Reply.To<Form>(box => { }, box => box.GetType().Name == "MessageBoxForm"));
+				Assert.Equal(chosen, ZalleRo.AppPlatform.Hipi.SimulatedProgrammingInterface.Get(Side.Right).Memory["MeasurementSetting"]);
+			});
+		}
+
+		[Fact]
+		public void SoundSetupVolumeSetByHandIsKeptOnOkAndRestoredOnCancel()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ZalleRo.AppPlatform.MultiMedia.MixerLineControl wave = ZalleRo.AppPlatform.MultiMedia.MultiMediaManager.Instance.MixerController.GetMixerLineControl(ZalleRo.AppPlatform.MultiMedia.MIXERLINE_COMPONENTTYPE.WaveOut);
+				int chosen = 0;
+				foreach (string button in new[] { "buttonOK", "buttonCancel" })
+					JobSteps.Answer<FormSoundSetup>(() => JobSteps.Click("barButtonItemSoundSetup"), form =>
+					{
+						System.Windows.Forms.TrackBar slider = ((ZalleRo.AppPlatform.Zephyr.OpenLib.VolumeControl)form.Controls.Find("volumeControlManual", true)[0]).Slider;
+						slider.Value = button == "buttonOK" ? (chosen = slider.Value == slider.Minimum ? slider.Maximum : slider.Minimum) : (slider.Maximum + slider.Minimum) / 2;
+						JobSteps.Click(form, button);
+					});
+				Assert.Equal(chosen, wave.Volume);
+			});
+		}
+
+		[Fact]
+		public void FrequencyCompressionButtonShowsItsStatus()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				JobSteps.Answer(() => JobSteps.Click("tbFrC"),
+					JobSteps.Reply.To<Form>(box =>
+					{
+						Assert.Equal("Text.FrequencyCompressionStatus", box.Text);
+						// the simulated model's frequency compression is off (Mono's box keeps its text in msgbox_text)
+						Assert.Equal("Text.FrequencyCompressionDisabled", box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
+					}, box => box.GetType().Name == "MessageBoxForm"));
+			});
+		}
+	}
+}
