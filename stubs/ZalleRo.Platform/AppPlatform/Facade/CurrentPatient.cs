@@ -201,6 +201,10 @@ namespace ZalleRo.AppPlatform.Facade
 			if (PatientID == Guid.Empty)
 				return;
 			_record.PersonalData.DateLastFitting = DateTime.Now;
+			string[] detected = _root.GetHiNode().GetDetectionResult().SerialNumber;
+			for (int i = 0; i < 2; i++)
+				if (detected[i] != null)
+					_record.HiSerialNumbers[i] = detected[i];
 			_root.Store.Store(_record);
 			_root.HistoryNodeImpl.CloseSession(this, newSession);
 			_dirty = false;

@@ -11,6 +11,7 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Makes the wireless fitting device model known to the component manager.</summary>
 		partial void InitParts()
 		{
+			_hiNode.Root = this;
 			ComponentManager.TheManager.RegisterComponent("PropertyProgramModel", () => new PropertyProgramModelComponent());
 			ComponentManager.TheManager.RegisterComponent("HipLeft", () => new HipComponent(Side.Left));
 			ComponentManager.TheManager.RegisterComponent("HipRight", () => new HipComponent(Side.Right));

@@ -19,6 +19,9 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Looks up the product data of a HIID; set by the product data part of the facade.</summary>
 		public static Func<string, IHiSelectionInfo> SelectionInfoLookup { get; set; }
 
+		/// <summary>The facade whose current client the detection is checked against.</summary>
+		internal FacadeRoot Root { get; set; }
+
 		public VersionInt AppVersion { get { return _appVersion; } }
 		public bool EmulationMode { get; set; }
 		public List<string> AdditionalInsituFrequencies { get { return _additionalInsituFrequencies; } }
@@ -88,7 +91,41 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 			result.SituationID = allFound ? DetectSituation.Success : DetectSituation.DetectNotSet;
 			_lastResult = result;
+			CheckStoredSerialNumbers(result);
 			return result;
+		}
+
+		/// <summary>
+		/// Tells the GUI when the detected instruments are not the ones stored with the client: swapped sides
+		/// (MismatchSide), other instruments (MismatchSerial) or both (MismatchBoth). The detected ones are
+		/// then the client's instruments.
+		/// </summary>
+		private void CheckStoredSerialNumbers(DetectionResult result)
+		{
+			CurrentPatient patient = Root == null ? null : Root.GetPatientNode().GetCurrentPatient() as CurrentPatient;
+			if (patient == null)
+				return;
+			string[] stored = patient.Record.HiSerialNumbers;
+			Side swapped = Side.NotSet, changed = Side.NotSet;
+			foreach (Side s in new Side[] { Side.Left, Side.Right }) {
+				int i = (int)s;
+				if (stored[i] == null || result.SerialNumber[i] == null || stored[i] == result.SerialNumber[i])
+					continue;
+				if (result.SerialNumber[i] == stored[1 - i])
+					swapped = swapped | s;
+				else
+					changed = changed | s;
+			}
+			if (swapped == Side.NotSet && changed == Side.NotSet)
+				return;
+			WorkflowEventArgs.EAction action = swapped == Side.NotSet ? WorkflowEventArgs.EAction.MismatchSerial
+				: changed == Side.NotSet ? WorkflowEventArgs.EAction.MismatchSide : WorkflowEventArgs.EAction.MismatchBoth;
+			WorkflowEventArgs e = new WorkflowEventArgs(action, swapped | changed);
+			e.SerialNumber = (string[])stored.Clone();
+			Root.FireEvent(this, e);
+			for (int i = 0; i < 2; i++)
+				if (result.SerialNumber[i] != null)
+					stored[i] = result.SerialNumber[i];
 		}
 
 		public DetectionResult GetDetectionResult()

@@ -20,6 +20,7 @@ namespace ZalleRo.AppPlatform.Facade
 			Sessions = new List<SessionNode>();
 			ExtraBlobs = new Dictionary<string, byte[]>();
 			Cosi = new ZalleRo.AppPlatform.Assessment.Session();
+			HiSerialNumbers = new string[2];
 		}
 
 		public PersonalData PersonalData { get; set; }
@@ -41,6 +42,9 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Named extra data blocks.</summary>
 		public Dictionary<string, byte[]> ExtraBlobs { get; set; }
 
+		/// <summary>Serial numbers of the client's instruments at the last save, [0] left, [1] right; null where none.</summary>
+		public string[] HiSerialNumbers { get; set; }
+
 		/// <summary>Time of the last change, compared on import.</summary>
 		public DateTime LastModified { get; set; }
 
@@ -58,6 +62,7 @@ namespace ZalleRo.AppPlatform.Facade
 			copy.GlobalDegreeOfCompression = (int[])GlobalDegreeOfCompression.Clone();
 			copy.ExtraBlobs = new Dictionary<string, byte[]>(ExtraBlobs);
 			copy.Cosi = Cosi.Clone();
+			copy.HiSerialNumbers = (string[])HiSerialNumbers.Clone();
 			CloneParts(copy);
 			return copy;
 		}

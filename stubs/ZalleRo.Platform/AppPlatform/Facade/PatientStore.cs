@@ -144,6 +144,7 @@ namespace ZalleRo.AppPlatform.Facade
 					Line(sb, side + ".UCL", Curve(a.UCL));
 					Line(sb, side + ".SpeechUCL", a.SpeechUCL.ToString(CultureInfo.InvariantCulture));
 					Line(sb, side + ".TargetFormula", r.TargetFormula[s]);
+					Line(sb, side + ".SerialNumber", r.HiSerialNumbers[s]);
 				}
 				WriteCosi(sb, r.Cosi, anonymize);
 				sb.AppendLine("[End]");
@@ -216,6 +217,7 @@ namespace ZalleRo.AppPlatform.Facade
 				a.UCL = ParseCurve(Get(v, side + ".UCL"));
 				a.SpeechUCL = double.Parse(Get(v, side + ".SpeechUCL", "0"), CultureInfo.InvariantCulture);
 				r.TargetFormula[s] = Get(v, side + ".TargetFormula");
+				r.HiSerialNumbers[s] = Get(v, side + ".SerialNumber", null);
 			}
 			ReadCosi(v, r.Cosi);
 			return r;
