@@ -38,7 +38,9 @@ namespace ZalleRo.AppPlatform.Hipi
 			catch (IOException)
 			{
 			}
-			string left, right, error;
+			string left, right, error, leftSerial, rightSerial;
+			LeftSerialNumber = settings.TryGetValue("LeftSerialNumber", out leftSerial) ? leftSerial : "L0000001";
+			RightSerialNumber = settings.TryGetValue("RightSerialNumber", out rightSerial) ? rightSerial : "R0000001";
 			Configure(settings.TryGetValue("Left", out left) ? left : DefaultModel, settings.TryGetValue("Right", out right) ? right : DefaultModel);
 			int remote;
 			string remoteText;
@@ -55,6 +57,10 @@ namespace ZalleRo.AppPlatform.Hipi
 		/// <summary>The serial number of the remote control beside the instruments, which a learning instrument records
 		/// (setting "RemoteControl"; 0 for none).</summary>
 		public static int RemoteControlSerialNumber { get; set; }
+
+		/// <summary>The serial numbers of the instruments put on each side (settings "LeftSerialNumber", "RightSerialNumber").</summary>
+		public static string LeftSerialNumber { get; set; }
+		public static string RightSerialNumber { get; set; }
 
 		/// <summary>The programming device fails: detecting and reading the instruments throw its error.</summary>
 		public static bool DeviceError { get; set; }
@@ -75,8 +81,8 @@ namespace ZalleRo.AppPlatform.Hipi
 		/// <summary>Puts an instrument of the model (a product id of the catalogue) on each side; null, empty or "None" for none.</summary>
 		public static void Configure(string leftModel, string rightModel)
 		{
-			_instruments[(int)Side.Left] = IsNone(leftModel) ? null : new SimulatedInstrument(Side.Left, leftModel, "L0000001");
-			_instruments[(int)Side.Right] = IsNone(rightModel) ? null : new SimulatedInstrument(Side.Right, rightModel, "R0000001");
+			_instruments[(int)Side.Left] = IsNone(leftModel) ? null : new SimulatedInstrument(Side.Left, leftModel, LeftSerialNumber);
+			_instruments[(int)Side.Right] = IsNone(rightModel) ? null : new SimulatedInstrument(Side.Right, rightModel, RightSerialNumber);
 		}
 
 		private static bool IsNone(string model)
