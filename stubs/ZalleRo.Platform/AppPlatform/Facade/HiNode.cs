@@ -97,8 +97,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		/// <summary>
 		/// Tells the GUI when the detected instruments are not the ones stored with the client: swapped sides
-		/// (MismatchSide), other instruments (MismatchSerial) or both (MismatchBoth). The detected ones are
-		/// then the client's instruments.
+		/// (MismatchSide), other instruments (MismatchSerial) or both (MismatchBoth). A cancelled answer cancels
+		/// the detection; else the detected ones are then the client's instruments.
 		/// </summary>
 		private void CheckStoredSerialNumbers(DetectionResult result)
 		{
@@ -123,6 +123,10 @@ namespace ZalleRo.AppPlatform.Facade
 			WorkflowEventArgs e = new WorkflowEventArgs(action, swapped | changed);
 			e.SerialNumber = (string[])stored.Clone();
 			Root.FireEvent(this, e);
+			if (e.Answer == System.Windows.Forms.DialogResult.Cancel) {
+				ResetDetection(Side.Both);
+				throw new CancelledException();
+			}
 			for (int i = 0; i < 2; i++)
 				if (result.SerialNumber[i] != null)
 					stored[i] = result.SerialNumber[i];
