@@ -1,0 +1,52 @@
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.Hipi;
+using Reply = ZalleRo.FittingApp.Fentanix.Tests.JobSteps.Reply;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	public class DetectionConflictJobTests
+	{
+		private static void Detect(params Reply[] replies)
+		{
+			JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdDetectHi].Execute(), replies);
+		}
+
+		[Fact]
+		public void DetectingTheSavedPairOnSwappedSidesAsksAndIsCancelledOrTaken()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SimulatedProgrammingInterface.Configure(Side.Both);
+				try
+				{
+					CurrentPatient patient = (CurrentPatient)JobSteps.NewClient();
+					Detect(Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonAcceptHi")));
+					patient.SaveToDB(false);
+					Assert.Equal(new[] { "L0000001", "R0000001" }, patient.Record.HiSerialNumbers);
+
+					SimulatedProgrammingInterface.LeftSerialNumber = "R0000001";
+					SimulatedProgrammingInterface.RightSerialNumber = "L0000001";
+					SimulatedProgrammingInterface.Configure(Side.Both);
+					Detect(Reply.To<FormFittingResult>(f => f.DialogResult = DialogResult.Cancel), Reply.To<FormException>(f => { }));
+					Assert.Equal(new[] { "L0000001", "R0000001" }, patient.Record.HiSerialNumbers);
+
+					Detect(Reply.To<FormFittingResult>(f => f.DialogResult = DialogResult.OK),
+						Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonAcceptHi")));
+					Assert.Equal(new[] { "R0000001", "L0000001" }, patient.Record.HiSerialNumbers);
+				}
+				finally
+				{
+					SimulatedProgrammingInterface.LeftSerialNumber = "L0000001";
+					SimulatedProgrammingInterface.RightSerialNumber = "R0000001";
+					SimulatedProgrammingInterface.Configure(Side.Both);
+					ClientTools.UnSelectPatient();
+				}
+			}, 60);
+		}
+	}
+}
