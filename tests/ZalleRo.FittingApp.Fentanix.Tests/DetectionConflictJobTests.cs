@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Hipi;
@@ -43,6 +44,41 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					SimulatedProgrammingInterface.LeftSerialNumber = "L0000001";
 					SimulatedProgrammingInterface.RightSerialNumber = "R0000001";
+					SimulatedProgrammingInterface.Configure(Side.Both);
+					ClientTools.UnSelectPatient();
+				}
+			}, 60);
+		}
+
+		[Fact]
+		public void ReadingAProtectedFittingAsksForThePasswordAndIsRefusedWithoutIt()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SimulatedProgrammingInterface.Configure(Side.Both);
+				ChinookConfig.ProtectedFittingPassword = "4711";
+				try
+				{
+					ICurrentPatient patient = JobSteps.NewClient();
+					IWorkflowContext context = null;
+					patient.GetCurrentHiNode().SaveNvm(ref context, Side.Both, true);
+					Reply read = Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonReadHi"));
+					Reply cancel = Reply.To<FormPassword>(f => f.DialogResult = DialogResult.Cancel);
+					Detect(read, cancel, cancel, Reply.To<FormFittingResult>(f => { }));
+					Assert.Null(CommonData.HiNode.GetDetectionResult().SerialNumber[0]);
+
+					Reply password = Reply.To<FormPassword>(f =>
+					{
+						((Control)JobSteps.Find(f, "textBoxPassword")).Text = "4711";
+						JobSteps.Click(f, "buttonOK");
+					});
+					Detect(read, password, password);
+					Assert.Equal("L0000001", CommonData.HiNode.GetDetectionResult().SerialNumber[0]);
+				}
+				finally
+				{
+					ChinookConfig.ProtectedFittingPassword = string.Empty;
 					SimulatedProgrammingInterface.Configure(Side.Both);
 					ClientTools.UnSelectPatient();
 				}

@@ -20,6 +20,9 @@ namespace ZalleRo.AppPlatform.Facade
 			_fitting = fitting;
 		}
 
+		/// <summary>The facade that asks the GUI for the password of a protected fitting.</summary>
+		internal FacadeRoot Root { get; set; }
+
 		public bool TransDucerChanged { get; set; }
 		public List<string> AdditionalInsituFrequencies { get { return _additionalInsituFrequencies; } }
 
@@ -66,6 +69,17 @@ namespace ZalleRo.AppPlatform.Facade
 					result.Exception[(int)s] = new FittingDeviceConnectionLostException(s);
 					result.SituationID = ReadNvmSituation.None;
 					continue;
+				}
+				object isProtected;
+				if (Root != null && instrument.Memory.TryGetValue("Protected", out isProtected) && (bool)isProtected) {
+					// A protected fitting is read only with the password (checked by the GUI's dialog).
+					WorkflowEventArgs e = new WorkflowEventArgs(WorkflowEventArgs.EAction.PasswordProtection, s);
+					Root.FireEvent(this, e);
+					if (e.Answer != System.Windows.Forms.DialogResult.OK) {
+						result.Exception[(int)s] = new CancelledException();
+						result.SituationID = ReadNvmSituation.None;
+						continue;
+					}
 				}
 				_productIds[(int)s] = instrument.ProductId;
 				FittingNode fitting = _fitting(s);

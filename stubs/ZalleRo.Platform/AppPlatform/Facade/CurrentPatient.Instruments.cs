@@ -200,7 +200,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public ICurrentHiNode GetCurrentHiNode()
 		{
 			if (_currentHiNode == null)
-				_currentHiNode = new CurrentHiNode(Fitting);
+				_currentHiNode = new CurrentHiNode(Fitting) { Root = _root };
 			return _currentHiNode;
 		}
 
