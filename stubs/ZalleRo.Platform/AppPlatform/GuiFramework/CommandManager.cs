@@ -27,6 +27,7 @@ namespace ZalleRo.AppPlatform.GuiFramework
 		{
 			IdleProcessingEnabled = true;
 			RegisterTriggerAgent(typeof(System.Windows.Forms.Button), new ButtonCommandTriggerAgent());
+			RegisterTriggerAgent(typeof(System.Windows.Forms.ComboBox), new ComboBoxCommandTriggerAgent());
 			Application.Idle += Application_Idle;
 		}
 
