@@ -25,9 +25,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					int other = Enumerable.Range(0, cbOutput.Items.Count).First(i => cbOutput.SelectedIndex != i);
 					cbOutput.SelectedIndex = other;
 					Assert.Equal(cbOutput.SelectedValue, cdc.SelectedOutput);
-					Commands.Manager.Idle();
+					Commands.Manager.Commands[Commands.CmdSelectCurveOutput].Update();
 					cdc.SelectedOutput = before;
-					Commands.Manager.Idle();
+					Commands.Manager.Commands[Commands.CmdSelectCurveOutput].Update();
 					Assert.Equal(before, cbOutput.SelectedValue);
 				}
 				finally
