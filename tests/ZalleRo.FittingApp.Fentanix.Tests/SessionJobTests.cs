@@ -33,6 +33,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		/// <summary>A new client, selected as the client list selects one (with the instruments of the simulated pair).</summary>
 		public static ICurrentPatient NewClient()
 		{
+			// what the last job posted runs first, as the idle loop runs it between a user's actions
+			Commands.Manager.Idle();
 			ClientTools.UnSelectPatient();
 			ICurrentPatient patient = FittingUtils.PatientNode.CreateNewPatient();
 			ClientTools.SelectedPatientID = patient.GetPersonalData().PatientID;
