@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppFramework;
@@ -14,6 +16,26 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		private static void Detect(params Reply[] replies)
 		{
 			JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdDetectHi].Execute(), replies);
+		}
+
+		/// <summary>Runs open; tells whether the error form showed meanwhile (closing it).</summary>
+		private static bool ShowsErrorForm(Action open)
+		{
+			bool shown = false;
+			using (Timer timer = new Timer { Interval = 50 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (FormException form in Application.OpenForms.OfType<FormException>().ToList())
+					{
+						shown = true;
+						form.Close();
+					}
+				};
+				timer.Start();
+				open();
+			}
+			return shown;
 		}
 
 		[Fact]
@@ -33,8 +55,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					SimulatedProgrammingInterface.LeftSerialNumber = "R0000001";
 					SimulatedProgrammingInterface.RightSerialNumber = "L0000001";
 					SimulatedProgrammingInterface.Configure(Side.Both);
-					Detect(Reply.To<FormFittingResult>(f => f.DialogResult = DialogResult.Cancel), Reply.To<FormException>(f => { }));
+					Assert.False(ShowsErrorForm(() => Detect(Reply.To<FormFittingResult>(f => f.DialogResult = DialogResult.Cancel))));
 					Assert.Equal(new[] { "L0000001", "R0000001" }, patient.Record.HiSerialNumbers);
+					Assert.Null(CommonData.HiNode.GetDetectionResult().SerialNumber[0]);
 
 					Detect(Reply.To<FormFittingResult>(f => f.DialogResult = DialogResult.OK),
 						Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonAcceptHi")));

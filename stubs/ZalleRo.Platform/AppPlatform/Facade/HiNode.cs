@@ -91,20 +91,27 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 			result.SituationID = allFound ? DetectSituation.Success : DetectSituation.DetectNotSet;
 			_lastResult = result;
-			CheckStoredSerialNumbers(result);
-			return result;
+			if (CheckStoredSerialNumbers(result))
+				return result;
+			// cancelled: nothing is detected (the instruments seen on the device stay listed), no side remains and the context's result is cancelled
+			_lastResult = new DetectionResult(side) { Device = used, LastDevice = result.LastDevice, Action = DetectAction.Cancel, DetectInfoCollection = result.DetectInfoCollection };
+			Array.Copy(result.DetectInfos, _lastResult.DetectInfos, 2);
+			if (context == null)
+				context = new WorkflowContext(TaskGroupDefinition.Fitting, side);
+			context.SetCancelled(true);
+			return _lastResult;
 		}
 
 		/// <summary>
 		/// Tells the GUI when the detected instruments are not the ones stored with the client: swapped sides
 		/// (MismatchSide), other instruments (MismatchSerial) or both (MismatchBoth). A cancelled answer cancels
-		/// the detection; else the detected ones are then the client's instruments.
+		/// the detection (false); else the detected ones are then the client's instruments.
 		/// </summary>
-		private void CheckStoredSerialNumbers(DetectionResult result)
+		private bool CheckStoredSerialNumbers(DetectionResult result)
 		{
 			CurrentPatient patient = Root == null ? null : Root.GetPatientNode().GetCurrentPatient() as CurrentPatient;
 			if (patient == null)
-				return;
+				return true;
 			string[] stored = patient.Record.HiSerialNumbers;
 			Side swapped = Side.NotSet, changed = Side.NotSet;
 			foreach (Side s in new Side[] { Side.Left, Side.Right }) {
@@ -117,19 +124,18 @@ namespace ZalleRo.AppPlatform.Facade
 					changed = changed | s;
 			}
 			if (swapped == Side.NotSet && changed == Side.NotSet)
-				return;
+				return true;
 			WorkflowEventArgs.EAction action = swapped == Side.NotSet ? WorkflowEventArgs.EAction.MismatchSerial
 				: changed == Side.NotSet ? WorkflowEventArgs.EAction.MismatchSide : WorkflowEventArgs.EAction.MismatchBoth;
 			WorkflowEventArgs e = new WorkflowEventArgs(action, swapped | changed);
 			e.SerialNumber = (string[])stored.Clone();
 			Root.FireEvent(this, e);
-			if (e.Answer == System.Windows.Forms.DialogResult.Cancel) {
-				ResetDetection(Side.Both);
-				throw new CancelledException();
-			}
+			if (e.Answer == System.Windows.Forms.DialogResult.Cancel)
+				return false;
 			for (int i = 0; i < 2; i++)
 				if (result.SerialNumber[i] != null)
 					stored[i] = result.SerialNumber[i];
+			return true;
 		}
 
 		public DetectionResult GetDetectionResult()
