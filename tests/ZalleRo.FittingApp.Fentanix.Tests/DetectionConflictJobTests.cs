@@ -107,5 +107,28 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			}, 60);
 		}
+
+		[Fact]
+		public void ReadingInstrumentsOfAnotherModelConvertsTheFittingToTheirs()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SimulatedProgrammingInterface.Configure(Side.Both);
+				try
+				{
+					JobSteps.NewClient();
+					Assert.True(CommonData.SetCurrentHiProductIDs(null, Side.Both, new[] { "SIM.BTE.02", "SIM.BTE.02" }, CommonData.CurrentHiProductIDs, false));
+					Detect(Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonReadHi")));
+					foreach (Side side in new[] { Side.Left, Side.Right })
+						Assert.Equal("SIM.BTE.01/1.0", FittingTools.GetCurrentFitting(side).ComposedHiid.Id);
+				}
+				finally
+				{
+					SimulatedProgrammingInterface.Configure(Side.Both);
+					ClientTools.UnSelectPatient();
+				}
+			}, 60);
+		}
 	}
 }

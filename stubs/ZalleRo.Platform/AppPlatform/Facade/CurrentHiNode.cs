@@ -85,6 +85,8 @@ namespace ZalleRo.AppPlatform.Facade
 				FittingNode fitting = _fitting(s);
 				if (fitting == null)
 					continue;
+				// the fitting is converted to the connected model (as detected: id with firmware, options) before its values are read
+				fitting.ReconfigureHipVersion(instrument.Hiid, instrument.Options);
 				foreach (IProgramNode p in fitting.ProgramNodes) {
 					object gain, mpo;
 					if (instrument.Memory.TryGetValue("Program" + p.ProgramID + ".GainOffset", out gain))
