@@ -130,5 +130,65 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			}, 60);
 		}
+
+		[Fact]
+		public void ReadingAsksWhereTheAudiologicalDataComesFromAndWhichSidesSettingsBothTake()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SimulatedProgrammingInterface.HiAudiogram = 45;
+				SimulatedProgrammingInterface.NoiseCancellerStrength = new[] { "Strong", "Weak" };
+				SimulatedProgrammingInterface.Configure(Side.Both);
+				try
+				{
+					ICurrentPatient patient = JobSteps.NewClient();
+					Detect(Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonReadHi")),
+						Reply.To<FormDataSource>(f =>
+						{
+							((CheckBox)JobSteps.Find(f, "checkBoxRight")).Checked = false;
+							JobSteps.Click(f, "buttonOK");
+						}),
+						Reply.To<FormMismatch>(f => JobSteps.Click(f, "buttonLeft")));
+					Assert.Equal(45, patient.GetDiagnostics(Side.Left).Audiogram.AC.Points.Value[0]);
+					Assert.Null(patient.GetDiagnostics(Side.Right).Audiogram.AC);
+					foreach (Side side in new[] { Side.Left, Side.Right })
+						foreach (IProgramNode program in patient.GetCurrentFitting(side).ProgramNodes)
+							Assert.Equal("Strong", ((INoiseCancellerA)program.GetFeature(typeof(INoiseCancellerA))).Strength.Value);
+				}
+				finally
+				{
+					SimulatedProgrammingInterface.HiAudiogram = null;
+					SimulatedProgrammingInterface.NoiseCancellerStrength = new string[2];
+					SimulatedProgrammingInterface.Configure(Side.Both);
+					ClientTools.UnSelectPatient();
+				}
+			}, 60);
+		}
+
+		[Fact]
+		public void AcceptingInstrumentsOfAnotherFamilyAsksBeforeTheFittingConverts()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SimulatedProgrammingInterface.Configure(Side.Both);
+				try
+				{
+					JobSteps.NewClient();
+					Assert.True(CommonData.SetCurrentHiProductIDs(null, Side.Both, new[] { "SIM.RIC.01", "SIM.RIC.01" }, CommonData.CurrentHiProductIDs, false));
+					Reply accept = Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonAcceptHi"));
+					Detect(accept, Reply.To<FormHiVersionMismatch>(f => f.DialogResult = DialogResult.Cancel));
+					Assert.Equal("SIM.RIC.01", FittingTools.GetCurrentFitting(Side.Left).ComposedHiid.Id);
+					Detect(accept, Reply.To<FormHiVersionMismatch>(f => JobSteps.Click(f, "buttonContinue")));
+					Assert.Equal("SIM.BTE.01", FittingTools.GetCurrentFitting(Side.Left).ComposedHiid.Id);
+				}
+				finally
+				{
+					SimulatedProgrammingInterface.Configure(Side.Both);
+					ClientTools.UnSelectPatient();
+				}
+			}, 60);
+		}
 	}
 }

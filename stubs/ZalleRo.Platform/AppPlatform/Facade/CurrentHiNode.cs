@@ -1,8 +1,10 @@
 // Stand-in for the platform's node of the current patient's instruments: activating writes the fittings to the
 // simulated instruments, reading takes back what they hold, saving stores the fittings in them.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
 
@@ -63,6 +65,8 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			SimulatedProgrammingInterface.CheckDevice(side);
 			ReadNvmResult result = new ReadNvmResult { Side = side, SituationID = ReadNvmSituation.Success };
+			Side otherClient = Side.NotSet;
+			CurrentPatient patient = Root == null ? null : Root.GetPatientNode().GetCurrentPatient() as CurrentPatient;
 			foreach (Side s in Sides(side)) {
 				SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(s);
 				if (instrument == null) {
@@ -93,9 +97,49 @@ namespace ZalleRo.AppPlatform.Facade
 						((ProgramNode)p).GainOffset = (double)gain;
 					if (instrument.Memory.TryGetValue("Program" + p.ProgramID + ".MpoOffset", out mpo))
 						((ProgramNode)p).MpoOffset = (double)mpo;
+					string strength = NoiseCancellerStrength(instrument, p.ProgramID);
+					if (strength != null)
+						((INoiseCancellerA)p.GetFeature(typeof(INoiseCancellerA))).SetStrength(strength);
 				}
+				object client;
+				if (instrument.Memory.ContainsKey("Diagnostics") && !(instrument.Memory.TryGetValue("Client", out client) && patient != null && Equals(client, patient.PatientID)))
+					otherClient = otherClient | s;
 			}
+			if (Root == null || !detect)
+				return result;
+			// audiological data written with another client: the GUI chooses where the client's comes from (WriteAudiologicalDataFromHI takes the instruments')
+			if (otherClient != Side.NotSet)
+				Root.FireEvent(this, new WorkflowEventArgs(WorkflowEventArgs.EAction.QueryFittingFile, otherClient));
+			// the two instruments hold different settings: the GUI chooses the side whose settings both take (ResolveMismatch)
+			ArrayList mismatch = Mismatch(side);
+			if (mismatch.Count > 0)
+				Root.FireEvent(this, new WorkflowEventArgs(WorkflowEventArgs.EAction.MismatchDialog, side) { Mismatch = mismatch });
 			return result;
+		}
+
+		/// <summary>The noise canceller strength that the instrument holds for the program: the one written by the software, else the one it came with.</summary>
+		private static string NoiseCancellerStrength(SimulatedInstrument instrument, ushort programId)
+		{
+			object strength;
+			if (instrument.Memory.TryGetValue("Program" + programId + ".NoiseCanceller.Strength", out strength) || instrument.Memory.TryGetValue("NoiseCanceller.Strength", out strength))
+				return (string)strength;
+			return null;
+		}
+
+		/// <summary>The programs of both ears whose noise canceller strength differs between the two instruments.</summary>
+		private ArrayList Mismatch(Side side)
+		{
+			ArrayList mismatch = new ArrayList();
+			SimulatedInstrument left = SimulatedProgrammingInterface.Get(Side.Left), right = SimulatedProgrammingInterface.Get(Side.Right);
+			if (side != Side.Both || left == null || right == null || _fitting(Side.Left) == null || _fitting(Side.Right) == null)
+				return mismatch;
+			foreach (IProgramNode p in _fitting(Side.Left).ProgramNodes) {
+				string l = NoiseCancellerStrength(left, p.ProgramID), r = NoiseCancellerStrength(right, p.ProgramID);
+				if (l != null && r != null && l != r && _fitting(Side.Right).GetProgramNode(p.ProgramID) != null)
+					mismatch.Add(new MismatchTransfer(MismatchType.VALUE, "NoiseCanceller", "Strength", ProgramSelectorID.Program1 + mismatch.Count,
+						new ushort[] { p.ProgramID, p.ProgramID }, new object[] { l, r }));
+			}
+			return mismatch;
 		}
 
 		public void SaveNvm(Side sides)
@@ -106,11 +150,17 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void SaveNvm(ref IWorkflowContext workflowContext, Side sides)
 		{
+			CurrentPatient patient = Root == null ? null : Root.GetPatientNode().GetCurrentPatient() as CurrentPatient;
 			foreach (Side s in Sides(sides)) {
-				Instrument(s);
+				SimulatedInstrument instrument = Instrument(s);
 				FittingNode fitting = _fitting(s);
 				if (fitting != null)
 					fitting.ApplyChanges();
+				if (patient != null) {
+					// the client's audiological data is stored with the fitting
+					instrument.Memory["Diagnostics"] = patient.GetDiagnostics(s).Clone();
+					instrument.Memory["Client"] = patient.PatientID;
+				}
 			}
 		}
 
@@ -153,6 +203,8 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			if (hiProductIds == null || hiProductIds.Length == 0)
 				return false;
+			if (detect && !ConfirmModelConversion(side, hiProductIds))
+				return false;
 			foreach (Side s in Sides(side)) {
 				int index = (int)s;
 				string id = index < hiProductIds.Length ? hiProductIds[index] : hiProductIds[0];
@@ -160,6 +212,25 @@ namespace ZalleRo.AppPlatform.Facade
 					return false;
 			}
 			return true;
+		}
+
+		/// <summary>A fitting of another model or family than the detected instruments' converts only when the GUI agrees
+		/// (ShowHiModelConflict answered OK).</summary>
+		private bool ConfirmModelConversion(Side side, string[] hiProductIds)
+		{
+			HiVersionConflictException conflicts = new HiVersionConflictException();
+			foreach (Side s in Sides(side)) {
+				FittingNode fitting = _fitting(s);
+				string id = (int)s < hiProductIds.Length ? hiProductIds[(int)s] : hiProductIds[0];
+				string current = fitting == null || fitting.ComposedHiid == null ? null : ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(fitting.ComposedHiid.Id);
+				if (current != null && id != null && current != id)
+					conflicts.Add(s, new HiVersionConflict(Family(current) == Family(id) ? "HiVersionConflict.Model" : "HiVersionConflict.Family", HiVersionConflictSeverity.Conflict, new ConflictParam(current)));
+			}
+			if (Root == null || !conflicts.HasConflictsOfAtLeast(Side.Both, HiVersionConflictSeverity.Conflict))
+				return true;
+			WorkflowEventArgs e = new WorkflowEventArgs(WorkflowEventArgs.EAction.ShowHiModelConflict, side) { HiVersionConflictException = conflicts, NoUpgradeButton = true };
+			Root.FireEvent(this, e);
+			return e.Answer == System.Windows.Forms.DialogResult.OK && !conflicts.IsCancelled;
 		}
 
 		public bool SetHiProductIDs(ref IWorkflowContext workflowContext, Side side, string hiProductId, bool detect)
@@ -226,10 +297,19 @@ namespace ZalleRo.AppPlatform.Facade
 			return true;
 		}
 
+		/// <summary>The client's audiological data becomes the one the instruments hold; the fittings take its hearing loss.</summary>
 		public void WriteAudiologicalDataFromHI(Side side)
 		{
-			foreach (Side s in Sides(side))
-				Instrument(s).Memory["AudiologicalDataRead"] = DateTime.Now;
+			CurrentPatient patient = (CurrentPatient)Root.GetPatientNode().GetCurrentPatient();
+			foreach (Side s in Sides(side)) {
+				object diagnostics;
+				if (!Instrument(s).Memory.TryGetValue("Diagnostics", out diagnostics))
+					continue;
+				patient.Record.Diagnostics[(int)s] = ((Diagnostics)diagnostics).Clone();
+				patient.UpdateDiagnostics(s);
+				if (_fitting(s) != null)
+					_fitting(s).SetHearingLoss(RecalcNode.HearingLoss(patient.GetDiagnostics(s), false));
+			}
 		}
 
 		public void ResolveMismatch()
@@ -237,11 +317,17 @@ namespace ZalleRo.AppPlatform.Facade
 			ResolveMismatch(Side.Both);
 		}
 
-		/// <summary>The fitting in the software wins: it is written to the instruments.</summary>
+		/// <summary>The settings read from the side's instrument win: both fittings take them and are written to the instruments
+		/// (Both: the fitting in the software wins).</summary>
 		public void ResolveMismatch(Side side)
 		{
 			IWorkflowContext context = null;
-			SaveNvm(ref context, side);
+			FittingNode from = side == Side.Both ? null : _fitting(side), to = side == Side.Both ? null : _fitting(side == Side.Left ? Side.Right : Side.Left);
+			if (from != null && to != null)
+				foreach (IProgramNode p in from.ProgramNodes)
+					if (to.GetProgramNode(p.ProgramID) != null)
+						((INoiseCancellerA)to.GetProgramNode(p.ProgramID).GetFeature(typeof(INoiseCancellerA))).SetStrength(((INoiseCancellerA)p.GetFeature(typeof(INoiseCancellerA))).Strength.Value);
+			SaveNvm(ref context, Side.Both);
 		}
 
 		public void SuppressRecommendedUpgrade(string serialNumber, bool save)

@@ -341,6 +341,7 @@ namespace ZalleRo.AppPlatform.Facade
 				foreach (ProgramNode program in _programs) {
 					instrument.Memory["Program" + program.ProgramID + ".GainOffset"] = program.GainOffset;
 					instrument.Memory["Program" + program.ProgramID + ".MpoOffset"] = program.MpoOffset;
+					instrument.Memory["Program" + program.ProgramID + ".NoiseCanceller.Strength"] = ((INoiseCancellerA)program.GetFeature(typeof(INoiseCancellerA))).Strength.Value;
 				}
 				instrument.LastWrite = DateTime.Now;
 			}

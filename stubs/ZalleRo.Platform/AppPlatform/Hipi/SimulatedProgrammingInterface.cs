@@ -2,12 +2,15 @@
 // default; the host may remove one side or both (Configure) to simulate one instrument or none. Its own
 // settings file, SimulatedInstruments.cfg in the user's application data folder (ZalleRo), chooses the model
 // on each side ("Left=Bangkok_V", "Right=None"), the serial number of the remote control beside them
-// ("RemoteControl=10000001") and can make the device fail ("DeviceError=true"). Automatic detection goes through the
+// ("RemoteControl=10000001") and can make the device fail ("DeviceError=true"); it can put instruments that hold an audiogram
+// written with another client ("HiAudiogram=45") or a noise canceller strength per side ("LeftNoiseCanceller=Strong"). Automatic detection goes through the
 // first configured communication link: the wireless fitting device in range, or else the wired device.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.Utils;
 
 namespace ZalleRo.AppPlatform.Hipi
@@ -38,9 +41,12 @@ namespace ZalleRo.AppPlatform.Hipi
 			catch (IOException)
 			{
 			}
-			string left, right, error, leftSerial, rightSerial;
+			string left, right, error, leftSerial, rightSerial, audiogram, leftNc, rightNc;
 			LeftSerialNumber = settings.TryGetValue("LeftSerialNumber", out leftSerial) ? leftSerial : "L0000001";
 			RightSerialNumber = settings.TryGetValue("RightSerialNumber", out rightSerial) ? rightSerial : "R0000001";
+			double loss;
+			HiAudiogram = settings.TryGetValue("HiAudiogram", out audiogram) && double.TryParse(audiogram, NumberStyles.Float, CultureInfo.InvariantCulture, out loss) ? loss : (double?)null;
+			NoiseCancellerStrength = new[] { settings.TryGetValue("LeftNoiseCanceller", out leftNc) ? leftNc : null, settings.TryGetValue("RightNoiseCanceller", out rightNc) ? rightNc : null };
 			Configure(settings.TryGetValue("Left", out left) ? left : DefaultModel, settings.TryGetValue("Right", out right) ? right : DefaultModel);
 			int remote;
 			string remoteText;
@@ -61,6 +67,14 @@ namespace ZalleRo.AppPlatform.Hipi
 		/// <summary>The serial numbers of the instruments put on each side (settings "LeftSerialNumber", "RightSerialNumber").</summary>
 		public static string LeftSerialNumber { get; set; }
 		public static string RightSerialNumber { get; set; }
+
+		/// <summary>The hearing loss (dB HL, flat) of the audiogram that the instruments put on hold, written with another client
+		/// (setting "HiAudiogram"; none when null).</summary>
+		public static double? HiAudiogram { get; set; }
+
+		/// <summary>The noise canceller strength that every program of the instrument put on each side holds, [0] left, [1] right
+		/// (settings "LeftNoiseCanceller", "RightNoiseCanceller": Off, Weak, Moderate, Strong; none when null).</summary>
+		public static string[] NoiseCancellerStrength { get; set; }
 
 		/// <summary>The programming device fails: detecting and reading the instruments throw its error.</summary>
 		public static bool DeviceError { get; set; }
@@ -83,6 +97,30 @@ namespace ZalleRo.AppPlatform.Hipi
 		{
 			_instruments[(int)Side.Left] = IsNone(leftModel) ? null : new SimulatedInstrument(Side.Left, leftModel, LeftSerialNumber);
 			_instruments[(int)Side.Right] = IsNone(rightModel) ? null : new SimulatedInstrument(Side.Right, rightModel, RightSerialNumber);
+			foreach (SimulatedInstrument instrument in _instruments)
+			{
+				if (instrument == null)
+					continue;
+				if (NoiseCancellerStrength[(int)instrument.Side] != null)
+					instrument.Memory["NoiseCanceller.Strength"] = NoiseCancellerStrength[(int)instrument.Side];
+				if (HiAudiogram != null)
+					instrument.Memory["Diagnostics"] = FlatAudiogram(HiAudiogram.Value);
+			}
+		}
+
+		/// <summary>Audiological data with a flat air conduction threshold from 250 Hz to 8 kHz.</summary>
+		private static Diagnostics FlatAudiogram(double loss)
+		{
+			double[] frequencies = { 250, 500, 1000, 2000, 4000, 8000 };
+			FrequencyResponse points = new FrequencyResponse(frequencies.Length);
+			for (int i = 0; i < frequencies.Length; i++)
+			{
+				points.Key[i] = frequencies[i];
+				points.Value[i] = loss;
+			}
+			Diagnostics diagnostics = new Diagnostics();
+			diagnostics.Audiogram.AC = new AudiogramMeasurement(DataSource.Audiometer, points, new MeasurementConditions());
+			return diagnostics;
 		}
 
 		private static bool IsNone(string model)
