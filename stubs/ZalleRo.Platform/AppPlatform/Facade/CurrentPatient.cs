@@ -201,10 +201,17 @@ namespace ZalleRo.AppPlatform.Facade
 			if (PatientID == Guid.Empty)
 				return;
 			_record.PersonalData.DateLastFitting = DateTime.Now;
-			string[] detected = _root.GetHiNode().GetDetectionResult().SerialNumber;
+			DetectionResult result = _root.GetHiNode().GetDetectionResult();
+			string[] detected = result.SerialNumber;
 			for (int i = 0; i < 2; i++)
 				if (detected[i] != null)
+				{
 					_record.HiSerialNumbers[i] = detected[i];
+					HiModel model = i == 0 ? _record.PersonalData.HiModelLeft : _record.PersonalData.HiModelRight;
+					IHiSelectionInfo info = ProductCatalog.FindByHiid(result.HIID[i]);
+					model.Name = info == null ? result.HiName[i] : info.ModelName;
+					model.DisplayedSerialNumber = result.HILabel[i];
+				}
 			_root.Store.Store(_record);
 			_root.HistoryNodeImpl.CloseSession(this, newSession);
 			_dirty = false;

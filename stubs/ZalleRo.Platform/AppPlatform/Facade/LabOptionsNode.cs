@@ -1,5 +1,5 @@
-// Stand-in for the platform's factory (lab) options of one simulated instrument: the options are set on the
-// instrument when saved.
+// Stand-in for the platform's factory (lab) options of one simulated instrument: the options and the displayed
+// serial number (the instrument's label) are set on the instrument when saved.
 using System;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Hipi;
@@ -19,7 +19,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_side = side;
 			SimulatedInstrument instrument = Instrument;
 			_configured = (string[])instrument.Options.Clone();
-			_displayedSerialNumber = instrument.Memory.ContainsKey("DisplayedSerialNumber") ? (string)instrument.Memory["DisplayedSerialNumber"] : instrument.SerialNumber;
+			_displayedSerialNumber = instrument.Label;
 		}
 
 		private SimulatedInstrument Instrument
@@ -55,7 +55,7 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			SimulatedInstrument instrument = Instrument;
 			instrument.Options = (string[])_configured.Clone();
-			instrument.Memory["DisplayedSerialNumber"] = _displayedSerialNumber;
+			instrument.Label = _displayedSerialNumber;
 		}
 	}
 }

@@ -130,6 +130,8 @@ namespace ZalleRo.AppPlatform.Facade
 				Line(sb, "DateLastFitting", Date(pd.DateLastFitting));
 				Line(sb, "HiModelLeft", pd.HiModelLeft.Name);
 				Line(sb, "HiModelRight", pd.HiModelRight.Name);
+				Line(sb, "HiModelLeft.DisplayedSerialNumber", pd.HiModelLeft.DisplayedSerialNumber);
+				Line(sb, "HiModelRight.DisplayedSerialNumber", pd.HiModelRight.DisplayedSerialNumber);
 				Line(sb, "LastModified", Date(r.LastModified));
 				Line(sb, "ClientType", r.ClientType.ToString());
 				Line(sb, "ExperienceLevel", r.ExperienceLevel.ToString(CultureInfo.InvariantCulture));
@@ -203,6 +205,8 @@ namespace ZalleRo.AppPlatform.Facade
 			pd.DateLastFitting = ParseDate(Get(v, "DateLastFitting"));
 			pd.HiModelLeft.Name = Get(v, "HiModelLeft");
 			pd.HiModelRight.Name = Get(v, "HiModelRight");
+			pd.HiModelLeft.DisplayedSerialNumber = Get(v, "HiModelLeft.DisplayedSerialNumber");
+			pd.HiModelRight.DisplayedSerialNumber = Get(v, "HiModelRight.DisplayedSerialNumber");
 			r.LastModified = ParseDate(Get(v, "LastModified"));
 			r.ClientType = (ClientType)Enum.Parse(typeof(ClientType), Get(v, "ClientType", "Adult"));
 			r.ExperienceLevel = int.Parse(Get(v, "ExperienceLevel", "100"), CultureInfo.InvariantCulture);

@@ -14,7 +14,7 @@ namespace ZalleRo.AppPlatform.Hipi
 			ProductId = productId;
 			SerialNumber = serialNumber;
 			Name = productId;
-			Label = productId;
+			Label = serialNumber;
 			Options = new string[0];
 			FirmwareVersion = "1.0";
 			AvailableFirmwareVersion = ZalleRo.AppPlatform.Facade.ProductCatalog.NewestFirmwareVersion(productId);
