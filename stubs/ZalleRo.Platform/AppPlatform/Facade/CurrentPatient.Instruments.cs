@@ -83,6 +83,7 @@ namespace ZalleRo.AppPlatform.Facade
 			int i = (int)side;
 			_fittings[i] = new FittingNode(side, hiid);
 			_fittings[i].History = _dataLoggingHistory;
+			_fittings[i].TargetFormula = () => GetTargetFormula(side);
 			_fittings[i].SetHearingLoss(RecalcNode.HearingLoss(GetDiagnostics(side), false));
 			if (_fittings[1 - i] != null) {
 				_fittings[i].Partner = _fittings[1 - i];

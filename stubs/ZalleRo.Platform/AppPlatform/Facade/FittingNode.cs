@@ -1,5 +1,5 @@
 // Stand-in for the platform's fitting of one side: the programs and features of the selected instrument, the
-// hearing loss the fitting was calculated from and the target gain derived from it (half-gain rule).
+// hearing loss the fitting was calculated from and the target gain derived from it by a plain rule per formula.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -137,10 +137,24 @@ namespace ZalleRo.AppPlatform.Facade
 			return new TwoAssociationArray(Frequencies, _hearingLoss).ValueFromKey(frequency);
 		}
 
-		/// <summary>Target gain of this stand-in: half the hearing loss (half-gain rule).</summary>
+		/// <summary>The client's fitting formula for this ear (set by the client that made the fitting).</summary>
+		public Func<string> TargetFormula { get; set; }
+
+		/// <summary>Target gain of this stand-in, a plain rule of its own per formula: half the hearing loss (half-gain
+		/// rule) for the adaptive formula, a third (one-third-gain rule) for NAL-NL1, a third plus 3 dB from 2 kHz for
+		/// NAL-NL2, 60 % for DSL v5, 60 % less 3 dB for DSL m[i/o], half plus 5 dB from 2 kHz for CAM2.</summary>
 		public double TargetGainAt(double frequency)
 		{
-			return 0.5 * HearingLossAt(frequency);
+			double loss = HearingLossAt(frequency);
+			switch (TargetFormula == null ? null : TargetFormula())
+			{
+				case "NAL_NL1": return loss / 3;
+				case "NAL_NL2": return loss / 3 + (frequency >= 2000 ? 3 : 0);
+				case "DSL5": return 0.6 * loss;
+				case "DSLMPO80i": return Math.Max(0, 0.6 * loss - 3);
+				case "CAM2A": return 0.5 * loss + (frequency >= 2000 ? 5 : 0);
+				default: return 0.5 * loss;
+			}
 		}
 
 		/// <summary>Maximum output: 100 dB SPL plus a third of the loss, at most 130 dB SPL.</summary>
