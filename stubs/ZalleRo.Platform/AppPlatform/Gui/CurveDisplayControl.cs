@@ -1,7 +1,8 @@
 // Stand-in for the platform's curve display: a graph that shows, for one ear, the curves chosen for its display type.
 // The host's curve engine is not here: UpdateCurves draws the program's response and its target, and each visible
 // curve, by a simple rule of this stand-in from the program's gains and the fitting's targets (output curves for a
-// 65 dB input; thresholds and uncomfortable levels from the fitting's hearing loss).
+// 65 dB input; thresholds and uncomfortable levels from the fitting's hearing loss; the feedback threshold and the
+// detected tones, 20 dB below it, from the threshold of the fitting's feedback manager).
 using System;
 using System.Collections;
 using System.Drawing;
@@ -247,10 +248,16 @@ namespace ZalleRo.AppPlatform.Gui
 				case DisplayCurveType.UnaidedIndex90Percentile: return 77 - loss;
 				case DisplayCurveType.AidedIndex50Percentile: return 65 - loss + program.GainAt(f);
 				case DisplayCurveType.AidedIndex90Percentile: return 77 - loss + program.GainAt(f);
-				case DisplayCurveType.FeedbackThresholdCurve: return 50 - 5 * Math.Log(f / 250, 2);
-				case DisplayCurveType.DetectedToneCurve: return 30 - 5 * Math.Log(f / 250, 2);
+				case DisplayCurveType.FeedbackThresholdCurve: return FeedbackThresholdAt(program, f);
+				case DisplayCurveType.DetectedToneCurve: return FeedbackThresholdAt(program, f) - 20;
 				default: return 55;
 			}
+		}
+
+		/// <summary>The feedback threshold that the feedback manager of the program's fitting measured (or holds) for its side.</summary>
+		private static double FeedbackThresholdAt(ProgramNode program, double f)
+		{
+			return program.Fitting.GetInSituNode().FeedbackManagerNode.FeedbackThreshold.ValueFromKey(f);
 		}
 
 		private void AddCurve(ProgramNode program, object curve, string legend, Color color)
