@@ -57,7 +57,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public Guid AddSnapshot(string name, string description)
 		{
 			CurrentPatient patient = _root.PatientNodeImpl.Current;
-			SnapshotNode snapshot = new SnapshotNode(this, Guid.NewGuid(), name, description, patient.Record.Clone());
+			SnapshotNode snapshot = new SnapshotNode(this, Guid.NewGuid(), name, description, patient.Record.Clone()) { FineTuning = patient.CaptureFineTuning() };
 			_openSession.Add(snapshot);
 			return snapshot.Id;
 		}
@@ -81,13 +81,19 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			CurrentPatient patient = _root.PatientNodeImpl.Current;
 			PatientRecord before = patient.Record.Clone();
+			FineTuningState fineTuningBefore = patient.CaptureFineTuning();
 			PatientRecord state = node.State.Clone();
 			state.Sessions = patient.Record.Sessions;
 			patient.Record = state;
+			patient.RestoreFineTuning(node.FineTuning);
 			if (undoable)
 				{
-				PatientStateCommand entry = new PatientStateCommand(_commandNode, node.Name, AppFramework.Side.Both, patient, before);
-				entry.Done(patient.Record.Clone());
+				PatientStateCommand entry = new PatientStateCommand(_commandNode, node.Name, AppFramework.Side.Both, patient, before, fineTuningBefore);
+				entry.Done(patient.Record.Clone(), patient.CaptureFineTuning());
+				// undoing the restore brings back the screen of the command done before it
+				ZalleRo.AppPlatform.GuiFramework.ICompositeCommand last = _commandNode.CurrentCommandId < 0 ? null : _commandNode.Commands[_commandNode.CurrentCommandId] as ZalleRo.AppPlatform.GuiFramework.ICompositeCommand;
+				if (last != null)
+					entry.GuiSnapshotId = last.GuiSnapshotId;
 				_commandNode.Add(entry);
 			}
 			// the module reloads its screens and open tools on these

@@ -1,4 +1,4 @@
-// Stand-in for a snapshot: a copy of the client record taken at a point in time.
+// Stand-in for a snapshot: a copy of the client record and of the fine tuning taken at a point in time.
 using System;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -31,5 +31,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		/// <summary>The client data at the time of the snapshot.</summary>
 		public PatientRecord State { get; private set; }
+
+		/// <summary>The fine tuning of the client's fittings at the time of the snapshot.</summary>
+		public FineTuningState FineTuning { get; set; }
 	}
 }
