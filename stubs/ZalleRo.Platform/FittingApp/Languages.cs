@@ -21,7 +21,9 @@ namespace ZalleRo.FittingApp
 
 		public static Languages Instance { get; } = new Languages();
 
-		public CultureInfo CurrentUILanguage => Thread.CurrentThread.CurrentUICulture;
+		/// <summary>The thread's UI culture; the neutral language where that is the invariant culture, which is no UI language.</summary>
+		public CultureInfo CurrentUILanguage => Thread.CurrentThread.CurrentUICulture.Equals(CultureInfo.InvariantCulture)
+			? new CultureInfo(_neutralLanguage) : Thread.CurrentThread.CurrentUICulture;
 
 		/// <summary>The UI languages by code; the values are their cultures.</summary>
 		public Hashtable AllChinookLanguages
