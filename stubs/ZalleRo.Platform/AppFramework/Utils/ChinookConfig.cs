@@ -94,6 +94,17 @@ namespace ZalleRo.AppFramework.Utils
 				.Select(f => int.Parse(f.Trim(), CultureInfo.InvariantCulture)).ToArray();
 		}
 
+		private static double[] ParseLevels(string list)
+		{
+			return list.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+				.Select(f => double.Parse(f, CultureInfo.InvariantCulture)).ToArray();
+		}
+
+		private static string JoinLevels(double[] levels)
+		{
+			return string.Join(",", levels.Select(l => l.ToString("R", CultureInfo.InvariantCulture)).ToArray());
+		}
+
 		#region installation and distribution
 
 		public static string Country
@@ -191,11 +202,19 @@ namespace ZalleRo.AppFramework.Utils
 		}
 
 		/// <summary>Normal-to-equivalent hearing level corrections: the default one at the frequencies of the
-		/// system setup's page; the custom one null until one is set.</summary>
+		/// system setup's page; the custom one null until one is set (kept as "frequencies;levels").</summary>
 		public static FrequencyResponse DefaultNhl2EhlCorrection { get; set; } = new FrequencyResponse(
 			new double[] { 250, 500, 750, 1000, 1500, 2000, 3000, 4000, 6000 },
 			new double[] { -20, -15, -15, -10, -10, -5, -5, -5, -5 });
-		public static FrequencyResponse CustomNhl2EhlCorrection { get; set; }
+		public static FrequencyResponse CustomNhl2EhlCorrection
+		{
+			get
+			{
+				string[] lists = GetValue("CustomNhl2EhlCorrection", string.Empty).Split(';');
+				return lists.Length == 2 ? new FrequencyResponse(ParseLevels(lists[0]), ParseLevels(lists[1])) : null;
+			}
+			set { SetValue("CustomNhl2EhlCorrection", value == null ? string.Empty : JoinLevels(value.Key) + ";" + JoinLevels(value.Value)); }
+		}
 
 		#endregion
 
