@@ -93,6 +93,10 @@ namespace ZalleRo.AppPlatform.Gui
 					pos += width + (int)_itemGap;
 				}
 			}
+			// A vertical box grows to the height of its items (a docked one takes its parent's).
+			int height = pos - (int)_itemGap + Height - area.Height;
+			if (_orientation == Orientation.Vertical && Dock == DockStyle.None && height > Height)
+				Height = height;
 		}
 	}
 }
