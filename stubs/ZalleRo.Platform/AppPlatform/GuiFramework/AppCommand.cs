@@ -197,6 +197,8 @@ namespace ZalleRo.AppPlatform.GuiFramework
 				OnExecute(p);
 				if (Manager != null)
 					Manager.OnCommandExecuted(this, p);
+				// The items show the command's checked state again (a check button toggled itself on the click).
+				ForEachTrigger((agent, item) => agent.Check(item, _checked));
 			}
 			finally
 			{
