@@ -131,9 +131,12 @@ namespace ZalleRo.AppPlatform.Facade.GuiFramework
 			return GetProgramItemKey(programItem, false, false);
 		}
 
+		/// <summary>The program's custom name (NoahCustom) in the UI language; null where it has none.</summary>
 		public static string GetProgramItemStringExplicit(object programItem, ZalleRo.AppFramework.CustomResources.DictionaryOwner owner)
 		{
-			return GetProgramItemKey(programItem, false, false) + "." + owner;
+			return owner == ZalleRo.AppFramework.CustomResources.DictionaryOwner.NoahCustom
+				? ZalleRo.AppFramework.CustomResources.CustomResources.ProgramName(GetProgramItemKey(programItem, false, true), ZalleRo.FittingApp.Languages.Instance.CurrentUILanguage)
+				: null;
 		}
 
 		/// <summary>The text of a message description: its keys.</summary>
