@@ -195,6 +195,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				((System.Windows.Forms.Button)Member(std, "buttonFittingMode")).PerformClick();
 				popup.Close();
 				JobSteps.Answer<FormChangeFittingMode>(() => item("barButtonItemJuniorChildMode").PerformClick(), form => JobSteps.Click(form, "buttonCancel"));
+				Commands.Manager.Idle(); // as the idle loop runs after the click
 				Assert.Equal(ZalleRo.AppPlatform.FittingMode.Standard, CommonData.FacadeRoot.GetPreferencesNode().ActiveFittingMode);
 				Assert.False(item("barButtonItemJuniorChildMode").Checked);
 				Assert.True(item("barButtonItemStandardMode").Checked);

@@ -80,16 +80,14 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			}
 		}
 
+		/// <summary>Setting it tells the items even where it doesn't change: a check item may have toggled itself on a click.</summary>
 		public bool Checked
 		{
 			get { return _checked; }
 			set
 			{
-				if (_checked != value)
-				{
-					_checked = value;
-					ForEachTrigger((agent, item) => agent.Check(item, value));
-				}
+				_checked = value;
+				ForEachTrigger((agent, item) => agent.Check(item, value));
 			}
 		}
 
@@ -197,8 +195,6 @@ namespace ZalleRo.AppPlatform.GuiFramework
 				OnExecute(p);
 				if (Manager != null)
 					Manager.OnCommandExecuted(this, p);
-				// The items show the command's checked state again (a check button toggled itself on the click).
-				ForEachTrigger((agent, item) => agent.Check(item, _checked));
 			}
 			finally
 			{
