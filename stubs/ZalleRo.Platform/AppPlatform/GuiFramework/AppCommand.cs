@@ -80,16 +80,14 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			}
 		}
 
+		/// <summary>Setting it tells the items even where it doesn't change: a check item may have toggled itself on a click.</summary>
 		public bool Checked
 		{
 			get { return _checked; }
 			set
 			{
-				if (_checked != value)
-				{
-					_checked = value;
-					ForEachTrigger((agent, item) => agent.Check(item, value));
-				}
+				_checked = value;
+				ForEachTrigger((agent, item) => agent.Check(item, value));
 			}
 		}
 
