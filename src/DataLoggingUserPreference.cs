@@ -1072,12 +1072,14 @@ namespace ZalleRo.FittingApp.Fentanix
             resources.ApplyResources(this.dataLoggingBarChartRight, "dataLoggingBarChartRight");
             this.dataLoggingBarChartRight.BackColor = System.Drawing.Color.Transparent;
             this.dataLoggingBarChartRight.Name = "dataLoggingBarChartRight";
+            this.dataLoggingBarChartRight.BarChartClick += new DataLoggingBarChart.BarChartEventHandler(this.barChart_BarChartClick);
             // 
             // dataLoggingBarChartLeft
             // 
             resources.ApplyResources(this.dataLoggingBarChartLeft, "dataLoggingBarChartLeft");
             this.dataLoggingBarChartLeft.BackColor = System.Drawing.Color.Transparent;
             this.dataLoggingBarChartLeft.Name = "dataLoggingBarChartLeft";
+            this.dataLoggingBarChartLeft.BarChartClick += new DataLoggingBarChart.BarChartEventHandler(this.barChart_BarChartClick);
             // 
             // dataLoggingAlert
             // 

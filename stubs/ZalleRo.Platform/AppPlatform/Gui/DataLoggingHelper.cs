@@ -49,8 +49,11 @@ namespace ZalleRo.AppPlatform.Gui
 			}
 		}
 
+		/// <summary>The side's own provider; for both sides one that applies on each side's own.</summary>
 		public IDataLoggingProvider DLProvider(Side side)
 		{
+			if (side == Side.Both && FittingUtils.GetCurrentFitting(Side.Both) != null)
+				return new BinauralDataLoggingProvider(DLProvider(Side.Left), DLProvider(Side.Right));
 			IFittingNode fitting = FittingUtils.GetCurrentFitting(side);
 			return fitting == null ? null : fitting.DataLoggingInterface;
 		}
