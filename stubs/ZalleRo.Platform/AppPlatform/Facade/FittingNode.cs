@@ -38,6 +38,7 @@ namespace ZalleRo.AppPlatform.Facade
 				_features[t] = t == typeof(IRemoteControlA) ? new RemoteControl() : new HiFeature(t);
 			_inSituNode = new InSituNode(this);
 			UpdateHookImpedances();
+			UpdateManualToggle();
 			AddProgram(new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) { ProgramSelector = ProgramSelectorID.AutoPilot });
 			ActiveProgramId = BaseProgramId;
 		}
@@ -378,6 +379,16 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			_hiid = new ComposedHiid(hiid, options);
 			UpdateHookImpedances();
+			UpdateManualToggle();
+		}
+
+		/// <summary>Only a model with a program toggle has the manual toggle feature (on at first).</summary>
+		private void UpdateManualToggle()
+		{
+			if (!ProductCatalog.HasProgramSelector(_hiid == null ? null : _hiid.Id, ProgramSelectorID.Toggle))
+				_features.Remove(typeof(IManualToggleA));
+			else if (!_features.ContainsKey(typeof(IManualToggleA)))
+				_features[typeof(IManualToggleA)] = new HiFeature(typeof(IManualToggleA));
 		}
 
 		/// <summary>The hook selector offers the slim tube ("SlimTube") only while the instrument's model and firmware take one.</summary>

@@ -8,6 +8,7 @@ using System.Collections;
 using System.Collections.Generic;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -53,7 +54,6 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly ArrayList _toggle = new ArrayList();
 		private readonly IIntArray[] _acceptedSerialNumbers = new IIntArray[2];
 		private RemoteControlType _remoteControls = RemoteControlType.None;
-		private bool _toggleEnabled = true;
 
 		public ProgramManagerNode(Func<Side, FittingNode> fitting)
 		{
@@ -82,7 +82,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public bool LastMuteInToggle { get; set; }
 		public ArrayList ProgToggleUserSelected { get { return _toggle; } }
 		public string AcousticIntroTiming { get; set; }
-		public string[] AcousticIntroTimingRange { get { return new[] { "Short", "Normal", "Long" }; } }
+		public string[] AcousticIntroTimingRange { get { return new[] { "fast", "moderate", "slow" }; } }
 		public string ClassifierSensitivity { get; set; }
 
 		private Side FittedSides
@@ -551,18 +551,25 @@ namespace ZalleRo.AppPlatform.Facade
 				_toggle.Remove(programId);
 		}
 
+		/// <summary>The sides whose model has a program toggle (the manual toggle feature) and has it on.</summary>
 		public List<Side> GetProgramToggleEnabled()
 		{
 			List<Side> sides = new List<Side>();
-			if (_toggleEnabled && HasProgramToggle != Side.NotSet)
-				foreach (FittingNode f in Fittings)
+			foreach (FittingNode f in Fittings) {
+				IHIFeature toggle = f.GetFeature(typeof(IManualToggleA));
+				if (toggle != null && toggle.Enabled)
 					sides.Add(f.Side);
+			}
 			return sides;
 		}
 
 		public void SetProgramToggleEnabled(bool enabled)
 		{
-			_toggleEnabled = enabled;
+			foreach (FittingNode f in Fittings) {
+				IHIFeature toggle = f.GetFeature(typeof(IManualToggleA));
+				if (toggle != null)
+					toggle.Enabled = enabled;
+			}
 		}
 
 		public RemoteControlType GetRemoteControls()
