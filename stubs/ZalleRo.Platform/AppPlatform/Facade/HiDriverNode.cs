@@ -1,7 +1,9 @@
-// Stand-in for the platform's programming interface driver: clients register, the driver sleeps and wakes up.
+// Stand-in for the platform's programming interface driver: clients register, the driver sleeps and wakes up; the
+// wired device and a paired, selected wireless fitting device are connected.
 using System.Collections.Generic;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.Hipi;
+using ZalleRo.AppPlatform.PropertyProgram;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -43,7 +45,8 @@ namespace ZalleRo.AppPlatform.Facade
 		public bool IsDeviceConnected(FittingDevice device)
 		{
 			return !IsSleeping && SimulatedProgrammingInterface.IsConnected
-				&& (device == FittingDevice.Both || device == FittingDevice.Automatic || (device & SimulatedProgrammingInterface.Device) != 0);
+				&& (device == FittingDevice.Both || device == FittingDevice.Automatic || (device & SimulatedProgrammingInterface.Device) != 0
+					|| ((device & FittingDevice.WFD) != 0 && SimulatedProgrammingInterface.SelectedWfd != null));
 		}
 
 		public BatteryLevel GetFitDevBatteryLevel(FittingDevice device)
@@ -54,6 +57,10 @@ namespace ZalleRo.AppPlatform.Facade
 			// rechargeable cells at the level an upgrade needs).
 			if ((device & FittingDevice.NoahLink) != 0)
 				return BatteryLevel.FDRechargeable50;
+			// A paired wireless fitting device reports its own charge (in per cent).
+			IWirelessFittingDevice wfd = SimulatedProgrammingInterface.SelectedWfd;
+			if ((device & FittingDevice.WFD) != 0 && wfd != null)
+				return wfd.BatteryLevel > 66 ? BatteryLevel.Full : wfd.BatteryLevel > 33 ? BatteryLevel.Medium : wfd.BatteryLevel > 10 ? BatteryLevel.VeryLow : BatteryLevel.Empty;
 			return (device & (FittingDevice.WFD | FittingDevice.Wireless | FittingDevice.WirelessDongle)) != 0 ? BatteryLevel.Full : BatteryLevel.NotSet;
 		}
 	}

@@ -9,6 +9,8 @@ using System.Collections.Generic;
 using System.IO;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.Utils;
+using ZalleRo.AppFramework.Utils.ComponentManagement;
+using ZalleRo.AppPlatform.PropertyProgram;
 
 namespace ZalleRo.AppPlatform.Hipi
 {
@@ -99,7 +101,8 @@ namespace ZalleRo.AppPlatform.Hipi
 		public static FittingDevice Device { get; set; } = FittingDevice.NoahLink;
 
 		/// <summary>The device that automatic detection goes through: the first configured communication link,
-		/// the wireless fitting device in range when that link names it, else the wired device.</summary>
+		/// the wireless fitting device in range when that link names it (or is the multi-USB link and a device is
+		/// selected), else the wired device.</summary>
 		public static FittingDevice AutomaticDevice
 		{
 			get
@@ -108,9 +111,21 @@ namespace ZalleRo.AppPlatform.Hipi
 				{
 					FittingDevice device;
 					if (Enum.TryParse(link, out device))
-						return device == FittingDevice.WFD ? FittingDevice.WFD : Device;
+						return device == FittingDevice.WFD || (device == FittingDevice.MultiUSB && SelectedWfd != null) ? FittingDevice.WFD : Device;
 				}
 				return Device;
+			}
+		}
+
+		/// <summary>The wireless fitting device paired and selected in the platform's model, which the WFD and multi-USB
+		/// links reach; null when none is selected.</summary>
+		public static IWirelessFittingDevice SelectedWfd
+		{
+			get
+			{
+				IComponent component = ComponentManager.TheManager.GetComponent("PropertyProgramModel", "PropertyProgramModel", null, false);
+				IPropertyProgramModel model = component == null ? null : component.GetInterface("IPropertyProgramModel") as IPropertyProgramModel;
+				return model == null ? null : model.GetSelectedWirelessFittingDevice(PhysicalInterface.WFD);
 			}
 		}
 
