@@ -211,5 +211,29 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				MainFormManager.Instance.SelectForm(typeof(FormClientData));
 			});
 		}
+		[Fact]
+		public void WizardEndsTheFittingOfAModelWithoutACommButtonBridgeOnItsPlainForm()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				Fit("SIM.ITE.01");
+				Commands.Manager.Commands[Commands.CmdSelectWizardContainer].Execute();
+				try
+				{
+					WizFormContainer wizard = Assert.IsType<WizFormContainer>(((FentanixGuiContainer)ModuleHost.Container).SelectedFormContainer);
+					// what the wizard's first step posted runs while it shows, as the idle loop runs it
+					Commands.Manager.Idle();
+					Field<WizNavigation>(wizard, "wizNavigation").InitStep(FittingStepKey.EndFitting, null);
+					Assert.IsType<FormEndFittingWiz>(MainFormManager.Instance.CurrentForm);
+				}
+				finally
+				{
+					Commands.Manager.Idle();
+					Commands.Manager.Commands[Commands.CmdSelectStandardContainer].Execute();
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				}
+			}, 60);
+		}
 	}
 }

@@ -48,7 +48,8 @@ namespace ZalleRo.AppPlatform.Facade
 			p.RemoteControlsHiban = new EnumValueRange(p.RemoteControls.Values);
 			p.FMTransmitters = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.FM) ? new[] { "FMTransmitter" } : new string[0]);
 			p.FMReceivers = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.FM) ? new[] { "FMReceiver" } : new string[0]);
-			p.BridgesHiban = new EnumValueRange(new[] { "CommButton" });
+			// Only the wireless models (with a remote control) bridge a CommButton.
+			p.BridgesHiban = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.Remote) ? new[] { "CommButton" } : new string[0]);
 			p.AccessoriesHiban = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.Remote) ? new[] { "MyPilot", "CommButton" } : new[] { "CommButton" });
 			// The loss range: from 0 dB (low tones) up to maxLoss, a little less in the high tones.
 			p.MinHL = Curve(f => 0);
