@@ -305,7 +305,11 @@ namespace ZalleRo.AppPlatform.Gui
 				content.Width -= 10;
 			}
 			Image image = CurrentImage();
-			if (image != null)
+			if (image != null && ImageIsFace)
+			{
+				if (Enabled) g.DrawImage(image, content);
+			}
+			else if (image != null)
 			{
 				Size size = image.Size;
 				if (_imageSizeMode == ImageSizeMode.Zoom && size.Width > 0 && size.Height > 0)
@@ -328,6 +332,12 @@ namespace ZalleRo.AppPlatform.Gui
 			}
 			TextFormatFlags flags = TextFormatFlags.WordBreak | TextFormatFlags.EndEllipsis | TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
 			TextRenderer.DrawText(g, Text, Font, content, fore, flags);
+		}
+
+		/// <summary>The image is the button's face, stretched over it, with the text on it.</summary>
+		protected virtual bool ImageIsFace
+		{
+			get { return false; }
 		}
 
 		private Image CurrentImage()

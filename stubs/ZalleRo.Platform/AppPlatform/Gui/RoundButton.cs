@@ -27,6 +27,12 @@ namespace ZalleRo.AppPlatform.Gui
 			}
 		}
 
+		/// <summary>StretchImage stretches the image over the whole button, as a picture box does; the text lies on it.</summary>
+		protected override bool ImageIsFace
+		{
+			get { return _sizeMode == PictureBoxSizeMode.StretchImage; }
+		}
+
 		public void BeginInit()
 		{
 			SuspendLayout();
