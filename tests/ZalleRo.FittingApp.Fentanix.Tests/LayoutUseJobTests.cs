@@ -1,6 +1,12 @@
+using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.Utils;
+using ZalleRo.AppPlatform.GuiFramework;
+using Reply = ZalleRo.FittingApp.Fentanix.Tests.JobSteps.Reply;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
@@ -21,6 +27,176 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.All(modifiers, m => Assert.True(m.Top >= 0 && m.Bottom <= container.Height, m.Name + " is cut off"));
 					for (int i = 1; i < modifiers.Length; i++)
 						Assert.True(modifiers[i].Top >= modifiers[i - 1].Bottom, modifiers[i].Name + " overlaps the one above");
+				});
+			});
+		}
+
+		/// <summary>The control lies whole inside the client area of the ancestor (as shown, without scrolling).</summary>
+		private static void AssertShownIn(Control ancestor, Control control)
+		{
+			Rectangle bounds = ancestor.RectangleToClient(control.Parent.RectangleToScreen(control.Bounds));
+			Assert.True(ancestor.ClientRectangle.Contains(bounds), control.Name + " " + bounds + " is cut off by " + ancestor.Name + " " + ancestor.ClientRectangle);
+		}
+
+		/// <summary>The label is big enough for its text, broken into lines at its width.</summary>
+		private static void AssertTextFits(Control label)
+		{
+			Size needed = TextRenderer.MeasureText(label.Text, label.Font, new Size(label.Width, 0), TextFormatFlags.WordBreak);
+			Assert.True(needed.Width <= label.Width && needed.Height <= label.Height, label.Name + " " + label.Size + " is too small for its text (" + needed + ")");
+		}
+
+		[Fact]
+		public void WirelessFittingDeviceScreensShowThePairedDeviceAndTheStatusMessageWhole()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdShowWFDStatus].Execute(),
+					Reply.To<PPWizardMainForm>(form =>
+					{
+						JobSteps.Click(form, "buttonNext");
+						PPWizardPairingExists page = null;
+						for (int i = 0; i < 100 && page == null; i++)
+						{
+							Application.DoEvents();
+							page = form.Controls.Find("PPWizardPairingExists", true).OfType<PPWizardPairingExists>().FirstOrDefault();
+						}
+						Assert.NotNull(page);
+						Control list = page.Controls.Find("pnICubeList", true).Single();
+						Control title = page.Controls.Find("panelTitle", true).Single();
+						ICubeItemControl device = list.Controls.OfType<ICubeItemControl>().Single();
+						AssertShownIn(list, device);
+						AssertShownIn(page.Controls.Find("pnICubePairings", true).Single(), list);
+						Assert.False(title.Bounds.IntersectsWith(list.Bounds), "panelTitle overlaps pnICubeList");
+						JobSteps.Click(form, "buttonClose");
+					}),
+					Reply.To<FormWFDStatus>(form =>
+					{
+						Control message = form.Controls.Find("laErrorMessage", true).Single();
+						Assert.NotEqual("", message.Text);
+						AssertTextFits(message);
+						Assert.True(message.Bottom <= form.Controls.Find("panelDialogButtons", true).Single().Top, "laErrorMessage runs under the buttons");
+					}));
+			});
+		}
+
+		[Fact]
+		public void LabDetectionShowsEachInstrumentsSideButtonsWithoutScrolling()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				string[] links = ChinookConfig.CommunicationAvailableLinks;
+				ChinookConfig.CommunicationAvailableLinks = new[] { FittingDevice.WFD.ToString() };
+				try
+				{
+					JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdLabOptions].Execute(),
+						Reply.To<FormWFDDetection>(form =>
+						{
+							Control list = form.Controls.Find("pnHIList", true).Single();
+							for (int i = 0; i < 100 && list.Controls.Count == 0; i++)
+								Application.DoEvents();
+							Application.DoEvents();
+							Assert.True(list.Controls.Count >= 3, "the two instruments and the free slot are listed");
+							foreach (WFDHIItemControl item in list.Controls.OfType<WFDHIItemControl>())
+							{
+								AssertShownIn(list, item.Controls.Find("rbLeft", true).Single());
+								AssertShownIn(list, item.Controls.Find("rbRight", true).Single());
+							}
+							WFDHIItemControl found = list.Controls.OfType<WFDHIItemControl>().First(c => c.IsHiDetected);
+							((RadioButton)found.Controls.Find("rbLeft", true).Single()).PerformClick();
+							JobSteps.Click(form, "buttonReadHi");
+						}),
+						Reply.To<FormLabOptions>(form => { }, form => form.Controls.Find("checkBoxOR", true).Single().Visible));
+				}
+				finally
+				{
+					ChinookConfig.CommunicationAvailableLinks = links;
+				}
+			});
+		}
+
+		[Fact]
+		public void DetectionResultShowsTheModelNamesWithTheirLabels()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				JobSteps.Answer<FormUnifiedDetectionOk>(() => Commands.Manager.Commands[Commands.CmdDetectHi].Execute(), form =>
+				{
+					foreach (string name in new[] { "HiNameLeft", "HiNameRight" })
+					{
+						Control label = form.Controls.Find(name, true).Single();
+						Assert.Contains("\n(", label.Text);
+						AssertTextFits(label);
+						AssertShownIn(label.Parent, label);
+					}
+					JobSteps.Click(form, "buttonAcceptHi");
+				});
+			}, 60);
+		}
+
+		[Fact]
+		public void FollowUpsRoundButtonsShowTheirCaptionsAsInitialFitsDo()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				foreach (Type screen in new[] { typeof(FormFollowUp), typeof(FormInitialFit) })
+				{
+					Control form = MainFormManager.Instance.SelectForm(screen).Control;
+					Application.DoEvents();
+					foreach (ZalleRo.AppPlatform.Gui.RoundButton button in form.Controls.Find("buttonSTT", true).Concat(form.Controls.Find("buttonDataLogging", true)))
+					{
+						// the caption is drawn across the button's middle
+						using (Bitmap face = new Bitmap(button.Width, button.Height))
+						{
+							button.DrawToBitmap(face, new Rectangle(Point.Empty, button.Size));
+							int y = button.Height / 2;
+							Color back = face.GetPixel(button.Width / 2, 2);
+							int inked = Enumerable.Range(button.Width / 3, button.Width / 3).Count(x => Math.Abs(face.GetPixel(x, y).GetBrightness() - back.GetBrightness()) > 0.3);
+							Assert.True(inked > 0, screen.Name + "." + button.Name + " shows no caption in its middle");
+						}
+					}
+				}
+				MainFormManager.Instance.SelectForm(typeof(FormClientData));
+			});
+		}
+
+		[Fact]
+		public void FineTuningSideSelectorsShowTheirThreeButtons()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				foreach (Type screen in new[] { typeof(FormAFT), typeof(FormMFT) })
+				{
+					Control form = MainFormManager.Instance.SelectForm(screen).Control;
+					Application.DoEvents();
+					SideSelector selector = form.Controls.Find("sideSelector", true).OfType<SideSelector>().Single();
+					// each button as wide as the others (no narrow "both"), side by side inside the selector
+					Control[] buttons = new[] { "radioButtonRight", "radioButtonBoth", "radioButtonLeft" }.Select(n => selector.Controls[n]).ToArray();
+					Assert.All(buttons, b => Assert.True(b.Width >= selector.Width / 3 - 1, screen.Name + " " + b.Name + " is squeezed: " + b.Bounds + " of " + selector.Size));
+					Assert.All(buttons, b => AssertShownIn(selector, b));
+				}
+				MainFormManager.Instance.SelectForm(typeof(FormClientData));
+			});
+		}
+
+		[Fact]
+		public void EmailSettingsHideTheSmtpPasswords()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.Answer<FormSystemSetup>(() => Commands.Execute(Commands.CmdEditConfig), form =>
+				{
+					foreach (string name in new[] { "tbPassWord1", "tbPassWord2" })
+						Assert.NotEqual('\0', ((TextBox)form.Controls.Find(name, true).Single()).PasswordChar);
 				});
 			});
 		}
