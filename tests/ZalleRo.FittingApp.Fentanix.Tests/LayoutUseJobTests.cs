@@ -65,7 +65,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						Control list = page.Controls.Find("pnICubeList", true).Single();
 						Control title = page.Controls.Find("panelTitle", true).Single();
 						ICubeItemControl device = list.Controls.OfType<ICubeItemControl>().Single();
-						AssertShownIn(list, device);
+						foreach (string name in new[] { "laSerialNumber", "laVersion" })
+						{
+							Control label = device.Controls.Find(name, true).Single();
+							AssertTextFits(label);
+							AssertShownIn(list, label);
+						}
 						AssertShownIn(page.Controls.Find("pnICubePairings", true).Single(), list);
 						Assert.False(title.Bounds.IntersectsWith(list.Bounds), "panelTitle overlaps pnICubeList");
 						JobSteps.Click(form, "buttonClose");
@@ -138,6 +143,17 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			}, 60);
 		}
 
+		private static System.Collections.Generic.IEnumerable<ZalleRo.AppPlatform.Gui.RoundButton> RoundButtons(Control root)
+		{
+			foreach (Control child in root.Controls)
+			{
+				if (child is ZalleRo.AppPlatform.Gui.RoundButton)
+					yield return (ZalleRo.AppPlatform.Gui.RoundButton)child;
+				foreach (ZalleRo.AppPlatform.Gui.RoundButton button in RoundButtons(child))
+					yield return button;
+			}
+		}
+
 		[Fact]
 		public void FollowUpsRoundButtonsShowTheirCaptionsAsInitialFitsDo()
 		{
@@ -149,16 +165,19 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					Control form = MainFormManager.Instance.SelectForm(screen).Control;
 					Application.DoEvents();
-					foreach (ZalleRo.AppPlatform.Gui.RoundButton button in form.Controls.Find("buttonSTT", true).Concat(form.Controls.Find("buttonDataLogging", true)))
+					ZalleRo.AppPlatform.Gui.RoundButton[] buttons = RoundButtons(form).Where(b => b.Visible).ToArray();
+					Assert.NotEmpty(buttons);
+					foreach (ZalleRo.AppPlatform.Gui.RoundButton button in buttons)
 					{
-						// the caption is drawn across the button's middle
+						// the caption is drawn centred on the button
 						using (Bitmap face = new Bitmap(button.Width, button.Height))
 						{
 							button.DrawToBitmap(face, new Rectangle(Point.Empty, button.Size));
 							int y = button.Height / 2;
 							Color back = face.GetPixel(button.Width / 2, 2);
-							int inked = Enumerable.Range(button.Width / 3, button.Width / 3).Count(x => Math.Abs(face.GetPixel(x, y).GetBrightness() - back.GetBrightness()) > 0.3);
-							Assert.True(inked > 0, screen.Name + "." + button.Name + " shows no caption in its middle");
+							int[] inked = Enumerable.Range(button.Width / 8, button.Width * 3 / 4).Where(x => face.GetPixel(x, y) != back).ToArray();
+							Assert.True(inked.Length > 0, screen.Name + "." + button.Name + " shows no caption");
+							Assert.True(Math.Abs((inked.First() + inked.Last()) / 2 - button.Width / 2) <= button.Width / 10, screen.Name + "." + button.Name + " shows its caption off centre: " + inked.First() + "-" + inked.Last() + " of " + button.Width);
 						}
 					}
 				}
