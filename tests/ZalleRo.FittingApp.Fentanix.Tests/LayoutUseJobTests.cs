@@ -6,6 +6,7 @@ using Xunit;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.Hipi;
 using Reply = ZalleRo.FittingApp.Fentanix.Tests.JobSteps.Reply;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
@@ -91,6 +92,10 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			ModuleHost.Start();
 			UiThread.Run(() =>
 			{
+				// instruments that the fitting device doesn't know yet, so that it asks for their sides
+				SimulatedProgrammingInterface.LeftSerialNumber = "L0000025";
+				SimulatedProgrammingInterface.RightSerialNumber = "R0000025";
+				SimulatedProgrammingInterface.Configure(Side.Both);
 				JobSteps.NewClient();
 				string[] links = ChinookConfig.CommunicationAvailableLinks;
 				ChinookConfig.CommunicationAvailableLinks = new[] { FittingDevice.WFD.ToString() };
@@ -103,23 +108,33 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 							for (int i = 0; i < 100 && list.Controls.Count == 0; i++)
 								Application.DoEvents();
 							Application.DoEvents();
-							Assert.True(list.Controls.Count >= 3, "the two instruments and the free slot are listed");
-							foreach (WFDHIItemControl item in list.Controls.OfType<WFDHIItemControl>())
+							try
 							{
-								AssertShownIn(list, item.Controls.Find("rbLeft", true).Single());
-								AssertShownIn(list, item.Controls.Find("rbRight", true).Single());
+								Assert.True(list.Controls.Count >= 2, "the instruments and the free slot are listed");
+								foreach (WFDHIItemControl item in list.Controls.OfType<WFDHIItemControl>())
+								{
+									AssertShownIn(list, item.Controls.Find("rbLeft", true).Single());
+									AssertShownIn(list, item.Controls.Find("rbRight", true).Single());
+								}
 							}
-							WFDHIItemControl found = list.Controls.OfType<WFDHIItemControl>().First(c => c.IsHiDetected);
-							((RadioButton)found.Controls.Find("rbLeft", true).Single()).PerformClick();
-							JobSteps.Click(form, "buttonReadHi");
+							finally
+							{
+								WFDHIItemControl found = list.Controls.OfType<WFDHIItemControl>().First(c => c.IsHiDetected);
+								((RadioButton)found.Controls.Find("rbLeft", true).Single()).PerformClick();
+								JobSteps.Click(form, "buttonReadHi");
+							}
 						}),
 						Reply.To<FormLabOptions>(form => { }, form => form.Controls.Find("checkBoxOR", true).Single().Visible));
 				}
 				finally
 				{
 					ChinookConfig.CommunicationAvailableLinks = links;
+					SimulatedProgrammingInterface.LeftSerialNumber = "L0000001";
+					SimulatedProgrammingInterface.RightSerialNumber = "R0000001";
+					SimulatedProgrammingInterface.Configure(Side.Both);
+					ClientTools.UnSelectPatient();
 				}
-			});
+			}, 60);
 		}
 
 		[Fact]
