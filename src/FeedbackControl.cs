@@ -352,8 +352,8 @@ namespace ZalleRo.FittingApp.Fentanix
 					labelFBTestDone.Enabled = true;
 
 					// The label shows "performed" only when the threshold origin matches the
-					// Default description. The reset button follows the same test.
-					if (GetFeedbackManager(side).FeedbackThresholdOrigin.Value == EnumDescription.GetDescription(HIManager.FBThresholdType.Default)) {
+					// Measured description. The reset button follows the same test.
+					if (GetFeedbackManager(side).FeedbackThresholdOrigin.Value == EnumDescription.GetDescription(HIManager.FBThresholdType.Measured)) {
 						labelFBTestDone.Text = GuiStrings.GetString("FBTest.TestPerformed");
 						labelFBTestDone.Image = Images.GetImage(Images.ImageProp.image24, Images.Names.Image21);
 					}
@@ -624,7 +624,7 @@ namespace ZalleRo.FittingApp.Fentanix
 		private void UpdateResetButton()
 		{
 			// Reset
-			buttonReset.Enabled = (FeedbackManager.FeedbackThresholdOrigin.Value == EnumDescription.GetDescription(HIManager.FBThresholdType.Default));
+			buttonReset.Enabled = (FeedbackManager.FeedbackThresholdOrigin.Value == EnumDescription.GetDescription(HIManager.FBThresholdType.Measured));
 		}
 
 		private void ShowFakeButton()

@@ -93,5 +93,31 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			}, 60);
 		}
+
+		[Fact]
+		public void FeedbackTestMeasuredShowsPerformedAndOffersReset()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				IFeedbackManagerNode right = FittingTools.GetCurrentFitting(Side.Right).GetInSituNode().FeedbackManagerNode;
+				JobSteps.Answer<FormFeedbackDialog>(() => JobSteps.Click("tbFeedbackManager"), form =>
+				{
+					JobSteps.Click(form, "buttonStartTest");
+					for (int i = 0; i < 250 && !right.IsFeedbackThresholdMeasured; i++)
+					{
+						Application.DoEvents();
+						System.Threading.Thread.Sleep(20);
+					}
+					Assert.Equal("FBTest.TestPerformed", ((Control)JobSteps.Find(form, "labelFBTestDoneRight")).Text);
+					((RadioButton)JobSteps.Find(form, "radioButtonRight")).PerformClick();
+					JobSteps.Click(form, "buttonReset");
+					Assert.False(right.IsFeedbackThresholdMeasured);
+					Assert.Equal("FBTest.TestNotPerformed", ((Control)JobSteps.Find(form, "labelFBTestDoneRight")).Text);
+					JobSteps.Click(form, "buttonCancel");
+				});
+			}, 60);
+		}
 	}
 }
