@@ -157,6 +157,7 @@ namespace ZalleRo.FittingApp.Fentanix {
             GuiStrings.GetString("Msg.SendFAlogRegExpr", new Object[] { lblSender.Text + ": ", senderName }),
             GuiStrings.GetString("Caption.SendFAlogRegExpr"), MessageBoxButtons.OK, MessageBoxIcon.Error);
           txtSender.Focus();
+          this.DialogResult = DialogResult.None;
           // Returning keeps the dialog open so the address can be corrected; no file has been
           // written yet at this point.
           return;

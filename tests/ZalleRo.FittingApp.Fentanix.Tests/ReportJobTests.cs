@@ -55,6 +55,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 								box => box.GetType().DeclaringType == typeof(MessageBox));
 							Assert.StartsWith("Msg.SendFAlogRegExpr", refused);
 							Assert.True(send.Visible);
+							Assert.Equal(DialogResult.None, send.DialogResult);
 
 							send.Controls.Find("txtSender", true)[0].Text = "anna@example.org";
 							JobSteps.Click(send, "buttonOK");
