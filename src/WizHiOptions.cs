@@ -114,7 +114,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			bool canUpdate = false;
 
 			// set initial values of check box [binaural]
-			if (!HiOptionsFeatureHelper.IsVolumeToggleAAvailable(FittingUtils.CurrentFitting) &&
+			if (FittingUtils.CurrentFitting == null || !HiOptionsFeatureHelper.IsVolumeToggleAAvailable(FittingUtils.CurrentFitting) &&
 				!HiOptionsFeatureHelper.IsBinauralManualVcAvailable(FittingUtils.CurrentFitting))
 			{
 				foreach (ESide eSide in Side.Sides)
@@ -234,8 +234,8 @@ namespace ZalleRo.FittingApp.Fentanix
 
 			// The same test as in the volume control setup decides between the radio button group
 			// and the plain program toggle check box, so exactly one of them is shown.
-			if (HiOptionsFeatureHelper.IsVolumeToggleAAvailable(FittingUtils.CurrentFitting) ||
-				HiOptionsFeatureHelper.IsBinauralManualVcAvailable(FittingUtils.CurrentFitting))
+			if (fitting != null && (HiOptionsFeatureHelper.IsVolumeToggleAAvailable(FittingUtils.CurrentFitting) ||
+				HiOptionsFeatureHelper.IsBinauralManualVcAvailable(FittingUtils.CurrentFitting)))
 			{           // checkbox
 				checkBoxEnableProgramToggle.Visible = false;
 				visibleControls.Remove(checkBoxEnableProgramToggle);

@@ -119,5 +119,30 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				});
 			}, 60);
 		}
+
+		[Fact]
+		public void WizardEndFittingWithoutInstrumentsOpensWithoutTheirOptions()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SimulatedProgrammingInterface.Configure(null, null);
+				try
+				{
+					JobSteps.NewClient();
+					Commands.Execute(Commands.CmdSelectForm, typeof(FormEndFitting));
+					Commands.Execute(Commands.CmdSelectWizardContainer);
+					FormEndFittingWiz form = Assert.IsType<FormEndFittingWiz>(AppPlatform.GuiFramework.MainFormManager.Instance.CurrentForm);
+					Assert.False(((Control)JobSteps.Find(form, "checkBoxEnableVC")).Visible);
+				}
+				finally
+				{
+					Commands.Execute(Commands.CmdSelectStandardContainer);
+					Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+					ClientTools.UnSelectPatient();
+					SimulatedProgrammingInterface.Configure(SimulatedProgrammingInterface.DefaultModel, SimulatedProgrammingInterface.DefaultModel);
+				}
+			}, 60);
+		}
 	}
 }
