@@ -235,7 +235,8 @@ namespace ZalleRo.FittingApp.Fentanix
             base.OnLayout(e);
             // Reacts only to bounds changes, so other layout passes leave the scaled positions
             // alone.
-            if ((e.AffectedControl != null) && (e.AffectedProperty != null) && (e.AffectedProperty.ToString() == "Bounds"))
+            // Mono names the resized control only in AffectedComponent; .NET's AffectedControl is AffectedComponent as Control
+            if (((e.AffectedComponent as Control) != null) && (e.AffectedProperty != null) && (e.AffectedProperty.ToString() == "Bounds"))
             {
                 if (_visibleControls == null)
                 {

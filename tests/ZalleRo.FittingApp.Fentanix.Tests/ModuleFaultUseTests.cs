@@ -144,5 +144,29 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			}, 60);
 		}
+
+		[Fact]
+		public void WizardEndFittingWithInstrumentsShowsTheSmartAccessories()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormEndFitting));
+				Commands.Execute(Commands.CmdSelectWizardContainer);
+				try
+				{
+					FormEndFittingSmartAccessoriesWiz form = Assert.IsType<FormEndFittingSmartAccessoriesWiz>(AppPlatform.GuiFramework.MainFormManager.Instance.CurrentForm);
+					Control myPilot = form.Controls.Find("wizSmartAccessoryControl1", true).Single();
+					Assert.Equal("Accessories.MyPilot", myPilot.Controls.Find("groupBox", true).Single().Text);
+				}
+				finally
+				{
+					Commands.Execute(Commands.CmdSelectStandardContainer);
+					Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+					ClientTools.UnSelectPatient();
+				}
+			}, 60);
+		}
 	}
 }

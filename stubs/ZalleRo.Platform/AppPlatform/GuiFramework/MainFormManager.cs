@@ -1,6 +1,7 @@
 // Stand-in for the platform's form manager: creates the selected form, shows it in the container
 // and closes the previous one, raising FormSelecting, FormReleasing and FormSelected. A form whose
-// CanCache is true is kept, hidden, when it closes and shown again when its type is selected.
+// CanCache is true is kept, hidden, when it closes and shown again when its type is selected; a form
+// whose opening throws is disposed.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -78,7 +79,17 @@ namespace ZalleRo.AppPlatform.GuiFramework
 			_cachedForms.Remove(formType);
 			FormBase formBase = newForm as FormBase;
 			if (formBase != null)
-				formBase.Open();
+			{
+				try
+				{
+					formBase.Open();
+				}
+				catch
+				{
+					formBase.Dispose();
+					throw;
+				}
+			}
 			_currentForm = newForm;
 			ShowInContainer(newForm.Control);
 			if (formBase != null)
