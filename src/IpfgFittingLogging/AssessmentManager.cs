@@ -36,7 +36,6 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
 		public AssessmentManager()
 		{
             _Assessments	= new AssessmentObjects();
-            InitializeBindings();
 		}
 
 
@@ -147,6 +146,8 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
             if (File.Exists(file))
             {
                 _Assessments.ReadXml(file);
+                // Mono's BindingSource.Sort throws while the parent list is empty (.NET keeps the sort until the list can sort): bound once read
+                InitializeBindings();
              }
         }
 	}

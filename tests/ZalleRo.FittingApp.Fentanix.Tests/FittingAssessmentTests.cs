@@ -5,8 +5,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 {
 	public class FittingAssessmentTests
 	{
-		// AssessmentManager, which binds these tables, can't be created under Mono (see the report), so the
-		// rules are checked on the assessment data itself.
+		// The rules are checked on the assessment data itself; the questionnaire's job test reads them through
+		// AssessmentManager.
 		private static AssessmentObjects CreateWithOneAnswer(string questionType, string answerType, string value)
 		{
 			AssessmentObjects data = new AssessmentObjects();

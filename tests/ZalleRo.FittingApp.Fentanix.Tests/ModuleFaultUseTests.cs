@@ -168,5 +168,58 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			}, 60);
 		}
+
+		/// <summary>Switches fitting logging and its questionnaire on the system setup's fitting logging page.</summary>
+		private static void SetQuestionnaire(bool on)
+		{
+			JobSteps.Answer<FormSystemSetup>(() => Commands.Execute(Commands.CmdEditConfig), form =>
+			{
+				foreach (string box in new[] { "checkBoxLogAllFittingActions", "checkBoxLogFittingActions", "checkBoxEnableFittingAssessment" })
+					((CheckBox)form.Controls.Find(box, true).Single()).Checked = on;
+				AppPlatform.Gui.MsgBox.AutoExporting = true; // the setup's notices take their default answers
+				JobSteps.Click(form, "buttonOK");
+			});
+		}
+
+		[Fact]
+		public void QuestionnaireAskedOnLeavingTheClientScreenKeepsTheAnswer()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SetQuestionnaire(true);
+				try
+				{
+					JobSteps.NewClient();
+					JobSteps.Answer<IpfgFittingLogging.AssessmentWizardDialog>(() => Commands.Execute(Commands.CmdSelectForm, typeof(FormAudiogram)), form =>
+					{
+						Assert.Contains(Descendants(form), c => c.Text == "FLog.Ass.Start.Satisfaction");
+						((RadioButton)form.Controls.Find("q1a3", true).Single()).PerformClick();
+						JobSteps.Click(form, "buttonNext");
+					});
+					Assert.IsType<FormAudiogram>(AppPlatform.GuiFramework.MainFormManager.Instance.CurrentForm);
+					string answers = System.IO.Directory.GetFiles(System.IO.Path.Combine(AppFramework.Utils.AppEnvironment.ApplicationEnvironment.Instance.LogDirectory, "FLog"), "*FAS_Start.xml", System.IO.SearchOption.AllDirectories)
+						.Select(System.IO.File.ReadAllText).Last();
+					System.Xml.Linq.XElement chosen = System.Xml.Linq.XElement.Parse(answers).Descendants("Answer").Single(a => (string)a.Element("ID") == "a3");
+					Assert.Equal("true", ((string)chosen.Element("Value")).ToLowerInvariant());
+				}
+				finally
+				{
+					SetQuestionnaire(false);
+					Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+					ClientTools.UnSelectPatient();
+				}
+			}, 60);
+		}
+
+		private static System.Collections.Generic.IEnumerable<Control> Descendants(Control root)
+		{
+			foreach (Control child in root.Controls)
+			{
+				yield return child;
+				foreach (Control c in Descendants(child))
+					yield return c;
+			}
+		}
 	}
 }
