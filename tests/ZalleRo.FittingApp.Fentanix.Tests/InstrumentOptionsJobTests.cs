@@ -126,7 +126,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				finally
 				{
 					ChinookConfig.CommunicationAvailableLinks = links;
-					model.ClearSelectedWirelessFittingDevice(PhysicalInterface.WFD);
+					model.ClearPairedBTFittingDevice(PropertyProgramModel.DevicesInRange[0]);
 				}
 			});
 		}

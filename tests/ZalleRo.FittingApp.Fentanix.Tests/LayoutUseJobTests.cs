@@ -7,6 +7,7 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.Hipi;
+using ZalleRo.AppPlatform.PropertyProgram;
 using Reply = ZalleRo.FittingApp.Fentanix.Tests.JobSteps.Reply;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
@@ -52,37 +53,51 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			ModuleHost.Start();
 			UiThread.Run(() =>
 			{
-				JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdShowWFDStatus].Execute(),
-					Reply.To<PPWizardMainForm>(form =>
-					{
-						JobSteps.Click(form, "buttonNext");
-						PPWizardPairingExists page = null;
-						for (int i = 0; i < 100 && page == null; i++)
+				string[] links = ChinookConfig.CommunicationAvailableLinks;
+				IPropertyProgramModel model = (IPropertyProgramModel)CommonData.ComponentManager.GetComponent("PropertyProgramModel", "PropertyProgramModel", null, true).GetInterface("IPropertyProgramModel");
+				try
+				{
+					ChinookConfig.CommunicationAvailableLinks = new string[0];
+					// a nearly empty battery, so that the status has a remark to show
+					PropertyProgramModel.DevicesInRange[0].BatteryLevel = 5;
+					JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdShowWFDStatus].Execute(),
+						Reply.To<PPWizardMainForm>(form =>
 						{
-							Application.DoEvents();
-							page = form.Controls.Find("PPWizardPairingExists", true).OfType<PPWizardPairingExists>().FirstOrDefault();
-						}
-						Assert.NotNull(page);
-						Control list = page.Controls.Find("pnICubeList", true).Single();
-						Control title = page.Controls.Find("panelTitle", true).Single();
-						ICubeItemControl device = list.Controls.OfType<ICubeItemControl>().Single();
-						foreach (string name in new[] { "laSerialNumber", "laVersion" })
+							JobSteps.Click(form, "buttonNext");
+							PPWizardPairingExists page = null;
+							for (int i = 0; i < 100 && page == null; i++)
+							{
+								Application.DoEvents();
+								page = form.Controls.Find("PPWizardPairingExists", true).OfType<PPWizardPairingExists>().FirstOrDefault();
+							}
+							Assert.NotNull(page);
+							Control list = page.Controls.Find("pnICubeList", true).Single();
+							Control title = page.Controls.Find("panelTitle", true).Single();
+							ICubeItemControl device = list.Controls.OfType<ICubeItemControl>().Single();
+							foreach (string name in new[] { "laSerialNumber", "laVersion" })
+							{
+								Control label = device.Controls.Find(name, true).Single();
+								AssertTextFits(label);
+								AssertShownIn(list, label);
+							}
+							AssertShownIn(page.Controls.Find("pnICubePairings", true).Single(), list);
+							Assert.False(title.Bounds.IntersectsWith(list.Bounds), "panelTitle overlaps pnICubeList");
+							JobSteps.Click(form, "buttonClose");
+						}),
+						Reply.To<FormWFDStatus>(form =>
 						{
-							Control label = device.Controls.Find(name, true).Single();
-							AssertTextFits(label);
-							AssertShownIn(list, label);
-						}
-						AssertShownIn(page.Controls.Find("pnICubePairings", true).Single(), list);
-						Assert.False(title.Bounds.IntersectsWith(list.Bounds), "panelTitle overlaps pnICubeList");
-						JobSteps.Click(form, "buttonClose");
-					}),
-					Reply.To<FormWFDStatus>(form =>
-					{
-						Control message = form.Controls.Find("laErrorMessage", true).Single();
-						Assert.NotEqual("", message.Text);
-						AssertTextFits(message);
-						Assert.True(message.Bottom <= form.Controls.Find("panelDialogButtons", true).Single().Top, "laErrorMessage runs under the buttons");
-					}));
+							Control message = form.Controls.Find("laErrorMessage", true).Single();
+							Assert.NotEqual("", message.Text);
+							AssertTextFits(message);
+							Assert.True(message.Bottom <= form.Controls.Find("panelDialogButtons", true).Single().Top, "laErrorMessage runs under the buttons");
+						}));
+				}
+				finally
+				{
+					ChinookConfig.CommunicationAvailableLinks = links;
+					model.ClearPairedBTFittingDevice(PropertyProgramModel.DevicesInRange[0]);
+					PropertyProgramModel.DevicesInRange[0].BatteryLevel = 100;
+				}
 			});
 		}
 
