@@ -225,6 +225,12 @@ namespace ZalleRo.AppPlatform.Gui
 		private static readonly System.Reflection.FieldInfo _formDialogResult =
 			typeof(Form).GetField("dialog_result", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 
+		/// <summary>The button draws the drop-down arrow at its right edge also in another ButtonStyle.</summary>
+		protected virtual bool DrawsDropDownArrow
+		{
+			get { return false; }
+		}
+
 		protected virtual void ShowDropDownMenu()
 		{
 			if (_dropDownMenu != null)
@@ -298,7 +304,7 @@ namespace ZalleRo.AppPlatform.Gui
 			}
 			Rectangle content = Rectangle.Inflate(ClientRectangle, -_borderSize - _imageAndTextPadding.Width, -_borderSize - _imageAndTextPadding.Height);
 			if (down) content.Offset(1, 1);
-			if (_buttonStyle == ButtonStyle.DropDown && content.Width > 12)
+			if ((_buttonStyle == ButtonStyle.DropDown || DrawsDropDownArrow) && content.Width > 12)
 			{
 				int x = content.Right - 8, y = Height / 2 - 1;
 				using (Brush b = new SolidBrush(fore)) g.FillPolygon(b, new[] { new Point(x, y), new Point(x + 7, y), new Point(x + 3, y + 4) });

@@ -119,6 +119,17 @@ namespace ZalleRo.AppPlatform.Gui
 			Invalidate();
 		}
 
+		/// <summary>
+		/// A docked bar fills its parent once it is created, also where the parent's designer code left its layout
+		/// pending (ResumeLayout(false)) and nothing else lays the parent out, as when a screen is built while the
+		/// window already shows.
+		/// </summary>
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+			if (Dock != DockStyle.None && Parent != null) Parent.PerformLayout(this, "Dock");
+		}
+
 		internal void SetExpanded(NavigationBarGroup group, bool expand)
 		{
 			if (group.Expanded == expand) return;

@@ -24,7 +24,13 @@ namespace ZalleRo.AppPlatform.Gui
 		public DropDownClickArea DropDownClickArea
 		{
 			get { return _dropDownClickArea; }
-			set { _dropDownClickArea = value; }
+			set { _dropDownClickArea = value; Invalidate(); }
+		}
+
+		/// <summary>A drop-down menu opened by its arrow only has the arrow drawn where a click opens it.</summary>
+		protected override bool DrawsDropDownArrow
+		{
+			get { return DropDownMenu != null && _dropDownClickArea == DropDownClickArea.Arrow; }
 		}
 
 		public ToolBarButton()
