@@ -64,5 +64,25 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			});
 		}
+
+		[Fact]
+		public void ColourSelectorShowsEachSidesComboBesideItsColourPanel()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				using (HiColorSelector selector = new HiColorSelector { Size = new Size(480, 120) })
+				{
+					foreach (string column in new[] { "columnControl3", "columnControl4" })
+					{
+						ColumnControl control = Field<ColumnControl>(selector, column);
+						control.PerformLayout();
+						Control combo = control.Controls.OfType<System.Windows.Forms.ComboBox>().Single();
+						Control panel = control.Controls.OfType<HiColorPanel>().Single();
+						Assert.False(combo.Bounds.IntersectsWith(panel.Bounds), column + ": the combo lies under the colour panel");
+					}
+				}
+			});
+		}
 	}
 }
