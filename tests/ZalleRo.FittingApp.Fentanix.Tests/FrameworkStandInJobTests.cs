@@ -1,15 +1,19 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using SharpBits.Base;
 using ZalleRo.AppPlatform.Gui;
+using ZalleRo.AppPlatform.GuiFramework;
 using ToolBarButton = ZalleRo.AppPlatform.Gui.ToolBarButton;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Jobs that stood on the platform's controls and services: the wizard's step list and mode button, ...</summary>
+	/// <summary>Jobs that stood on the platform's controls and services: the wizard's step list and mode button, the HI colour
+	/// selector, sending fitting logs.</summary>
 	public class FrameworkStandInJobTests
 	{
 		private static T Field<T>(object owner, string name)
@@ -38,6 +42,19 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		[Fact]
 		public void WizardStepListFillsItsPanelSoThatEveryStepShows()
 		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				// the wizard is built anew, as on the first switch of a program started in the standard container
+				System.Collections.Hashtable containers = Field<System.Collections.Hashtable>(Gui, "_containers");
+				Control built = (Control)containers[ContainerTypes.WizardContainer];
+				containers.Remove(ContainerTypes.WizardContainer);
+				if (built != null)
+				{
+					built.Parent.Controls.Remove(built);
+					built.Dispose();
+				}
+			});
 			InWizard(wiz =>
 			{
 				Control panel = Field<Control>(wiz, "wizNavigationPanel");
@@ -83,6 +100,68 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					}
 				}
 			});
+		}
+
+		/// <summary>Switches the logging of fitting actions on the system setup's fitting logging page.</summary>
+		private static void SetFittingLogging(bool on)
+		{
+			JobSteps.Answer<FormSystemSetup>(() => Commands.Execute(Commands.CmdEditConfig), form =>
+			{
+				((System.Windows.Forms.CheckBox)form.Controls.Find("checkBoxLogAllFittingActions", true).Single()).Checked = on;
+				((System.Windows.Forms.CheckBox)form.Controls.Find("checkBoxLogFittingActions", true).Single()).Checked = on;
+				MsgBox.AutoExporting = true; // the setup's notices take their default answers
+				JobSteps.Click(form, "buttonOK");
+			});
+		}
+
+		[Fact]
+		public void SentLogsAreUploadedToTheServiceFolderAndShownInTheTransferStatus()
+		{
+			ModuleHost.Start();
+			string uploads = Path.Combine(Path.GetTempPath(), "ZalleRo.Services", "Upload");
+			UiThread.Run(() =>
+			{
+				SetFittingLogging(true);
+				try
+				{
+					// two sessions, each logged from leaving the client screen to the next client
+					for (int i = 0; i < 2; i++)
+					{
+						JobSteps.NewClient();
+						MainFormManager.Instance.SelectForm(typeof(FormAudiogram));
+						JobSteps.Click("tbMuteRight");
+						JobSteps.Click("tbMuteRight");
+						MainFormManager.Instance.SelectForm(typeof(FormClientData));
+					}
+					JobSteps.NewClient();
+					int before = Directory.Exists(uploads) ? Directory.GetFiles(uploads, "*.zip").Length : 0;
+					bool statusShown = false;
+					JobSteps.Answer(() => JobSteps.Click("barButtonItemSendFittingActionLogFile"),
+						JobSteps.Reply.To<IpfgFittingLogging.FormFLogTransferData>(form =>
+						{
+							JobSteps.Click(form, "buttonSend");
+							// the upload runs in the background; the dialog stays open, as for a user, until it ends
+							for (int wait = 0; !statusShown && wait < 1000; wait++)
+							{
+								Application.DoEvents();
+								System.Threading.Thread.Sleep(20);
+							}
+						}),
+						JobSteps.Reply.To<IpfgFittingLogging.FormFLogSenderInfo>(form =>
+						{
+							form.Controls.Find("textBoxIdentityCode", true).Single().Text = "ZR-1234";
+							JobSteps.Click(form, "buttonOK");
+						}),
+						JobSteps.Reply.To<IpfgFittingLogging.FileTransferStatusDialog>(form =>
+						{
+							statusShown = true;
+							TreeList jobs = (TreeList)form.Controls.Find("treeList1", true).Single();
+							Assert.Equal(JobState.Transferred.ToString(), jobs.Nodes[0].GetValue(1));
+						}));
+					Assert.Equal(before + 1, Directory.GetFiles(uploads, "*.zip").Length);
+				}
+				finally { SetFittingLogging(false); }
+			}, 90);
 		}
 	}
 }
