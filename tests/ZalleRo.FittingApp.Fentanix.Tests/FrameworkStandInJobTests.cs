@@ -33,8 +33,14 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			UiThread.Run(() =>
 			{
 				Commands.Execute(Commands.CmdSelectWizardContainer);
+				// what the switch posted runs, as the idle loop runs it before the user's next action
+				Commands.Manager.Idle();
 				try { check(Assert.IsType<WizFormContainer>(Gui.SelectedFormContainer)); }
-				finally { Commands.Execute(Commands.CmdSelectStandardContainer); }
+				finally
+				{
+					Commands.Execute(Commands.CmdSelectStandardContainer);
+					Commands.Manager.Idle();
+				}
 				Assert.IsType<StdFormContainer>(Gui.SelectedFormContainer);
 			}, 60);
 		}
