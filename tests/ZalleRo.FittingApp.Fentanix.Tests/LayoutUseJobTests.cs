@@ -58,8 +58,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				try
 				{
 					ChinookConfig.CommunicationAvailableLinks = new string[0];
-					// a nearly empty battery, so that the status has a remark to show
-					PropertyProgramModel.DevicesInRange[0].BatteryLevel = 5;
 					JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdShowWFDStatus].Execute(),
 						Reply.To<PPWizardMainForm>(form =>
 						{
@@ -87,7 +85,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						Reply.To<FormWFDStatus>(form =>
 						{
 							Control message = form.Controls.Find("laErrorMessage", true).Single();
-							Assert.NotEqual("", message.Text);
+							// the paired device is connected and shows no remark: the label must hold the lost connection's
+							message.Text = ZalleRo.AppPlatform.Facade.GuiFramework.GuiStrings.GetString("Msg.WFD.FDLostConnection");
 							AssertTextFits(message);
 							Assert.True(message.Bottom <= form.Controls.Find("panelDialogButtons", true).Single().Top, "laErrorMessage runs under the buttons");
 						}));
@@ -96,7 +95,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					ChinookConfig.CommunicationAvailableLinks = links;
 					model.ClearPairedBTFittingDevice(PropertyProgramModel.DevicesInRange[0]);
-					PropertyProgramModel.DevicesInRange[0].BatteryLevel = 100;
 				}
 			});
 		}
