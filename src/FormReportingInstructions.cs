@@ -154,7 +154,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			//
 			this.groupBoxInstructions.Controls.Add(this.multiCheckInstructions);
 			this.groupBoxInstructions.Dock = DockStyle.Top;
-			this.groupBoxInstructions.Height = 260;
+			this.groupBoxInstructions.Height = 270;
 			this.groupBoxInstructions.Name = "groupBoxInstructions";
 			this.groupBoxInstructions.Text = GuiStrings.GetString("FormReportingInstructions.groupBoxInstructions");
 			//
