@@ -91,6 +91,49 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
+		public void EveryReportOfTheJuniorInstructionsAndHearingPagesCanBeTicked()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				ZalleRo.AppPlatform.Facade.FittingUtils.CurrentPatient.ClientType = ZalleRo.AppFramework.BusinessTypes.ClientType.Child; // the junior page is shown for a child
+				try
+				{
+					JobSteps.Answer<FormReportingDialog>(() => JobSteps.Click("barButtonItemPrint"), form =>
+					{
+						foreach (string name in new[] { "featurePageJunior", "featurePageInstructions", "featurePageHearing" })
+						{
+							FeaturePage page = Find<FeaturePage>(form, name);
+							Find<FeatureSelector>(form, "featureSelector").SelectedPage = page;
+							Control content = page.Controls.OfType<UserControl>().Single();
+							foreach (Control box in Descendants(content).Prepend(content))
+							{
+								// the group boxes, panels and lists of a box lie within it (or its scrolled area), one beside or below the other
+								Control[] parts = box.Controls.Cast<Control>().Where(c => c is System.Windows.Forms.GroupBox || c is System.Windows.Forms.Panel).ToArray();
+								foreach (Control part in parts)
+								{
+									Assert.True(part.Bottom <= box.DisplayRectangle.Bottom, name + ": " + part.Name + " is below " + box.Name);
+									Assert.DoesNotContain(parts, other => other != part && other.Bounds.IntersectsWith(part.Bounds));
+								}
+							}
+							foreach (MultiCheckBox list in Descendants(content).OfType<MultiCheckBox>().Where(l => l.Items.Count > 0))
+							{
+								foreach (System.Windows.Forms.CheckBox item in list.Items)
+									Assert.True(item.Bottom <= list.ClientSize.Height, name + ": " + item.Text + " is below its list");
+								System.Windows.Forms.CheckBox last = list.Items[list.Items.Count - 1];
+								if (last.Enabled) last.Checked = true;
+							}
+							Assert.True(form.Controls.Find("buttonPrint", true)[0].Enabled, name);
+						}
+						JobSteps.Click(form, "buttonClose");
+					});
+				}
+				finally { ZalleRo.AppPlatform.Facade.FittingUtils.CurrentPatient.ClientType = ZalleRo.AppFramework.BusinessTypes.ClientType.Adult; }
+			});
+		}
+
+		[Fact]
 		public void RenamedProgramShowsOnTheProgramManagersTilesAfterARestart()
 		{
 			ModuleHost.Start();
