@@ -91,13 +91,6 @@ namespace ZalleRo.FittingApp.Fentanix
 			radioButtonLeft.Checked = _selectedSide == Side.Left;
 		}
 
-		/// <summary>The three buttons share the width equally, so that "both" is as wide as each side.</summary>
-		protected override void OnResize(EventArgs e)
-		{
-			radioButtonRight.Width = radioButtonLeft.Width = Width / 3;
-			base.OnResize(e);
-		}
-
 		private void radioButton_Click(object sender, EventArgs e)
 		{
 			if (sender == radioButtonRight)

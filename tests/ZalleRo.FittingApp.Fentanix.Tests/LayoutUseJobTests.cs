@@ -216,6 +216,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Control[] buttons = new[] { "radioButtonRight", "radioButtonBoth", "radioButtonLeft" }.Select(n => selector.Controls[n]).ToArray();
 					Assert.All(buttons, b => Assert.True(b.Width >= selector.Width / 3 - 1, screen.Name + " " + b.Name + " is squeezed: " + b.Bounds + " of " + selector.Size));
 					Assert.All(buttons, b => AssertShownIn(selector, b));
+					// and the selector whole in its column, row, table and panel
+					for (Control parent = selector.Parent; parent != form; parent = parent.Parent)
+						AssertShownIn(parent, selector);
 				}
 				MainFormManager.Instance.SelectForm(typeof(FormClientData));
 			});
