@@ -41,5 +41,11 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		{
 			_entries.RemoveAt(position);
 		}
+
+		/// <summary>The entries as "index:value", separated by commas.</summary>
+		public override string ToString()
+		{
+			return string.Join(",", _entries.ConvertAll(e => e.Index + ":" + e.Value));
+		}
 	}
 }

@@ -34,5 +34,11 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		{
 			return _values.GetEnumerator();
 		}
+
+		/// <summary>The values, separated by commas.</summary>
+		public override string ToString()
+		{
+			return string.Join(",", _values);
+		}
 	}
 }

@@ -24,5 +24,10 @@ namespace ZalleRo.AppPlatform.Hipi
 				throw new ArgumentOutOfRangeException(Name, value, "Not in the value range.");
 			_value = value;
 		}
+
+		public override string ToString()
+		{
+			return _value.ToString();
+		}
 	}
 }

@@ -19,7 +19,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		public HiFeature(Type featureType)
 		{
 			FeatureType = featureType;
-			Name = featureType.Name.TrimStart('I');
+			Name = featureType.Name.Substring(1);
 			Enabled = true;
 			AddDefaultParams();
 		}

@@ -23,5 +23,10 @@ namespace ZalleRo.AppPlatform.Hipi
 				throw new ArgumentOutOfRangeException("value", value.Count, "More than " + MaxCount + " elements.");
 			_value = value;
 		}
+
+		public override string ToString()
+		{
+			return _value.ToString();
+		}
 	}
 }

@@ -11,5 +11,10 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		public string Name { get; private set; }
 		public object Value { get; set; }
+
+		public override string ToString()
+		{
+			return System.Convert.ToString(Value);
+		}
 	}
 }
