@@ -66,6 +66,17 @@ namespace ZalleRo.AppPlatform.Assessment
 			return types.ToArray();
 		}
 
+		/// <summary>True when the other session holds the same answers (times, experience, processing, notes and situations).</summary>
+		public bool SameAs(Session other)
+		{
+			return other.Notes == Notes && other.EstablishedTime == EstablishedTime && other.OutcomeAssessedTime == OutcomeAssessedTime
+				&& other.HIExperience == HIExperience && other.SignalProcessingType == SignalProcessingType
+				&& other._situations.Count == _situations.Count
+				&& _situations.Zip(other._situations, (a, b) => a.Category == b.Category && a.Priority == b.Priority
+					&& a.SituationDescription == b.SituationDescription && a.SoundType == b.SoundType && a.AudioSample == b.AudioSample
+					&& a.DegreeOfChange == b.DegreeOfChange && a.FinalAbility == b.FinalAbility).All(same => same);
+		}
+
 		public Session Clone()
 		{
 			Session copy = (Session)MemberwiseClone();
