@@ -46,7 +46,7 @@ namespace ZalleRo.AppPlatform.Facade
 			p.BatterySizes = new EnumValueRange(style == HiStyle.Power ? new[] { "675" } : style == HiStyle.CIC ? new[] { "10A" } : new[] { "312", "13" });
 			p.RemoteControls = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.Remote) ? new[] { "SoundPilot2" } : new string[0]);
 			p.RemoteControlsHiban = new EnumValueRange(p.RemoteControls.Values);
-			p.FMTransmitters = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.FM) ? new[] { "FMTransmitter" } : new string[0]);
+			p.FMTransmitters = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.FM) ? new[] { "FMTransmitter", "SmartLinkSX_Plus", "ZoomLink_Plus" } : new string[0]);
 			p.FMReceivers = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.FM) ? new[] { "FMReceiver" } : new string[0]);
 			p.BridgesHiban = new EnumValueRange(new[] { "CommButton" });
 			p.AccessoriesHiban = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.Remote) ? new[] { "MyPilot", "CommButton" } : new[] { "CommButton" });

@@ -20,10 +20,10 @@ namespace ZalleRo.AppPlatform.Gui
 			Cursor = Cursors.Hand;
 		}
 
-		/// <summary>False for a heading that can't be selected.</summary>
+		/// <summary>False for a heading that can't be selected, and while the label is disabled (its page unavailable).</summary>
 		public bool IsSelectable
 		{
-			get { return _isSelectable; }
+			get { return _isSelectable && Enabled; }
 			set
 			{
 				_isSelectable = value;
