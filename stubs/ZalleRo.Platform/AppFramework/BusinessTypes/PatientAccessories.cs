@@ -68,35 +68,6 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			return copy;
 		}
 
-		/// <summary>Equal when both hold the same accessories (kind and serial number, in order), receivers, colours and receiver lengths.</summary>
-		public override bool Equals(object obj)
-		{
-			PatientAccessories other = obj as PatientAccessories;
-			return other != null && Same(RemoteControl, other.RemoteControl) && Same(RemoteControlHiban, other.RemoteControlHiban)
-				&& Same(RemoteControlSmartAccessories, other.RemoteControlSmartAccessories) && Same(BridgeHiban, other.BridgeHiban)
-				&& Same(FMTransmitter, other.FMTransmitter)
-				&& Same(new[] { FMReceiverLeft, FMReceiverRight }, new[] { other.FMReceiverLeft, other.FMReceiverRight })
-				&& ShellColorLeft == other.ShellColorLeft && ShellColorRight == other.ShellColorRight
-				&& XReceiverLengthLeft == other.XReceiverLengthLeft && XReceiverLengthRight == other.XReceiverLengthRight;
-		}
-
-		public override int GetHashCode()
-		{
-			return (ShellColorLeft ?? string.Empty).GetHashCode() ^ (ShellColorRight ?? string.Empty).GetHashCode();
-		}
-
-		private static bool Same(PatientAccessory[] a, PatientAccessory[] b)
-		{
-			if (a == null || b == null)
-				return a == b;
-			if (a.Length != b.Length)
-				return false;
-			for (int i = 0; i < a.Length; i++)
-				if (a[i] != b[i] && (a[i] == null || b[i] == null || a[i].Name != b[i].Name || a[i].SerialNumber != b[i].SerialNumber))
-					return false;
-			return true;
-		}
-
 		private static PatientAccessory[] Copy(PatientAccessory[] list)
 		{
 			return list == null ? null : (PatientAccessory[])list.Clone();
