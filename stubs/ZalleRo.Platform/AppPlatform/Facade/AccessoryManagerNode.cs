@@ -1,9 +1,12 @@
 // Stand-in for the platform's accessory manager: the accessories added for the client are listed by type; a
 // configuration is saved into the connected accessories of the same type; detection lists what the simulated
-// accessory interface holds. The user role is the ordinary user: service functions stay closed.
+// accessory interface holds. An accessory of a type that nothing in reach is of, added by hand, is the client's own,
+// which the fitter holds within the interface's reach (over infrared). The user role is the ordinary user: service
+// functions stay closed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using ZalleRo.AppPlatform.AccessoryManager;
 using ZalleRo.AppPlatform.IAcP;
 
@@ -52,6 +55,8 @@ namespace ZalleRo.AppPlatform.Facade
 			accessory.Settings.LanguageName = DefaultLanguage;
 			AccessoryNode node = new AccessoryNode(this, new ExtendedAccessory(accessory));
 			_accessories.Add(node);
+			if (!SimulatedAccessoryInterface.Connected.Any(a => a.TypeId.Type == accType))
+				SimulatedAccessoryInterface.Connect(accType, accessory.TypeId.Version, accessory.TypeId.SerialNumber);
 			return node;
 		}
 

@@ -184,6 +184,7 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			Save save = new Save();
 			save.Db = _dirty;
+			save.Accessories = _root.GetAccessoryManagerNode().NeedsToBeSaved();
 			QueryInstrumentSave(save);
 			return save;
 		}

@@ -20,7 +20,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void SaveAllConnectedAccessories(bool continueOnError, int timeoutMilliseconds)
 		{
-			foreach (AcPAccessory connected in SimulatedAccessoryInterface.Connected) {
+			foreach (AcPAccessory connected in new List<AcPAccessory>(SimulatedAccessoryInterface.Connected)) {
 				AcPAccessoryLinkId link = new AcPAccessoryLinkId(connected.TypeId);
 				if (!_handled.Add(link.UniqueId))
 					continue;
