@@ -147,7 +147,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				RunModal(() => Execute(Commands.CmdStartFMSoftware));
 				Form fm = Application.OpenForms.Cast<Form>().Single(f => f.Name == "FMModule");
 				Assert.Contains("Client" + SimulatedProgrammingInterface.DefaultModel, fm.Controls[0].Text);
-				fm.Close();
+				JobSteps.Click(fm, "buttonOK");
+				Assert.True(fm.IsDisposed, "the FM window stays open");
 			});
 		}
 
@@ -275,7 +276,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Until(() => ((DevExpress.XtraTreeList.TreeList)JobSteps.Find(form, "treeListDetectedAccessories")).Nodes.Count > 0);
 					listed = ((DevExpress.XtraTreeList.TreeList)JobSteps.Find(form, "treeListDetectedAccessories")).Nodes.Count;
 				});
-				Assert.Equal(1, listed);
+				// the MyPilot on the interface and the client's CommButton, held within reach
+				Assert.Equal(2, listed);
 			}, 60);
 		}
 
