@@ -42,8 +42,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			UiThread.Run(() =>
 			{
 				JobSteps.NewClient();
-				foreach (IAccessoryNode myPilot in CommonData.AccessoryManagerNode.GetAccessories(AccessoriesHelper.MyPilotId).Cast<IAccessoryNode>().ToList())
-					myPilot.Remove();
 				CommonData.AccessoryManagerNode.AddAccessory(AccessoriesHelper.CommButtonId);
 				string info = null;
 				List<string> asked = new List<string>();

@@ -1,6 +1,6 @@
-// Stand-in for the platform's accessory manager: the accessories added for the client are listed by type; a
-// configuration is saved into the connected accessories of the same type; detection lists what the simulated
-// accessory interface holds. An accessory of a type that nothing in reach is of, added by hand, is the client's own,
+// Stand-in for the platform's accessory manager: the accessories added for the current client (each client has its
+// own) are listed by type; a configuration is saved into the connected accessories of the same type; detection lists
+// what the simulated accessory interface holds. An accessory of a type that nothing in reach is of, added by hand, is the client's own,
 // which the fitter holds within the interface's reach (over infrared). The user role is the ordinary user: service
 // functions stay closed.
 using System;
@@ -17,14 +17,29 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>How many accessories of one type a client may have.</summary>
 		public const int MaxAccessoriesPerType = 4;
 
-		private readonly List<AccessoryNode> _accessories = new List<AccessoryNode>();
+		private readonly Dictionary<Guid, List<AccessoryNode>> _accessories = new Dictionary<Guid, List<AccessoryNode>>();
+		private readonly Func<Guid> _client;
 		private readonly AccessoryCaptureReplayNode _captureReplay = new AccessoryCaptureReplayNode();
 		private int _serial;
 		private int _monitoringPaused;
 
-		public AccessoryManagerNode()
+		/// <param name="client">The current client's ID.</param>
+		public AccessoryManagerNode(Func<Guid> client)
 		{
+			_client = client;
 			DefaultLanguage = "en";
+		}
+
+		/// <summary>The accessories of the current client.</summary>
+		private List<AccessoryNode> Accessories
+		{
+			get
+			{
+				List<AccessoryNode> list;
+				if (!_accessories.TryGetValue(_client(), out list))
+					_accessories[_client()] = list = new List<AccessoryNode>();
+				return list;
+			}
 		}
 
 		public string DefaultLanguage { get; set; }
@@ -33,7 +48,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		private List<AccessoryNode> OfType(string accType)
 		{
-			return _accessories.FindAll(a => a.AccessoryTypeVersion.Type == accType);
+			return Accessories.FindAll(a => a.AccessoryTypeVersion.Type == accType);
 		}
 
 		public bool ContainsAccessories(string accType)
@@ -54,7 +69,7 @@ namespace ZalleRo.AppPlatform.Facade
 			AcPAccessory accessory = new AcPAccessory(new AccTypeVersion(accType, "1.0", AcDPhysIf.AcDIrDA, "N" + _serial.ToString("0000")));
 			accessory.Settings.LanguageName = DefaultLanguage;
 			AccessoryNode node = new AccessoryNode(this, new ExtendedAccessory(accessory));
-			_accessories.Add(node);
+			Accessories.Add(node);
 			if (!SimulatedAccessoryInterface.Connected.Any(a => a.TypeId.Type == accType))
 				SimulatedAccessoryInterface.Connect(accType, accessory.TypeId.Version, accessory.TypeId.SerialNumber);
 			return node;
@@ -62,7 +77,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void Remove(AccessoryNode node)
 		{
-			_accessories.Remove(node);
+			Accessories.Remove(node);
 		}
 
 		public ICollection GetAccessories(string accType)
@@ -83,7 +98,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public ICollection GetAccessoriesThatNeedToBeConfigured()
 		{
-			return _accessories.FindAll(a => a.NeedsToBeSaved()).ToArray();
+			return Accessories.FindAll(a => a.NeedsToBeSaved()).ToArray();
 		}
 
 		public bool NeedsToBeConfigured(string accType)
@@ -93,7 +108,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public bool NeedsToBeSaved()
 		{
-			return _accessories.Exists(a => a.NeedsToBeSaved());
+			return Accessories.Exists(a => a.NeedsToBeSaved());
 		}
 
 		public bool AccessoryEqualsExactly(IExtendedAccessory accessory1, IExtendedAccessory accessory2)

@@ -31,7 +31,7 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 		private readonly HiNode _hiNode = new HiNode();
 		private readonly HiDriverNode _hiDriverNode = new HiDriverNode();
-		private readonly AccessoryManagerNode _accessoryManagerNode = new AccessoryManagerNode();
+		private AccessoryManagerNode _accessoryManagerNode;
 		private NonFittingToolsNode _nonFittingToolsNode;
 
 		public string GetErrorStateString(ErrorState errorState, object[] args)
@@ -66,6 +66,12 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public IAccessoryManagerNode GetAccessoryManagerNode()
 		{
+			if (_accessoryManagerNode == null)
+				_accessoryManagerNode = new AccessoryManagerNode(() =>
+				{
+					ICurrentPatient patient = GetPatientNode().GetCurrentPatient();
+					return patient == null ? System.Guid.Empty : patient.GetPersonalData().PatientID;
+				});
 			return _accessoryManagerNode;
 		}
 	}
