@@ -265,7 +265,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdSynchronizeAccessories].Execute(),
 						JobSteps.Reply.To<Form>(box => box.DialogResult = DialogResult.Yes, box => box.GetType().DeclaringType == typeof(MessageBox)),
-						JobSteps.Reply.To<FormAccessorySynchronizationDialog>(form => { }));
+						// closed once the synchronization has ended (its start button enabled again)
+						JobSteps.Reply.To<FormAccessorySynchronizationDialog>(form => { }, form => ((Control)JobSteps.Find(form, "buttonStartSynchronization")).Enabled));
 				}
 				finally { MsgBox.AfterShow -= asked; }
 				Assert.Equal("Accessories.SaveResult.Unknown", question);
