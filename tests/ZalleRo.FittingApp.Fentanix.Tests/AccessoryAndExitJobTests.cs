@@ -3,11 +3,8 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using Xunit;
-using ZalleRo.AppFramework;
-using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
-using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
