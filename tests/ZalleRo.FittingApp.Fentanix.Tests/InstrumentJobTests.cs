@@ -147,7 +147,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				RunModal(() => Execute(Commands.CmdStartFMSoftware));
 				Form fm = Application.OpenForms.Cast<Form>().Single(f => f.Name == "FMModule");
 				Assert.Contains("Client" + SimulatedProgrammingInterface.DefaultModel, fm.Controls[0].Text);
-				fm.Close();
+				JobSteps.Click(fm, "buttonOK");
+				Assert.True(fm.IsDisposed, "the FM window stays open");
 			});
 		}
 
@@ -264,7 +265,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdSynchronizeAccessories].Execute(),
 						JobSteps.Reply.To<Form>(box => box.DialogResult = DialogResult.Yes, box => box.GetType().DeclaringType == typeof(MessageBox)),
-						JobSteps.Reply.To<FormAccessorySynchronizationDialog>(form => { }));
+						// closed once the synchronization has ended (its start button enabled again)
+						JobSteps.Reply.To<FormAccessorySynchronizationDialog>(form => { }, form => ((Control)JobSteps.Find(form, "buttonStartSynchronization")).Enabled));
 				}
 				finally { MsgBox.AfterShow -= asked; }
 				Assert.Equal("Accessories.SaveResult.Unknown", question);
@@ -275,7 +277,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Until(() => ((DevExpress.XtraTreeList.TreeList)JobSteps.Find(form, "treeListDetectedAccessories")).Nodes.Count > 0);
 					listed = ((DevExpress.XtraTreeList.TreeList)JobSteps.Find(form, "treeListDetectedAccessories")).Nodes.Count;
 				});
-				Assert.Equal(1, listed);
+				// the MyPilot on the interface and the client's CommButton, held within reach
+				Assert.Equal(2, listed);
 			}, 60);
 		}
 
