@@ -12,12 +12,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 	{
 		public void Dispose()
 		{
-			UiThread.Run(() =>
-			{
-				SimulatedProgrammingInterface.Configure(SimulatedProgrammingInterface.DefaultModel, SimulatedProgrammingInterface.DefaultModel);
-				ClientTools.UnSelectPatient();
-				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
-			});
+			JobSteps.RestoreDefaultInstruments();
 		}
 
 		[Fact]

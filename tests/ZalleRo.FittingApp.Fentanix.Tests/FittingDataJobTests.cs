@@ -30,12 +30,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			return line.DataPoints.YValues[Array.IndexOf(line.DataPoints.XValues, 1000.0)];
 		}
 
-		private static ProgramNode ActiveProgram(Side side)
-		{
-			IFittingNode fitting = FittingUtils.GetCurrentFitting(side);
-			return (ProgramNode)fitting.GetProgramNode(fitting.ActiveProgramId);
-		}
-
 		[Fact]
 		public void ChoosingAnotherFormulaChangesTheTargetsShown()
 		{
@@ -140,7 +134,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Commands.Execute(Commands.CmdSelectForm, typeof(FormMFT));
 				try
 				{
-					ProgramNode left = ActiveProgram(Side.Left);
+					ProgramNode left = JobSteps.ActiveProgram(Side.Left);
 					ModifierContainer modifiers = (ModifierContainer)MainFormManager.Instance.CurrentForm.Control.Controls.Find("modifierContainer", true).Single();
 					// the middle modifier's up button, pressed as the mouse does
 					Action<int> raise = times =>

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppPlatform.Facade;
@@ -11,11 +10,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 	/// <summary>Jobs that run through the GUI framework: navigation, buttons bound to commands, the mode popup, help, restore.</summary>
 	public class FrameworkJobTests
 	{
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-		}
-
 		private static FentanixGuiContainer Gui
 		{
 			get { return (FentanixGuiContainer)ModuleHost.Container; }
@@ -42,7 +36,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			UiThread.Run(() =>
 			{
 				FormInitialFit form = (FormInitialFit)MainFormManager.Instance.SelectForm(typeof(FormInitialFit));
-				Control button = Field<Control>(form, "buttonProgramManager");
+				Control button = JobSteps.Field<Control>(form, "buttonProgramManager");
 				Assert.Same(button, button.Parent.Controls[1]);
 				IAppCommand command = Commands.Manager.Commands[Commands.CmdProgramManager];
 				command.Enabled = false;
@@ -74,15 +68,15 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				IAppCommand mute = Commands.Manager.Commands[Commands.CmdMuteHiLeft];
 				mute.ImageIndex = ToolBarImageSet.VolumeInaktiveLeft;
 				StdFormContainer std = Assert.IsType<StdFormContainer>(Gui.SelectedFormContainer);
-				Field<Button>(std, "buttonFittingMode").PerformClick();
-				ContextMenuStrip popup = Field<ContextMenuStrip>(std, "popupMenuModes");
+				JobSteps.Field<Button>(std, "buttonFittingMode").PerformClick();
+				ContextMenuStrip popup = JobSteps.Field<ContextMenuStrip>(std, "popupMenuModes");
 				Assert.True(popup.Visible);
 				ToolStripItem wizard = popup.Items.Cast<ToolStripItem>().Single(i => i.Text == "barButtonItemWizardMode");
 				popup.Close();
 				wizard.PerformClick();
 				WizFormContainer wiz = Assert.IsType<WizFormContainer>(Gui.SelectedFormContainer);
 				// the wizard's tool bar, bound after the command's image was set, shows it
-				Assert.Same(ToolBarImageSet.GetImage(mute.ImageIndex), Field<Button>(Field<WizToolBar>(wiz, "wizToolBar"), "tbMuteLeft").Image);
+				Assert.Same(ToolBarImageSet.GetImage(mute.ImageIndex), JobSteps.Field<Button>(JobSteps.Field<WizToolBar>(wiz, "wizToolBar"), "tbMuteLeft").Image);
 				Commands.Manager.Commands[Commands.CmdSetStandardFittingMode].Execute("Standard");
 				Assert.IsType<StdFormContainer>(Gui.SelectedFormContainer);
 			}, 60);

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using SharpBits.Base;
@@ -16,11 +15,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 	/// selector, sending fitting logs.</summary>
 	public class FrameworkStandInJobTests
 	{
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-		}
-
 		private static FentanixGuiContainer Gui
 		{
 			get { return (FentanixGuiContainer)ModuleHost.Container; }
@@ -52,7 +46,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			UiThread.Run(() =>
 			{
 				// the wizard is built anew, as on the first switch of a program started in the standard container
-				System.Collections.Hashtable containers = Field<System.Collections.Hashtable>(Gui, "_containers");
+				System.Collections.Hashtable containers = JobSteps.Field<System.Collections.Hashtable>(Gui, "_containers");
 				Control built = (Control)containers[ContainerTypes.WizardContainer];
 				containers.Remove(ContainerTypes.WizardContainer);
 				if (built != null)
@@ -63,8 +57,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			});
 			InWizard(wiz =>
 			{
-				Control panel = Field<Control>(wiz, "wizNavigationPanel");
-				NavigationBar bar = Field<NavigationBar>(panel, "navigationBar");
+				Control panel = JobSteps.Field<Control>(wiz, "wizNavigationPanel");
+				NavigationBar bar = JobSteps.Field<NavigationBar>(panel, "navigationBar");
 				Assert.Equal(panel.ClientRectangle, bar.Bounds);
 				Assert.Equal(5, bar.Groups.Count);
 			});
@@ -75,7 +69,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		{
 			InWizard(wiz =>
 			{
-				ToolBarButton button = Field<ToolBarButton>(wiz, "buttonFittingMode");
+				ToolBarButton button = JobSteps.Field<ToolBarButton>(wiz, "buttonFittingMode");
 				Assert.Equal(DropDownClickArea.Arrow, button.DropDownClickArea);
 				using (Bitmap image = new Bitmap(button.Width, button.Height))
 				{
@@ -98,7 +92,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					foreach (string column in new[] { "columnControl3", "columnControl4" })
 					{
-						ColumnControl control = Field<ColumnControl>(selector, column);
+						ColumnControl control = JobSteps.Field<ColumnControl>(selector, column);
 						control.PerformLayout();
 						Control combo = control.Controls.OfType<System.Windows.Forms.ComboBox>().Single();
 						Control panel = control.Controls.OfType<HiColorPanel>().Single();

@@ -17,12 +17,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		/// <summary>The next test finds the default model on both sides, no client selected and the client screen.</summary>
 		public void Dispose()
 		{
-			UiThread.Run(() =>
-			{
-				SimulatedProgrammingInterface.Configure(SimulatedProgrammingInterface.DefaultModel, SimulatedProgrammingInterface.DefaultModel);
-				ClientTools.UnSelectPatient();
-				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
-			});
+			JobSteps.RestoreDefaultInstruments();
 		}
 
 		/// <summary>Puts the model on both sides and selects a new client, who is fitted with it.</summary>

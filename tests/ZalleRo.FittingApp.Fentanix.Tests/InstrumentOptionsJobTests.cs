@@ -20,23 +20,13 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		/// <summary>The next test finds the default model on both sides, no client selected and the client screen.</summary>
 		public void Dispose()
 		{
-			UiThread.Run(() =>
-			{
-				SimulatedProgrammingInterface.Configure(SimulatedProgrammingInterface.DefaultModel, SimulatedProgrammingInterface.DefaultModel);
-				ClientTools.UnSelectPatient();
-				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
-			});
+			JobSteps.RestoreDefaultInstruments();
 		}
 
 		private static ICurrentPatient Fit(string model)
 		{
 			SimulatedProgrammingInterface.Configure(model, model);
 			return JobSteps.NewClient();
-		}
-
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
 		}
 
 		private static void HiOptions(Action<Form> answer)
@@ -115,8 +105,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						}),
 						JobSteps.Reply.To<FormWFDStatus>(status =>
 						{
-							battery = Field<Control>(status, "picWFDBattery").Visible;
-							remark = Field<Control>(status, "laErrorMessage").Text;
+							battery = JobSteps.Field<Control>(status, "picWFDBattery").Visible;
+							remark = JobSteps.Field<Control>(status, "laErrorMessage").Text;
 						}));
 					Assert.True(battery);
 					Assert.DoesNotContain("Msg.WFD.FDLostConnection", remark);
@@ -196,13 +186,13 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Control followUp = MainFormManager.Instance.SelectForm(typeof(FormFollowUp)).Control;
 				JobSteps.Answer<FormDataLoggingDialog>(() => JobSteps.Click(followUp, "buttonDataLogging"), form =>
 				{
-					DataLoggingUserPreference preference = Field<DataLoggingUserPreference>(Field<DataLoggingSelector>(form, "dataLoggingSelector"), "dataLoggingUserPreferenceManual");
+					DataLoggingUserPreference preference = JobSteps.Field<DataLoggingUserPreference>(JobSteps.Field<DataLoggingSelector>(form, "dataLoggingSelector"), "dataLoggingUserPreferenceManual");
 					Assert.False(helper.DLProvider(Side.Right).IsAverageVolCorrApplied(speech));
 					JobSteps.Click(preference, "buttonApplyAll");
 					Assert.True(helper.DLProvider(Side.Left).IsAverageVolCorrApplied(speech));
 					Assert.True(helper.DLProvider(Side.Right).IsAverageVolCorrApplied(speech));
 					// a click on the right side's bar takes the correction back on that side only
-					ZalleRo.FittingApp.GuiApplication.GuiImpl.BarChart chart = Field<ZalleRo.FittingApp.GuiApplication.GuiImpl.BarChart>(Field<DataLoggingBarChart>(preference, "dataLoggingBarChartRight"), "barChart");
+					ZalleRo.FittingApp.GuiApplication.GuiImpl.BarChart chart = JobSteps.Field<ZalleRo.FittingApp.GuiApplication.GuiImpl.BarChart>(JobSteps.Field<DataLoggingBarChart>(preference, "dataLoggingBarChartRight"), "barChart");
 					int x = (int)chart.GetBarCenteredXPosition(chart.Bars[0]);
 					typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(chart, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, chart.Height / 2, 0) });
 					Assert.False(helper.DLProvider(Side.Right).IsAverageVolCorrApplied(speech));
@@ -224,7 +214,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					WizFormContainer wizard = Assert.IsType<WizFormContainer>(((FentanixGuiContainer)ModuleHost.Container).SelectedFormContainer);
 					// what the wizard's first step posted runs while it shows, as the idle loop runs it
 					Commands.Manager.Idle();
-					Field<WizNavigation>(wizard, "wizNavigation").InitStep(FittingStepKey.EndFitting, null);
+					JobSteps.Field<WizNavigation>(wizard, "wizNavigation").InitStep(FittingStepKey.EndFitting, null);
 					Assert.IsType<FormEndFittingWiz>(MainFormManager.Instance.CurrentForm);
 				}
 				finally

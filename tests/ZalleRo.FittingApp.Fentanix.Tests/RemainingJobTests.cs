@@ -21,12 +21,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 	/// <summary>The jobs of the wizard, the Fitting menu, the media and status tool bars and the lab tools.</summary>
 	public class RemainingJobTests
 	{
-		private static ProgramNode ActiveProgram(Side side)
-		{
-			IFittingNode fitting = FittingUtils.GetCurrentFitting(side);
-			return (ProgramNode)fitting.GetProgramNode(fitting.ActiveProgramId);
-		}
-
 		[Fact]
 		public void CopyItemsOfTheFittingMenuCopyTheFineTuningToTheOtherSide()
 		{
@@ -39,7 +33,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					foreach (Side from in new[] { Side.Right, Side.Left })
 					{
-						ProgramNode source = ActiveProgram(from), target = ActiveProgram(from == Side.Right ? Side.Left : Side.Right);
+						ProgramNode source = JobSteps.ActiveProgram(from), target = JobSteps.ActiveProgram(from == Side.Right ? Side.Left : Side.Right);
 						using (CommonData.FacadeRoot.Command(Command.FittingMFTModification, from, true))
 							source.MFTInterface.GetModifier(typeof(IMFTGlobalGainModifier), MFTModifierFrequencyArea.Broadband).AddModification(from == Side.Right ? 6 : -3);
 						Assert.NotEqual(source.GainAt(1000), target.GainAt(1000), 3);

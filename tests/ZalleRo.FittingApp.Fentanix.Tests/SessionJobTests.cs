@@ -15,6 +15,30 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 	/// </summary>
 	internal static class JobSteps
 	{
+		/// <summary>The field of that name, private or not, of the object.</summary>
+		public static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);
+		}
+
+		/// <summary>The program of that side's fitting that is being tuned.</summary>
+		public static ProgramNode ActiveProgram(Side side)
+		{
+			IFittingNode fitting = FittingUtils.GetCurrentFitting(side);
+			return (ProgramNode)fitting.GetProgramNode(fitting.ActiveProgramId);
+		}
+
+		/// <summary>The next test finds the default model on both sides, no client selected and the client screen.</summary>
+		public static void RestoreDefaultInstruments()
+		{
+			UiThread.Run(() =>
+			{
+				ZalleRo.AppPlatform.Hipi.SimulatedProgrammingInterface.Configure(ZalleRo.AppPlatform.Hipi.SimulatedProgrammingInterface.DefaultModel, ZalleRo.AppPlatform.Hipi.SimulatedProgrammingInterface.DefaultModel);
+				ClientTools.UnSelectPatient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+			});
+		}
+
 		/// <summary>The control or menu/tool strip item of that name in the window, its dialogs included.</summary>
 		public static object Find(Control root, string name)
 		{
