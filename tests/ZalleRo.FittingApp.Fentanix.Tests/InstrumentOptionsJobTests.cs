@@ -110,7 +110,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						}));
 					Assert.True(battery);
 					Assert.DoesNotContain("Msg.WFD.FDLostConnection", remark);
-					JobSteps.Answer<FormUnifiedDetectionOk>(() => Commands.Manager.Commands[Commands.CmdDetectHi].Execute(), form => { });
+					JobSteps.Answer<FormUnifiedDetectionOk>(() => Commands.Manager.Commands[Commands.CmdDetectHi].Execute(),
+						form => Assert.DoesNotContain(",", ((Control)JobSteps.Find(form, "labelInterface")).Text));
 					Assert.Equal(FittingDevice.WFD, CommonData.HiNode.GetDetectionResult().Device);
 				}
 				finally

@@ -1,9 +1,8 @@
-// Stand-in for the platform's fitting (programming) devices; values are flags so that devices can be combined.
-using System;
-
+// Stand-in for the platform's fitting (programming) devices; values are bits so that devices can be combined. No
+// [Flags]: Mono prints a flag value with every zero-valued name before it ("NotSet, FDNone, WFD"), and the module
+// shows and stores a device by its name alone.
 namespace ZalleRo.AppFramework
 {
-	[Flags]
 	public enum FittingDevice : uint
 	{
 		None = 0,
