@@ -137,6 +137,7 @@ namespace ZalleRo.AppPlatform.Facade
 				Line(sb, "ExperienceLevel", r.ExperienceLevel.ToString(CultureInfo.InvariantCulture));
 				Line(sb, "Occlusion", r.Occlusion.ToString(CultureInfo.InvariantCulture));
 				Line(sb, "FittingComment", r.FittingComment);
+				Line(sb, "FineTuningProgramCouplingChecked", r.FineTuningProgramCouplingChecked.ToString());
 				for (int s = 0; s < 2; s++)
 				{
 					string side = s == 0 ? "Left" : "Right";
@@ -212,6 +213,7 @@ namespace ZalleRo.AppPlatform.Facade
 			r.ExperienceLevel = int.Parse(Get(v, "ExperienceLevel", "100"), CultureInfo.InvariantCulture);
 			r.Occlusion = int.Parse(Get(v, "Occlusion", "100"), CultureInfo.InvariantCulture);
 			r.FittingComment = Get(v, "FittingComment");
+			r.FineTuningProgramCouplingChecked = bool.Parse(Get(v, "FineTuningProgramCouplingChecked", "False"));
 			for (int s = 0; s < 2; s++)
 			{
 				string side = s == 0 ? "Left" : "Right";
