@@ -63,12 +63,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				IFeedbackManagerNode right = FittingTools.GetCurrentFitting(Side.Right).GetInSituNode().FeedbackManagerNode;
 				JobSteps.Answer<FormFeedbackDialog>(() => JobSteps.Click("tbFeedbackManager"), form =>
 				{
-					JobSteps.Click(form, "buttonStartTest");
-					for (int i = 0; i < 250 && !right.IsFeedbackThresholdMeasured; i++)
-					{
-						Application.DoEvents();
-						System.Threading.Thread.Sleep(20);
-					}
+					JobSteps.MeasureFeedback(form, right);
 					JobSteps.Click(form, "buttonOK");
 				});
 				Assert.True(right.IsFeedbackThresholdMeasured);

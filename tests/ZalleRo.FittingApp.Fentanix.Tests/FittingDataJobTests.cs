@@ -77,12 +77,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					JobSteps.Answer<FormFeedbackDialog>(() => JobSteps.Click("tbFeedbackManager"), form =>
 					{
-						JobSteps.Click(form, "buttonStartTest");
-						for (int i = 0; i < 250 && !right.IsFeedbackThresholdMeasured; i++)
-						{
-							Application.DoEvents();
-							System.Threading.Thread.Sleep(20);
-						}
+						JobSteps.MeasureFeedback(form, right);
 						CurveDisplayControl[] displays = ((BinauralCurveDisplay)form.Controls.Find("binauralCurveDisplay", true).Single()).CurveDisplay;
 						Func<CurveDisplayControl, DisplayCurveType, double> curve = (d, type) => At1k(d, l => type.Equals(l.Tag));
 						Assert.Equal(right.FeedbackThreshold.ValueFromKey(1000), curve(displays[(int)Side.Right], DisplayCurveType.FeedbackThresholdCurve), 1);

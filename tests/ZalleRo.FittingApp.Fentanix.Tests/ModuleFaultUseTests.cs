@@ -104,12 +104,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				IFeedbackManagerNode right = FittingTools.GetCurrentFitting(Side.Right).GetInSituNode().FeedbackManagerNode;
 				JobSteps.Answer<FormFeedbackDialog>(() => JobSteps.Click("tbFeedbackManager"), form =>
 				{
-					JobSteps.Click(form, "buttonStartTest");
-					for (int i = 0; i < 250 && !right.IsFeedbackThresholdMeasured; i++)
-					{
-						Application.DoEvents();
-						System.Threading.Thread.Sleep(20);
-					}
+					JobSteps.MeasureFeedback(form, right);
 					Assert.Equal("FBTest.TestPerformed", ((Control)JobSteps.Find(form, "labelFBTestDoneRight")).Text);
 					((RadioButton)JobSteps.Find(form, "radioButtonRight")).PerformClick();
 					JobSteps.Click(form, "buttonReset");

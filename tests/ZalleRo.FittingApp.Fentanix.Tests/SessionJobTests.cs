@@ -28,6 +28,17 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			return (ProgramNode)fitting.GetProgramNode(fitting.ActiveProgramId);
 		}
 
+		/// <summary>Starts the feedback test on the dialog and lets it run until that ear's threshold is measured.</summary>
+		public static void MeasureFeedback(Control form, IFeedbackManagerNode ear)
+		{
+			Click(form, "buttonStartTest");
+			for (int i = 0; i < 250 && !ear.IsFeedbackThresholdMeasured; i++)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+		}
+
 		/// <summary>The next test finds the default model on both sides, no client selected and the client screen.</summary>
 		public static void RestoreDefaultInstruments()
 		{
