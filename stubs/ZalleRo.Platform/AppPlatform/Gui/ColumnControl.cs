@@ -1,5 +1,5 @@
 // Stand-in for the platform's table column: a panel in a row, sized by pixels, percent or the remaining space, whose Space pads its content;
-// a single control in it fills it inside that padding, several are stacked from its top.
+// a single control in it fills it inside that padding; several keep their designer places.
 using System.Windows.Forms;
 
 namespace ZalleRo.AppPlatform.Gui
@@ -64,22 +64,11 @@ namespace ZalleRo.AppPlatform.Gui
 		protected override void OnLayout(LayoutEventArgs levent)
 		{
 			base.OnLayout(levent);
-			System.Drawing.Rectangle area = DisplayRectangle;
 			if (Controls.Count == 1)
 			{
+				System.Drawing.Rectangle area = DisplayRectangle;
 				Controls[0].SetBounds(area.Left + Padding.Left, area.Top + Padding.Top,
 					area.Width - Padding.Horizontal, area.Height - Padding.Vertical);
-			}
-			else
-			{
-				// several controls are stacked in their order, each as wide as the column and as high as it is
-				int top = area.Top + Padding.Top;
-				foreach (Control control in Controls)
-				{
-					if (!control.Visible) continue;
-					control.SetBounds(area.Left + Padding.Left, top, area.Width - Padding.Horizontal, control.Height);
-					top += control.Height;
-				}
 			}
 		}
 	}

@@ -1,0 +1,75 @@
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppFramework.Utils;
+using ZalleRo.AppPlatform;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.Gui;
+using ZalleRo.AppPlatform.GuiFramework;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>Jobs that stood on the platform's column, caption panel, settings file and themes: the client's fields under
+	/// their labels, the accessories' buttons and colour combos, the accessory columns' names, the languages kept, the
+	/// fitting mode's colours.</summary>
+	public class ControlStandInJobTests
+	{
+		/// <summary>The text box right under the label in its column, where the user types what the label names.</summary>
+		private static Control BoxUnder(Control label)
+		{
+			label.Parent.PerformLayout();
+			return label.Parent.Controls.OfType<TextBoxBase>().Where(b => b.Top >= label.Bottom).OrderBy(b => b.Top).First();
+		}
+
+		/// <summary>Whether the control lies whole in its column, over none of the column's other controls.</summary>
+		private static bool WholeInItsColumn(Control control)
+		{
+			control.Parent.PerformLayout();
+			return control.Parent.ClientRectangle.Contains(control.Bounds)
+				&& !control.Parent.Controls.Cast<Control>().Any(c => c != control && c.Bounds.IntersectsWith(control.Bounds));
+		}
+
+		private static void OnAccessories(System.Action<FormAccessories> look)
+		{
+			JobSteps.NewClient();
+			MainFormManager.Instance.SelectForm(typeof(FormInstrument));
+			JobSteps.Answer(() => JobSteps.Click("buttonAccessories"), look);
+			MainFormManager.Instance.SelectForm(typeof(FormClientData));
+		}
+
+		[Fact]
+		public void NewClientsFieldsAreStoredAsTheLabelsAboveThemName()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ClientTools.UnSelectPatient();
+				FittingUtils.PatientNode.ReleaseCurrentPatient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+				Control screen = MainFormManager.Instance.CurrentForm.Control;
+				JobSteps.Click(screen, "btn_NewClient");
+				BoxUnder((Control)JobSteps.Find(screen, "lbl_FirstName")).Text = "Hanna";
+				BoxUnder((Control)JobSteps.Find(screen, "lbl_LastName")).Text = "Kowalski";
+				BoxUnder((Control)JobSteps.Find(screen, "lbl_Phone")).Text = "044 555 12 34";
+				JobSteps.Click(screen, "btn_ClientDetailsSaveApply");
+				IPersonalData client = FittingUtils.CurrentPatient.GetPersonalData();
+				Assert.Equal(new[] { "Hanna", "Kowalski", "044 555 12 34" }, new[] { client.FirstName, client.LastName, client.WorkPhone });
+			});
+		}
+
+		[Fact]
+		public void AccessoriesShowTheSynchronizeButtonAndBothSidesColourCombosWhole()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() => OnAccessories(form =>
+			{
+				foreach (string name in new[] { "buttonSynchronizeAccessories", "comboBoxColorRight", "comboBoxColorLeft" })
+					Assert.True(WholeInItsColumn((Control)JobSteps.Find(form, name)), name + " is cut or covered");
+			}), 60);
+		}
+	}
+}
