@@ -71,5 +71,37 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.True(WholeInItsColumn((Control)JobSteps.Find(form, name)), name + " is cut or covered");
 			}), 60);
 		}
+
+		[Fact]
+		public void LanguagesChosenInSystemSetupAreKeptInTheSettingsFile()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				try
+				{
+					JobSteps.Answer<FormSystemSetup>(() => Commands.Execute(Commands.CmdEditConfig), form =>
+					{
+						((FeatureSelector)JobSteps.Find(form, "featureSelectorSystemSetup")).SelectedPage = (FeaturePage)JobSteps.Find(form, "featurePageLanguages");
+						foreach (string[] chosen in new[] { new[] { "comboBoxVoiceMsgLanguage", "fr" }, new[] { "comboBoxRemoteControlLanguage", "de" } })
+						{
+							System.Windows.Forms.ComboBox box = (System.Windows.Forms.ComboBox)JobSteps.Find(form, chosen[0]);
+							box.SelectedItem = box.Items.Cast<ListEntry>().Single(e => ((CultureInfo)e.Value).Name == chosen[1]);
+						}
+						MsgBox.AutoExporting = true; // the notice to restart takes its default answer
+						JobSteps.Click(form, "buttonOK");
+					});
+					string[] saved = File.ReadAllLines(ChinookConfig.FileName);
+					Assert.Contains("VoiceMessagesLanguage=fr", saved);
+					Assert.Contains("AccessoryDefaultLanguage=de", saved);
+				}
+				finally
+				{
+					ComponentManager.TheManager.ChinookSettings.ModifySetting(ChinookConfigurationConst.VoiceMessagesLanguage, "en");
+					CommonData.AccessoryManagerNode.DefaultLanguage = "en";
+					ChinookConfig.Save();
+				}
+			});
+		}
 	}
 }

@@ -1,7 +1,6 @@
 // Stand-in for the platform's application configuration: named values in the settings store,
-// written to a plain "name=value" file by Save and read back at start.
+// written to a plain "name=value" file by Save (all of them, also those modified in the settings directly) and read back at start.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -15,8 +14,6 @@ namespace ZalleRo.AppFramework.Utils
 		public const string isaContinuous = "Continuous";
 		public const string isaIncreaseLevel = "IncreaseLevel";
 		public const string isaDecreaseLevel = "DecreaseLevel";
-
-		private static readonly HashSet<string> _names = new HashSet<string>();
 
 		static ChinookConfig()
 		{
@@ -55,7 +52,6 @@ namespace ZalleRo.AppFramework.Utils
 
 		public static void SetValue(string name, object value)
 		{
-			_names.Add(name);
 			Settings.ModifySetting(name, Convert.ToString(value, CultureInfo.InvariantCulture));
 		}
 
@@ -64,7 +60,7 @@ namespace ZalleRo.AppFramework.Utils
 			try
 			{
 				Directory.CreateDirectory(Path.GetDirectoryName(FileName));
-				File.WriteAllLines(FileName, _names.Select(n => n + "=" + GetValue(n, string.Empty)).ToArray());
+				File.WriteAllLines(FileName, Settings.Settings.Keys.Cast<string>().Select(n => n + "=" + GetValue(n, string.Empty)).ToArray());
 			}
 			catch (IOException e)
 			{

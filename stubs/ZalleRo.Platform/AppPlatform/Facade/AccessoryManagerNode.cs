@@ -7,6 +7,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.AccessoryManager;
 using ZalleRo.AppPlatform.IAcP;
 
@@ -27,7 +28,6 @@ namespace ZalleRo.AppPlatform.Facade
 		public AccessoryManagerNode(Func<Guid> client)
 		{
 			_client = client;
-			DefaultLanguage = "en";
 		}
 
 		/// <summary>The accessories of the current client.</summary>
@@ -42,7 +42,12 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
-		public string DefaultLanguage { get; set; }
+		/// <summary>The language of new accessories (the remote control's language), kept in the application's settings.</summary>
+		public string DefaultLanguage
+		{
+			get { return ChinookConfig.GetValue("AccessoryDefaultLanguage", "en"); }
+			set { ChinookConfig.SetValue("AccessoryDefaultLanguage", value); }
+		}
 		public string[] SupportedLanguages { get { return new[] { "en", "de", "fr", "it", "es", "ja" }; } }
 		public bool IsHipMonitoringPaused { get { return _monitoringPaused > 0; } }
 
