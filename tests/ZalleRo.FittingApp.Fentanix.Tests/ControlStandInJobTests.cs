@@ -73,6 +73,24 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
+		public void SmartRemoteControlColumnsShowTheirAccessorysName()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() => OnAccessories(form =>
+			{
+				Control row = (Control)JobSteps.Find(form, "rowControlSmartRemoteControl");
+				CaptionPanel[] captions = row.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<SmartAccessoryControl>())
+					.Select(a => JobSteps.Field<CaptionPanel>(a, "captionPanel")).ToArray();
+				Assert.Equal(new[] { "Accessories.MyPilot", "Accessories.CommButton" }, captions.Select(c => c.Text).ToArray());
+				foreach (CaptionPanel caption in captions)
+				{
+					Assert.Equal(255, caption.TextBackColor.A);
+					Assert.NotEqual(caption.TextForeColor.ToArgb(), caption.TextBackColor.ToArgb());
+				}
+			}), 60);
+		}
+
+		[Fact]
 		public void LanguagesChosenInSystemSetupAreKeptInTheSettingsFile()
 		{
 			ModuleHost.Start();

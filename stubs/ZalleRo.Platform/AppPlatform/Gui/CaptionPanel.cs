@@ -69,7 +69,7 @@ namespace ZalleRo.AppPlatform.Gui
 		public Color TextBackColor
 		{
 			get { return _textBackColor; }
-			set { _textBackColor = value; Invalidate(); }
+			set { _textBackColor = value.IsEmpty ? DefaultTextBackColor : value; Invalidate(); }
 		}
 
 		public void ResetTextBackColor()
