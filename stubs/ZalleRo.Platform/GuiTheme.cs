@@ -25,7 +25,7 @@ namespace ZalleRo
 		/// <summary>Raised when another theme becomes current or the current theme's colours change.</summary>
 		public static event EventHandler Changed;
 
-		/// <summary>Raised after a colour change of the current theme, so that every control repaints.</summary>
+		/// <summary>Raised after another theme becomes current or a colour change of the current theme, so that every control repaints.</summary>
 		public static event EventHandler RefreshAll;
 
 		protected GuiTheme(string name, Color baseColor)
@@ -44,6 +44,8 @@ namespace ZalleRo
 				_current = value;
 				if (Changed != null)
 					Changed(null, EventArgs.Empty);
+				if (RefreshAll != null)
+					RefreshAll(null, EventArgs.Empty);
 			}
 		}
 

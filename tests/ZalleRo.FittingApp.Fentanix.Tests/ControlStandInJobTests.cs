@@ -121,5 +121,38 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			});
 		}
+
+		[Fact]
+		public void ContainerRepaintsInTheColoursOfTheFittingModeSwitchedTo()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				Control container = ((FentanixGuiContainer)ModuleHost.Container).SelectedFormContainer;
+				IPreferencesNode preferences = CommonData.FacadeRoot.GetPreferencesNode();
+				int painted = 0;
+				PaintEventHandler count = (sender, e) => painted++;
+				container.Paint += count;
+				try
+				{
+					preferences.SwitchActiveFittingMode(FittingMode.JuniorTeen);
+					Commands.Manager.Idle(); // the idle update applies the mode's theme
+					Assert.Same(GuiTheme.JuniorTeen, GuiTheme.Current);
+					Assert.True(painted > 0, "the container kept the Standard colours");
+					painted = 0;
+					preferences.SwitchActiveFittingMode(FittingMode.Standard);
+					Commands.Manager.Idle();
+					Assert.Same(GuiTheme.Default, GuiTheme.Current);
+					Assert.True(painted > 0, "the container kept the JuniorTeen colours");
+				}
+				finally
+				{
+					container.Paint -= count;
+					preferences.SwitchActiveFittingMode(FittingMode.Standard);
+					Commands.Manager.Idle();
+				}
+			});
+		}
 	}
 }
