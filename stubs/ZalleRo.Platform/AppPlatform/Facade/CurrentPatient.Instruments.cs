@@ -97,15 +97,56 @@ namespace ZalleRo.AppPlatform.Facade
 			if (side != Side.Left && side != Side.Right)
 				return null;
 			int i = (int)side;
-			if (_fittings[i] == null) {
+			bool made = false;
+			if (_fittings[i] == null && (_record.FittingHiid[0] != null || _record.FittingHiid[1] != null)) {
+				// The client's own fitting, as saved with the client.
+				foreach (Side s in new[] { Side.Left, Side.Right })
+					if (_record.FittingHiid[(int)s] != null && _fittings[(int)s] == null) {
+						SelectInstrument(s, _record.FittingHiid[(int)s]);
+						FineTuningState.Parse(_record.FineTuning[(int)s]).Restore(MadeFitting);
+						made = true;
+					}
+			}
+			else if (_fittings[i] == null) {
 				// Both ears are taken at once, so that a pair is fitted binaurally.
 				foreach (Side s in new[] { Side.Left, Side.Right }) {
 					SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(s);
-					if (instrument != null && _fittings[(int)s] == null)
+					if (instrument != null && _fittings[(int)s] == null) {
 						SelectInstrument(s, new ComposedHiid(instrument.ProductId, instrument.Options));
+						made = true;
+					}
 				}
 			}
+			if (made)
+				_keptFittings = FittingsText();
 			return _fittings[i];
+		}
+
+		/// <summary>The fittings as last kept with the client (saved, or made for it), as FittingsText.</summary>
+		private string _keptFittings;
+
+		/// <summary>Each side's model with its options and the fine tuning of the fittings made, as text: equal for equal fittings.</summary>
+		private string FittingsText()
+		{
+			FittingNode left = MadeFitting(Side.Left), right = MadeFitting(Side.Right);
+			return (left == null ? null : left.ComposedHiid) + ";" + (right == null ? null : right.ComposedHiid) + ";" + CaptureFineTuning().Text;
+		}
+
+		/// <summary>True when a fitting differs from the one kept with the client.</summary>
+		private bool FittingsChanged
+		{
+			get { return HasAnyFitting && FittingsText() != _keptFittings; }
+		}
+
+		/// <summary>Keeps each side's fitting, its model with the options and its fine tuning, with the client.</summary>
+		private void KeepFittings()
+		{
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				FittingNode fitting = Fitting(s);
+				_record.FittingHiid[(int)s] = fitting == null ? null : fitting.ComposedHiid;
+				_record.FineTuning[(int)s] = fitting == null ? string.Empty : FineTuningState.Capture(f => f == s ? fitting : null).Text;
+			}
+			_keptFittings = FittingsText();
 		}
 
 		private MixedModeManager _mixedModeManager;

@@ -183,7 +183,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public Save QuerySave()
 		{
 			Save save = new Save();
-			save.Db = _dirty;
+			save.Db = _dirty || FittingsChanged;
 			save.Accessories = _root.GetAccessoryManagerNode().NeedsToBeSaved();
 			QueryInstrumentSave(save);
 			return save;
@@ -213,6 +213,7 @@ namespace ZalleRo.AppPlatform.Facade
 					model.Name = info == null ? result.HiName[i] : info.ModelName;
 					model.DisplayedSerialNumber = result.HILabel[i];
 				}
+			KeepFittings();
 			_root.Store.Store(_record);
 			_root.HistoryNodeImpl.CloseSession(this, newSession);
 			_dirty = false;

@@ -53,6 +53,21 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
+		/// <summary>The fine tuning of a Text.</summary>
+		public static FineTuningState Parse(string text)
+		{
+			FineTuningState state = new FineTuningState();
+			foreach (string part in text.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries)) {
+				string[] f = part.Split(':');
+				Entry entry = new Entry { Side = int.Parse(f[0], CultureInfo.InvariantCulture), ProgramId = ushort.Parse(f[1], CultureInfo.InvariantCulture) };
+				entry.GainOffset = double.Parse(f[2], CultureInfo.InvariantCulture);
+				entry.MpoOffset = double.Parse(f[3], CultureInfo.InvariantCulture);
+				entry.Mft = new MFTProgram(entry.ProgramId) { State = f[4] };
+				state._entries.Add(entry);
+			}
+			return state;
+		}
+
 		/// <summary>The fine tuning as text, equal for equal fine tuning.</summary>
 		public string Text
 		{

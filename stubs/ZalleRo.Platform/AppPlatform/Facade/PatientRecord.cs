@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -21,6 +22,8 @@ namespace ZalleRo.AppPlatform.Facade
 			ExtraBlobs = new Dictionary<string, byte[]>();
 			Cosi = new ZalleRo.AppPlatform.Assessment.Session();
 			HiSerialNumbers = new string[2];
+			FittingHiid = new ComposedHiid[2];
+			FineTuning = new[] { string.Empty, string.Empty };
 		}
 
 		public PersonalData PersonalData { get; set; }
@@ -45,6 +48,12 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Serial numbers of the client's instruments at the last save, [0] left, [1] right; null where none.</summary>
 		public string[] HiSerialNumbers { get; set; }
 
+		/// <summary>The model (with its options) of each side's fitting at the last save, [0] left, [1] right; null where none.</summary>
+		public ComposedHiid[] FittingHiid { get; set; }
+
+		/// <summary>The fine tuning of each side's fitting at the last save (FineTuningState.Text).</summary>
+		public string[] FineTuning { get; set; }
+
 		/// <summary>Time of the last change, compared on import.</summary>
 		public DateTime LastModified { get; set; }
 
@@ -63,6 +72,8 @@ namespace ZalleRo.AppPlatform.Facade
 			copy.ExtraBlobs = new Dictionary<string, byte[]>(ExtraBlobs);
 			copy.Cosi = Cosi.Clone();
 			copy.HiSerialNumbers = (string[])HiSerialNumbers.Clone();
+			copy.FittingHiid = (ComposedHiid[])FittingHiid.Clone();
+			copy.FineTuning = (string[])FineTuning.Clone();
 			CloneParts(copy);
 			return copy;
 		}

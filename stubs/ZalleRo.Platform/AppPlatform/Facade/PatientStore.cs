@@ -1,6 +1,6 @@
 // Stand-in for the platform's client database and its client file format: the records are kept in
 // memory and written, in that format, to a file under the user's application data on every change
-// (personal data, audiograms, fitting data and the COSI assessment).
+// (personal data, audiograms, fitting data, each side's fitting with its fine tuning and the COSI assessment).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,6 +9,7 @@ using System.Linq;
 using System.Text;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Assessment;
+using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -148,6 +149,10 @@ namespace ZalleRo.AppPlatform.Facade
 					Line(sb, side + ".SpeechUCL", a.SpeechUCL.ToString(CultureInfo.InvariantCulture));
 					Line(sb, side + ".TargetFormula", r.TargetFormula[s]);
 					Line(sb, side + ".SerialNumber", r.HiSerialNumbers[s]);
+					ComposedHiid hiid = r.FittingHiid[s];
+					Line(sb, side + ".Model", hiid == null ? null : hiid.Id);
+					Line(sb, side + ".Options", hiid == null ? null : string.Join(",", hiid.Options));
+					Line(sb, side + ".FineTuning", r.FineTuning[s]);
 				}
 				WriteCosi(sb, r.Cosi, anonymize);
 				sb.AppendLine("[End]");
@@ -224,6 +229,10 @@ namespace ZalleRo.AppPlatform.Facade
 				a.SpeechUCL = double.Parse(Get(v, side + ".SpeechUCL", "0"), CultureInfo.InvariantCulture);
 				r.TargetFormula[s] = Get(v, side + ".TargetFormula");
 				r.HiSerialNumbers[s] = Get(v, side + ".SerialNumber", null);
+				string model = Get(v, side + ".Model");
+				if (model.Length > 0)
+					r.FittingHiid[s] = new ComposedHiid(model, Get(v, side + ".Options").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+				r.FineTuning[s] = Get(v, side + ".FineTuning");
 			}
 			ReadCosi(v, r.Cosi);
 			return r;

@@ -90,7 +90,7 @@ namespace ZalleRo.AppPlatform.HIManager
 				to[item.Key] = item.Value is double[] ? (T)(object)((double[])(object)item.Value).Clone() : item.Value;
 		}
 
-		/// <summary>The modifications as text, equal for equal modifications.</summary>
+		/// <summary>The modifications as text, equal for equal modifications; set, the program takes the modifications of the text.</summary>
 		public string State
 		{
 			get
@@ -98,6 +98,17 @@ namespace ZalleRo.AppPlatform.HIManager
 				List<string> keys = new List<string>(_values.Keys);
 				keys.Sort(StringComparer.Ordinal);
 				return string.Join(";", keys.ConvertAll(k => k + "=" + _values[k].ToString(System.Globalization.CultureInfo.InvariantCulture)).ToArray());
+			}
+			set
+			{
+				Reset();
+				foreach (string item in value.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
+					// "<modifier class>.<frequency area>=<value>"
+					string[] keyValue = item.Split('='), key = keyValue[0].Split('.');
+					Type type = typeof(MFTProgram).Assembly.GetType(typeof(MFTProgram).Namespace + "." + key[0]);
+					MFTModifier modifier = (MFTModifier)Activator.CreateInstance(type, this, Enum.Parse(typeof(MFTModifierFrequencyArea), key[1]));
+					modifier.AddModification((int)double.Parse(keyValue[1], System.Globalization.CultureInfo.InvariantCulture));
+				}
 			}
 		}
 
