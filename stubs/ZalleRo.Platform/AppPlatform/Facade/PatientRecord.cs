@@ -17,6 +17,7 @@ namespace ZalleRo.AppPlatform.Facade
 			GlobalDegreeOfCompression = new[] { 100, 100 };
 			ExperienceLevel = 100;
 			Occlusion = 100;
+			FineTuningProgramCouplingChecked = true;
 			FittingComment = string.Empty;
 			Sessions = new List<SessionNode>();
 			ExtraBlobs = new Dictionary<string, byte[]>();

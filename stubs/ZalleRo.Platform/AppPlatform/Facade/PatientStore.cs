@@ -218,7 +218,7 @@ namespace ZalleRo.AppPlatform.Facade
 			r.ExperienceLevel = int.Parse(Get(v, "ExperienceLevel", "100"), CultureInfo.InvariantCulture);
 			r.Occlusion = int.Parse(Get(v, "Occlusion", "100"), CultureInfo.InvariantCulture);
 			r.FittingComment = Get(v, "FittingComment");
-			r.FineTuningProgramCouplingChecked = bool.Parse(Get(v, "FineTuningProgramCouplingChecked", "False"));
+			r.FineTuningProgramCouplingChecked = bool.Parse(Get(v, "FineTuningProgramCouplingChecked", "True"));
 			for (int s = 0; s < 2; s++)
 			{
 				string side = s == 0 ? "Left" : "Right";
