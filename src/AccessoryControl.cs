@@ -50,6 +50,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
 			this._checkBoxSelected.Location = new Point(8, 24);
 			this._checkBoxSelected.Size = new Size(180, 20);
+			this._checkBoxSelected.AutoSize = true; // as wide as the accessory's name
 			this._checkBoxSelected.CheckedChanged += new EventHandler(checkBoxSelected_CheckedChanged);
 
 			this._labelLeft.Location = new Point(8, 50);
