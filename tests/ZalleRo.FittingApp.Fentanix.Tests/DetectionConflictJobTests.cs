@@ -13,7 +13,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 {
 	public class DetectionConflictJobTests
 	{
-		private static void Detect(params Reply[] replies)
+		internal static void Detect(params Reply[] replies)
 		{
 			JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdDetectHi].Execute(), replies);
 		}

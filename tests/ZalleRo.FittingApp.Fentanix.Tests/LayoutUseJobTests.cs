@@ -40,11 +40,13 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			Assert.True(ancestor.ClientRectangle.Contains(bounds), control.Name + " " + bounds + " is cut off by " + ancestor.Name + " " + ancestor.ClientRectangle);
 		}
 
-		/// <summary>The label is big enough for its text, broken into lines at its width.</summary>
-		private static void AssertTextFits(Control label)
+		/// <summary>The label is big enough for its text, broken into lines at its width (or at the width of the area where it draws it).</summary>
+		internal static void AssertTextFits(Control label, Size area = default(Size))
 		{
-			Size needed = TextRenderer.MeasureText(label.Text, label.Font, new Size(label.Width, 0), TextFormatFlags.WordBreak);
-			Assert.True(needed.Width <= label.Width && needed.Height <= label.Height, label.Name + " " + label.Size + " is too small for its text (" + needed + ")");
+			if (area.IsEmpty)
+				area = label.Size;
+			Size needed = TextRenderer.MeasureText(label.Text, label.Font, new Size(area.Width, 0), TextFormatFlags.WordBreak);
+			Assert.True(needed.Width <= area.Width && needed.Height <= area.Height, label.Name + " " + area + " is too small for its text (" + needed + ")");
 		}
 
 		[Fact]

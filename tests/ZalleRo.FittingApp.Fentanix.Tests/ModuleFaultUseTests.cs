@@ -165,7 +165,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		/// <summary>Switches fitting logging and its questionnaire on the system setup's fitting logging page.</summary>
-		private static void SetQuestionnaire(bool on)
+		internal static void SetQuestionnaire(bool on)
 		{
 			JobSteps.Answer<FormSystemSetup>(() => Commands.Execute(Commands.CmdEditConfig), form =>
 			{

@@ -177,7 +177,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			}
 		}
 
-		private static System.Collections.Generic.IEnumerable<Control> Descendants(Control root)
+		public static System.Collections.Generic.IEnumerable<Control> Descendants(Control root)
 		{
 			foreach (Control child in root.Controls)
 			{
