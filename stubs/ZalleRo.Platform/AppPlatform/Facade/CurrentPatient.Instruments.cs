@@ -181,11 +181,15 @@ namespace ZalleRo.AppPlatform.Facade
 			return targets;
 		}
 
+		/// <summary>The fitting of the ear; for both ears the fitting of both when both are fitted, else the one fitted.</summary>
 		public IFittingNode GetCurrentFitting(Side side)
 		{
-			if (side == Side.Both)
-				return Fitting(Side.Left) ?? Fitting(Side.Right);
-			return Fitting(side);
+			if (side != Side.Both)
+				return Fitting(side);
+			FittingNode left = Fitting(Side.Left), right = Fitting(Side.Right);
+			if (left != null && right != null)
+				return new BinauralFittingNode(left, right);
+			return left ?? right;
 		}
 
 		public IProgramManagerNode ProgramManagerNode

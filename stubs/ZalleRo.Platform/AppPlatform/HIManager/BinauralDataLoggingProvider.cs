@@ -1,6 +1,6 @@
 // Stand-in for the platform's data logging of both instruments (the helper's provider for Side.Both): reads the
-// logging of the first fitted side, lists the programs that either side logged, and applies, restores or
-// rejects on each side's own provider.
+// logging of the first fitted side, lists the programs that either side logged, has learnt values to apply when
+// either side has, and applies, restores or rejects on each side's own provider.
 using System;
 using System.Collections.Generic;
 using ZalleRo.AppPlatform.DataLoggingManager;
@@ -59,7 +59,7 @@ namespace ZalleRo.AppPlatform.HIManager
 		public double PercentageUsageWindNoiseCanceller { get { return _first.PercentageUsageWindNoiseCanceller; } }
 		public double PercentageUsageReverberationCanceller { get { return _first.PercentageUsageReverberationCanceller; } }
 		public bool AverageVolCorrApplied { get { return _first.AverageVolCorrApplied; } }
-		public bool ApplicableLearntValuesAvailable { get { return _first.ApplicableLearntValuesAvailable; } }
+		public bool ApplicableLearntValuesAvailable { get { return Array.Exists(_sides, p => p != null && p.ApplicableLearntValuesAvailable); } }
 		public double GetPercentageProgramUsageAutomaticMode(ushort programId) { return _first.GetPercentageProgramUsageAutomaticMode(programId); }
 		public double GetPercentageProgramUsageManualMode(ushort programId) { return _first.GetPercentageProgramUsageManualMode(programId); }
 		public double GetPercentageUsageNoiseCanceller(string strength) { return _first.GetPercentageUsageNoiseCanceller(strength); }

@@ -1,0 +1,42 @@
+using System;
+using System.Linq;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppFramework.GUIResource;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.HIManager;
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>The fitting of both ears: learnt corrections and changes for both, imported fine tuning, instruments chosen by hand.</summary>
+	public class BothEarsJobTests : IDisposable
+	{
+		/// <summary>The next test finds the default model on both sides, no client selected and the client screen.</summary>
+		public void Dispose()
+		{
+			JobSteps.RestoreDefaultInstruments();
+		}
+
+		[Fact]
+		public void DataLoggingAppliesTheLearntCorrectionsAndAChangeOfBothEarsWritesBothInstruments()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SimulatedProgrammingInterface.Configure("PlatformB_V", "PlatformB_V");
+				JobSteps.NewClient();
+				// the wizard's data logging step reads the logging and applies the learnt corrections
+				Assert.NotNull(DataLoggingTools.CheckDataLogging());
+				Assert.Equal(3.5, JobSteps.ActiveProgram(Side.Left).GainOffset);
+				Assert.Equal(3.5, JobSteps.ActiveProgram(Side.Right).GainOffset);
+				// the HI options write both ears' fittings before they open
+				JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form => { });
+				foreach (Side side in new[] { Side.Left, Side.Right })
+					Assert.Equal(3.5, SimulatedProgrammingInterface.Get(side).Memory["Program1.GainOffset"]);
+			});
+		}
+	}
+}
