@@ -38,5 +38,39 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.Equal(3.5, SimulatedProgrammingInterface.Get(side).Memory["Program1.GainOffset"]);
 			});
 		}
+
+		[Fact]
+		public void ImportSettingsKeepsTheFineTuningOfEachFrequency()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormMFT));
+				try
+				{
+					Side[] sides = { Side.Left, Side.Right };
+					Action<int, int> tune = (mid, high) =>
+					{
+						foreach (Side side in sides)
+							using (CommonData.FacadeRoot.Command(Command.FittingMFTModification, side, true))
+							{
+								IMFTInterface mft = JobSteps.ActiveProgram(side).MFTInterface;
+								mft.GetModifier(typeof(IMFTGlobalGainModifier), MFTModifierFrequencyArea.Mid).AddModification(mid);
+								mft.GetModifier(typeof(IMFTGlobalGainModifier), MFTModifierFrequencyArea.High).AddModification(high);
+							}
+					};
+					Func<double[][]> gains = () => sides.Select(s => FittingNode.Frequencies.Select(f => JobSteps.ActiveProgram(s).GainAt(f)).ToArray()).ToArray();
+					tune(2, -1);
+					double[][] tuned = gains();
+					JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
+					tune(-2, 1);
+					Assert.NotEqual(tuned[0], gains()[0]);
+					JobSteps.Answer(() => JobSteps.Click("barButtonItemImportSettings"), JobSteps.Reply.To<FormImportSettings>(form => JobSteps.Click(form, "btnImport")));
+					Assert.Equal(tuned, gains());
+				}
+				finally { MainFormManager.Instance.SelectForm(typeof(FormClientData)); }
+			});
+		}
 	}
 }

@@ -177,22 +177,27 @@ namespace ZalleRo.AppPlatform.Facade
 		public FrequencyResponse DeltaFineTuningMpo { get { return Delta(f => MpoAt(f) - _fitting.MpoAt(f)); } }
 		public FrequencyResponse DeltaFineTuningExpansionIOShape { get { return Delta(f => _mft.GetModification("MFTSoftSquelchModifier." + ZalleRo.AppFramework.BusinessTypes.MFTModifierFrequencyArea.Broadband)); } }
 
-		/// <summary>Takes over a fine tuning: the mean gain and maximum output changes become the program's offsets.</summary>
+		/// <summary>Takes over a fine tuning: the program's fine tuning becomes the changes of gain and maximum output of the
+		/// shapes, each at its frequency (kept for the band around it), and the expansion's soft squelch.</summary>
 		public void ApplyDeltaFineTuning(FrequencyResponse expansionShape, FrequencyResponse gainShape, FrequencyResponse mpo)
 		{
-			_mft.Reset();
-			GainOffset = Mean(gainShape);
-			MpoOffset = Mean(mpo);
+			ResetFineTuning();
+			double[] f = FittingNode.Frequencies;
+			for (int i = 0; i < f.Length; i++) {
+				double lower = i == 0 ? 0 : Math.Sqrt(f[i - 1] * f[i]), upper = i == f.Length - 1 ? double.MaxValue : Math.Sqrt(f[i] * f[i + 1]);
+				SetModification("DeltaFineTuningGain." + f[i], gainShape, f[i], true, false, lower, upper);
+				SetModification("DeltaFineTuningMpo." + f[i], mpo, f[i], false, true, lower, upper);
+			}
+			double[] broadband = MFTModifier.Bounds(MFTModifierFrequencyArea.Broadband);
+			SetModification("MFTSoftSquelchModifier." + MFTModifierFrequencyArea.Broadband, expansionShape, f[0], false, false, broadband[0], broadband[1]);
 		}
 
-		private static double Mean(FrequencyResponse r)
+		/// <summary>Keeps the shape's change at the frequency as a modification of the fine tuning, where there is one.</summary>
+		private void SetModification(string key, FrequencyResponse shape, double frequency, bool isGain, bool isMpo, double lower, double upper)
 		{
-			if (r == null || r.Count == 0)
-				return 0;
-			double sum = 0;
-			foreach (double v in r.Value)
-				sum += v;
-			return sum / r.Count;
+			double value = shape == null || shape.Count == 0 ? 0 : shape.ValueFromKey(frequency);
+			if (value != 0)
+				_mft.SetModification(key, value, isGain, isMpo, lower, upper);
 		}
 
 		public void ApplyChanges()
