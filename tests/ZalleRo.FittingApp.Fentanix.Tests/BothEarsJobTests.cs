@@ -72,5 +72,26 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				finally { MainFormManager.Instance.SelectForm(typeof(FormClientData)); }
 			});
 		}
+
+		[Fact]
+		public void InstrumentsChosenByHandForAClientWithoutInstrumentsBecomeItsFitting()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				SimulatedProgrammingInterface.Configure("None", "None");
+				JobSteps.NewClient();
+				Assert.False(new InstrumentsFittingStep().CheckNextStep());
+				System.Windows.Forms.Control instrument = MainFormManager.Instance.SelectForm(typeof(FormInstrument)).Control;
+				JobSteps.Answer<FormHISelection>(() => JobSteps.Click(instrument, "buttonStandardSelection"), form =>
+				{
+					form.SelectedHiInfo = new[] { ProductCatalog.FindByProductId("SIM.RIC.01"), ProductCatalog.FindByProductId("Nathos_V") };
+					JobSteps.Click(form, "buttonOK");
+				});
+				Assert.Equal("SIM.RIC.01", FittingUtils.GetCurrentHiProductID(Side.Left));
+				Assert.Equal("Nathos_V", FittingUtils.GetCurrentHiProductID(Side.Right));
+				Assert.True(new InstrumentsFittingStep().CheckNextStep());
+			});
+		}
 	}
 }

@@ -242,11 +242,15 @@ namespace ZalleRo.AppPlatform.Facade
 						return false;
 				}
 			}
+			CurrentPatient patient = Root == null ? null : Root.GetPatientNode().GetCurrentPatient() as CurrentPatient;
 			foreach (Side s in Sides(side)) {
 				_productIds[(int)s] = hiProductId;
 				FittingNode fitting = _fitting(s);
 				if (fitting != null)
 					fitting.ReconfigureHipVersion(hiProductId, fitting.ComposedHiid == null ? null : fitting.ComposedHiid.Options);
+				else if (!string.IsNullOrEmpty(hiProductId) && patient != null)
+					// a side without a fitting gets one for the chosen product
+					patient.SelectInstrument(s, new ComposedHiid(hiProductId));
 			}
 			return true;
 		}
