@@ -97,19 +97,33 @@ namespace ZalleRo.AppPlatform.HIManager
 			{
 				List<string> keys = new List<string>(_values.Keys);
 				keys.Sort(StringComparer.Ordinal);
-				return string.Join(";", keys.ConvertAll(k => k + "=" + _values[k].ToString(System.Globalization.CultureInfo.InvariantCulture)).ToArray());
+				return string.Join(";", keys.ConvertAll(k => k + "=" + Text(_values[k]) + Band(",G,", _gainBands, k) + Band(",M,", _mpoBands, k)).ToArray());
 			}
 			set
 			{
 				Reset();
 				foreach (string item in value.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
-					// "<modifier class>.<frequency area>=<value>"
-					string[] keyValue = item.Split('='), key = keyValue[0].Split('.');
-					Type type = typeof(MFTProgram).Assembly.GetType(typeof(MFTProgram).Namespace + "." + key[0]);
-					MFTModifier modifier = (MFTModifier)Activator.CreateInstance(type, this, Enum.Parse(typeof(MFTModifierFrequencyArea), key[1]));
-					modifier.AddModification((int)double.Parse(keyValue[1], System.Globalization.CultureInfo.InvariantCulture));
+					// "<key>=<value>[,G|M,<lower frequency>,<upper frequency>]": the modification and the band of gain or output it changes
+					string[] keyValue = item.Split('='), f = keyValue[1].Split(',');
+					SetModification(keyValue[0], Number(f[0]), f.Length > 1 && f[1] == "G", f.Length > 1 && f[1] == "M", f.Length > 1 ? Number(f[2]) : 0, f.Length > 1 ? Number(f[3]) : 0);
 				}
 			}
+		}
+
+		private static string Band(string kind, Dictionary<string, double[]> bands, string key)
+		{
+			double[] band;
+			return bands.TryGetValue(key, out band) ? kind + Text(band[0]) + "," + Text(band[1]) : "";
+		}
+
+		private static string Text(double value)
+		{
+			return value.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		private static double Number(string text)
+		{
+			return double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		public double GainModificationAt(double frequency)
