@@ -16,6 +16,8 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		private static readonly ProgramSelectorID[] _manualSelectors = {
 			ProgramSelectorID.P1, ProgramSelectorID.P2, ProgramSelectorID.P3, ProgramSelectorID.P4, ProgramSelectorID.P5 };
+		private static readonly ProgramSelectorID[] _wholeFitting = {
+			ProgramSelectorID.General, ProgramSelectorID.NotSet, ProgramSelectorID.None, ProgramSelectorID.All, ProgramSelectorID.P1HiPro };
 		private static readonly ProgramTypeBaseType[] _manualTypes = {
 			ProgramTypeBaseType.Comfort, ProgramTypeBaseType.Speech, ProgramTypeBaseType.Speech_in_Noise, ProgramTypeBaseType.Music,
 			ProgramTypeBaseType.Telephone, ProgramTypeBaseType.Telecoil, ProgramTypeBaseType.Tinnitus, ProgramTypeBaseType.Audibility };
@@ -482,7 +484,13 @@ namespace ZalleRo.AppPlatform.Facade
 		public FittingStrategyType GetFittingStrategy(ProgramSelectorID selector)
 		{
 			FittingStrategyType strategy;
-			return _strategies.TryGetValue(selector, out strategy) ? strategy : DefaultStrategy;
+			return _strategies.TryGetValue(StrategyKey(selector), out strategy) ? strategy : DefaultStrategy;
+		}
+
+		/// <summary>The screens name the strategy of the whole fitting by General, NotSet, None, All or P1HiPro: one strategy, kept under General.</summary>
+		private static ProgramSelectorID StrategyKey(ProgramSelectorID selector)
+		{
+			return Array.IndexOf(_wholeFitting, selector) >= 0 ? ProgramSelectorID.General : selector;
 		}
 
 		private FittingStrategyType DefaultStrategy
@@ -495,27 +503,23 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
-		/// <summary>The strategy of the whole fitting (General or NotSet) as last applied, else the family's default.</summary>
+		/// <summary>The strategy of the whole fitting as last applied, else the family's default.</summary>
 		public FittingStrategyType AppliedGeneralStrategy
 		{
 			get
 			{
 				FittingStrategyType strategy;
-				if (_appliedStrategies.TryGetValue(ProgramSelectorID.General, out strategy) || _appliedStrategies.TryGetValue(ProgramSelectorID.NotSet, out strategy))
-					return strategy;
-				return DefaultStrategy;
+				return _appliedStrategies.TryGetValue(ProgramSelectorID.General, out strategy) ? strategy : DefaultStrategy;
 			}
 			set
 			{
 				_strategies[ProgramSelectorID.General] = _appliedStrategies[ProgramSelectorID.General] = value;
-				_strategies.Remove(ProgramSelectorID.NotSet);
-				_appliedStrategies.Remove(ProgramSelectorID.NotSet);
 			}
 		}
 
 		public void SetFittingStrategy(ProgramSelectorID selector, FittingStrategyType strategy)
 		{
-			_strategies[selector] = strategy;
+			_strategies[StrategyKey(selector)] = strategy;
 			IProgramNode node = GetProgram(selector);
 			foreach (FittingNode f in Fittings)
 				foreach (IProgramNode p in f.ProgramNodes)
