@@ -1,6 +1,6 @@
 // Stand-in for the platform's product database, continued: a model of this stand-in for each family and
 // performance category that the module's screens branch on (program manager variants, signal processing,
-// premium features), and the program selectors (push button, toggle, phone program) that a model carries.
+// premium features), and the program selectors (push button, toggle, phone program, program slots) that a model carries.
 using System.Collections.Generic;
 using System.Linq;
 using ZalleRo.AppFramework.BusinessTypes;
@@ -15,6 +15,7 @@ namespace ZalleRo.AppPlatform.Facade
 			{ "PlatformA_V", new[] { ProgramSelectorID.PushButton } },
 			{ "PlatformB_V", new[] { ProgramSelectorID.Toggle } },
 			{ "NairobiD_V", new[] { ProgramSelectorID.Toggle } },
+			{ "NairobiD_III", new[] { ProgramSelectorID.Program1, ProgramSelectorID.ProgSelector_1 } },
 			{ "Bangkok_V", new[] { ProgramSelectorID.EasyTC } },
 			{ "MicroPower_III", new[] { ProgramSelectorID.EasyPhone } },
 		};
@@ -42,7 +43,7 @@ namespace ZalleRo.AppPlatform.Facade
 			});
 		}
 
-		/// <summary>The model of the instrument id carries the program selector (a push button or a toggle).</summary>
+		/// <summary>The model of the instrument id carries the program selector (a push button, a toggle, a phone program or a program slot).</summary>
 		public static bool HasProgramSelector(string hiid, ProgramSelectorID selector)
 		{
 			ProgramSelectorID[] selectors;
