@@ -397,10 +397,11 @@ namespace ZalleRo.AppPlatform.Facade
 			UpdateManualToggle();
 		}
 
-		/// <summary>Only a model with a program toggle has the manual toggle feature (on at first).</summary>
+		/// <summary>Only a model with a program toggle or a push button has the manual toggle feature (on at first).</summary>
 		private void UpdateManualToggle()
 		{
-			if (!ProductCatalog.HasProgramSelector(_hiid == null ? null : _hiid.Id, ProgramSelectorID.Toggle))
+			string id = _hiid == null ? null : _hiid.Id;
+			if (!ProductCatalog.HasProgramSelector(id, ProgramSelectorID.Toggle) && !ProductCatalog.HasProgramSelector(id, ProgramSelectorID.PushButton))
 				_features.Remove(typeof(IManualToggleA));
 			else if (!_features.ContainsKey(typeof(IManualToggleA)))
 				_features[typeof(IManualToggleA)] = new HiFeature(typeof(IManualToggleA));

@@ -12,6 +12,7 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		private static readonly Dictionary<string, ProgramSelectorID[]> _selectors = new Dictionary<string, ProgramSelectorID[]>
 		{
+			{ "SIM.BTE.02", new[] { ProgramSelectorID.PushButton } },
 			{ "PlatformA_V", new[] { ProgramSelectorID.PushButton } },
 			{ "PlatformB_V", new[] { ProgramSelectorID.Toggle } },
 			{ "NairobiD_V", new[] { ProgramSelectorID.Toggle } },

@@ -71,7 +71,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public int NumberOfDynamicPrograms { get { return _manualSelectors.Length; } }
 		public ProgramSelectorID StartUpProgram { get; set; }
-		public Side HasProgramToggle { get { return HasManualToggle; } }
+		public Side HasProgramToggle { get { return ModelHasSelector(ProgramSelectorID.Toggle) || ModelHasSelector(ProgramSelectorID.PushButton) ? FittedSides : Side.NotSet; } }
 		public Side HasManualToggle { get { return ModelHasSelector(ProgramSelectorID.Toggle) ? FittedSides : Side.NotSet; } }
 		public Side ManualProgramSide { get { return HasManualProgramSelected ? FittedSides : Side.NotSet; } }
 		public bool HasManualProgramSelected { get { return GetAllProgramItems().Length > GetAutoPilotProgramItems().Length; } }
