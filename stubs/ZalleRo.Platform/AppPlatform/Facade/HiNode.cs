@@ -60,7 +60,7 @@ namespace ZalleRo.AppPlatform.Facade
 			if (EmulationMode)
 				throw new NoCommunicationInEmulationModeException();
 			SimulatedProgrammingInterface.CheckDevice(side);
-			FittingDevice used = (device == FittingDevice.Automatic || device == FittingDevice.NotSet) ? SimulatedProgrammingInterface.AutomaticDevice : device;
+			FittingDevice used = (device == FittingDevice.Automatic || device == FittingDevice.NotSet || device == FittingDevice.InvalidDevice) ? SimulatedProgrammingInterface.AutomaticDevice : device;
 			DetectionResult result = new DetectionResult(side);
 			result.Device = used;
 			result.LastDevice = _lastResult.Device;
