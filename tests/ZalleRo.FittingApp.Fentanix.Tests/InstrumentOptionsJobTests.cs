@@ -23,7 +23,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			JobSteps.RestoreDefaultInstruments();
 		}
 
-		private static ICurrentPatient Fit(string model)
+		internal static ICurrentPatient Fit(string model)
 		{
 			SimulatedProgrammingInterface.Configure(model, model);
 			return JobSteps.NewClient();

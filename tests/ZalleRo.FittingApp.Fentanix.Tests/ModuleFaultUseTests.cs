@@ -13,7 +13,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 	public class ModuleFaultUseTests
 	{
 		/// <summary>Presses the button of that text on Mono's message box.</summary>
-		private static Reply MessageBoxAnswer(string button)
+		internal static Reply MessageBoxAnswer(string button)
 		{
 			return Reply.To<Form>(f => f.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == button).PerformClick(),
 				f => f.GetType().Name == "MessageBoxForm");

@@ -1,0 +1,102 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.Gui;
+using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.Hipi;
+using Reply = ZalleRo.FittingApp.Fentanix.Tests.JobSteps.Reply;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>Issue 29's jobs of the program managers, the HI options' program toggle and detection from the Selection screen.</summary>
+	public class ProgramManagerJobTests : IDisposable
+	{
+		public void Dispose()
+		{
+			JobSteps.RestoreDefaultInstruments();
+		}
+
+		private static void OpenProgramManager()
+		{
+			Commands.Manager.Commands[Commands.CmdProgramManager].Execute();
+		}
+
+		[Fact]
+		public void ChicagoProgramManagerKeepsTheChosenStrategy()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = InstrumentOptionsJobTests.Fit("Chicago_V");
+				JobSteps.Answer(OpenProgramManager, Reply.To<FormProgramManagerChicago>(form =>
+				{
+					System.Windows.Forms.ComboBox all = (System.Windows.Forms.ComboBox)JobSteps.Find(form, "cbx_FittingStrategyAll");
+					all.SelectedItem = all.Items.Cast<ListEntry>().Single(e => (FittingStrategyType)e.Value == FittingStrategyType.Linear);
+					JobSteps.Click(form, "buttonOK");
+				}), ModuleFaultUseTests.MessageBoxAnswer("OK"), Reply.To<FormDataLoggingUPLWarning>(warning => { }));
+				Assert.Equal(FittingStrategyType.Linear, patient.FittingStrategy);
+				JobSteps.Answer<FormProgramManagerChicago>(OpenProgramManager, form =>
+					Assert.Equal(FittingStrategyType.Linear, ((ListEntry)((System.Windows.Forms.ComboBox)JobSteps.Find(form, "cbx_FittingStrategyAll")).SelectedItem).Value));
+			});
+		}
+
+		[Fact]
+		public void NairobiDProgramTileGoesToTheManualSlot()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = InstrumentOptionsJobTests.Fit("NairobiD_III");
+				JobSteps.Answer<FormNewProgramManagerNairobiD>(OpenProgramManager, form =>
+				{
+					Control music = JobSteps.Field<Control>(JobSteps.Find(form, "programTypeSelector"), "panelProgramItems").Controls.OfType<ProgramTypeControl>()
+						.Single(t => JobSteps.Field<IProgramItem>(JobSteps.Field<ProgramItemInfo>(t, "_progItemInfo"), "_programItem").Type == ProgramTypeBaseType.Music);
+					typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(music, new object[] { EventArgs.Empty });
+					JobSteps.Click(form, "buttonCopyToManual");
+					JobSteps.Click(form, "buttonOK");
+				});
+				Assert.Equal(ProgramTypeBaseType.Music, patient.ProgramManagerNode.GetProgramItem(ProgramSelectorID.Program1).Type);
+			});
+		}
+
+		[Fact]
+		public void PushButtonModelKeepsTheProgramToggle()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				InstrumentOptionsJobTests.Fit("SIM.BTE.02");
+				JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
+				{
+					((System.Windows.Forms.RadioButton)JobSteps.Find(form, "radioButtonPBVolumeControl")).Checked = true;
+					((System.Windows.Forms.RadioButton)JobSteps.Find(form, "radioButtonPBProgramToggle")).Checked = true;
+					JobSteps.Click(form, "buttonOK");
+				});
+				JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
+					Assert.True(((System.Windows.Forms.RadioButton)JobSteps.Find(form, "radioButtonPBProgramToggle")).Checked));
+			});
+		}
+
+		[Fact]
+		public void SelectionScreensDetectGoesThroughTheAutomaticDevice()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				InstrumentOptionsJobTests.Fit("Chicago_V");
+				Control instrument = MainFormManager.Instance.SelectForm(typeof(FormInstrument)).Control;
+				JobSteps.Answer<FormUnifiedDetectionOk>(() => JobSteps.Click(instrument, "buttonDetectHI"), form =>
+				{
+					Assert.Equal(SimulatedProgrammingInterface.AutomaticDevice.ToString(), ((Control)JobSteps.Find(form, "labelInterface")).Text);
+					JobSteps.Click(form, "buttonOK");
+				});
+				Assert.Equal(SimulatedProgrammingInterface.AutomaticDevice, CommonData.HiNode.GetDetectionResult().Device);
+			});
+		}
+	}
+}
