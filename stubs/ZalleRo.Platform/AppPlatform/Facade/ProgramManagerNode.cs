@@ -1,8 +1,10 @@
 // Stand-in for the platform's program manager: program slots of the instruments with the program item on each,
 // the last applied state (for reset, sniffers included), sniffers, program toggle, fitting strategy and remote controls. Setting an
 // item on a slot adds or changes the program in the fittings of both sides. The AutoPilot has a slot of its own;
-// a free manual slot holds the empty entry of the fitted family, and the program types offered are those of the
-// module's families (each program manager screen lists those of its family).
+// a free manual slot (and None, no slot) holds the empty entry of the fitted family, and the program types offered are those of the
+// module's families (each program manager screen lists those of its family). The families of the program manager with
+// the slot icons (Platform..., NairobiD) name their manual slots Program1..Program5 and the AutoPilot's Automatic, the
+// others P1..P5.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,8 +16,10 @@ namespace ZalleRo.AppPlatform.Facade
 {
 	public class ProgramManagerNode : IProgramManagerNodeA
 	{
-		private static readonly ProgramSelectorID[] _manualSelectors = {
+		private static readonly ProgramSelectorID[] _pSelectors = {
 			ProgramSelectorID.P1, ProgramSelectorID.P2, ProgramSelectorID.P3, ProgramSelectorID.P4, ProgramSelectorID.P5 };
+		private static readonly ProgramSelectorID[] _programSelectors = {
+			ProgramSelectorID.Program1, ProgramSelectorID.Program2, ProgramSelectorID.Program3, ProgramSelectorID.Program4, ProgramSelectorID.Program5 };
 		private static readonly ProgramTypeBaseType[] _manualTypes = {
 			ProgramTypeBaseType.Comfort, ProgramTypeBaseType.Speech, ProgramTypeBaseType.Speech_in_Noise, ProgramTypeBaseType.Music,
 			ProgramTypeBaseType.Telephone, ProgramTypeBaseType.Telecoil, ProgramTypeBaseType.Tinnitus, ProgramTypeBaseType.Audibility };
@@ -67,7 +71,7 @@ namespace ZalleRo.AppPlatform.Facade
 			ClassifierSensitivity = "moderate";
 		}
 
-		public int NumberOfDynamicPrograms { get { return _manualSelectors.Length; } }
+		public int NumberOfDynamicPrograms { get { return ManualSelectors.Length; } }
 		public ProgramSelectorID StartUpProgram { get; set; }
 		public Side HasProgramToggle { get { return HasManualToggle; } }
 		public Side HasManualToggle { get { return ModelHasSelector(ProgramSelectorID.Toggle) ? FittedSides : Side.NotSet; } }
@@ -117,6 +121,12 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
+		/// <summary>The manual slots of the fitted family.</summary>
+		private ProgramSelectorID[] ManualSelectors
+		{
+			get { return Family.StartsWith("Platform") || Family.StartsWith("NairobiD") ? _programSelectors : _pSelectors; }
+		}
+
 		/// <summary>The empty entry of a free manual slot in the fitted family's program lists.</summary>
 		private ProgramTypeBaseType EmptyType
 		{
@@ -160,7 +170,7 @@ namespace ZalleRo.AppPlatform.Facade
 			IProgramItem item;
 			if (_items.TryGetValue(selector, out item))
 				return item;
-			return Array.IndexOf(_manualSelectors, selector) >= 0 || ModelHasSelector(selector) ? new ProgramItem(EmptyType, ProgramTypeBaseType.None) { ProgramSelector = selector } : null;
+			return selector == ProgramSelectorID.None || Array.IndexOf(ManualSelectors, selector) >= 0 || ModelHasSelector(selector) ? new ProgramItem(EmptyType, ProgramTypeBaseType.None) { ProgramSelector = selector } : null;
 		}
 
 		public IProgramItem GetProgramItemClone(ProgramSelectorID selector)
@@ -218,7 +228,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public ProgramSelectorID[] GetManualProgramSelectors()
 		{
-			return (ProgramSelectorID[])_manualSelectors.Clone();
+			return (ProgramSelectorID[])ManualSelectors.Clone();
 		}
 
 		public ProgramSelectorID[] GetPossibleProgramSelectors()
@@ -229,7 +239,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public List<ProgramSelectorID> GetSettableProgramSelectors()
 		{
 			List<ProgramSelectorID> list = new List<ProgramSelectorID>();
-			foreach (ProgramSelectorID s in _manualSelectors)
+			foreach (ProgramSelectorID s in ManualSelectors)
 				if (GetProgramItem(s) == null || !GetProgramItem(s).IsAutoPilotProgram)
 					list.Add(s);
 			return list;
@@ -276,7 +286,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public bool HasProgramSelector(ProgramSelectorID selector)
 		{
-			return _items.ContainsKey(selector) || Array.IndexOf(_manualSelectors, selector) >= 0 || ModelHasSelector(selector);
+			return _items.ContainsKey(selector) || Array.IndexOf(ManualSelectors, selector) >= 0 || ModelHasSelector(selector)
+				|| (selector == ProgramSelectorID.Automatic && ManualSelectors == _programSelectors && _items.ContainsKey(ProgramSelectorID.AutoPilot));
 		}
 
 		public bool IsSelectorEnabled(ProgramSelectorID selector)
@@ -304,7 +315,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public bool IsSwapAllowed(ProgramSelectorID selector1, ProgramSelectorID selector2)
 		{
-			return Array.IndexOf(_manualSelectors, selector1) >= 0 && Array.IndexOf(_manualSelectors, selector2) >= 0;
+			return Array.IndexOf(ManualSelectors, selector1) >= 0 && Array.IndexOf(ManualSelectors, selector2) >= 0;
 		}
 
 		public bool CanMakeZoomControlProgramItemIndependent(ProgramSelectorID selector, IProgramItem item)
@@ -365,7 +376,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void SetToDefault(ProgramSelectorID selector)
 		{
-			int index = Array.IndexOf(_manualSelectors, selector);
+			int index = Array.IndexOf(ManualSelectors, selector);
 			if (index <= 0) {
 				SetNone(selector);
 				return;
@@ -399,7 +410,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void ClearManualPrograms()
 		{
-			foreach (ProgramSelectorID s in _manualSelectors)
+			foreach (ProgramSelectorID s in ManualSelectors)
 				SetNone(s);
 		}
 
@@ -601,7 +612,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		private ProgramManagerErrorCodes CheckAll(Dictionary<ProgramSelectorID, IProgramItem> items)
 		{
-			if (items.Count > _manualSelectors.Length + 1)
+			if (items.Count > ManualSelectors.Length + 1)
 				return ProgramManagerErrorCodes.MaxNumberProgramsExceeded;
 			List<IProgramItem> seen = new List<IProgramItem>();
 			foreach (IProgramItem item in items.Values) {
@@ -620,9 +631,29 @@ namespace ZalleRo.AppPlatform.Facade
 			ProgramManagerErrorCodes result = CheckAll(items);
 			if (result != ProgramManagerErrorCodes.NoError)
 				return result;
+			// The items are the settable slots' new assignment (deleting a program moves the later ones up): a
+			// program that stays keeps its program, on whatever slot; the programs left out are removed.
+			List<ushort> kept = new List<ushort>();
+			foreach (IProgramItem item in items.Values)
+				kept.Add(item.ProgramId);
+			foreach (ProgramSelectorID s in GetSettableProgramSelectors()) {
+				IProgramItem old;
+				if (_items.TryGetValue(s, out old) && !kept.Contains(old.ProgramId))
+					SetNone(s);
+				_items.Remove(s);
+			}
 			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in items) {
-				_items.Remove(entry.Key);
-				SetProgramItem(entry.Key, entry.Value, true, true);
+				if (entry.Value.ProgramId == 0) {
+					SetProgramItem(entry.Key, entry.Value, true, true);
+					continue;
+				}
+				ProgramItem placed = new ProgramItem(entry.Value) { ProgramSelector = entry.Key };
+				foreach (FittingNode f in Fittings) {
+					ProgramNode node = (ProgramNode)f.GetProgramNode(placed.ProgramId);
+					if (node != null)
+						node.ProgramItem = placed;
+				}
+				_items[entry.Key] = placed;
 			}
 			return result;
 		}
