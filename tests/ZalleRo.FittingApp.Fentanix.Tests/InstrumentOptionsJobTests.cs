@@ -122,7 +122,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			});
 		}
 		/// <summary>Runs the action, confirming the notice that learnt preferences were applied whenever it shows.</summary>
-		private static void WithNotices(Action action)
+		internal static void WithNotices(Action action)
 		{
 			using (Timer notices = new Timer { Interval = 50 })
 			{

@@ -34,14 +34,14 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		/// <summary>The control lies whole inside the client area of the ancestor (as shown, without scrolling).</summary>
-		private static void AssertShownIn(Control ancestor, Control control)
+		internal static void AssertShownIn(Control ancestor, Control control)
 		{
 			Rectangle bounds = ancestor.RectangleToClient(control.Parent.RectangleToScreen(control.Bounds));
 			Assert.True(ancestor.ClientRectangle.Contains(bounds), control.Name + " " + bounds + " is cut off by " + ancestor.Name + " " + ancestor.ClientRectangle);
 		}
 
 		/// <summary>The label is big enough for its text, broken into lines at its width.</summary>
-		private static void AssertTextFits(Control label)
+		internal static void AssertTextFits(Control label)
 		{
 			Size needed = TextRenderer.MeasureText(label.Text, label.Font, new Size(label.Width, 0), TextFormatFlags.WordBreak);
 			Assert.True(needed.Width <= label.Width && needed.Height <= label.Height, label.Name + " " + label.Size + " is too small for its text (" + needed + ")");
