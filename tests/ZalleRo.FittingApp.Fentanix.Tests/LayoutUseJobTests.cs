@@ -34,7 +34,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		/// <summary>The control lies whole inside the client area of the ancestor (as shown, without scrolling).</summary>
-		private static void AssertShownIn(Control ancestor, Control control)
+		internal static void AssertShownIn(Control ancestor, Control control)
 		{
 			Rectangle bounds = ancestor.RectangleToClient(control.Parent.RectangleToScreen(control.Bounds));
 			Assert.True(ancestor.ClientRectangle.Contains(bounds), control.Name + " " + bounds + " is cut off by " + ancestor.Name + " " + ancestor.ClientRectangle);
