@@ -181,6 +181,7 @@ namespace ZalleRo.FittingApp.Fentanix {
         }
 
         private void buttonOK_Click(object sender, EventArgs e) {
+            this.DialogResult = DialogResult.None;
             if (SaveSystemSetup())
             {
                 if (reportingCustomiseLogo1 != null)
@@ -196,7 +197,7 @@ namespace ZalleRo.FittingApp.Fentanix {
                     _smtpConfigManager.Save(_smtpSettings, true);	
                     // The dialog closes only when the passwords match; otherwise it stays open,
                     // even though the other settings have already been saved.
-                    Close();
+                    this.DialogResult = DialogResult.OK;
                 }
                 else
                 {

@@ -25,6 +25,44 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			});
 		}
 
+		[Fact]
+		public void SystemSetupStaysOpenOnARefusedPasswordAndSavesTheCorrectedOne()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				bool simulation = GuiConfig.EnableDataLoggingSimulationMode;
+				try
+				{
+					JobSteps.Answer<FormSystemSetup>(() => Commands.Execute(Commands.CmdEditConfig), form =>
+					{
+						MsgBox.AutoExporting = true; // the refusals' messages take their default answers
+						((System.Windows.Forms.CheckBox)JobSteps.Find(form, "checkBoxEnableDLSimulationMode")).Checked = !simulation;
+						((System.Windows.Forms.CheckBox)JobSteps.Find(form, "checkBoxEnableProtectedFitting")).Checked = true;
+						((Control)JobSteps.Find(form, "textBoxPassword")).Text = "pw123";
+						JobSteps.Click(form, "buttonOK");
+						Assert.Equal(DialogResult.None, form.DialogResult); // stays open
+						Assert.Equal(simulation, GuiConfig.EnableDataLoggingSimulationMode);
+						((Control)JobSteps.Find(form, "textBoxPassword")).Text = "pw123456";
+						((Control)JobSteps.Find(form, "tbPassWord1")).Text = "geheim42";
+						((Control)JobSteps.Find(form, "tbPassWord2")).Text = "geheim4";
+						JobSteps.Click(form, "buttonOK");
+						Assert.Equal(DialogResult.None, form.DialogResult);
+						((Control)JobSteps.Find(form, "tbPassWord2")).Text = "geheim42";
+						JobSteps.Click(form, "buttonOK");
+						Assert.Equal(DialogResult.OK, form.DialogResult);
+					});
+					Assert.Equal(!simulation, GuiConfig.EnableDataLoggingSimulationMode);
+					Assert.Equal("pw123456", AppFramework.Utils.ChinookConfig.ProtectedFittingPassword);
+				}
+				finally
+				{
+					AppFramework.Utils.ChinookConfig.EnableProtectedFitting = false;
+					GuiConfig.EnableDataLoggingSimulationMode = simulation;
+				}
+			}, 60);
+		}
+
 		/// <summary>Sets the header on the customise-reports page of the system setup, then prints the first fitting report.</summary>
 		private static string PrintFittingReport(string folder, string selection, string text)
 		{
