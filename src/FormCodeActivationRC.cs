@@ -211,13 +211,14 @@ namespace ZalleRo.FittingApp.Fentanix {
 		}
 
 		/// <summary>
-		/// Invoke runs the close on the dialog's own thread. The form must already exist, which
+		/// BeginInvoke runs the close on the dialog's own thread. The form must already exist, which
 		/// Execute ensures by waiting on the reset event before anything can call this.
 		/// </summary>
 		public void Stop() {
 			lock ( this ) {
 				CloseDelegate closeDelegate = new CloseDelegate( OnCloseDelegate );
-				_FormCodeActivationRC.Invoke( closeDelegate, new object[0] );
+				// BeginInvoke: under Mono the dialog thread's loop can end early (its X11 driver shares one mouse-hover timer between UI threads), and Invoke would wait for ever
+				_FormCodeActivationRC.BeginInvoke( closeDelegate, new object[0] );
 			}
 		}
 		/// <summary>
