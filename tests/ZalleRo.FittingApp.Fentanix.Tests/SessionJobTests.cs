@@ -28,11 +28,13 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			return (ProgramNode)fitting.GetProgramNode(fitting.ActiveProgramId);
 		}
 
-		/// <summary>Starts the feedback test on the dialog and lets it run until that ear's threshold is measured.</summary>
+		/// <summary>Starts the feedback test on the dialog and lets it run until that ear's threshold is measured and the
+		/// dialog has taken the test's end (its start button is enabled again).</summary>
 		public static void MeasureFeedback(Control form, IFeedbackManagerNode ear)
 		{
 			Click(form, "buttonStartTest");
-			for (int i = 0; i < 250 && !ear.IsFeedbackThresholdMeasured; i++)
+			Control start = (Control)Find(form, "buttonStartTest");
+			for (int i = 0; i < 3000 && !(ear.IsFeedbackThresholdMeasured && start.Enabled); i++)
 			{
 				Application.DoEvents();
 				System.Threading.Thread.Sleep(20);
