@@ -134,8 +134,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						MainFormManager.Instance.SelectForm(typeof(FormClientData));
 					}
 					JobSteps.NewClient();
-					int before = Directory.Exists(uploads) ? Directory.GetFiles(uploads, "*.zip").Length : 0;
 					bool statusShown = false;
+					string[] jobsBefore = new BitsManager().EnumJobs(JobOwner.CurrentUser).Values.Select(j => j.DisplayName).ToArray();
+					string upload = null;
 					JobSteps.Answer(() => JobSteps.Click("barButtonItemSendFittingActionLogFile"),
 						JobSteps.Reply.To<IpfgFittingLogging.FormFLogTransferData>(form =>
 						{
@@ -157,8 +158,10 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 							statusShown = true;
 							TreeList jobs = (TreeList)form.Controls.Find("treeList1", true).Single();
 							Assert.Equal(JobState.Transferred.ToString(), jobs.Nodes[0].GetValue(1));
+							// the new job's name is its zip's: other runs may upload beside this one
+							upload = jobs.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => (string)n.GetValue(0)).Except(jobsBefore).Single();
 						}));
-					Assert.Equal(before + 1, Directory.GetFiles(uploads, "*.zip").Length);
+					Assert.True(File.Exists(Path.Combine(uploads, upload)), upload + " is not in " + uploads);
 				}
 				finally { SetFittingLogging(false); }
 			}, 90);
