@@ -407,11 +407,11 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
             // if the Session was interrupted by the <File New> command, FA has to be triggered again 
             if (CurPatFLogConfig.EnableFittingAssessment && !_IsAssessmentStarted)
             {
+                _IsAssessmentStarted = true;
                 TriggerAssessment(Trigger.Start);
                 // the first-only check has to be newly done in new sessons/triggers (last param = session:<p>)
                 FALogHelper.AlreadyTriggeredAssessments.Clear();
                 FALogHelper.StartCapture();
-                _IsAssessmentStarted = true;
             }
         }
         public static void TriggerAssessment(Trigger trigger)

@@ -1,4 +1,5 @@
-// Stand-in for the fitting preferences of one fitting mode over the preferences store.
+// Stand-in for the fitting preferences of one fitting mode over the preferences store. The plain collection
+// (PreferencesNode.GetFittingPreferences) has no save: a value set in it goes to the configuration at once.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,11 +12,13 @@ namespace ZalleRo.AppPlatform
 	{
 		private readonly PreferenceStore _store;
 		private readonly FittingMode _mode;
+		private readonly bool _writesThrough;
 
-		public PreferenceCollection(PreferenceStore store, FittingMode mode)
+		public PreferenceCollection(PreferenceStore store, FittingMode mode, bool writesThrough = false)
 		{
 			_store = store;
 			_mode = mode;
+			_writesThrough = writesThrough;
 		}
 
 		public FittingMode Mode
@@ -44,7 +47,10 @@ namespace ZalleRo.AppPlatform
 			bool open = id.InterfaceType == PreferenceInterfaceType.Enumeration && id.Values.Length == 0;
 			if (value != null && !open && !pref.OverallFactoryRange.IsValueObjectInRange(value is bool ? Preference.Format(value) : value))
 				throw new ArgumentOutOfRangeException("value", value, "Not allowed for " + id.Name);
-			_store.Set(_mode, id, value);
+			if (_writesThrough)
+				_store.Write(_mode, id, value);
+			else
+				_store.Set(_mode, id, value);
 		}
 
 		public T GetHiFeatureBasedPreference<T>(ZalleRo.AppFramework.BusinessTypes.ProgramTypeBaseType programType, Type featureType, ZalleRo.AppFramework.BusinessTypes.HIModelDefs.EParams parameter) where T : class, IPreference

@@ -21,7 +21,8 @@ namespace ZalleRo.AppPlatform
 		public static readonly PreferenceIdProgramManagement PreferredPrograms = new PreferenceIdProgramManagement("PreferenceIdProgramManagement.PreferredPrograms",
 			PreferenceInterfaceType.EnumerationArray, "Universal,Speech_in_Noise,Music", ProgramTypes, true);
 
+		/// <summary>A one-element array, as the preferences page reads and writes it; the page also offers the list mode program.</summary>
 		public static readonly PreferenceIdProgramManagement StartUpProgram = new PreferenceIdProgramManagement("PreferenceIdProgramManagement.StartUpProgram",
-			PreferenceInterfaceType.Enumeration, "Universal", ProgramTypes, true);
+			PreferenceInterfaceType.EnumerationArray, "Universal", ProgramTypes.Concat(new[] { ProgramTypeBaseTypePlusSpecialPrograms.ListModeProgram.ToString() }).ToArray(), true);
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the platform's stored fitting preferences: a value per fitting mode for mode-sensitive
-// preferences, one value otherwise; saved to the application configuration.
+// preferences, one value otherwise; saved to the application configuration (a value written through the plain
+// collection goes to the configuration at once, and into its file with the configuration's next save).
 using System.Collections.Generic;
 using ZalleRo.AppFramework.Utils;
 
@@ -25,6 +26,13 @@ namespace ZalleRo.AppPlatform
 		public void Set(FittingMode mode, PreferenceId id, object value)
 		{
 			_values[Key(mode, id)] = Preference.Format(value);
+		}
+
+		/// <summary>Sets the value and gives it to the configuration at once, as the plain collection, which has no save, does.</summary>
+		public void Write(FittingMode mode, PreferenceId id, object value)
+		{
+			Set(mode, id, value);
+			ChinookConfig.SetValue(Key(mode, id), _values[Key(mode, id)]);
 		}
 
 		/// <summary>Writes the changed values of the mode to the configuration file.</summary>

@@ -37,7 +37,7 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public IPreferenceCollection GetFittingPreferences()
 		{
-			return new PreferenceCollection(_store, _activeMode);
+			return new PreferenceCollection(_store, _activeMode, true);
 		}
 
 		public IBusinessAwarePreferenceCollection GetBusinessAwareFittingPreferences()
