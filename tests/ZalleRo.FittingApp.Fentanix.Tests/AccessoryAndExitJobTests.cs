@@ -105,7 +105,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				JobSteps.NewClient();
 				Control instrument = MainFormManager.Instance.SelectForm(typeof(FormInstrument)).Control;
 				((System.Windows.Forms.ComboBox)JobSteps.Find(instrument, "cbExperience")).SelectedIndex = 2;
-				// the host's closing: SaveData, and CleanUp saves again
+				// the save on the host's closing (CleanUp)
 				JobSteps.Answer<FormSave>(() => Assert.True(CommonData.Save(true)), form => JobSteps.Click(form, "buttonOK"));
 				Assert.False(CommonData.HasUnsavedData(true), "a second FormSave would open");
 				MainFormManager.Instance.SelectForm(typeof(FormClientData));

@@ -9,7 +9,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 {
 	/// <summary>
 	/// Starts the module once, on the UI thread, as the host (stubs/Host) does: the component from
-	/// the splash screen, FrameComponentFactory, its IGuiContainer, and IGuiContainer.Init on the main window when that
+	/// the splash screen, FrameComponentFactory, its IGuiContainer, and IGuiContainer.Init on the host's main window when that
 	/// loads (a failing Init fails every test that starts the module). The tests of the jobs run on this one program.
 	/// </summary>
 	internal static class ModuleHost
@@ -33,7 +33,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				IComponent component = new FrameComponentFactory().CreateComponent("Fentanix", FrameComponentFactory.ComponentHint, null);
 				component.Init();
 				Container = (IGuiContainer)component.GetInterface("IGuiContainer");
-				Window = new Form { Size = new Size(1400, 1000) };
+				Window = new Host.MainWindow { Size = new Size(1400, 1000) };
 				Window.Load += (sender, e) =>
 				{
 					try { Container.Init(Window); }
