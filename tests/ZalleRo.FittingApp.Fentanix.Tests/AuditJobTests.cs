@@ -262,15 +262,16 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			ModuleHost.Start();
 			UiThread.Run(() =>
 			{
-				JobSteps.NewClient();
+				InstrumentOptionsJobTests.Fit("SIM.BTE.02");
 				JobSteps.Answer(() => JobSteps.Click("tbFrC"),
 					JobSteps.Reply.To<Form>(box =>
 					{
 						Assert.Equal("Text.FrequencyCompressionStatus", box.Text);
-						// the simulated model's frequency compression is off (Mono's box keeps its text in msgbox_text)
+						// the premium model's frequency compression is off (Mono's box keeps its text in msgbox_text)
 						Assert.Equal("Text.FrequencyCompressionDisabled", box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
 					}, box => box.GetType().Name == "MessageBoxForm"));
 			});
+			JobSteps.RestoreDefaultInstruments();
 		}
 	}
 }

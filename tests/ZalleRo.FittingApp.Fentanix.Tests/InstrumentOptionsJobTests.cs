@@ -56,7 +56,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			ModuleHost.Start();
 			UiThread.Run(() =>
 			{
-				Fit(SimulatedProgrammingInterface.DefaultModel);
+				Fit("SIM.BTE.02");
 				HiOptions(form =>
 				{
 					Radio(form, "radioButtonLongDelay").Checked = true;

@@ -1,6 +1,9 @@
 // Stand-in for the platform's classification of vents into categories, by a table of this stand-in: closed
-// vents and caps are closed, the single and multi vents of domes are domes, the shell vents are shell vents;
-// the multi vents are also acoustically optimized for slim tubes, the small closed vents for external receivers.
+// vents and caps are closed, the single and multi vents of domes are domes (the vent kinds), the shell vents are
+// shell vents; the multi vents are also acoustically optimized for slim tubes, the small closed vents for external
+// receivers. A coupling is of the conventional housing, a category that no vent has, so that the domes and the
+// shells' vents of a behind- or in-the-ear coupling are apart; a slim tube or an external receiver has its own, a
+// receiver in the canal adds its own.
 using System;
 using System.Collections.Generic;
 using ZalleRo.AppPlatform.Hipi;
@@ -27,11 +30,11 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			if (vent == Vent.Open || vent == Vent.OP1)
 				category |= VentCategory.Open;
 			if (name.StartsWith("OpenSingle") || name.StartsWith("OpenMulti"))
-				category |= VentCategory.Dome | VentCategory.Open;
+				category |= VentCategory.Dome | VentCategory.Open | VentCategory.Vent;
 			if (name.StartsWith("OpenMulti"))
 				category |= VentCategory.AovSlim | VentCategory.Slim;
 			if (vent == Vent.cShell || vent == Vent.M1c || vent == Vent.M2 || vent == Vent.X2 || vent == Vent.V03 || vent == Vent.VL1 || vent == Vent.UVL)
-				category |= VentCategory.Shell | VentCategory.ShellWithVent | VentCategory.Vent;
+				category |= VentCategory.Shell | VentCategory.ShellWithVent;
 			if (receiver == Receiver.RIC_XP || receiver == Receiver.Power)
 				category |= VentCategory.RitEar;
 			return category;
@@ -39,7 +42,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 
 		public static VentCategory GetVentCategory(bool isSlimTube, bool isXRec, bool isRic, Receiver receiver)
 		{
-			VentCategory category = VentCategory.Shell;
+			VentCategory category = VentCategory.ConvHsg;
 			if (isSlimTube)
 				category = VentCategory.Slim | VentCategory.AovSlim;
 			if (isXRec)

@@ -397,14 +397,24 @@ namespace ZalleRo.AppPlatform.Facade
 			UpdateManualToggle();
 		}
 
-		/// <summary>Only a model with a program toggle or a push button has the manual toggle feature (on at first).</summary>
+		/// <summary>Only a model with a program toggle or a push button has the manual toggle feature (on at first); a push
+		/// button has the push-button volume toggle, a toggle the binaural manual volume control (both on at first).</summary>
 		private void UpdateManualToggle()
 		{
 			string id = _hiid == null ? null : _hiid.Id;
-			if (!ProductCatalog.HasProgramSelector(id, ProgramSelectorID.Toggle) && !ProductCatalog.HasProgramSelector(id, ProgramSelectorID.PushButton))
-				_features.Remove(typeof(IManualToggleA));
-			else if (!_features.ContainsKey(typeof(IManualToggleA)))
-				_features[typeof(IManualToggleA)] = new HiFeature(typeof(IManualToggleA));
+			bool toggle = ProductCatalog.HasProgramSelector(id, ProgramSelectorID.Toggle);
+			bool pushButton = ProductCatalog.HasProgramSelector(id, ProgramSelectorID.PushButton);
+			UpdateFeature(typeof(IManualToggleA), toggle || pushButton);
+			UpdateFeature(typeof(IVolumeToggleA), pushButton);
+			UpdateFeature(typeof(IManualVolumeControlB), toggle);
+		}
+
+		private void UpdateFeature(Type featureType, bool modelHasIt)
+		{
+			if (!modelHasIt)
+				_features.Remove(featureType);
+			else if (!_features.ContainsKey(featureType))
+				_features[featureType] = new HiFeature(featureType);
 		}
 
 		/// <summary>The hook selector offers the slim tube ("SlimTube") only while the instrument's model and firmware take one.</summary>
@@ -431,7 +441,8 @@ namespace ZalleRo.AppPlatform.Facade
 					DumpFeature(w, "Device", f.Value);
 				foreach (ProgramNode program in _programs)
 					foreach (Type t in ProgramNode.ProgramFeatureTypes)
-						DumpFeature(w, "Program" + program.ProgramID, (HiFeature)program.GetFeature(t));
+						if (program.IsFeatureAvailable(t))
+							DumpFeature(w, "Program" + program.ProgramID, (HiFeature)program.GetFeature(t));
 			}
 			if (!string.IsNullOrEmpty(historyFileName))
 				DumpStatus(historyFileName);
@@ -476,8 +487,9 @@ namespace ZalleRo.AppPlatform.Facade
 				foreach (ProgramNode program in _programs)
 					foreach (Type t in ProgramNode.ProgramFeatureTypes) {
 						HiFeature feature = (HiFeature)program.GetFeature(t);
-						foreach (string name in feature.ParamNames)
-							lines.Add("Program" + program.ProgramID + ";" + feature.Name + ";" + name + ";" + feature.GetParam(name));
+						if (feature != null)
+							foreach (string name in feature.ParamNames)
+								lines.Add("Program" + program.ProgramID + ";" + feature.Name + ";" + name + ";" + feature.GetParam(name));
 					}
 			}
 			return lines.ToArray();

@@ -33,6 +33,7 @@ namespace ZalleRo.AppPlatform.Facade
 			FittingStrategy = FittingStrategyType.WDRC;
 			_mft = new MFTProgram(programId);
 			_mft.SetFrequencyCompression = on => _features[typeof(IFrequencyCompressionA)].Enabled = on;
+			_mft.HasFrequencyCompression = () => fitting.IsFrequencyCompressionSupported;
 			_soundTypeTuning = new SoundTypeTuning(programId, change => GainOffset += change, () => fitting.IsPremium);
 			_inputSelector = new InputSelectorWrap(() => fitting.IsBinaural);
 			foreach (Type t in ProgramFeatureTypes)
@@ -82,29 +83,36 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public IInputSelection InputSelection { get { return _inputSelector.GetInputSelection(Side); } }
 
+		/// <summary>The program's feature of that type; frequency compression only on a model that supports it.</summary>
+		private HiFeature Feature(Type featureType)
+		{
+			HiFeature feature;
+			if (featureType == null || !_features.TryGetValue(featureType, out feature))
+				return null;
+			return featureType != typeof(IFrequencyCompressionA) || _fitting.IsFrequencyCompressionSupported ? feature : null;
+		}
+
 		public bool IsFeatureAvailable(Type featureType)
 		{
-			return featureType != null && (_features.ContainsKey(featureType) || featureType == typeof(IInputSelector));
+			return Feature(featureType) != null || featureType == typeof(IInputSelector);
 		}
 
 		public IHIFeature GetFeature(Type featureType)
 		{
 			if (featureType == typeof(IInputSelector))
 				return _inputSelector;
-			HiFeature feature;
-			return featureType != null && _features.TryGetValue(featureType, out feature) ? feature : null;
+			return Feature(featureType);
 		}
 
 		public T GetFeature<T>() where T : class
 		{
-			HiFeature feature;
-			return _features.TryGetValue(typeof(T), out feature) ? feature as T : null;
+			return Feature(typeof(T)) as T;
 		}
 
 		public IValueRange GetFeatureParamDynamicRange(Type featureType, string paramName)
 		{
-			HiFeature feature;
-			if (featureType == null || !_features.TryGetValue(featureType, out feature))
+			HiFeature feature = Feature(featureType);
+			if (feature == null)
 				return null;
 			object param = feature.GetParam(paramName);
 			if (param is IEnumParam)

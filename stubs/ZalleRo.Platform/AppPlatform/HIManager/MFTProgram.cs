@@ -25,6 +25,9 @@ namespace ZalleRo.AppPlatform.HIManager
 		/// <summary>Switches the program's frequency compression; set by the program to its feature.</summary>
 		public Action<bool> SetFrequencyCompression { get; set; }
 
+		/// <summary>Tells whether the program has frequency compression; set by the program to its model's.</summary>
+		public Func<bool> HasFrequencyCompression { get; set; }
+
 		public bool FrequencyCompressionEnabled
 		{
 			set
@@ -175,7 +178,7 @@ namespace ZalleRo.AppPlatform.HIManager
 			if (modifierType == typeof(IMFTMPOModifier)) return new MFTMPOModifier(this, area);
 			if (modifierType == typeof(IMFTCompressionModifier)) return new MFTCompressionModifier(this, area);
 			if (modifierType == typeof(IMFTSoftSquelchModifier)) return new MFTSoftSquelchModifier(this, area);
-			if (modifierType == typeof(IMFTFrequencyCompressionModifier)) return new MFTFrequencyCompressionModifier(this, area);
+			if (modifierType == typeof(IMFTFrequencyCompressionModifier)) return HasFrequencyCompression() ? new MFTFrequencyCompressionModifier(this, area) : null;
 			return null;
 		}
 	}

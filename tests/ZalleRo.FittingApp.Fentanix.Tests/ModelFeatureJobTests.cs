@@ -1,0 +1,70 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.Gui;
+using ZalleRo.AppPlatform.Hipi;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>Issue 35's jobs of the models' features: the HI options' program toggle, frequency compression and the vents.</summary>
+	public class ModelFeatureJobTests : IDisposable
+	{
+		public void Dispose()
+		{
+			JobSteps.RestoreDefaultInstruments();
+		}
+
+		private static ImageComboBox Row(Form form, string name, int panel)
+		{
+			return form.Controls.Find(name, true).OfType<ImageComboBox>().ElementAt(panel);
+		}
+
+		[Fact]
+		public void ModelsWithoutToggleOrPushButtonOfferNoProgramToggleAndCompressOnlyWhereSupported()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				foreach (string model in new[] { SimulatedProgrammingInterface.DefaultModel, "Bangkok_V" })
+				{
+					InstrumentOptionsJobTests.Fit(model);
+					JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
+					{
+						((FeatureSelector)JobSteps.Find(form, "featureSelector1")).SelectedPage = (FeaturePage)JobSteps.Find(form, "featurePageManualControls");
+						Assert.False(((Control)JobSteps.Find(form, "radioButtonPBProgramToggle")).Visible, model);
+						Assert.False(((Control)JobSteps.Find(form, "checkBoxEnableProgramToggle")).Enabled, model);
+					});
+					Commands.Manager.Idle();
+					Assert.Equal(FittingUtils.CurrentFitting.IsFrequencyCompressionSupported, ((Control)JobSteps.Find(ModuleHost.Window, "tbFrC")).Visible);
+				}
+			});
+		}
+
+		[Fact]
+		public void VentComesBackInTheRowItWasChosenFrom()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				// the first ear's vent from the shell's vent row (V03 -> M1c), the second ear's the dome row's first
+				string dome = null;
+				JobSteps.Answer<FormAcousticParamsDialog>(() => JobSteps.Click("tbAcousticParams"), form =>
+				{
+					Row(form, "Vent", 0).SelectedItem = Row(form, "Vent", 0).Items.Cast<ImageComboBoxItem>().Single(i => i.Tag.ToString() == "M1c");
+					Row(form, "DomeShell", 1).SelectedIndex = 0;
+					dome = ((ImageComboBoxItem)Row(form, "DomeShell", 1).SelectedItem).Tag.ToString();
+					JobSteps.Click(form, "buttonOK");
+				});
+				JobSteps.Answer<FormAcousticParamsDialog>(() => JobSteps.Click("tbAcousticParams"), form =>
+				{
+					Assert.Equal("Shell", ((ImageComboBoxItem)Row(form, "DomeShell", 0).SelectedItem).Tag.ToString());
+					Assert.Equal("M1c", ((ImageComboBoxItem)Row(form, "Vent", 0).SelectedItem).Tag.ToString());
+					Assert.Equal(dome, ((ImageComboBoxItem)Row(form, "DomeShell", 1).SelectedItem).Tag.ToString());
+				});
+			});
+		}
+	}
+}
