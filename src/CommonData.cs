@@ -420,6 +420,7 @@ namespace ZalleRo.FittingApp.Fentanix
 		private static void ClientTools_SelectedPatientChanged(object sender, EventArgs e)
 		{
 			ResetTransducerTypes();
+			AccessoriesHelper.SessionsPatientAccessories = null;
 		} // ClientTools_SelectedPatientChanged
 
 		public static TransducerType DefaultTransducerType
@@ -1210,6 +1211,7 @@ namespace ZalleRo.FittingApp.Fentanix
 						{ } // catch
 						// Saving is raised inside the Save command scope, after the transfer data
 						// is written and before the patient is stored.
+						AccessoriesHelper.SaveToPatientAccessories();
 						if (null != Saving)
 						{
 							Saving(Instance, null);
