@@ -1,15 +1,17 @@
 // Stand-in for the platform's accessory manager: the accessories added for the current client (each client has its
-// own) are listed by type; a configuration is saved into the connected accessories of the same type; detection lists
-// what the simulated accessory interface holds. An accessory of a type that nothing in reach is of, added by hand, is the client's own,
-// which the fitter holds within the interface's reach (over infrared). The user role is the ordinary user: service
-// functions stay closed.
+// own, kept with the client when it is saved) are listed by type; a configuration is saved into the connected
+// accessories of the same type; detection lists what the simulated accessory interface holds. An accessory of a type
+// that nothing in reach is of, added by hand, is the client's own, which the fitter holds within the interface's reach
+// (over infrared). The user role is the ordinary user: service functions stay closed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.AccessoryManager;
 using ZalleRo.AppPlatform.IAcP;
+using ZalleRo.AppPlatform.IAcP.Features;
 
 namespace ZalleRo.AppPlatform.Facade
 {
@@ -20,26 +22,77 @@ namespace ZalleRo.AppPlatform.Facade
 
 		private readonly Dictionary<Guid, List<AccessoryNode>> _accessories = new Dictionary<Guid, List<AccessoryNode>>();
 		private readonly Func<Guid> _client;
+		private readonly Func<Guid, string> _stored;
 		private readonly AccessoryCaptureReplayNode _captureReplay = new AccessoryCaptureReplayNode();
 		private int _serial;
 		private int _monitoringPaused;
 
 		/// <param name="client">The current client's ID.</param>
-		public AccessoryManagerNode(Func<Guid> client)
+		/// <param name="stored">The accessories kept with a client (Text), null for a client not saved.</param>
+		public AccessoryManagerNode(Func<Guid> client, Func<Guid, string> stored)
 		{
 			_client = client;
+			_stored = stored;
 		}
 
-		/// <summary>The accessories of the current client.</summary>
+		/// <summary>The accessories of the current client, at first those kept with it.</summary>
 		private List<AccessoryNode> Accessories
 		{
 			get
 			{
 				List<AccessoryNode> list;
 				if (!_accessories.TryGetValue(_client(), out list))
-					_accessories[_client()] = list = new List<AccessoryNode>();
+					_accessories[_client()] = list = Parse(_stored(_client()));
 				return list;
 			}
+		}
+
+		/// <summary>The accessories of the current client as text, one entry each: its type, version, interface, serial number,
+		/// pairing id, whether its configuration was written, and its settings.</summary>
+		public string Text()
+		{
+			List<string> entries = new List<string>();
+			foreach (AccessoryNode node in Accessories) {
+				AccTypeVersion id = node.AccessoryTypeVersion;
+				AccessorySettings s = node.Accessory.Device.Settings;
+				string[] fields = { id.Type, id.Version, id.PhysIf.ToString(), id.SerialNumber, node.Accessory.PairingId.ToString(CultureInfo.InvariantCulture),
+					node.Saved.ToString(), s.EndUserName, s.SerialNumberCustomParam.Value, s.BacklightIntervalSeconds.ToString(), s.FitterName, s.FitterPhone,
+					s.FitterAddress1, s.FitterAddress2, s.DateDisplayMode.ToString(), s.TimeDisplayMode.ToString(), s.ProgramDisplayMode.ToString(),
+					s.MyPilotSkin.ToString(), s.RepeatDialEnable.ToString(), s.VoiceDialEnable.ToString(), s.LanguageName };
+				entries.Add(string.Join(";", fields.Select(f => Uri.EscapeDataString(f ?? string.Empty)).ToArray()));
+			}
+			return string.Join("|", entries.ToArray());
+		}
+
+		/// <summary>The accessories of a Text; the serial numbers of accessories added later follow theirs.</summary>
+		private List<AccessoryNode> Parse(string text)
+		{
+			List<AccessoryNode> list = new List<AccessoryNode>();
+			foreach (string entry in (text ?? string.Empty).Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries)) {
+				string[] f = entry.Split(';').Select(Uri.UnescapeDataString).ToArray();
+				AcPAccessory accessory = new AcPAccessory(new AccTypeVersion(f[0], f[1], (AcDPhysIf)Enum.Parse(typeof(AcDPhysIf), f[2]), f[3]));
+				AccessorySettings s = accessory.Settings;
+				s.SetEndUserName(f[6]);
+				s.SetSerialNumberCustom(f[7]);
+				s.BacklightIntervalSeconds = (BacklightIntervalSetting)Enum.Parse(typeof(BacklightIntervalSetting), f[8]);
+				s.FitterName = f[9];
+				s.FitterPhone = f[10];
+				s.FitterAddress1 = f[11];
+				s.FitterAddress2 = f[12];
+				s.DateDisplayMode = (DateDisplayMode)Enum.Parse(typeof(DateDisplayMode), f[13]);
+				s.TimeDisplayMode = (TimeDisplayMode)Enum.Parse(typeof(TimeDisplayMode), f[14]);
+				s.ProgramDisplayMode = (ProgramDisplayMode)Enum.Parse(typeof(ProgramDisplayMode), f[15]);
+				s.MyPilotSkin = (ActiveMyPilotSkin)Enum.Parse(typeof(ActiveMyPilotSkin), f[16]);
+				s.RepeatDialEnable = bool.Parse(f[17]);
+				s.VoiceDialEnable = bool.Parse(f[18]);
+				s.LanguageName = f[19];
+				ExtendedAccessory extended = new ExtendedAccessory(accessory) { PairingId = int.Parse(f[4], CultureInfo.InvariantCulture) };
+				list.Add(new AccessoryNode(this, extended) { Saved = bool.Parse(f[5]) });
+				int serial;
+				if (f[3].StartsWith("N") && int.TryParse(f[3].Substring(1), out serial))
+					_serial = Math.Max(_serial, serial);
+			}
+			return list;
 		}
 
 		/// <summary>The language of new accessories (the remote control's language), kept in the application's settings.</summary>

@@ -2,6 +2,9 @@
 // selected (or, when none was selected, found on the simulated programming interface), the program manager,
 // the current instruments node and the recalculation from the client's audiogram.
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.HIManager;
@@ -71,6 +74,13 @@ namespace ZalleRo.AppPlatform.Facade
 			_storedAccessories = (IPatientAccessories)_accessories.Clone();
 		}
 
+		/// <summary>Keeps the client's choice of accessories and its accessories of the accessory manager with the client.</summary>
+		private void KeepAccessories()
+		{
+			_record.Accessories = (IPatientAccessories)_accessories.Clone();
+			_record.ManagedAccessories = ((AccessoryManagerNode)_root.GetAccessoryManagerNode()).Text();
+		}
+
 		/// <summary>The client's data logging history.</summary>
 		public DataLoggingHistoryNode DataLoggingHistory
 		{
@@ -102,10 +112,12 @@ namespace ZalleRo.AppPlatform.Facade
 				// The client's own fitting, as saved with the client.
 				foreach (Side s in new[] { Side.Left, Side.Right })
 					if (_record.FittingHiid[(int)s] != null && _fittings[(int)s] == null) {
-						SelectInstrument(s, _record.FittingHiid[(int)s]);
+						RestorePrograms(SelectInstrument(s, _record.FittingHiid[(int)s]), _record.Programs[(int)s]);
 						FineTuningState.Parse(_record.FineTuning[(int)s]).Restore(MadeFitting);
 						made = true;
 					}
+				if (made)
+					((ProgramManagerNode)ProgramManagerNode).TakeFittingsPrograms();
 			}
 			else if (_fittings[i] == null) {
 				// Both ears are taken at once, so that a pair is fitted binaurally.
@@ -125,11 +137,38 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The fittings as last kept with the client (saved, or made for it), as FittingsText.</summary>
 		private string _keptFittings;
 
-		/// <summary>Each side's model with its options and the fine tuning of the fittings made, as text: equal for equal fittings.</summary>
+		/// <summary>Each side's model with its options, the programs and the fine tuning of the fittings made, as text: equal for equal fittings.</summary>
 		private string FittingsText()
 		{
 			FittingNode left = MadeFitting(Side.Left), right = MadeFitting(Side.Right);
-			return (left == null ? null : left.ComposedHiid) + ";" + (right == null ? null : right.ComposedHiid) + ";" + CaptureFineTuning().Text;
+			return (left == null ? null : left.ComposedHiid) + ";" + (right == null ? null : right.ComposedHiid) + ";"
+				+ (left == null ? null : ProgramsText(left)) + ";" + (right == null ? null : ProgramsText(right)) + ";" + CaptureFineTuning().Text;
+		}
+
+		/// <summary>The programs of the fitting besides its base program, "program id:type:base type:slot" each.</summary>
+		private static string ProgramsText(FittingNode fitting)
+		{
+			List<string> parts = new List<string>();
+			foreach (IProgramNode p in fitting.ProgramNodes.Skip(1))
+				parts.Add(string.Format(CultureInfo.InvariantCulture, "{0}:{1}:{2}:{3}", p.ProgramID, p.ProgramItem.Type, p.ProgramItem.BaseType, p.ProgramItem.ProgramSelector));
+			return string.Join("|", parts.ToArray());
+		}
+
+		/// <summary>Gives the new fitting the programs of a ProgramsText, each under its program id.</summary>
+		private static void RestorePrograms(FittingNode fitting, string text)
+		{
+			// A program added takes the id after the last one: the ids of programs that were deleted are taken and freed again.
+			List<ushort> freed = new List<ushort>();
+			foreach (string part in text.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries)) {
+				string[] f = part.Split(':');
+				ushort id = ushort.Parse(f[0], CultureInfo.InvariantCulture);
+				while (fitting.ProgramNodes.Last().ProgramID + 1 < id)
+					freed.Add(fitting.AddProgram(new ProgramItem()).ProgramID);
+				fitting.AddProgram(new ProgramItem((ProgramTypeBaseType)Enum.Parse(typeof(ProgramTypeBaseType), f[1]), (ProgramTypeBaseType)Enum.Parse(typeof(ProgramTypeBaseType), f[2])) {
+					ProgramSelector = (ProgramSelectorID)Enum.Parse(typeof(ProgramSelectorID), f[3]) });
+			}
+			foreach (ushort id in freed)
+				fitting.RemoveProgram(id);
 		}
 
 		/// <summary>True when a fitting differs from the one kept with the client.</summary>
@@ -138,13 +177,14 @@ namespace ZalleRo.AppPlatform.Facade
 			get { return HasAnyFitting && FittingsText() != _keptFittings; }
 		}
 
-		/// <summary>Keeps each side's fitting, its model with the options and its fine tuning, with the client.</summary>
+		/// <summary>Keeps each side's fitting, its model with the options, its programs and its fine tuning, with the client.</summary>
 		private void KeepFittings()
 		{
 			foreach (Side s in new[] { Side.Left, Side.Right }) {
 				FittingNode fitting = Fitting(s);
 				_record.FittingHiid[(int)s] = fitting == null ? null : fitting.ComposedHiid;
 				_record.FineTuning[(int)s] = fitting == null ? string.Empty : FineTuningState.Capture(f => f == s ? fitting : null).Text;
+				_record.Programs[(int)s] = fitting == null ? string.Empty : ProgramsText(fitting);
 			}
 			_keptFittings = FittingsText();
 		}

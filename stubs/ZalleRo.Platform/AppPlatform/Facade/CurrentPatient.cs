@@ -17,6 +17,8 @@ namespace ZalleRo.AppPlatform.Facade
 			_root = root;
 			_record = record;
 			_dirty = dirty;
+			_accessories.Assign(record.Accessories);
+			UpdateAccessories();
 		}
 
 		public Guid PatientID
@@ -214,6 +216,7 @@ namespace ZalleRo.AppPlatform.Facade
 					model.DisplayedSerialNumber = result.HILabel[i];
 				}
 			KeepFittings();
+			KeepAccessories();
 			_root.Store.Store(_record);
 			_root.HistoryNodeImpl.CloseSession(this, newSession);
 			_dirty = false;

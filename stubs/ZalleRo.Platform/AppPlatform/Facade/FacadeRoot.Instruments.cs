@@ -71,6 +71,10 @@ namespace ZalleRo.AppPlatform.Facade
 				{
 					ICurrentPatient patient = GetPatientNode().GetCurrentPatient();
 					return patient == null ? System.Guid.Empty : patient.GetPersonalData().PatientID;
+				}, id =>
+				{
+					PatientRecord record = Store.Load(id);
+					return record == null ? null : record.ManagedAccessories;
 				});
 			return _accessoryManagerNode;
 		}

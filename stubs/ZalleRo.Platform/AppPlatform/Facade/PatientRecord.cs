@@ -25,6 +25,9 @@ namespace ZalleRo.AppPlatform.Facade
 			HiSerialNumbers = new string[2];
 			FittingHiid = new ComposedHiid[2];
 			FineTuning = new[] { string.Empty, string.Empty };
+			Programs = new[] { string.Empty, string.Empty };
+			Accessories = new PatientAccessories();
+			ManagedAccessories = string.Empty;
 		}
 
 		public PersonalData PersonalData { get; set; }
@@ -55,6 +58,15 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The fine tuning of each side's fitting at the last save (FineTuningState.Text).</summary>
 		public string[] FineTuning { get; set; }
 
+		/// <summary>The programs of each side's fitting at the last save, besides its base program (CurrentPatient.ProgramsText).</summary>
+		public string[] Programs { get; set; }
+
+		/// <summary>The client's choice of accessories and the shell colours at the last save.</summary>
+		public IPatientAccessories Accessories { get; set; }
+
+		/// <summary>The client's accessories of the accessory manager at the last save (AccessoryManagerNode.Text).</summary>
+		public string ManagedAccessories { get; set; }
+
 		/// <summary>Time of the last change, compared on import.</summary>
 		public DateTime LastModified { get; set; }
 
@@ -75,6 +87,8 @@ namespace ZalleRo.AppPlatform.Facade
 			copy.HiSerialNumbers = (string[])HiSerialNumbers.Clone();
 			copy.FittingHiid = (ComposedHiid[])FittingHiid.Clone();
 			copy.FineTuning = (string[])FineTuning.Clone();
+			copy.Programs = (string[])Programs.Clone();
+			copy.Accessories = (IPatientAccessories)Accessories.Clone();
 			CloneParts(copy);
 			return copy;
 		}

@@ -1,6 +1,7 @@
 // Stand-in for the platform's client database and its client file format: the records are kept in
 // memory and written, in that format, to a file under the user's application data on every change
-// (personal data, audiograms, fitting data, each side's fitting with its fine tuning and the COSI assessment).
+// (personal data, audiograms, fitting data, each side's fitting with its programs and fine tuning, the client's
+// accessories and the COSI assessment).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -153,7 +154,10 @@ namespace ZalleRo.AppPlatform.Facade
 					Line(sb, side + ".Model", hiid == null ? null : hiid.Id);
 					Line(sb, side + ".Options", hiid == null ? null : string.Join(",", hiid.Options));
 					Line(sb, side + ".FineTuning", r.FineTuning[s]);
+					Line(sb, side + ".Programs", r.Programs[s]);
 				}
+				WriteAccessories(sb, r.Accessories);
+				Line(sb, "ManagedAccessories", r.ManagedAccessories);
 				WriteCosi(sb, r.Cosi, anonymize);
 				sb.AppendLine("[End]");
 			}
@@ -233,7 +237,10 @@ namespace ZalleRo.AppPlatform.Facade
 				if (model.Length > 0)
 					r.FittingHiid[s] = new ComposedHiid(model, Get(v, side + ".Options").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
 				r.FineTuning[s] = Get(v, side + ".FineTuning");
+				r.Programs[s] = Get(v, side + ".Programs");
 			}
+			ReadAccessories(v, r.Accessories);
+			r.ManagedAccessories = Get(v, "ManagedAccessories");
 			ReadCosi(v, r.Cosi);
 			return r;
 		}
@@ -279,6 +286,55 @@ namespace ZalleRo.AppPlatform.Facade
 				situation.DegreeOfChange = int.Parse(Get(v, key + "DegreeOfChange", "-1"), CultureInfo.InvariantCulture);
 				situation.FinalAbility = int.Parse(Get(v, key + "FinalAbility", "-1"), CultureInfo.InvariantCulture);
 			}
+		}
+
+		/// <summary>The client's choice of accessories, each list as "name:serial number" entries (left out where the list is
+		/// null), and the shell colours and receiver lengths.</summary>
+		private static void WriteAccessories(StringBuilder sb, IPatientAccessories a)
+		{
+			Accessories(sb, "Accessories.RemoteControl", a.RemoteControl);
+			Accessories(sb, "Accessories.RemoteControlHiban", a.RemoteControlHiban);
+			Accessories(sb, "Accessories.RemoteControlSmartAccessories", a.RemoteControlSmartAccessories);
+			Accessories(sb, "Accessories.BridgeHiban", a.BridgeHiban);
+			Accessories(sb, "Accessories.FMTransmitter", a.FMTransmitter);
+			Accessories(sb, "Accessories.FMReceiverLeft", a.FMReceiverLeft == null ? null : new[] { a.FMReceiverLeft });
+			Accessories(sb, "Accessories.FMReceiverRight", a.FMReceiverRight == null ? null : new[] { a.FMReceiverRight });
+			Line(sb, "Accessories.ShellColorLeft", a.ShellColorLeft);
+			Line(sb, "Accessories.ShellColorRight", a.ShellColorRight);
+			Line(sb, "Accessories.XReceiverLengthLeft", a.XReceiverLengthLeft);
+			Line(sb, "Accessories.XReceiverLengthRight", a.XReceiverLengthRight);
+		}
+
+		private static void ReadAccessories(Dictionary<string, string> v, IPatientAccessories a)
+		{
+			a.RemoteControl = ParseAccessories(v, "Accessories.RemoteControl");
+			a.RemoteControlHiban = ParseAccessories(v, "Accessories.RemoteControlHiban");
+			a.RemoteControlSmartAccessories = ParseAccessories(v, "Accessories.RemoteControlSmartAccessories");
+			a.BridgeHiban = ParseAccessories(v, "Accessories.BridgeHiban");
+			a.FMTransmitter = ParseAccessories(v, "Accessories.FMTransmitter");
+			PatientAccessory[] receiver = ParseAccessories(v, "Accessories.FMReceiverLeft");
+			a.FMReceiverLeft = receiver == null ? null : receiver[0];
+			receiver = ParseAccessories(v, "Accessories.FMReceiverRight");
+			a.FMReceiverRight = receiver == null ? null : receiver[0];
+			a.ShellColorLeft = Get(v, "Accessories.ShellColorLeft");
+			a.ShellColorRight = Get(v, "Accessories.ShellColorRight");
+			a.XReceiverLengthLeft = Get(v, "Accessories.XReceiverLengthLeft", null);
+			a.XReceiverLengthRight = Get(v, "Accessories.XReceiverLengthRight", null);
+		}
+
+		private static void Accessories(StringBuilder sb, string key, PatientAccessory[] list)
+		{
+			if (list != null)
+				Line(sb, key, string.Join(",", list.Select(p => Uri.EscapeDataString(p.Name ?? string.Empty) + ":" + Uri.EscapeDataString(p.SerialNumber ?? string.Empty)).ToArray()));
+		}
+
+		private static PatientAccessory[] ParseAccessories(Dictionary<string, string> v, string key)
+		{
+			string text;
+			if (!v.TryGetValue(key, out text))
+				return null;
+			return text.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+				.Select(e => e.Split(':')).Select(f => new PatientAccessory(Uri.UnescapeDataString(f[0]), Uri.UnescapeDataString(f[1]))).ToArray();
 		}
 
 		private static string Initial(string name)

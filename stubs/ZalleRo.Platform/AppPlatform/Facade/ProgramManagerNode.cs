@@ -695,5 +695,14 @@ namespace ZalleRo.AppPlatform.Facade
 			_sniffers.Clear();
 			_sniffers.UnionWith(_appliedSniffers);
 		}
+
+		/// <summary>The slots hold the programs of the fittings, as applied: the programs of a client loaded.</summary>
+		public void TakeFittingsPrograms()
+		{
+			foreach (FittingNode f in Fittings)
+				foreach (IProgramNode p in f.ProgramNodes)
+					_items[p.ProgramItem.ProgramSelector] = p.ProgramItem;
+			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
+		}
 	}
 }
