@@ -21,7 +21,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			UiThread.Run(() =>
 			{
 				SimulatedProgrammingInterface.Configure(Side.Both);
-				AccessoriesHelper.SessionsPatientAccessories = null;
 				try
 				{
 					Guid otto = JobSteps.NewClient().GetPersonalData().PatientID;
@@ -61,8 +60,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			UiThread.Run(() =>
 			{
 				ClientTools.UnSelectPatient();
-				// an earlier test's session accessories, which only a living Accessories control drops on a client switch
-				AccessoriesHelper.SessionsPatientAccessories = null;
 				Guid[] clients = new Guid[2];
 				for (int i = 0; i < 2; i++)
 				{
