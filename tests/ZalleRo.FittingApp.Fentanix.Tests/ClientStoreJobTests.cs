@@ -71,9 +71,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					Control structure = form.Controls.Find("programStructureControl", true)[0], panel = structure.Controls["captionPanel"];
 					// Music down, then Comfort deleted: Tinnitus, Music
-					Select(structure, ProgramSelectorID.Program2);
+					ReportLayoutJobTests.Select(structure, ProgramSelectorID.Program2);
 					JobSteps.Click(panel, "buttonDown");
-					Select(structure, ProgramSelectorID.Program1);
+					ReportLayoutJobTests.Select(structure, ProgramSelectorID.Program1);
 					JobSteps.Click(panel, "buttonDelete");
 					JobSteps.Click(form, "buttonOK");
 				});
@@ -86,12 +86,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(ProgramTypeBaseType.Music, programs.GetProgramItem(ProgramSelectorID.Program2).Type);
 				Assert.True(programs.GetProgramItem(ProgramSelectorID.Program3).IsNoneProgram);
 			}), 60);
-		}
-
-		/// <summary>Selects the slot, as a click on its program does.</summary>
-		private static void Select(Control structure, ProgramSelectorID slot)
-		{
-			structure.GetType().GetProperty("SelectedProgramPosition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(structure, slot);
 		}
 
 		[Fact]

@@ -72,7 +72,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		/// <summary>Selects the slot, as a click on its program does.</summary>
-		private static void Select(Control structure, ProgramSelectorID slot)
+		internal static void Select(Control structure, ProgramSelectorID slot)
 		{
 			structure.GetType().GetProperty("SelectedProgramPosition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(structure, slot);
 		}
