@@ -10,7 +10,7 @@ namespace ZalleRo.AppPlatform
 		{
 		}
 
-		public static readonly PreferenceIdCalculation FittingFormula = new PreferenceIdCalculation("PreferenceIdCalculation.FittingFormula",
+		public static readonly PreferenceIdCalculation FittingFormula = new PreferenceIdCalculation("FittingFormula.DefaultFormula",
 			PreferenceInterfaceType.Enumeration, "AdaptiveDigital", Names<ZalleRo.AppFramework.BusinessTypes.FormulaID>(), true);
 	}
 }

@@ -18,11 +18,11 @@ namespace ZalleRo.AppPlatform
 			ProgramTypeBaseType.Comfort.ToString(), ProgramTypeBaseType.Music.ToString(), ProgramTypeBaseType.Telephone.ToString()
 		};
 
-		public static readonly PreferenceIdProgramManagement PreferredPrograms = new PreferenceIdProgramManagement("PreferenceIdProgramManagement.PreferredPrograms",
+		public static readonly PreferenceIdProgramManagement PreferredPrograms = new PreferenceIdProgramManagement("ProgramManagement.PreferredPrograms",
 			PreferenceInterfaceType.EnumerationArray, "Universal,Speech_in_Noise,Music", ProgramTypes, true);
 
 		/// <summary>A one-element array, as the preferences page reads and writes it; the page also offers the list mode program.</summary>
-		public static readonly PreferenceIdProgramManagement StartUpProgram = new PreferenceIdProgramManagement("PreferenceIdProgramManagement.StartUpProgram",
+		public static readonly PreferenceIdProgramManagement StartUpProgram = new PreferenceIdProgramManagement("ProgramManagement.StartUpProgram",
 			PreferenceInterfaceType.EnumerationArray, "Universal", ProgramTypes.Concat(new[] { ProgramTypeBaseTypePlusSpecialPrograms.ListModeProgram.ToString() }).ToArray(), true);
 	}
 }
