@@ -86,7 +86,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			}, 60);
 		}
 
-		private static IEnumerable<TreeListNode> All(TreeListNodes nodes)
+		internal static IEnumerable<TreeListNode> All(TreeListNodes nodes)
 		{
 			foreach (TreeListNode node in nodes)
 			{

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppPlatform.Gui;
@@ -76,12 +75,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				// DoEvents leaves out, then the press and release through the message queue (the screen's keyboard hook)
 				Message press = Message.Create(form.Handle, 0x100, (IntPtr)(int)Keys.Return, (IntPtr)1);
 				form.PreProcessControlMessage(ref press);
-				Type xplat = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI");
-				Type msg = typeof(Form).Assembly.GetType("System.Windows.Forms.Msg");
-				MethodInfo post = xplat.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
-				post.Invoke(null, new object[] { form.Handle, Enum.ToObject(msg, 0x100), (IntPtr)(int)Keys.Return, (IntPtr)1 });
-				post.Invoke(null, new object[] { form.Handle, Enum.ToObject(msg, 0x101), (IntPtr)(int)Keys.Return, (IntPtr)unchecked((int)0xC0000001) });
-				Application.DoEvents();
+				InsituJobTests.Type(form, Keys.Return);
 				Assert.Contains(right.GraphLines.Cast<GraphLine>(), l => l.DataPoints.Any(p => p.X == x && p.Y == y));
 				MainFormManager.Instance.SelectForm(typeof(FormClientData));
 			}, 60);

@@ -12,7 +12,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 	public class InsituJobTests
 	{
 		/// <summary>Posts a key's press and release to the control through the message loop (Mono's message queue).</summary>
-		private static void Type(Control control, Keys key)
+		internal static void Type(Control control, Keys key)
 		{
 			Type xplat = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI");
 			Type msg = typeof(Form).Assembly.GetType("System.Windows.Forms.Msg");

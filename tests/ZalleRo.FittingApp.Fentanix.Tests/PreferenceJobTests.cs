@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.XtraTreeList.Nodes;
 using Xunit;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform;
@@ -53,7 +52,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					{
 						DevExpress.XtraTreeList.TreeList list = (DevExpress.XtraTreeList.TreeList)JobSteps.Find(form, "treeListPrefs");
 						TreeListColumn column = list.Columns.Cast<TreeListColumn>().Single(c => c.Caption == "FittingMode.JuniorBaby");
-						list.FocusedNode = Nodes(list.Nodes).Single(n => n.GetValue(column.AbsoluteIndex) is FittingPreferencesControl.PreferenceEntry
+						list.FocusedNode = AccessoryAndExitJobTests.All(list.Nodes).Single(n => n.GetValue(column.AbsoluteIndex) is FittingPreferencesControl.PreferenceEntry
 							&& ((FittingPreferencesControl.PreferenceEntry)n.GetValue(column.AbsoluteIndex)).Preference.Id == PreferenceIdHiOption.AutomaticProgramInToggleSequence);
 						list.FocusedColumn = column;
 						list.ShowEditor();
@@ -120,16 +119,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					ClientTools.UnSelectPatient();
 				}
 			}, 60);
-		}
-
-		private static IEnumerable<TreeListNode> Nodes(TreeListNodes nodes)
-		{
-			foreach (TreeListNode node in nodes)
-			{
-				yield return node;
-				foreach (TreeListNode child in Nodes(node.Nodes))
-					yield return child;
-			}
 		}
 	}
 }
