@@ -278,7 +278,7 @@ namespace ZalleRo.AppPlatform.Facade
 			get
 			{
 				if (_programManagerNode == null)
-					_programManagerNode = new ProgramManagerNode(Fitting);
+					_programManagerNode = new ProgramManagerNode(Fitting, () => GetRecalcNode().IsTransferFittingActive);
 				return _programManagerNode;
 			}
 		}

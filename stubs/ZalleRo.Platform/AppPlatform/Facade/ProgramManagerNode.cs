@@ -51,6 +51,7 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		private readonly Func<Side, FittingNode> _fitting;
+		private readonly Func<bool> _transferFitting;
 		private Dictionary<ProgramSelectorID, IProgramItem> _items = new Dictionary<ProgramSelectorID, IProgramItem>();
 		private Dictionary<ProgramSelectorID, IProgramItem> _applied = new Dictionary<ProgramSelectorID, IProgramItem>();
 		private readonly Dictionary<ProgramSelectorID, FittingStrategyType> _strategies = new Dictionary<ProgramSelectorID, FittingStrategyType>();
@@ -61,9 +62,10 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly IIntArray[] _acceptedSerialNumbers = new IIntArray[2];
 		private RemoteControlType _remoteControls = RemoteControlType.None;
 
-		public ProgramManagerNode(Func<Side, FittingNode> fitting)
+		public ProgramManagerNode(Func<Side, FittingNode> fitting, Func<bool> transferFitting)
 		{
 			_fitting = fitting;
+			_transferFitting = transferFitting;
 			ProgramItem autoPilot = new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) { ProgramSelector = ProgramSelectorID.AutoPilot };
 			autoPilot.SetProgramId(1);
 			_items[ProgramSelectorID.AutoPilot] = autoPilot;
@@ -129,11 +131,14 @@ namespace ZalleRo.AppPlatform.Facade
 			get { return Family.StartsWith("Platform") || Family.StartsWith("NairobiD") ? _programSelectors : _pSelectors; }
 		}
 
-		/// <summary>The empty entry of a free manual slot in the fitted family's program lists.</summary>
+		/// <summary>The empty entry of a free manual slot in the fitted family's program lists; None while a transfer
+		/// fitting (settings import) is active, which places programs on free slots whatever the family.</summary>
 		private ProgramTypeBaseType EmptyType
 		{
 			get
 			{
+				if (_transferFitting())
+					return ProgramTypeBaseType.None;
 				{
 					string family = Family;
 					if (family.StartsWith("Bangkok"))
@@ -335,6 +340,9 @@ namespace ZalleRo.AppPlatform.Facade
 			ProgramManagerErrorCodes result = CheckItem(selector, item);
 			if (result != ProgramManagerErrorCodes.NoError)
 				return result;
+			// NotDefined names no slot: the program found no free one.
+			if (selector == ProgramSelectorID.NotDefined)
+				return ProgramManagerErrorCodes.NoMorePrograms;
 			if (item.IsNoneProgram) {
 				SetNone(selector);
 				return result;

@@ -1,0 +1,59 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.HIManager;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>Issue 40 item 2: Import settings brings back a client's manual programs.</summary>
+	public class ImportSettingsJobTests : IDisposable
+	{
+		public void Dispose()
+		{
+			JobSteps.RestoreDefaultInstruments();
+		}
+
+		[Theory]
+		[InlineData("PlatformB_V")]
+		[InlineData("Chicago_V")]
+		[InlineData("Bangkok_V")]
+		public void ImportPutsEachManualProgramOnItsOwnSlotWithItsTuning(string model)
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				IProgramManagerNode programs = InstrumentOptionsJobTests.Fit(model).ProgramManagerNode;
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormMFT));
+				ProgramTypeBaseType[] types = { ProgramTypeBaseType.Speech, ProgramTypeBaseType.Telephone, ProgramTypeBaseType.Music };
+				ProgramSelectorID[] slots = programs.GetManualProgramSelectors();
+				for (int i = 0; i < types.Length; i++)
+					programs.SetProgramItem(slots[i], new ProgramItem(types[i], ProgramTypeBaseType.Base));
+				programs.ApplyChanges();
+				Func<ProgramTypeBaseType, ProgramNode> program = type =>
+					(ProgramNode)FittingUtils.GetCurrentFitting(Side.Left).GetProgramNode(programs.GetAllProgramItems().Single(p => p.Type == type).ProgramId);
+				Action<int> tune = sign =>
+				{
+					for (int i = 0; i < types.Length; i++)
+						program(types[i]).MFTInterface.GetModifier(typeof(IMFTGlobalGainModifier), MFTModifierFrequencyArea.High).AddModification(sign * (i + 2));
+				};
+				tune(1);
+				double[] tuned = types.Select(t => program(t).GainAt(4000)).ToArray();
+				JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
+				tune(-2);
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemImportSettings"), JobSteps.Reply.To<FormImportSettings>(form =>
+				{
+					JobSteps.Click(form, "btnImport");
+					Assert.Equal(0, ((DataGridView)JobSteps.Find(form, "dgvNotTransferredPrograms")).RowCount);
+					Assert.Equal(types.Length + 1, ((DataGridView)JobSteps.Find(form, "dgvTransferredPrograms")).RowCount);
+				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
+				Assert.Equal(types, slots.Take(types.Length).Select(s => programs.GetProgramItem(s).Type).ToArray());
+				Assert.Equal(tuned, types.Select(t => program(t).GainAt(4000)));
+			});
+		}
+	}
+}
