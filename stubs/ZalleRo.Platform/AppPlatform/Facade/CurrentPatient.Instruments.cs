@@ -114,10 +114,13 @@ namespace ZalleRo.AppPlatform.Facade
 					if (_record.FittingHiid[(int)s] != null && _fittings[(int)s] == null) {
 						RestorePrograms(SelectInstrument(s, _record.FittingHiid[(int)s]), _record.Programs[(int)s]);
 						FineTuningState.Parse(_record.FineTuning[(int)s]).Restore(MadeFitting);
+						_fittings[(int)s].RestoreSettings(_record.FittingSettings[(int)s]);
 						made = true;
 					}
-				if (made)
+				if (made) {
 					((ProgramManagerNode)ProgramManagerNode).TakeFittingsPrograms();
+					((ProgramManagerNode)ProgramManagerNode).TakeSettings(_record.ProgramManagerSettings);
+				}
 			}
 			else if (_fittings[i] == null) {
 				// Both ears are taken at once, so that a pair is fitted binaurally.
@@ -142,7 +145,7 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			FittingNode left = MadeFitting(Side.Left), right = MadeFitting(Side.Right);
 			return (left == null ? null : left.ComposedHiid) + ";" + (right == null ? null : right.ComposedHiid) + ";"
-				+ (left == null ? null : ProgramsText(left)) + ";" + (right == null ? null : ProgramsText(right)) + ";" + CaptureFineTuning().Text;
+				+ (left == null ? null : ProgramsText(left)) + ";" + (right == null ? null : ProgramsText(right)) + ";" + CaptureFineTuning().Text + ";" + SettingsText();
 		}
 
 		/// <summary>The programs of the fitting besides its base program, "program id:type:base type:slot" each.</summary>
@@ -185,8 +188,18 @@ namespace ZalleRo.AppPlatform.Facade
 				_record.FittingHiid[(int)s] = fitting == null ? null : fitting.ComposedHiid;
 				_record.FineTuning[(int)s] = fitting == null ? string.Empty : FineTuningState.Capture(f => f == s ? fitting : null).Text;
 				_record.Programs[(int)s] = fitting == null ? string.Empty : ProgramsText(fitting);
+				_record.FittingSettings[(int)s] = fitting == null ? string.Empty : fitting.SettingsText();
 			}
+			_record.ProgramManagerSettings = ((ProgramManagerNode)ProgramManagerNode).SettingsText();
 			_keptFittings = FittingsText();
+		}
+
+		/// <summary>The settings of the fittings made and of the program manager, as kept with the client.</summary>
+		private string SettingsText()
+		{
+			FittingNode left = MadeFitting(Side.Left), right = MadeFitting(Side.Right);
+			return (left == null ? null : left.SettingsText()) + ";" + (right == null ? null : right.SettingsText()) + ";"
+				+ ((ProgramManagerNode)ProgramManagerNode).SettingsText();
 		}
 
 		private MixedModeManager _mixedModeManager;

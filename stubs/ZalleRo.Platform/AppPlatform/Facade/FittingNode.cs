@@ -495,6 +495,38 @@ namespace ZalleRo.AppPlatform.Facade
 			return lines.ToArray();
 		}
 
+		/// <summary>The settings of the fitting: the values of its features ("Device.feature.parameter=value") and those
+		/// of each program (ProgramNode.SettingTexts), separated by ';'.</summary>
+		internal string SettingsText()
+		{
+			List<string> texts = new List<string>();
+			foreach (Type t in DeviceFeatureTypes)
+				if (_features.ContainsKey(t))
+					texts.AddRange(_features[t].ValueTexts().ConvertAll(v => "Device." + _features[t].Name + "." + v));
+			foreach (ProgramNode program in _programs)
+				texts.AddRange(program.SettingTexts());
+			return string.Join(";", texts.ToArray());
+		}
+
+		/// <summary>Takes back the settings of a SettingsText, where the feature or program is there.</summary>
+		internal void RestoreSettings(string text)
+		{
+			foreach (string entry in text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
+				string[] key = entry.Substring(0, entry.IndexOf('=')).Split(new[] { '.' }, 3);
+				string value = entry.Substring(entry.IndexOf('=') + 1);
+				if (key[0] == "Device") {
+					foreach (HiFeature f in _features.Values)
+						if (f.Name == key[1])
+							f.SetValue(key[2], value);
+				}
+				else {
+					IProgramNode program = GetProgramNode(int.Parse(key[0].Substring("Program".Length)));
+					if (program != null)
+						((ProgramNode)program).SetSetting(key.Length == 2 ? null : key[1], key.Length == 2 ? null : key[2], value);
+				}
+			}
+		}
+
 		public void DumpFeedbackMeasurement(string fileName)
 		{
 			File.WriteAllText(fileName, _inSituNode.FeedbackManager.DumpThreshold());

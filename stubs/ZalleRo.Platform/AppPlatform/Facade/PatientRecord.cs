@@ -28,6 +28,8 @@ namespace ZalleRo.AppPlatform.Facade
 			Programs = new[] { string.Empty, string.Empty };
 			Accessories = new PatientAccessories();
 			ManagedAccessories = string.Empty;
+			FittingSettings = new[] { string.Empty, string.Empty };
+			ProgramManagerSettings = string.Empty;
 		}
 
 		public PersonalData PersonalData { get; set; }
@@ -67,6 +69,12 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The client's accessories of the accessory manager at the last save (AccessoryManagerNode.Text).</summary>
 		public string ManagedAccessories { get; set; }
 
+		/// <summary>The settings of each side's fitting at the last save, its features and its programs' (FittingNode.SettingsText).</summary>
+		public string[] FittingSettings { get; set; }
+
+		/// <summary>The start-up delay and fitting strategies of the program manager at the last save (ProgramManagerNode.SettingsText).</summary>
+		public string ProgramManagerSettings { get; set; }
+
 		/// <summary>Time of the last change, compared on import.</summary>
 		public DateTime LastModified { get; set; }
 
@@ -89,6 +97,7 @@ namespace ZalleRo.AppPlatform.Facade
 			copy.FineTuning = (string[])FineTuning.Clone();
 			copy.Programs = (string[])Programs.Clone();
 			copy.Accessories = (IPatientAccessories)Accessories.Clone();
+			copy.FittingSettings = (string[])FittingSettings.Clone();
 			CloneParts(copy);
 			return copy;
 		}

@@ -159,6 +159,7 @@ namespace ZalleRo.AppPlatform.Facade
 				WriteAccessories(sb, r.Accessories);
 				Line(sb, "ManagedAccessories", r.ManagedAccessories);
 				WriteCosi(sb, r.Cosi, anonymize);
+				WriteSettings(sb, r);
 				sb.AppendLine("[End]");
 			}
 			File.WriteAllText(fileName, sb.ToString(), Encoding.UTF8);
@@ -242,6 +243,7 @@ namespace ZalleRo.AppPlatform.Facade
 			ReadAccessories(v, r.Accessories);
 			r.ManagedAccessories = Get(v, "ManagedAccessories");
 			ReadCosi(v, r.Cosi);
+			ReadSettings(v, r);
 			return r;
 		}
 
@@ -399,6 +401,22 @@ namespace ZalleRo.AppPlatform.Facade
 				fr.Value[i - 1] = double.Parse(kv[1], CultureInfo.InvariantCulture);
 			}
 			return new AudiogramMeasurement((DataSource)Enum.Parse(typeof(DataSource), parts[0]), fr, new MeasurementConditions());
+		}
+
+		/// <summary>The settings of each side's fitting (its features and programs) and of the program manager, as the
+		/// facade gives them.</summary>
+		private static void WriteSettings(StringBuilder sb, PatientRecord r)
+		{
+			Line(sb, "Left.FittingSettings", r.FittingSettings[0]);
+			Line(sb, "Right.FittingSettings", r.FittingSettings[1]);
+			Line(sb, "ProgramManagerSettings", r.ProgramManagerSettings);
+		}
+
+		private static void ReadSettings(Dictionary<string, string> v, PatientRecord r)
+		{
+			r.FittingSettings[0] = Get(v, "Left.FittingSettings");
+			r.FittingSettings[1] = Get(v, "Right.FittingSettings");
+			r.ProgramManagerSettings = Get(v, "ProgramManagerSettings");
 		}
 
 		#endregion

@@ -696,6 +696,30 @@ namespace ZalleRo.AppPlatform.Facade
 			_sniffers.UnionWith(_appliedSniffers);
 		}
 
+		/// <summary>The start-up delay and the fitting strategies as applied, "AcousticIntroTiming=value" and
+		/// "Strategy.selector=strategy", separated by ';'.</summary>
+		internal string SettingsText()
+		{
+			List<string> texts = new List<string> { "AcousticIntroTiming=" + AcousticIntroTiming };
+			foreach (KeyValuePair<ProgramSelectorID, FittingStrategyType> entry in _appliedStrategies)
+				texts.Add("Strategy." + entry.Key + "=" + entry.Value);
+			return string.Join(";", texts.ToArray());
+		}
+
+		/// <summary>Takes back the settings of a SettingsText, as applied.</summary>
+		internal void TakeSettings(string text)
+		{
+			foreach (string entry in text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
+				string key = entry.Substring(0, entry.IndexOf('=')), value = entry.Substring(entry.IndexOf('=') + 1);
+				if (key == "AcousticIntroTiming")
+					AcousticIntroTiming = value;
+				else {
+					ProgramSelectorID selector = (ProgramSelectorID)Enum.Parse(typeof(ProgramSelectorID), key.Substring("Strategy.".Length));
+					_strategies[selector] = _appliedStrategies[selector] = (FittingStrategyType)Enum.Parse(typeof(FittingStrategyType), value);
+				}
+			}
+		}
+
 		/// <summary>The slots hold the programs of the fittings, as applied: the programs of a client loaded.</summary>
 		public void TakeFittingsPrograms()
 		{

@@ -213,6 +213,31 @@ namespace ZalleRo.AppPlatform.Facade
 			_fitting.ApplyChanges();
 		}
 
+		/// <summary>The program's fitting strategy and the values of its features, "ProgramN.feature.parameter=value" each.</summary>
+		internal List<string> SettingTexts()
+		{
+			string owner = "Program" + ProgramID + ".";
+			List<string> texts = new List<string> { owner + "FittingStrategy=" + FittingStrategy };
+			foreach (Type t in ProgramFeatureTypes)
+				if (Feature(t) != null)
+					texts.AddRange(Feature(t).ValueTexts().ConvertAll(v => owner + Feature(t).Name + "." + v));
+			texts.AddRange(_inputSelector.ValueTexts().ConvertAll(v => owner + _inputSelector.Name + "." + v));
+			return texts;
+		}
+
+		/// <summary>Sets a value of SettingTexts: the strategy (feature null) or a parameter of the named feature.</summary>
+		internal void SetSetting(string feature, string name, string text)
+		{
+			if (feature == null)
+				FittingStrategy = (FittingStrategyType)Enum.Parse(typeof(FittingStrategyType), text);
+			else if (feature == _inputSelector.Name)
+				_inputSelector.SetValue(name, text);
+			else
+				foreach (HiFeature f in _features.Values)
+					if (f.Name == feature)
+						f.SetValue(name, text);
+		}
+
 		/// <summary>Tunes the program so that its gain matches the given real-ear insertion gain (mean difference to the target).</summary>
 		public void ApplyRealEarTarget(FrequencyResponse realEarInsertionGain, FormulaID formula)
 		{

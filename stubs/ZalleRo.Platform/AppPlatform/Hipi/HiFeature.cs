@@ -40,6 +40,39 @@ namespace ZalleRo.AppPlatform.Hipi
 			return _params.TryGetValue(name, out p) ? p : null;
 		}
 
+		/// <summary>The on/off states and the value of each parameter that can be set, "name=value" each (an array's
+		/// entries as "index:value", separated by commas); SetValue takes them back.</summary>
+		public List<string> ValueTexts()
+		{
+			List<string> texts = new List<string> { "Enabled=" + Enabled, "AckEqEnabled=" + AckEqEnabled };
+			foreach (KeyValuePair<string, object> p in _params)
+				if (p.Value is EnumParam || p.Value is IntParam || p.Value is BoolParam || (p.Value is ObjectParam && ((ObjectParam)p.Value).Value is IndexedEnumArray))
+					texts.Add(p.Key + "=" + p.Value);
+			return texts;
+		}
+
+		/// <summary>Sets the on/off state or parameter of that name to a value as ValueTexts gives it.</summary>
+		public void SetValue(string name, string text)
+		{
+			object p = GetParam(name);
+			if (name == "Enabled")
+				Enabled = bool.Parse(text);
+			else if (name == "AckEqEnabled")
+				AckEqEnabled = bool.Parse(text);
+			else if (p is EnumParam)
+				((EnumParam)p).Set(text);
+			else if (p is IntParam)
+				((IntParam)p).Set(int.Parse(text, System.Globalization.CultureInfo.InvariantCulture));
+			else if (p is BoolParam)
+				((BoolParam)p).Set(bool.Parse(text));
+			else if (p is ObjectParam && ((ObjectParam)p).Value is IndexedEnumArray) {
+				IndexedEnumArray array = new IndexedEnumArray(((IndexedEnumArray)((ObjectParam)p).Value).ElementRange);
+				foreach (string entry in text.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+					array.Add(int.Parse(entry.Substring(0, entry.IndexOf(':')), System.Globalization.CultureInfo.InvariantCulture), entry.Substring(entry.IndexOf(':') + 1));
+				((ObjectParam)p).Value = array;
+			}
+		}
+
 		private void AddDefaultParams()
 		{
 			string n = FeatureType.Name;

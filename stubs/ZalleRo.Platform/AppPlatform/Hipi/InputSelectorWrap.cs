@@ -2,6 +2,7 @@
 // beam former strength and direction; values outside the possible ones are refused. The simulated instruments
 // have the beam former: its strengths are off, real ear, static and adaptive.
 using System;
+using System.Collections.Generic;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 
@@ -66,6 +67,31 @@ namespace ZalleRo.AppPlatform.Hipi
 			if (Array.IndexOf(allowed, value) < 0)
 				throw new ArgumentOutOfRangeException("value", value, "Not a possible value.");
 			return value;
+		}
+
+		/// <summary>Each side's input source, beam former strength and direction, "Left.Source=value" and so on.</summary>
+		public List<string> ValueTexts()
+		{
+			List<string> texts = new List<string>();
+			for (int i = 0; i < 2; i++) {
+				string side = i == 0 ? "Left." : "Right.";
+				texts.Add(side + "Source=" + _sides[i].Source);
+				texts.Add(side + "Strength=" + _sides[i].Strength);
+				texts.Add(side + "Direction=" + _sides[i].Direction);
+			}
+			return texts;
+		}
+
+		/// <summary>Sets a value of ValueTexts by its name.</summary>
+		public void SetValue(string name, string text)
+		{
+			SideSelection selection = _sides[name.StartsWith("Right.") ? 1 : 0];
+			if (name.EndsWith(".Source"))
+				selection.Source = Check(_sources, text);
+			else if (name.EndsWith(".Strength"))
+				selection.Strength = Check(_strengths, text);
+			else if (name.EndsWith(".Direction"))
+				selection.Direction = Check(_directions, text);
 		}
 
 		public IInputSelection GetInputSelection(Side side) { return Get(side); }
