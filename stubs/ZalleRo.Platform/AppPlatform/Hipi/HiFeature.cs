@@ -3,6 +3,7 @@
 // set are checked against the range and read back.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ZalleRo.AppFramework.BusinessTypes;
 
 namespace ZalleRo.AppPlatform.Hipi
@@ -40,9 +41,15 @@ namespace ZalleRo.AppPlatform.Hipi
 			return _params.TryGetValue(name, out p) ? p : null;
 		}
 
-		/// <summary>The on/off states and the value of each parameter that can be set, "name=value" each (an array's
-		/// entries as "index:value", separated by commas); SetValue takes them back.</summary>
+		/// <summary>The on/off states and the values of the parameters that can be set, where they differ from those of a
+		/// new feature of the type: "name=value" each (an array's entries as "index:value", separated by commas); SetValue
+		/// takes them back.</summary>
 		public List<string> ValueTexts()
+		{
+			return AllValueTexts().Except(new HiFeature(FeatureType).AllValueTexts()).ToList();
+		}
+
+		private List<string> AllValueTexts()
 		{
 			List<string> texts = new List<string> { "Enabled=" + Enabled, "AckEqEnabled=" + AckEqEnabled };
 			foreach (KeyValuePair<string, object> p in _params)

@@ -3,6 +3,7 @@
 // have the beam former: its strengths are off, real ear, static and adaptive.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 
@@ -69,8 +70,14 @@ namespace ZalleRo.AppPlatform.Hipi
 			return value;
 		}
 
-		/// <summary>Each side's input source, beam former strength and direction, "Left.Source=value" and so on.</summary>
+		/// <summary>Each side's input source, beam former strength and direction, "Left.Source=value" and so on, where they
+		/// differ from those of a new input selector.</summary>
 		public List<string> ValueTexts()
+		{
+			return AllValueTexts().Except(new InputSelectorWrap(null).AllValueTexts()).ToList();
+		}
+
+		private List<string> AllValueTexts()
 		{
 			List<string> texts = new List<string>();
 			for (int i = 0; i < 2; i++) {
