@@ -44,7 +44,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		/// <summary>The on/off states and the values of the parameters that can be set, where they differ from those of a
 		/// new feature of the type: "name=value" each (an array's entries as "index:value", separated by commas); SetValue
 		/// takes them back.</summary>
-		public List<string> ValueTexts()
+		internal List<string> ValueTexts()
 		{
 			return AllValueTexts().Except(new HiFeature(FeatureType).AllValueTexts()).ToList();
 		}
@@ -59,7 +59,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		}
 
 		/// <summary>Sets the on/off state or parameter of that name to a value as ValueTexts gives it.</summary>
-		public void SetValue(string name, string text)
+		internal void SetValue(string name, string text)
 		{
 			object p = GetParam(name);
 			if (name == "Enabled")

@@ -72,7 +72,7 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		/// <summary>Each side's input source, beam former strength and direction, "Left.Source=value" and so on, where they
 		/// differ from those of a new input selector.</summary>
-		public List<string> ValueTexts()
+		internal List<string> ValueTexts()
 		{
 			return AllValueTexts().Except(new InputSelectorWrap(null).AllValueTexts()).ToList();
 		}
@@ -90,7 +90,7 @@ namespace ZalleRo.AppPlatform.Hipi
 		}
 
 		/// <summary>Sets a value of ValueTexts by its name.</summary>
-		public void SetValue(string name, string text)
+		internal void SetValue(string name, string text)
 		{
 			SideSelection selection = _sides[name.StartsWith("Right.") ? 1 : 0];
 			if (name.EndsWith(".Source"))
