@@ -192,7 +192,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		/// <summary>A left click in the graph's plot at (x, y).</summary>
-		private static void ClickPlot(GraphControl graph, double x, double y)
+		internal static void ClickPlot(GraphControl graph, double x, double y)
 		{
 			const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
 			System.Drawing.PointF at = (System.Drawing.PointF)typeof(GraphControl).GetMethod("ToScreen", hidden).Invoke(graph, new object[] { x, y });

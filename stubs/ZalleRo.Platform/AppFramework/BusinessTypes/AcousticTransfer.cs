@@ -47,7 +47,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		{
 			AcousticTransfer copy = new AcousticTransfer();
 			foreach (KeyValuePair<AcousticTransferFunctionType, Measurement> entry in _measurements)
-				copy._measurements[entry.Key] = entry.Value;
+				copy._measurements[entry.Key] = entry.Value == null ? null : entry.Value.Clone();
 			return copy;
 		}
 	}

@@ -13,5 +13,11 @@ namespace ZalleRo.AppFramework.BusinessTypes
 
 		public DataSource Source { get; set; }
 		public ITwoAssociationArray Points { get; set; }
+
+		/// <summary>A copy of the measurement: the curve is shared, as an edit replaces it.</summary>
+		public virtual Measurement Clone()
+		{
+			return (Measurement)MemberwiseClone();
+		}
 	}
 }

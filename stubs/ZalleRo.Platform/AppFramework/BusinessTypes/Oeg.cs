@@ -18,5 +18,13 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		}
 
 		public OegMeasurementConditions Conditions { get; set; }
+
+		/// <summary>A copy of the measurement with a copy of its conditions.</summary>
+		public override Measurement Clone()
+		{
+			Oeg copy = (Oeg)base.Clone();
+			copy.Conditions = new OegMeasurementConditions { SoundFieldType = Conditions.SoundFieldType };
+			return copy;
+		}
 	}
 }

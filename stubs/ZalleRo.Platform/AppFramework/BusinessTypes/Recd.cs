@@ -18,5 +18,13 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		}
 
 		public RecdMeasurementConditions Conditions { get; set; }
+
+		/// <summary>A copy of the measurement with a copy of its conditions.</summary>
+		public override Measurement Clone()
+		{
+			Recd copy = (Recd)base.Clone();
+			copy.Conditions = new RecdMeasurementConditions { MoldType = Conditions.MoldType, RecdVent = Conditions.RecdVent, CouplerSize = Conditions.CouplerSize };
+			return copy;
+		}
 	}
 }

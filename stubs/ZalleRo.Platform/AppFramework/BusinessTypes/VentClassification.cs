@@ -1,9 +1,10 @@
 // Stand-in for the platform's classification of vents into categories, by a table of this stand-in: closed
 // vents and caps are closed, the single and multi vents of domes are domes (the vent kinds), the shell vents are
 // shell vents; the multi vents are also acoustically optimized for slim tubes, the small closed vents for external
-// receivers. A coupling is of the conventional housing, a category that no vent has, so that the domes and the
-// shells' vents of a behind- or in-the-ear coupling are apart; a slim tube or an external receiver has its own, a
-// receiver in the canal adds its own.
+// receivers. A coupling is of the conventional housing; a slim tube or an external receiver has its own, a
+// receiver in the canal adds its own. A category names kinds of vent, couplings, or both: a coupling takes every vent of
+// the model (an acoustically optimized category only its own), a kind only the vents of that kind, so that a coupling
+// with a kind lists the coupling's vents of that kind, and the domes and the shells' vents are apart.
 using System;
 using System.Collections.Generic;
 using ZalleRo.AppPlatform.Hipi;
@@ -54,9 +55,18 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			return category;
 		}
 
+		/// <summary>The kinds of vent; the other bits are couplings or acoustically optimized categories.</summary>
+		private const VentCategory Kinds = VentCategory.Closed | VentCategory.ClosedFitting | VentCategory.Open | VentCategory.Vent
+			| VentCategory.Dome | VentCategory.Shell | VentCategory.ShellWithVent | VentCategory.ShellWithoutVent;
+
+		/// <summary>The couplings, which take every vent of the model.</summary>
+		private const VentCategory Couplings = VentCategory.ConvHsg | VentCategory.Slim | VentCategory.Thin | VentCategory.RitEar | VentCategory.RitThn;
+
+		/// <summary>True when the vent is of one of the category's kinds (if it names any) and fits one of its couplings (if it names any).</summary>
 		public static bool IsVentInSortedVentCategory(Vent vent, VentCategory category)
 		{
-			return (GetVentCategory(vent, Receiver.Invalid) & category) != 0;
+			VentCategory own = GetVentCategory(vent, Receiver.Invalid), kinds = category & Kinds, couplings = category & ~Kinds;
+			return (kinds == 0 || (own & kinds) != 0) && (couplings == 0 || (couplings & Couplings) != 0 || (own & couplings) != 0);
 		}
 
 		/// <summary>The vents of the range in that category, in the order of the vent table.</summary>

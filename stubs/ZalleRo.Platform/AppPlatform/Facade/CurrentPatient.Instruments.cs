@@ -28,25 +28,26 @@ namespace ZalleRo.AppPlatform.Facade
 			get { return _storedAccessories; }
 		}
 
-		private readonly AcousticalCoupling[] _coupling = { new AcousticalCoupling(), new AcousticalCoupling() };
-		private readonly AcousticalCoupling[] _couplingOrigin = { new AcousticalCoupling(), new AcousticalCoupling() };
+		private readonly AcousticalCoupling[] _couplingOrigin = new AcousticalCoupling[2];
 
+		/// <summary>The coupling of the ear, kept with the client.</summary>
 		public AcousticalCoupling GetAcousticalCoupling(Side side)
 		{
-			return _coupling[side == Side.Right ? 1 : 0];
+			return _record.Coupling[side == Side.Right ? 1 : 0];
 		}
 
-		/// <summary>The coupling as last stored (UpdateAcousticalCoupling).</summary>
+		/// <summary>The coupling as last stored (UpdateAcousticalCoupling), else as loaded.</summary>
 		public AcousticalCoupling GetAcousticalCouplingOrigin(Side side)
 		{
-			return _couplingOrigin[side == Side.Right ? 1 : 0];
+			return _couplingOrigin[side == Side.Right ? 1 : 0] ?? GetAcousticalCoupling(side);
 		}
 
 		public void UpdateAcousticalCoupling(Side side)
 		{
 			foreach (Side s in new[] { Side.Left, Side.Right })
 				if (side == Side.Both || side == s)
-					_couplingOrigin[(int)s] = _coupling[(int)s].Clone();
+					_couplingOrigin[(int)s] = _record.Coupling[(int)s].Clone();
+			MarkDirty();
 		}
 
 		/// <summary>The vent the fitting of each ear proposes for its hearing loss.</summary>

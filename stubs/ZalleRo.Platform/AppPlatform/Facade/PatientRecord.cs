@@ -28,6 +28,7 @@ namespace ZalleRo.AppPlatform.Facade
 			Programs = new[] { string.Empty, string.Empty };
 			Accessories = new PatientAccessories();
 			ManagedAccessories = string.Empty;
+			Coupling = new[] { new AcousticalCoupling(), new AcousticalCoupling() };
 		}
 
 		public PersonalData PersonalData { get; set; }
@@ -73,6 +74,9 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Saved sessions, oldest first (not part of a copy).</summary>
 		public List<SessionNode> Sessions { get; set; }
 
+		/// <summary>The acoustic coupling of each ear, with its measured RECD and open ear gain, [0] left, [1] right.</summary>
+		public AcousticalCoupling[] Coupling { get; set; }
+
 		/// <summary>A deep copy of the client data; the sessions list is shared.</summary>
 		public PatientRecord Clone()
 		{
@@ -89,6 +93,7 @@ namespace ZalleRo.AppPlatform.Facade
 			copy.FineTuning = (string[])FineTuning.Clone();
 			copy.Programs = (string[])Programs.Clone();
 			copy.Accessories = (IPatientAccessories)Accessories.Clone();
+			copy.Coupling = new[] { Coupling[0].Clone(), Coupling[1].Clone() };
 			CloneParts(copy);
 			return copy;
 		}

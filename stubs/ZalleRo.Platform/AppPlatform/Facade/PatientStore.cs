@@ -159,6 +159,8 @@ namespace ZalleRo.AppPlatform.Facade
 				WriteAccessories(sb, r.Accessories);
 				Line(sb, "ManagedAccessories", r.ManagedAccessories);
 				WriteCosi(sb, r.Cosi, anonymize);
+				WriteCoupling(sb, r);
+				WriteInSitu(sb, r);
 				sb.AppendLine("[End]");
 			}
 			File.WriteAllText(fileName, sb.ToString(), Encoding.UTF8);
@@ -242,6 +244,8 @@ namespace ZalleRo.AppPlatform.Facade
 			ReadAccessories(v, r.Accessories);
 			r.ManagedAccessories = Get(v, "ManagedAccessories");
 			ReadCosi(v, r.Cosi);
+			ReadCoupling(v, r);
+			ReadInSitu(v, r);
 			return r;
 		}
 
@@ -399,6 +403,104 @@ namespace ZalleRo.AppPlatform.Facade
 				fr.Value[i - 1] = double.Parse(kv[1], CultureInfo.InvariantCulture);
 			}
 			return new AudiogramMeasurement((DataSource)Enum.Parse(typeof(DataSource), parts[0]), fr, new MeasurementConditions());
+		}
+
+		/// <summary>Each ear's acoustic coupling, "vent;hook;tube;shell;receiver;coupling code;AOV selected;AOV mass", and its
+		/// measured RECD and open ear gain as curves (as the audiogram's) with their conditions.</summary>
+		private static void WriteCoupling(StringBuilder sb, PatientRecord r)
+		{
+			for (int s = 0; s < 2; s++)
+			{
+				string side = s == 0 ? "Left" : "Right";
+				AcousticalCouplingParameters p = r.Coupling[s].Parameters;
+				Line(sb, side + ".Coupling", string.Join(";", p.Vent, p.Hook, p.Tube, p.Shell, p.Receiver, p.AcousticalCouplingCode, p.AovSelected,
+					p.AovMass == null ? string.Empty : p.AovMass.Value.ToString("R", CultureInfo.InvariantCulture)));
+				Recd recd = r.Coupling[s].AcousticTransfer[AcousticTransferFunctionType.RECD] as Recd;
+				Oeg oeg = r.Coupling[s].AcousticTransfer[AcousticTransferFunctionType.OEG] as Oeg;
+				Line(sb, side + ".RECD", recd == null ? null : Curve(new AudiogramMeasurement(recd.Source, recd.Points, null)));
+				Line(sb, side + ".RECD.Conditions", recd == null ? null : string.Join(";", recd.Conditions.MoldType, recd.Conditions.RecdVent, recd.Conditions.CouplerSize));
+				Line(sb, side + ".OEG", oeg == null ? null : Curve(new AudiogramMeasurement(oeg.Source, oeg.Points, null)));
+				Line(sb, side + ".OEG.Conditions", oeg == null ? null : oeg.Conditions.SoundFieldType.ToString());
+			}
+		}
+
+		private static void ReadCoupling(Dictionary<string, string> v, PatientRecord r)
+		{
+			for (int s = 0; s < 2; s++)
+			{
+				string side = s == 0 ? "Left" : "Right";
+				AcousticalCouplingParameters p = r.Coupling[s].Parameters;
+				string[] f = Get(v, side + ".Coupling").Split(';');
+				if (f.Length == 8)
+				{
+					p.SetVent(f[0]);
+					p.SetHook(f[1]);
+					p.SetTube(f[2]);
+					p.SetShell(f[3]);
+					p.SetReceiver(f[4]);
+					p.AcousticalCouplingCode = int.Parse(f[5], CultureInfo.InvariantCulture);
+					p.AovSelected = bool.Parse(f[6]);
+					p.AovMass = f[7].Length == 0 ? (double?)null : double.Parse(f[7], CultureInfo.InvariantCulture);
+				}
+				AudiogramMeasurement curve = ParseCurve(Get(v, side + ".RECD"));
+				if (curve != null)
+				{
+					Recd recd = new Recd(default(Style), curve.Source, curve.Points);
+					string[] c = Get(v, side + ".RECD.Conditions").Split(';');
+					recd.Conditions.MoldType = (MoldType)Enum.Parse(typeof(MoldType), c[0]);
+					recd.Conditions.RecdVent = (RecdVent)Enum.Parse(typeof(RecdVent), c[1]);
+					recd.Conditions.CouplerSize = (CouplerSize)Enum.Parse(typeof(CouplerSize), c[2]);
+					r.Coupling[s].AcousticTransfer.Recd = recd;
+				}
+				curve = ParseCurve(Get(v, side + ".OEG"));
+				if (curve != null)
+				{
+					r.Coupling[s].AcousticTransfer.Oeg = new Oeg(curve.Source, curve.Points);
+					r.Coupling[s].AcousticTransfer.Oeg.Conditions.SoundFieldType = (SoundFieldType)Enum.Parse(typeof(SoundFieldType), Get(v, side + ".OEG.Conditions"));
+				}
+			}
+		}
+
+		/// <summary>Each ear's in-situ audiogram: its curves (as the audiogram's), "coupling;vent;AOV enabled;use for precalculation",
+		/// and the times of both audiograms, which decide the one used for a precalculation.</summary>
+		private static void WriteInSitu(StringBuilder sb, PatientRecord r)
+		{
+			for (int s = 0; s < 2; s++)
+			{
+				string side = s == 0 ? "Left" : "Right";
+				Audiogram a = r.Diagnostics[s].InSituAudiogram;
+				Line(sb, side + ".InSitu.AC", Curve(a.AC));
+				Line(sb, side + ".InSitu.UCL", Curve(a.UCL));
+				Line(sb, side + ".InSitu", string.Join(";", a.InSituMeasurement, a.InSituMeasurementVent, a.InSituAovEnabled, a.AC == null || a.AC.UseForPrecalculation));
+				Line(sb, side + ".InSitu.Times", Date(a.CreationTime) + ";" + Date(a.ModificationTime));
+				Line(sb, side + ".Audiogram.Times", Date(r.Diagnostics[s].Audiogram.CreationTime) + ";" + Date(r.Diagnostics[s].Audiogram.ModificationTime));
+			}
+		}
+
+		private static void ReadInSitu(Dictionary<string, string> v, PatientRecord r)
+		{
+			for (int s = 0; s < 2; s++)
+			{
+				string side = s == 0 ? "Left" : "Right";
+				Audiogram a = r.Diagnostics[s].InSituAudiogram;
+				a.AC = ParseCurve(Get(v, side + ".InSitu.AC"));
+				a.UCL = ParseCurve(Get(v, side + ".InSitu.UCL"));
+				string[] f = Get(v, side + ".InSitu").Split(';');
+				if (f.Length == 4)
+				{
+					a.InSituMeasurement = (InSituMeasurement)Enum.Parse(typeof(InSituMeasurement), f[0]);
+					a.InSituMeasurementVent = (Vent)Enum.Parse(typeof(Vent), f[1]);
+					a.InSituAovEnabled = bool.Parse(f[2]);
+					if (a.AC != null)
+						a.AC.UseForPrecalculation = bool.Parse(f[3]);
+				}
+				string[] t = Get(v, side + ".InSitu.Times", ";").Split(';');
+				a.CreationTime = ParseDate(t[0]);
+				a.ModificationTime = ParseDate(t[1]);
+				t = Get(v, side + ".Audiogram.Times", ";").Split(';');
+				r.Diagnostics[s].Audiogram.CreationTime = ParseDate(t[0]);
+				r.Diagnostics[s].Audiogram.ModificationTime = ParseDate(t[1]);
+			}
 		}
 
 		#endregion
