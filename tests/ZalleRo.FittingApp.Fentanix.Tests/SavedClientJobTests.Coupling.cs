@@ -14,7 +14,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 	public partial class SavedClientJobTests
 	{
 		/// <summary>Issue 39 items 3-5: the acoustic coupling, a RECD value and the in-situ audiogram with its vent, each
-		/// a change to save, are back after a restart, and the client loaded has nothing to save.</summary>
+		/// a change to save, are back on their screens after a restart, and the client loaded and looked at has nothing to save.</summary>
 		[Fact]
 		public void CouplingRecdAndInSituAudiogramAreKeptWithTheClient()
 		{
@@ -53,7 +53,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					InsituJobTests.Type((Control)JobSteps.Find(insitu, "CrossHairRight"), Keys.Return);
 					Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
 				});
-				Assert.False(CommonData.HasUnsavedData(), "a client only loaded would ask to be saved");
 				ICurrentPatient patient = FittingUtils.CurrentPatient;
 				Assert.Equal(Vent.M2, patient.GetAcousticalCoupling(Side.Right).Parameters.Vent);
 				ZalleRo.AppPlatform.Hipi.ITwoAssociationArray points = patient.GetAcousticalCoupling(Side.Right).AcousticTransfer[AcousticTransferFunctionType.RECD].Points;
@@ -63,6 +62,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(Vent.cShell, patient.GetDiagnostics(Side.Right).InSituAudiogram.InSituMeasurementVent);
 				Assert.Single(patient.GetDiagnostics(Side.Right).InSituAudiogram.AC.Points.Key);
 				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+				Assert.False(CommonData.HasUnsavedData(), "a client only loaded and looked at would ask to be saved");
 			}, 60);
 		}
 	}

@@ -17,6 +17,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_root = root;
 			_record = record;
 			_dirty = dirty;
+			_keptDiagnostics = DiagnosticsText();
 			_accessories.Assign(record.Accessories);
 			UpdateAccessories();
 		}
@@ -68,9 +69,11 @@ namespace ZalleRo.AppPlatform.Facade
 			return _record.Diagnostics[Index(side)];
 		}
 
+		/// <summary>A change of the audiograms counts as unsaved while they differ from the ones kept (DiagnosticsChanged).</summary>
 		public void UpdateDiagnostics(Side side)
 		{
-			MarkDirty();
+			ChangeCount++;
+			_record.LastModified = DateTime.Now;
 		}
 
 		public void UpdateFrC_AudiogramAdvanced(Side side)
@@ -185,7 +188,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public Save QuerySave()
 		{
 			Save save = new Save();
-			save.Db = _dirty || FittingsChanged;
+			save.Db = _dirty || FittingsChanged || DiagnosticsChanged;
 			save.Accessories = _root.GetAccessoryManagerNode().NeedsToBeSaved();
 			QueryInstrumentSave(save);
 			return save;
@@ -220,6 +223,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_root.Store.Store(_record);
 			_root.HistoryNodeImpl.CloseSession(this, newSession);
 			_dirty = false;
+			_keptDiagnostics = DiagnosticsText();
 		}
 
 		public void SaveToNoahDB(bool newNoahSessionEntry, bool completeStoring)
