@@ -30,6 +30,7 @@ namespace ZalleRo.AppPlatform.Facade
 			ManagedAccessories = string.Empty;
 			FittingSettings = new[] { string.Empty, string.Empty };
 			ProgramManagerSettings = string.Empty;
+			Coupling = new[] { new AcousticalCoupling(), new AcousticalCoupling() };
 		}
 
 		public PersonalData PersonalData { get; set; }
@@ -81,6 +82,9 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Saved sessions, oldest first (not part of a copy).</summary>
 		public List<SessionNode> Sessions { get; set; }
 
+		/// <summary>The acoustic coupling of each ear, with its measured RECD and open ear gain, [0] left, [1] right.</summary>
+		public AcousticalCoupling[] Coupling { get; set; }
+
 		/// <summary>A deep copy of the client data; the sessions list is shared.</summary>
 		public PatientRecord Clone()
 		{
@@ -98,6 +102,7 @@ namespace ZalleRo.AppPlatform.Facade
 			copy.Programs = (string[])Programs.Clone();
 			copy.Accessories = (IPatientAccessories)Accessories.Clone();
 			copy.FittingSettings = (string[])FittingSettings.Clone();
+			copy.Coupling = new[] { Coupling[0].Clone(), Coupling[1].Clone() };
 			CloneParts(copy);
 			return copy;
 		}
