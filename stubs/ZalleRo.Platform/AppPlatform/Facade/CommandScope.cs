@@ -1,7 +1,7 @@
 // Stand-in for a facade command in progress. Commands started inside another one belong to it. When the
 // outermost command ends after a change of the client data or of the fine tuning of its fittings, it becomes one
 // entry of the undo list, and,
-// unless it is silent, the GUI is told (AfterInvokeCommand).
+// unless it is silent, the GUI is told (AfterInvokeCommand). A command changing the accessories marks the client unsaved.
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.GUIResource;
 
@@ -50,6 +50,9 @@ namespace ZalleRo.AppPlatform.Facade
 				return;
 			_disposed = true;
 			_root.EndCommand(this);
+			if (Key == Command.ChangeAccUpdateOff)
+				// the module changes the client's choice of accessories only inside this command
+				_root.PatientNodeImpl.Current.AccessoriesChanged();
 			if (_outer != null)
 				return;
 			FineTuningState fineTuning = _patient.CaptureFineTuning();

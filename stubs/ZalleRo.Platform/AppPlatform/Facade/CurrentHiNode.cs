@@ -101,6 +101,8 @@ namespace ZalleRo.AppPlatform.Facade
 					if (strength != null)
 						((INoiseCancellerA)p.GetFeature(typeof(INoiseCancellerA))).SetStrength(strength);
 				}
+				if (patient != null)
+					patient.KeepWritten(s);
 				object client;
 				if (instrument.Memory.ContainsKey("Diagnostics") && !(instrument.Memory.TryGetValue("Client", out client) && patient != null && Equals(client, patient.PatientID)))
 					otherClient = otherClient | s;
@@ -160,6 +162,7 @@ namespace ZalleRo.AppPlatform.Facade
 					// the client's audiological data is stored with the fitting
 					instrument.Memory["Diagnostics"] = patient.GetDiagnostics(s).Clone();
 					instrument.Memory["Client"] = patient.PatientID;
+					patient.KeepWritten(s);
 				}
 			}
 		}

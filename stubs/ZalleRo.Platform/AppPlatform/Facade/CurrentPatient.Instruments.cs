@@ -74,6 +74,12 @@ namespace ZalleRo.AppPlatform.Facade
 			_storedAccessories = (IPatientAccessories)_accessories.Clone();
 		}
 
+		/// <summary>The module changed its copy of the client's choice of accessories (Command.ChangeAccUpdateOff): the client needs saving.</summary>
+		internal void AccessoriesChanged()
+		{
+			_dirty = true;
+		}
+
 		/// <summary>Keeps the client's choice of accessories and its accessories of the accessory manager with the client.</summary>
 		private void KeepAccessories()
 		{
@@ -129,8 +135,10 @@ namespace ZalleRo.AppPlatform.Facade
 					}
 				}
 			}
-			if (made)
+			if (made) {
 				_keptFittings = FittingsText();
+				KeepWritten(Side.Both);
+			}
 			return _fittings[i];
 		}
 
@@ -187,6 +195,32 @@ namespace ZalleRo.AppPlatform.Facade
 				_record.Programs[(int)s] = fitting == null ? string.Empty : ProgramsText(fitting);
 			}
 			_keptFittings = FittingsText();
+		}
+
+		/// <summary>Each side's fitting as its instrument holds it (as loaded, read or last written), as SideText.</summary>
+		private readonly string[] _writtenFittings = new string[2];
+
+		/// <summary>The side's model with its options, its programs and its fine tuning, as text.</summary>
+		private string SideText(Side side)
+		{
+			FittingNode fitting = MadeFitting(side);
+			return fitting == null ? null : fitting.ComposedHiid + ";" + ProgramsText(fitting) + ";" + FineTuningState.Capture(f => f == side ? fitting : null).Text;
+		}
+
+		/// <summary>The fitting of the side (or both) is as its instrument holds it: loaded, read from it or written to it.</summary>
+		internal void KeepWritten(Side side)
+		{
+			foreach (Side s in new[] { Side.Left, Side.Right })
+				if (side == Side.Both || side == s)
+					_writtenFittings[(int)s] = SideText(s);
+		}
+
+		/// <summary>A side with a detected instrument needs writing to it when its fitting differs from what the instrument holds.</summary>
+		partial void QueryInstrumentSave(Save save)
+		{
+			string[] detected = _root.GetHiNode().GetDetectionResult().SerialNumber;
+			foreach (Side s in new[] { Side.Left, Side.Right })
+				save.Hi[(int)s] = detected[(int)s] != null && MadeFitting(s) != null && SideText(s) != _writtenFittings[(int)s];
 		}
 
 		private MixedModeManager _mixedModeManager;
