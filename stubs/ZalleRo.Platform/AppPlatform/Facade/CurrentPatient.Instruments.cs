@@ -215,12 +215,15 @@ namespace ZalleRo.AppPlatform.Facade
 					_writtenFittings[(int)s] = SideText(s);
 		}
 
-		/// <summary>A side with a detected instrument needs writing to it when its fitting differs from what the instrument holds.</summary>
+		/// <summary>A side whose detected instrument is of its fitting's model needs writing to it when the fitting differs from what the instrument holds.</summary>
 		partial void QueryInstrumentSave(Save save)
 		{
-			string[] detected = _root.GetHiNode().GetDetectionResult().SerialNumber;
-			foreach (Side s in new[] { Side.Left, Side.Right })
-				save.Hi[(int)s] = detected[(int)s] != null && MadeFitting(s) != null && SideText(s) != _writtenFittings[(int)s];
+			string[] detected = _root.GetHiNode().GetDetectionResult().HIID;
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				FittingNode fitting = MadeFitting(s);
+				save.Hi[(int)s] = fitting != null && detected[(int)s] != null && ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(detected[(int)s]) == ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(fitting.ComposedHiid.Id)
+					&& SideText(s) != _writtenFittings[(int)s];
+			}
 		}
 
 		private MixedModeManager _mixedModeManager;
