@@ -116,7 +116,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			}, 60);
 		}
 
-		private static AccessoryControl Tile(Control form, string accessory)
+		internal static AccessoryControl Tile(Control form, string accessory)
 		{
 			return JobSteps.Descendants(form).OfType<AccessoryControl>().Single(a => a.StringId == accessory);
 		}

@@ -75,6 +75,12 @@ namespace ZalleRo.AppPlatform.Facade
 			_storedAccessories = (IPatientAccessories)_accessories.Clone();
 		}
 
+		/// <summary>The module changed its copy of the client's choice of accessories (Command.ChangeAccUpdateOff): the client needs saving.</summary>
+		internal void AccessoriesChanged()
+		{
+			_dirty = true;
+		}
+
 		/// <summary>Keeps the client's choice of accessories and its accessories of the accessory manager with the client.</summary>
 		private void KeepAccessories()
 		{
@@ -133,8 +139,10 @@ namespace ZalleRo.AppPlatform.Facade
 					}
 				}
 			}
-			if (made)
+			if (made) {
 				_keptFittings = FittingsText();
+				KeepWritten(Side.Both);
+			}
 			return _fittings[i];
 		}
 
@@ -201,6 +209,35 @@ namespace ZalleRo.AppPlatform.Facade
 			FittingNode left = MadeFitting(Side.Left), right = MadeFitting(Side.Right);
 			return (left == null ? null : left.SettingsText()) + ";" + (right == null ? null : right.SettingsText()) + ";"
 				+ ((ProgramManagerNode)ProgramManagerNode).SettingsText();
+		}
+
+		/// <summary>Each side's fitting as its instrument holds it (as loaded, read or last written), as SideText.</summary>
+		private readonly string[] _writtenFittings = new string[2];
+
+		/// <summary>The side's model with its options, its programs, its fine tuning and its settings, as text.</summary>
+		private string SideText(Side side)
+		{
+			FittingNode fitting = MadeFitting(side);
+			return fitting == null ? null : fitting.ComposedHiid + ";" + ProgramsText(fitting) + ";" + FineTuningState.Capture(f => f == side ? fitting : null).Text + ";" + fitting.SettingsText();
+		}
+
+		/// <summary>The fitting of the side (or both) is as its instrument holds it: loaded, read from it or written to it.</summary>
+		internal void KeepWritten(Side side)
+		{
+			foreach (Side s in new[] { Side.Left, Side.Right })
+				if (side == Side.Both || side == s)
+					_writtenFittings[(int)s] = SideText(s);
+		}
+
+		/// <summary>A side whose detected instrument is of its fitting's model needs writing to it when the fitting differs from what the instrument holds.</summary>
+		partial void QueryInstrumentSave(Save save)
+		{
+			string[] detected = _root.GetHiNode().GetDetectionResult().HIID;
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				FittingNode fitting = MadeFitting(s);
+				save.Hi[(int)s] = fitting != null && detected[(int)s] != null && ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(detected[(int)s]) == ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(fitting.ComposedHiid.Id)
+					&& SideText(s) != _writtenFittings[(int)s];
+			}
 		}
 
 		private MixedModeManager _mixedModeManager;
