@@ -20,7 +20,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		/// <summary>Saves the client as tbSave does, then loads it from the client file as after a restart.</summary>
-		private static void SaveAndRestart()
+		internal static void SaveAndRestart()
 		{
 			Guid id = FittingUtils.CurrentPatient.GetPersonalData().PatientID;
 			JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));

@@ -116,8 +116,10 @@ namespace ZalleRo.AppPlatform.Facade
 						FineTuningState.Parse(_record.FineTuning[(int)s]).Restore(MadeFitting);
 						made = true;
 					}
-				if (made)
+				if (made) {
 					((ProgramManagerNode)ProgramManagerNode).TakeFittingsPrograms();
+					RestoreFollowUp();
+				}
 			}
 			else if (_fittings[i] == null) {
 				// Both ears are taken at once, so that a pair is fitted binaurally.
@@ -142,7 +144,7 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			FittingNode left = MadeFitting(Side.Left), right = MadeFitting(Side.Right);
 			return (left == null ? null : left.ComposedHiid) + ";" + (right == null ? null : right.ComposedHiid) + ";"
-				+ (left == null ? null : ProgramsText(left)) + ";" + (right == null ? null : ProgramsText(right)) + ";" + CaptureFineTuning().Text;
+				+ (left == null ? null : ProgramsText(left)) + ";" + (right == null ? null : ProgramsText(right)) + ";" + CaptureFineTuning().Text + ";" + FollowUpText();
 		}
 
 		/// <summary>The programs of the fitting besides its base program, "program id:type:base type:slot" each.</summary>
@@ -186,6 +188,7 @@ namespace ZalleRo.AppPlatform.Facade
 				_record.FineTuning[(int)s] = fitting == null ? string.Empty : FineTuningState.Capture(f => f == s ? fitting : null).Text;
 				_record.Programs[(int)s] = fitting == null ? string.Empty : ProgramsText(fitting);
 			}
+			KeepFollowUp();
 			_keptFittings = FittingsText();
 		}
 

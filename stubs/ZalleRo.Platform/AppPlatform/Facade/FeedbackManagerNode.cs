@@ -1,6 +1,7 @@
 // Stand-in for the platform's feedback manager: the feedback test runs on the simulated instrument and measures
 // a threshold from the fitting's maximum output; the threshold, its origin and the canceller state are kept.
 using System;
+using System.Globalization;
 using System.Text;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.HIManager;
@@ -137,6 +138,33 @@ namespace ZalleRo.AppPlatform.Facade
 			if (IsFeedbackThresholdMeasured)
 				return false;
 			return severity != SeverityFBMeasureRecommendation.TestRequired || _fitting.IsDirty;
+		}
+
+		/// <summary>The origin, whether the threshold is applied and was measured in the extended range, then the threshold
+		/// as "frequency:level" entries, all separated by ';'.</summary>
+		public string Text()
+		{
+			StringBuilder sb = new StringBuilder(_origin.Value).Append(';').Append(IsFeedbackThresholdApplied).Append(';').Append(IsFeedbackThresholdMeasuredInExtendedRange);
+			for (int i = 0; i < _threshold.Count; i++)
+				sb.Append(';').Append(_threshold.Key[i].ToString("R", CultureInfo.InvariantCulture)).Append(':').Append(_threshold.Value[i].ToString("R", CultureInfo.InvariantCulture));
+			return sb.ToString();
+		}
+
+		/// <summary>Takes the threshold and its state of a Text, as the initial values too.</summary>
+		public void Restore(string text)
+		{
+			string[] parts = text.Split(';');
+			_threshold = new FrequencyResponse(parts.Length - 3);
+			for (int i = 3; i < parts.Length; i++) {
+				string[] kv = parts[i].Split(':');
+				_threshold.Key[i - 3] = double.Parse(kv[0], CultureInfo.InvariantCulture);
+				_threshold.Value[i - 3] = double.Parse(kv[1], CultureInfo.InvariantCulture);
+			}
+			_origin.Set(parts[0]);
+			IsFeedbackThresholdApplied = bool.Parse(parts[1]);
+			IsFeedbackThresholdMeasuredInExtendedRange = bool.Parse(parts[2]);
+			_initialThreshold = new FrequencyResponse(_threshold);
+			_initialOrigin = (FBThresholdType)Enum.Parse(typeof(FBThresholdType), parts[0]);
 		}
 
 		public string DumpThreshold()

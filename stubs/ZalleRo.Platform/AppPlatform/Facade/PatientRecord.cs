@@ -28,6 +28,8 @@ namespace ZalleRo.AppPlatform.Facade
 			Programs = new[] { string.Empty, string.Empty };
 			Accessories = new PatientAccessories();
 			ManagedAccessories = string.Empty;
+			Feedback = new[] { string.Empty, string.Empty };
+			LearntValues = new[] { string.Empty, string.Empty };
 		}
 
 		public PersonalData PersonalData { get; set; }
@@ -73,6 +75,15 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Saved sessions, oldest first (not part of a copy).</summary>
 		public List<SessionNode> Sessions { get; set; }
 
+		/// <summary>The AutoPilot preferences at the last save (CurrentPatient.AutoPilotText).</summary>
+		public string AutoPilot { get; set; }
+
+		/// <summary>The feedback test result of each side's fitting at the last save (FeedbackManagerNode.Text).</summary>
+		public string[] Feedback { get; set; }
+
+		/// <summary>Whether and which learnt values of each side's data logging were applied at the last save (DataLoggingProvider.Text).</summary>
+		public string[] LearntValues { get; set; }
+
 		/// <summary>A deep copy of the client data; the sessions list is shared.</summary>
 		public PatientRecord Clone()
 		{
@@ -89,6 +100,8 @@ namespace ZalleRo.AppPlatform.Facade
 			copy.FineTuning = (string[])FineTuning.Clone();
 			copy.Programs = (string[])Programs.Clone();
 			copy.Accessories = (IPatientAccessories)Accessories.Clone();
+			copy.Feedback = (string[])Feedback.Clone();
+			copy.LearntValues = (string[])LearntValues.Clone();
 			CloneParts(copy);
 			return copy;
 		}

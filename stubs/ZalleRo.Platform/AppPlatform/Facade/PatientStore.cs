@@ -159,6 +159,8 @@ namespace ZalleRo.AppPlatform.Facade
 				WriteAccessories(sb, r.Accessories);
 				Line(sb, "ManagedAccessories", r.ManagedAccessories);
 				WriteCosi(sb, r.Cosi, anonymize);
+				WriteFollowUp(sb, r);
+				WriteExtraBlobs(sb, r.ExtraBlobs);
 				sb.AppendLine("[End]");
 			}
 			File.WriteAllText(fileName, sb.ToString(), Encoding.UTF8);
@@ -242,6 +244,8 @@ namespace ZalleRo.AppPlatform.Facade
 			ReadAccessories(v, r.Accessories);
 			r.ManagedAccessories = Get(v, "ManagedAccessories");
 			ReadCosi(v, r.Cosi);
+			ReadFollowUp(v, r);
+			ReadExtraBlobs(v, r.ExtraBlobs);
 			return r;
 		}
 
@@ -399,6 +403,43 @@ namespace ZalleRo.AppPlatform.Facade
 				fr.Value[i - 1] = double.Parse(kv[1], CultureInfo.InvariantCulture);
 			}
 			return new AudiogramMeasurement((DataSource)Enum.Parse(typeof(DataSource), parts[0]), fr, new MeasurementConditions());
+		}
+
+		/// <summary>The AutoPilot preferences and, per side, the feedback test result and the learnt values applied.</summary>
+		private static void WriteFollowUp(StringBuilder sb, PatientRecord r)
+		{
+			Line(sb, "AutoPilot", r.AutoPilot);
+			for (int s = 0; s < 2; s++)
+			{
+				string side = s == 0 ? "Left" : "Right";
+				Line(sb, side + ".Feedback", r.Feedback[s]);
+				Line(sb, side + ".LearntValues", r.LearntValues[s]);
+			}
+		}
+
+		private static void ReadFollowUp(Dictionary<string, string> v, PatientRecord r)
+		{
+			r.AutoPilot = Get(v, "AutoPilot");
+			for (int s = 0; s < 2; s++)
+			{
+				string side = s == 0 ? "Left" : "Right";
+				r.Feedback[s] = Get(v, side + ".Feedback");
+				r.LearntValues[s] = Get(v, side + ".LearntValues");
+			}
+		}
+
+		/// <summary>The extra data blocks, one line each: "ExtraBlob." with the escaped name, the bytes in base64.</summary>
+		private static void WriteExtraBlobs(StringBuilder sb, Dictionary<string, byte[]> blobs)
+		{
+			foreach (KeyValuePair<string, byte[]> blob in blobs)
+				Line(sb, "ExtraBlob." + Uri.EscapeDataString(blob.Key), Convert.ToBase64String(blob.Value));
+		}
+
+		private static void ReadExtraBlobs(Dictionary<string, string> v, Dictionary<string, byte[]> blobs)
+		{
+			foreach (KeyValuePair<string, string> entry in v)
+				if (entry.Key.StartsWith("ExtraBlob.", StringComparison.Ordinal))
+					blobs[Uri.UnescapeDataString(entry.Key.Substring("ExtraBlob.".Length))] = Convert.FromBase64String(entry.Value);
 		}
 
 		#endregion

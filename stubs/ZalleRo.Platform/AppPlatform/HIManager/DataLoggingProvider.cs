@@ -2,6 +2,8 @@
 // applying the learnt volume correction of a program adds it to the program's gain.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using ZalleRo.AppPlatform.DataLoggingManager;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Hipi;
@@ -188,6 +190,24 @@ namespace ZalleRo.AppPlatform.HIManager
 		public void ApplyLearntValuesRejected()
 		{
 			_learntValuesRejected = true;
+		}
+
+		/// <summary>Whether the learnt values were applied, then the corrections applied as "program id:dB" entries, separated by '|'.</summary>
+		public string Text()
+		{
+			return string.Join("|", new[] { _learntValuesApplied.ToString() }.Concat(_appliedCorrections.OrderBy(c => c.Key)
+				.Select(c => c.Key.ToString(CultureInfo.InvariantCulture) + ":" + c.Value.ToString("R", CultureInfo.InvariantCulture))).ToArray());
+		}
+
+		/// <summary>Takes what a Text says was applied; the corrections are in the fitting's programs already.</summary>
+		public void Restore(string text)
+		{
+			string[] parts = text.Split('|');
+			_learntValuesApplied = bool.Parse(parts[0]);
+			foreach (string part in parts.Skip(1)) {
+				string[] f = part.Split(':');
+				_appliedCorrections[ushort.Parse(f[0], CultureInfo.InvariantCulture)] = double.Parse(f[1], CultureInfo.InvariantCulture);
+			}
 		}
 	}
 }
