@@ -88,13 +88,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			}
 		}
 
-		/// <summary>Opens the data logging from the follow-up screen, as it reads the instruments and applies their learnt values.</summary>
-		private static void DataLogging()
-		{
-			Control followUp = MainFormManager.Instance.SelectForm(typeof(FormFollowUp)).Control;
-			JobSteps.Answer<FormDataLoggingDialog>(() => JobSteps.Click(followUp, "buttonDataLogging"), form => JobSteps.Click(form, "buttonClose"));
-		}
-
 		[Fact]
 		public void ALearntCorrectionAppliedAndSavedIsNotAppliedAgainAfterARestart()
 		{
@@ -104,11 +97,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				UiThread.Run(() => InstrumentOptionsJobTests.WithNotices(() =>
 				{
 					InstrumentOptionsJobTests.Fit("PlatformB_V");
-					DataLogging();
+					// the follow-up's data logging reads the instruments and applies their learnt values
+					Assert.NotNull(DataLoggingTools.CheckDataLogging());
 					Assert.Equal(3.5, JobSteps.ActiveProgram(Side.Right).GainOffset);
 					ClientStoreJobTests.SaveAndRestart();
 					Assert.False(CommonData.HasUnsavedData(), "a client only loaded would ask to be saved");
-					DataLogging();
+					Assert.NotNull(DataLoggingTools.CheckDataLogging());
 					foreach (Side side in new[] { Side.Left, Side.Right })
 					{
 						Assert.Equal(3.5, JobSteps.ActiveProgram(side).GainOffset);
