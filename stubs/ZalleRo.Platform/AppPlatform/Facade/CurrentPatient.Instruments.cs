@@ -127,6 +127,7 @@ namespace ZalleRo.AppPlatform.Facade
 				if (made) {
 					((ProgramManagerNode)ProgramManagerNode).TakeFittingsPrograms();
 					((ProgramManagerNode)ProgramManagerNode).TakeSettings(_record.ProgramManagerSettings);
+					RestoreFollowUp();
 				}
 			}
 			else if (_fittings[i] == null) {
@@ -154,7 +155,8 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			FittingNode left = MadeFitting(Side.Left), right = MadeFitting(Side.Right);
 			return (left == null ? null : left.ComposedHiid) + ";" + (right == null ? null : right.ComposedHiid) + ";"
-				+ (left == null ? null : ProgramsText(left)) + ";" + (right == null ? null : ProgramsText(right)) + ";" + CaptureFineTuning().Text + ";" + SettingsText();
+				+ (left == null ? null : ProgramsText(left)) + ";" + (right == null ? null : ProgramsText(right)) + ";" + CaptureFineTuning().Text + ";" + SettingsText()
+				+ ";" + FollowUpText();
 		}
 
 		/// <summary>The programs of the fitting besides its base program, "program id:type:base type:slot" each.</summary>
@@ -200,6 +202,7 @@ namespace ZalleRo.AppPlatform.Facade
 				_record.FittingSettings[(int)s] = fitting == null ? string.Empty : fitting.SettingsText();
 			}
 			_record.ProgramManagerSettings = ((ProgramManagerNode)ProgramManagerNode).SettingsText();
+			KeepFollowUp();
 			_keptFittings = FittingsText();
 		}
 

@@ -31,6 +31,8 @@ namespace ZalleRo.AppPlatform.Facade
 			FittingSettings = new[] { string.Empty, string.Empty };
 			ProgramManagerSettings = string.Empty;
 			Coupling = new[] { new AcousticalCoupling(), new AcousticalCoupling() };
+			Feedback = new[] { string.Empty, string.Empty };
+			LearntValues = new[] { string.Empty, string.Empty };
 		}
 
 		public PersonalData PersonalData { get; set; }
@@ -76,14 +78,23 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The start-up delay and fitting strategies of the program manager at the last save (ProgramManagerNode.SettingsText).</summary>
 		public string ProgramManagerSettings { get; set; }
 
+		/// <summary>The acoustic coupling of each ear, with its measured RECD and open ear gain, [0] left, [1] right.</summary>
+		public AcousticalCoupling[] Coupling { get; set; }
+
 		/// <summary>Time of the last change, compared on import.</summary>
 		public DateTime LastModified { get; set; }
 
 		/// <summary>Saved sessions, oldest first (not part of a copy).</summary>
 		public List<SessionNode> Sessions { get; set; }
 
-		/// <summary>The acoustic coupling of each ear, with its measured RECD and open ear gain, [0] left, [1] right.</summary>
-		public AcousticalCoupling[] Coupling { get; set; }
+		/// <summary>The AutoPilot preferences at the last save (CurrentPatient.AutoPilotText).</summary>
+		public string AutoPilot { get; set; }
+
+		/// <summary>The feedback test result of each side's fitting at the last save (FeedbackManagerNode.Text).</summary>
+		public string[] Feedback { get; set; }
+
+		/// <summary>Whether and which learnt values of each side's data logging were applied at the last save (DataLoggingProvider.Text).</summary>
+		public string[] LearntValues { get; set; }
 
 		/// <summary>A deep copy of the client data; the sessions list is shared.</summary>
 		public PatientRecord Clone()
@@ -103,6 +114,8 @@ namespace ZalleRo.AppPlatform.Facade
 			copy.Accessories = (IPatientAccessories)Accessories.Clone();
 			copy.FittingSettings = (string[])FittingSettings.Clone();
 			copy.Coupling = new[] { Coupling[0].Clone(), Coupling[1].Clone() };
+			copy.Feedback = (string[])Feedback.Clone();
+			copy.LearntValues = (string[])LearntValues.Clone();
 			CloneParts(copy);
 			return copy;
 		}

@@ -162,6 +162,8 @@ namespace ZalleRo.AppPlatform.Facade
 				WriteSettings(sb, r);
 				WriteCoupling(sb, r);
 				WriteInSitu(sb, r);
+				WriteFollowUp(sb, r);
+				WriteExtraBlobs(sb, r.ExtraBlobs);
 				sb.AppendLine("[End]");
 			}
 			File.WriteAllText(fileName, sb.ToString(), Encoding.UTF8);
@@ -248,6 +250,8 @@ namespace ZalleRo.AppPlatform.Facade
 			ReadSettings(v, r);
 			ReadCoupling(v, r);
 			ReadInSitu(v, r);
+			ReadFollowUp(v, r);
+			ReadExtraBlobs(v, r.ExtraBlobs);
 			return r;
 		}
 
@@ -519,6 +523,43 @@ namespace ZalleRo.AppPlatform.Facade
 				r.Diagnostics[s].Audiogram.CreationTime = ParseDate(t[0]);
 				r.Diagnostics[s].Audiogram.ModificationTime = ParseDate(t[1]);
 			}
+		}
+
+		/// <summary>The AutoPilot preferences and, per side, the feedback test result and the learnt values applied.</summary>
+		private static void WriteFollowUp(StringBuilder sb, PatientRecord r)
+		{
+			Line(sb, "AutoPilot", r.AutoPilot);
+			for (int s = 0; s < 2; s++)
+			{
+				string side = s == 0 ? "Left" : "Right";
+				Line(sb, side + ".Feedback", r.Feedback[s]);
+				Line(sb, side + ".LearntValues", r.LearntValues[s]);
+			}
+		}
+
+		private static void ReadFollowUp(Dictionary<string, string> v, PatientRecord r)
+		{
+			r.AutoPilot = Get(v, "AutoPilot");
+			for (int s = 0; s < 2; s++)
+			{
+				string side = s == 0 ? "Left" : "Right";
+				r.Feedback[s] = Get(v, side + ".Feedback");
+				r.LearntValues[s] = Get(v, side + ".LearntValues");
+			}
+		}
+
+		/// <summary>The extra data blocks, one line each: "ExtraBlob." with the escaped name, the bytes in base64.</summary>
+		private static void WriteExtraBlobs(StringBuilder sb, Dictionary<string, byte[]> blobs)
+		{
+			foreach (KeyValuePair<string, byte[]> blob in blobs)
+				Line(sb, "ExtraBlob." + Uri.EscapeDataString(blob.Key), Convert.ToBase64String(blob.Value));
+		}
+
+		private static void ReadExtraBlobs(Dictionary<string, string> v, Dictionary<string, byte[]> blobs)
+		{
+			foreach (KeyValuePair<string, string> entry in v)
+				if (entry.Key.StartsWith("ExtraBlob.", StringComparison.Ordinal))
+					blobs[Uri.UnescapeDataString(entry.Key.Substring("ExtraBlob.".Length))] = Convert.FromBase64String(entry.Value);
 		}
 
 		#endregion
