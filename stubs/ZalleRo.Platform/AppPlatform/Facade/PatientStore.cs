@@ -1,7 +1,9 @@
 // Stand-in for the platform's client database and its client file format: the records are kept in
 // memory and written, in that format, to a file under the user's application data on every change
-// (personal data, audiograms, fitting data, each side's fitting with its programs and fine tuning, the client's
-// accessories and the COSI assessment).
+// (personal data, audiograms and in-situ audiograms, fitting data, each side's fitting with its programs, fine tuning
+// and feature settings, the program manager's settings, the acoustic coupling with RECD and open ear gain, the
+// AutoPilot preferences, feedback test results, learnt values applied, the client's accessories, the extra data
+// blocks and the COSI assessment).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
