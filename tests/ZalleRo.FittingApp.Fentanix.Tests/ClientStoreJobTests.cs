@@ -19,11 +19,22 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			JobSteps.RestoreDefaultInstruments();
 		}
 
-		/// <summary>Saves the client as tbSave does, then loads it from the client file as after a restart.</summary>
+		/// <summary>Saves the client to the database as tbSave does, with FormSave's instruments box unticked (a test before
+		/// may have left instruments of the model detected, whose writing asks more).</summary>
+		internal static void Save()
+		{
+			JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form =>
+			{
+				((CheckBox)JobSteps.Find(form, "checkBoxSaveHI")).Checked = false;
+				JobSteps.Click(form, "buttonOK");
+			});
+		}
+
+		/// <summary>Saves the client, then loads it from the client file as after a restart.</summary>
 		internal static void SaveAndRestart()
 		{
 			Guid id = FittingUtils.CurrentPatient.GetPersonalData().PatientID;
-			JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
+			Save();
 			((FacadeRoot)CommonData.FacadeRoot).Store.Store(PatientStore.ReadFile(PatientStore.DefaultFileName).Single(r => r.PersonalData.PatientID == id));
 			JobSteps.NewClient();
 			ClientTools.SelectedPatientID = id;

@@ -23,7 +23,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		private static void HiOptionsProgramFeaturesAndStrategyComeBack()
 		{
 			InstrumentOptionsJobTests.Fit("Chicago_V");
-			Save();
+			ClientStoreJobTests.Save();
 			JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
 			{
 				((CheckBox)JobSteps.Find(form, "checkBoxConfirmationBeeps")).Checked = true;

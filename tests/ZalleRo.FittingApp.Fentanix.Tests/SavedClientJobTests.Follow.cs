@@ -31,7 +31,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			programs.SetProgramItem(ProgramSelectorID.P1, new ProgramItem(ProgramTypeBaseType.Music, ProgramTypeBaseType.Base));
 			programs.SetProgramItem(ProgramSelectorID.P2, new ProgramItem(ProgramTypeBaseType.Comfort, ProgramTypeBaseType.Base));
 			programs.ApplyChanges();
-			Save();
+			ClientStoreJobTests.Save();
 			AutoPilotPreferences((high, low, sensitivity, form) =>
 			{
 				high.SelectedItem = Program(high, ProgramTypeBaseType.Music);

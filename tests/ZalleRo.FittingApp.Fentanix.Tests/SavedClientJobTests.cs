@@ -14,16 +14,11 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			JobSteps.RestoreDefaultInstruments();
 		}
 
-		private static void Save()
-		{
-			JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
-		}
-
 		/// <summary>The change just made ticks FormSave's database box; saves it.</summary>
 		private static void OfferedAndSaved()
 		{
 			Assert.True(FittingUtils.CurrentPatient.QuerySave().Db, "the change is not offered for saving");
-			Save();
+			ClientStoreJobTests.Save();
 		}
 
 		[Fact]
