@@ -150,13 +150,10 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The fittings as last kept with the client (saved, or made for it), as FittingsText.</summary>
 		private string _keptFittings;
 
-		/// <summary>Each side's model with its options, the programs and the fine tuning of the fittings made, as text: equal for equal fittings.</summary>
+		/// <summary>Each side's fitting (SideText), the program manager's settings and the follow-up, as text: equal for equal fittings.</summary>
 		private string FittingsText()
 		{
-			FittingNode left = MadeFitting(Side.Left), right = MadeFitting(Side.Right);
-			return (left == null ? null : left.ComposedHiid) + ";" + (right == null ? null : right.ComposedHiid) + ";"
-				+ (left == null ? null : ProgramsText(left)) + ";" + (right == null ? null : ProgramsText(right)) + ";" + CaptureFineTuning().Text + ";" + SettingsText()
-				+ ";" + FollowUpText();
+			return SideText(Side.Left) + "|" + SideText(Side.Right) + "|" + ((ProgramManagerNode)ProgramManagerNode).SettingsText() + "|" + FollowUpText();
 		}
 
 		/// <summary>The programs of the fitting besides its base program, "program id:type:base type:slot" each.</summary>
@@ -204,14 +201,6 @@ namespace ZalleRo.AppPlatform.Facade
 			_record.ProgramManagerSettings = ((ProgramManagerNode)ProgramManagerNode).SettingsText();
 			KeepFollowUp();
 			_keptFittings = FittingsText();
-		}
-
-		/// <summary>The settings of the fittings made and of the program manager, as kept with the client.</summary>
-		private string SettingsText()
-		{
-			FittingNode left = MadeFitting(Side.Left), right = MadeFitting(Side.Right);
-			return (left == null ? null : left.SettingsText()) + ";" + (right == null ? null : right.SettingsText()) + ";"
-				+ ((ProgramManagerNode)ProgramManagerNode).SettingsText();
 		}
 
 		/// <summary>Each side's fitting as its instrument holds it (as loaded, read or last written), as SideText.</summary>
