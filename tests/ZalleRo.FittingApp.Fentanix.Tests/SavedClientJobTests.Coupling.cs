@@ -18,35 +18,28 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		{
 			JobSteps.NewClient();
 			ClientStoreJobTests.SaveAndRestart();
-			Action<Action> changeAndSave = change =>
-			{
-				change();
-				OfferedAndSaved();
-			};
 			// the right ear's shell vent (the first panel), a RECD value at 2 kHz, a level of the same ear in-situ, with the cShell vent
-			changeAndSave(() => JobSteps.Answer<FormAcousticParamsDialog>(() => JobSteps.Click("tbAcousticParams"), form =>
+			JobSteps.Answer<FormAcousticParamsDialog>(() => JobSteps.Click("tbAcousticParams"), form =>
 			{
 				ImageComboBox vent = form.Controls.Find("Vent", true).OfType<ImageComboBox>().First();
 				vent.SelectedItem = vent.Items.Cast<ImageComboBoxItem>().Single(i => i.Tag.ToString() == "M2");
 				JobSteps.Click(form, "buttonOK");
-			}));
-			changeAndSave(() =>
-			{
-				Commands.Execute(Commands.CmdSelectForm, typeof(FormRECD));
-				AuditJobTests.ClickPlot((GraphControl)JobSteps.Find(MainFormManager.Instance.CurrentForm.Control, "transferControlRight"), 2000, 25);
-				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
 			});
-			changeAndSave(() =>
-			{
-				Commands.Execute(Commands.CmdSelectForm, typeof(FormInsituAudiometry));
-				Control insitu = MainFormManager.Instance.CurrentForm.Control;
-				Application.DoEvents();
-				System.Windows.Forms.ComboBox vent = (System.Windows.Forms.ComboBox)JobSteps.Find(insitu, "cbVentRight");
-				vent.SelectedValue = Vent.cShell;
-				typeof(System.Windows.Forms.ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vent, new object[] { EventArgs.Empty });
-				InsituJobTests.Type((Control)JobSteps.Find(insitu, "CrossHairRight"), Keys.Return);
-				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
-			});
+			OfferedAndSaved();
+			Commands.Execute(Commands.CmdSelectForm, typeof(FormRECD));
+			AuditJobTests.ClickPlot((GraphControl)JobSteps.Find(MainFormManager.Instance.CurrentForm.Control, "transferControlRight"), 2000, 25);
+			Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+			OfferedAndSaved();
+			Commands.Execute(Commands.CmdSelectForm, typeof(FormInsituAudiometry));
+			Control insitu = MainFormManager.Instance.CurrentForm.Control;
+			Application.DoEvents();
+			System.Windows.Forms.ComboBox ventRight = (System.Windows.Forms.ComboBox)JobSteps.Find(insitu, "cbVentRight");
+			ventRight.SelectedValue = Vent.cShell;
+			typeof(System.Windows.Forms.ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ventRight, new object[] { EventArgs.Empty });
+			InsituJobTests.Type((Control)JobSteps.Find(insitu, "CrossHairRight"), Keys.Return);
+			Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
+			OfferedAndSaved();
+			ClientStoreJobTests.SaveAndRestart();
 			ICurrentPatient patient = FittingUtils.CurrentPatient;
 			Assert.Equal(Vent.M2, patient.GetAcousticalCoupling(Side.Right).Parameters.Vent);
 			ZalleRo.AppPlatform.Hipi.ITwoAssociationArray points = patient.GetAcousticalCoupling(Side.Right).AcousticTransfer[AcousticTransferFunctionType.RECD].Points;
