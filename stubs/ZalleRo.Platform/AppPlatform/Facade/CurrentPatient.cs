@@ -105,10 +105,12 @@ namespace ZalleRo.AppPlatform.Facade
 			set { if (_record.Occlusion != value) { _record.Occlusion = value; MarkDirty(); } }
 		}
 
+		/// <summary>The module sets the flag on each program and client selection (looking, not changing): it leaves nothing
+		/// to save and is written with the client's next save.</summary>
 		public bool FineTuningProgramCouplingChecked
 		{
 			get { return _record.FineTuningProgramCouplingChecked; }
-			set { if (_record.FineTuningProgramCouplingChecked != value) { _record.FineTuningProgramCouplingChecked = value; MarkDirty(); } }
+			set { _record.FineTuningProgramCouplingChecked = value; }
 		}
 
 		public string GetTargetFormula(Side side)
