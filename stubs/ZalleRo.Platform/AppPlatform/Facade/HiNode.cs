@@ -171,10 +171,14 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			if (detectInfos == null || action == DetectAction.Cancel)
 				return _lastResult;
+			// the client's personal data show the serial numbers of the instruments taken at once, as a save fills them
+			ICurrentPatient patient = Root == null ? null : Root.GetPatientNode().GetCurrentPatient();
 			foreach (IDetectInfo info in detectInfos) {
 				if (info == null || info.AssignedSide == Side.NotSet)
 					continue;
 				int i = (int)info.AssignedSide;
+				if (patient != null)
+					(i == 0 ? patient.GetPersonalData().HiModelLeft : patient.GetPersonalData().HiModelRight).DisplayedSerialNumber = info.HILabel;
 				_lastResult.HIID[i] = info.HIID == null ? null : info.HIID.Id;
 				_lastResult.ComposedHiid[i] = info.HIID;
 				_lastResult.SerialNumber[i] = info.SerialNumber;
