@@ -88,6 +88,12 @@ namespace ZalleRo.AppPlatform.Facade
 			_record.ManagedAccessories = ((AccessoryManagerNode)_root.GetAccessoryManagerNode()).Text();
 		}
 
+		/// <summary>True when the client's accessories of the accessory manager (added, removed, configured) differ from those kept with the client.</summary>
+		private bool ManagedAccessoriesChanged
+		{
+			get { return ((AccessoryManagerNode)_root.GetAccessoryManagerNode()).Text() != _record.ManagedAccessories; }
+		}
+
 		/// <summary>The client's data logging history.</summary>
 		public DataLoggingHistoryNode DataLoggingHistory
 		{

@@ -188,7 +188,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public Save QuerySave()
 		{
 			Save save = new Save();
-			save.Db = _dirty || FittingsChanged || DiagnosticsChanged;
+			save.Db = _dirty || FittingsChanged || DiagnosticsChanged || ManagedAccessoriesChanged;
 			save.Accessories = _root.GetAccessoryManagerNode().NeedsToBeSaved();
 			QueryInstrumentSave(save);
 			return save;
