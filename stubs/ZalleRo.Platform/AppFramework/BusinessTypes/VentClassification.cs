@@ -49,7 +49,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			if (isXRec)
 				category = VentCategory.AovXRec;
 			if (isRic)
-				category |= VentCategory.RitEar | VentCategory.Dome;
+				category |= VentCategory.RitEar;
 			if (receiver == Receiver.Power)
 				category |= VentCategory.Closed;
 			return category;

@@ -67,8 +67,8 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		/// <summary>Behind-the-ear models take hooks and tubes, slim ones thin tubes, receiver-in-canal ones
-		/// receivers and domes, in-the-ear ones shells; all take the closed and open vents, the vents of shells (the
-		/// shell kinds) and the multi-vent domes (the vent kinds of domes).</summary>
+		/// receivers and domes, in-the-ear ones shells; all take the closed and open vents and the multi-vent domes (the
+		/// vent kinds of domes), all but the receiver-in-canal ones the vents of shells (the shell kinds).</summary>
 		private static AcousticalCouplingParametersInfo Coupling(HiStyle style)
 		{
 			bool bte = style == HiStyle.BTE || style == HiStyle.Power;
@@ -76,7 +76,7 @@ namespace ZalleRo.AppPlatform.Facade
 			bool ric = style == HiStyle.RIC;
 			AcousticalCouplingParametersInfo info = new AcousticalCouplingParametersInfo();
 			info.Vents = new EnumValueRange(new[] { Vent.Closed.ToString(), Vent.Closed_S2.ToString(), Vent.OpenSingle_S3d5.ToString(), Vent.Open.ToString(),
-				Vent.OpenMulti_M3d5_2d8.ToString(), Vent.cShell.ToString(), Vent.M1c.ToString(), Vent.M2.ToString(), Vent.V03.ToString() });
+				Vent.OpenMulti_M3d5_2d8.ToString() }.Concat(ric ? new string[0] : new[] { Vent.cShell.ToString(), Vent.M1c.ToString(), Vent.M2.ToString(), Vent.V03.ToString() }));
 			info.Tubes = new EnumValueRange(bte ? new[] { Tube.STD.ToString() } : slim ? new[] { Tube.Slim.ToString(), Tube.SlimVent.ToString() } : new[] { Tube.NotAvailable.ToString() });
 			info.Hooks = new EnumValueRange(bte ? new[] { Hook.LockIn2.ToString(), Hook.OpenEar.ToString() } : new[] { Hook.NotApplicable.ToString() });
 			info.Shells = new EnumValueRange(ric ? new[] { Shell.DomeWithVent.ToString(), Shell.DomeWithoutVent.ToString(), Shell.xRec.ToString() } : bte || slim ? new[] { Shell.DomeWithVent.ToString() } : new[] { Shell.Det.ToString() });
