@@ -287,7 +287,7 @@ namespace ZalleRo.AppPlatform.Gui
 			}
 		}
 
-		/// <summary>The caption's button: its image, lighter under the mouse; a click raises the panel's ButtonClick.</summary>
+		/// <summary>The caption's button: a button face and frame with its image on it, lighter under the mouse; a click raises the panel's ButtonClick.</summary>
 		private class CaptionButton : Control
 		{
 			private readonly CaptionPanel _owner;
@@ -324,8 +324,8 @@ namespace ZalleRo.AppPlatform.Gui
 			protected override void OnPaint(PaintEventArgs e)
 			{
 				Graphics g = e.Graphics;
-				Color back = _owner._captionPanelStyle == CaptionPanelStyles.ReversedBackground ? _owner.BackColor : _owner._textBackColor;
-				using (Brush b = new SolidBrush(back)) g.FillRectangle(b, ClientRectangle);
+				bool enabled = _owner._buttonEnabled && _owner.Enabled;
+				System.Windows.Forms.ControlPaint.DrawButton(g, ClientRectangle, enabled ? ButtonState.Normal : ButtonState.Inactive);
 				if (_hover && _owner._buttonEnabled)
 				{
 					using (Brush b = new SolidBrush(Color.FromArgb(60, Color.White))) g.FillRectangle(b, ClientRectangle);
@@ -333,7 +333,7 @@ namespace ZalleRo.AppPlatform.Gui
 				Image image = _owner._buttonImage;
 				if (image == null) return;
 				Rectangle imageRect = new Rectangle((Width - image.Width) / 2, (Height - image.Height) / 2, image.Width, image.Height);
-				if (_owner._buttonEnabled && _owner.Enabled) g.DrawImage(image, imageRect);
+				if (enabled) g.DrawImage(image, imageRect);
 				else ControlPaint.DrawImageDisabled(g, image, imageRect);
 			}
 		}
