@@ -24,7 +24,7 @@ namespace ZalleRo.AppPlatform.Gui
 		private char _numberingValue = '1';
 		private Color _numberingForeColor = Color.Gray;
 		private Image _buttonImage;
-		private bool _buttonVisible = true;
+		private bool _buttonVisible;
 		private bool _buttonEnabled = true;
 		private readonly CaptionButton _button;
 
@@ -155,6 +155,7 @@ namespace ZalleRo.AppPlatform.Gui
 			set { _buttonImage = value; Invalidate(); UpdateButton(); }
 		}
 
+		/// <summary>Whether the button shows (with an image); hidden until a form sets it, as the designers set it where a panel has a button.</summary>
 		public bool ButtonVisible
 		{
 			get { return _buttonVisible; }
