@@ -30,6 +30,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				CouplingRecdAndInSituAudiogramComeBack();
 				HiOptionsProgramFeaturesAndStrategyComeBack();
 				AutoPilotPreferencesFeedbackResultAndExtraDataComeBack();
+				VoiceMessagesAndProgramToggleComeBack();
 			}), 180);
 		}
 	}

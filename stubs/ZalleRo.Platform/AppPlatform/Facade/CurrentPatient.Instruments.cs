@@ -127,6 +127,7 @@ namespace ZalleRo.AppPlatform.Facade
 				if (made) {
 					((ProgramManagerNode)ProgramManagerNode).TakeFittingsPrograms();
 					((ProgramManagerNode)ProgramManagerNode).TakeSettings(_record.ProgramManagerSettings);
+					((VoiceMessageProvider)GetCurrentHiNode().GetVoiceMessageProvider()).TakeSettings(_record.VoiceMessageSettings);
 					RestoreFollowUp();
 				}
 			}
@@ -150,10 +151,11 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The fittings as last kept with the client (saved, or made for it), as FittingsText.</summary>
 		private string _keptFittings;
 
-		/// <summary>Each side's fitting (SideText), the program manager's settings and the follow-up, as text: equal for equal fittings.</summary>
+		/// <summary>Each side's fitting (SideText), the program manager's and the voice messages' settings and the follow-up, as text: equal for equal fittings.</summary>
 		private string FittingsText()
 		{
-			return SideText(Side.Left) + "|" + SideText(Side.Right) + "|" + ((ProgramManagerNode)ProgramManagerNode).SettingsText() + "|" + FollowUpText();
+			return SideText(Side.Left) + "|" + SideText(Side.Right) + "|" + ((ProgramManagerNode)ProgramManagerNode).SettingsText() + "|"
+				+ ((VoiceMessageProvider)GetCurrentHiNode().GetVoiceMessageProvider()).SettingsText() + "|" + FollowUpText();
 		}
 
 		/// <summary>The programs of the fitting besides its base program, "program id:type:base type:slot" each.</summary>
@@ -199,6 +201,7 @@ namespace ZalleRo.AppPlatform.Facade
 				_record.FittingSettings[(int)s] = fitting == null ? string.Empty : fitting.SettingsText();
 			}
 			_record.ProgramManagerSettings = ((ProgramManagerNode)ProgramManagerNode).SettingsText();
+			_record.VoiceMessageSettings = ((VoiceMessageProvider)GetCurrentHiNode().GetVoiceMessageProvider()).SettingsText();
 			KeepFollowUp();
 			_keptFittings = FittingsText();
 		}

@@ -30,6 +30,7 @@ namespace ZalleRo.AppPlatform.Facade
 			ManagedAccessories = string.Empty;
 			FittingSettings = new[] { string.Empty, string.Empty };
 			ProgramManagerSettings = string.Empty;
+			VoiceMessageSettings = string.Empty;
 			Coupling = new[] { new AcousticalCoupling(), new AcousticalCoupling() };
 			Feedback = new[] { string.Empty, string.Empty };
 			LearntValues = new[] { string.Empty, string.Empty };
@@ -75,8 +76,11 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The settings of each side's fitting at the last save, its features and its programs' (FittingNode.SettingsText).</summary>
 		public string[] FittingSettings { get; set; }
 
-		/// <summary>The start-up delay and fitting strategies of the program manager at the last save (ProgramManagerNode.SettingsText).</summary>
+		/// <summary>The start-up delay, program toggle and fitting strategies of the program manager at the last save (ProgramManagerNode.SettingsText).</summary>
 		public string ProgramManagerSettings { get; set; }
+
+		/// <summary>The voice messages of the instruments at the last save (VoiceMessageProvider.SettingsText).</summary>
+		public string VoiceMessageSettings { get; set; }
 
 		/// <summary>The acoustic coupling of each ear, with its measured RECD and open ear gain, [0] left, [1] right.</summary>
 		public AcousticalCoupling[] Coupling { get; set; }

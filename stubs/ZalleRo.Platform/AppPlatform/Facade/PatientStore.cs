@@ -1,9 +1,9 @@
 // Stand-in for the platform's client database and its client file format: the records are kept in
 // memory and written, in that format, to a file under the user's application data on every change
 // (personal data, audiograms and in-situ audiograms, fitting data, each side's fitting with its programs, fine tuning
-// and feature settings, the program manager's settings, the acoustic coupling with RECD and open ear gain, the
-// AutoPilot preferences, feedback test results, learnt values applied, the client's accessories, the extra data
-// blocks and the COSI assessment).
+// and feature settings, the program manager's settings (with the program toggle), the voice messages, the acoustic
+// coupling with RECD and open ear gain, the AutoPilot preferences, feedback test results, learnt values applied, the
+// client's accessories, the extra data blocks and the COSI assessment).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -413,13 +413,14 @@ namespace ZalleRo.AppPlatform.Facade
 			return new AudiogramMeasurement((DataSource)Enum.Parse(typeof(DataSource), parts[0]), fr, new MeasurementConditions());
 		}
 
-		/// <summary>The settings of each side's fitting (its features and programs) and of the program manager, as the
-		/// facade gives them.</summary>
+		/// <summary>The settings of each side's fitting (its features and programs), of the program manager and of the
+		/// voice messages, as the facade gives them.</summary>
 		private static void WriteSettings(StringBuilder sb, PatientRecord r)
 		{
 			Line(sb, "Left.FittingSettings", r.FittingSettings[0]);
 			Line(sb, "Right.FittingSettings", r.FittingSettings[1]);
 			Line(sb, "ProgramManagerSettings", r.ProgramManagerSettings);
+			Line(sb, "VoiceMessageSettings", r.VoiceMessageSettings);
 		}
 
 		private static void ReadSettings(Dictionary<string, string> v, PatientRecord r)
@@ -427,6 +428,7 @@ namespace ZalleRo.AppPlatform.Facade
 			r.FittingSettings[0] = Get(v, "Left.FittingSettings");
 			r.FittingSettings[1] = Get(v, "Right.FittingSettings");
 			r.ProgramManagerSettings = Get(v, "ProgramManagerSettings");
+			r.VoiceMessageSettings = Get(v, "VoiceMessageSettings");
 		}
 
 		/// <summary>Each ear's acoustic coupling, "vent;hook;tube;shell;receiver;coupling code;AOV selected;AOV mass", and its

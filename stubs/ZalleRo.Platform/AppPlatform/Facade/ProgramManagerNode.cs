@@ -704,11 +704,13 @@ namespace ZalleRo.AppPlatform.Facade
 			_sniffers.UnionWith(_appliedSniffers);
 		}
 
-		/// <summary>The start-up delay and the fitting strategies as applied, "AcousticIntroTiming=value" and
-		/// "Strategy.selector=strategy", separated by ';'.</summary>
+		/// <summary>The start-up delay, the program toggle's programs (their ids, in the toggle's order), whether mute is
+		/// in the toggle and the fitting strategies as applied: "AcousticIntroTiming=value", "Toggle=id,id",
+		/// "LastMuteInToggle=value" and "Strategy.selector=strategy", separated by ';'.</summary>
 		internal string SettingsText()
 		{
-			List<string> texts = new List<string> { "AcousticIntroTiming=" + AcousticIntroTiming };
+			List<string> texts = new List<string> { "AcousticIntroTiming=" + AcousticIntroTiming,
+				"Toggle=" + string.Join(",", _toggle.ToArray()), "LastMuteInToggle=" + LastMuteInToggle };
 			foreach (KeyValuePair<ProgramSelectorID, FittingStrategyType> entry in _appliedStrategies)
 				texts.Add("Strategy." + entry.Key + "=" + entry.Value);
 			return string.Join(";", texts.ToArray());
@@ -721,6 +723,13 @@ namespace ZalleRo.AppPlatform.Facade
 				string key = entry.Substring(0, entry.IndexOf('=')), value = entry.Substring(entry.IndexOf('=') + 1);
 				if (key == "AcousticIntroTiming")
 					AcousticIntroTiming = value;
+				else if (key == "Toggle") {
+					_toggle.Clear();
+					foreach (string id in value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+						_toggle.Add(ushort.Parse(id));
+				}
+				else if (key == "LastMuteInToggle")
+					LastMuteInToggle = bool.Parse(value);
 				else {
 					ProgramSelectorID selector = (ProgramSelectorID)Enum.Parse(typeof(ProgramSelectorID), key.Substring("Strategy.".Length));
 					_strategies[selector] = _appliedStrategies[selector] = (FittingStrategyType)Enum.Parse(typeof(FittingStrategyType), value);

@@ -102,6 +102,37 @@ namespace ZalleRo.AppPlatform.HIManager
 			_intensity[0] = _intensity[1] = "Medium";
 		}
 
+		/// <summary>The voice messages' settings: "Enabled=value", "Language=value", "Sex=value", "Intensity.Left=value",
+		/// "Intensity.Right=value" and each event's "Event.name=enabled", separated by ';'.</summary>
+		internal string SettingsText()
+		{
+			List<string> texts = new List<string> { "Enabled=" + Enabled, "Language=" + CurrentLanguage, "Sex=" + CurrentSex,
+				"Intensity.Left=" + _intensity[0], "Intensity.Right=" + _intensity[1] };
+			foreach (IVoiceMessageEvent e in _events)
+				texts.Add("Event." + e.Name + "=" + e.Enabled);
+			return string.Join(";", texts.ToArray());
+		}
+
+		/// <summary>Takes back the settings of a SettingsText.</summary>
+		internal void TakeSettings(string text)
+		{
+			foreach (string entry in text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
+				string key = entry.Substring(0, entry.IndexOf('=')), value = entry.Substring(entry.IndexOf('=') + 1);
+				if (key == "Enabled")
+					Enabled = bool.Parse(value);
+				else if (key == "Language")
+					CurrentLanguage = value;
+				else if (key == "Sex")
+					CurrentSex = value;
+				else if (key.StartsWith("Intensity."))
+					SetIntensity(key == "Intensity.Right" ? Side.Right : Side.Left, value);
+				else
+					foreach (IVoiceMessageEvent e in _events)
+						if ("Event." + e.Name == key)
+							e.Enabled = bool.Parse(value);
+			}
+		}
+
 		public void ApplyChanges()
 		{
 			foreach (SimulatedInstrument instrument in SimulatedProgrammingInterface.Instruments) {

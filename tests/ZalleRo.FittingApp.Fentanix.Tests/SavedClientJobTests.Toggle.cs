@@ -1,0 +1,96 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.GuiFramework;
+using ListEntry = ZalleRo.AppPlatform.Gui.ListEntry;
+using MultiCheckBox = ZalleRo.AppPlatform.Gui.MultiCheckBox;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	public partial class SavedClientJobTests
+	{
+		/// <summary>Opens HI options and runs answer on them.</summary>
+		private static void HiOptions(Action<Form> answer)
+		{
+			JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), answer);
+		}
+
+		/// <summary>The voice messages' box of that name.</summary>
+		private static ComboBox VoiceBox(Form form, string name)
+		{
+			return (ComboBox)JobSteps.Find(form, name);
+		}
+
+		/// <summary>The program toggle's check box of the program (or mute) of that text.</summary>
+		private static CheckBox InToggle(Form form, string text)
+		{
+			return ((MultiCheckBox)JobSteps.Find(form, "multiCheckActiveProgs")).Items.Single(c => c.Text == text);
+		}
+
+		/// <summary>Issue 43 item 2: HI options' voice messages and the program toggle's programs.</summary>
+		private static void VoiceMessagesAndProgramToggleComeBack()
+		{
+			IProgramManagerNode programs = InstrumentOptionsJobTests.Fit("SIM.BTE.02").ProgramManagerNode;
+			programs.SetProgramItem(ProgramSelectorID.P1, new ProgramItem(ProgramTypeBaseType.Telephone, ProgramTypeBaseType.Base));
+			programs.SetProgramItem(ProgramSelectorID.P2, new ProgramItem(ProgramTypeBaseType.Music, ProgramTypeBaseType.Base));
+			programs.ApplyChanges();
+			ClientStoreJobTests.Save();
+			HiOptions(form =>
+			{
+				ComboBox left = VoiceBox(form, "comboBoxVoiceMsgIntensityLeft");
+				left.SelectedItem = left.Items.Cast<ListEntry>().Single(e => "Loud".Equals(e.Value));
+				JobSteps.Click(form, "buttonOK");
+			});
+			OfferedAndSaved();
+			HiOptions(form =>
+			{
+				ComboBox sex = VoiceBox(form, "comboBoxVoiceMsgSex");
+				sex.SelectedItem = sex.Items.Cast<ListEntry>().Single(e => "Male".Equals(e.Value));
+				JobSteps.Click(form, "buttonOK");
+			});
+			OfferedAndSaved();
+			HiOptions(form =>
+			{
+				InToggle(form, "ProgramType.Music.Base").Checked = true;
+				JobSteps.Click(form, "buttonOK");
+			});
+			OfferedAndSaved();
+			HiOptions(form =>
+			{
+				InToggle(form, "ProgramType.Telephone.Base").Checked = true;
+				JobSteps.Click(form, "buttonOK");
+			});
+			OfferedAndSaved();
+			HiOptions(form =>
+			{
+				InToggle(form, "ProgramType.Music.Base").Checked = false;
+				JobSteps.Click(form, "buttonOK");
+			});
+			OfferedAndSaved();
+			HiOptions(form =>
+			{
+				InToggle(form, "ProgramType.Mute").Checked = true;
+				JobSteps.Click(form, "buttonOK");
+			});
+			OfferedAndSaved();
+			ClientStoreJobTests.SaveAndRestart();
+			Assert.False(CommonData.HasUnsavedData(), "a client only loaded would ask to be saved");
+			HiOptions(form =>
+			{
+				Assert.Equal("Loud", ((ListEntry)VoiceBox(form, "comboBoxVoiceMsgIntensityLeft").SelectedItem).Value);
+				Assert.Equal("Medium", ((ListEntry)VoiceBox(form, "comboBoxVoiceMsgIntensityRight").SelectedItem).Value);
+				Assert.Equal("Male", ((ListEntry)VoiceBox(form, "comboBoxVoiceMsgSex").SelectedItem).Value);
+				Assert.False(InToggle(form, "ProgramType.Music.Base").Checked, "Music is in the program toggle");
+				Assert.True(InToggle(form, "ProgramType.Telephone.Base").Checked, "Telephone is not in the program toggle");
+				Assert.True(InToggle(form, "ProgramType.Mute").Checked, "mute is not in the program toggle");
+				JobSteps.Click(form, "buttonOK");
+			});
+			Assert.False(CommonData.HasUnsavedData(), "looking at HI options would ask to save");
+			MainFormManager.Instance.SelectForm(typeof(FormClientData));
+		}
+	}
+}
