@@ -18,6 +18,9 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			_type = type;
 			_baseType = baseType;
 			ProgramSelector = ProgramSelectorID.SelectorIDUnknown;
+			// The platform numbers its Audibility programs: the stand-in's is the first, "1".
+			if (type == ProgramTypeBaseType.Audibility)
+				Variation = "1";
 		}
 
 		public ProgramItem(IProgramItem source) : this(source.Type, source.BaseType)

@@ -45,9 +45,16 @@ namespace ZalleRo.AppPlatform.Facade
 			{
 				List<IProgramItem> list = new List<IProgramItem> { new ProgramItem(ProgramTypeBaseType.Universal, ProgramTypeBaseType.Base) };
 				foreach (ProgramTypeBaseType type in _manualTypes)
-					list.Add(new ProgramItem(type, ProgramTypeBaseType.Base));
+					list.Add(ManualItem(type));
 				return list.ToArray();
 			}
+		}
+
+		/// <summary>The manual program of a type, on the base program; an Audibility program is a numbered variation
+		/// (ProgramItem) of the standard program, which Export settings gives as its kind.</summary>
+		private static ProgramItem ManualItem(ProgramTypeBaseType type)
+		{
+			return new ProgramItem(type, type == ProgramTypeBaseType.Audibility ? ProgramTypeBaseType.Standard : ProgramTypeBaseType.Base);
 		}
 
 		private readonly Func<Side, FittingNode> _fitting;
@@ -213,7 +220,7 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			List<IProgramItem> list = new List<IProgramItem>();
 			foreach (ProgramTypeBaseType type in _manualTypes)
-				list.Add(new ProgramItem(type, ProgramTypeBaseType.Base));
+				list.Add(ManualItem(type));
 			return list;
 		}
 
@@ -391,7 +398,7 @@ namespace ZalleRo.AppPlatform.Facade
 				SetNone(selector);
 				return;
 			}
-			SetProgramItem(selector, new ProgramItem(_manualTypes[(index - 1) % _manualTypes.Length], ProgramTypeBaseType.Base));
+			SetProgramItem(selector, ManualItem(_manualTypes[(index - 1) % _manualTypes.Length]));
 		}
 
 		public void RestoreLastSelectedItem(ProgramSelectorID selector)

@@ -121,14 +121,16 @@ namespace ZalleRo.AppPlatform.Facade.GuiFramework
 			return key;
 		}
 
+		/// <summary>The name of a program item: its key, and after a blank its variation where it has one (an Audibility program's number).</summary>
 		public static string GetProgramItemString(object programItem)
 		{
-			return GetProgramItemKey(programItem, false, false);
+			ZalleRo.AppFramework.BusinessTypes.IProgramItem item = programItem as ZalleRo.AppFramework.BusinessTypes.IProgramItem;
+			return GetProgramItemKey(programItem, false, false) + (item != null && !string.IsNullOrEmpty(item.Variation) ? " " + item.Variation : string.Empty);
 		}
 
 		public static string GetProgramItemString(object programItem, ZalleRo.AppFramework.CustomResources.DictionaryOwner owner)
 		{
-			return GetProgramItemKey(programItem, false, false);
+			return GetProgramItemString(programItem);
 		}
 
 		/// <summary>The program's custom name (NoahCustom) in the UI language; null where it has none.</summary>

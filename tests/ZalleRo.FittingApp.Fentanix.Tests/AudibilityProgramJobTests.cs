@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Facade;
+using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.HIManager;
+
+namespace ZalleRo.FittingApp.Fentanix.Tests
+{
+	/// <summary>Issue 44 item 2: a client with an Audibility program keeps Import settings and Export settings.</summary>
+	public class AudibilityProgramJobTests : IDisposable
+	{
+		public void Dispose()
+		{
+			JobSteps.RestoreDefaultInstruments();
+		}
+
+		[Fact]
+		public void ImportAndExportSettingsTakeTheSavedAudibilityProgram()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient client = InstrumentOptionsJobTests.Fit("PlatformB_V");
+				client.GetPersonalData().LastName = "Quist";
+				IProgramManagerNodeA programs = (IProgramManagerNodeA)client.ProgramManagerNode;
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormMFT));
+				ProgramSelectorID slot = programs.GetManualProgramSelectors()[0];
+				programs.SetProgramItem(slot, programs.GetPossibleProgramItems().Single(p => p.Type == ProgramTypeBaseType.Audibility));
+				programs.ApplyChanges();
+				Func<ProgramNode> program = () => (ProgramNode)FittingUtils.GetCurrentFitting(Side.Left).GetProgramNode(programs.GetProgramItem(slot).ProgramId);
+				Action<int> tune = steps => program().MFTInterface.GetModifier(typeof(IMFTGlobalGainModifier), MFTModifierFrequencyArea.High).AddModification(steps);
+				tune(3);
+				double tuned = program().GainAt(4000);
+				string name = GuiStrings.GetProgramItemString(programs.GetProgramItem(slot));
+				JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
+				string file = Path.Combine(UiThread.HomeDir, "audibility.tfb");
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemExportSettings"), JobSteps.FileDialog("Quist", file, "Save"));
+				Assert.Contains(name, File.ReadAllText(file));
+				tune(-5);
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemImportSettings"), JobSteps.Reply.To<FormImportSettings>(form =>
+				{
+					JobSteps.Click(form, "btnImport");
+					Assert.Equal(0, ((DataGridView)JobSteps.Find(form, "dgvNotTransferredPrograms")).RowCount);
+					Assert.Equal(2, ((DataGridView)JobSteps.Find(form, "dgvTransferredPrograms")).RowCount);
+				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
+				Assert.Equal(tuned, program().GainAt(4000));
+			}, 120);
+		}
+	}
+}
