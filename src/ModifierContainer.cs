@@ -203,7 +203,7 @@ namespace ZalleRo.FittingApp.Fentanix
     private Rectangle GetModifierTextRectangle( Graphics g )
     {
       int margin = 4;
-      System.Drawing.StringFormat format = System.Drawing.StringFormat.GenericDefault;
+      System.Drawing.StringFormat format = (System.Drawing.StringFormat)System.Drawing.StringFormat.GenericDefault.Clone();
       format.Alignment = System.Drawing.StringAlignment.Center;
       format.LineAlignment = System.Drawing.StringAlignment.Center;
 
