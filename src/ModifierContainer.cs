@@ -273,7 +273,7 @@ namespace ZalleRo.FittingApp.Fentanix
       {
         // The text is drawn centred in the whole client area, which is also where the frame is
         // centred.
-        g.DrawString( ModifierText, Font, foreground, ClientRectangle, System.Drawing.StringFormat.GenericDefault );
+        g.DrawString( ModifierText, Font, foreground, ClientRectangle, new System.Drawing.StringFormat( System.Drawing.StringFormat.GenericDefault ) { Alignment = System.Drawing.StringAlignment.Center, LineAlignment = System.Drawing.StringAlignment.Center } );
       }
     }
 
