@@ -31,7 +31,10 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						JobSteps.Click(form, "buttonStartRight");
 						JobSteps.Click(form, "buttonTriggerUpgrade");
 						Assert.Equal("FirmwareUpgrade.UpToDateState", ((System.Windows.Forms.Control)JobSteps.Find(form, "labelUpgradeStateRight")).Text);
-					}),
+					},
+					// as a user, only once the right side's start is enabled: the form is visible while its load still
+					// detects the sides (and lets the reply's timer tick), before it sets their state
+					form => ((System.Windows.Forms.Control)JobSteps.Find(form, "buttonStartRight")).Enabled),
 					JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
 				Assert.Equal(ProductCatalog.NewerFirmwareVersion, SimulatedProgrammingInterface.Get(Side.Right).FirmwareVersion);
 				Assert.Equal(ProductCatalog.FirmwareVersion, SimulatedProgrammingInterface.Get(Side.Left).FirmwareVersion);
