@@ -35,6 +35,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		{
 			Guid id = FittingUtils.CurrentPatient.GetPersonalData().PatientID;
 			Save();
+			Restart(id);
+		}
+
+		/// <summary>Loads the client from the client file as after a restart.</summary>
+		internal static void Restart(Guid id)
+		{
 			((FacadeRoot)CommonData.FacadeRoot).Store.Store(PatientStore.ReadFile(PatientStore.DefaultFileName).Single(r => r.PersonalData.PatientID == id));
 			JobSteps.NewClient();
 			ClientTools.SelectedPatientID = id;

@@ -31,9 +31,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				((CheckBox)JobSteps.Find(form, "checkBoxSaveDb")).Checked = true;
 				JobSteps.Click(form, "buttonOK");
 			});
-			((FacadeRoot)CommonData.FacadeRoot).Store.Store(PatientStore.ReadFile(PatientStore.DefaultFileName).Single(r => r.PersonalData.PatientID == id));
-			JobSteps.NewClient();
-			ClientTools.SelectedPatientID = id;
+			ClientStoreJobTests.Restart(id);
 			// its accessories, not written to any, are still offered for writing
 			Assert.False(FittingUtils.CurrentPatient.QuerySave().Db, "a client only loaded is offered for the client file");
 			return ticked;
