@@ -197,7 +197,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 	}
 
 	/// <summary>
-	/// The worker implementation class to start the forms in its own thread.
+	/// The worker implementation class to show and close the activation form.
 	/// </summary>
 	internal class ActivateRemoteControlWorker {
 		private delegate void CloseDelegate();
@@ -211,14 +211,13 @@ namespace ZalleRo.FittingApp.Fentanix {
 		}
 
 		/// <summary>
-		/// BeginInvoke runs the close on the dialog's own thread. The form must already exist, which
+		/// Invoke runs the close on the dialog's thread. The form must already exist, which
 		/// Execute ensures by waiting on the reset event before anything can call this.
 		/// </summary>
 		public void Stop() {
 			lock ( this ) {
 				CloseDelegate closeDelegate = new CloseDelegate( OnCloseDelegate );
-				// BeginInvoke: under Mono the dialog thread's loop can end early (its X11 driver shares one mouse-hover timer between UI threads), and Invoke would wait for ever
-				_FormCodeActivationRC.BeginInvoke( closeDelegate, new object[0] );
+				_FormCodeActivationRC.Invoke( closeDelegate, new object[0] );
 			}
 		}
 		/// <summary>
@@ -232,8 +231,8 @@ namespace ZalleRo.FittingApp.Fentanix {
 		}
 
 		/// <summary>
-		/// Runs on its own thread. The event is set once the form is visible, which releases the
-		/// waiting caller. Application.Run then blocks here until the message loop ends.
+		/// The event is set once the form is visible, which releases the waiting caller. The
+		/// caller's DoEvents then runs the form's messages.
 		/// </summary>
 		public void Start() {
 			_FormCodeActivationRC = new FormCodeActivationRC( this );
@@ -241,18 +240,14 @@ namespace ZalleRo.FittingApp.Fentanix {
 			_FormCodeActivationRC.Closed += new EventHandler( this.FormCodeActivationRC_Closed );
 			_FormCodeActivationRC.Visible = true;
 			_ResetEvent.Set();
-			Application.Run( _FormCodeActivationRC );
 		}
 
 		/// <summary>
-		/// ExitThread ends the message loop started in Start, so the dialog thread can finish.
 		/// Raising the flag also stops any polling still running.
 		/// </summary>
 		private void OnCloseDelegate() {
 			_FormCodeActivationRC.Close();
 			_ActivateRemoteControl.DlgClosedOrCancelled = true;
-			Application.ExitThread();
-			// and look at the manual: http://msdn.microsoft.com/en-us/library/system.windows.forms.application.exitthread.aspx
 		}
 
 		/// <summary>
@@ -295,14 +290,11 @@ namespace ZalleRo.FittingApp.Fentanix {
 				}
 
 				try {
-					// Start a thread to display and operate the activation form
+					// Display the activation form
 					System.Threading.AutoResetEvent resetEvent = new System.Threading.AutoResetEvent( false );
 					ActivateRemoteControlWorker activateRemoteControlWorker = new ActivateRemoteControlWorker( this, resetEvent );
-					System.Threading.Thread thread = new System.Threading.Thread( new System.Threading.ThreadStart( activateRemoteControlWorker.Start ) );
-					// The dialog thread takes its UI culture from configuration, "en" if unset, so
-					// its resources load in that language.
-					thread.CurrentUICulture = new System.Globalization.CultureInfo( ChinookConfig.GetValue( ChinookConfigurationConst.ChinookLanguage, "en" ) );
-					thread.Start();
+					// Mono's libgdiplus can't draw text on two threads at once (Windows' GDI+ can): the form runs on this thread, pumped by the DoEvents below, not on a thread of its own
+					activateRemoteControlWorker.Start();
 					// Blocks until the worker has made the form visible, so Stop can later Invoke
 					// on it.
 					resetEvent.WaitOne();

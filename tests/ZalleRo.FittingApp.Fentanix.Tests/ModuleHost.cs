@@ -29,10 +29,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.True(_initError == null, "IGuiContainer.Init failed: " + _initError);
 					return;
 				}
-				// the pointer stays in the screen's corner, where no window opens: Mono's X11 driver shares one
-				// mouse-hover timer between the UI threads, which a window opening under the pointer on another
-				// thread (the remote control's activation dialog) starts
-				Cursor.Position = Point.Empty;
 				SplashScreen.ShowForm("Fitting application");
 				IComponent component = new FrameComponentFactory().CreateComponent("Fentanix", FrameComponentFactory.ComponentHint, null);
 				component.Init();
