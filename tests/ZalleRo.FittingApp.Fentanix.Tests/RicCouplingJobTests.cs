@@ -10,7 +10,7 @@ using ZalleRo.AppPlatform.GuiFramework;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Issue 44 item 1: a new client's acoustic coupling on a RIC shows a dome on each ear and keeps it.</summary>
+	/// <summary>Issue 44 item 1: a new client's acoustic coupling on a RIC shows a dome on each ear and keeps it, also with the Power receiver.</summary>
 	public class RicCouplingJobTests : IDisposable
 	{
 		public void Dispose()
@@ -22,6 +22,15 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		private static string[] Domes(Control form)
 		{
 			return form.Controls.Find("DomeShell", true).OfType<ImageComboBox>().Select(row => ((ImageComboBoxItem)row.SelectedItem).Tag.ToString()).ToArray();
+		}
+
+		/// <summary>Puts the Power receiver on one ear of the form's rows (0 right, 1 left) and takes the last entry of its dome row.</summary>
+		private static void PowerOnLastDome(Control form, int ear)
+		{
+			ImageComboBox row = form.Controls.Find("Receiver", true).OfType<ImageComboBox>().ElementAt(ear);
+			row.SelectedItem = row.Items.Cast<ImageComboBoxItem>().Single(i => i.Tag.ToString() == Receiver.Power.ToString());
+			row = form.Controls.Find("DomeShell", true).OfType<ImageComboBox>().ElementAt(ear);
+			row.SelectedItem = row.Items[row.Items.Count - 1];
 		}
 
 		private static void AssertKept(ICurrentPatient patient, string[] shown)
@@ -44,6 +53,24 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					JobSteps.Click(form, "buttonOK");
 				});
 				AssertKept(patient, shown);
+				// the Power receiver on the right: its dome row offers domes only, and the domes shown come back
+				JobSteps.Answer<FormAcousticParamsDialog>(() => JobSteps.Click("tbAcousticParams"), form =>
+				{
+					PowerOnLastDome(form, 0);
+					shown = Domes(form);
+					JobSteps.Click(form, "buttonOK");
+				});
+				AssertKept(patient, shown);
+				Assert.Equal(Receiver.Power, patient.GetAcousticalCoupling(Side.Right).Parameters.Receiver);
+				JobSteps.Answer<FormAcousticParamsDialog>(() => JobSteps.Click("tbAcousticParams"), form =>
+				{
+					Assert.Equal(shown, Domes(form));
+					JobSteps.Click(form, "buttonCancel");
+				});
+				// in-situ lists the Power ear's vents with its own selected
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormInsituAudiometry));
+				Assert.Equal(shown[0], ((System.Windows.Forms.ComboBox)JobSteps.Find(MainFormManager.Instance.CurrentForm.Control, "cbVentRight")).SelectedValue.ToString());
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormClientData));
 
 				patient = JobSteps.NewClient();
 				Commands.Manager.Commands[Commands.CmdSelectWizardContainer].Execute();
@@ -52,7 +79,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					WizFormContainer wizard = Assert.IsType<WizFormContainer>(((FentanixGuiContainer)ModuleHost.Container).SelectedFormContainer);
 					Commands.Manager.Idle();
 					JobSteps.Field<WizNavigation>(wizard, "wizNavigation").InitStep(FittingStepKey.AcousticParams, null);
-					shown = Domes(Assert.IsType<FormAcousticParamsWiz>(MainFormManager.Instance.CurrentForm));
+					FormAcousticParamsWiz step = Assert.IsType<FormAcousticParamsWiz>(MainFormManager.Instance.CurrentForm);
+					PowerOnLastDome(step, 1);
+					shown = Domes(step);
 					JobSteps.Click(ModuleHost.Window, "buttonNext");
 					Commands.Manager.Idle();
 					AssertKept(patient, shown);

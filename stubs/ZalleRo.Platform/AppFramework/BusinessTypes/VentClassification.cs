@@ -50,8 +50,6 @@ namespace ZalleRo.AppFramework.BusinessTypes
 				category = VentCategory.AovXRec;
 			if (isRic)
 				category |= VentCategory.RitEar;
-			if (receiver == Receiver.Power)
-				category |= VentCategory.Closed;
 			return category;
 		}
 
