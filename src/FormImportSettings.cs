@@ -1218,9 +1218,8 @@ namespace ZalleRo.FittingApp.Fentanix
 
         private void ThreadPrepare()
         {
-            // The report is generated on a separate thread so the dialog is not blocked.
-            System.Threading.Thread thread = new System.Threading.Thread(ThreadPreviewReport);
-            thread.Start();
+            // Mono's libgdiplus can't draw text on two threads at once (Windows' GDI+ can): the report and its busy message are made on this thread
+            ThreadPreviewReport();
         }
 
         private void ThreadPreviewReport()

@@ -60,7 +60,7 @@ namespace ZalleRo.AppPlatform.Reporting
 		/// <summary>Prints the document's pages as image files to the print folder.</summary>
 		protected void PrintDocument(PrintDocument document)
 		{
-			SavePages(RenderPages(document), document.DocumentName);
+			SavePages(RenderOnOwner(document), document.DocumentName);
 		}
 
 		/// <summary>Writes the pages as "name_time_page.png" to the print folder; returns the files.</summary>
@@ -82,12 +82,28 @@ namespace ZalleRo.AppPlatform.Reporting
 		/// <summary>Shows the document's pages in a preview window owned by WindowsHandle's window.</summary>
 		protected void PreviewDocument(PrintDocument document)
 		{
-			List<Bitmap> pages = RenderPages(document);
+			List<Bitmap> pages = RenderOnOwner(document);
 			RunOnOwner(delegate
 			{
 				using (ReportPreviewForm dialog = new ReportPreviewForm(pages, document.DocumentName))
 					dialog.ShowDialog(Owner);
 			});
+		}
+
+		/// <summary>The document's pages, drawn on the owner's thread in the calling thread's culture: Mono's libgdiplus
+		/// can't draw text on two threads at once (Windows' GDI+ can), and the owner's thread draws its windows meanwhile.</summary>
+		private List<Bitmap> RenderOnOwner(PrintDocument document)
+		{
+			List<Bitmap> pages = null;
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			RunOnOwner(delegate
+			{
+				CultureInfo own = System.Threading.Thread.CurrentThread.CurrentCulture;
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+				try { pages = RenderPages(document); }
+				finally { System.Threading.Thread.CurrentThread.CurrentCulture = own; }
+			});
+			return pages;
 		}
 
 		/// <summary>Page size A4 in hundredths of an inch, as a printer's page is given to the document.</summary>
