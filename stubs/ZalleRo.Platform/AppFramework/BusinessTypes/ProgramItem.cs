@@ -36,7 +36,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public ushort ProgramId { get { return _programId; } }
 		public string Variation { get; set; }
 		public string Name { get { return "ProgramType." + _type + (_baseType != ProgramTypeBaseType.None ? "." + _baseType : string.Empty); } }
-		public bool IsNoneProgram { get { return _type == ProgramTypeBaseType.None || _type == ProgramTypeBaseType.Unknown || _type == ProgramTypeBaseType.P1NoProgram; } }
+		public bool IsNoneProgram { get { return _type == ProgramTypeBaseType.None || _type == ProgramTypeBaseType.Undefined || _type == ProgramTypeBaseType.Unknown || _type == ProgramTypeBaseType.P1NoProgram; } }
 		public bool IsAutoPilotProgram { get { return _type == ProgramTypeBaseType.Universal; } }
 		public bool IsMuteProgram { get { return _type == ProgramTypeBaseType.Unused; } }
 
@@ -45,9 +45,15 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			_programId = programId;
 		}
 
+		/// <summary>Same type and base type; a free slot (Undefined) is the program lists' empty entry (Unknown).</summary>
 		public bool EqualsBasic(IProgramItem other)
 		{
-			return other != null && other.Type == _type && other.BaseType == _baseType;
+			return other != null && (other.Type == _type || IsFree(other.Type) && IsFree(_type)) && other.BaseType == _baseType;
+		}
+
+		private static bool IsFree(ProgramTypeBaseType type)
+		{
+			return type == ProgramTypeBaseType.Undefined || type == ProgramTypeBaseType.Unknown;
 		}
 
 		/// <summary>Same type and base type and the same variation.</summary>

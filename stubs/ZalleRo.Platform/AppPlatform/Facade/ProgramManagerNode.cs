@@ -1,10 +1,10 @@
 // Stand-in for the platform's program manager: program slots of the instruments with the program item on each,
 // the last applied state (for reset, sniffers included), sniffers, program toggle, fitting strategy and remote controls. Setting an
 // item on a slot adds or changes the program in the fittings of both sides. The AutoPilot has a slot of its own;
-// a free manual slot (and None, no slot) holds the empty entry of the fitted family, and the program types offered are those of the
-// module's families (each program manager screen lists those of its family). The families of the program manager with
-// the slot icons (Platform..., NairobiD) name their manual slots Program1..Program5 and the AutoPilot's Automatic, the
-// others P1..P5.
+// a free manual slot (and None, no slot) holds the empty entry of the fitted family (no program, Undefined, where that entry is
+// Unknown), and the program types offered are those of the module's families (each program manager screen lists those of its
+// family). The families of the program manager with the slot icons (Platform..., NairobiD) name their manual slots
+// Program1..Program5 and the AutoPilot's Automatic, the others P1..P5.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -184,7 +184,14 @@ namespace ZalleRo.AppPlatform.Facade
 			IProgramItem item;
 			if (_items.TryGetValue(selector, out item))
 				return item;
-			return selector == ProgramSelectorID.None || Array.IndexOf(ManualSelectors, selector) >= 0 || ModelHasSelector(selector) ? new ProgramItem(EmptyType, ProgramTypeBaseType.None) { ProgramSelector = selector } : null;
+			return selector == ProgramSelectorID.None || Array.IndexOf(ManualSelectors, selector) >= 0 || ModelHasSelector(selector) ? new ProgramItem(FreeType, ProgramTypeBaseType.None) { ProgramSelector = selector } : null;
+		}
+
+		/// <summary>The type of a free slot: the empty entry, but where that is Unknown a free slot holds no program (Undefined),
+		/// as HI options' program toggle list reads it; the program lists take it as their Unknown entry (ProgramItem.EqualsBasic).</summary>
+		private ProgramTypeBaseType FreeType
+		{
+			get { return EmptyType == ProgramTypeBaseType.Unknown ? ProgramTypeBaseType.Undefined : EmptyType; }
 		}
 
 		public IProgramItem GetProgramItemClone(ProgramSelectorID selector)
