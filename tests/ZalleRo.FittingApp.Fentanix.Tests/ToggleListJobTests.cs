@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.GuiFramework;
 using ListEntry = ZalleRo.AppPlatform.Gui.ListEntry;
 using MultiCheckBox = ZalleRo.AppPlatform.Gui.MultiCheckBox;
@@ -39,6 +40,29 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
 				{
 					Assert.Equal(new[] { "ProgramType.Speech.Base", "ProgramType.HP.Base", "ProgramType.Mute" }, list(form).Select(c => c.Text));
+					list(form)[1].Checked = true;
+					JobSteps.Click(form, "buttonOK");
+				});
+				JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
+					Assert.Equal(new[] { false, true, false }, list(form).Select(c => c.Checked)));
+				MainFormManager.Instance.SelectForm(typeof(FormClientData));
+			}, 120);
+		}
+
+		[Fact]
+		public void ProgramToggleListsTheProgramsOfAFamilyNamingItsSlotsProgram1To5()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				IProgramManagerNode programs = InstrumentOptionsJobTests.Fit("PlatformB_V").ProgramManagerNode;
+				programs.SetProgramItem(ProgramSelectorID.Program1, new ProgramItem(ProgramTypeBaseType.Comfort, ProgramTypeBaseType.Base));
+				programs.SetProgramItem(ProgramSelectorID.Program2, new ProgramItem(ProgramTypeBaseType.Music, ProgramTypeBaseType.Base));
+				programs.ApplyChanges();
+				Func<Form, CheckBox[]> list = form => ((MultiCheckBox)JobSteps.Find(form, "multiCheckActiveProgs")).Items.Cast<CheckBox>().ToArray();
+				JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
+				{
+					Assert.Equal(new[] { "ProgramType.Comfort.Base", "ProgramType.Music.Base", "ProgramType.Mute" }, list(form).Select(c => c.Text));
 					list(form)[1].Checked = true;
 					JobSteps.Click(form, "buttonOK");
 				});

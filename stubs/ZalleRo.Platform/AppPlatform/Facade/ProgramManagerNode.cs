@@ -4,7 +4,7 @@
 // a free manual slot (and None, no slot) holds the empty entry of the fitted family (no program, Undefined, where that entry is
 // Unknown), and the program types offered are those of the module's families (each program manager screen lists those of its
 // family). The families of the program manager with the slot icons (Platform..., NairobiD) name their manual slots
-// Program1..Program5 and the AutoPilot's Automatic, the others P1..P5.
+// Program1..Program5 and the AutoPilot's Automatic, the others P1..P5; there a program item asked for by P<n> is that of Program<n>.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -181,6 +181,9 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public IProgramItem GetProgramItem(ProgramSelectorID selector)
 		{
+			// HI options' program toggle list asks the slots P1..P6: in a family naming them Program1..Program5, P<n> is Program<n>.
+			if (ManualSelectors == _programSelectors && Array.IndexOf(_pSelectors, selector) >= 0)
+				selector = _programSelectors[Array.IndexOf(_pSelectors, selector)];
 			IProgramItem item;
 			if (_items.TryGetValue(selector, out item))
 				return item;
