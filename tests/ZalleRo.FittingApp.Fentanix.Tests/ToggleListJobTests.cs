@@ -36,16 +36,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					}
 					JobSteps.Click(form, "buttonOK");
 				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
-				Func<Form, CheckBox[]> list = form => ((MultiCheckBox)JobSteps.Find(form, "multiCheckActiveProgs")).Items.Cast<CheckBox>().ToArray();
-				JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
-				{
-					Assert.Equal(new[] { "ProgramType.Speech.Base", "ProgramType.HP.Base", "ProgramType.Mute" }, list(form).Select(c => c.Text));
-					list(form)[1].Checked = true;
-					JobSteps.Click(form, "buttonOK");
-				});
-				JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
-					Assert.Equal(new[] { false, true, false }, list(form).Select(c => c.Checked)));
-				MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				TickTheSecondAndReopen("ProgramType.Speech.Base", "ProgramType.HP.Base");
 			}, 120);
 		}
 
@@ -59,17 +50,23 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				programs.SetProgramItem(ProgramSelectorID.Program1, new ProgramItem(ProgramTypeBaseType.Comfort, ProgramTypeBaseType.Base));
 				programs.SetProgramItem(ProgramSelectorID.Program2, new ProgramItem(ProgramTypeBaseType.Music, ProgramTypeBaseType.Base));
 				programs.ApplyChanges();
-				Func<Form, CheckBox[]> list = form => ((MultiCheckBox)JobSteps.Find(form, "multiCheckActiveProgs")).Items.Cast<CheckBox>().ToArray();
-				JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
-				{
-					Assert.Equal(new[] { "ProgramType.Comfort.Base", "ProgramType.Music.Base", "ProgramType.Mute" }, list(form).Select(c => c.Text));
-					list(form)[1].Checked = true;
-					JobSteps.Click(form, "buttonOK");
-				});
-				JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
-					Assert.Equal(new[] { false, true, false }, list(form).Select(c => c.Checked)));
-				MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				TickTheSecondAndReopen("ProgramType.Comfort.Base", "ProgramType.Music.Base");
 			}, 120);
+		}
+
+		/// <summary>HI options' toggle list is the two programs and mute; the second ticked, OK, is ticked again on reopening.</summary>
+		private static void TickTheSecondAndReopen(string first, string second)
+		{
+			Func<Form, CheckBox[]> list = form => ((MultiCheckBox)JobSteps.Find(form, "multiCheckActiveProgs")).Items.Cast<CheckBox>().ToArray();
+			JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
+			{
+				Assert.Equal(new[] { first, second, "ProgramType.Mute" }, list(form).Select(c => c.Text));
+				list(form)[1].Checked = true;
+				JobSteps.Click(form, "buttonOK");
+			});
+			JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), form =>
+				Assert.Equal(new[] { false, true, false }, list(form).Select(c => c.Checked)));
+			MainFormManager.Instance.SelectForm(typeof(FormClientData));
 		}
 	}
 }
