@@ -43,7 +43,7 @@ namespace ZalleRo.FittingApp.Fentanix
         private ZalleRo.AppPlatform.Gui.Label labelUPLApplied;
         private ColumnControl columnControlAutoPilot;
 		private System.ComponentModel.IContainer components = null;
-        private System.Threading.Timer _blinkerDataLogging;
+        private System.Windows.Forms.Timer _blinkerDataLogging;
         private int _buttonPadding = 8;
         private int _deltaColorR = 4;
         private int _deltaColorB = -4;
@@ -167,9 +167,13 @@ namespace ZalleRo.FittingApp.Fentanix
                     labelUPLApplied.Top = captionPanelDataLogging.TextHeight;
                     labelUPLApplied.BackColor = captionPanelDataLogging.TextBackColor;
                 }
-                // Due time 0 makes the first colour step happen at once. After that it repeats
-                // every 100 ms.
-                _blinkerDataLogging = new System.Threading.Timer(new TimerCallback(UpdateDataLoggingButton), null, 0, 100);
+                // The first colour step happens at once. After that it repeats every 100 ms.
+                // Mono's controls can't be changed from a pool thread (its double buffer's region and X11 driver aren't thread-safe): the steps run on this thread's timer
+                _blinkerDataLogging = new System.Windows.Forms.Timer();
+                _blinkerDataLogging.Interval = 100;
+                _blinkerDataLogging.Tick += delegate { UpdateDataLoggingButton(null); };
+                _blinkerDataLogging.Start();
+                UpdateDataLoggingButton(null);
             }
         }
 
@@ -179,7 +183,7 @@ namespace ZalleRo.FittingApp.Fentanix
             // is current and a timer exists.
             if (_blinkerDataLogging != null && MainFormManager.Instance.CurrentForm == this)
             {
-                _blinkerDataLogging.Change(Timeout.Infinite, Timeout.Infinite);
+                _blinkerDataLogging.Stop();
                 captionPanelDataLogging.Text = GuiStrings.GetString("Caption.DataLogging");
                 captionPanelDataLogging.ResetTextBackColor();
                 buttonDataLogging.BackColor = Color.LightGray;
@@ -189,7 +193,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
         private void UpdateDataLoggingButton(object state)
         {
-            // Runs on a thread-pool thread every 100 ms. Green stays at 212 while red and blue
+            // Runs every 100 ms. Green stays at 212 while red and blue
             // swing in opposite directions. Starting from LightGray (211,211,211), each tick adds
             // 4 to red and takes 6 from blue. After ten ticks red is 251 and blue is 151, which
             // hits the first bound and reverses the direction.
