@@ -59,7 +59,9 @@ namespace ZalleRo.AppPlatform.Facade
 
 		private readonly Func<Side, FittingNode> _fitting;
 		private readonly Func<bool> _transferFitting;
-		private Dictionary<ProgramSelectorID, IProgramItem> _items = new Dictionary<ProgramSelectorID, IProgramItem>();
+		// In slot order, the AutoPilot's first: the program lists show the programs in the order given.
+		private SortedDictionary<ProgramSelectorID, IProgramItem> _items = new SortedDictionary<ProgramSelectorID, IProgramItem>(Comparer<ProgramSelectorID>.Create(
+			(a, b) => (a == ProgramSelectorID.AutoPilot ? int.MinValue : (int)a).CompareTo(b == ProgramSelectorID.AutoPilot ? int.MinValue : (int)b)));
 		private Dictionary<ProgramSelectorID, IProgramItem> _applied = new Dictionary<ProgramSelectorID, IProgramItem>();
 		private readonly Dictionary<ProgramSelectorID, FittingStrategyType> _strategies = new Dictionary<ProgramSelectorID, FittingStrategyType>();
 		private readonly Dictionary<ProgramSelectorID, FittingStrategyType> _appliedStrategies = new Dictionary<ProgramSelectorID, FittingStrategyType>();
