@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
 using Xunit;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
@@ -31,6 +33,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Commands.Execute(Commands.CmdSelectForm, typeof(FormMFT));
 				ProgramSelectorID slot = programs.GetManualProgramSelectors()[0];
 				programs.SetProgramItem(slot, programs.GetPossibleProgramItems().Single(p => p.Type == ProgramTypeBaseType.Audibility));
+				programs.SetProgramItem(programs.GetManualProgramSelectors()[1], programs.GetPossibleProgramItems().Single(p => p.Type == ProgramTypeBaseType.Music));
 				programs.ApplyChanges();
 				Func<ProgramNode> program = () => (ProgramNode)FittingUtils.GetCurrentFitting(Side.Left).GetProgramNode(programs.GetProgramItem(slot).ProgramId);
 				Action<int> tune = steps => program().MFTInterface.GetModifier(typeof(IMFTGlobalGainModifier), MFTModifierFrequencyArea.High).AddModification(steps);
@@ -46,9 +49,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					JobSteps.Click(form, "btnImport");
 					Assert.Equal(0, ((DataGridView)JobSteps.Find(form, "dgvNotTransferredPrograms")).RowCount);
-					Assert.Equal(2, ((DataGridView)JobSteps.Find(form, "dgvTransferredPrograms")).RowCount);
+					Assert.Equal(3, ((DataGridView)JobSteps.Find(form, "dgvTransferredPrograms")).RowCount);
 				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
 				Assert.Equal(tuned, program().GainAt(4000));
+				// the fine tuning's program list shows the imported programs in slot order
+				TreeList list = (TreeList)JobSteps.Find(MainFormManager.Instance.CurrentForm.Control, "treeListPrograms");
+				Assert.Equal(programs.GetManualProgramSelectors().Take(2).Select(s => (object)programs.GetProgramItem(s).ProgramId), list.Nodes[1].Nodes.Cast<TreeListNode>().Select(n => n.Tag));
 			}, 120);
 		}
 	}
