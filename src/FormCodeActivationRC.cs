@@ -203,16 +203,14 @@ namespace ZalleRo.FittingApp.Fentanix {
 		private delegate void CloseDelegate();
 		private ActivateRemoteControl _ActivateRemoteControl;
 		private FormCodeActivationRC _FormCodeActivationRC;
-		private System.Threading.AutoResetEvent _ResetEvent;
 
-		public ActivateRemoteControlWorker( ActivateRemoteControl activateRemoteControl, System.Threading.AutoResetEvent resetEvent ) {
+		public ActivateRemoteControlWorker( ActivateRemoteControl activateRemoteControl ) {
 			_ActivateRemoteControl = activateRemoteControl;
-			_ResetEvent = resetEvent;
 		}
 
 		/// <summary>
 		/// Invoke runs the close on the dialog's thread. The form must already exist, which
-		/// Execute ensures by waiting on the reset event before anything can call this.
+		/// Execute ensures by calling Start before anything can call this.
 		/// </summary>
 		public void Stop() {
 			lock ( this ) {
@@ -231,15 +229,13 @@ namespace ZalleRo.FittingApp.Fentanix {
 		}
 
 		/// <summary>
-		/// The event is set once the form is visible, which releases the waiting caller. The
-		/// caller's DoEvents then runs the form's messages.
+		/// Makes the form visible. The caller's DoEvents then runs the form's messages.
 		/// </summary>
 		public void Start() {
 			_FormCodeActivationRC = new FormCodeActivationRC( this );
 			_FormCodeActivationRC.Load += new EventHandler( this.FormCodeActivationRC_Load );
 			_FormCodeActivationRC.Closed += new EventHandler( this.FormCodeActivationRC_Closed );
 			_FormCodeActivationRC.Visible = true;
-			_ResetEvent.Set();
 		}
 
 		/// <summary>
@@ -291,13 +287,9 @@ namespace ZalleRo.FittingApp.Fentanix {
 
 				try {
 					// Display the activation form
-					System.Threading.AutoResetEvent resetEvent = new System.Threading.AutoResetEvent( false );
-					ActivateRemoteControlWorker activateRemoteControlWorker = new ActivateRemoteControlWorker( this, resetEvent );
+					ActivateRemoteControlWorker activateRemoteControlWorker = new ActivateRemoteControlWorker( this );
 					// Mono's libgdiplus can't draw text on two threads at once (Windows' GDI+ can): the form runs on this thread, pumped by the DoEvents below, not on a thread of its own
 					activateRemoteControlWorker.Start();
-					// Blocks until the worker has made the form visible, so Stop can later Invoke
-					// on it.
-					resetEvent.WaitOne();
 					Application.DoEvents();
 
 					// Get the activation code.

@@ -19,6 +19,17 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), answer);
 		}
 
+		/// <summary>HI options changed by change and OK'd: the change is offered for saving and saved.</summary>
+		private static void ChangedInHiOptionsIsOfferedAndSaved(Action<Form> change)
+		{
+			HiOptions(form =>
+			{
+				change(form);
+				JobSteps.Click(form, "buttonOK");
+			});
+			OfferedAndSaved();
+		}
+
 		/// <summary>The voice messages' box of that name.</summary>
 		private static ComboBox VoiceBox(Form form, string name)
 		{
@@ -39,44 +50,32 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			programs.SetProgramItem(ProgramSelectorID.P2, new ProgramItem(ProgramTypeBaseType.Music, ProgramTypeBaseType.Base));
 			programs.ApplyChanges();
 			ClientStoreJobTests.Save();
-			HiOptions(form =>
+			ChangedInHiOptionsIsOfferedAndSaved(form =>
 			{
 				ComboBox left = VoiceBox(form, "comboBoxVoiceMsgIntensityLeft");
 				left.SelectedItem = left.Items.Cast<ListEntry>().Single(e => "Loud".Equals(e.Value));
-				JobSteps.Click(form, "buttonOK");
 			});
-			OfferedAndSaved();
-			HiOptions(form =>
+			ChangedInHiOptionsIsOfferedAndSaved(form =>
 			{
 				ComboBox sex = VoiceBox(form, "comboBoxVoiceMsgSex");
 				sex.SelectedItem = sex.Items.Cast<ListEntry>().Single(e => "Male".Equals(e.Value));
-				JobSteps.Click(form, "buttonOK");
 			});
-			OfferedAndSaved();
-			HiOptions(form =>
+			ChangedInHiOptionsIsOfferedAndSaved(form =>
 			{
 				InToggle(form, "ProgramType.Music.Base").Checked = true;
-				JobSteps.Click(form, "buttonOK");
 			});
-			OfferedAndSaved();
-			HiOptions(form =>
+			ChangedInHiOptionsIsOfferedAndSaved(form =>
 			{
 				InToggle(form, "ProgramType.Telephone.Base").Checked = true;
-				JobSteps.Click(form, "buttonOK");
 			});
-			OfferedAndSaved();
-			HiOptions(form =>
+			ChangedInHiOptionsIsOfferedAndSaved(form =>
 			{
 				InToggle(form, "ProgramType.Music.Base").Checked = false;
-				JobSteps.Click(form, "buttonOK");
 			});
-			OfferedAndSaved();
-			HiOptions(form =>
+			ChangedInHiOptionsIsOfferedAndSaved(form =>
 			{
 				InToggle(form, "ProgramType.Mute").Checked = true;
-				JobSteps.Click(form, "buttonOK");
 			});
-			OfferedAndSaved();
 			ClientStoreJobTests.SaveAndRestart();
 			Assert.False(CommonData.HasUnsavedData(), "a client only loaded would ask to be saved");
 			HiOptions(form =>

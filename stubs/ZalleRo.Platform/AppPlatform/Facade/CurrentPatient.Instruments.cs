@@ -88,6 +88,12 @@ namespace ZalleRo.AppPlatform.Facade
 			_record.ManagedAccessories = ((AccessoryManagerNode)_root.GetAccessoryManagerNode()).Text();
 		}
 
+		/// <summary>The voice messages of the current instruments.</summary>
+		private VoiceMessageProvider VoiceMessages
+		{
+			get { return (VoiceMessageProvider)GetCurrentHiNode().GetVoiceMessageProvider(); }
+		}
+
 		/// <summary>True when the client's accessories of the accessory manager (added, removed, configured) differ from those kept with the client.</summary>
 		private bool ManagedAccessoriesChanged
 		{
@@ -133,7 +139,7 @@ namespace ZalleRo.AppPlatform.Facade
 				if (made) {
 					((ProgramManagerNode)ProgramManagerNode).TakeFittingsPrograms();
 					((ProgramManagerNode)ProgramManagerNode).TakeSettings(_record.ProgramManagerSettings);
-					((VoiceMessageProvider)GetCurrentHiNode().GetVoiceMessageProvider()).TakeSettings(_record.VoiceMessageSettings);
+					VoiceMessages.TakeSettings(_record.VoiceMessageSettings);
 					RestoreFollowUp();
 				}
 			}
@@ -161,7 +167,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private string FittingsText()
 		{
 			return SideText(Side.Left) + "|" + SideText(Side.Right) + "|" + ((ProgramManagerNode)ProgramManagerNode).SettingsText() + "|"
-				+ ((VoiceMessageProvider)GetCurrentHiNode().GetVoiceMessageProvider()).SettingsText() + "|" + FollowUpText();
+				+ VoiceMessages.SettingsText() + "|" + FollowUpText();
 		}
 
 		/// <summary>The programs of the fitting besides its base program, "program id:type:base type:slot" each.</summary>
@@ -207,7 +213,7 @@ namespace ZalleRo.AppPlatform.Facade
 				_record.FittingSettings[(int)s] = fitting == null ? string.Empty : fitting.SettingsText();
 			}
 			_record.ProgramManagerSettings = ((ProgramManagerNode)ProgramManagerNode).SettingsText();
-			_record.VoiceMessageSettings = ((VoiceMessageProvider)GetCurrentHiNode().GetVoiceMessageProvider()).SettingsText();
+			_record.VoiceMessageSettings = VoiceMessages.SettingsText();
 			KeepFollowUp();
 			_keptFittings = FittingsText();
 		}

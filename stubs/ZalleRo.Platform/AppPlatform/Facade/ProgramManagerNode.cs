@@ -184,8 +184,9 @@ namespace ZalleRo.AppPlatform.Facade
 		public IProgramItem GetProgramItem(ProgramSelectorID selector)
 		{
 			// HI options' program toggle list asks the slots P1..P6: in a family naming them Program1..Program5, P<n> is Program<n>.
-			if (ManualSelectors == _programSelectors && Array.IndexOf(_pSelectors, selector) >= 0)
-				selector = _programSelectors[Array.IndexOf(_pSelectors, selector)];
+			int slot = Array.IndexOf(_pSelectors, selector);
+			if (ManualSelectors == _programSelectors && slot >= 0)
+				selector = _programSelectors[slot];
 			IProgramItem item;
 			if (_items.TryGetValue(selector, out item))
 				return item;
