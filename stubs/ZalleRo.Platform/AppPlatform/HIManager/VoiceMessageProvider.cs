@@ -1,6 +1,6 @@
-// Stand-in for the platform's voice messages: the events of the instruments (one per program slot and the
-// device events), each switched on or off; applying writes the choice to the simulated instruments, which
-// also record the last message demonstrated.
+// Stand-in for the platform's voice messages: the events of the instruments (one per program selector, named
+// "Prg.<selector>", and the device events), each switched on or off; applying writes the choice to the
+// simulated instruments, which also record the last message demonstrated.
 using System;
 using System.Collections.Generic;
 using ZalleRo.AppFramework;
@@ -11,7 +11,7 @@ namespace ZalleRo.AppPlatform.HIManager
 {
 	public class VoiceMessageProvider : IVoiceMessageProvider
 	{
-		private static readonly string[] _deviceEvents = { "BatteryLow", "VolumeMin", "VolumeMax", "Mute" };
+		private static readonly string[] _deviceEvents = { "PowerManagement", "WWReplacement", "ServiceInterval" };
 		private readonly List<IVoiceMessageEvent> _events = new List<IVoiceMessageEvent>();
 		private readonly Dictionary<ProgramSelectorID, IVoiceMessageEvent> _programEvents = new Dictionary<ProgramSelectorID, IVoiceMessageEvent>();
 		private readonly EnumValueRange _intensities = new EnumValueRange(new[] { "Soft", "Medium", "Loud" });
@@ -34,8 +34,9 @@ namespace ZalleRo.AppPlatform.HIManager
 		public VoiceMessageProvider(Func<bool> supported)
 		{
 			_supported = supported;
-			foreach (ProgramSelectorID s in new[] { ProgramSelectorID.P1, ProgramSelectorID.P2, ProgramSelectorID.P3, ProgramSelectorID.P4, ProgramSelectorID.P5 }) {
-				VoiceMessageEvent e = new VoiceMessageEvent("Program." + s);
+			foreach (ProgramSelectorID s in new[] { ProgramSelectorID.Unknown, ProgramSelectorID.ProgramA, ProgramSelectorID.ProgramB, ProgramSelectorID.ProgramC,
+				ProgramSelectorID.ProgramD, ProgramSelectorID.ProgramAdvanced }) {
+				VoiceMessageEvent e = new VoiceMessageEvent("Prg." + s);
 				_programEvents[s] = e;
 				_events.Add(e);
 			}

@@ -119,7 +119,7 @@ namespace ZalleRo.AppPlatform.Hipi
 			else if (n == "IHookSelectorA")
 				AddEnum("Impedance", new[] { "Standard", "Low", "High" }, "Standard");
 			else if (n == "IServiceIntervalA")
-				AddInt("Duration", 0, 24, 1, 6);
+				AddInt("Duration", 270, 810, 270, 540);
 			else if (n == "IBinauralStreamingManualProgA")
 				AddEnum("DirectionSelectionByToggle", new[] { "Off", "On" }, "Off");
 			else if (n == "IBinauralStreamingManualProgB")
