@@ -36,13 +36,20 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			return (ComboBox)JobSteps.Find(form, name);
 		}
 
+		/// <summary>The control of that name (its check box, its duration list) in the service interval's voice message.</summary>
+		private static Control ServiceInterval(Form form, string name)
+		{
+			return ((Control)JobSteps.Find(form, "VoiceMessageSelectorService")).Controls[name];
+		}
+
 		/// <summary>The program toggle's check box of the program (or mute) of that text.</summary>
 		private static CheckBox InToggle(Form form, string text)
 		{
 			return ((MultiCheckBox)JobSteps.Find(form, "multiCheckActiveProgs")).Items.Single(c => c.Text == text);
 		}
 
-		/// <summary>Issue 43 item 2: HI options' voice messages and the program toggle's programs.</summary>
+		/// <summary>Issue 43 item 2: HI options' voice messages and the program toggle's programs. Issue 48 item 2: opening
+		/// HI options changes nothing; an event switched off comes back, its duration list with it.</summary>
 		private static void VoiceMessagesAndProgramToggleComeBack()
 		{
 			IProgramManagerNode programs = InstrumentOptionsJobTests.Fit("SIM.BTE.02").ProgramManagerNode;
@@ -50,6 +57,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			programs.SetProgramItem(ProgramSelectorID.P2, new ProgramItem(ProgramTypeBaseType.Music, ProgramTypeBaseType.Base));
 			programs.ApplyChanges();
 			ClientStoreJobTests.Save();
+			HiOptions(form => JobSteps.Click(form, "buttonOK"));
+			Assert.False(FittingUtils.CurrentPatient.QuerySave().Db, "opening HI options with nothing changed is offered for saving");
+			ChangedInHiOptionsIsOfferedAndSaved(form => ((CheckBox)ServiceInterval(form, "checkBox")).Checked = false);
 			ChangedInHiOptionsIsOfferedAndSaved(form =>
 			{
 				ComboBox left = VoiceBox(form, "comboBoxVoiceMsgIntensityLeft");
@@ -86,6 +96,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.False(InToggle(form, "ProgramType.Music.Base").Checked, "Music is in the program toggle");
 				Assert.True(InToggle(form, "ProgramType.Telephone.Base").Checked, "Telephone is not in the program toggle");
 				Assert.True(InToggle(form, "ProgramType.Mute").Checked, "mute is not in the program toggle");
+				Assert.False(((CheckBox)ServiceInterval(form, "checkBox")).Checked, "the service interval's voice message is on");
+				Assert.False(ServiceInterval(form, "comboBox").Enabled, "the service interval's duration can be chosen");
 				JobSteps.Click(form, "buttonOK");
 			});
 			Assert.False(CommonData.HasUnsavedData(), "looking at HI options would ask to save");
