@@ -91,5 +91,46 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			Assert.False(CommonData.HasUnsavedData(), "looking at HI options would ask to save");
 			MainFormManager.Instance.SelectForm(typeof(FormClientData));
 		}
+
+		/// <summary>Issue 48 item 3: HI options' Cancel takes back a program toggle tick and a voice message; OK keeps them.</summary>
+		[Fact]
+		public void HiOptionsCancelTakesBackTheToggleAndTheVoiceMessages()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() => InstrumentOptionsJobTests.WithNotices(() =>
+			{
+				IProgramManagerNode programs = InstrumentOptionsJobTests.Fit("PlatformB_V").ProgramManagerNode;
+				programs.SetProgramItem(ProgramSelectorID.Program1, new ProgramItem(ProgramTypeBaseType.Comfort, ProgramTypeBaseType.Base));
+				programs.ApplyChanges();
+				ClientStoreJobTests.Save();
+				Action<Form> change = form =>
+				{
+					InToggle(form, "ProgramType.Comfort.Base").Checked = true;
+					ComboBox sex = VoiceBox(form, "comboBoxVoiceMsgSex");
+					sex.SelectedItem = sex.Items.Cast<ListEntry>().Single(e => "Male".Equals(e.Value));
+				};
+				HiOptions(form =>
+				{
+					change(form);
+					JobSteps.Click(form, "buttonCancel");
+				});
+				Assert.False(CommonData.HasUnsavedData(), "a cancelled change would ask to be saved");
+				HiOptions(form =>
+				{
+					Assert.False(InToggle(form, "ProgramType.Comfort.Base").Checked, "Comfort is in the program toggle");
+					Assert.Equal("Female", ((ListEntry)VoiceBox(form, "comboBoxVoiceMsgSex").SelectedItem).Value);
+					change(form);
+					JobSteps.Click(form, "buttonOK");
+				});
+				HiOptions(form =>
+				{
+					Assert.True(InToggle(form, "ProgramType.Comfort.Base").Checked, "Comfort is not in the program toggle");
+					Assert.Equal("Male", ((ListEntry)VoiceBox(form, "comboBoxVoiceMsgSex").SelectedItem).Value);
+					JobSteps.Click(form, "buttonCancel");
+				});
+				OfferedAndSaved();
+				MainFormManager.Instance.SelectForm(typeof(FormClientData));
+			}), 120);
+		}
 	}
 }

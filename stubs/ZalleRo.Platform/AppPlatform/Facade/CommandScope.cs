@@ -1,6 +1,6 @@
 // Stand-in for a facade command in progress. Commands started inside another one belong to it. When the
-// outermost command ends after a change of the client data or of the fine tuning of its fittings, it becomes one
-// entry of the undo list, and,
+// outermost command ends after a change of the client data, of the fine tuning of its fittings or of their settings
+// (CurrentPatient.CaptureSettings), it becomes one entry of the undo list, and,
 // unless it is silent, the GUI is told (AfterInvokeCommand). A command changing the accessories marks the client unsaved.
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.GUIResource;
@@ -16,6 +16,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly PatientStateCommand _entry;
 		private readonly int _changeCount;
 		private readonly FineTuningState _fineTuning;
+		private readonly string _settings;
 		private bool _disposed;
 
 		public CommandScope(FacadeRoot root, CommandScope outer, Command key, Side side, bool silent)
@@ -30,8 +31,9 @@ namespace ZalleRo.AppPlatform.Facade
 			_patient = root.PatientNodeImpl.Current;
 			_changeCount = _patient.ChangeCount;
 			_fineTuning = _patient.CaptureFineTuning();
+			_settings = _patient.CaptureSettings();
 			CommandNode node = root.HistoryNodeImpl.CommandNodeImpl;
-			_entry = new PatientStateCommand(node, key.ToString(), side, _patient, _patient.Record.Clone(), _fineTuning);
+			_entry = new PatientStateCommand(node, key.ToString(), side, _patient, _patient.Record.Clone(), _fineTuning) { SettingsBefore = _settings };
 			if (node.TakeGuiSnapshot != null)
 				node.TakeGuiSnapshot(key, _entry);
 		}
@@ -56,9 +58,12 @@ namespace ZalleRo.AppPlatform.Facade
 			if (_outer != null)
 				return;
 			FineTuningState fineTuning = _patient.CaptureFineTuning();
-			if (_patient.ChangeCount != _changeCount || fineTuning.Text != _fineTuning.Text)
+			string settings = _patient.CaptureSettings();
+			if (_patient.ChangeCount != _changeCount || fineTuning.Text != _fineTuning.Text || settings != _settings)
 			{
-				_entry.Done(_patient.Record.Clone(), fineTuning);
+				// a record not changed by the command is left as it is (setting it counts as a change of the client)
+				_entry.Done(_patient.ChangeCount != _changeCount ? _patient.Record.Clone() : null, fineTuning);
+				_entry.SettingsAfter = settings;
 				_root.HistoryNodeImpl.CommandNodeImpl.Add(_entry);
 			}
 			if (!_silent)

@@ -360,6 +360,44 @@ namespace ZalleRo.AppPlatform.Facade
 				state.Restore(MadeFitting);
 		}
 
+		/// <summary>The settings, for undo: per side of the fittings made so far every setting and the data logging's on/off
+		/// and learning; the program manager's settings with its start-up program; the voice messages.</summary>
+		public string CaptureSettings()
+		{
+			List<string> parts = new List<string>();
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				FittingNode fitting = MadeFitting(s);
+				IDataLoggingProvider log = fitting == null ? null : fitting.DataLoggingInterface;
+				parts.Add(fitting == null ? string.Empty : fitting.SettingsText(true) + "/" + log.Enabled + "/" + log.LearningEnabled);
+			}
+			parts.Add(((ProgramManagerNode)ProgramManagerNode).SettingsText() + "/" + ProgramManagerNode.StartUpProgram);
+			parts.Add(VoiceMessages.SettingsText());
+			return string.Join("|", parts.ToArray());
+		}
+
+		/// <summary>Takes back the settings of a CaptureSettings; a side whose fitting was not made then keeps its own.</summary>
+		public void RestoreSettings(string state)
+		{
+			if (state == null)
+				return;
+			string[] parts = state.Split('|');
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				FittingNode fitting = MadeFitting(s);
+				string[] side = parts[(int)s].Split('/');
+				if (fitting == null || side.Length < 3)
+					continue;
+				fitting.RestoreSettings(side[0]);
+				IDataLoggingProvider log = fitting.DataLoggingInterface;
+				log.Enabled = bool.Parse(side[1]);
+				if (log.LearningEnabled != bool.Parse(side[2]))
+					log.LearningEnabled = bool.Parse(side[2]);
+			}
+			string[] programManager = parts[2].Split('/');
+			((ProgramManagerNode)ProgramManagerNode).TakeSettings(programManager[0]);
+			ProgramManagerNode.StartUpProgram = (ProgramSelectorID)Enum.Parse(typeof(ProgramSelectorID), programManager[1]);
+			VoiceMessages.TakeSettings(parts[3]);
+		}
+
 		private FittingNode MadeFitting(Side side)
 		{
 			return side == Side.Left || side == Side.Right ? _fittings[(int)side] : null;

@@ -496,15 +496,15 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		/// <summary>The settings of the fitting: the values of its features ("Device.feature.parameter=value") and those
-		/// of each program (ProgramNode.SettingTexts), separated by ';'.</summary>
-		internal string SettingsText()
+		/// of each program (ProgramNode.SettingTexts), separated by ';'; with all, every value (HiFeature.ValueTexts).</summary>
+		internal string SettingsText(bool all = false)
 		{
 			List<string> texts = new List<string>();
 			foreach (Type t in DeviceFeatureTypes)
 				if (_features.ContainsKey(t))
-					texts.AddRange(_features[t].ValueTexts().ConvertAll(v => "Device." + _features[t].Name + "." + v));
+					texts.AddRange(_features[t].ValueTexts(all).ConvertAll(v => "Device." + _features[t].Name + "." + v));
 			foreach (ProgramNode program in _programs)
-				texts.AddRange(program.SettingTexts());
+				texts.AddRange(program.SettingTexts(all));
 			return string.Join(";", texts.ToArray());
 		}
 

@@ -1,5 +1,5 @@
-// Stand-in for a facade command on the client data: undo and redo swap the client record and the fine tuning of
-// the fittings before and after the command, between the GUI's snapshot callbacks.
+// Stand-in for a facade command on the client data: undo and redo swap the client record (where the command changed it),
+// the fine tuning of the fittings and their settings before and after the command, between the GUI's snapshot callbacks.
 using System;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.GuiFramework;
@@ -33,6 +33,9 @@ namespace ZalleRo.AppPlatform.Facade
 		public string Description { get; private set; }
 		public Side Side { get; private set; }
 		public Guid GuiSnapshotId { get; set; }
+		/// <summary>The settings before and after the command (CurrentPatient.CaptureSettings); null leaves them.</summary>
+		public string SettingsBefore { get; set; }
+		public string SettingsAfter { get; set; }
 
 		/// <summary>Records the client data at the end of the command.</summary>
 		public void Done(PatientRecord after)
@@ -49,21 +52,22 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void Undo()
 		{
-			Restore(_before, _fineTuningBefore, true);
+			Restore(_before, _fineTuningBefore, SettingsBefore, true);
 		}
 
 		public void Redo()
 		{
-			Restore(_after, _fineTuningAfter, false);
+			Restore(_after, _fineTuningAfter, SettingsAfter, false);
 		}
 
-		private void Restore(PatientRecord state, FineTuningState fineTuning, bool undo)
+		private void Restore(PatientRecord state, FineTuningState fineTuning, string settings, bool undo)
 		{
 			if (_node.PreRestoreGuiSnapshot != null)
 				_node.PreRestoreGuiSnapshot(GuiSnapshotId, undo);
-			if (state != null)
+			if (_after != null)
 				_patient.Record = state.Clone();
 			_patient.RestoreFineTuning(fineTuning);
+			_patient.RestoreSettings(settings);
 			if (_node.RestoreGuiSnapshot != null)
 				_node.RestoreGuiSnapshot(GuiSnapshotId, undo);
 		}

@@ -213,15 +213,15 @@ namespace ZalleRo.AppPlatform.Facade
 			_fitting.ApplyChanges();
 		}
 
-		/// <summary>The program's fitting strategy and the values of its features, "ProgramN.feature.parameter=value" each.</summary>
-		internal List<string> SettingTexts()
+		/// <summary>The program's fitting strategy and the values of its features (HiFeature.ValueTexts), "ProgramN.feature.parameter=value" each.</summary>
+		internal List<string> SettingTexts(bool all = false)
 		{
 			string owner = "Program" + ProgramID + ".";
 			List<string> texts = new List<string> { owner + "FittingStrategy=" + FittingStrategy };
 			foreach (Type t in ProgramFeatureTypes)
 				if (Feature(t) != null)
-					texts.AddRange(Feature(t).ValueTexts().ConvertAll(v => owner + Feature(t).Name + "." + v));
-			texts.AddRange(_inputSelector.ValueTexts().ConvertAll(v => owner + _inputSelector.Name + "." + v));
+					texts.AddRange(Feature(t).ValueTexts(all).ConvertAll(v => owner + Feature(t).Name + "." + v));
+			texts.AddRange(_inputSelector.ValueTexts(all).ConvertAll(v => owner + _inputSelector.Name + "." + v));
 			return texts;
 		}
 

@@ -42,11 +42,11 @@ namespace ZalleRo.AppPlatform.Hipi
 		}
 
 		/// <summary>The on/off states and the values of the parameters that can be set, where they differ from those of a
-		/// new feature of the type: "name=value" each (an array's entries as "index:value", separated by commas); SetValue
-		/// takes them back.</summary>
-		internal List<string> ValueTexts()
+		/// new feature of the type (all of them, for undo, with all): "name=value" each (an array's entries as "index:value",
+		/// separated by commas); SetValue takes them back.</summary>
+		internal List<string> ValueTexts(bool all = false)
 		{
-			return AllValueTexts().Except(new HiFeature(FeatureType).AllValueTexts()).ToList();
+			return all ? AllValueTexts() : AllValueTexts().Except(new HiFeature(FeatureType).AllValueTexts()).ToList();
 		}
 
 		private List<string> AllValueTexts()

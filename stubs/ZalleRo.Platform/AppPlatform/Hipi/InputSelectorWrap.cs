@@ -71,10 +71,10 @@ namespace ZalleRo.AppPlatform.Hipi
 		}
 
 		/// <summary>Each side's input source, beam former strength and direction, "Left.Source=value" and so on, where they
-		/// differ from those of a new input selector.</summary>
-		internal List<string> ValueTexts()
+		/// differ from those of a new input selector (all of them with all).</summary>
+		internal List<string> ValueTexts(bool all = false)
 		{
-			return AllValueTexts().Except(new InputSelectorWrap(null).AllValueTexts()).ToList();
+			return all ? AllValueTexts() : AllValueTexts().Except(new InputSelectorWrap(null).AllValueTexts()).ToList();
 		}
 
 		private List<string> AllValueTexts()
