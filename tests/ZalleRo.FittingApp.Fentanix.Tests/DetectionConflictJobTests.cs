@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.GuiFramework;
@@ -187,6 +188,43 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					SimulatedProgrammingInterface.Configure(Side.Both);
 					ClientTools.UnSelectPatient();
+				}
+			}, 60);
+		}
+
+		[Fact]
+		public void AFittingChangeWithAnotherModelConnectedShowsTheSideAndGoesOnAfterDetection()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				try
+				{
+					IProgramManagerNode programs = InstrumentOptionsJobTests.Fit("MicroExtra_V").ProgramManagerNode;
+					programs.SetProgramItem(ProgramSelectorID.Program1, new ProgramItem(ProgramTypeBaseType.Music, ProgramTypeBaseType.Base));
+					programs.ApplyChanges();
+					Guid id = FittingUtils.CurrentPatient.GetPersonalData().PatientID;
+					ClientStoreJobTests.Save();
+					SimulatedProgrammingInterface.Configure("Chicago_V", "MicroExtra_V");
+					ClientStoreJobTests.Restart(id);
+					ProgramSelector selector = JobSteps.Field<ProgramSelector>(MainFormManager.Instance.SelectForm(typeof(FormMFT)), "programSelector");
+					ushort music = FittingUtils.GetCurrentFitting(Side.Left).ProgramNodes.Last().ProgramID;
+					Assert.False(ShowsErrorForm(() => JobSteps.Answer<FormFittingResult>(() => selector.SelectedProgramID = music, f =>
+					{
+						Assert.Equal("Msg.WrongHiConnected", ((Control)JobSteps.Find(f, "labelLeft")).Text);
+						Assert.Equal(string.Empty, ((Control)JobSteps.Find(f, "labelRight")).Text);
+					})));
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
+					Detect(Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonAcceptHi")), Reply.To<FormHiVersionMismatch>(f => JobSteps.Click(f, "buttonContinue")));
+					selector = JobSteps.Field<ProgramSelector>(MainFormManager.Instance.SelectForm(typeof(FormMFT)), "programSelector");
+					selector.SelectedProgramID = FittingUtils.GetCurrentFitting(Side.Left).ProgramNodes.First().ProgramID;
+					Assert.Equal("Chicago_V", FittingUtils.GetCurrentFitting(Side.Left).ComposedHiid.Id);
+				}
+				finally
+				{
+					SimulatedProgrammingInterface.Configure(Side.Both);
+					ClientTools.UnSelectPatient();
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
 				}
 			}, 60);
 		}

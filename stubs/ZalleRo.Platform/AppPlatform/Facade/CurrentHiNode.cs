@@ -44,16 +44,21 @@ namespace ZalleRo.AppPlatform.Facade
 			return instrument;
 		}
 
+		/// <summary>Writes the fittings to the instruments; a side whose instrument is of another model than its fitting fails,
+		/// as a business operation does: a BiException whose result holds WrongHiConnectedException for that side.</summary>
 		public void ActivateHi(ref IWorkflowContext workflowContext, Side side)
 		{
+			Side wrong = Side.NotSet;
 			foreach (Side s in Sides(side)) {
 				SimulatedInstrument instrument = Instrument(s);
 				FittingNode fitting = _fitting(s);
 				if (fitting != null && fitting.ComposedHiid != null && ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(fitting.ComposedHiid.Id) != instrument.ProductId)
-					throw new WrongHiConnectedException("Msg.WrongHiConnected");
-				if (fitting != null)
+					wrong = wrong | s;
+				else if (fitting != null)
 					fitting.ApplyChanges();
 			}
+			if (wrong != Side.NotSet)
+				throw new BiException(new WrongHiConnectedException("Msg.WrongHiConnected"), wrong);
 		}
 
 		public ReadNvmResult ReadNvm(ref IWorkflowContext workflowContext, Side side)
