@@ -1,5 +1,4 @@
 // Stand-in for the platform's group box: a WinForms group box drawn with a rounded border, its own text colour and font, and a background image mode.
-// It grows (never shrinks) to hold a content that grows past its bottom, such as a vertical multi check box given more items.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -60,25 +59,6 @@ namespace ZalleRo.AppPlatform.Gui
 		{
 			get { return _imageDrawMode; }
 			set { _imageDrawMode = value; Invalidate(); }
-		}
-
-		protected override void OnControlAdded(ControlEventArgs e)
-		{
-			base.OnControlAdded(e);
-			e.Control.SizeChanged += new System.EventHandler(OnContentSizeChanged);
-		}
-
-		protected override void OnControlRemoved(ControlEventArgs e)
-		{
-			base.OnControlRemoved(e);
-			e.Control.SizeChanged -= new System.EventHandler(OnContentSizeChanged);
-		}
-
-		private void OnContentSizeChanged(object sender, System.EventArgs e)
-		{
-			Control content = (Control)sender;
-			if (content.Bottom > DisplayRectangle.Bottom)
-				Height = content.Bottom + content.Margin.Bottom + Height - DisplayRectangle.Bottom;
 		}
 
 		protected override void OnPaintBackground(PaintEventArgs e)
