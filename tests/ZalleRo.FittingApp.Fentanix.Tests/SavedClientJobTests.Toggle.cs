@@ -86,6 +86,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			{
 				InToggle(form, "ProgramType.Mute").Checked = true;
 			});
+			// Issue 51 item 1: the start-up program changed alone.
+			ChangedInHiOptionsIsOfferedAndSaved(form =>
+			{
+				ComboBox startUp = (ComboBox)JobSteps.Find(form, "comboBoxStartUp");
+				startUp.SelectedItem = startUp.Items.Cast<ListEntry>().Single(e => e.Key == "ProgramType.Music.Base");
+			});
 			ClientStoreJobTests.SaveAndRestart();
 			Assert.False(CommonData.HasUnsavedData(), "a client only loaded would ask to be saved");
 			HiOptions(form =>
@@ -98,6 +104,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.True(InToggle(form, "ProgramType.Mute").Checked, "mute is not in the program toggle");
 				Assert.False(((CheckBox)ServiceInterval(form, "checkBox")).Checked, "the service interval's voice message is on");
 				Assert.False(ServiceInterval(form, "comboBox").Enabled, "the service interval's duration can be chosen");
+				Assert.Equal("ProgramType.Music.Base", ((ComboBox)JobSteps.Find(form, "comboBoxStartUp")).SelectedItem.ToString()); // issue 51 item 1
 				JobSteps.Click(form, "buttonOK");
 			});
 			Assert.False(CommonData.HasUnsavedData(), "looking at HI options would ask to save");

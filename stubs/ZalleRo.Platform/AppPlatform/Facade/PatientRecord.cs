@@ -76,7 +76,7 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The settings of each side's fitting at the last save, its features and its programs' (FittingNode.SettingsText).</summary>
 		public string[] FittingSettings { get; set; }
 
-		/// <summary>The start-up delay, program toggle and fitting strategies of the program manager at the last save (ProgramManagerNode.SettingsText).</summary>
+		/// <summary>The start-up delay and program, program toggle and fitting strategies of the program manager at the last save (ProgramManagerNode.SettingsText).</summary>
 		public string ProgramManagerSettings { get; set; }
 
 		/// <summary>The voice messages of the instruments at the last save (VoiceMessageProvider.SettingsText).</summary>

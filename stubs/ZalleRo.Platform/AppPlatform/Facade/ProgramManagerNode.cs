@@ -724,12 +724,12 @@ namespace ZalleRo.AppPlatform.Facade
 			_sniffers.UnionWith(_appliedSniffers);
 		}
 
-		/// <summary>The start-up delay, the program toggle's programs (their ids, in the toggle's order), whether mute is
-		/// in the toggle and the fitting strategies as applied: "AcousticIntroTiming=value", "Toggle=id,id",
+		/// <summary>The start-up delay and program, the program toggle's programs (their ids, in the toggle's order), whether mute is
+		/// in the toggle and the fitting strategies as applied: "AcousticIntroTiming=value", "StartUpProgram=selector", "Toggle=id,id",
 		/// "LastMuteInToggle=value" and "Strategy.selector=strategy", separated by ';'.</summary>
 		internal string SettingsText()
 		{
-			List<string> texts = new List<string> { "AcousticIntroTiming=" + AcousticIntroTiming,
+			List<string> texts = new List<string> { "AcousticIntroTiming=" + AcousticIntroTiming, "StartUpProgram=" + StartUpProgram,
 				"Toggle=" + string.Join(",", _toggle.ToArray()), "LastMuteInToggle=" + LastMuteInToggle };
 			foreach (KeyValuePair<ProgramSelectorID, FittingStrategyType> entry in _appliedStrategies)
 				texts.Add("Strategy." + entry.Key + "=" + entry.Value);
@@ -743,6 +743,8 @@ namespace ZalleRo.AppPlatform.Facade
 				string key = entry.Substring(0, entry.IndexOf('=')), value = entry.Substring(entry.IndexOf('=') + 1);
 				if (key == "AcousticIntroTiming")
 					AcousticIntroTiming = value;
+				else if (key == "StartUpProgram")
+					StartUpProgram = (ProgramSelectorID)Enum.Parse(typeof(ProgramSelectorID), value);
 				else if (key == "Toggle") {
 					_toggle.Clear();
 					foreach (string id in value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
