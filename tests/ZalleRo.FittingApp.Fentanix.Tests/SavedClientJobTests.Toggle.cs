@@ -86,6 +86,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			{
 				InToggle(form, "ProgramType.Mute").Checked = true;
 			});
+			// Issue 51 item 1: the data logging's learning (Tuning) and on/off, each alone.
+			ChangedInHiOptionsIsOfferedAndSaved(form => ((RadioButton)JobSteps.Find(form, "radioButtonUserPrefTuning")).Checked = true);
+			ChangedInHiOptionsIsOfferedAndSaved(form => ((CheckBox)JobSteps.Find(form, "checkBoxDataLogging")).Checked = false);
 			ClientStoreJobTests.SaveAndRestart();
 			Assert.False(CommonData.HasUnsavedData(), "a client only loaded would ask to be saved");
 			HiOptions(form =>
@@ -98,6 +101,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.True(InToggle(form, "ProgramType.Mute").Checked, "mute is not in the program toggle");
 				Assert.False(((CheckBox)ServiceInterval(form, "checkBox")).Checked, "the service interval's voice message is on");
 				Assert.False(ServiceInterval(form, "comboBox").Enabled, "the service interval's duration can be chosen");
+				Assert.False(((CheckBox)JobSteps.Find(form, "checkBoxDataLogging")).Checked, "the data logging is on");
 				JobSteps.Click(form, "buttonOK");
 			});
 			Assert.False(CommonData.HasUnsavedData(), "looking at HI options would ask to save");

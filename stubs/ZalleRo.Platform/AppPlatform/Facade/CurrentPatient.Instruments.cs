@@ -133,7 +133,7 @@ namespace ZalleRo.AppPlatform.Facade
 					if (_record.FittingHiid[(int)s] != null && _fittings[(int)s] == null) {
 						RestorePrograms(SelectInstrument(s, _record.FittingHiid[(int)s]), _record.Programs[(int)s]);
 						FineTuningState.Parse(_record.FineTuning[(int)s]).Restore(MadeFitting);
-						_fittings[(int)s].RestoreSettings(_record.FittingSettings[(int)s]);
+						RestoreFittingSettings(_fittings[(int)s], _record.FittingSettings[(int)s]);
 						made = true;
 					}
 				if (made) {
@@ -210,7 +210,7 @@ namespace ZalleRo.AppPlatform.Facade
 				_record.FittingHiid[(int)s] = fitting == null ? null : fitting.ComposedHiid;
 				_record.FineTuning[(int)s] = fitting == null ? string.Empty : FineTuningState.Capture(f => f == s ? fitting : null).Text;
 				_record.Programs[(int)s] = fitting == null ? string.Empty : ProgramsText(fitting);
-				_record.FittingSettings[(int)s] = fitting == null ? string.Empty : fitting.SettingsText();
+				_record.FittingSettings[(int)s] = fitting == null ? string.Empty : FittingSettingsText(fitting);
 			}
 			_record.ProgramManagerSettings = ((ProgramManagerNode)ProgramManagerNode).SettingsText();
 			_record.VoiceMessageSettings = VoiceMessages.SettingsText();
@@ -225,7 +225,28 @@ namespace ZalleRo.AppPlatform.Facade
 		private string SideText(Side side)
 		{
 			FittingNode fitting = MadeFitting(side);
-			return fitting == null ? null : fitting.ComposedHiid + ";" + ProgramsText(fitting) + ";" + FineTuningState.Capture(f => f == side ? fitting : null).Text + ";" + fitting.SettingsText();
+			return fitting == null ? null : fitting.ComposedHiid + ";" + ProgramsText(fitting) + ";" + FineTuningState.Capture(f => f == side ? fitting : null).Text + ";" + FittingSettingsText(fitting);
+		}
+
+		/// <summary>The fitting's settings (FittingNode.SettingsText) and its data logging's on/off and learning, '/' between.</summary>
+		private static string FittingSettingsText(FittingNode fitting, bool all = false)
+		{
+			IDataLoggingProvider log = fitting.DataLoggingInterface;
+			return fitting.SettingsText(all) + "/" + log.Enabled + "/" + log.LearningEnabled;
+		}
+
+		/// <summary>Takes back the settings of a FittingSettingsText; one without the data logging (an older client file's) leaves it
+		/// as it is. Learning is set only where it differs: setting it sets the log of the instrument on the side, even for a model that doesn't learn.</summary>
+		private static void RestoreFittingSettings(FittingNode fitting, string text)
+		{
+			string[] parts = text.Split('/');
+			fitting.RestoreSettings(parts[0]);
+			if (parts.Length < 3)
+				return;
+			IDataLoggingProvider log = fitting.DataLoggingInterface;
+			log.Enabled = bool.Parse(parts[1]);
+			if (log.LearningEnabled != bool.Parse(parts[2]))
+				log.LearningEnabled = bool.Parse(parts[2]);
 		}
 
 		/// <summary>The fitting of the side (or both) is as its instrument holds it: loaded, read from it or written to it.</summary>
@@ -367,8 +388,7 @@ namespace ZalleRo.AppPlatform.Facade
 			List<string> parts = new List<string>();
 			foreach (Side s in new[] { Side.Left, Side.Right }) {
 				FittingNode fitting = MadeFitting(s);
-				IDataLoggingProvider log = fitting == null ? null : fitting.DataLoggingInterface;
-				parts.Add(fitting == null ? string.Empty : fitting.SettingsText(true) + "/" + log.Enabled + "/" + log.LearningEnabled);
+				parts.Add(fitting == null ? string.Empty : FittingSettingsText(fitting, true));
 			}
 			parts.Add(((ProgramManagerNode)ProgramManagerNode).SettingsText() + "/" + ProgramManagerNode.StartUpProgram);
 			parts.Add(VoiceMessages.SettingsText());
@@ -383,14 +403,8 @@ namespace ZalleRo.AppPlatform.Facade
 			string[] parts = state.Split('|');
 			foreach (Side s in new[] { Side.Left, Side.Right }) {
 				FittingNode fitting = MadeFitting(s);
-				string[] side = parts[(int)s].Split('/');
-				if (fitting == null || side.Length < 3)
-					continue;
-				fitting.RestoreSettings(side[0]);
-				IDataLoggingProvider log = fitting.DataLoggingInterface;
-				log.Enabled = bool.Parse(side[1]);
-				if (log.LearningEnabled != bool.Parse(side[2]))
-					log.LearningEnabled = bool.Parse(side[2]);
+				if (fitting != null)
+					RestoreFittingSettings(fitting, parts[(int)s]);
 			}
 			string[] programManager = parts[2].Split('/');
 			((ProgramManagerNode)ProgramManagerNode).TakeSettings(programManager[0]);
