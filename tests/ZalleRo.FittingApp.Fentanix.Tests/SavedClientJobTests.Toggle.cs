@@ -92,6 +92,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				ComboBox startUp = (ComboBox)JobSteps.Find(form, "comboBoxStartUp");
 				startUp.SelectedItem = startUp.Items.Cast<ListEntry>().Single(e => e.Key == "ProgramType.Music.Base");
 			});
+			// and the data logging's learning (Tuning) and on/off, each alone.
+			ChangedInHiOptionsIsOfferedAndSaved(form => ((RadioButton)JobSteps.Find(form, "radioButtonUserPrefTuning")).Checked = true);
+			ChangedInHiOptionsIsOfferedAndSaved(form => ((CheckBox)JobSteps.Find(form, "checkBoxDataLogging")).Checked = false);
 			ClientStoreJobTests.SaveAndRestart();
 			Assert.False(CommonData.HasUnsavedData(), "a client only loaded would ask to be saved");
 			HiOptions(form =>
@@ -105,6 +108,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.False(((CheckBox)ServiceInterval(form, "checkBox")).Checked, "the service interval's voice message is on");
 				Assert.False(ServiceInterval(form, "comboBox").Enabled, "the service interval's duration can be chosen");
 				Assert.Equal("ProgramType.Music.Base", ((ComboBox)JobSteps.Find(form, "comboBoxStartUp")).SelectedItem.ToString()); // issue 51 item 1
+				Assert.False(((CheckBox)JobSteps.Find(form, "checkBoxDataLogging")).Checked, "the data logging is on");
 				JobSteps.Click(form, "buttonOK");
 			});
 			Assert.False(CommonData.HasUnsavedData(), "looking at HI options would ask to save");

@@ -73,7 +73,7 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The client's accessories of the accessory manager at the last save (AccessoryManagerNode.Text).</summary>
 		public string ManagedAccessories { get; set; }
 
-		/// <summary>The settings of each side's fitting at the last save, its features and its programs' (FittingNode.SettingsText).</summary>
+		/// <summary>The settings of each side's fitting at the last save, its features and its programs' (FittingNode.SettingsText), with its data logging's on/off and learning.</summary>
 		public string[] FittingSettings { get; set; }
 
 		/// <summary>The start-up delay and program, program toggle and fitting strategies of the program manager at the last save (ProgramManagerNode.SettingsText).</summary>
