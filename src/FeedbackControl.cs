@@ -115,8 +115,8 @@ namespace ZalleRo.FittingApp.Fentanix
 					IFittingNode fittingNode = FittingTools.GetCurrentFitting(side);
 
 					if (fittingNode != null) {
-						// Select the base program
-						fittingNode.ActiveProgramId = fittingNode.BaseProgramId;
+						// Select the base program; the screens showing the selected program (MFT) are told
+						FittingTools.SetSelectedProgram(fittingNode.BaseProgramId, false);
 
 						// Save the initial feedback threshold
 						_initialFeedbackThreshold[(int) side] = GetFeedbackManager(side).FeedbackThreshold;

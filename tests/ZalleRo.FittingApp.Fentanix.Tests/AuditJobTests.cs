@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
@@ -59,7 +60,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			ModuleHost.Start();
 			UiThread.Run(() =>
 			{
-				JobSteps.NewClient();
+				ICurrentPatient patient = JobSteps.NewClient();
+				patient.ProgramManagerNode.SetProgramItem(ProgramSelectorID.Program1, new ProgramItem(ProgramTypeBaseType.Music, ProgramTypeBaseType.Base));
+				patient.ProgramManagerNode.ApplyChanges();
+				// MFT with the manual program highlighted, as a click selects it
+				ProgramSelector selector = JobSteps.Field<ProgramSelector>(MainFormManager.Instance.SelectForm(typeof(FormMFT)), "programSelector");
+				selector.SelectedProgramID = FittingTools.GetCurrentFitting(Side.Right).ProgramNodes.Last().ProgramID;
 				IFeedbackManagerNode right = FittingTools.GetCurrentFitting(Side.Right).GetInSituNode().FeedbackManagerNode;
 				JobSteps.Answer<FormFeedbackDialog>(() => JobSteps.Click("tbFeedbackManager"), form =>
 				{
@@ -68,6 +74,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				});
 				Assert.True(right.IsFeedbackThresholdMeasured);
 				Assert.True(right.IsFeedbackThresholdApplied);
+				// MFT draws and tunes the selected program: the one highlighted
+				Assert.Equal(FittingTools.SelectedProgramID, selector.SelectedProgramID);
+				MainFormManager.Instance.SelectForm(typeof(FormClientData));
 			});
 		}
 
