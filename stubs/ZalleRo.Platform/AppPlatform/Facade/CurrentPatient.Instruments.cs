@@ -236,7 +236,7 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		/// <summary>Takes back the settings of a FittingSettingsText; one without the data logging (an older client file's) leaves it
-		/// as it is. Learning is set only where it differs: setting it sets the log of the instrument on the side, even for a model that doesn't learn.</summary>
+		/// as it is.</summary>
 		private static void RestoreFittingSettings(FittingNode fitting, string text)
 		{
 			string[] parts = text.Split('/');

@@ -15,6 +15,7 @@ namespace ZalleRo.AppPlatform.HIManager
 		private readonly FittingNode _fitting;
 		private readonly Dictionary<ushort, double> _appliedCorrections = new Dictionary<ushort, double>();
 		private readonly BoolValueRange _learningRange = new BoolValueRange(true, true);
+		private bool _learningEnabled;
 		private bool _learntValuesRejected;
 		private bool _learntValuesApplied;
 
@@ -22,6 +23,7 @@ namespace ZalleRo.AppPlatform.HIManager
 		{
 			_fitting = fitting;
 			Enabled = true;
+			_learningEnabled = _learningRange.DefaultValue;
 		}
 
 		private SimulatedDataLog Log
@@ -38,8 +40,8 @@ namespace ZalleRo.AppPlatform.HIManager
 		public bool IsDataLoggingSupported { get { return _fitting.Model != null && _fitting.Model.Style != ZalleRo.AppFramework.BusinessTypes.Style.CIC; } }
 		public bool IsLearningSupported { get { return _fitting.IsPremium; } }
 		public bool IsWirelessProgramsLoggingSupported { get { return _fitting.Model != null && _fitting.Model.HasFeature(ZalleRo.AppFramework.BusinessTypes.SelectionFeatureInfo.Remote); } }
-		/// <summary>Only a model that learns has learning on (and so learnt values to apply).</summary>
-		public bool LearningEnabled { get { return IsLearningSupported && Log.LearningEnabled; } set { Log.LearningEnabled = value; } }
+		/// <summary>Only a model that learns has learning on (and so learnt values to apply); each fitting starts with the range's default.</summary>
+		public bool LearningEnabled { get { return IsLearningSupported && _learningEnabled; } set { _learningEnabled = value; } }
 		public IBoolValueRange LearningEnabledRange { get { return _learningRange; } }
 		public ModelSource DataLoggingSource { get { return ModelSource.HI; } }
 		public DateTime LoggingStart { get { return Log.Start; } }

@@ -16,7 +16,6 @@ namespace ZalleRo.AppPlatform.Hipi
 			VolumeCorrections = new Dictionary<ushort, double>();
 			NoiseCancellerHours = new Dictionary<string, double>(StringComparer.OrdinalIgnoreCase);
 			MicModeHours = new Dictionary<string, double>(StringComparer.OrdinalIgnoreCase);
-			LearningEnabled = true;
 		}
 
 		/// <summary>A week of use up to <paramref name="end"/>: 8 to 12 hours a day, mostly in the automatic program
@@ -57,7 +56,6 @@ namespace ZalleRo.AppPlatform.Hipi
 		/// <summary>Hours per microphone mode (omni, realearsound, surroundzoom, fixzoom, dirlist).</summary>
 		public Dictionary<string, double> MicModeHours { get; private set; }
 		public double WirelessHours { get; set; }
-		public bool LearningEnabled { get; set; }
 
 		public bool HasData { get { return HoursPerDay.Count > 0; } }
 		public DateTime End { get { return Start.AddDays(HoursPerDay.Count); } }
