@@ -76,6 +76,15 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.True(right.IsFeedbackThresholdApplied);
 				// MFT draws and tunes the selected program: the one highlighted
 				Assert.Equal(FittingTools.SelectedProgramID, selector.SelectedProgramID);
+				// a test cancelled leaves the ears as they were: the left one not measured, the right one applied
+				IFeedbackManagerNode left = FittingTools.GetCurrentFitting(Side.Left).GetInSituNode().FeedbackManagerNode;
+				JobSteps.Answer<FormFeedbackDialog>(() => JobSteps.Click("tbFeedbackManager"), form =>
+				{
+					JobSteps.MeasureFeedback(form, left);
+					JobSteps.Click(form, "buttonCancel");
+				});
+				Assert.False(left.IsFeedbackThresholdMeasured, "the cancelled test's threshold is kept");
+				Assert.True(right.IsFeedbackThresholdApplied);
 				MainFormManager.Instance.SelectForm(typeof(FormClientData));
 			});
 		}

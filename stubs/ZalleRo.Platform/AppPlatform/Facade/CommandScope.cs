@@ -1,6 +1,6 @@
 // Stand-in for a facade command in progress. Commands started inside another one belong to it. When the
-// outermost command ends after a change of the client data, of the fine tuning of its fittings or of their settings
-// (CurrentPatient.CaptureSettings), it becomes one entry of the undo list, and,
+// outermost command ends after a change of the client data, of the fine tuning of its fittings, of their settings,
+// feedback test results or learnt values applied (CurrentPatient.CaptureSettings), it becomes one entry of the undo list, and,
 // unless it is silent, the GUI is told (AfterInvokeCommand). A command changing the accessories marks the client unsaved.
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.GUIResource;

@@ -35,6 +35,25 @@ namespace ZalleRo.AppPlatform.Facade
 			return string.Join("/", new[] { AutoPilotText(), FeedbackText(Side.Left), FeedbackText(Side.Right), LearntValuesText(Side.Left), LearntValuesText(Side.Right) });
 		}
 
+		/// <summary>Each side's feedback test result and learnt values applied, for undo (CaptureSettings).</summary>
+		private string SidesFollowUpText()
+		{
+			return string.Join("/", new[] { FeedbackText(Side.Left), FeedbackText(Side.Right), LearntValuesText(Side.Left), LearntValuesText(Side.Right) });
+		}
+
+		/// <summary>Takes back a SidesFollowUpText; a side whose fitting was not made keeps its own.</summary>
+		private void RestoreSidesFollowUp(string text)
+		{
+			string[] parts = text.Split('/');
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				FittingNode fitting = MadeFitting(s);
+				if (fitting != null && parts[(int)s].Length > 0)
+					((FeedbackManagerNode)fitting.GetInSituNode().FeedbackManagerNode).Restore(parts[(int)s]);
+				if (fitting != null && parts[2 + (int)s].Length > 0)
+					((DataLoggingProvider)fitting.DataLoggingInterface).Restore(parts[2 + (int)s]);
+			}
+		}
+
 		/// <summary>Keeps it with the client.</summary>
 		private void KeepFollowUp()
 		{

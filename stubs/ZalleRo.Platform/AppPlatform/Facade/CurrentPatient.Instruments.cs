@@ -382,7 +382,8 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		/// <summary>The settings, for undo: per side of the fittings made so far every setting and the data logging's on/off
-		/// and learning; the program manager's settings with its start-up program; the voice messages.</summary>
+		/// and learning; the program manager's settings with its start-up program; the voice messages; per side the feedback
+		/// test result and the learnt values applied.</summary>
 		public string CaptureSettings()
 		{
 			List<string> parts = new List<string>();
@@ -392,6 +393,7 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 			parts.Add(((ProgramManagerNode)ProgramManagerNode).SettingsText());
 			parts.Add(VoiceMessages.SettingsText());
+			parts.Add(SidesFollowUpText());
 			return string.Join("|", parts.ToArray());
 		}
 
@@ -408,6 +410,7 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 			((ProgramManagerNode)ProgramManagerNode).TakeSettings(parts[2]);
 			VoiceMessages.TakeSettings(parts[3]);
+			RestoreSidesFollowUp(string.Join("|", parts, 4, parts.Length - 4));
 		}
 
 		private FittingNode MadeFitting(Side side)

@@ -199,11 +199,12 @@ namespace ZalleRo.AppPlatform.HIManager
 				.Select(c => c.Key.ToString(CultureInfo.InvariantCulture) + ":" + c.Value.ToString("R", CultureInfo.InvariantCulture))).ToArray());
 		}
 
-		/// <summary>Takes what a Text says was applied; the corrections are in the fitting's programs already.</summary>
+		/// <summary>Takes what a Text says was applied, in place of what was; the corrections are in the fitting's programs already.</summary>
 		public void Restore(string text)
 		{
 			string[] parts = text.Split('|');
 			_learntValuesApplied = bool.Parse(parts[0]);
+			_appliedCorrections.Clear();
 			foreach (string part in parts.Skip(1)) {
 				string[] f = part.Split(':');
 				_appliedCorrections[ushort.Parse(f[0], CultureInfo.InvariantCulture)] = double.Parse(f[1], CultureInfo.InvariantCulture);
