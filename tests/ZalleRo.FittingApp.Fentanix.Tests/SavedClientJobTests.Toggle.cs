@@ -6,6 +6,7 @@ using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.Hipi;
 using ListEntry = ZalleRo.AppPlatform.Gui.ListEntry;
 using MultiCheckBox = ZalleRo.AppPlatform.Gui.MultiCheckBox;
 
@@ -59,6 +60,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			ClientStoreJobTests.Save();
 			HiOptions(form => JobSteps.Click(form, "buttonOK"));
 			Assert.False(FittingUtils.CurrentPatient.QuerySave().Db, "opening HI options with nothing changed is offered for saving");
+			// Issue 54 item 1: the service interval's duration (3 months), set through the fitting of both ears.
+			ChangedInHiOptionsIsOfferedAndSaved(form => ((ComboBox)ServiceInterval(form, "comboBox")).SelectedIndex = 0);
 			ChangedInHiOptionsIsOfferedAndSaved(form => ((CheckBox)ServiceInterval(form, "checkBox")).Checked = false);
 			ChangedInHiOptionsIsOfferedAndSaved(form =>
 			{
@@ -97,6 +100,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			ChangedInHiOptionsIsOfferedAndSaved(form => ((CheckBox)JobSteps.Find(form, "checkBoxDataLogging")).Checked = false);
 			ClientStoreJobTests.SaveAndRestart();
 			Assert.False(CommonData.HasUnsavedData(), "a client only loaded would ask to be saved");
+			foreach (Side side in new[] { Side.Left, Side.Right })
+				Assert.Equal(270, ((IServiceIntervalA)FittingTools.GetCurrentFitting(side).GetFeature(typeof(IServiceIntervalA))).Duration.Value); // issue 54 item 1
 			HiOptions(form =>
 			{
 				Assert.Equal("Loud", ((ListEntry)VoiceBox(form, "comboBoxVoiceMsgIntensityLeft").SelectedItem).Value);

@@ -77,8 +77,18 @@ namespace ZalleRo.AppPlatform.Facade
 		public List<ushort> GetProgramsIDsCoupledMpo() { return _left.GetProgramsIDsCoupledMpo(); }
 		public bool IsFeatureAvailable(Type featureType) { return _left.IsFeatureAvailable(featureType); }
 		public bool IsHiFittedWithOldAppVersion(ZalleRo.AppFramework.Utils.CommonTools.VersionInt version) { return _left.IsHiFittedWithOldAppVersion(version) || _right.IsHiFittedWithOldAppVersion(version); }
-		public IHIFeature GetFeature(Type featureType) { return _left.GetFeature(featureType); }
-		public T GetFeature<T>() where T : class { return _left.GetFeature<T>(); }
+
+		/// <summary>The feature of both ears where each ear has it (read from the left, set on both), else the one ear's.</summary>
+		public IHIFeature GetFeature(Type featureType)
+		{
+			IHIFeature left = _left.GetFeature(featureType);
+			IHIFeature right = _right.GetFeature(featureType);
+			if (left is HiFeature && right is HiFeature)
+				return new HiFeature((HiFeature)left, (HiFeature)right);
+			return left ?? right;
+		}
+
+		public T GetFeature<T>() where T : class { return GetFeature(typeof(T)) as T; }
 		public bool IsFeatureSupported(string featureTag) { return _left.IsFeatureSupported(featureTag); }
 		public IHIFeature AddFeature(string featureTag) { return _left.AddFeature(featureTag); }
 		public void RemoveFeature(IHIFeature feature) { _left.RemoveFeature(feature); }

@@ -1,6 +1,7 @@
 // Stand-in for the features of a simulated hearing instrument. One class serves every feature interface: an
 // instance stands for one feature type and holds the parameters of that type, each with its range; values
-// set are checked against the range and read back.
+// set are checked against the range and read back. The feature of both ears reads the left ear's feature and sets
+// values on each ear's.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,9 @@ namespace ZalleRo.AppPlatform.Hipi
 	{
 		private static readonly string[] _strengths = { "Off", "Weak", "Moderate", "Strong" };
 		private readonly Dictionary<string, object> _params = new Dictionary<string, object>();
+		private readonly HiFeature[] _ears;
+		private bool _enabled;
+		private bool _ackEqEnabled;
 
 		public HiFeature(Type featureType)
 		{
@@ -25,18 +29,38 @@ namespace ZalleRo.AppPlatform.Hipi
 			AddDefaultParams();
 		}
 
+		/// <summary>The feature of both ears, of the left and the right ear's features.</summary>
+		internal HiFeature(HiFeature left, HiFeature right)
+		{
+			FeatureType = left.FeatureType;
+			Name = left.Name;
+			_ears = new[] { left, right };
+		}
+
+		/// <summary>Of the feature of both ears: sets on each ear's feature and answers true.</summary>
+		private bool OnEars(Action<HiFeature> set)
+		{
+			if (_ears == null)
+				return false;
+			foreach (HiFeature ear in _ears)
+				set(ear);
+			return true;
+		}
+
 		public event EventHandler ValueChanged;
 
 		public Type FeatureType { get; private set; }
 		public string Name { get; private set; }
 		public string HIFeatureID { get { return Name; } }
-		public bool Enabled { get; set; }
-		public bool AckEqEnabled { get; set; }
+		public bool Enabled { get { return _ears != null ? _ears[0].Enabled : _enabled; } set { if (!OnEars(f => f.Enabled = value)) _enabled = value; } }
+		public bool AckEqEnabled { get { return _ears != null ? _ears[0].AckEqEnabled : _ackEqEnabled; } set { if (!OnEars(f => f.AckEqEnabled = value)) _ackEqEnabled = value; } }
 
 		public ICollection<string> ParamNames { get { return _params.Keys; } }
 
 		public object GetParam(string name)
 		{
+			if (_ears != null)
+				return _ears[0].GetParam(name);
 			object p;
 			return _params.TryGetValue(name, out p) ? p : null;
 		}
@@ -159,6 +183,8 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		private void SetEnum(string name, string value)
 		{
+			if (OnEars(f => f.SetEnum(name, value)))
+				return;
 			EnumParam p = GetParam(name) as EnumParam;
 			if (p == null)
 				throw new InvalidOperationException(Name + " has no parameter " + name);
@@ -168,6 +194,8 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		private void SetInt(string name, int value)
 		{
+			if (OnEars(f => f.SetInt(name, value)))
+				return;
 			IntParam p = GetParam(name) as IntParam;
 			if (p == null)
 				throw new InvalidOperationException(Name + " has no parameter " + name);
@@ -177,6 +205,8 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		private void SetBool(string name, bool value)
 		{
+			if (OnEars(f => f.SetBool(name, value)))
+				return;
 			BoolParam p = GetParam(name) as BoolParam;
 			if (p == null)
 				throw new InvalidOperationException(Name + " has no parameter " + name);
@@ -245,6 +275,8 @@ namespace ZalleRo.AppPlatform.Hipi
 
 		public void SetActiveEventClasses(IIndexedEnumArray activeEventClasses)
 		{
+			if (OnEars(f => f.SetActiveEventClasses(activeEventClasses)))
+				return;
 			((ObjectParam)GetParam("ActiveEventClasses")).Value = activeEventClasses;
 			OnValueChanged();
 		}
