@@ -132,8 +132,9 @@ namespace ZalleRo.AppPlatform.Hipi
 				AddInt("GainCorrection", -12, 12, 1, 0);
 			}
 			else if (n == "IVolumeControlA" || n == "IVolumeToggleA") {
-				AddInt("Offset", -8, 8, 1, 0);
-				AddInt("Range", 0, 16, 2, 8);
+				// Up limit offset + range/2 (0 to +10 dB), down limit offset - range/2 (0 to -30 dB); +6/-6 dB at first.
+				AddInt("Offset", -15, 5, 1, 0);
+				AddInt("Range", 0, 40, 2, 12);
 				AddEnum("StepSize", new[] { "1dB", "2dB", "4dB" }, "2dB");
 			}
 			else if (n == "IParameterSwitchingA")
