@@ -402,6 +402,10 @@ namespace ZalleRo.AppPlatform.Facade
 				if (f.GetProgramNode(old.ProgramId) != null)
 					f.RemoveProgram(old.ProgramId);
 			_items.Remove(selector);
+			// The program leaves the toggle; a start-up program removed gives way to the AutoPilot.
+			_toggle.Remove(old.ProgramId);
+			if (StartUpProgram == old.ProgramSelector)
+				StartUpProgram = ProgramSelectorID.AutoPilot;
 		}
 
 		public void SetToDefault(ProgramSelectorID selector)
@@ -426,6 +430,9 @@ namespace ZalleRo.AppPlatform.Facade
 		public void SwapPrograms(ProgramSelectorID selector1, ProgramSelectorID selector2)
 		{
 			IProgramItem item1 = GetProgramItem(selector1), item2 = GetProgramItem(selector2);
+			// The start-up program moves with its program.
+			if (StartUpProgram == selector1 || StartUpProgram == selector2)
+				StartUpProgram = StartUpProgram == selector1 ? selector2 : selector1;
 			_items.Remove(selector1);
 			_items.Remove(selector2);
 			if (item1 != null) {
@@ -664,7 +671,9 @@ namespace ZalleRo.AppPlatform.Facade
 			if (result != ProgramManagerErrorCodes.NoError)
 				return result;
 			// The items are the settable slots' new assignment (deleting a program moves the later ones up): a
-			// program that stays keeps its program, on whatever slot; the programs left out are removed.
+			// program that stays keeps its program, on whatever slot, and the start-up program stays with it; the programs left out are removed.
+			IProgramItem startUp;
+			_items.TryGetValue(StartUpProgram, out startUp);
 			List<ushort> kept = new List<ushort>();
 			foreach (IProgramItem item in items.Values)
 				kept.Add(item.ProgramId);
@@ -686,6 +695,8 @@ namespace ZalleRo.AppPlatform.Facade
 						node.ProgramItem = placed;
 				}
 				_items[entry.Key] = placed;
+				if (startUp != null && placed.ProgramId == startUp.ProgramId)
+					StartUpProgram = entry.Key;
 			}
 			return result;
 		}
