@@ -218,7 +218,7 @@ namespace ZalleRo.AppPlatform.Facade
 			_keptFittings = FittingsText();
 		}
 
-		/// <summary>Each side's fitting as its instrument holds it (as loaded, read or last written), as SideText.</summary>
+		/// <summary>Each side's fitting as its instrument holds it (as loaded, read or last written), as InstrumentText.</summary>
 		private readonly string[] _writtenFittings = new string[2];
 
 		/// <summary>The side's model with its options, its programs, its fine tuning and its settings, as text.</summary>
@@ -226,6 +226,12 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			FittingNode fitting = MadeFitting(side);
 			return fitting == null ? null : fitting.ComposedHiid + ";" + ProgramsText(fitting) + ";" + FineTuningState.Capture(f => f == side ? fitting : null).Text + ";" + FittingSettingsText(fitting);
+		}
+
+		/// <summary>What the side's instrument holds: the side's SideText, the program manager's and the voice messages' settings.</summary>
+		private string InstrumentText(Side side)
+		{
+			return SideText(side) + "|" + ((ProgramManagerNode)ProgramManagerNode).SettingsText() + "|" + VoiceMessages.SettingsText();
 		}
 
 		/// <summary>The fitting's settings (FittingNode.SettingsText) and its data logging's on/off and learning, '/' between.</summary>
@@ -254,7 +260,7 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			foreach (Side s in new[] { Side.Left, Side.Right })
 				if (side == Side.Both || side == s)
-					_writtenFittings[(int)s] = SideText(s);
+					_writtenFittings[(int)s] = InstrumentText(s);
 		}
 
 		/// <summary>A side whose detected instrument is of its fitting's model needs writing to it when the fitting differs from what the instrument holds.</summary>
@@ -264,7 +270,7 @@ namespace ZalleRo.AppPlatform.Facade
 			foreach (Side s in new[] { Side.Left, Side.Right }) {
 				FittingNode fitting = MadeFitting(s);
 				save.Hi[(int)s] = fitting != null && detected[(int)s] != null && ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(detected[(int)s]) == ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(fitting.ComposedHiid.Id)
-					&& SideText(s) != _writtenFittings[(int)s];
+					&& InstrumentText(s) != _writtenFittings[(int)s];
 			}
 		}
 
