@@ -185,6 +185,15 @@ namespace ZalleRo.AppPlatform.Facade
 			_dirty = true;
 		}
 
+		/// <summary>Puts a program removed back in its place by id, instead of a program that took its id since.</summary>
+		internal void PutProgram(ProgramNode program)
+		{
+			_programs.RemoveAll(p => p.ProgramID == program.ProgramID);
+			int index = _programs.FindIndex(p => p.ProgramID > program.ProgramID);
+			_programs.Insert(index < 0 ? _programs.Count : index, program);
+			_dirty = true;
+		}
+
 		public IProgramNode GetProgramNode(int programId)
 		{
 			return programId < 0 || programId > ushort.MaxValue ? null : GetProgramNode((ushort)programId);

@@ -1,5 +1,6 @@
 // Stand-in for the platform's program manager: program slots of the instruments with the program item on each,
-// the last applied state (for reset, sniffers included), sniffers, program toggle, fitting strategy and remote controls. Setting an
+// the last applied state (for reset, sniffers included: the programs removed or given another item since come back with their
+// fine tuning, the start-up program and the toggle as applied), sniffers, program toggle, fitting strategy and remote controls. Setting an
 // item on a slot adds or changes the program in the fittings of both sides. The AutoPilot has a slot of its own;
 // a free manual slot (and None, no slot) holds the empty entry of the fitted family (no program, Undefined, where that entry is
 // Unknown), and the program types offered are those of the module's families (each program manager screen lists those of its
@@ -68,6 +69,12 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly HashSet<ProgramSelectorID> _sniffers = new HashSet<ProgramSelectorID>();
 		private readonly HashSet<ProgramSelectorID> _appliedSniffers = new HashSet<ProgramSelectorID>();
 		private readonly ArrayList _toggle = new ArrayList();
+		// For Reset: the programs removed from the fittings since the last ApplyChanges, the fine tuning before the first program
+		// was removed or given another item, the start-up program and the toggle as applied.
+		private readonly List<KeyValuePair<FittingNode, ProgramNode>> _removed = new List<KeyValuePair<FittingNode, ProgramNode>>();
+		private FineTuningState _appliedTuning;
+		private ProgramSelectorID _appliedStartUp = ProgramSelectorID.AutoPilot;
+		private readonly ArrayList _appliedToggle = new ArrayList();
 		private readonly IIntArray[] _acceptedSerialNumbers = new IIntArray[2];
 		private RemoteControlType _remoteControls = RemoteControlType.None;
 
@@ -375,6 +382,8 @@ namespace ZalleRo.AppPlatform.Facade
 				ProgramNode node = old != null && old.ProgramId != 0 ? (ProgramNode)f.GetProgramNode(old.ProgramId) : null;
 				if (node == null)
 					node = f.AddProgram(placed);
+				else
+					KeepForReset(f, null);
 				node.ProgramItem = placed;
 				if (!keepContent)
 					node.ResetFineTuning();
@@ -399,13 +408,25 @@ namespace ZalleRo.AppPlatform.Facade
 			if (old == null || old.IsAutoPilotProgram)
 				return;
 			foreach (FittingNode f in Fittings)
-				if (f.GetProgramNode(old.ProgramId) != null)
+				if (f.GetProgramNode(old.ProgramId) != null) {
+					KeepForReset(f, (ProgramNode)f.GetProgramNode(old.ProgramId));
 					f.RemoveProgram(old.ProgramId);
+				}
 			_items.Remove(selector);
 			// The program leaves the toggle; a start-up program removed gives way to the AutoPilot.
 			_toggle.Remove(old.ProgramId);
 			if (StartUpProgram == old.ProgramSelector)
 				StartUpProgram = ProgramSelectorID.AutoPilot;
+		}
+
+		/// <summary>Before a program is removed or given another item: the fine tuning, the first time since the last ApplyChanges,
+		/// and the program removed, for Reset.</summary>
+		private void KeepForReset(FittingNode fitting, ProgramNode removed)
+		{
+			if (_appliedTuning == null)
+				_appliedTuning = FineTuningState.Capture(_fitting);
+			if (removed != null)
+				_removed.Add(new KeyValuePair<FittingNode, ProgramNode>(fitting, removed));
 		}
 
 		public void SetToDefault(ProgramSelectorID selector)
@@ -717,17 +738,46 @@ namespace ZalleRo.AppPlatform.Facade
 				_appliedStrategies[entry.Key] = entry.Value;
 			_appliedSniffers.Clear();
 			_appliedSniffers.UnionWith(_sniffers);
+			_removed.Clear();
+			_appliedTuning = null;
+			_appliedStartUp = StartUpProgram;
+			_appliedToggle.Clear();
+			_appliedToggle.AddRange(_toggle);
 			foreach (FittingNode f in Fittings)
 				f.ApplyChanges();
 		}
 
 		public void Reset()
 		{
-			foreach (ProgramSelectorID s in new List<ProgramSelectorID>(_items.Keys))
-				if (!_applied.ContainsKey(s))
-					SetNone(s);
-			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _applied)
+			// The programs placed since the last ApplyChanges go, those removed come back (the first removed of an id is the applied
+			// one), and each applied program is on its slot with its item and fine tuning; the start-up program and the toggle as applied.
+			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in new List<KeyValuePair<ProgramSelectorID, IProgramItem>>(_items)) {
+				IProgramItem applied;
+				if (!_applied.TryGetValue(entry.Key, out applied) || applied.ProgramId != entry.Value.ProgramId)
+					SetNone(entry.Key);
+			}
+			List<ushort> appliedIds = new List<ushort>();
+			foreach (IProgramItem item in _applied.Values)
+				appliedIds.Add(item.ProgramId);
+			for (int i = _removed.Count - 1; i >= 0; i--)
+				if (appliedIds.Contains(_removed[i].Value.ProgramID))
+					_removed[i].Key.PutProgram(_removed[i].Value);
+			if (_appliedTuning != null)
+				_appliedTuning.Restore(_fitting);
+			_removed.Clear();
+			_appliedTuning = null;
+			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _applied) {
+				entry.Value.ProgramSelector = entry.Key;
 				_items[entry.Key] = entry.Value;
+				foreach (FittingNode f in Fittings) {
+					ProgramNode node = (ProgramNode)f.GetProgramNode(entry.Value.ProgramId);
+					if (node != null)
+						node.ProgramItem = entry.Value;
+				}
+			}
+			StartUpProgram = _appliedStartUp;
+			_toggle.Clear();
+			_toggle.AddRange(_appliedToggle);
 			_strategies.Clear();
 			foreach (KeyValuePair<ProgramSelectorID, FittingStrategyType> entry in _appliedStrategies)
 				_strategies[entry.Key] = entry.Value;
@@ -755,11 +805,13 @@ namespace ZalleRo.AppPlatform.Facade
 				if (key == "AcousticIntroTiming")
 					AcousticIntroTiming = value;
 				else if (key == "StartUpProgram")
-					StartUpProgram = (ProgramSelectorID)Enum.Parse(typeof(ProgramSelectorID), value);
+					StartUpProgram = _appliedStartUp = (ProgramSelectorID)Enum.Parse(typeof(ProgramSelectorID), value);
 				else if (key == "Toggle") {
 					_toggle.Clear();
 					foreach (string id in value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
 						_toggle.Add(ushort.Parse(id));
+					_appliedToggle.Clear();
+					_appliedToggle.AddRange(_toggle);
 				}
 				else if (key == "LastMuteInToggle")
 					LastMuteInToggle = bool.Parse(value);
