@@ -257,6 +257,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void ResetFineTuning()
 		{
+			// a learnt volume correction applied to the gain goes with it
+			_fitting.DataLoggingInterface.RestoreInitialValues(ProgramID);
 			GainOffset = 0;
 			MpoOffset = 0;
 			_mft.Reset();
