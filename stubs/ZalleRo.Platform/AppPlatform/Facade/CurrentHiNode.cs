@@ -193,8 +193,16 @@ namespace ZalleRo.AppPlatform.Facade
 					failures[(int)s] = ex;
 				}
 			}
-			if (failures[0] != null || failures[1] != null)
-				throw new HipBinauralException(failures[0], failures[1]);
+			if (failures[0] != null || failures[1] != null) {
+				// Each side's failure is that side's alone: kept in the workflow's context and the BiException, as the save's caller reads them.
+				BiResult result = new BiResult(sides);
+				foreach (Side s in Sides(sides)) {
+					result.ex[s] = failures[(int)s];
+					if (workflowContext != null && failures[(int)s] != null)
+						workflowContext.RememberProblem(failures[(int)s], s);
+				}
+				throw new BiException(result);
+			}
 		}
 
 		public string GetHiProductID(Side side)
@@ -202,7 +210,7 @@ namespace ZalleRo.AppPlatform.Facade
 			if (_productIds[(int)side] == null) {
 				FittingNode fitting = _fitting(side);
 				if (fitting != null && fitting.ComposedHiid != null)
-					return fitting.ComposedHiid.Id;
+					return ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(fitting.ComposedHiid.Id);
 			}
 			return _productIds[(int)side];
 		}
