@@ -32,7 +32,7 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>All of it as text: equal for equal states.</summary>
 		private string FollowUpText()
 		{
-			return string.Join("/", new[] { AutoPilotText(), FeedbackText(Side.Left), FeedbackText(Side.Right), LearntValuesText(Side.Left), LearntValuesText(Side.Right) });
+			return AutoPilotText() + "/" + SidesFollowUpText();
 		}
 
 		/// <summary>Each side's feedback test result and learnt values applied, for undo (CaptureSettings).</summary>
