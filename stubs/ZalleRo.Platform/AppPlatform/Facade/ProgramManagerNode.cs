@@ -442,8 +442,15 @@ namespace ZalleRo.AppPlatform.Facade
 		public void RestoreLastSelectedItem(ProgramSelectorID selector)
 		{
 			IProgramItem item;
-			if (_applied.TryGetValue(selector, out item))
+			if (_applied.TryGetValue(selector, out item)) {
 				SetProgramItem(selector, item, true, true);
+				// The program back on its slot is again the start-up program and in the toggle, as applied.
+				ushort programId = GetProgramItem(selector).ProgramId;
+				if (_appliedStartUp == selector)
+					StartUpProgram = selector;
+				if (_appliedToggle.Contains(item.ProgramId) && !_toggle.Contains(programId))
+					_toggle.Add(programId);
+			}
 			else
 				SetNone(selector);
 		}
