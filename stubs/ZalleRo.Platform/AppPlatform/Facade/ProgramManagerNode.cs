@@ -385,7 +385,8 @@ namespace ZalleRo.AppPlatform.Facade
 				else
 					KeepForReset(f, null);
 				node.ProgramItem = placed;
-				if (!keepContent)
+				// A program given the item it has on the slot keeps its content.
+				if (!keepContent && !item.EqualsWithVariation(old))
 					node.ResetFineTuning();
 				programId = node.ProgramID;
 			}
@@ -443,13 +444,22 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			IProgramItem item;
 			if (_applied.TryGetValue(selector, out item)) {
+				// The applied program removed since comes back in its place with its id and fine tuning (the first removed of an id
+				// is the applied one), again the start-up program and in its place in the toggle, as applied.
+				for (int i = _removed.Count - 1; i >= 0; i--)
+					if (_removed[i].Value.ProgramID == item.ProgramId) {
+						_removed[i].Key.PutProgram(_removed[i].Value);
+						_items[selector] = item;
+					}
 				SetProgramItem(selector, item, true, true);
-				// The program back on its slot is again the start-up program and in the toggle, as applied.
-				ushort programId = GetProgramItem(selector).ProgramId;
 				if (_appliedStartUp == selector)
 					StartUpProgram = selector;
-				if (_appliedToggle.Contains(item.ProgramId) && !_toggle.Contains(programId))
-					_toggle.Add(programId);
+				if (_appliedToggle.Contains(item.ProgramId) && !_toggle.Contains(item.ProgramId)) {
+					int place = 0;
+					while (place < _toggle.Count && _appliedToggle.IndexOf(_toggle[place]) < _appliedToggle.IndexOf(item.ProgramId))
+						place++;
+					_toggle.Insert(place, item.ProgramId);
+				}
 			}
 			else
 				SetNone(selector);
