@@ -385,7 +385,8 @@ namespace ZalleRo.AppPlatform.Facade
 				else
 					KeepForReset(f, null);
 				node.ProgramItem = placed;
-				if (!keepContent)
+				// A program given the item it has on the slot keeps its content.
+				if (!keepContent && !item.EqualsWithVariation(old))
 					node.ResetFineTuning();
 				programId = node.ProgramID;
 			}
@@ -442,8 +443,24 @@ namespace ZalleRo.AppPlatform.Facade
 		public void RestoreLastSelectedItem(ProgramSelectorID selector)
 		{
 			IProgramItem item;
-			if (_applied.TryGetValue(selector, out item))
+			if (_applied.TryGetValue(selector, out item)) {
+				// The applied program removed since comes back in its place with its id and fine tuning (the first removed of an id
+				// is the applied one), again the start-up program and in its place in the toggle, as applied.
+				for (int i = _removed.Count - 1; i >= 0; i--)
+					if (_removed[i].Value.ProgramID == item.ProgramId) {
+						_removed[i].Key.PutProgram(_removed[i].Value);
+						_items[selector] = item;
+					}
 				SetProgramItem(selector, item, true, true);
+				if (_appliedStartUp == selector)
+					StartUpProgram = selector;
+				if (_appliedToggle.Contains(item.ProgramId) && !_toggle.Contains(item.ProgramId)) {
+					int place = 0;
+					while (place < _toggle.Count && _appliedToggle.IndexOf(_toggle[place]) < _appliedToggle.IndexOf(item.ProgramId))
+						place++;
+					_toggle.Insert(place, item.ProgramId);
+				}
+			}
 			else
 				SetNone(selector);
 		}
