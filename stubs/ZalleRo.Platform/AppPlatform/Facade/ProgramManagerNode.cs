@@ -430,6 +430,19 @@ namespace ZalleRo.AppPlatform.Facade
 				_removed.Add(new KeyValuePair<FittingNode, ProgramNode>(fitting, removed));
 		}
 
+		/// <summary>Puts the program of the id removed since the last ApplyChanges back in its place (the first removed of an id is
+		/// the applied one); answers whether there was one.</summary>
+		private bool PutBackRemoved(ushort programId)
+		{
+			bool found = false;
+			for (int i = _removed.Count - 1; i >= 0; i--)
+				if (_removed[i].Value.ProgramID == programId) {
+					_removed[i].Key.PutProgram(_removed[i].Value);
+					found = true;
+				}
+			return found;
+		}
+
 		public void SetToDefault(ProgramSelectorID selector)
 		{
 			int index = Array.IndexOf(ManualSelectors, selector);
@@ -444,13 +457,10 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			IProgramItem item;
 			if (_applied.TryGetValue(selector, out item)) {
-				// The applied program removed since comes back in its place with its id and fine tuning (the first removed of an id
-				// is the applied one), again the start-up program and in its place in the toggle, as applied.
-				for (int i = _removed.Count - 1; i >= 0; i--)
-					if (_removed[i].Value.ProgramID == item.ProgramId) {
-						_removed[i].Key.PutProgram(_removed[i].Value);
-						_items[selector] = item;
-					}
+				// The applied program removed since comes back in its place with its id and fine tuning, again the start-up program
+				// and in its place in the toggle, as applied.
+				if (PutBackRemoved(item.ProgramId))
+					_items[selector] = item;
 				SetProgramItem(selector, item, true, true);
 				if (_appliedStartUp == selector)
 					StartUpProgram = selector;
@@ -766,19 +776,15 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void Reset()
 		{
-			// The programs placed since the last ApplyChanges go, those removed come back (the first removed of an id is the applied
-			// one), and each applied program is on its slot with its item and fine tuning; the start-up program and the toggle as applied.
+			// The programs placed since the last ApplyChanges go, those removed come back, and each applied program is on its slot
+			// with its item and fine tuning; the start-up program and the toggle as applied.
 			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in new List<KeyValuePair<ProgramSelectorID, IProgramItem>>(_items)) {
 				IProgramItem applied;
 				if (!_applied.TryGetValue(entry.Key, out applied) || applied.ProgramId != entry.Value.ProgramId)
 					SetNone(entry.Key);
 			}
-			List<ushort> appliedIds = new List<ushort>();
 			foreach (IProgramItem item in _applied.Values)
-				appliedIds.Add(item.ProgramId);
-			for (int i = _removed.Count - 1; i >= 0; i--)
-				if (appliedIds.Contains(_removed[i].Value.ProgramID))
-					_removed[i].Key.PutProgram(_removed[i].Value);
+				PutBackRemoved(item.ProgramId);
 			if (_appliedTuning != null)
 				_appliedTuning.Restore(_fitting);
 			_removed.Clear();
