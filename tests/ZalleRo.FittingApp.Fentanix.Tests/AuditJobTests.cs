@@ -6,6 +6,7 @@ using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
@@ -33,6 +34,21 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(chosen, patient.GetAcousticalCoupling(Side.Right).Parameters.Vent.ToString());
 				Assert.Equal(chosen, patient.GetAcousticalCoupling(Side.Left).Parameters.Vent.ToString());
 				Assert.Equal(chosen, patient.GetAcousticalCouplingOrigin(Side.Right).Parameters.Vent.ToString());
+				// with the left instrument missing, OK writes the right one and shows the left's failure in the result dialog
+				SimulatedProgrammingInterface.Configure(null, SimulatedProgrammingInterface.DefaultModel);
+				try
+				{
+					JobSteps.Answer(() => JobSteps.Click("tbAcousticParams"),
+						JobSteps.Reply.To<FormAcousticParamsDialog>(form =>
+						{
+							ImageComboBox vent = form.Controls.Find("Vent", true).OfType<ImageComboBox>().First();
+							vent.SelectedIndex = vent.SelectedIndex == 1 ? 2 : 1;
+							JobSteps.Click(form, "buttonOK");
+						}),
+						JobSteps.Reply.To<FormFittingResult>(result => Assert.Equal("Msg.FittingDeviceConnectionLost", ((Control)JobSteps.Find(result, "labelLeft")).Text)));
+					Assert.True(SimulatedProgrammingInterface.Get(Side.Right).Memory.ContainsKey("Program1.GainOffset"));
+				}
+				finally { SimulatedProgrammingInterface.Configure(SimulatedProgrammingInterface.DefaultModel, SimulatedProgrammingInterface.DefaultModel); }
 			});
 		}
 

@@ -44,21 +44,24 @@ namespace ZalleRo.AppPlatform.Facade
 			return instrument;
 		}
 
-		/// <summary>Writes the fittings to the instruments; a side whose instrument is of another model than its fitting fails,
-		/// as a business operation does: a BiException whose result holds WrongHiConnectedException for that side.</summary>
+		/// <summary>Writes the fittings to the instruments; a side without an instrument, or whose instrument is of another model than its fitting,
+		/// fails, as a business operation does: a BiException whose result holds FittingDeviceConnectionLostException or WrongHiConnectedException
+		/// for that side, the other side written.</summary>
 		public void ActivateHi(ref IWorkflowContext workflowContext, Side side)
 		{
-			Side wrong = Side.NotSet;
+			BiResult result = new BiResult(side);
 			foreach (Side s in Sides(side)) {
-				SimulatedInstrument instrument = Instrument(s);
+				SimulatedInstrument instrument = SimulatedProgrammingInterface.Get(s);
 				FittingNode fitting = _fitting(s);
-				if (fitting != null && fitting.ComposedHiid != null && ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(fitting.ComposedHiid.Id) != instrument.ProductId)
-					wrong = wrong | s;
+				if (instrument == null)
+					result.ex[s] = new FittingDeviceConnectionLostException(s);
+				else if (fitting != null && fitting.ComposedHiid != null && ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(fitting.ComposedHiid.Id) != instrument.ProductId)
+					result.ex[s] = new WrongHiConnectedException("Msg.WrongHiConnected");
 				else if (fitting != null)
 					fitting.ApplyChanges();
 			}
-			if (wrong != Side.NotSet)
-				throw new BiException(new WrongHiConnectedException("Msg.WrongHiConnected"), wrong);
+			if (result.HasProblem(side))
+				throw new BiException(result);
 		}
 
 		public ReadNvmResult ReadNvm(ref IWorkflowContext workflowContext, Side side)
@@ -262,9 +265,10 @@ namespace ZalleRo.AppPlatform.Facade
 			foreach (Side s in Sides(side)) {
 				_productIds[(int)s] = hiProductId;
 				FittingNode fitting = _fitting(s);
-				if (fitting != null)
+				// a fitting of another model converts; one of this model keeps its id (the firmware that a read put there)
+				if (fitting != null && (fitting.ComposedHiid == null || ZalleRo.AppFramework.Utils.IdInterpreter.GetBaseId(fitting.ComposedHiid.Id) != hiProductId))
 					fitting.ReconfigureHipVersion(hiProductId, fitting.ComposedHiid == null ? null : fitting.ComposedHiid.Options);
-				else if (!string.IsNullOrEmpty(hiProductId) && patient != null)
+				else if (fitting == null && !string.IsNullOrEmpty(hiProductId) && patient != null)
 					// a side without a fitting gets one for the chosen product
 					patient.SelectInstrument(s, new ComposedHiid(hiProductId));
 			}
@@ -337,7 +341,7 @@ namespace ZalleRo.AppPlatform.Facade
 			ResolveMismatch(Side.Both);
 		}
 
-		/// <summary>The settings read from the side's instrument win: both fittings take them and are written to the instruments
+		/// <summary>The settings read from the side's instrument win: both fittings take them and are written to the instruments that are there
 		/// (Both: the fitting in the software wins).</summary>
 		public void ResolveMismatch(Side side)
 		{
@@ -347,7 +351,9 @@ namespace ZalleRo.AppPlatform.Facade
 				foreach (IProgramNode p in from.ProgramNodes)
 					if (to.GetProgramNode(p.ProgramID) != null)
 						((INoiseCancellerA)to.GetProgramNode(p.ProgramID).GetFeature(typeof(INoiseCancellerA))).SetStrength(((INoiseCancellerA)p.GetFeature(typeof(INoiseCancellerA))).Strength.Value);
-			SaveNvm(ref context, Side.Both);
+			foreach (Side s in Sides(Side.Both))
+				if (SimulatedProgrammingInterface.Get(s) != null)
+					SaveNvm(ref context, s);
 		}
 
 		public void SuppressRecommendedUpgrade(string serialNumber, bool save)

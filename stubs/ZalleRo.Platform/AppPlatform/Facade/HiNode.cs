@@ -207,11 +207,18 @@ namespace ZalleRo.AppPlatform.Facade
 			return instrument != null && _lastResult.SerialNumber[(int)side] == instrument.SerialNumber;
 		}
 
+		/// <summary>Mutes the side's instruments; a side without an instrument fails, as a business operation does: a BiException whose
+		/// result holds FittingDeviceConnectionLostException for that side.</summary>
 		public void Mute(ref IWorkflowContext context, Side side, bool mute)
 		{
-			foreach (SimulatedInstrument instrument in SimulatedProgrammingInterface.Instruments)
-				if (side == Side.Both || instrument.Side == side)
-					instrument.Muted = mute;
+			BiResult result = new BiResult(side);
+			foreach (Side s in side)
+				if (SimulatedProgrammingInterface.Get(s) == null)
+					result.ex[s] = new FittingDeviceConnectionLostException(s);
+				else
+					SimulatedProgrammingInterface.Get(s).Muted = mute;
+			if (result.HasProblem(side))
+				throw new BiException(result);
 		}
 
 		public bool IsHiMuted(Side side)
