@@ -42,7 +42,24 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(FittingStrategyType.Linear, patient.FittingStrategy);
 				JobSteps.Answer<FormProgramManagerChicago>(OpenProgramManager, form =>
 					Assert.Equal(FittingStrategyType.Linear, ((ListEntry)((System.Windows.Forms.ComboBox)JobSteps.Find(form, "cbx_FittingStrategyAll")).SelectedItem).Value));
+				// Issue 57: with a manual program, Mixed is offered at once and keeps that program's own strategy, also on reopening.
+				JobSteps.Answer(OpenProgramManager, Reply.To<FormProgramManagerChicago>(form =>
+				{
+					((ModeSelector)JobSteps.Find(form, "modeSelectorChicago")).Selector = SelectorValue.Selector2;
+					Choose(form, "comboP1", e => ((IProgramItem)e.Value).Type == ProgramTypeBaseType.P1UserProgram);
+					Choose(form, "cbx_FittingStrategyAll", e => FittingStrategyType.Mixed.Equals(e.Value));
+					Choose(form, "comboFittingStrategy1", e => FittingStrategyType.WDRC.Equals(e.Value));
+					JobSteps.Click(form, "buttonOK");
+				}), ModuleFaultUseTests.MessageBoxAnswer("OK"));
+				JobSteps.Answer<FormProgramManagerChicago>(OpenProgramManager, form => Assert.Equal(new object[] { FittingStrategyType.Mixed, FittingStrategyType.Linear, FittingStrategyType.WDRC },
+					new[] { "cbx_FittingStrategyAll", "comboFittingStrategyAutoPilot", "comboFittingStrategy1" }.Select(c => ((ListEntry)((System.Windows.Forms.ComboBox)JobSteps.Find(form, c)).SelectedItem).Value)));
 			});
+		}
+
+		private static void Choose(Form form, string combo, Func<ListEntry, bool> entry)
+		{
+			System.Windows.Forms.ComboBox box = (System.Windows.Forms.ComboBox)JobSteps.Find(form, combo);
+			box.SelectedItem = box.Items.Cast<ListEntry>().Single(entry);
 		}
 
 		[Fact]

@@ -197,7 +197,9 @@ namespace ZalleRo.AppPlatform.Facade
 			IProgramItem item;
 			if (_items.TryGetValue(selector, out item))
 				return item;
-			return selector == ProgramSelectorID.None || Array.IndexOf(ManualSelectors, selector) >= 0 || ModelHasSelector(selector) ? new ProgramItem(FreeType, ProgramTypeBaseType.None) { ProgramSelector = selector } : null;
+			// A Chicago family (P1NoProgram) has a P1HiPro item, the whole fitting's, on which its screen sets the overall strategy.
+			return selector == ProgramSelectorID.None || Array.IndexOf(ManualSelectors, selector) >= 0 || ModelHasSelector(selector)
+				|| (selector == ProgramSelectorID.P1HiPro && FreeType == ProgramTypeBaseType.P1NoProgram) ? new ProgramItem(FreeType, ProgramTypeBaseType.None) { ProgramSelector = selector } : null;
 		}
 
 		/// <summary>The type of a free slot: the empty entry, but where that is Unknown a free slot holds no program (Undefined),
@@ -575,10 +577,17 @@ namespace ZalleRo.AppPlatform.Facade
 			return new[] { FittingStrategyType.WDRC, FittingStrategyType.Linear };
 		}
 
+		/// <summary>A slot with a program: that program's own strategy; else the strategy kept for the selector (the whole fitting's for its names).</summary>
 		public FittingStrategyType GetFittingStrategy(ProgramSelectorID selector)
 		{
+			IProgramNode program = GetProgram(selector);
+			if (program != null)
+				return program.FittingStrategy;
 			FittingStrategyType strategy;
-			return _strategies.TryGetValue(StrategyKey(selector), out strategy) ? strategy : DefaultStrategy;
+			if (!_strategies.TryGetValue(StrategyKey(selector), out strategy))
+				return DefaultStrategy;
+			// Mixed needs programs to mix: with the AutoPilot alone, the whole fitting has the AutoPilot's strategy.
+			return strategy == FittingStrategyType.Mixed && !HasManualProgramSelected && !HasFMProgramSelected ? GetFittingStrategy(ProgramSelectorID.AutoPilot) : strategy;
 		}
 
 		/// <summary>The screens name the strategy of the whole fitting by General, NotSet, None, All or P1HiPro: one strategy, kept under General.</summary>
@@ -614,6 +623,9 @@ namespace ZalleRo.AppPlatform.Facade
 		public void SetFittingStrategy(ProgramSelectorID selector, FittingStrategyType strategy)
 		{
 			_strategies[StrategyKey(selector)] = strategy;
+			// Mixed (the whole fitting's, as Chicago's screen sets it) leaves each program its own strategy.
+			if (strategy == FittingStrategyType.Mixed)
+				return;
 			IProgramNode node = GetProgram(selector);
 			foreach (FittingNode f in Fittings)
 				foreach (IProgramNode p in f.ProgramNodes)
