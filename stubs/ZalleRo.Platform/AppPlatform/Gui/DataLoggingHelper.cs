@@ -120,7 +120,7 @@ namespace ZalleRo.AppPlatform.Gui
 		public bool GetHasAverageVolumeCorrection(Side side, ushort programId, bool isAutomatic)
 		{
 			IDataLoggingProvider provider = DLProvider(side);
-			if (provider == null)
+			if (provider == null || isAutomatic && !provider.IsLearningSupported)
 				return false;
 			double correction = isAutomatic ? provider.GetProgramAverageVolCorrAutomaticMode(programId) : provider.GetProgramAverageVolCorrManualMode(programId);
 			return correction != 0;

@@ -1,6 +1,6 @@
 // Stand-in for the platform's data logging of both instruments (the helper's provider for Side.Both): reads the
-// logging of the first fitted side, lists the programs that either side logged, has learnt values to apply when
-// either side has, and applies, restores or rejects on each side's own provider.
+// logging of the first fitted side, lists the programs that either side logged, learns and has learnt values to apply
+// when either side does, and applies, restores or rejects on each side's own provider.
 using System;
 using System.Collections.Generic;
 using ZalleRo.AppPlatform.DataLoggingManager;
@@ -39,9 +39,9 @@ namespace ZalleRo.AppPlatform.HIManager
 
 		public bool Enabled { get { return _first.Enabled; } set { Each(p => p.Enabled = value); } }
 		public bool IsDataLoggingSupported { get { return _first.IsDataLoggingSupported; } }
-		public bool IsLearningSupported { get { return _first.IsLearningSupported; } }
+		public bool IsLearningSupported { get { return Array.Exists(_sides, p => p != null && p.IsLearningSupported); } }
 		public bool IsWirelessProgramsLoggingSupported { get { return _first.IsWirelessProgramsLoggingSupported; } }
-		public bool LearningEnabled { get { return _first.LearningEnabled; } set { Each(p => p.LearningEnabled = value); } }
+		public bool LearningEnabled { get { return Array.Exists(_sides, p => p != null && p.LearningEnabled); } set { Each(p => p.LearningEnabled = value); } }
 		public IBoolValueRange LearningEnabledRange { get { return _first.LearningEnabledRange; } }
 		public ModelSource DataLoggingSource { get { return _first.DataLoggingSource; } }
 		public DateTime LoggingStart { get { return _first.LoggingStart; } }

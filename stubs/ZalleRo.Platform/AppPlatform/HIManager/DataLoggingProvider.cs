@@ -142,9 +142,11 @@ namespace ZalleRo.AppPlatform.HIManager
 			get { return !_learntValuesRejected && !_learntValuesApplied && LearningEnabled && Log.VolumeCorrections.Count > _appliedCorrections.Count; }
 		}
 
+		/// <summary>Only a model that learns takes its automatic programs' corrections.</summary>
 		public void ApplyAverageVolCorrAutomaticMode(ushort programId)
 		{
-			Apply(programId);
+			if (IsLearningSupported)
+				Apply(programId);
 		}
 
 		public void ApplyAverageVolCorrManualMode(ushort programId)
@@ -183,6 +185,8 @@ namespace ZalleRo.AppPlatform.HIManager
 
 		public void ApplyLearntValues(bool allPrograms)
 		{
+			if (!LearningEnabled)
+				return;
 			foreach (ushort id in new List<ushort>(Log.VolumeCorrections.Keys))
 				if (allPrograms || id == _fitting.ActiveProgramId)
 					Apply(id);
