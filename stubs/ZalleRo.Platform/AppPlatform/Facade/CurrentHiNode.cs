@@ -342,7 +342,7 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		/// <summary>The settings read from the side's instrument win: both fittings take them and are written to the instruments that are there
-		/// (Both: the fitting in the software wins).</summary>
+		/// (Both: the fitting in the software wins and is activated on them, as a fitting change is, not saved in them).</summary>
 		public void ResolveMismatch(Side side)
 		{
 			IWorkflowContext context = null;
@@ -352,8 +352,10 @@ namespace ZalleRo.AppPlatform.Facade
 					if (to.GetProgramNode(p.ProgramID) != null)
 						((INoiseCancellerA)to.GetProgramNode(p.ProgramID).GetFeature(typeof(INoiseCancellerA))).SetStrength(((INoiseCancellerA)p.GetFeature(typeof(INoiseCancellerA))).Strength.Value);
 			foreach (Side s in Sides(Side.Both))
-				if (SimulatedProgrammingInterface.Get(s) != null)
+				if (SimulatedProgrammingInterface.Get(s) != null && side != Side.Both)
 					SaveNvm(ref context, s);
+				else if (SimulatedProgrammingInterface.Get(s) != null && _fitting(s) != null)
+					_fitting(s).ApplyChanges();
 		}
 
 		public void SuppressRecommendedUpgrade(string serialNumber, bool save)
