@@ -339,12 +339,18 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			if (item == null)
 				return ProgramManagerErrorCodes.INVALID_PROG_ITEM;
-			if (item.IsNoneProgram)
+			if (IsNoProgram(item))
 				return ProgramManagerErrorCodes.NoError;
 			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _items)
 				if (entry.Key != selector && entry.Value.EqualsBasic(item) && item.Type != ProgramTypeBaseType.Custom)
 					return ProgramManagerErrorCodes.DuplicatedProgram;
 			return ProgramManagerErrorCodes.NoError;
+		}
+
+		/// <summary>No program: a none program or the fitted family's empty entry (Jakarta's Unused), which frees its slot.</summary>
+		private bool IsNoProgram(IProgramItem item)
+		{
+			return item.IsNoneProgram || item.Type == EmptyType;
 		}
 
 		public bool IsSwapAllowed(ProgramSelectorID selector1, ProgramSelectorID selector2)
@@ -370,7 +376,7 @@ namespace ZalleRo.AppPlatform.Facade
 			// NotDefined names no slot: the program found no free one.
 			if (selector == ProgramSelectorID.NotDefined)
 				return ProgramManagerErrorCodes.NoMorePrograms;
-			if (item.IsNoneProgram) {
+			if (IsNoProgram(item)) {
 				SetNone(selector);
 				return result;
 			}
