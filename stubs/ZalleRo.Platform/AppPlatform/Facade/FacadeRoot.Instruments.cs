@@ -46,6 +46,15 @@ namespace ZalleRo.AppPlatform.Facade
 			return _nonFittingToolsNode;
 		}
 
+		/// <summary>The workflow doesn't reach a side without an instrument: its FittingDeviceConnectionLostException is kept in the context,
+		/// so that the side doesn't remain.</summary>
+		partial void CheckWorkflow(WorkflowContext context, bool showWarnings, bool doUpdate)
+		{
+			foreach (Side s in context.ContextSide)
+				if (SimulatedProgrammingInterface.Get(s) == null)
+					context.RememberProblem(new FittingDeviceConnectionLostException(s), s);
+		}
+
 		/// <summary>The programs of the software win over what the instruments hold: the fittings are written to them.</summary>
 		public void ResolveCurrentHiProgramInconsistency()
 		{

@@ -158,7 +158,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public event WorkflowDelegate OnWorkflowEvent;
 		public event WorkflowDelegate OnWorkflowToolEvent;
 
-		/// <summary>The stand-in's instruments need no update before a task, so every requested side remains;
+		/// <summary>The stand-in's instruments need no update before a task, so every requested side with an instrument remains;
 		/// the instrument side of the facade may add its checks.</summary>
 		public IWorkflowContext PrepareWorkflow(TaskGroupDefinition taskGroup, Side sides, bool showWarnings, bool doUpdate)
 		{
