@@ -48,6 +48,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					((ModeSelector)JobSteps.Find(form, "modeSelectorChicago")).Selector = SelectorValue.Selector2;
 					Choose(form, "comboP1", e => ((IProgramItem)e.Value).Type == ProgramTypeBaseType.P1UserProgram);
 					Choose(form, "cbx_FittingStrategyAll", e => FittingStrategyType.Mixed.Equals(e.Value));
+					// The program placed under the fixed Linear got it.
+					Assert.Equal(FittingStrategyType.Linear, ((ListEntry)((System.Windows.Forms.ComboBox)JobSteps.Find(form, "comboFittingStrategy1")).SelectedItem).Value);
 					Choose(form, "comboFittingStrategy1", e => FittingStrategyType.WDRC.Equals(e.Value));
 					JobSteps.Click(form, "buttonOK");
 				}), ModuleFaultUseTests.MessageBoxAnswer("OK"));

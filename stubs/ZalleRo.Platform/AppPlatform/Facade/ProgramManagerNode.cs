@@ -388,8 +388,11 @@ namespace ZalleRo.AppPlatform.Facade
 			ushort programId = 0;
 			foreach (FittingNode f in Fittings) {
 				ProgramNode node = old != null && old.ProgramId != 0 ? (ProgramNode)f.GetProgramNode(old.ProgramId) : null;
-				if (node == null)
+				if (node == null) {
 					node = f.AddProgram(placed);
+					// A new program gets the whole fitting's strategy, under Mixed the family's default.
+					node.FittingStrategy = GetFittingStrategy(ProgramSelectorID.General) == FittingStrategyType.Mixed ? DefaultStrategy : GetFittingStrategy(ProgramSelectorID.General);
+				}
 				else
 					KeepForReset(f, null);
 				node.ProgramItem = placed;
