@@ -781,6 +781,9 @@ namespace ZalleRo.AppPlatform.Facade
 		public void ApplyChanges()
 		{
 			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
+			// Mixed applied with the AutoPilot alone becomes the AutoPilot's strategy, so that a program placed later doesn't bring it back unshown.
+			if (_strategies.ContainsKey(ProgramSelectorID.General))
+				_strategies[ProgramSelectorID.General] = GetFittingStrategy(ProgramSelectorID.General);
 			_appliedStrategies.Clear();
 			foreach (KeyValuePair<ProgramSelectorID, FittingStrategyType> entry in _strategies)
 				_appliedStrategies[entry.Key] = entry.Value;
