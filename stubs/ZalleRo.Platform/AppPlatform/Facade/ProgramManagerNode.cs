@@ -390,8 +390,10 @@ namespace ZalleRo.AppPlatform.Facade
 				ProgramNode node = old != null && old.ProgramId != 0 ? (ProgramNode)f.GetProgramNode(old.ProgramId) : null;
 				if (node == null) {
 					node = f.AddProgram(placed);
-					// A new program gets the whole fitting's strategy, under Mixed the family's default.
-					node.FittingStrategy = GetFittingStrategy(ProgramSelectorID.General) == FittingStrategyType.Mixed ? DefaultStrategy : GetFittingStrategy(ProgramSelectorID.General);
+					// A new program gets the whole fitting's strategy as chosen, under Mixed the family's default.
+					FittingStrategyType strategy;
+					if (_strategies.TryGetValue(ProgramSelectorID.General, out strategy))
+						node.FittingStrategy = strategy == FittingStrategyType.Mixed ? DefaultStrategy : strategy;
 				}
 				else
 					KeepForReset(f, null);
