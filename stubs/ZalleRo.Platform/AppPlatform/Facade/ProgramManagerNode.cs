@@ -388,8 +388,13 @@ namespace ZalleRo.AppPlatform.Facade
 			ushort programId = 0;
 			foreach (FittingNode f in Fittings) {
 				ProgramNode node = old != null && old.ProgramId != 0 ? (ProgramNode)f.GetProgramNode(old.ProgramId) : null;
-				if (node == null)
+				if (node == null) {
 					node = f.AddProgram(placed);
+					// A new program gets the whole fitting's strategy as chosen, under Mixed the family's default.
+					FittingStrategyType strategy;
+					if (_strategies.TryGetValue(ProgramSelectorID.General, out strategy))
+						node.FittingStrategy = strategy == FittingStrategyType.Mixed ? DefaultStrategy : strategy;
+				}
 				else
 					KeepForReset(f, null);
 				node.ProgramItem = placed;
@@ -778,6 +783,9 @@ namespace ZalleRo.AppPlatform.Facade
 		public void ApplyChanges()
 		{
 			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
+			// Mixed applied with the AutoPilot alone becomes the AutoPilot's strategy, so that a program placed later doesn't bring it back unshown.
+			if (_strategies.ContainsKey(ProgramSelectorID.General))
+				_strategies[ProgramSelectorID.General] = GetFittingStrategy(ProgramSelectorID.General);
 			_appliedStrategies.Clear();
 			foreach (KeyValuePair<ProgramSelectorID, FittingStrategyType> entry in _strategies)
 				_appliedStrategies[entry.Key] = entry.Value;
