@@ -827,12 +827,12 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		/// <summary>The start-up delay and program, the program toggle's programs (their ids, in the toggle's order), whether mute is
-		/// in the toggle and the fitting strategies as applied: "AcousticIntroTiming=value", "StartUpProgram=selector", "Toggle=id,id",
-		/// "LastMuteInToggle=value" and "Strategy.selector=strategy", separated by ';'.</summary>
+		/// in the toggle, the sniffers and the fitting strategies as applied: "AcousticIntroTiming=value", "StartUpProgram=selector", "Toggle=id,id",
+		/// "LastMuteInToggle=value", "Sniffers=selector,selector" and "Strategy.selector=strategy", separated by ';'.</summary>
 		internal string SettingsText()
 		{
 			List<string> texts = new List<string> { "AcousticIntroTiming=" + AcousticIntroTiming, "StartUpProgram=" + StartUpProgram,
-				"Toggle=" + string.Join(",", _toggle.ToArray()), "LastMuteInToggle=" + LastMuteInToggle };
+				"Toggle=" + string.Join(",", _toggle.ToArray()), "LastMuteInToggle=" + LastMuteInToggle, "Sniffers=" + string.Join(",", _appliedSniffers) };
 			foreach (KeyValuePair<ProgramSelectorID, FittingStrategyType> entry in _appliedStrategies)
 				texts.Add("Strategy." + entry.Key + "=" + entry.Value);
 			return string.Join(";", texts.ToArray());
@@ -856,6 +856,13 @@ namespace ZalleRo.AppPlatform.Facade
 				}
 				else if (key == "LastMuteInToggle")
 					LastMuteInToggle = bool.Parse(value);
+				else if (key == "Sniffers") {
+					_sniffers.Clear();
+					foreach (string selector in value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+						_sniffers.Add((ProgramSelectorID)Enum.Parse(typeof(ProgramSelectorID), selector));
+					_appliedSniffers.Clear();
+					_appliedSniffers.UnionWith(_sniffers);
+				}
 				else {
 					ProgramSelectorID selector = (ProgramSelectorID)Enum.Parse(typeof(ProgramSelectorID), key.Substring("Strategy.".Length));
 					_strategies[selector] = _appliedStrategies[selector] = (FittingStrategyType)Enum.Parse(typeof(FittingStrategyType), value);
