@@ -216,12 +216,15 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					Choose(form, "comboP1", ProgramTypeBaseType.P2);
 					Choose(form, "comboP2", ProgramTypeBaseType.P3);
+					((System.Windows.Forms.CheckBox)JobSteps.Find(form, "checkBoxEasyPhone")).Checked = true;
 					JobSteps.Click(form, "buttonOK");
 				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
 				IProgramManagerNode pm = patient.ProgramManagerNode;
 				Assert.Equal(ProgramTypeBaseType.P2, pm.GetProgramItem(ProgramSelectorID.P1).Type);
 				Assert.Equal(ProgramTypeBaseType.P3, pm.GetProgramItem(ProgramSelectorID.P2).Type);
 				Assert.Equal(FittingStrategyType.DWDRC, patient.FittingStrategy);
+				ClientStoreJobTests.SaveAndRestart();
+				Assert.True(FittingUtils.CurrentPatient.ProgramManagerNode.IsSnifferEnabled(ProgramSelectorID.EasyTC), "EasyPhone is not ticked after a restart");
 				patient = Fit("MicroPower_III");
 				JobSteps.Answer(() => Commands.Manager.Commands[Commands.CmdProgramManager].Execute(), JobSteps.Reply.To<FormProgramManagerMicroPowerIII>(form =>
 				{
