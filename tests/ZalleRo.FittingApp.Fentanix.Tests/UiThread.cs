@@ -9,7 +9,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 {
 	/// <summary>
 	/// Runs test code on one long-lived STA thread, where every control of the tests is created, and gives up
-	/// after a timeout so that a test never waits on a dialog (a thread left blocked is replaced by a new one).
+	/// after a timeout so that a test never waits on a dialog (the next test's code runs once the thread is free: never two at once).
 	/// Points the application-data folders at a temp dir before the module's first use.
 	/// </summary>
 	internal static class UiThread
@@ -46,24 +46,30 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		public static void Run(Action action, int timeoutSeconds = 30)
 		{
 			Exception error = null;
-			ManualResetEventSlim done = new ManualResetEventSlim();
+			ManualResetEventSlim started = new ManualResetEventSlim(), done = new ManualResetEventSlim();
+			int state = 0;
 			_queue.Add(() =>
 			{
+				// the action of a test that gave up waiting for the thread does not run
+				if (Interlocked.CompareExchange(ref state, 1, 0) != 0)
+					return;
+				started.Set();
 				try { action(); }
 				catch (Exception e) { error = e; }
 				finally { done.Set(); }
 			});
+			// an earlier test's action that overran may still hold the thread: this one waits for it, for its own time
+			if (!started.Wait(TimeSpan.FromSeconds(timeoutSeconds)) && Interlocked.CompareExchange(ref state, 2, 0) == 0)
+				throw new TimeoutException("UI code did not start within " + timeoutSeconds + " s (an earlier test's UI code has not returned)");
 			if (!done.Wait(TimeSpan.FromSeconds(timeoutSeconds)))
 			{
-				// the dialogs left open are closed on their own thread, so that it goes on with the next test
+				// the dialogs left open are closed on their own thread, so that it ends the action; the next test's action waits for it
 				for (int i = 0; i < 10 && !done.IsSet; i++)
 				{
 					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
 						form.BeginInvoke(new Action(form.Close));
 					done.Wait(TimeSpan.FromSeconds(1));
 				}
-				if (!done.IsSet)
-					StartThread();
 				throw new TimeoutException("UI code did not return within " + timeoutSeconds + " s (a modal dialog?)");
 			}
 			if (error != null)
