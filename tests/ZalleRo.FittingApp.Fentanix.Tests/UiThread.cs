@@ -15,6 +15,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 	internal static class UiThread
 	{
 		private static BlockingCollection<Action> _queue;
+		// the end of the action that the thread runs, and of the one that a test last waited for in vain
+		private static ManualResetEventSlim _running, _waitedFor;
 
 		public static readonly string HomeDir = Path.Combine(Path.GetTempPath(), "fentanix-tests-" + Guid.NewGuid().ToString("N"));
 
@@ -53,14 +55,21 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				// the action of a test that gave up waiting for the thread does not run
 				if (Interlocked.CompareExchange(ref state, 1, 0) != 0)
 					return;
+				_running = done;
 				started.Set();
 				try { action(); }
 				catch (Exception e) { error = e; }
 				finally { done.Set(); }
 			});
-			// an earlier test's action that overran may still hold the thread: this one waits for it, for its own time
-			if (!started.Wait(TimeSpan.FromSeconds(timeoutSeconds)) && Interlocked.CompareExchange(ref state, 2, 0) == 0)
-				throw new TimeoutException("UI code did not start within " + timeoutSeconds + " s (an earlier test's UI code has not returned)");
+			// an earlier test's action that overran may still hold the thread: this one waits for it for its own time, or not at all
+			// once a test has waited for that action in vain (so that a run whose thread is blocked for good ends)
+			ManualResetEventSlim waitedFor = _waitedFor;
+			int wait = waitedFor != null && !waitedFor.IsSet ? 0 : timeoutSeconds;
+			if (!started.Wait(TimeSpan.FromSeconds(wait)) && Interlocked.CompareExchange(ref state, 2, 0) == 0)
+			{
+				_waitedFor = _running;
+				throw new TimeoutException("UI code did not start within " + wait + " s (an earlier test's UI code has not returned)");
+			}
 			if (!done.Wait(TimeSpan.FromSeconds(timeoutSeconds)))
 			{
 				// the dialogs left open are closed on their own thread, so that it ends the action; the next test's action waits for it
