@@ -351,11 +351,14 @@ namespace ZalleRo.AppPlatform.Facade
 				foreach (IProgramNode p in from.ProgramNodes)
 					if (to.GetProgramNode(p.ProgramID) != null)
 						((INoiseCancellerA)to.GetProgramNode(p.ProgramID).GetFeature(typeof(INoiseCancellerA))).SetStrength(((INoiseCancellerA)p.GetFeature(typeof(INoiseCancellerA))).Strength.Value);
-			foreach (Side s in Sides(Side.Both))
-				if (SimulatedProgrammingInterface.Get(s) != null && side != Side.Both)
+			foreach (Side s in Sides(Side.Both)) {
+				if (SimulatedProgrammingInterface.Get(s) == null)
+					continue;
+				if (side != Side.Both)
 					SaveNvm(ref context, s);
-				else if (SimulatedProgrammingInterface.Get(s) != null && _fitting(s) != null)
+				else if (_fitting(s) != null)
 					_fitting(s).ApplyChanges();
+			}
 		}
 
 		public void SuppressRecommendedUpgrade(string serialNumber, bool save)
