@@ -221,11 +221,12 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Each side's fitting as its instrument holds it (as loaded, read or last written), as InstrumentText.</summary>
 		private readonly string[] _writtenFittings = new string[2];
 
-		/// <summary>The side's model with its options, its programs, its fine tuning and its settings, as text.</summary>
+		/// <summary>The side's model with its options, its programs, its fine tuning, its settings and its feedback canceller's on/off, as text.</summary>
 		private string SideText(Side side)
 		{
 			FittingNode fitting = MadeFitting(side);
-			return fitting == null ? null : fitting.ComposedHiid + ";" + ProgramsText(fitting) + ";" + FineTuningState.Capture(f => f == side ? fitting : null).Text + ";" + FittingSettingsText(fitting);
+			return fitting == null ? null : fitting.ComposedHiid + ";" + ProgramsText(fitting) + ";" + FineTuningState.Capture(f => f == side ? fitting : null).Text + ";" + FittingSettingsText(fitting)
+				+ ";" + fitting.GetInSituNode().FeedbackManagerNode.IsFeedbackCancellerEnabled;
 		}
 
 		/// <summary>What the side's instrument holds: the side's SideText, the program manager's and the voice messages' settings.</summary>

@@ -140,29 +140,33 @@ namespace ZalleRo.AppPlatform.Facade
 			return severity != SeverityFBMeasureRecommendation.TestRequired || _fitting.IsDirty;
 		}
 
-		/// <summary>The origin, whether the threshold is applied and was measured in the extended range, then the threshold
-		/// as "frequency:level" entries, all separated by ';'.</summary>
+		/// <summary>The origin, whether the threshold is applied and was measured in the extended range, whether the canceller
+		/// is on, then the threshold as "frequency:level" entries, all separated by ';'.</summary>
 		public string Text()
 		{
-			StringBuilder sb = new StringBuilder(_origin.Value).Append(';').Append(IsFeedbackThresholdApplied).Append(';').Append(IsFeedbackThresholdMeasuredInExtendedRange);
+			StringBuilder sb = new StringBuilder(_origin.Value).Append(';').Append(IsFeedbackThresholdApplied).Append(';').Append(IsFeedbackThresholdMeasuredInExtendedRange)
+				.Append(';').Append(_cancellerEnabled);
 			for (int i = 0; i < _threshold.Count; i++)
 				sb.Append(';').Append(_threshold.Key[i].ToString("R", CultureInfo.InvariantCulture)).Append(':').Append(_threshold.Value[i].ToString("R", CultureInfo.InvariantCulture));
 			return sb.ToString();
 		}
 
-		/// <summary>Takes the threshold and its state of a Text, as the initial values too.</summary>
+		/// <summary>Takes the threshold and its state of a Text, as the initial values too; a Text without the canceller's
+		/// on/off (an older client file's) turns it on.</summary>
 		public void Restore(string text)
 		{
 			string[] parts = text.Split(';');
-			_threshold = new FrequencyResponse(parts.Length - 3);
-			for (int i = 3; i < parts.Length; i++) {
+			int first = parts[3].Contains(":") ? 3 : 4;
+			_threshold = new FrequencyResponse(parts.Length - first);
+			for (int i = first; i < parts.Length; i++) {
 				string[] kv = parts[i].Split(':');
-				_threshold.Key[i - 3] = double.Parse(kv[0], CultureInfo.InvariantCulture);
-				_threshold.Value[i - 3] = double.Parse(kv[1], CultureInfo.InvariantCulture);
+				_threshold.Key[i - first] = double.Parse(kv[0], CultureInfo.InvariantCulture);
+				_threshold.Value[i - first] = double.Parse(kv[1], CultureInfo.InvariantCulture);
 			}
 			_origin.Set(parts[0]);
 			IsFeedbackThresholdApplied = bool.Parse(parts[1]);
 			IsFeedbackThresholdMeasuredInExtendedRange = bool.Parse(parts[2]);
+			_cancellerEnabled = first == 3 || bool.Parse(parts[3]);
 			_initialThreshold = new FrequencyResponse(_threshold);
 			_initialOrigin = (FBThresholdType)Enum.Parse(typeof(FBThresholdType), parts[0]);
 		}
