@@ -101,6 +101,20 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				});
 				Assert.False(left.IsFeedbackThresholdMeasured, "the cancelled test's threshold is kept");
 				Assert.True(right.IsFeedbackThresholdApplied);
+				// the right canceller switched off is offered for the client file and the instrument, Cancel takes a switch back,
+				// and saved it is off after a restart
+				DetectionConflictJobTests.Detect(JobSteps.Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonAcceptHi")));
+				JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
+				foreach (string button in new[] { "buttonOK", "buttonCancel" })
+					JobSteps.Answer<FormFeedbackDialog>(() => JobSteps.Click("tbFeedbackManager"), form =>
+					{
+						((System.Windows.Forms.CheckBox)JobSteps.Find(form, "checkBoxFCRight")).Checked = button == "buttonCancel";
+						JobSteps.Click(form, button);
+					});
+				Assert.True(patient.QuerySave().Db && patient.QuerySave().Hi[(int)Side.Right], "the canceller switched off is not offered for saving");
+				ClientStoreJobTests.SaveAndRestart();
+				Assert.False(FittingTools.GetCurrentFitting(Side.Right).GetInSituNode().FeedbackManagerNode.IsFeedbackCancellerEnabled, "the canceller is on again");
+				Assert.False(CommonData.HasUnsavedData(), "a client only loaded would ask to be saved");
 				MainFormManager.Instance.SelectForm(typeof(FormClientData));
 			});
 		}
