@@ -156,7 +156,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public void Restore(string text)
 		{
 			string[] parts = text.Split(';');
-			int first = parts[3].Contains(":") ? 3 : 4;
+			int first = parts.Length > 3 && !parts[3].Contains(":") ? 4 : 3;
 			_threshold = new FrequencyResponse(parts.Length - first);
 			for (int i = first; i < parts.Length; i++) {
 				string[] kv = parts[i].Split(':');
