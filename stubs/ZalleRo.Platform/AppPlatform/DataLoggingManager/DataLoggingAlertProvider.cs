@@ -34,7 +34,7 @@ namespace ZalleRo.AppPlatform.DataLoggingManager
 				foreach (ushort id in p.ManualProgramIDs)
 					if (p.GetPercentageProgramUsageManualMode(id) < LowUsagePercent)
 						Raise(raised, typeof(ILowUsageManualProgram), side);
-				foreach (ushort id in p.AverageVolCorrAutomaticProgramIDs) {
+				foreach (ushort id in p.AutomaticProgramIDs) {
 					double c = p.GetProgramAverageVolCorrAutomaticMode(id);
 					if (c >= MajorCorrection)
 						Raise(raised, typeof(IMajorCorrectionsUPLForAutomaticProgram), side);

@@ -24,7 +24,7 @@ namespace ZalleRo.AppPlatform.Facade
 				_sessions.Add(session);
 			}
 			DataLoggingData data = new DataLoggingData(provider.AverageUsage, provider.PercentageUsageManualMode, provider.LearningEnabled);
-			foreach (ushort id in provider.AverageVolCorrAutomaticProgramIDs)
+			foreach (ushort id in provider.AutomaticProgramIDs)
 				AddCorrection(data.AverageVolumeCorrectionsAutomaticPrograms, fitting, id, provider.GetProgramAverageVolCorrAutomaticMode(id));
 			foreach (ushort id in provider.AverageVolCorrManualProgramIDs)
 				AddCorrection(data.AverageVolumeCorrectionsManualPrograms, fitting, id, provider.GetProgramAverageVolCorrManualMode(id));

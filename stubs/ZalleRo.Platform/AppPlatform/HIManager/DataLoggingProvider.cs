@@ -51,7 +51,8 @@ namespace ZalleRo.AppPlatform.HIManager
 		public ushort[] AutomaticProgramIDs { get { return Fitted(Log.AutomaticProgramHours.Keys, false); } }
 		public ushort[] ManualProgramIDs { get { return Fitted(Log.ProgramHours.Keys, false); } }
 
-		public ushort[] AverageVolCorrAutomaticProgramIDs { get { return Fitted(Log.AutomaticProgramHours.Keys, true); } }
+		/// <summary>Only a model that learns has learnt corrections of its automatic programs; the logged ones stay in GetProgramAverageVolCorrAutomaticMode.</summary>
+		public ushort[] AverageVolCorrAutomaticProgramIDs { get { return IsLearningSupported ? Fitted(Log.AutomaticProgramHours.Keys, true) : new ushort[0]; } }
 		public ushort[] AverageVolCorrManualProgramIDs { get { return Fitted(Log.ProgramHours.Keys, true); } }
 
 		/// <summary>The logged programs that the fitting holds (with a volume correction, if asked).</summary>
