@@ -183,6 +183,16 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.Equal("SIM.RIC.01", FittingTools.GetCurrentFitting(Side.Left).ComposedHiid.Id);
 					Detect(accept, Reply.To<FormHiVersionMismatch>(f => JobSteps.Click(f, "buttonContinue")));
 					Assert.Equal("SIM.BTE.01", FittingTools.GetCurrentFitting(Side.Left).ComposedHiid.Id);
+					// A family that names its slots Program<n> and fills them in order: the programs on P1 and P3 go to Program1 and
+					// Program2, the start-up program with its program.
+					IProgramManagerNode programs = FittingUtils.CurrentPatient.ProgramManagerNode;
+					programs.SetProgramItem(ProgramSelectorID.P1, new ProgramItem(ProgramTypeBaseType.Telecoil, ProgramTypeBaseType.Base));
+					programs.SetProgramItem(ProgramSelectorID.P3, new ProgramItem(ProgramTypeBaseType.Music, ProgramTypeBaseType.Base));
+					programs.StartUpProgram = ProgramSelectorID.P3;
+					SimulatedProgrammingInterface.Configure("NairobiD_V", "NairobiD_V");
+					Detect(accept, Reply.To<FormHiVersionMismatch>(f => JobSteps.Click(f, "buttonContinue")));
+					Assert.Equal(ProgramTypeBaseType.Music, programs.GetProgramItem(ProgramSelectorID.Program2).Type);
+					Assert.Equal(ProgramSelectorID.Program2, programs.StartUpProgram);
 				}
 				finally
 				{

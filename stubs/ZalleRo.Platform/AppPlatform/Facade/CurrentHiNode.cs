@@ -115,6 +115,9 @@ namespace ZalleRo.AppPlatform.Facade
 				if (instrument.Memory.ContainsKey("Diagnostics") && !(instrument.Memory.TryGetValue("Client", out client) && patient != null && Equals(client, patient.PatientID)))
 					otherClient = otherClient | s;
 			}
+			// the programs of a fitting converted take the slots of its family
+			if (patient != null)
+				((ProgramManagerNode)patient.ProgramManagerNode).TakeFamilySlots();
 			if (Root == null || !detect)
 				return result;
 			// audiological data written with another client: the GUI chooses where the client's comes from (WriteAudiologicalDataFromHI takes the instruments')
@@ -272,6 +275,9 @@ namespace ZalleRo.AppPlatform.Facade
 					// a side without a fitting gets one for the chosen product
 					patient.SelectInstrument(s, new ComposedHiid(hiProductId));
 			}
+			// the programs of a fitting converted take the slots of its family
+			if (patient != null)
+				((ProgramManagerNode)patient.ProgramManagerNode).TakeFamilySlots();
 			return true;
 		}
 

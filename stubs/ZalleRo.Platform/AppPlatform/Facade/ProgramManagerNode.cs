@@ -886,5 +886,32 @@ namespace ZalleRo.AppPlatform.Facade
 					_items[p.ProgramItem.ProgramSelector] = p.ProgramItem;
 			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
 		}
+
+		/// <summary>After a conversion to a family that names its manual slots otherwise (P&lt;n&gt;, Program&lt;n&gt;): the programs on the
+		/// slots of the other naming take the family's manual slots in their order, each the slot of its number unless a free slot
+		/// before it closes (the slot-icon families' lists are filled in order), as applied; the start-up program goes with its program.</summary>
+		public void TakeFamilySlots()
+		{
+			int taken = 0;
+			foreach (ProgramSelectorID old in ManualSelectors == _pSelectors ? _programSelectors : _pSelectors) {
+				IProgramItem item;
+				if (!_items.TryGetValue(old, out item))
+					continue;
+				_items.Remove(old);
+				item.ProgramSelector = ManualSelectors[taken++];
+				_items[item.ProgramSelector] = item;
+				foreach (FittingNode f in Fittings) {
+					ProgramNode node = (ProgramNode)f.GetProgramNode(item.ProgramId);
+					if (node != null)
+						node.ProgramItem = item;
+				}
+				if (StartUpProgram == old)
+					StartUpProgram = item.ProgramSelector;
+			}
+			if (taken == 0)
+				return;
+			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
+			_appliedStartUp = StartUpProgram;
+		}
 	}
 }
