@@ -193,6 +193,11 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Detect(accept, Reply.To<FormHiVersionMismatch>(f => JobSteps.Click(f, "buttonContinue")));
 					Assert.Equal(ProgramTypeBaseType.Music, programs.GetProgramItem(ProgramSelectorID.Program2).Type);
 					Assert.Equal(ProgramSelectorID.Program2, programs.StartUpProgram);
+					// Jakarta's program manager shows two slots: the program on Program3 finds none and goes, the AutoPilot and two stay.
+					programs.SetProgramItem(ProgramSelectorID.Program3, new ProgramItem(ProgramTypeBaseType.Speech, ProgramTypeBaseType.Base));
+					SimulatedProgrammingInterface.Configure("Jakarta_V", "Jakarta_V");
+					Detect(accept, Reply.To<FormHiVersionMismatch>(f => JobSteps.Click(f, "buttonContinue")));
+					Assert.Equal(3, programs.GetAllProgramItems().Length);
 				}
 				finally
 				{

@@ -5,10 +5,12 @@
 // a free manual slot (and None, no slot) holds the empty entry of the fitted family (no program, Undefined, where that entry is
 // Unknown), and the program types offered are those of the module's families (each program manager screen lists those of its
 // family). The families of the program manager with the slot icons (Platform..., NairobiD) name their manual slots
-// Program1..Program5 and the AutoPilot's Automatic, the others P1..P5; there a program item asked for by P<n> is that of Program<n>.
+// Program1..Program5 and the AutoPilot's Automatic, the others P1..P3 (Jakarta, Bangkok P1..P2), the slots that each program manager
+// shows; there a program item asked for by P<n> is that of Program<n>.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Hipi;
@@ -141,10 +143,19 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
-		/// <summary>The manual slots of the fitted family.</summary>
+		/// <summary>The manual slots of the fitted family, those that its program manager shows: Program1..Program5 (Platform...,
+		/// NairobiD), P1..P2 (Jakarta, Bangkok), else P1..P3.</summary>
 		private ProgramSelectorID[] ManualSelectors
 		{
-			get { return Family.StartsWith("Platform") || Family.StartsWith("NairobiD") ? _programSelectors : _pSelectors; }
+			get
+			{
+				string family = Family;
+				if (family.StartsWith("Platform") || family.StartsWith("NairobiD"))
+					return _programSelectors;
+				ProgramSelectorID[] shown = new ProgramSelectorID[family.StartsWith("Jakarta") || family.StartsWith("Bangkok") ? 2 : 3];
+				Array.Copy(_pSelectors, shown, shown.Length);
+				return shown;
+			}
 		}
 
 		/// <summary>The empty entry of a free manual slot in the fitted family's program lists; None while a transfer
@@ -887,18 +898,26 @@ namespace ZalleRo.AppPlatform.Facade
 			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
 		}
 
-		/// <summary>After a conversion to a family that names its manual slots otherwise (P&lt;n&gt;, Program&lt;n&gt;): the programs on the
-		/// slots of the other naming take the family's manual slots in their order, each the slot of its number unless a free slot
-		/// before it closes (the slot-icon families' lists are filled in order), as applied; the start-up program goes with its program.</summary>
+		/// <summary>After a conversion: the programs on slots that the family doesn't show (the other naming, P&lt;n&gt; or Program&lt;n&gt;,
+		/// or beyond its slots) take its free manual slots in their order, each the slot of its number unless a free slot before it
+		/// closes (the slot-icon families' lists are filled in order), the start-up program with its program; a program that finds
+		/// no free slot is removed, as a delete does; as applied.</summary>
 		public void TakeFamilySlots()
 		{
 			int taken = 0;
-			foreach (ProgramSelectorID old in ManualSelectors == _pSelectors ? _programSelectors : _pSelectors) {
+			ProgramSelectorID[] shown = ManualSelectors;
+			foreach (ProgramSelectorID old in _pSelectors.Concat(_programSelectors)) {
 				IProgramItem item;
-				if (!_items.TryGetValue(old, out item))
+				if (Array.IndexOf(shown, old) >= 0 || !_items.TryGetValue(old, out item))
 					continue;
+				taken++;
+				int free = Array.FindIndex(shown, s => !_items.ContainsKey(s));
+				if (free < 0) {
+					SetNone(old);
+					continue;
+				}
 				_items.Remove(old);
-				item.ProgramSelector = ManualSelectors[taken++];
+				item.ProgramSelector = shown[free];
 				_items[item.ProgramSelector] = item;
 				foreach (FittingNode f in Fittings) {
 					ProgramNode node = (ProgramNode)f.GetProgramNode(item.ProgramId);
@@ -912,6 +931,10 @@ namespace ZalleRo.AppPlatform.Facade
 				return;
 			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
 			_appliedStartUp = StartUpProgram;
+			_appliedToggle.Clear();
+			_appliedToggle.AddRange(_toggle);
+			_removed.Clear();
+			_appliedTuning = null;
 		}
 	}
 }
