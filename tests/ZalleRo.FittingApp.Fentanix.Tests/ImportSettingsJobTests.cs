@@ -29,8 +29,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			{
 				IProgramManagerNode programs = InstrumentOptionsJobTests.Fit(model).ProgramManagerNode;
 				Commands.Execute(Commands.CmdSelectForm, typeof(FormMFT));
-				ProgramTypeBaseType[] types = { ProgramTypeBaseType.Speech, ProgramTypeBaseType.Telephone, ProgramTypeBaseType.Music };
 				ProgramSelectorID[] slots = programs.GetManualProgramSelectors();
+				// as many programs as the family's program manager shows slots (Bangkok two)
+				ProgramTypeBaseType[] types = new[] { ProgramTypeBaseType.Speech, ProgramTypeBaseType.Telephone, ProgramTypeBaseType.Music }.Take(slots.Length).ToArray();
 				for (int i = 0; i < types.Length; i++)
 					programs.SetProgramItem(slots[i], new ProgramItem(types[i], ProgramTypeBaseType.Base));
 				programs.ApplyChanges();
