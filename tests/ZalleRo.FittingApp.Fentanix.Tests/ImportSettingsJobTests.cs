@@ -7,6 +7,7 @@ using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.HIManager;
+using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
@@ -54,6 +55,29 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
 				Assert.Equal(types, slots.Take(types.Length).Select(s => programs.GetProgramItem(s).Type).ToArray());
 				Assert.Equal(tuned, types.Select(t => program(t).GainAt(4000)));
+			});
+		}
+
+		/// <summary>Settings saved with a model without frequency compression, imported into one with it, switch it off.</summary>
+		[Fact]
+		public void ImportFromAModelWithoutFrequencyCompressionSwitchesItOff()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				IProgramManagerNode programs = InstrumentOptionsJobTests.Fit("SIM.BTE.01").ProgramManagerNode;
+				programs.SetProgramItem(ProgramSelectorID.P1, new ProgramItem(ProgramTypeBaseType.Speech, ProgramTypeBaseType.Base));
+				programs.ApplyChanges();
+				JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
+				SimulatedProgrammingInterface.Configure("Bangkok_V", "Bangkok_V");
+				DetectionConflictJobTests.Detect(JobSteps.Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonAcceptHi")),
+					JobSteps.Reply.To<FormHiVersionMismatch>(f => JobSteps.Click(f, "buttonContinue")));
+				Commands.Execute(Commands.CmdSelectForm, typeof(FormMFT));
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemImportSettings"), JobSteps.Reply.To<FormImportSettings>(form => JobSteps.Click(form, "btnImport")),
+					JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
+				IProgramItem speech = programs.GetAllProgramItems().Single(p => p.Type == ProgramTypeBaseType.Speech);
+				Assert.False(((IFrequencyCompressionA)FittingUtils.GetCurrentFitting(Side.Left).GetProgramNode(speech.ProgramId)
+					.GetFeature(typeof(IFrequencyCompressionA))).Enabled);
 			});
 		}
 	}

@@ -6,7 +6,8 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		public enum State
 		{
 			NA,
-			NotSupported,
+			/// <summary>The same as NA: the module writes a program without the feature as NA and reads NotSupported.</summary>
+			NotSupported = NA,
 			Off,
 			On,
 		}
