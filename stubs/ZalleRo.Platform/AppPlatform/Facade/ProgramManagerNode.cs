@@ -21,6 +21,8 @@ namespace ZalleRo.AppPlatform.Facade
 	{
 		private static readonly ProgramSelectorID[] _pSelectors = {
 			ProgramSelectorID.P1, ProgramSelectorID.P2, ProgramSelectorID.P3, ProgramSelectorID.P4, ProgramSelectorID.P5 };
+		private static readonly ProgramSelectorID[] _twoPSelectors = { ProgramSelectorID.P1, ProgramSelectorID.P2 };
+		private static readonly ProgramSelectorID[] _threePSelectors = { ProgramSelectorID.P1, ProgramSelectorID.P2, ProgramSelectorID.P3 };
 		private static readonly ProgramSelectorID[] _wholeFitting = {
 			ProgramSelectorID.General, ProgramSelectorID.NotSet, ProgramSelectorID.None, ProgramSelectorID.All, ProgramSelectorID.P1HiPro };
 		private static readonly ProgramSelectorID[] _programSelectors = {
@@ -152,9 +154,7 @@ namespace ZalleRo.AppPlatform.Facade
 				string family = Family;
 				if (family.StartsWith("Platform") || family.StartsWith("NairobiD"))
 					return _programSelectors;
-				ProgramSelectorID[] shown = new ProgramSelectorID[family.StartsWith("Jakarta") || family.StartsWith("Bangkok") ? 2 : 3];
-				Array.Copy(_pSelectors, shown, shown.Length);
-				return shown;
+				return family.StartsWith("Jakarta") || family.StartsWith("Bangkok") ? _twoPSelectors : _threePSelectors;
 			}
 		}
 
@@ -772,13 +772,8 @@ namespace ZalleRo.AppPlatform.Facade
 					SetProgramItem(entry.Key, entry.Value, true, true);
 					continue;
 				}
-				ProgramItem placed = new ProgramItem(entry.Value) { ProgramSelector = entry.Key };
-				foreach (FittingNode f in Fittings) {
-					ProgramNode node = (ProgramNode)f.GetProgramNode(placed.ProgramId);
-					if (node != null)
-						node.ProgramItem = placed;
-				}
-				_items[entry.Key] = placed;
+				ProgramItem placed = new ProgramItem(entry.Value);
+				Place(entry.Key, placed);
 				if (startUp != null && placed.ProgramId == startUp.ProgramId)
 					StartUpProgram = entry.Key;
 			}
@@ -795,7 +790,6 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void ApplyChanges()
 		{
-			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
 			// Mixed applied with the AutoPilot alone becomes the AutoPilot's strategy, so that a program placed later doesn't bring it back unshown.
 			if (_strategies.ContainsKey(ProgramSelectorID.General))
 				_strategies[ProgramSelectorID.General] = GetFittingStrategy(ProgramSelectorID.General);
@@ -804,13 +798,32 @@ namespace ZalleRo.AppPlatform.Facade
 				_appliedStrategies[entry.Key] = entry.Value;
 			_appliedSniffers.Clear();
 			_appliedSniffers.UnionWith(_sniffers);
+			KeepSlotsAsApplied();
+			foreach (FittingNode f in Fittings)
+				f.ApplyChanges();
+		}
+
+		/// <summary>The slots, the start-up program and the toggle count as applied, and nothing is kept for Reset to put back.</summary>
+		private void KeepSlotsAsApplied()
+		{
+			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
 			_removed.Clear();
 			_appliedTuning = null;
 			_appliedStartUp = StartUpProgram;
 			_appliedToggle.Clear();
 			_appliedToggle.AddRange(_toggle);
-			foreach (FittingNode f in Fittings)
-				f.ApplyChanges();
+		}
+
+		/// <summary>Puts the item on the slot, and the fittings' program of its id under it.</summary>
+		private void Place(ProgramSelectorID selector, IProgramItem item)
+		{
+			item.ProgramSelector = selector;
+			_items[selector] = item;
+			foreach (FittingNode f in Fittings) {
+				ProgramNode node = (ProgramNode)f.GetProgramNode(item.ProgramId);
+				if (node != null)
+					node.ProgramItem = item;
+			}
 		}
 
 		public void Reset()
@@ -828,15 +841,8 @@ namespace ZalleRo.AppPlatform.Facade
 				_appliedTuning.Restore(_fitting);
 			_removed.Clear();
 			_appliedTuning = null;
-			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _applied) {
-				entry.Value.ProgramSelector = entry.Key;
-				_items[entry.Key] = entry.Value;
-				foreach (FittingNode f in Fittings) {
-					ProgramNode node = (ProgramNode)f.GetProgramNode(entry.Value.ProgramId);
-					if (node != null)
-						node.ProgramItem = entry.Value;
-				}
-			}
+			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _applied)
+				Place(entry.Key, entry.Value);
 			StartUpProgram = _appliedStartUp;
 			_toggle.Clear();
 			_toggle.AddRange(_appliedToggle);
@@ -919,24 +925,12 @@ namespace ZalleRo.AppPlatform.Facade
 					continue;
 				}
 				_items.Remove(old);
-				item.ProgramSelector = shown[free];
-				_items[item.ProgramSelector] = item;
-				foreach (FittingNode f in Fittings) {
-					ProgramNode node = (ProgramNode)f.GetProgramNode(item.ProgramId);
-					if (node != null)
-						node.ProgramItem = item;
-				}
+				Place(shown[free], item);
 				if (StartUpProgram == old)
 					StartUpProgram = item.ProgramSelector;
 			}
-			if (taken == 0)
-				return;
-			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
-			_appliedStartUp = StartUpProgram;
-			_appliedToggle.Clear();
-			_appliedToggle.AddRange(_toggle);
-			_removed.Clear();
-			_appliedTuning = null;
+			if (taken > 0)
+				KeepSlotsAsApplied();
 		}
 	}
 }
