@@ -20,10 +20,10 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Theory]
-		[InlineData("PlatformB_V")]
-		[InlineData("Chicago_V")]
-		[InlineData("Bangkok_V")]
-		public void ImportPutsEachManualProgramOnItsOwnSlotWithItsTuning(string model)
+		[InlineData("PlatformB_V", "Jakarta_V")]
+		[InlineData("Chicago_V", "NairobiD_V")]
+		[InlineData("Bangkok_V", "PlatformB_V")]
+		public void ImportPutsEachManualProgramOnItsOwnSlotWithItsTuning(string model, string other)
 		{
 			ModuleHost.Start();
 			UiThread.Run(() =>
@@ -55,6 +55,17 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
 				Assert.Equal(types, slots.Take(types.Length).Select(s => programs.GetProgramItem(s).Type).ToArray());
 				Assert.Equal(tuned, types.Select(t => program(t).GainAt(4000)));
+				// into a family naming its slots otherwise (issue 64 item 1): its free slots in order, those beyond them not transferred
+				SimulatedProgrammingInterface.Configure(other, other);
+				DetectionConflictJobTests.Detect(JobSteps.Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonAcceptHi")),
+					JobSteps.Reply.To<FormHiVersionMismatch>(f => JobSteps.Click(f, "buttonContinue")));
+				slots = programs.GetManualProgramSelectors();
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemImportSettings"), JobSteps.Reply.To<FormImportSettings>(form =>
+				{
+					JobSteps.Click(form, "btnImport");
+					Assert.Equal(Math.Max(0, types.Length - slots.Length), ((DataGridView)JobSteps.Find(form, "dgvNotTransferredPrograms")).RowCount);
+				}));
+				Assert.Equal(types.Take(slots.Length), programs.GetAllProgramItems().Where(p => !p.IsAutoPilotProgram).Select(p => p.Type));
 			});
 		}
 

@@ -386,10 +386,8 @@ namespace ZalleRo.AppPlatform.Facade
 			ProgramManagerErrorCodes result = CheckItem(selector, item);
 			if (result != ProgramManagerErrorCodes.NoError)
 				return result;
-			// NotDefined names no slot: the program found no free one; nor, in Import settings, does a manual slot that the family
-			// doesn't show (its free-slot search passes one beyond the family's slots, e.g. P3 of Bangkok, through unchanged).
-			if (selector == ProgramSelectorID.NotDefined
-				|| _transferFitting() && (_pSelectors.Contains(selector) || _programSelectors.Contains(selector)) && !ManualSelectors.Contains(selector))
+			// NotDefined names no slot: the program found no free one.
+			if (selector == ProgramSelectorID.NotDefined)
 				return ProgramManagerErrorCodes.NoMorePrograms;
 			if (IsNoProgram(item)) {
 				SetNone(selector);

@@ -1,6 +1,7 @@
 // Stand-in for the platform's mapping between this application's values and the generic ones of transferred
 // fitting data: levels are fractions (0..1) there and percent here; program access methods are selector names.
 using System;
+using System.Text.RegularExpressions;
 using ZalleRo.AppFramework.BusinessTypes;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -14,6 +15,11 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public ProgramSelectorID GetIpfgAccessMethod(string accessMethod)
 		{
+			// A manual slot, P<n> or Program<n> as the saving family named it, is the generic manual program n (DefaultManual<n>),
+			// which the module puts on the importing family's first free manual slot, whatever that family names its slots.
+			Match manual = Regex.Match(accessMethod, "^(?:P|Program)([1-5])$");
+			if (manual.Success)
+				accessMethod = "DefaultManual" + manual.Groups[1].Value;
 			ProgramSelectorID selector;
 			return Enum.TryParse(accessMethod, out selector) ? selector : ProgramSelectorID.SelectorIDUnknown;
 		}
