@@ -84,6 +84,32 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
+		public void AFullManualListTakesACopyOnlyAfterADelete()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				IProgramManagerNode programs = InstrumentOptionsJobTests.Fit("PlatformB_V").ProgramManagerNode;
+				ProgramSelectorID[] slots = programs.GetManualProgramSelectors();
+				ProgramTypeBaseType[] types = { ProgramTypeBaseType.Comfort, ProgramTypeBaseType.Speech, ProgramTypeBaseType.Music, ProgramTypeBaseType.Tinnitus, ProgramTypeBaseType.Telephone };
+				for (int i = 0; i < slots.Length; i++)
+					programs.SetProgramItem(slots[i], new ProgramItem(types[i], ProgramTypeBaseType.Base));
+				programs.ApplyChanges();
+				JobSteps.Answer(OpenProgramManager, Reply.To<FormNewProgramManager>(form =>
+				{
+					Control structure = (Control)JobSteps.Find(form, "programStructureControl"), panel = structure.Controls["captionPanel"];
+					ReportLayoutJobTests.Select(structure, slots[1]);
+					Assert.False(((Control)JobSteps.Find(panel, "buttonCopy")).Enabled, "a copy onto a full list");
+					JobSteps.Click(panel, "buttonDelete");
+					ReportLayoutJobTests.Select(structure, slots[0]);
+					JobSteps.Click(panel, "buttonCopy");
+					JobSteps.Click(form, "buttonOK");
+				}), Reply.To<FormDataLoggingUPLWarning>(warning => { }));
+				Assert.Equal(ProgramTypeBaseType.Custom, programs.GetProgramItem(slots[4]).Type);
+			});
+		}
+
+		[Fact]
 		public void PushButtonModelKeepsTheProgramToggle()
 		{
 			ModuleHost.Start();

@@ -10,7 +10,6 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		NotSet,
 		NotDefined,
 		Unknown,
-		NoSelector,
 		NO_PROGRAM_SELECTED,
 		P0 = 10,
 		P1,
@@ -103,5 +102,8 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		All,
 		Minimum,
 		Maximum,
+		/// <summary>The same as SelectorIDUnknown: the module answers NoSelector for "no free slot" and for a new program's slot, and
+		/// compares it with SelectorIDUnknown. Declared last, Mono names the value SelectorIDUnknown, as client files store it.</summary>
+		NoSelector = SelectorIDUnknown,
 	}
 }

@@ -133,9 +133,12 @@ namespace ZalleRo.AppPlatform.Facade.GuiFramework
 			return GetProgramItemString(programItem);
 		}
 
-		/// <summary>The program's custom name (NoahCustom) in the UI language; null where it has none.</summary>
+		/// <summary>The program's custom name (NoahCustom) in the UI language; null where it has none. The automatic dictionary (Auto),
+		/// which the module asks for a program without a slot (a program manager's tile), answers that name, else the program's name.</summary>
 		public static string GetProgramItemStringExplicit(object programItem, ZalleRo.AppFramework.CustomResources.DictionaryOwner owner)
 		{
+			if (owner == ZalleRo.AppFramework.CustomResources.DictionaryOwner.Auto)
+				return GetProgramItemStringExplicit(programItem, ZalleRo.AppFramework.CustomResources.DictionaryOwner.NoahCustom) ?? GetProgramItemString(programItem);
 			return owner == ZalleRo.AppFramework.CustomResources.DictionaryOwner.NoahCustom
 				? ZalleRo.AppFramework.CustomResources.CustomResources.ProgramName(GetProgramItemKey(programItem, false, true), ZalleRo.FittingApp.Languages.Instance.CurrentUILanguage)
 				: null;
