@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Hipi;
@@ -64,6 +66,29 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.Equal("M1c", ((ImageComboBoxItem)Row(form, "Vent", 0).SelectedItem).Tag.ToString());
 					Assert.Equal(dome, ((ImageComboBoxItem)Row(form, "DomeShell", 1).SelectedItem).Tag.ToString());
 				});
+			});
+		}
+
+		/// <summary>Issue 64 item 7: on a slim model the ear left at standard tubing, the other given the slim tube, shows it again, and an unchanged OK keeps its tube.</summary>
+		[Fact]
+		public void SlimModelsUntouchedEarKeepsItsStandardTubing()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ICurrentPatient patient = InstrumentOptionsJobTests.Fit("SIM.SLIM.01");
+				JobSteps.Answer<FormAcousticParamsDialog>(() => JobSteps.Click("tbAcousticParams"), form =>
+				{
+					Row(form, "Tubing", 0).SelectedItem = Row(form, "Tubing", 0).Items.Cast<ImageComboBoxItem>().Single(i => i.Tag.ToString() == "Slim");
+					JobSteps.Click(form, "buttonOK");
+				});
+				Tube left = patient.GetAcousticalCoupling(Side.Left).Parameters.Tube;
+				JobSteps.Answer<FormAcousticParamsDialog>(() => JobSteps.Click("tbAcousticParams"), form =>
+				{
+					Assert.Equal("Standard", ((ImageComboBoxItem)Row(form, "Tubing", 1).SelectedItem).Tag.ToString());
+					JobSteps.Click(form, "buttonOK");
+				});
+				Assert.Equal(left, patient.GetAcousticalCoupling(Side.Left).Parameters.Tube);
 			});
 		}
 	}

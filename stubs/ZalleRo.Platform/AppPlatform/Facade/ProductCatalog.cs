@@ -66,7 +66,8 @@ namespace ZalleRo.AppPlatform.Facade
 			return p;
 		}
 
-		/// <summary>Behind-the-ear models take hooks and tubes, slim ones thin tubes, receiver-in-canal ones
+		/// <summary>Behind-the-ear models take hooks and tubes, slim ones the slim tube and the standard one (the module's tubing
+		/// Standard takes the model's tube other than Slim, and it reads a stored SlimVent as the slim tubing), receiver-in-canal ones
 		/// receivers and domes, in-the-ear ones shells; all take the closed and open vents and the multi-vent domes (the
 		/// vent kinds of domes), all but the receiver-in-canal ones the vents of shells (the shell kinds).</summary>
 		private static AcousticalCouplingParametersInfo Coupling(HiStyle style)
@@ -77,7 +78,7 @@ namespace ZalleRo.AppPlatform.Facade
 			AcousticalCouplingParametersInfo info = new AcousticalCouplingParametersInfo();
 			info.Vents = new EnumValueRange(new[] { Vent.Closed.ToString(), Vent.Closed_S2.ToString(), Vent.OpenSingle_S3d5.ToString(), Vent.Open.ToString(),
 				Vent.OpenMulti_M3d5_2d8.ToString() }.Concat(ric ? new string[0] : new[] { Vent.cShell.ToString(), Vent.M1c.ToString(), Vent.M2.ToString(), Vent.V03.ToString() }));
-			info.Tubes = new EnumValueRange(bte ? new[] { Tube.STD.ToString() } : slim ? new[] { Tube.Slim.ToString(), Tube.SlimVent.ToString() } : new[] { Tube.NotAvailable.ToString() });
+			info.Tubes = new EnumValueRange(bte ? new[] { Tube.STD.ToString() } : slim ? new[] { Tube.STD.ToString(), Tube.Slim.ToString() } : new[] { Tube.NotAvailable.ToString() });
 			info.Hooks = new EnumValueRange(bte ? new[] { Hook.LockIn2.ToString(), Hook.OpenEar.ToString() } : new[] { Hook.NotApplicable.ToString() });
 			info.Shells = new EnumValueRange(ric ? new[] { Shell.DomeWithVent.ToString(), Shell.DomeWithoutVent.ToString(), Shell.xRec.ToString() } : bte || slim ? new[] { Shell.DomeWithVent.ToString() } : new[] { Shell.Det.ToString() });
 			info.Receivers = new EnumValueRange(ric ? new[] { Receiver.Standard.ToString(), Receiver.Power.ToString() } : new[] { Receiver.NotSet.ToString() });
