@@ -25,6 +25,11 @@ namespace ZalleRo.FittingApp.Fentanix
 			panelChange.Enabled = true;
 			panelAbility.Enabled = true;
 			buttonClearAnswers.Enabled = true;
+			// An outcome not yet assessed is assessed on the day it is made, unless another date is chosen.
+			if (CosiSession.OutcomeAssessedTime == DateTime.MinValue)
+			{
+				dateTimeAssessed.Value = DateTime.Now;
+			}
 			dateTimeAssessed.Visible = true;
 		}
 

@@ -73,6 +73,10 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			ModuleHost.Start();
 			UiThread.Run(() =>
 			{
+				AppPlatform.Facade.ICurrentPatient patient = JobSteps.NewClient();
+				// before an outcome the needs screen shows no outcome date
+				Control needs = (Control)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormCosi));
+				Assert.False(Find<Control>(needs, "dateTimeAssessed").Visible);
 				Control outcome = (Control)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormOutcome));
 				ComboBox change = Find<ComboBox>(outcome, "comboBoxChange");
 				ComboBox ability = Find<ComboBox>(outcome, "comboBoxAbility");
@@ -83,6 +87,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				AppPlatform.Assessment.ISituation situation = ((CosiRowControl)change.Parent).Situation;
 				Assert.Equal(3, situation.DegreeOfChange);
 				Assert.Equal(1, situation.FinalAbility);
+				// saved with its date untouched, the outcome is assessed on the day it is made
+				((AppPlatform.GuiFramework.FormBase)outcome).UpdateData();
+				Assert.Equal(DateTime.Today, patient.GetAssessment().COSI.GetSessions()[0].OutcomeAssessedTime.Date);
 			});
 		}
 
