@@ -1262,7 +1262,7 @@ namespace ZalleRo.FittingApp.Fentanix {
       }
 
       if(problem) {
-        using(FormFittingResult form = new FormFittingResult(GuiStrings.GetString(title), results)) {
+        using(FormFittingResult form = new FormFittingResult(GuiStrings.GetString(title), results, false)) {
           form.ShowDialog();
         }
       }

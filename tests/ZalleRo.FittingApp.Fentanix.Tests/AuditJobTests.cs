@@ -45,7 +45,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 							vent.SelectedIndex = vent.SelectedIndex == 1 ? 2 : 1;
 							JobSteps.Click(form, "buttonOK");
 						}),
-						JobSteps.Reply.To<FormFittingResult>(result => Assert.Equal("Msg.FittingDeviceConnectionLost", ((Control)JobSteps.Find(result, "labelLeft")).Text)));
+						JobSteps.Reply.To<FormFittingResult>(result =>
+						{
+							Assert.Equal("Msg.FittingDeviceConnectionLost", ((Control)JobSteps.Find(result, "labelLeft")).Text);
+							// a plain result: OK alone
+							Assert.False(((Control)JobSteps.Find(result, "buttonCancel")).Visible);
+						}));
 					Assert.True(SimulatedProgrammingInterface.Get(Side.Right).Memory.ContainsKey("Program1.GainOffset"));
 				}
 				finally { SimulatedProgrammingInterface.Configure(SimulatedProgrammingInterface.DefaultModel, SimulatedProgrammingInterface.DefaultModel); }
