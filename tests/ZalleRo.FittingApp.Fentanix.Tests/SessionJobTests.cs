@@ -250,13 +250,19 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			UiThread.Run(() =>
 			{
 				ICurrentPatient patient = JobSteps.NewClient();
-				patient.FittingComment = "before";
+				patient.FittingComment = patient.GetPersonalData().Notes = "before";
 				JobSteps.Answer<FormSnapshot>(() => JobSteps.Click("tbSnapshot"), form =>
 				{
 					form.Controls.Find("textBoxName", true)[0].Text = "First visit";
 					JobSteps.Click(form, "buttonOK");
 				});
-				patient.FittingComment = "after";
+				patient.FittingComment = patient.GetPersonalData().Notes = "after";
+				// the left canceller switched off after the snapshot is on again once it is restored
+				JobSteps.Answer<FormFeedbackDialog>(() => JobSteps.Click("tbFeedbackManager"), form =>
+				{
+					((System.Windows.Forms.CheckBox)JobSteps.Find(form, "checkBoxFCLeft")).Checked = false;
+					JobSteps.Click(form, "buttonOK");
+				});
 
 				JobSteps.Answer<FormSession>(() => JobSteps.Click("tbSession"), form =>
 				{
@@ -265,6 +271,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					JobSteps.Click(form, "buttonRestore");
 				});
 				Assert.Equal("before", FittingUtils.CurrentPatient.FittingComment);
+				Assert.True(FittingTools.GetCurrentFitting(Side.Left).GetInSituNode().FeedbackManagerNode.IsFeedbackCancellerEnabled, "the left canceller stays off");
+				Assert.Equal("before", ((Control)JobSteps.Find(MainFormManager.Instance.SelectForm(typeof(FormClientData)).Control, "tbx_Notes")).Text);
 
 				Commands.Execute(Commands.CmdShowHistory);
 				FormHistory history = Application.OpenForms.OfType<FormHistory>().Single();

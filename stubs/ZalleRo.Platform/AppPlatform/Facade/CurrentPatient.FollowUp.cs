@@ -35,14 +35,14 @@ namespace ZalleRo.AppPlatform.Facade
 			return AutoPilotText() + "/" + SidesFollowUpText();
 		}
 
-		/// <summary>Each side's feedback test result and learnt values applied, for undo (CaptureSettings).</summary>
-		private string SidesFollowUpText()
+		/// <summary>Each side's feedback test result and learnt values applied, for undo (CaptureSettings) and snapshots.</summary>
+		internal string SidesFollowUpText()
 		{
 			return string.Join("/", new[] { FeedbackText(Side.Left), FeedbackText(Side.Right), LearntValuesText(Side.Left), LearntValuesText(Side.Right) });
 		}
 
 		/// <summary>Takes back a SidesFollowUpText; a side whose fitting was not made keeps its own.</summary>
-		private void RestoreSidesFollowUp(string text)
+		internal void RestoreSidesFollowUp(string text)
 		{
 			string[] parts = text.Split('/');
 			foreach (Side s in new[] { Side.Left, Side.Right }) {

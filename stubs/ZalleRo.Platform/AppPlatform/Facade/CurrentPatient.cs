@@ -27,11 +27,12 @@ namespace ZalleRo.AppPlatform.Facade
 			get { return _record.PersonalData.PatientID; }
 		}
 
-		/// <summary>The working copy of the client data.</summary>
+		/// <summary>The working copy of the client data; one set keeps the personal data object, with the new values, as the
+		/// module keeps the object it got (FormClientData).</summary>
 		public PatientRecord Record
 		{
 			get { return _record; }
-			set { _record = value; MarkDirty(); }
+			set { _record.PersonalData.CopyFrom(value.PersonalData); value.PersonalData = _record.PersonalData; _record = value; MarkDirty(); }
 		}
 
 		public bool IsDirty

@@ -57,7 +57,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public Guid AddSnapshot(string name, string description)
 		{
 			CurrentPatient patient = _root.PatientNodeImpl.Current;
-			SnapshotNode snapshot = new SnapshotNode(this, Guid.NewGuid(), name, description, patient.Record.Clone()) { FineTuning = patient.CaptureFineTuning() };
+			SnapshotNode snapshot = new SnapshotNode(this, Guid.NewGuid(), name, description, patient.Record.Clone()) { FineTuning = patient.CaptureFineTuning(), FollowUp = patient.SidesFollowUpText() };
 			_openSession.Add(snapshot);
 			return snapshot.Id;
 		}
@@ -82,14 +82,17 @@ namespace ZalleRo.AppPlatform.Facade
 			CurrentPatient patient = _root.PatientNodeImpl.Current;
 			PatientRecord before = patient.Record.Clone();
 			FineTuningState fineTuningBefore = patient.CaptureFineTuning();
+			string settingsBefore = patient.CaptureSettings();
 			PatientRecord state = node.State.Clone();
 			state.Sessions = patient.Record.Sessions;
 			patient.Record = state;
 			patient.RestoreFineTuning(node.FineTuning);
+			patient.RestoreSidesFollowUp(node.FollowUp);
 			if (undoable)
 				{
-				PatientStateCommand entry = new PatientStateCommand(_commandNode, node.Name, AppFramework.Side.Both, patient, before, fineTuningBefore);
+				PatientStateCommand entry = new PatientStateCommand(_commandNode, node.Name, AppFramework.Side.Both, patient, before, fineTuningBefore) { SettingsBefore = settingsBefore };
 				entry.Done(patient.Record.Clone(), patient.CaptureFineTuning());
+				entry.SettingsAfter = patient.CaptureSettings();
 				// undoing the restore brings back the screen of the command done before it
 				ZalleRo.AppPlatform.GuiFramework.ICompositeCommand last = _commandNode.CurrentCommandId < 0 ? null : _commandNode.Commands[_commandNode.CurrentCommandId] as ZalleRo.AppPlatform.GuiFramework.ICompositeCommand;
 				if (last != null)

@@ -1,4 +1,5 @@
-// Stand-in for a snapshot: a copy of the client record and of the fine tuning taken at a point in time.
+// Stand-in for a snapshot: a copy of the client record, of the fine tuning and of each side's feedback test result and
+// learnt values applied, taken at a point in time.
 using System;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -34,5 +35,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		/// <summary>The fine tuning of the client's fittings at the time of the snapshot.</summary>
 		public FineTuningState FineTuning { get; set; }
+
+		/// <summary>Each side's feedback test result and learnt values applied at the time of the snapshot (CurrentPatient.SidesFollowUpText).</summary>
+		public string FollowUp { get; set; }
 	}
 }
