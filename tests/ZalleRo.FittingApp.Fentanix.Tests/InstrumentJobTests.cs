@@ -216,12 +216,16 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					Choose(form, "comboP1", ProgramTypeBaseType.P2);
 					Choose(form, "comboP2", ProgramTypeBaseType.P3);
+					// Issue 64: the program of P2 chosen for P1 swaps the two, each keeping its program (the screen tells of the swap).
+					ushort p3 = patient.ProgramManagerNode.GetProgramItem(ProgramSelectorID.P2).ProgramId;
+					Choose(form, "comboP1", ProgramTypeBaseType.P3);
+					Assert.Equal(p3, patient.ProgramManagerNode.GetProgramItem(ProgramSelectorID.P1).ProgramId);
 					((System.Windows.Forms.CheckBox)JobSteps.Find(form, "checkBoxEasyPhone")).Checked = true;
 					JobSteps.Click(form, "buttonOK");
-				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
+				}), ModuleFaultUseTests.MessageBoxAnswer("OK"), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
 				IProgramManagerNode pm = patient.ProgramManagerNode;
-				Assert.Equal(ProgramTypeBaseType.P2, pm.GetProgramItem(ProgramSelectorID.P1).Type);
-				Assert.Equal(ProgramTypeBaseType.P3, pm.GetProgramItem(ProgramSelectorID.P2).Type);
+				Assert.Equal(ProgramTypeBaseType.P3, pm.GetProgramItem(ProgramSelectorID.P1).Type);
+				Assert.Equal(ProgramTypeBaseType.P2, pm.GetProgramItem(ProgramSelectorID.P2).Type);
 				Assert.Equal(FittingStrategyType.DWDRC, patient.FittingStrategy);
 				ClientStoreJobTests.SaveAndRestart();
 				Assert.True(FittingUtils.CurrentPatient.ProgramManagerNode.IsSnifferEnabled(ProgramSelectorID.EasyTC), "EasyPhone is not ticked after a restart");

@@ -11,17 +11,19 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		INVALID_PROG_ITEM,
 		NO_PROG_SPACE_AVAILABLE,
 		DuplicateError,
-		DuplicatedProgram = DuplicateError,
 		EasyPhoneCollision,
-		MaxNumberProgramsExceeded = NO_PROG_SPACE_AVAILABLE,
-		NoMorePrograms = NO_PROG_SPACE_AVAILABLE,
 		NoPossibleProgramFound,
-		OperationNotPossibleBecauseAlreadySet,
 		OperationNotPossibleBecauseOfMemoryRestrictions,
 		OutOfDynamicPrograms,
-		ProgramAlreadyExists = DuplicateError,
-		ProgramInUse,
 		ProgramTypeNotPossible,
 		ResourceNotAvailable,
+		// Other names that src/ uses for these codes (each program manager screen has its own for a program standing on another
+		// slot), listed last so that no code counts on from an alias and takes another's value.
+		DuplicatedProgram = DuplicateError,
+		MaxNumberProgramsExceeded = NO_PROG_SPACE_AVAILABLE,
+		NoMorePrograms = NO_PROG_SPACE_AVAILABLE,
+		OperationNotPossibleBecauseAlreadySet = DuplicateError,
+		ProgramAlreadyExists = DuplicateError,
+		ProgramInUse = DuplicateError,
 	}
 }

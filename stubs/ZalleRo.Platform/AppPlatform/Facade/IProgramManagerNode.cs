@@ -46,8 +46,8 @@ namespace ZalleRo.AppPlatform.Facade
 		bool IsSwapAllowed(ProgramSelectorID selector1, ProgramSelectorID selector2);
 		bool CanMakeZoomControlProgramItemIndependent(ProgramSelectorID selector, IProgramItem item);
 		ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item);
-		ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item, bool keepContent, bool silent);
-		ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item, bool keepContent, bool silent, ref IProgram program);
+		ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item, bool keepContent, bool swap);
+		ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item, bool keepContent, bool swap, ref IProgram program);
 		void SetNone(ProgramSelectorID selector);
 		void SetToDefault(ProgramSelectorID selector);
 		void RestoreLastSelectedItem(ProgramSelectorID selector);

@@ -381,8 +381,15 @@ namespace ZalleRo.AppPlatform.Facade
 			return SetProgramItem(selector, item, false, false);
 		}
 
-		public ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item, bool keepContent, bool silent)
+		public ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item, bool keepContent, bool swap)
 		{
+			// swap: the program standing on another manual slot trades slots with this slot's program (onto a free slot it moves),
+			// each keeping its fine tuning, toggle place and start-up; the screens ask for it when the program is a duplicate.
+			ProgramSelectorID other = GetProgramSelectorIDs(item).FirstOrDefault(s => s != selector);
+			if (swap && CheckItem(selector, item) == ProgramManagerErrorCodes.DuplicatedProgram && IsSwapAllowed(selector, other)) {
+				SwapPrograms(selector, other);
+				return ProgramManagerErrorCodes.NoError;
+			}
 			ProgramManagerErrorCodes result = CheckItem(selector, item);
 			if (result != ProgramManagerErrorCodes.NoError)
 				return result;
@@ -421,9 +428,9 @@ namespace ZalleRo.AppPlatform.Facade
 			return result;
 		}
 
-		public ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item, bool keepContent, bool silent, ref IProgram program)
+		public ProgramManagerErrorCodes SetProgramItem(ProgramSelectorID selector, IProgramItem item, bool keepContent, bool swap, ref IProgram program)
 		{
-			ProgramManagerErrorCodes result = SetProgramItem(selector, item, keepContent, silent);
+			ProgramManagerErrorCodes result = SetProgramItem(selector, item, keepContent, swap);
 			IProgramNode node = result == ProgramManagerErrorCodes.NoError ? GetProgram(selector) : null;
 			program = node == null ? null : node.Program;
 			return result;
@@ -503,7 +510,10 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void SwapPrograms(ProgramSelectorID selector1, ProgramSelectorID selector2)
 		{
-			IProgramItem item1 = GetProgramItem(selector1), item2 = GetProgramItem(selector2);
+			// A free slot's empty entry stays on its slot.
+			IProgramItem item1, item2;
+			_items.TryGetValue(selector1, out item1);
+			_items.TryGetValue(selector2, out item2);
 			// The start-up program moves with its program.
 			if (StartUpProgram == selector1 || StartUpProgram == selector2)
 				StartUpProgram = StartUpProgram == selector1 ? selector2 : selector1;
