@@ -385,12 +385,12 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			// swap: the program standing on another manual slot trades slots with this slot's program (onto a free slot it moves),
 			// each keeping its fine tuning, toggle place and start-up; the screens ask for it when the program is a duplicate.
+			ProgramManagerErrorCodes result = CheckItem(selector, item);
 			ProgramSelectorID other = GetProgramSelectorIDs(item).FirstOrDefault(s => s != selector);
-			if (swap && CheckItem(selector, item) == ProgramManagerErrorCodes.DuplicatedProgram && IsSwapAllowed(selector, other)) {
+			if (swap && result == ProgramManagerErrorCodes.DuplicatedProgram && IsSwapAllowed(selector, other)) {
 				SwapPrograms(selector, other);
 				return ProgramManagerErrorCodes.NoError;
 			}
-			ProgramManagerErrorCodes result = CheckItem(selector, item);
 			if (result != ProgramManagerErrorCodes.NoError)
 				return result;
 			// NotDefined names no slot: the program found no free one.
