@@ -32,7 +32,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Commands.Execute(Commands.CmdSelectForm, typeof(FormMFT));
 				ProgramSelectorID[] slots = programs.GetManualProgramSelectors();
 				// as many programs as the family's program manager shows slots (Bangkok two)
-				ProgramTypeBaseType[] types = new[] { ProgramTypeBaseType.Speech, ProgramTypeBaseType.Telephone, ProgramTypeBaseType.Music }.Take(slots.Length).ToArray();
+				ProgramTypeBaseType[] types = new[] { ProgramTypeBaseType.Speech, ProgramTypeBaseType.Telephone, ProgramTypeBaseType.Music, ProgramTypeBaseType.Comfort }.Take(slots.Length).ToArray();
 				for (int i = 0; i < types.Length; i++)
 					programs.SetProgramItem(slots[i], new ProgramItem(types[i], ProgramTypeBaseType.Base));
 				programs.ApplyChanges();
