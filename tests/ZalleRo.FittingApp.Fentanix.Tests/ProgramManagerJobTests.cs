@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
 using Xunit;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
@@ -106,6 +107,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					JobSteps.Click(form, "buttonOK");
 				}), Reply.To<FormDataLoggingUPLWarning>(warning => { }));
 				Assert.Equal(ProgramTypeBaseType.Custom, programs.GetProgramItem(slots[4]).Type);
+				// the fine tuning's program list names each program's slot
+				DevExpress.XtraTreeList.TreeList list = (DevExpress.XtraTreeList.TreeList)JobSteps.Find(MainFormManager.Instance.SelectForm(typeof(FormMFT)).Control, "treeListPrograms");
+				Assert.Equal(Enumerable.Range(1, 5).Select(i => (object)("Program" + i)), list.Nodes[1].Nodes.Cast<TreeListNode>().Select(n => n.GetValue(1)));
 			});
 		}
 

@@ -18,13 +18,15 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		P4,
 		P5,
 		P6,
+		// Declared before Program4: Mono names a value of two names by a search over the values in declaration order, which
+		// since NoSelector is last lands on the second of them (the MFT program list and client files showed PROG4).
+		PROG4 = 23,
 		Program1 = 20,
 		Program2,
 		Program3,
 		Program4,
 		Program5,
-		PROG4 = 23,
-		PROG5,
+		PROG5 = 24,
 		DefaultManual1 = 30,
 		DefaultManual2,
 		DefaultManual3,
