@@ -15,10 +15,9 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public ProgramSelectorID GetIpfgAccessMethod(string accessMethod)
 		{
-			// A manual slot, P<n> or Program<n> (PROG<n>, the other name of Program4 and Program5) as the saving family named it, is the
-			// generic manual program n (DefaultManual<n>), which the module puts on the importing family's first free manual slot, whatever
-			// that family names its slots.
-			Match manual = Regex.Match(accessMethod, "^(?:P|Program|PROG)([1-5])$");
+			// A manual slot, P<n> or Program<n> as the saving family named it, is the generic manual program n (DefaultManual<n>),
+			// which the module puts on the importing family's first free manual slot, whatever that family names its slots.
+			Match manual = Regex.Match(accessMethod, "^(?:P|Program)([1-5])$");
 			if (manual.Success)
 				accessMethod = "DefaultManual" + manual.Groups[1].Value;
 			ProgramSelectorID selector;
