@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ZalleRo.AppPlatform.GuiFramework;
 
 namespace ZalleRo.FittingApp.Fentanix
@@ -6,7 +7,7 @@ namespace ZalleRo.FittingApp.Fentanix
 	/// <summary>
 	/// The outcome assessment: the client's needs (COSI) with the degree of change and final
 	/// ability answered after the fitting. The answers are kept with the client's assessment as
-	/// FormCosi keeps the needs; the assessment date is kept when the screen updates its data.
+	/// FormCosi keeps the needs; the assessment date is kept when the screen updates its data with an answer given.
 	/// </summary>
 	public class FormOutcome : FormCosi
 	{
@@ -37,7 +38,8 @@ namespace ZalleRo.FittingApp.Fentanix
 
 		protected override void OnUpdatingData(UpdateEventArgs e)
 		{
-			if (CommonData.CanLogCommand)
+			// An outcome is assessed once an answer is given; only looking at the screen assesses nothing.
+			if (CommonData.CanLogCommand && cosiRows.Any(row => row.Situation != null && (row.Situation.DegreeOfChange >= 0 || row.Situation.FinalAbility >= 0)))
 			{
 				CosiSession.OutcomeAssessedTime = dateTimeAssessed.Value;
 			}

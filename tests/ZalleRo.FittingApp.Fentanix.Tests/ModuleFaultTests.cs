@@ -81,6 +81,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				ComboBox change = Find<ComboBox>(outcome, "comboBoxChange");
 				ComboBox ability = Find<ComboBox>(outcome, "comboBoxAbility");
 				Assert.True(change.Enabled && ability.Enabled);
+				// only looking at the outcome assesses nothing
+				((AppPlatform.GuiFramework.FormBase)outcome).UpdateData();
+				Assert.Equal(DateTime.MinValue, patient.GetAssessment().COSI.GetSessions()[0].OutcomeAssessedTime);
 				change.SelectedIndex = 3;
 				ability.SelectedIndex = 1;
 				// the row's situation is the one of the client's COSI session that the screen keeps
