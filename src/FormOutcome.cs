@@ -39,7 +39,7 @@ namespace ZalleRo.FittingApp.Fentanix
 		protected override void OnUpdatingData(UpdateEventArgs e)
 		{
 			// An outcome is assessed once an answer is given; only looking at the screen assesses nothing.
-			if (CommonData.CanLogCommand && cosiRows.Any(row => row.Situation != null && (row.Situation.DegreeOfChange >= 0 || row.Situation.FinalAbility >= 0)))
+			if (CommonData.CanLogCommand && cosiRows.Select(row => row.Situation).Any(s => s != null && (s.DegreeOfChange >= 0 || s.FinalAbility >= 0)))
 			{
 				CosiSession.OutcomeAssessedTime = dateTimeAssessed.Value;
 			}
