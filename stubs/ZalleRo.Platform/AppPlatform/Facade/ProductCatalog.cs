@@ -48,9 +48,9 @@ namespace ZalleRo.AppPlatform.Facade
 			p.RemoteControlsHiban = new EnumValueRange(p.RemoteControls.Values);
 			p.FMTransmitters = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.FM) ? new[] { "FMTransmitter", "SmartLinkSX_Plus", "ZoomLink_Plus" } : new string[0]);
 			p.FMReceivers = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.FM) ? new[] { "FMReceiver" } : new string[0]);
-			// Only the wireless models (with a remote control) bridge a CommButton.
+			// Only the wireless models (with a remote control) bridge a CommButton and take the wireless accessories.
 			p.BridgesHiban = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.Remote) ? new[] { "CommButton" } : new string[0]);
-			p.AccessoriesHiban = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.Remote) ? new[] { "MyPilot", "CommButton" } : new[] { "CommButton" });
+			p.AccessoriesHiban = new EnumValueRange(p.HasFeature(SelectionFeatureInfo.Remote) ? new[] { "MyPilot", "CommButton" } : new string[0]);
 			// The loss range: from 0 dB (low tones) up to maxLoss, a little less in the high tones.
 			p.MinHL = Curve(f => 0);
 			p.MaxHL = Curve(f => maxLoss - (f >= 4000 ? 10 : 0));
