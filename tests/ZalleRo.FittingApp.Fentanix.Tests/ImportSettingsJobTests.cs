@@ -66,6 +66,12 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.Equal(Math.Max(0, types.Length - slots.Length), ((DataGridView)JobSteps.Find(form, "dgvNotTransferredPrograms")).RowCount);
 				}));
 				Assert.Equal(types.Take(slots.Length), programs.GetAllProgramItems().Where(p => !p.IsAutoPilotProgram).Select(p => p.Type));
+				// the first two programs swapped, saved and imported: they keep their slots, not the order they were made (issue 67 item 3)
+				programs.SwapPrograms(slots[0], slots[1]);
+				programs.ApplyChanges();
+				JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemImportSettings"), JobSteps.Reply.To<FormImportSettings>(form => JobSteps.Click(form, "btnImport")));
+				Assert.Equal(new[] { types[1], types[0] }, slots.Take(2).Select(s => programs.GetProgramItem(s).Type).ToArray());
 			});
 		}
 

@@ -170,11 +170,11 @@ namespace ZalleRo.AppPlatform.Facade
 				+ VoiceMessages.SettingsText() + "|" + FollowUpText();
 		}
 
-		/// <summary>The programs of the fitting besides its base program, "program id:type:base type:slot" each.</summary>
+		/// <summary>The programs of the fitting besides its base program, "program id:type:base type:slot" each, in the order of their ids.</summary>
 		private static string ProgramsText(FittingNode fitting)
 		{
 			List<string> parts = new List<string>();
-			foreach (IProgramNode p in fitting.ProgramNodes.Skip(1))
+			foreach (IProgramNode p in fitting.ProgramNodes.Skip(1).OrderBy(n => n.ProgramID))
 				parts.Add(string.Format(CultureInfo.InvariantCulture, "{0}:{1}:{2}:{3}", p.ProgramID, p.ProgramItem.Type, p.ProgramItem.BaseType, p.ProgramItem.ProgramSelector));
 			return string.Join("|", parts.ToArray());
 		}
@@ -187,7 +187,7 @@ namespace ZalleRo.AppPlatform.Facade
 			foreach (string part in text.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries)) {
 				string[] f = part.Split(':');
 				ushort id = ushort.Parse(f[0], CultureInfo.InvariantCulture);
-				while (fitting.ProgramNodes.Last().ProgramID + 1 < id)
+				while (fitting.ProgramNodes.Max(n => n.ProgramID) + 1 < id)
 					freed.Add(fitting.AddProgram(new ProgramItem()).ProgramID);
 				fitting.AddProgram(new ProgramItem((ProgramTypeBaseType)Enum.Parse(typeof(ProgramTypeBaseType), f[1]), (ProgramTypeBaseType)Enum.Parse(typeof(ProgramTypeBaseType), f[2])) {
 					ProgramSelector = (ProgramSelectorID)Enum.Parse(typeof(ProgramSelectorID), f[3]) });

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.HIManager;
@@ -95,7 +96,9 @@ namespace ZalleRo.AppPlatform.Facade
 		public ushort ActiveProgramId { get; set; }
 		public ushort BaseProgramId { get { return _programs[0].ProgramID; } }
 		public IProgramNode BaseProgramNode { get { return _programs[0]; } }
-		public IProgramNode[] ProgramNodes { get { return _programs.ToArray(); } }
+		/// <summary>The base program, then the others by their slot (access method), as the program manager holds them: not in
+		/// the order they were made (Export settings writes them in this order, and Import settings puts them on the free slots so).</summary>
+		public IProgramNode[] ProgramNodes { get { return _programs.Take(1).Concat(_programs.Skip(1).OrderBy(p => p.ProgramItem.ProgramSelector)).ToArray(); } }
 		public ProgramCouplingType FineTuningProgramCouplingType { get; set; }
 		public bool ExtendedRangeEnabled { get; set; }
 		/// <summary>The product data of the fitted model (null for a model outside the catalogue).</summary>
