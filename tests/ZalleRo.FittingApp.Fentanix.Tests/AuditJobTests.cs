@@ -6,6 +6,7 @@ using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
+using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
@@ -106,6 +107,16 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				});
 				Assert.False(left.IsFeedbackThresholdMeasured, "the cancelled test's threshold is kept");
 				Assert.True(right.IsFeedbackThresholdApplied);
+				// a side tuned in MFT starts with the recalculate box unticked, so that OK keeps its tuning
+				JobSteps.ActiveProgram(Side.Left).MFTInterface.GetModifier(typeof(IMFTGlobalGainModifier), MFTModifierFrequencyArea.Mid).AddModification(3);
+				double tuned = JobSteps.ActiveProgram(Side.Left).GainAt(2000);
+				JobSteps.Answer<FormFeedbackDialog>(() => JobSteps.Click("tbFeedbackManager"), form =>
+				{
+					JobSteps.MeasureFeedback(form, left);
+					Assert.False(form.RecalculateCheckBoxChecked, "the recalculate box is ticked on a side tuned in MFT");
+					JobSteps.Click(form, "buttonOK");
+				});
+				Assert.Equal(tuned, JobSteps.ActiveProgram(Side.Left).GainAt(2000));
 				// the right canceller switched off is offered for the client file and the instrument, Cancel takes a switch back,
 				// and saved it is off after a restart
 				DetectionConflictJobTests.Detect(JobSteps.Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonAcceptHi")));

@@ -312,7 +312,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public bool GetHasTuning(TuningType tuningType)
 		{
 			foreach (ProgramNode program in _programs)
-				if (program.GainOffset != 0 || program.MpoOffset != 0)
+				if (program.GainOffset != 0 || program.MpoOffset != 0 || program.Mft.IsModified)
 					return true;
 			return false;
 		}

@@ -63,6 +63,18 @@ namespace ZalleRo.AppPlatform.HIManager
 			_mpoBands.Clear();
 		}
 
+		/// <summary>True when a modifier is not at zero.</summary>
+		public bool IsModified
+		{
+			get
+			{
+				foreach (double value in _values.Values)
+					if (value != 0)
+						return true;
+				return false;
+			}
+		}
+
 		/// <summary>The change of the modifier since the baseline.</summary>
 		public double GetChange(string key)
 		{
