@@ -66,13 +66,19 @@ namespace ZalleRo.AppPlatform.Assessment
 			return types.ToArray();
 		}
 
-		/// <summary>True when the other session holds the same answers (times, experience, processing, notes and situations).</summary>
+		/// <summary>The situations up to the last one with an entry: the empty rows that the needs screen adds after them count as none.</summary>
+		internal List<Situation> EnteredSituations()
+		{
+			return _situations.Take(_situations.FindLastIndex(s => !s.IsEmpty) + 1).ToList();
+		}
+
+		/// <summary>True when the other session holds the same answers (times, experience, processing, notes and entered situations).</summary>
 		public bool SameAs(Session other)
 		{
 			return other.Notes == Notes && other.EstablishedTime == EstablishedTime && other.OutcomeAssessedTime == OutcomeAssessedTime
 				&& other.HIExperience == HIExperience && other.SignalProcessingType == SignalProcessingType
-				&& other._situations.Count == _situations.Count
-				&& _situations.Zip(other._situations, (a, b) => a.Category == b.Category && a.Priority == b.Priority
+				&& other.EnteredSituations().Count == EnteredSituations().Count
+				&& EnteredSituations().Zip(other.EnteredSituations(), (a, b) => a.Category == b.Category && a.Priority == b.Priority
 					&& a.SituationDescription == b.SituationDescription && a.SoundType == b.SoundType && a.AudioSample == b.AudioSample
 					&& a.DegreeOfChange == b.DegreeOfChange && a.FinalAbility == b.FinalAbility).All(same => same);
 		}

@@ -11,6 +11,16 @@ namespace ZalleRo.AppPlatform.Assessment
 		public int DegreeOfChange { get; set; } = -1;
 		public int FinalAbility { get; set; } = -1;
 
+		/// <summary>True when nothing is entered: each value is as a new situation has it (no text counts as an empty one).</summary>
+		public bool IsEmpty
+		{
+			get
+			{
+				return Category == Category.UnKnown && Priority == Priority.UnKnown && string.IsNullOrEmpty(SituationDescription)
+					&& string.IsNullOrEmpty(SoundType) && string.IsNullOrEmpty(AudioSample) && DegreeOfChange == -1 && FinalAbility == -1;
+			}
+		}
+
 		public Situation Clone()
 		{
 			return (Situation)MemberwiseClone();

@@ -265,8 +265,8 @@ namespace ZalleRo.AppPlatform.Facade
 			Line(sb, "Cosi.OutcomeAssessedTime", Date(cosi.OutcomeAssessedTime));
 			Line(sb, "Cosi.HIExperience", cosi.HIExperience.ToString());
 			Line(sb, "Cosi.SignalProcessingType", cosi.SignalProcessingType.ToString());
-			ISituation[] situations = cosi.GetSituations();
-			for (int i = 0; i < situations.Length; i++)
+			List<Situation> situations = cosi.EnteredSituations();
+			for (int i = 0; i < situations.Count; i++)
 			{
 				string key = "Cosi." + (i + 1).ToString(CultureInfo.InvariantCulture) + ".";
 				Line(sb, key + "Category", situations[i].Category.ToString());
