@@ -279,6 +279,28 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Contains("First visit", ((ListBox)history.Controls.Find("listBoxCommands", true)[0]).Items.Cast<string>());
 				Commands.Execute(Commands.CmdShowHistory);
 				Assert.True(history.IsDisposed);
+
+				// saved, then after a restart (the client store read again from its file) the session lists the snapshot, which restores as before
+				Guid id = FittingUtils.CurrentPatient.GetPersonalData().PatientID;
+				ClientStoreJobTests.Save();
+				typeof(FacadeRoot).GetField("_store", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(CommonData.FacadeRoot, new PatientStore(PatientStore.DefaultFileName));
+				JobSteps.NewClient();
+				ClientTools.SelectedPatientID = id;
+				FittingUtils.CurrentPatient.FittingComment = "after";
+				JobSteps.Answer<FormFeedbackDialog>(() => JobSteps.Click("tbFeedbackManager"), form =>
+				{
+					((System.Windows.Forms.CheckBox)JobSteps.Find(form, "checkBoxFCLeft")).Checked = false;
+					JobSteps.Click(form, "buttonOK");
+				});
+				JobSteps.Answer<FormSession>(() => JobSteps.Click("tbSession"), form =>
+				{
+					ZalleRo.AppPlatform.Gui.TreeList list = (ZalleRo.AppPlatform.Gui.TreeList)form.Controls.Find("treeListSession", true)[0];
+					Assert.True(list.SelectedNode != null, "no saved session is listed after a restart");
+					Assert.Equal("First visit", ((ISnapshotNode)list.SelectedNode.Tag).Name);
+					JobSteps.Click(form, "buttonRestore");
+				});
+				Assert.Equal("before", FittingUtils.CurrentPatient.FittingComment);
+				Assert.True(FittingTools.GetCurrentFitting(Side.Left).GetInSituNode().FeedbackManagerNode.IsFeedbackCancellerEnabled, "the left canceller stays off after a restart");
 			});
 		}
 

@@ -1,5 +1,5 @@
 // Stand-in for the facade's history: the saved sessions of the current client (kept in the client
-// store) and the open session, which collects snapshots until the client is saved.
+// store and its file) and the open session, which collects snapshots until the client is saved.
 using System;
 using System.Collections.Generic;
 
@@ -33,8 +33,19 @@ namespace ZalleRo.AppPlatform.Facade
 			get
 			{
 				CurrentPatient patient = _root.PatientNodeImpl.Current;
-				return _root.Store.SessionsOf(patient.PatientID) ?? new List<SessionNode>();
+				List<SessionNode> sessions = _root.Store.SessionsOf(patient.PatientID) ?? new List<SessionNode>();
+				// the snapshots read from the client file are restored here too
+				foreach (SessionNode session in sessions)
+					foreach (SnapshotNode snapshot in session.Snapshots)
+						snapshot.History = this;
+				return sessions;
 			}
+		}
+
+		/// <summary>Writes the client file with the saved sessions as they are now.</summary>
+		internal void KeepSessions()
+		{
+			_root.Store.Save();
 		}
 
 		public ISessionNode[] SessionsForCurrentPatient
@@ -114,6 +125,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public void DeleteSession(Guid sessionId)
 		{
 			SavedSessions.RemoveAll(s => s.Id == sessionId);
+			KeepSessions();
 			if (_openSession.Id == sessionId)
 				_openSession = new SessionNode();
 		}
@@ -141,6 +153,7 @@ namespace ZalleRo.AppPlatform.Facade
 				foreach (ISnapshotNode s in _openSession.Snapshots)
 					saved[saved.Count - 1].Add((SnapshotNode)s);
 			}
+			KeepSessions();
 			_openSession = new SessionNode();
 		}
 	}

@@ -3,7 +3,7 @@
 // (personal data, audiograms and in-situ audiograms, fitting data, each side's fitting with its programs, fine tuning
 // and feature settings, the program manager's settings (with the program toggle), the voice messages, the acoustic
 // coupling with RECD and open ear gain, the AutoPilot preferences, feedback test results, learnt values applied, the
-// client's accessories, the extra data blocks and the COSI assessment).
+// client's accessories, the extra data blocks, the COSI assessment and the saved sessions with their snapshots).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -38,7 +38,7 @@ namespace ZalleRo.AppPlatform.Facade
 					_records[record.PersonalData.PatientID] = record;
 		}
 
-		private void Save()
+		internal void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(_fileName));
 			WriteFile(_fileName, _records.Values, false);
@@ -108,6 +108,11 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Writes the records as "key=value" lines, one [Client] block each.</summary>
 		public static void WriteFile(string fileName, IEnumerable<PatientRecord> records, bool anonymize)
 		{
+			File.WriteAllText(fileName, FileText(records, anonymize), Encoding.UTF8);
+		}
+
+		private static string FileText(IEnumerable<PatientRecord> records, bool anonymize)
+		{
 			StringBuilder sb = new StringBuilder();
 			sb.AppendLine(FileHeader);
 			foreach (PatientRecord r in records)
@@ -166,9 +171,10 @@ namespace ZalleRo.AppPlatform.Facade
 				WriteInSitu(sb, r);
 				WriteFollowUp(sb, r);
 				WriteExtraBlobs(sb, r.ExtraBlobs);
+				WriteSessions(sb, r.Sessions, anonymize);
 				sb.AppendLine("[End]");
 			}
-			File.WriteAllText(fileName, sb.ToString(), Encoding.UTF8);
+			return sb.ToString();
 		}
 
 		/// <summary>Reads the records of a file written by WriteFile.</summary>
@@ -254,6 +260,7 @@ namespace ZalleRo.AppPlatform.Facade
 			ReadInSitu(v, r);
 			ReadFollowUp(v, r);
 			ReadExtraBlobs(v, r.ExtraBlobs);
+			ReadSessions(v, r.Sessions);
 			return r;
 		}
 
@@ -564,6 +571,54 @@ namespace ZalleRo.AppPlatform.Facade
 			foreach (KeyValuePair<string, string> entry in v)
 				if (entry.Key.StartsWith("ExtraBlob.", StringComparison.Ordinal))
 					blobs[Uri.UnescapeDataString(entry.Key.Substring("ExtraBlob.".Length))] = Convert.FromBase64String(entry.Value);
+		}
+
+		/// <summary>The saved sessions, numbered from 1, and each one's snapshots, numbered from 1: the snapshot's fine tuning
+		/// (FineTuningState.Text), its follow-up (CurrentPatient.SidesFollowUpText) and its client data, the client's lines
+		/// (without sessions) each after "Session.&lt;n&gt;.&lt;m&gt;.State.".</summary>
+		private static void WriteSessions(StringBuilder sb, List<SessionNode> sessions, bool anonymize)
+		{
+			for (int i = 0; i < sessions.Count; i++)
+			{
+				string key = "Session." + (i + 1).ToString(CultureInfo.InvariantCulture) + ".";
+				Line(sb, key + "Id", sessions[i].Id.ToString());
+				Line(sb, key + "Timestamp", Date(sessions[i].Timestamp));
+				ISnapshotNode[] snapshots = sessions[i].Snapshots;
+				for (int j = 0; j < snapshots.Length; j++)
+				{
+					SnapshotNode snapshot = (SnapshotNode)snapshots[j];
+					string k = key + (j + 1).ToString(CultureInfo.InvariantCulture) + ".";
+					Line(sb, k + "Id", snapshot.Id.ToString());
+					Line(sb, k + "Timestamp", Date(snapshot.Timestamp));
+					Line(sb, k + "Name", snapshot.Name);
+					Line(sb, k + "Description", snapshot.Description);
+					Line(sb, k + "UserName", snapshot.UserName);
+					Line(sb, k + "FineTuning", snapshot.FineTuning.Text);
+					Line(sb, k + "FollowUp", snapshot.FollowUp);
+					PatientRecord state = snapshot.State.Clone();
+					state.Sessions = new List<SessionNode>();
+					// the state's own lines: after the file header and "[Client]", up to "[End]"
+					foreach (string line in FileText(new[] { state }, anonymize).Split(new[] { Environment.NewLine }, StringSplitOptions.None).Skip(2).TakeWhile(l => l != "[End]"))
+						sb.Append(k).Append("State.").AppendLine(line);
+				}
+			}
+		}
+
+		private static void ReadSessions(Dictionary<string, string> v, List<SessionNode> sessions)
+		{
+			for (int i = 1; v.ContainsKey("Session." + i.ToString(CultureInfo.InvariantCulture) + ".Id"); i++)
+			{
+				string key = "Session." + i.ToString(CultureInfo.InvariantCulture) + ".";
+				SessionNode session = new SessionNode { Id = new Guid(Get(v, key + "Id")), Timestamp = ParseDate(Get(v, key + "Timestamp")) };
+				for (int j = 1; v.ContainsKey(key + j.ToString(CultureInfo.InvariantCulture) + ".Id"); j++)
+				{
+					string k = key + j.ToString(CultureInfo.InvariantCulture) + ".", state = k + "State.";
+					PatientRecord record = FromValues(v.Where(e => e.Key.StartsWith(state, StringComparison.Ordinal)).ToDictionary(e => e.Key.Substring(state.Length), e => e.Value));
+					session.Add(new SnapshotNode(null, new Guid(Get(v, k + "Id")), Get(v, k + "Name"), Get(v, k + "Description"), record) {
+						Timestamp = ParseDate(Get(v, k + "Timestamp")), UserName = Get(v, k + "UserName"), FineTuning = FineTuningState.Parse(Get(v, k + "FineTuning")), FollowUp = Get(v, k + "FollowUp") });
+				}
+				sessions.Add(session);
+			}
 		}
 
 		#endregion

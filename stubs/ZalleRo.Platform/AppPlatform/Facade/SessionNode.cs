@@ -14,7 +14,7 @@ namespace ZalleRo.AppPlatform.Facade
 			Timestamp = DateTime.Now;
 		}
 
-		public Guid Id { get; private set; }
+		public Guid Id { get; internal set; }
 		public DateTime Timestamp { get; set; }
 
 		public ISnapshotNode[] Snapshots
@@ -34,7 +34,9 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void DeleteSnapshot(Guid snapshotId)
 		{
-			_snapshots.RemoveAll(s => s.Id == snapshotId);
+			SnapshotNode snapshot = Find(snapshotId);
+			if (_snapshots.Remove(snapshot))
+				snapshot.History.KeepSessions();
 		}
 	}
 }

@@ -1,33 +1,36 @@
 // Stand-in for a snapshot: a copy of the client record, of the fine tuning and of each side's feedback test result and
-// learnt values applied, taken at a point in time.
+// learnt values applied, taken at a point in time. A change of its name or description is kept in the client file.
 using System;
 
 namespace ZalleRo.AppPlatform.Facade
 {
 	public partial class SnapshotNode : ISnapshotNode
 	{
-		private readonly HistoryNode _history;
+		private string _name, _description;
 
 		public SnapshotNode(HistoryNode history, Guid id, string name, string description, PatientRecord state)
 		{
-			_history = history;
+			History = history;
 			Id = id;
-			Name = name;
-			Description = description;
+			_name = name;
+			_description = description;
 			State = state;
 			Timestamp = DateTime.Now;
 			UserName = Environment.UserName;
 		}
 
 		public Guid Id { get; private set; }
-		public DateTime Timestamp { get; private set; }
-		public string Name { get; set; }
-		public string Description { get; set; }
-		public string UserName { get; private set; }
+		public DateTime Timestamp { get; internal set; }
+		public string Name { get { return _name; } set { _name = value; History.KeepSessions(); } }
+		public string Description { get { return _description; } set { _description = value; History.KeepSessions(); } }
+		public string UserName { get; internal set; }
+
+		/// <summary>The history of the client, which restores the snapshot (set by it for a snapshot read from the client file).</summary>
+		internal HistoryNode History { get; set; }
 
 		public void Restore(bool undoable)
 		{
-			_history.Restore(this, undoable);
+			History.Restore(this, undoable);
 		}
 
 		/// <summary>The client data at the time of the snapshot.</summary>
