@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppFramework;
+using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
@@ -251,6 +252,8 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			{
 				ICurrentPatient patient = JobSteps.NewClient();
 				patient.FittingComment = patient.GetPersonalData().Notes = "before";
+				patient.ProgramManagerNode.SetProgramItem(((IProgramManagerNodeA)patient.ProgramManagerNode).GetManualProgramSelectors()[0], new ProgramItem(ProgramTypeBaseType.Comfort, ProgramTypeBaseType.Base));
+				patient.ProgramManagerNode.ApplyChanges();
 				JobSteps.Answer<FormSnapshot>(() => JobSteps.Click("tbSnapshot"), form =>
 				{
 					form.Controls.Find("textBoxName", true)[0].Text = "First visit";
@@ -292,6 +295,11 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					((System.Windows.Forms.CheckBox)JobSteps.Find(form, "checkBoxFCLeft")).Checked = false;
 					JobSteps.Click(form, "buttonOK");
 				});
+				// a program placed after the snapshot gives way to the snapshot's on its slot
+				IProgramManagerNodeA programs = (IProgramManagerNodeA)FittingUtils.CurrentPatient.ProgramManagerNode;
+				ProgramSelectorID slot = programs.GetManualProgramSelectors()[0];
+				programs.SetProgramItem(slot, programs.GetPossibleProgramItems().Single(p => p.Type == ProgramTypeBaseType.Music));
+				programs.ApplyChanges();
 				JobSteps.Answer<FormSession>(() => JobSteps.Click("tbSession"), form =>
 				{
 					ZalleRo.AppPlatform.Gui.TreeList list = (ZalleRo.AppPlatform.Gui.TreeList)form.Controls.Find("treeListSession", true)[0];
@@ -301,6 +309,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				});
 				Assert.Equal("before", FittingUtils.CurrentPatient.FittingComment);
 				Assert.True(FittingTools.GetCurrentFitting(Side.Left).GetInSituNode().FeedbackManagerNode.IsFeedbackCancellerEnabled, "the left canceller stays off after a restart");
+				Assert.Equal(ProgramTypeBaseType.Comfort, programs.GetProgramItem(slot).Type);
 			});
 		}
 

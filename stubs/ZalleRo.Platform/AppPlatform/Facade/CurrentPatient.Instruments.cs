@@ -388,6 +388,32 @@ namespace ZalleRo.AppPlatform.Facade
 				state.Restore(MadeFitting);
 		}
 
+		/// <summary>Each side's programs (ProgramsText) and the program manager's settings, ';' between, for snapshots.</summary>
+		internal string SidesProgramsText()
+		{
+			FittingNode left = MadeFitting(Side.Left), right = MadeFitting(Side.Right);
+			return (left == null ? null : ProgramsText(left)) + ";" + (right == null ? null : ProgramsText(right)) + ";" + ((ProgramManagerNode)ProgramManagerNode).SettingsText();
+		}
+
+		/// <summary>Takes back a SidesProgramsText (none, an older snapshot's or an undo entry's, leaves the programs): a fitting made whose programs differ
+		/// gives up those besides its base program for them; the program manager takes them and its settings, as a client loaded.</summary>
+		internal void RestoreSidesPrograms(string text)
+		{
+			if (string.IsNullOrEmpty(text))
+				return;
+			string[] parts = text.Split(new[] { ';' }, 3);
+			foreach (Side s in new[] { Side.Left, Side.Right }) {
+				FittingNode fitting = MadeFitting(s);
+				if (fitting == null || ProgramsText(fitting) == parts[(int)s])
+					continue;
+				foreach (IProgramNode p in fitting.ProgramNodes.Skip(1))
+					fitting.RemoveProgram(p.ProgramID);
+				RestorePrograms(fitting, parts[(int)s]);
+			}
+			((ProgramManagerNode)ProgramManagerNode).TakeFittingsPrograms();
+			((ProgramManagerNode)ProgramManagerNode).TakeSettings(parts[2]);
+		}
+
 		/// <summary>The settings, for undo: per side of the fittings made so far every setting and the data logging's on/off
 		/// and learning; the program manager's settings with its start-up program; the voice messages; per side the feedback
 		/// test result and the learnt values applied.</summary>

@@ -68,7 +68,8 @@ namespace ZalleRo.AppPlatform.Facade
 		public Guid AddSnapshot(string name, string description)
 		{
 			CurrentPatient patient = _root.PatientNodeImpl.Current;
-			SnapshotNode snapshot = new SnapshotNode(this, Guid.NewGuid(), name, description, patient.Record.Clone()) { FineTuning = patient.CaptureFineTuning(), FollowUp = patient.SidesFollowUpText() };
+			SnapshotNode snapshot = new SnapshotNode(this, Guid.NewGuid(), name, description, patient.Record.Clone()) { FineTuning = patient.CaptureFineTuning(), FollowUp = patient.SidesFollowUpText(),
+				Programs = patient.SidesProgramsText() };
 			_openSession.Add(snapshot);
 			return snapshot.Id;
 		}
@@ -93,17 +94,20 @@ namespace ZalleRo.AppPlatform.Facade
 			CurrentPatient patient = _root.PatientNodeImpl.Current;
 			PatientRecord before = patient.Record.Clone();
 			FineTuningState fineTuningBefore = patient.CaptureFineTuning();
-			string settingsBefore = patient.CaptureSettings();
+			string settingsBefore = patient.CaptureSettings(), programsBefore = patient.SidesProgramsText();
 			PatientRecord state = node.State.Clone();
 			state.Sessions = patient.Record.Sessions;
 			patient.Record = state;
+			// the fine tuning is kept by program id: the programs first
+			patient.RestoreSidesPrograms(node.Programs);
 			patient.RestoreFineTuning(node.FineTuning);
 			patient.RestoreSidesFollowUp(node.FollowUp);
 			if (undoable)
 				{
-				PatientStateCommand entry = new PatientStateCommand(_commandNode, node.Name, AppFramework.Side.Both, patient, before, fineTuningBefore) { SettingsBefore = settingsBefore };
+				PatientStateCommand entry = new PatientStateCommand(_commandNode, node.Name, AppFramework.Side.Both, patient, before, fineTuningBefore) { SettingsBefore = settingsBefore, ProgramsBefore = programsBefore };
 				entry.Done(patient.Record.Clone(), patient.CaptureFineTuning());
 				entry.SettingsAfter = patient.CaptureSettings();
+				entry.ProgramsAfter = patient.SidesProgramsText();
 				// undoing the restore brings back the screen of the command done before it
 				ZalleRo.AppPlatform.GuiFramework.ICompositeCommand last = _commandNode.CurrentCommandId < 0 ? null : _commandNode.Commands[_commandNode.CurrentCommandId] as ZalleRo.AppPlatform.GuiFramework.ICompositeCommand;
 				if (last != null)

@@ -1,5 +1,6 @@
 // Stand-in for a facade command on the client data: undo and redo swap the client record (where the command changed it),
-// the fine tuning of the fittings and their settings before and after the command, between the GUI's snapshot callbacks.
+// the programs (where a snapshot restored changed them), the fine tuning of the fittings and their settings before and after
+// the command, between the GUI's snapshot callbacks.
 using System;
 using ZalleRo.AppFramework;
 using ZalleRo.AppPlatform.GuiFramework;
@@ -36,6 +37,9 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The settings before and after the command (CurrentPatient.CaptureSettings); null leaves them.</summary>
 		public string SettingsBefore { get; set; }
 		public string SettingsAfter { get; set; }
+		/// <summary>Each side's programs before and after the command (CurrentPatient.SidesProgramsText), taken back before the fine tuning; null leaves them.</summary>
+		public string ProgramsBefore { get; set; }
+		public string ProgramsAfter { get; set; }
 
 		/// <summary>Records the client data at the end of the command.</summary>
 		public void Done(PatientRecord after)
@@ -52,20 +56,21 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public void Undo()
 		{
-			Restore(_before, _fineTuningBefore, SettingsBefore, true);
+			Restore(_before, ProgramsBefore, _fineTuningBefore, SettingsBefore, true);
 		}
 
 		public void Redo()
 		{
-			Restore(_after, _fineTuningAfter, SettingsAfter, false);
+			Restore(_after, ProgramsAfter, _fineTuningAfter, SettingsAfter, false);
 		}
 
-		private void Restore(PatientRecord state, FineTuningState fineTuning, string settings, bool undo)
+		private void Restore(PatientRecord state, string programs, FineTuningState fineTuning, string settings, bool undo)
 		{
 			if (_node.PreRestoreGuiSnapshot != null)
 				_node.PreRestoreGuiSnapshot(GuiSnapshotId, undo);
 			if (_after != null)
 				_patient.Record = state.Clone();
+			_patient.RestoreSidesPrograms(programs);
 			_patient.RestoreFineTuning(fineTuning);
 			_patient.RestoreSettings(settings);
 			if (_node.RestoreGuiSnapshot != null)

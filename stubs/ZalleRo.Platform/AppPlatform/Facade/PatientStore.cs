@@ -595,6 +595,7 @@ namespace ZalleRo.AppPlatform.Facade
 					Line(sb, k + "UserName", snapshot.UserName);
 					Line(sb, k + "FineTuning", snapshot.FineTuning.Text);
 					Line(sb, k + "FollowUp", snapshot.FollowUp);
+					Line(sb, k + "Programs", snapshot.Programs);
 					PatientRecord state = snapshot.State.Clone();
 					state.Sessions = new List<SessionNode>();
 					// the state's own lines: after the file header and "[Client]", up to "[End]"
@@ -615,7 +616,7 @@ namespace ZalleRo.AppPlatform.Facade
 					string k = key + j.ToString(CultureInfo.InvariantCulture) + ".", state = k + "State.";
 					PatientRecord record = FromValues(v.Where(e => e.Key.StartsWith(state, StringComparison.Ordinal)).ToDictionary(e => e.Key.Substring(state.Length), e => e.Value));
 					session.Add(new SnapshotNode(null, new Guid(Get(v, k + "Id")), Get(v, k + "Name"), Get(v, k + "Description"), record) {
-						Timestamp = ParseDate(Get(v, k + "Timestamp")), UserName = Get(v, k + "UserName"), FineTuning = FineTuningState.Parse(Get(v, k + "FineTuning")), FollowUp = Get(v, k + "FollowUp") });
+						Timestamp = ParseDate(Get(v, k + "Timestamp")), UserName = Get(v, k + "UserName"), FineTuning = FineTuningState.Parse(Get(v, k + "FineTuning")), FollowUp = Get(v, k + "FollowUp"), Programs = Get(v, k + "Programs") });
 				}
 				sessions.Add(session);
 			}

@@ -905,9 +905,10 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
-		/// <summary>The slots hold the programs of the fittings, as applied: the programs of a client loaded.</summary>
+		/// <summary>The slots hold the programs of the fittings (only those), as applied: the programs of a client loaded or of a snapshot restored.</summary>
 		public void TakeFittingsPrograms()
 		{
+			_items.Clear();
 			foreach (FittingNode f in Fittings)
 				foreach (IProgramNode p in f.ProgramNodes)
 					_items[p.ProgramItem.ProgramSelector] = p.ProgramItem;

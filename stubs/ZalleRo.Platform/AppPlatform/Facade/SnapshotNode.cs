@@ -1,5 +1,5 @@
-// Stand-in for a snapshot: a copy of the client record, of the fine tuning and of each side's feedback test result and
-// learnt values applied, taken at a point in time. A change of its name or description is kept in the client file.
+// Stand-in for a snapshot: a copy of the client record, of the programs, of the fine tuning and of each side's feedback test
+// result and learnt values applied, taken at a point in time. A change of its name or description is kept in the client file.
 using System;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -41,5 +41,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		/// <summary>Each side's feedback test result and learnt values applied at the time of the snapshot (CurrentPatient.SidesFollowUpText).</summary>
 		public string FollowUp { get; set; }
+
+		/// <summary>Each side's programs and the program manager's settings at the time of the snapshot (CurrentPatient.SidesProgramsText).</summary>
+		public string Programs { get; set; }
 	}
 }
