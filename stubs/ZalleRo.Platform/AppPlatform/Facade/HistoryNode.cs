@@ -1,5 +1,5 @@
 // Stand-in for the facade's history: the saved sessions of the current client (kept in the client
-// store) and the open session, which collects snapshots until the client is saved.
+// store and its file) and the open session, which collects snapshots until the client is saved.
 using System;
 using System.Collections.Generic;
 
@@ -33,8 +33,19 @@ namespace ZalleRo.AppPlatform.Facade
 			get
 			{
 				CurrentPatient patient = _root.PatientNodeImpl.Current;
-				return _root.Store.SessionsOf(patient.PatientID) ?? new List<SessionNode>();
+				List<SessionNode> sessions = _root.Store.SessionsOf(patient.PatientID) ?? new List<SessionNode>();
+				// the snapshots read from the client file are restored here too
+				foreach (SessionNode session in sessions)
+					foreach (SnapshotNode snapshot in session.Snapshots)
+						snapshot.History = this;
+				return sessions;
 			}
+		}
+
+		/// <summary>Writes the client file with the saved sessions as they are now.</summary>
+		internal void KeepSessions()
+		{
+			_root.Store.Save();
 		}
 
 		public ISessionNode[] SessionsForCurrentPatient
@@ -57,7 +68,8 @@ namespace ZalleRo.AppPlatform.Facade
 		public Guid AddSnapshot(string name, string description)
 		{
 			CurrentPatient patient = _root.PatientNodeImpl.Current;
-			SnapshotNode snapshot = new SnapshotNode(this, Guid.NewGuid(), name, description, patient.Record.Clone()) { FineTuning = patient.CaptureFineTuning(), FollowUp = patient.SidesFollowUpText() };
+			SnapshotNode snapshot = new SnapshotNode(this, Guid.NewGuid(), name, description, patient.Record.Clone()) { FineTuning = patient.CaptureFineTuning(), FollowUp = patient.SidesFollowUpText(),
+				Programs = patient.SidesProgramsText() };
 			_openSession.Add(snapshot);
 			return snapshot.Id;
 		}
@@ -82,17 +94,20 @@ namespace ZalleRo.AppPlatform.Facade
 			CurrentPatient patient = _root.PatientNodeImpl.Current;
 			PatientRecord before = patient.Record.Clone();
 			FineTuningState fineTuningBefore = patient.CaptureFineTuning();
-			string settingsBefore = patient.CaptureSettings();
+			string settingsBefore = patient.CaptureSettings(), programsBefore = patient.SidesProgramsText();
 			PatientRecord state = node.State.Clone();
 			state.Sessions = patient.Record.Sessions;
 			patient.Record = state;
+			// the fine tuning is kept by program id: the programs first
+			patient.RestoreSidesPrograms(node.Programs);
 			patient.RestoreFineTuning(node.FineTuning);
 			patient.RestoreSidesFollowUp(node.FollowUp);
 			if (undoable)
 				{
-				PatientStateCommand entry = new PatientStateCommand(_commandNode, node.Name, AppFramework.Side.Both, patient, before, fineTuningBefore) { SettingsBefore = settingsBefore };
+				PatientStateCommand entry = new PatientStateCommand(_commandNode, node.Name, AppFramework.Side.Both, patient, before, fineTuningBefore) { SettingsBefore = settingsBefore, ProgramsBefore = programsBefore };
 				entry.Done(patient.Record.Clone(), patient.CaptureFineTuning());
 				entry.SettingsAfter = patient.CaptureSettings();
+				entry.ProgramsAfter = patient.SidesProgramsText();
 				// undoing the restore brings back the screen of the command done before it
 				ZalleRo.AppPlatform.GuiFramework.ICompositeCommand last = _commandNode.CurrentCommandId < 0 ? null : _commandNode.Commands[_commandNode.CurrentCommandId] as ZalleRo.AppPlatform.GuiFramework.ICompositeCommand;
 				if (last != null)
@@ -114,6 +129,7 @@ namespace ZalleRo.AppPlatform.Facade
 		public void DeleteSession(Guid sessionId)
 		{
 			SavedSessions.RemoveAll(s => s.Id == sessionId);
+			KeepSessions();
 			if (_openSession.Id == sessionId)
 				_openSession = new SessionNode();
 		}
@@ -141,6 +157,7 @@ namespace ZalleRo.AppPlatform.Facade
 				foreach (ISnapshotNode s in _openSession.Snapshots)
 					saved[saved.Count - 1].Add((SnapshotNode)s);
 			}
+			KeepSessions();
 			_openSession = new SessionNode();
 		}
 	}
