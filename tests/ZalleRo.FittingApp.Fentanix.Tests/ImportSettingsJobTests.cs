@@ -66,6 +66,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Assert.Equal(Math.Max(0, types.Length - slots.Length), ((DataGridView)JobSteps.Find(form, "dgvNotTransferredPrograms")).RowCount);
 				}));
 				Assert.Equal(types.Take(slots.Length), programs.GetAllProgramItems().Where(p => !p.IsAutoPilotProgram).Select(p => p.Type));
+				// an imported program chosen from the list for another slot trades slots (issue 67 item 2)
+				programs.SetProgramItem(slots[1], programs.GetPossibleProgramItems(slots[1]).First(p => p.Type == types[0]), false, true);
+				Assert.Equal(new[] { types[1], types[0] }, slots.Take(2).Select(s => programs.GetProgramItem(s).Type).ToArray());
 			});
 		}
 

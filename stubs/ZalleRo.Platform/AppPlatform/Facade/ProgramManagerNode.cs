@@ -385,6 +385,10 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			// swap: the program standing on another manual slot trades slots with this slot's program (onto a free slot it moves),
 			// each keeping its fine tuning, toggle place and start-up; the screens ask for it when the program is a duplicate.
+			// An item given with no base type (Import settings builds its programs so) is the program of its type as the platform offers it.
+			IProgramItem offered = item == null || item.BaseType != ProgramTypeBaseType.None || IsNoProgram(item) ? null
+				: GetPossibleProgramItems(selector).Concat(ProgramTypes).FirstOrDefault(p => p.Type == item.Type);
+			item = offered ?? item;
 			ProgramManagerErrorCodes result = CheckItem(selector, item);
 			ProgramSelectorID other = GetProgramSelectorIDs(item).FirstOrDefault(s => s != selector);
 			if (swap && result == ProgramManagerErrorCodes.DuplicatedProgram && IsSwapAllowed(selector, other)) {
