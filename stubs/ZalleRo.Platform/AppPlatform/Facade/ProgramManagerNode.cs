@@ -81,6 +81,7 @@ namespace ZalleRo.AppPlatform.Facade
 		private readonly ArrayList _appliedToggle = new ArrayList();
 		private readonly IIntArray[] _acceptedSerialNumbers = new IIntArray[2];
 		private RemoteControlType _remoteControls = RemoteControlType.None;
+		private IProgramItem _easyTCBefore;
 
 		public ProgramManagerNode(Func<Side, FittingNode> fitting, Func<bool> transferFitting)
 		{
@@ -354,10 +355,23 @@ namespace ZalleRo.AppPlatform.Facade
 				return ProgramManagerErrorCodes.INVALID_PROG_ITEM;
 			if (IsNoProgram(item))
 				return ProgramManagerErrorCodes.NoError;
+			// EasyPhone's program may be a slot's: Bangkok's screen copies onto EasyTC the item offered for the slot where that program
+			// stands (P2's), and settings import brings both as they were; another program chosen for EasyTC or a slot stays a duplicate.
+			bool easyTC = selector == ProgramSelectorID.EasyTC;
+			if (easyTC && StandsWhereOffered(item))
+				return ProgramManagerErrorCodes.NoError;
 			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _items)
-				if (entry.Key != selector && entry.Value.EqualsBasic(item) && item.Type != ProgramTypeBaseType.Custom)
+				if (entry.Key != selector && entry.Value.EqualsBasic(item) && item.Type != ProgramTypeBaseType.Custom
+					&& !(_transferFitting() && (easyTC || entry.Key == ProgramSelectorID.EasyTC)))
 					return ProgramManagerErrorCodes.DuplicatedProgram;
 			return ProgramManagerErrorCodes.NoError;
+		}
+
+		/// <summary>The item stands on the slot it was offered for (its selector).</summary>
+		private bool StandsWhereOffered(IProgramItem item)
+		{
+			IProgramItem named;
+			return _items.TryGetValue(item.ProgramSelector, out named) && named.EqualsBasic(item);
 		}
 
 		/// <summary>No program: a none program or the fitted family's empty entry (Jakarta's Unused), which frees its slot.</summary>
@@ -389,6 +403,13 @@ namespace ZalleRo.AppPlatform.Facade
 			IProgramItem offered = item == null || item.BaseType != ProgramTypeBaseType.None || IsNoProgram(item) ? null
 				: GetPossibleProgramItems(selector).Concat(ProgramTypes).FirstOrDefault(p => p.Type == item.Type);
 			item = offered ?? item;
+			// Right after it copied a slot's program onto EasyTC while EasyPhone was off, Bangkok's screen switches EasyPhone on and sets
+			// again the entry that its EasyPhone list still shows, the program held before: EasyTC keeps the copy.
+			IProgramItem before = selector == ProgramSelectorID.EasyTC ? _easyTCBefore : null;
+			if (selector == ProgramSelectorID.EasyTC)
+				_easyTCBefore = null;
+			if (before != null && before.EqualsBasic(item))
+				return ProgramManagerErrorCodes.EasyPhoneCollision;
 			ProgramManagerErrorCodes result = CheckItem(selector, item);
 			ProgramSelectorID other = GetProgramSelectorIDs(item).FirstOrDefault(s => s != selector);
 			if (swap && result == ProgramManagerErrorCodes.DuplicatedProgram && IsSwapAllowed(selector, other)) {
@@ -407,6 +428,8 @@ namespace ZalleRo.AppPlatform.Facade
 			ProgramItem placed = new ProgramItem(item);
 			placed.ProgramSelector = selector;
 			IProgramItem old = GetProgramItem(selector);
+			if (selector == ProgramSelectorID.EasyTC && item.ProgramSelector != selector && StandsWhereOffered(item) && !IsSnifferEnabled(selector))
+				_easyTCBefore = old;
 			ushort programId = 0;
 			foreach (FittingNode f in Fittings) {
 				ProgramNode node = old != null && old.ProgramId != 0 ? (ProgramNode)f.GetProgramNode(old.ProgramId) : null;
