@@ -72,6 +72,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
 				JobSteps.Answer(() => JobSteps.Click("barButtonItemImportSettings"), JobSteps.Reply.To<FormImportSettings>(form => JobSteps.Click(form, "btnImport")));
 				Assert.Equal(new[] { types[1], types[0] }, slots.Take(2).Select(s => programs.GetProgramItem(s).Type).ToArray());
+				// an imported program chosen from the list for another slot trades slots (issue 67 item 2)
+				programs.SetProgramItem(slots[0], programs.GetPossibleProgramItems(slots[0]).First(p => p.Type == types[0]), false, true);
+				Assert.Equal(new[] { types[0], types[1] }, slots.Take(2).Select(s => programs.GetProgramItem(s).Type).ToArray());
 			});
 		}
 
