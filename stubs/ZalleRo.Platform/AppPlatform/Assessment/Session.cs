@@ -75,10 +75,11 @@ namespace ZalleRo.AppPlatform.Assessment
 		/// <summary>True when the other session holds the same answers (times, experience, processing, notes and entered situations).</summary>
 		public bool SameAs(Session other)
 		{
+			List<Situation> situations = EnteredSituations(), others = other.EnteredSituations();
 			return other.Notes == Notes && other.EstablishedTime == EstablishedTime && other.OutcomeAssessedTime == OutcomeAssessedTime
 				&& other.HIExperience == HIExperience && other.SignalProcessingType == SignalProcessingType
-				&& other.EnteredSituations().Count == EnteredSituations().Count
-				&& EnteredSituations().Zip(other.EnteredSituations(), (a, b) => a.Category == b.Category && a.Priority == b.Priority
+				&& others.Count == situations.Count
+				&& situations.Zip(others, (a, b) => a.Category == b.Category && a.Priority == b.Priority
 					&& a.SituationDescription == b.SituationDescription && a.SoundType == b.SoundType && a.AudioSample == b.AudioSample
 					&& a.DegreeOfChange == b.DegreeOfChange && a.FinalAbility == b.FinalAbility).All(same => same);
 		}
