@@ -271,7 +271,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public IProgramItem[] GetPossibleStartUpItems()
 		{
-			return GetAllProgramItems();
+			// EasyPhone's program (Bangkok's EasyTC) is reached by the phone, not chosen as a program to start in.
+			return GetAllProgramItems().Where(p => p.ProgramSelector != ProgramSelectorID.EasyTC).ToArray();
 		}
 
 		public ProgramSelectorID[] GetManualProgramSelectors()
