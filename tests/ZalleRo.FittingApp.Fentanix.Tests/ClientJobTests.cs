@@ -25,6 +25,14 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				JobSteps.Answer(() => JobSteps.Click("barButtonItemImport"), JobSteps.FileDialog("", file, "Open"));
 				Assert.Equal(client.PatientID, ClientTools.SelectedPatientID);
 				Assert.Equal("Meier", FittingUtils.CurrentPatient.GetPersonalData().LastName);
+
+				// with a changed client open, the import offers to save that client; Cancel keeps it with its change (issue 70 item 4)
+				ICurrentPatient open = JobSteps.NewClient();
+				open.GetPersonalData().LastName = "Huber";
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemImport"), JobSteps.FileDialog("", file, "Open"),
+					JobSteps.Reply.To<FormSave>(save => { Assert.Same(open, FittingUtils.CurrentPatient); JobSteps.Click(save, "buttonCancel"); }));
+				Assert.Same(open, FittingUtils.CurrentPatient);
+				Assert.Equal("Huber", FittingUtils.CurrentPatient.GetPersonalData().LastName);
 			}, 120);
 		}
 	}

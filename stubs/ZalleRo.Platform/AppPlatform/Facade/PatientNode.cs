@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppFramework.GUIResource;
 using ZalleRo.AppFramework.Utils.CommonTools;
 using ZalleRo.AppPlatform.Patients;
 
@@ -61,7 +62,8 @@ namespace ZalleRo.AppPlatform.Facade
 			get { return _current; }
 		}
 
-		/// <summary>Loads the client; Guid.Empty gives the client without a record (none selected).</summary>
+		/// <summary>Loads the client; Guid.Empty gives the client without a record (none selected). A stored client
+		/// becomes the current one only inside Command.SelectPatient; asked for outside it, it is read apart.</summary>
 		public ICurrentPatient GetCurrentPatient(Guid patientId)
 		{
 			if (_current.PatientID == patientId)
@@ -74,6 +76,8 @@ namespace ZalleRo.AppPlatform.Facade
 			PatientRecord record = _root.Store.Load(patientId);
 			if (record == null)
 				throw new ArgumentException("No client with id " + patientId, "patientId");
+			if (_root.ActiveCommand != Command.SelectPatient)
+				return new CurrentPatient(_root, record, false);
 			SetCurrent(new CurrentPatient(_root, record, false));
 			return _current;
 		}
