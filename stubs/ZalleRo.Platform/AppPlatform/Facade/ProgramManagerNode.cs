@@ -945,7 +945,7 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>After a conversion: the programs on slots that the family doesn't show (the other naming, P&lt;n&gt; or Program&lt;n&gt;,
 		/// or beyond its slots) take its free manual slots in their order, each the slot of its number unless a free slot before it
 		/// closes (the slot-icon families' lists are filled in order), the start-up program with its program; a program that finds
-		/// no free slot is removed, as a delete does; as applied.</summary>
+		/// no free slot is removed, as a delete does, and so is EasyPhone's program in a family without EasyTC, its sniffer off; as applied.</summary>
 		public void TakeFamilySlots()
 		{
 			int taken = 0;
@@ -964,6 +964,12 @@ namespace ZalleRo.AppPlatform.Facade
 				Place(shown[free], item);
 				if (StartUpProgram == old)
 					StartUpProgram = item.ProgramSelector;
+			}
+			if (_items.ContainsKey(ProgramSelectorID.EasyTC) && !ModelHasSelector(ProgramSelectorID.EasyTC)) {
+				taken++;
+				SetNone(ProgramSelectorID.EasyTC);
+				DisableSniffer(ProgramSelectorID.EasyTC);
+				_appliedSniffers.Remove(ProgramSelectorID.EasyTC);
 			}
 			if (taken > 0)
 				KeepSlotsAsApplied();
