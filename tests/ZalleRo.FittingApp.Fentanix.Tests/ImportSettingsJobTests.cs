@@ -55,6 +55,11 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
 				Assert.Equal(types, slots.Take(types.Length).Select(s => programs.GetProgramItem(s).Type).ToArray());
 				Assert.Equal(tuned, types.Select(t => program(t).GainAt(4000)));
+				// Bangkok's EasyPhone program (P2's on EasyTC) saved and imported into a family without EasyTC: not transferred (issue 70 item 1)
+				int easyTC = model == "Bangkok_V" ? 1 : 0;
+				Assert.Equal(easyTC == 1, programs.SetProgramItem(ProgramSelectorID.EasyTC, programs.GetProgramItem(slots[1])) == ProgramManagerErrorCodes.NoError);
+				JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
+				programs.SetNone(ProgramSelectorID.EasyTC);
 				// into a family naming its slots otherwise (issue 64 item 1): its free slots in order, those beyond them not transferred
 				SimulatedProgrammingInterface.Configure(other, other);
 				DetectionConflictJobTests.Detect(JobSteps.Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonAcceptHi")),
@@ -63,8 +68,9 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				JobSteps.Answer(() => JobSteps.Click("barButtonItemImportSettings"), JobSteps.Reply.To<FormImportSettings>(form =>
 				{
 					JobSteps.Click(form, "btnImport");
-					Assert.Equal(Math.Max(0, types.Length - slots.Length), ((DataGridView)JobSteps.Find(form, "dgvNotTransferredPrograms")).RowCount);
+					Assert.Equal(Math.Max(0, types.Length - slots.Length) + easyTC, ((DataGridView)JobSteps.Find(form, "dgvNotTransferredPrograms")).RowCount);
 				}));
+				Assert.Null(programs.GetProgramItem(ProgramSelectorID.EasyTC));
 				Assert.Equal(types.Take(slots.Length), programs.GetAllProgramItems().Where(p => !p.IsAutoPilotProgram).Select(p => p.Type));
 				// the first two programs swapped, saved and imported: they keep their slots, not the order they were made (issue 67 item 3)
 				programs.SwapPrograms(slots[0], slots[1]);

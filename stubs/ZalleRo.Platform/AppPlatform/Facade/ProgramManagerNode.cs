@@ -355,9 +355,12 @@ namespace ZalleRo.AppPlatform.Facade
 				return ProgramManagerErrorCodes.INVALID_PROG_ITEM;
 			if (IsNoProgram(item))
 				return ProgramManagerErrorCodes.NoError;
+			// A phone program's selector that no fitted model carries takes none: settings import from Bangkok_V into another family.
+			bool easyTC = selector == ProgramSelectorID.EasyTC;
+			if ((easyTC || selector == ProgramSelectorID.EasyPhone) && !ModelHasSelector(selector))
+				return ProgramManagerErrorCodes.ResourceNotAvailable;
 			// EasyPhone's program may be a slot's: Bangkok's screen copies onto EasyTC the item offered for the slot where that program
 			// stands (P2's), and settings import brings both as they were; another program chosen for EasyTC or a slot stays a duplicate.
-			bool easyTC = selector == ProgramSelectorID.EasyTC;
 			if (easyTC && StandsWhereOffered(item))
 				return ProgramManagerErrorCodes.NoError;
 			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _items)
