@@ -59,7 +59,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				int easyTC = model == "Bangkok_V" ? 1 : 0;
 				Assert.Equal(easyTC == 1, programs.SetProgramItem(ProgramSelectorID.EasyTC, programs.GetProgramItem(slots[1])) == ProgramManagerErrorCodes.NoError);
 				JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
-				programs.SetNone(ProgramSelectorID.EasyTC);
 				// into a family naming its slots otherwise (issue 64 item 1): its free slots in order, those beyond them not transferred
 				SimulatedProgrammingInterface.Configure(other, other);
 				DetectionConflictJobTests.Detect(JobSteps.Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonAcceptHi")),
