@@ -102,6 +102,17 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(ProgramTypeBaseType.Tinnitus, programs.GetProgramItem(ProgramSelectorID.Program1).Type);
 				Assert.Equal(ProgramTypeBaseType.Music, programs.GetProgramItem(ProgramSelectorID.Program2).Type);
 				Assert.True(programs.GetProgramItem(ProgramSelectorID.Program3).IsNoneProgram);
+				// Music moved up after another restart: on both sides
+				Restart(FittingUtils.CurrentPatient.GetPersonalData().PatientID);
+				JobSteps.Answer<FormNewProgramManager>(() => Commands.Execute(Commands.CmdProgramManager), form =>
+				{
+					Control structure = form.Controls.Find("programStructureControl", true)[0];
+					ReportLayoutJobTests.Select(structure, ProgramSelectorID.Program2);
+					JobSteps.Click(structure.Controls["captionPanel"], "buttonUp");
+					JobSteps.Click(form, "buttonOK");
+				});
+				foreach (Side side in new[] { Side.Left, Side.Right })
+					Assert.Equal(ProgramSelectorID.Program1, FittingUtils.GetCurrentFitting(side).ProgramNodes.Single(p => p.ProgramItem.Type == ProgramTypeBaseType.Music).ProgramItem.ProgramSelector);
 			}), 60);
 		}
 

@@ -936,13 +936,16 @@ namespace ZalleRo.AppPlatform.Facade
 			}
 		}
 
-		/// <summary>The slots hold the programs of the fittings (only those), as applied: the programs of a client loaded or of a snapshot restored.</summary>
+		/// <summary>The slots hold the programs of the fittings (only those), as applied: the programs of a client loaded or of a snapshot restored;
+		/// both sides' programs of an id share the slot's item, so that a swap or a move takes both.</summary>
 		public void TakeFittingsPrograms()
 		{
 			_items.Clear();
 			foreach (FittingNode f in Fittings)
 				foreach (IProgramNode p in f.ProgramNodes)
 					_items[p.ProgramItem.ProgramSelector] = p.ProgramItem;
+			foreach (KeyValuePair<ProgramSelectorID, IProgramItem> entry in _items.ToList())
+				Place(entry.Key, entry.Value);
 			_applied = new Dictionary<ProgramSelectorID, IProgramItem>(_items);
 		}
 
