@@ -33,6 +33,16 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					JobSteps.Reply.To<FormSave>(save => { Assert.Same(open, FittingUtils.CurrentPatient); JobSteps.Click(save, "buttonCancel"); }));
 				Assert.Same(open, FittingUtils.CurrentPatient);
 				Assert.Equal("Huber", FittingUtils.CurrentPatient.GetPersonalData().LastName);
+
+				// importing the open client's own file (as old as the stored client) keeps its unsaved change (issue 73 item 1)
+				string own = Path.Combine(UiThread.HomeDir, "huber.ipfg");
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemExportFittingStatusNotAnonymized"),
+					JobSteps.Reply.To<FormSave>(save => JobSteps.Click(save, "buttonOK")), JobSteps.FileDialog("Huber", own, "Save"));
+				open.FittingComment = "after the export";
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemImport"), JobSteps.FileDialog("", own, "Open"));
+				Assert.Same(open, FittingUtils.CurrentPatient);
+				Assert.Equal("after the export", FittingUtils.CurrentPatient.FittingComment);
+				Assert.True(FittingUtils.CurrentPatient.QuerySave().Db);
 			}, 120);
 		}
 	}

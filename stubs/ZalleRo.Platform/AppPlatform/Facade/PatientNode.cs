@@ -149,7 +149,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		/// <summary>Adds the clients of the file to the store. A client already stored is kept unless
 		/// the conflict handler sets OverwritePatientRecord; where its audiogram differs from the file's,
-		/// the GUI chooses the one that the client keeps (ClientAudiogramRelationWindow: No takes the file's).</summary>
+		/// the GUI chooses the one that the client keeps (ClientAudiogramRelationWindow: No takes the file's).
+		/// The open client stays as it is, with its unsaved changes, but for the file's audiogram so chosen.</summary>
 		public IPersonalData[] LoadPatientsFromFile(string fileName, IDictionary<Guid, VersionInt> patientVersions)
 		{
 			List<IPersonalData> imported = new List<IPersonalData>();
@@ -180,13 +181,18 @@ namespace ZalleRo.AppPlatform.Facade
 							stored.Diagnostics[s].Audiogram = chosen.Diagnostics[s].Audiogram;
 						store = true;
 					}
+					// the open client takes the file's audiogram too, a change to save, and the screens show it
+					if (chosen == record && _current.PatientID == id)
+					{
+						for (int s = 0; s < 2; s++)
+							_current.Record.Diagnostics[s].Audiogram = record.Diagnostics[s].Audiogram;
+						_current.UpdateDiagnostics(ZalleRo.AppFramework.Side.Both);
+						_root.FireEvent(_root, new WorkflowEventArgs(WorkflowEventArgs.EAction.ClientReload));
+					}
 				}
+				// the open client keeps its unsaved changes
 				if (store)
-				{
 					_root.Store.Store(stored);
-					if (_current.PatientID == id)
-						_current = new CurrentPatient(_root, _root.Store.Load(id), false);
-				}
 				imported.Add(record.PersonalData.Clone());
 				if (patientVersions != null)
 					patientVersions[id] = FileVersion;
