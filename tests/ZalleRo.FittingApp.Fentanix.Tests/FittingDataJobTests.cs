@@ -149,6 +149,10 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						JobSteps.Click(form, "buttonOK");
 					});
 					raise(4);
+					// the data logging switched off after the snapshot
+					Func<bool> logging = () => FittingTools.GetCurrentFitting(Side.Both).DataLoggingInterface.Enabled;
+					Assert.True(logging());
+					FittingTools.GetCurrentFitting(Side.Both).DataLoggingInterface.Enabled = false;
 					double laterGain = left.GainAt(1000);
 					Assert.NotEqual(snapshotGain, laterGain, 3);
 
@@ -159,9 +163,11 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						JobSteps.Click(form, "buttonRestore");
 					});
 					Assert.Equal(snapshotGain, left.GainAt(1000), 3);
+					Assert.True(logging());
 
 					JobSteps.Click("tbUndo");
 					Assert.Equal(laterGain, left.GainAt(1000), 3);
+					Assert.False(logging());
 				}
 				finally { MainFormManager.Instance.SelectForm(typeof(FormClientData)); }
 			});

@@ -69,7 +69,7 @@ namespace ZalleRo.AppPlatform.Facade
 		{
 			CurrentPatient patient = _root.PatientNodeImpl.Current;
 			SnapshotNode snapshot = new SnapshotNode(this, Guid.NewGuid(), name, description, patient.Record.Clone()) { FineTuning = patient.CaptureFineTuning(), FollowUp = patient.SidesFollowUpText(),
-				Programs = patient.SidesProgramsText() };
+				Programs = patient.SidesProgramsText(), Settings = patient.CaptureSettings() };
 			_openSession.Add(snapshot);
 			return snapshot.Id;
 		}
@@ -101,6 +101,7 @@ namespace ZalleRo.AppPlatform.Facade
 			// the fine tuning is kept by program id: the programs first
 			patient.RestoreSidesPrograms(node.Programs);
 			patient.RestoreFineTuning(node.FineTuning);
+			patient.RestoreSettings(node.Settings);
 			patient.RestoreSidesFollowUp(node.FollowUp);
 			if (undoable)
 				{

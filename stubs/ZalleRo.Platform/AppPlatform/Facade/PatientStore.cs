@@ -574,7 +574,8 @@ namespace ZalleRo.AppPlatform.Facade
 		}
 
 		/// <summary>The saved sessions, numbered from 1, and each one's snapshots, numbered from 1: the snapshot's fine tuning
-		/// (FineTuningState.Text), its follow-up (CurrentPatient.SidesFollowUpText) and its client data, the client's lines
+		/// (FineTuningState.Text), its follow-up (CurrentPatient.SidesFollowUpText), its programs (CurrentPatient.SidesProgramsText),
+		/// its settings (CurrentPatient.CaptureSettings) and its client data, the client's lines
 		/// (without sessions) each after "Session.&lt;n&gt;.&lt;m&gt;.State.".</summary>
 		private static void WriteSessions(StringBuilder sb, List<SessionNode> sessions, bool anonymize)
 		{
@@ -596,6 +597,7 @@ namespace ZalleRo.AppPlatform.Facade
 					Line(sb, k + "FineTuning", snapshot.FineTuning.Text);
 					Line(sb, k + "FollowUp", snapshot.FollowUp);
 					Line(sb, k + "Programs", snapshot.Programs);
+					Line(sb, k + "Settings", snapshot.Settings);
 					PatientRecord state = snapshot.State.Clone();
 					state.Sessions = new List<SessionNode>();
 					// the state's own lines: after the file header and "[Client]", up to "[End]"
@@ -616,7 +618,8 @@ namespace ZalleRo.AppPlatform.Facade
 					string k = key + j.ToString(CultureInfo.InvariantCulture) + ".", state = k + "State.";
 					PatientRecord record = FromValues(v.Where(e => e.Key.StartsWith(state, StringComparison.Ordinal)).ToDictionary(e => e.Key.Substring(state.Length), e => e.Value));
 					session.Add(new SnapshotNode(null, new Guid(Get(v, k + "Id")), Get(v, k + "Name"), Get(v, k + "Description"), record) {
-						Timestamp = ParseDate(Get(v, k + "Timestamp")), UserName = Get(v, k + "UserName"), FineTuning = FineTuningState.Parse(Get(v, k + "FineTuning")), FollowUp = Get(v, k + "FollowUp"), Programs = Get(v, k + "Programs") });
+						Timestamp = ParseDate(Get(v, k + "Timestamp")), UserName = Get(v, k + "UserName"), FineTuning = FineTuningState.Parse(Get(v, k + "FineTuning")), FollowUp = Get(v, k + "FollowUp"), Programs = Get(v, k + "Programs"),
+						Settings = Get(v, k + "Settings", null) });
 				}
 				sessions.Add(session);
 			}

@@ -1,5 +1,5 @@
-// Stand-in for a snapshot: a copy of the client record, of the programs, of the fine tuning and of each side's feedback test
-// result and learnt values applied, taken at a point in time. A change of its name or description is kept in the client file.
+// Stand-in for a snapshot: a copy of the client record, of the programs, of the fine tuning, of the settings and of each side's
+// feedback test result and learnt values applied, taken at a point in time. A change of its name or description is kept in the client file.
 using System;
 
 namespace ZalleRo.AppPlatform.Facade
@@ -44,5 +44,8 @@ namespace ZalleRo.AppPlatform.Facade
 
 		/// <summary>Each side's programs and the program manager's settings at the time of the snapshot (CurrentPatient.SidesProgramsText).</summary>
 		public string Programs { get; set; }
+
+		/// <summary>The settings of the fittings at the time of the snapshot (CurrentPatient.CaptureSettings); null (an older snapshot's) leaves them.</summary>
+		public string Settings { get; set; }
 	}
 }
