@@ -1,6 +1,7 @@
 using System.IO;
 using Xunit;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.Facade;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
@@ -43,6 +44,15 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Same(open, FittingUtils.CurrentPatient);
 				Assert.Equal("after the export", FittingUtils.CurrentPatient.FittingComment);
 				Assert.True(FittingUtils.CurrentPatient.QuerySave().Db);
+
+				// a client whose value can't be read makes the file corrupt: a message, and nothing imported
+				string corrupt = Path.Combine(UiThread.HomeDir, "huber-corrupt.ipfg"), message = null;
+				File.WriteAllText(corrupt, File.ReadAllText(own).Replace("Gender=", "Gender=X"));
+				MsgBoxHandler told = (sender, e) => message = e.Text;
+				MsgBox.AfterShow += told;
+				try { JobSteps.Answer(() => JobSteps.Click("barButtonItemImport"), JobSteps.FileDialog("", corrupt, "Open"), ModuleFaultUseTests.MessageBoxAnswer("OK")); }
+				finally { MsgBox.AfterShow -= told; }
+				Assert.Equal("Msg.FileCorrupt", message);
 			}, 120);
 		}
 	}

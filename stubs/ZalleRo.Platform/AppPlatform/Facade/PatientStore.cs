@@ -191,7 +191,12 @@ namespace ZalleRo.AppPlatform.Facade
 					values = new Dictionary<string, string>();
 				else if (line == "[End]" && values != null)
 				{
-					result.Add(FromValues(values));
+					try { result.Add(FromValues(values)); }
+					// a value that can't be read makes the file as corrupt as a wrong header
+					catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException)
+					{
+						throw new ZalleRo.AppFramework.ElrotoException("Msg.PatientImportFailed");
+					}
 					values = null;
 				}
 				else if (values != null)
