@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 using ZalleRo.AppFramework.BusinessTypes;
 using ZalleRo.AppPlatform.Gui;
@@ -44,6 +45,14 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Same(open, FittingUtils.CurrentPatient);
 				Assert.Equal("after the export", FittingUtils.CurrentPatient.FittingComment);
 				Assert.True(FittingUtils.CurrentPatient.QuerySave().Db);
+
+				// her own anonymized file, as old as her stored block, leaves that block as the screens show her (issue 76 item 1)
+				string anonymized = Path.Combine(UiThread.HomeDir, "h.ipfg");
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemExportFittingStatusAnonymized"),
+					JobSteps.Reply.To<FormSave>(save => JobSteps.Click(save, "buttonOK")), JobSteps.FileDialog("H_" + open.GetPersonalData().PatientNumber, anonymized, "Save"));
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemImport"), JobSteps.FileDialog("", anonymized, "Open"));
+				Assert.Same(open, FittingUtils.CurrentPatient);
+				Assert.Equal("Huber", FittingUtils.PatientNode.GetPersonalDataIterator().GetAll().Single(pd => pd.PatientID == open.GetPersonalData().PatientID).LastName);
 
 				// a client whose value can't be read makes the file corrupt: a message, and nothing imported
 				string corrupt = Path.Combine(UiThread.HomeDir, "huber-corrupt.ipfg"), message = null;

@@ -65,7 +65,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						JobSteps.Reply.To<FormWFDDetection>(form =>
 						{
 							Control list = form.Controls.Find("pnHIList", true).Single();
-							for (int i = 0; i < 100 && list.Controls.Count == 0; i++)
+							for (System.DateTime end = System.DateTime.Now.AddSeconds(20); list.Controls.Count == 0 && System.DateTime.Now < end; System.Threading.Thread.Sleep(20))
 								Application.DoEvents();
 							WFDHIItemControl found = list.Controls.OfType<WFDHIItemControl>().First(c => c.IsHiDetected);
 							((RadioButton)found.Controls.Find("rbLeft", true).Single()).PerformClick();

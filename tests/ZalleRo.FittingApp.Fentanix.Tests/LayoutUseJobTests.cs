@@ -65,7 +65,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						{
 							JobSteps.Click(form, "buttonNext");
 							PPWizardPairingExists page = null;
-							for (int i = 0; i < 100 && page == null; i++)
+							for (DateTime end = DateTime.Now.AddSeconds(20); page == null && DateTime.Now < end; System.Threading.Thread.Sleep(20))
 							{
 								Application.DoEvents();
 								page = form.Controls.Find("PPWizardPairingExists", true).OfType<PPWizardPairingExists>().FirstOrDefault();
@@ -120,7 +120,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						Reply.To<FormWFDDetection>(form =>
 						{
 							Control list = form.Controls.Find("pnHIList", true).Single();
-							for (int i = 0; i < 100 && list.Controls.Count == 0; i++)
+							for (DateTime end = DateTime.Now.AddSeconds(20); list.Controls.Count == 0 && DateTime.Now < end; System.Threading.Thread.Sleep(20))
 								Application.DoEvents();
 							Application.DoEvents();
 							try

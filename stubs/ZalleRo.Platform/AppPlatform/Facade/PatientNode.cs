@@ -150,7 +150,7 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>Adds the clients of the file to the store. A client already stored is kept unless
 		/// the conflict handler sets OverwritePatientRecord; where its audiogram differs from the file's,
 		/// the GUI chooses the one that the client keeps (ClientAudiogramRelationWindow: No takes the file's).
-		/// The open client stays as it is, with its unsaved changes, but for the file's audiogram so chosen.</summary>
+		/// The open client stays as it is, with its unsaved changes, and so does her stored block, but for the file's audiogram so chosen.</summary>
 		public IPersonalData[] LoadPatientsFromFile(string fileName, IDictionary<Guid, VersionInt> patientVersions)
 		{
 			List<IPersonalData> imported = new List<IPersonalData>();
@@ -167,7 +167,9 @@ namespace ZalleRo.AppPlatform.Facade
 					if (OnPatientImportConflictEvent != null)
 						OnPatientImportConflictEvent(this, new PatientRecordConflictEventArgs(record.PersonalData, conflict));
 				}
-				bool store = existing == null || OverwritePatientRecord;
+				// the open client's block stays as the screens show her; her next save writes it
+				bool open = _current.PatientID == id;
+				bool store = existing == null || OverwritePatientRecord && !open;
 				PatientRecord stored = store ? record : existing;
 				if (existing != null && !PatientStore.SameAudiograms(existing, record))
 				{
@@ -182,7 +184,7 @@ namespace ZalleRo.AppPlatform.Facade
 						store = true;
 					}
 					// the open client takes the file's audiogram too, a change to save, and the screens show it
-					if (chosen == record && _current.PatientID == id)
+					if (chosen == record && open)
 					{
 						for (int s = 0; s < 2; s++)
 							_current.Record.Diagnostics[s].Audiogram = record.Diagnostics[s].Audiogram;

@@ -192,8 +192,8 @@ namespace ZalleRo.AppPlatform.Facade
 				else if (line == "[End]" && values != null)
 				{
 					try { result.Add(FromValues(values)); }
-					// a value that can't be read makes the file as corrupt as a wrong header
-					catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException)
+					// a value that can't be read, or lacks a part, makes the file as corrupt as a wrong header
+					catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException || e is IndexOutOfRangeException)
 					{
 						throw new ZalleRo.AppFramework.ElrotoException("Msg.PatientImportFailed");
 					}
