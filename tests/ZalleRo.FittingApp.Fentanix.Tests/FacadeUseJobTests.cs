@@ -65,8 +65,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						JobSteps.Reply.To<FormWFDDetection>(form =>
 						{
 							Control list = form.Controls.Find("pnHIList", true).Single();
-							for (System.DateTime end = System.DateTime.Now.AddSeconds(20); list.Controls.Count == 0 && System.DateTime.Now < end; System.Threading.Thread.Sleep(20))
-								Application.DoEvents();
+							JobSteps.Until(() => list.Controls.Count > 0);
 							WFDHIItemControl found = list.Controls.OfType<WFDHIItemControl>().First(c => c.IsHiDetected);
 							((RadioButton)found.Controls.Find("rbLeft", true).Single()).PerformClick();
 							JobSteps.Click(form, "buttonReadHi");

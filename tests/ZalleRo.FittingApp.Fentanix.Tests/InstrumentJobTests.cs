@@ -241,17 +241,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			});
 		}
 
-		/// <summary>Runs open until the predicate holds, as the message loop does, for at most 20 s.</summary>
-		private static void Until(Func<bool> done)
-		{
-			DateTime end = DateTime.Now.AddSeconds(20);
-			while (!done() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(20);
-			}
-		}
-
 		[Fact]
 		public void SavingSynchronizesTheAccessoriesAndTheUpgradeListsTheConnectedOne()
 		{
@@ -276,7 +265,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				int listed = -1;
 				JobSteps.Answer<FormAccessoriesUpgrade>(() => Commands.Manager.Commands[Commands.CmdAccessoriesUpgrade].Execute(), form =>
 				{
-					Until(() => ((DevExpress.XtraTreeList.TreeList)JobSteps.Find(form, "treeListDetectedAccessories")).Nodes.Count > 0);
+					JobSteps.Until(() => ((DevExpress.XtraTreeList.TreeList)JobSteps.Find(form, "treeListDetectedAccessories")).Nodes.Count > 0);
 					listed = ((DevExpress.XtraTreeList.TreeList)JobSteps.Find(form, "treeListDetectedAccessories")).Nodes.Count;
 				});
 				// the MyPilot on the interface and the client's CommButton, held within reach

@@ -34,17 +34,6 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			JobSteps.Answer<FormHiOptionsDialog>(() => JobSteps.Click("tbHiOptions"), answer);
 		}
 
-		/// <summary>Runs the message loop until the condition holds, for at most 20 s.</summary>
-		private static void Until(Func<bool> done)
-		{
-			DateTime end = DateTime.Now.AddSeconds(20);
-			while (!done() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(20);
-			}
-		}
-
 		private static System.Windows.Forms.RadioButton Radio(Form form, string name)
 		{
 			return (System.Windows.Forms.RadioButton)form.Controls.Find(name, true)[0];
@@ -99,7 +88,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						JobSteps.Reply.To<PPWizardMainForm>(wizard =>
 						{
 							JobSteps.Click(wizard, "buttonNext");
-							Until(() => model.GetSelectedWirelessFittingDevice(PhysicalInterface.WFD) != null);
+							JobSteps.Until(() => model.GetSelectedWirelessFittingDevice(PhysicalInterface.WFD) != null);
 							Assert.Equal("WFD0000001", model.GetSelectedWirelessFittingDevice(PhysicalInterface.WFD).UniqueId);
 							JobSteps.Click(wizard, "buttonClose");
 						}),

@@ -65,11 +65,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						{
 							JobSteps.Click(form, "buttonNext");
 							PPWizardPairingExists page = null;
-							for (DateTime end = DateTime.Now.AddSeconds(20); page == null && DateTime.Now < end; System.Threading.Thread.Sleep(20))
-							{
-								Application.DoEvents();
-								page = form.Controls.Find("PPWizardPairingExists", true).OfType<PPWizardPairingExists>().FirstOrDefault();
-							}
+							JobSteps.Until(() => (page = form.Controls.Find("PPWizardPairingExists", true).OfType<PPWizardPairingExists>().FirstOrDefault()) != null);
 							Assert.NotNull(page);
 							Control list = page.Controls.Find("pnICubeList", true).Single();
 							Control title = page.Controls.Find("panelTitle", true).Single();
@@ -120,8 +116,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						Reply.To<FormWFDDetection>(form =>
 						{
 							Control list = form.Controls.Find("pnHIList", true).Single();
-							for (DateTime end = DateTime.Now.AddSeconds(20); list.Controls.Count == 0 && DateTime.Now < end; System.Threading.Thread.Sleep(20))
-								Application.DoEvents();
+							JobSteps.Until(() => list.Controls.Count > 0);
 							Application.DoEvents();
 							try
 							{

@@ -42,6 +42,17 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			}
 		}
 
+		/// <summary>Runs the message loop until the condition holds, for at most 20 s.</summary>
+		public static void Until(Func<bool> done)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!done() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+		}
+
 		/// <summary>The next test finds the default model on both sides, no client selected and the client screen.</summary>
 		public static void RestoreDefaultInstruments()
 		{
