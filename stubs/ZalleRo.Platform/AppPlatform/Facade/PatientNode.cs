@@ -192,7 +192,6 @@ namespace ZalleRo.AppPlatform.Facade
 						_root.FireEvent(_root, new WorkflowEventArgs(WorkflowEventArgs.EAction.ClientReload));
 					}
 				}
-				// the open client keeps its unsaved changes
 				if (store)
 					_root.Store.Store(stored);
 				imported.Add(record.PersonalData.Clone());
