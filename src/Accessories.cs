@@ -157,6 +157,7 @@ namespace ZalleRo.FittingApp.Fentanix
             tabControlAccessories.SelectedIndexChanged -= tabControlAccessories_SelectedIndexChanged;
             tabControlAccessories.SelectedIndexChanged += tabControlAccessories_SelectedIndexChanged;
 
+            CommonData.SelectedShellColorChanged -= CommonData_SelectedShellColorChanged;
             CommonData.SelectedShellColorChanged += CommonData_SelectedShellColorChanged;
             tabControlAccessories.CheckIdeographs(ComponentManager.TheManager.ChinookSettings.GetStringSettingValue(ChinookConfigurationConst.ChinookLanguage, new string[] { "en" }));
             _isInitializing = false;
@@ -247,6 +248,9 @@ namespace ZalleRo.FittingApp.Fentanix
             if( disposing )
             {
                 RemoveTriggerItems();
+                CommonData.Saving -= OnCommonData_Saving;
+                ClientTools.SelectedPatientChanged -= ClientTools_SelectedPatientChanged;
+                CommonData.SelectedShellColorChanged -= CommonData_SelectedShellColorChanged;
                 if (components != null)
                 {
                     components.Dispose();
