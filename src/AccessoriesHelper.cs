@@ -1160,6 +1160,8 @@ namespace ZalleRo.FittingApp.Fentanix
             }
             return
                 Equals(p1.RemoteControl, p2.RemoteControl) &&
+                Equals(p1.RemoteControlHiban, p2.RemoteControlHiban) &&
+                Equals(p1.BridgeHiban, p2.BridgeHiban) &&
                 Equals(p1.FMTransmitter, p2.FMTransmitter) &&
                 Equals(p1.FMReceiverLeft, p2.FMReceiverLeft) &&
                 Equals(p1.FMReceiverRight, p2.FMReceiverRight) &&
