@@ -206,6 +206,7 @@ namespace ZalleRo.FittingApp.Fentanix {
             if (!string.IsNullOrEmpty(name))
             {
                 groupBox.BackgroundImage = GuiTools.GetImage("AcousticalCoupling." + name);
+                groupBox.Visible = true;
             }
             else
             {
