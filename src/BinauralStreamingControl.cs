@@ -162,7 +162,7 @@ namespace ZalleRo.FittingApp.Fentanix
 	  
     private void comboBoxA_SelectedIndexChanged(object sender, EventArgs e)
     {
-      if (_controlsInit == false)
+      if (_controlsInit == false || comboBoxA.SelectedItem == null)
       {
         return;
       }
