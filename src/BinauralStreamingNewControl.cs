@@ -213,8 +213,14 @@ namespace ZalleRo.FittingApp.Fentanix
 
         public void SetBinauralStreamingEnabled(bool enabled)
         {
-            if (comboBoxA.Items.Count > 0)
-                comboBoxA.SelectedIndex = 0;
+            for (int i = 0; i < comboBoxA.Items.Count; i++)
+            {
+                if ((Convert.ToString(((ImageComboBoxItem)comboBoxA.Items[i]).Tag) == "On") == enabled)
+                {
+                    comboBoxA.SelectedIndex = i;
+                    break;
+                }
+            }
         }
 
         #region LayLDirectUsage
