@@ -131,8 +131,9 @@ namespace ZalleRo.FittingApp.Fentanix
 			                // if there was no patient selected, stay in the unselected state
 			                return;
 			            }
-			            // otherwise unselect patient anyway
+			            // otherwise unselect patient anyway and let listeners know the selection changed
 			            _selectedPatientID = Guid.Empty;
+			            success = true;
 			        }
 			        finally
 			        {
