@@ -243,6 +243,7 @@ namespace ZalleRo.FittingApp.Fentanix {
             this.cbx_Search.Items.Add(kvp3);
             this.cbx_Search.Items.Add(kvp4);
             this.cbx_Search.ValueMember = "Key";
+            this.cbx_Search.DisplayMember = "Key";
            
             InitHiddenTextEntryField();
         }
