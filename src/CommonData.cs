@@ -846,7 +846,7 @@ namespace ZalleRo.FittingApp.Fentanix
 							// The trailing number after the last space is the variation; if
 							// parsing fails, progNr stays 0 and no numbered fallback name is
 							// built.
-							int.TryParse(progItemName.Substring(progItemName.LastIndexOf(" ")), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out progNr);
+							int.TryParse(progItemName.Substring(progItemName.LastIndexOf(" ") + 1), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out progNr);
 						}
 						//BFO_BUG_12214 - for customprograms, GetMainUsage returns [ProgramType].[BaseType]] instead of [ProgramType].Custom
 						string progItemGui = progItemName.StartsWith(customProgramNamePattern) ? "ProgramType." + programNode.ProgramItem.Type + "." + programNode.ProgramItem.BaseType : "ProgramType." + programNode.ProgramItem.Type + (programNode.ProgramItem.Type == ProgramTypeBaseType.Audibility ? string.Format(".{0}.Variation[{1}]", programNode.ProgramItem.BaseType, progNr) : string.Empty);

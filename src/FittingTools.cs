@@ -2864,7 +2864,7 @@ namespace ZalleRo.FittingApp.Fentanix {
                     cachedPrograms.Add(prgStruct.ProgramNr, prog);
                     if(prog != null && prog.ProgramItem.Type == ProgramTypeBaseType.UserDefinedProgram) {
                       // numbering scheme: UserDefinedProgram<Enum value as int><Space><one based variation number>
-                      int.TryParse(prgStruct.ProgramName.Substring(prgStruct.ProgramName.LastIndexOf(" ")), NumberStyles.Any, CultureInfo.InvariantCulture, out variation);
+                      int.TryParse(prgStruct.ProgramName.Substring(prgStruct.ProgramName.LastIndexOf(" ") + 1), NumberStyles.Any, CultureInfo.InvariantCulture, out variation);
                     }
                   }
 
