@@ -67,7 +67,9 @@ namespace ZalleRo.FittingApp.Fentanix
             // The advice text is loaded only if RecommendationVisible is already true here.
             // Turning it on after Initialize changes the height but leaves the text empty.
             labelRecommendation.Text = _recommendationVisible ? GuiStrings.GetString("AlertRecommendation." + _dataLoggingAlert.Name, GuiOption.StringAutoPilotPrograms) : "";
+            checkBoxSolved.CheckedChanged -= checkBoxSolved_CheckedChanged;
             checkBoxSolved.Checked = _dataLoggingAlert.Resolved;
+            checkBoxSolved.CheckedChanged += checkBoxSolved_CheckedChanged;
 
             Update();
 
