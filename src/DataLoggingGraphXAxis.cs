@@ -98,6 +98,8 @@ namespace ZalleRo.FittingApp.Fentanix
             int i = 0;
             foreach (IDataLoggingSession session in _dlHistory.Sessions)
             {
+                if (i >= _labels.Length)
+                    break;
                 _labels[i].Text = GuiStrings.GetString("Text.Visit") + " " + session.Timestamp.ToShortDateString();
                 i++;
             }
