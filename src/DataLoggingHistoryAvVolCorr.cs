@@ -85,7 +85,7 @@ namespace ZalleRo.FittingApp.Fentanix
                     if (!tableControlMain.Rows.Contains(rowControls[(int)side]))
                     {
                         // Show this row.
-                        tableControlMain.Rows.Insert((int)side + 1, rowControls[(int)side]);
+                        tableControlMain.Rows.Insert(side == Side.Left && tableControlMain.Rows.Contains(rowControlGraphRight) ? 1 : 0, rowControls[(int)side]);
                     }
 
                     // Init AvVolCorr and axis
