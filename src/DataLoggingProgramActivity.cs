@@ -121,6 +121,7 @@ namespace ZalleRo.FittingApp.Fentanix
                             LayoutBarChartManual();
                         }
                     }
+                    LayoutBarChartWireless();
                     this.Invalidate();
                 }
             }
@@ -584,6 +585,10 @@ namespace ZalleRo.FittingApp.Fentanix
             }
             else
             {
+                labelLeft.Visible = true;
+                labelRight.Visible = true;
+                panelScroll.Top = panelImage.Bottom + 8;
+                panelScroll.Height = columnControl4.Bottom - panelScroll.Top;
                 labelLeft.Location = new Point(panelImage.Right + horizontalBarChartAutomatic.PanelGapWidth, panelImage.Bottom - labelRight.Height);
                 labelRight.Location = new Point(panelImage.Left - horizontalBarChartAutomatic.PanelGapWidth - labelRight.Width, panelImage.Bottom - labelRight.Height);
             }
