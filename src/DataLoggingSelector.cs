@@ -493,6 +493,8 @@ namespace ZalleRo.FittingApp.Fentanix
         {
             base.OnClosed(e);
 
+            DataLoggingAlertItem.ButtonLinkClick -= DataLoggingAlertItem_ButtonLinkClick;
+
             // The learning warning is offered only on the first close while LoggingDataDisplayed
             // is still false. After that the flag stays true for later closes. DLHelper is still
             // needed here, so it must be cleared only afterwards.
