@@ -71,9 +71,9 @@ namespace ZalleRo.FittingApp.Fentanix
         public bool[] IsAddFreq6000Hz = new bool[2];
 
         /// <summary>
-        /// One buffer holds label/value pairs at even/odd positions. Both report methods write into
-        /// it from index 0 and return this same array instance, so a later call overwrites an
-        /// earlier result.
+        /// One buffer holds label/value pairs at even/odd positions. GetIPFGInitialSystemSettings
+        /// writes into it from index 0 and returns this same array instance, so a later call
+        /// overwrites an earlier result.
         /// </summary>
         private string[] s = new string[500];
 
@@ -357,7 +357,7 @@ namespace ZalleRo.FittingApp.Fentanix
             s[i++] = sDisplayOfGainAndMPO; s[i++] = HISelectionGainMPO[0];
             s[i++] = sDefaultFittingFormula; s[i++] = DefaultFittingFormula[0];
             s[i++] = sEnableProtectedFitting; s[i++] = IsEnableProtectedFitting[0].ToString();
-            s[i++] = sPassword; s[i++] = Password[0];
+            s[i++] = sPassword; s[i++] = string.IsNullOrEmpty(Password[0]) ? Password[0] : "********";
             s[i++] = sEnableDetailedFittingLevel; s[i++] = IsEnableDetailledFittingLevel[0].ToString();
             s[i++] = sShowAbsoluteFittingValues; s[i++] = IsShowAbsoluteFittingValues[0].ToString();
             s[i++] = sEnableDataloggingSimulationMode; s[i++] = IsEnableDLSimulationMode[0].ToString();
@@ -383,11 +383,12 @@ namespace ZalleRo.FittingApp.Fentanix
         /// <summary>
         /// Emits a label and its new value from slot 1 for each setting whose two slots differ.
         /// Entries follow a fixed order, with automatic mode last, and no pairs are emitted when
-        /// nothing changed. Slots past the last written pair are not reset.
+        /// nothing changed. Slots past the last written pair are null.
         /// </summary>
         public string[] GetChanges()
         {
             int i = 0;
+            string[] s = new string[_settingsCount];
 
             try
             {
