@@ -109,6 +109,8 @@ namespace ZalleRo.FittingApp.Fentanix
 
 		public void Initialize()
 		{
+			_inEndTest = false;
+
 			try {
 				// Get initial feedback threshold
 				foreach (Side side in Side.Sides) {
