@@ -639,6 +639,11 @@ namespace ZalleRo.FittingApp.Fentanix
             
 			// if bProgramSelectedEqualsProgramZoom is false then show regardless of value of bControlVisible
 
+			if (program == null)
+			{
+				this.Visible = false;
+				return;
+			}
 			DoInit(program);
 
 			// For any program other than the zoom program the box is filled and shown regardless
