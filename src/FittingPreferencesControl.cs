@@ -1850,9 +1850,9 @@ namespace ZalleRo.FittingApp.Fentanix
         {
             PreferenceEntry peAutomaticInToggleSeq = GetPreferenceEntry(this.FindAutomaticProgramInToggleSequenceNode(), treeListPrefs.FocusedColumn);
             string s = ((DevExpress.XtraEditors.ComboBoxEdit)sender).EditValue.ToString();
-            // The new value is true only when the chosen entry's display text is exactly
-            // "Enabled".
-            bool newVal = s == "Enabled";
+            // The new value is true only when the chosen entry's display text is the localized
+            // enabled text.
+            bool newVal = s == GuiStrings.GetString("Text.Enabled");
             SetNodeValue(this.FindAutomaticProgramInToggleSequenceNode(), treeListPrefs.FocusedColumn, new PreferenceEntry(peAutomaticInToggleSeq.Preference, newVal));
 
             PreferenceEntry peStartupProgram = GetPreferenceEntry(this.FindStartupProgramNode(), treeListPrefs.FocusedColumn);

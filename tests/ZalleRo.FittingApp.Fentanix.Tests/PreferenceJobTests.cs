@@ -46,24 +46,27 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			UiThread.Run(() =>
 			{
 				IBusinessAwarePreferenceCollection baby = CommonData.FacadeRoot.GetPreferencesNode().GetBusinessAwareFittingPreferences(FittingMode.JuniorBaby);
+				void Choose(string entry) => JobSteps.Answer<FormFittingPreferences>(() => JobSteps.Click("barButtonItemFittingPreferences"), form =>
+				{
+					DevExpress.XtraTreeList.TreeList list = (DevExpress.XtraTreeList.TreeList)JobSteps.Find(form, "treeListPrefs");
+					TreeListColumn column = list.Columns.Cast<TreeListColumn>().Single(c => c.Caption == "FittingMode.JuniorBaby");
+					list.FocusedNode = AccessoryAndExitJobTests.All(list.Nodes).Single(n => n.GetValue(column.AbsoluteIndex) is FittingPreferencesControl.PreferenceEntry
+						&& ((FittingPreferencesControl.PreferenceEntry)n.GetValue(column.AbsoluteIndex)).Preference.Id == PreferenceIdHiOption.AutomaticProgramInToggleSequence);
+					list.FocusedColumn = column;
+					list.ShowEditor();
+					DevExpress.XtraEditors.ComboBoxEdit edit = (DevExpress.XtraEditors.ComboBoxEdit)list.ActiveEditor;
+					edit.ShowPopup();
+					edit.SelectedIndex = edit.Properties.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == entry); // as a click in the list
+					edit.ClosePopup();
+					JobSteps.Click(form, "buttonOK");
+				});
 				try
 				{
-					JobSteps.Answer<FormFittingPreferences>(() => JobSteps.Click("barButtonItemFittingPreferences"), form =>
-					{
-						DevExpress.XtraTreeList.TreeList list = (DevExpress.XtraTreeList.TreeList)JobSteps.Find(form, "treeListPrefs");
-						TreeListColumn column = list.Columns.Cast<TreeListColumn>().Single(c => c.Caption == "FittingMode.JuniorBaby");
-						list.FocusedNode = AccessoryAndExitJobTests.All(list.Nodes).Single(n => n.GetValue(column.AbsoluteIndex) is FittingPreferencesControl.PreferenceEntry
-							&& ((FittingPreferencesControl.PreferenceEntry)n.GetValue(column.AbsoluteIndex)).Preference.Id == PreferenceIdHiOption.AutomaticProgramInToggleSequence);
-						list.FocusedColumn = column;
-						list.ShowEditor();
-						DevExpress.XtraEditors.ComboBoxEdit edit = (DevExpress.XtraEditors.ComboBoxEdit)list.ActiveEditor;
-						edit.ShowPopup();
-						edit.SelectedIndex = edit.Properties.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "Text.Disabled"); // as a click in the list
-						edit.ClosePopup();
-						JobSteps.Click(form, "buttonOK");
-					});
+					Choose("Text.Disabled");
 					Assert.Equal(false, baby.GetPreference(PreferenceIdHiOption.AutomaticProgramInToggleSequence).NullableValue);
 					Assert.Equal(new[] { "Universal" }, baby.GetPreference(PreferenceIdProgramManagement.StartUpProgram).NullableValue);
+					Choose("Text.Enabled");
+					Assert.Equal(true, baby.GetPreference(PreferenceIdHiOption.AutomaticProgramInToggleSequence).NullableValue);
 				}
 				finally
 				{
