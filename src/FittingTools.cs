@@ -1840,7 +1840,7 @@ namespace ZalleRo.FittingApp.Fentanix {
             IsSlimTubeAvailable(Side.Right)
         });
 
-        if((slimTubeSides != Side.Both) || (slimTubeSides != side))
+        if((slimTubeSides != Side.Both) && (slimTubeSides != side))
           return true;
       }
 
@@ -2384,6 +2384,7 @@ namespace ZalleRo.FittingApp.Fentanix {
       // Try reading RECD (First "Add" might fail)...
       try {
         tr.BaseStream.Seek(0, SeekOrigin.Begin);
+        tr.DiscardBufferedData();
         newReaddata = FrequencyResponse.FrequencyResponseFrom(tr, "RECDFrequency", "RECDValues", ",");
         // RECD is only applied when the coupling already has an RECD object; otherwise the data is
         // dropped.
@@ -2396,6 +2397,7 @@ namespace ZalleRo.FittingApp.Fentanix {
       // Try reading OEG...
       try {
         tr.BaseStream.Seek(0, SeekOrigin.Begin);
+        tr.DiscardBufferedData();
         newReaddata = FrequencyResponse.FrequencyResponseFrom(tr, "REURFrequency", "REURValues", ",");
         if(newReaddata.Count > 0) {
           doPrecalc = true;
@@ -2428,6 +2430,7 @@ namespace ZalleRo.FittingApp.Fentanix {
         // FrequencyResponseFrom reads from the current position, so the stream is rewound for
         // every tag.
         aReader.BaseStream.Seek(0, SeekOrigin.Begin);
+        aReader.DiscardBufferedData();
         FrequencyResponse tReaddata = FrequencyResponse.FrequencyResponseFrom(aReader, aFrequencyTag, aValueTag, ",");
 
         if(tReaddata.Count > 0) {
