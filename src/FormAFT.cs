@@ -1510,7 +1510,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
         private void UpdateSolution()
         {
-            // With no problem or sound type selected the previous solution is kept.
+            // With no problem or sound type selected no solution is selected.
             if ((this.SelectedProblem != null) && (this.SelectedSituation != null))
             {
                 ISolutionInfo[] solutions = this.AFT.GetSolutions(this.SelectedProblem.ProblemId, this.SelectedSituation.SituationId);
@@ -1528,6 +1528,10 @@ namespace ZalleRo.FittingApp.Fentanix
                 {
                     this._selectedSolution = null;
                 }
+            }
+            else
+            {
+                this._selectedSolution = null;
             }
             this.UpdateToolPanel();
             this.UpdateAutoPilotCoupled();
