@@ -968,7 +968,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
         /// <summary>
         /// An empty list leaves the combo box unchanged, including any old items. The item that
-        /// equals selectedValue is selected; selectedValue must not be null when entries exist.
+        /// equals selectedValue is selected; a null selectedValue leaves no item selected.
         /// </summary>
         private void InitComboBox(ZalleRo.AppPlatform.Gui.ComboBox cb, ArrayList entries, object selectedValue)
         {
@@ -979,7 +979,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 foreach (ListEntry entry in entries)
                 {
                     cb.Items.Add(entry);
-                    if (selectedValue.Equals(entry.Value))
+                    if (object.Equals(selectedValue, entry.Value))
                     {
                         cb.SelectedItem = entry;
                     }
