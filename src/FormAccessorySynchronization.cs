@@ -285,8 +285,7 @@ namespace ZalleRo.FittingApp.Fentanix {
                   }
                 } // isUpgradeRequired
                 break;
-              // A FirmwareUpdateRequired result flags only MyPilot. A CommButton with this result
-              // does not enable the upgrade button.
+              // A FirmwareUpdateRequired result can flag MyPilot or CommButton.
               case SaveConnectedAccessoryResultType.FirmwareUpdateRequired:
                 if ((result.FirmwareUpdateRecommendation == AcPFirmwareUpdateRecommendation.RecommendUpdate)
                   || (result.FirmwareUpdateRecommendation == AcPFirmwareUpdateRecommendation.RequestUpdate))
@@ -294,6 +293,10 @@ namespace ZalleRo.FittingApp.Fentanix {
                   if (result.AccTypeVersion.Type == AccessoryManager.HiBanAccessoryType.MyPilot.ToString())
                   {
                     isMyPilotUpgradeRequired = true;
+                  }
+                  else if (result.AccTypeVersion.Type == AccessoryManager.HiBanAccessoryType.CommButton.ToString())
+                  {
+                    isCommButtonUpgradeRequired = true;
                   }
                 }
                 break;
