@@ -52,6 +52,9 @@ namespace ZalleRo.FittingApp.Fentanix
 
 			AcousticalCouplingParameters[] parameters = new AcousticalCouplingParameters[] { FittingUtils.CurrentPatient.GetAcousticalCoupling(Side.Left).Parameters, FittingUtils.CurrentPatient.GetAcousticalCoupling(Side.Right).Parameters };
 
+			binauralAcousticParamsPanel1.ViewSizeChanged -= new ViewSizeChangedEventHandler(OnViewSizeChanged);
+			binauralAcousticParamsPanel1.ParamChanged -= new ParamChangedEventHandler(OnParamChanged);
+			binauralAcousticParamsPanel1.CouplingCodeChanged -= new CouplingCodeChangedHandler(this.OnCouplingCodeChanged);
 			binauralAcousticParamsPanel1.ViewSizeChanged += new ViewSizeChangedEventHandler(OnViewSizeChanged);
 			binauralAcousticParamsPanel1.ParamChanged += new ParamChangedEventHandler(OnParamChanged);
 			binauralAcousticParamsPanel1.Init(_acParamsInfo, parameters);
@@ -197,6 +200,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			{
 				binauralAcousticParamsPanel1.ViewSizeChanged -= new ViewSizeChangedEventHandler(OnViewSizeChanged);
 				binauralAcousticParamsPanel1.ParamChanged -= new ParamChangedEventHandler(OnParamChanged);
+				binauralAcousticParamsPanel1.CouplingCodeChanged -= new CouplingCodeChangedHandler(this.OnCouplingCodeChanged);
 				if(components != null)
 				{
 					components.Dispose();
