@@ -831,6 +831,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 
 
     private void CommonData_AcousticParamsChanged(object sender, SideEventArgs e) {
+			RetrieveMeasurement();
 			InitMeasurement();
 		}
 		#endregion
