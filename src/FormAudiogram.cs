@@ -312,6 +312,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 				// modification time.
 				if (setCreationTime[(int)side]) {
 					audi.CreationTime = DateTime.Now;
+					setCreationTime[(int)side] = false;
 				}
 				if(audi.IsCreationTimeSet())
 				{

@@ -472,6 +472,7 @@ namespace ZalleRo.FittingApp.Fentanix
             if (_SetCreationTime[(int)side])
             {
                 audi.CreationTime = DateTime.Now;
+                _SetCreationTime[(int)side] = false;
             }
 
             // The modification time is only kept once a creation time exists.
