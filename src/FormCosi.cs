@@ -290,6 +290,8 @@ namespace ZalleRo.FittingApp.Fentanix
 
             // update COSI timestamp
             cosiSession.EstablishedTime = dateTimeEstabished.Value;
+            if (_dateTimeAssessedChanged && cosiSession.OutcomeAssessedTime != DateTime.MinValue)
+                cosiSession.OutcomeAssessedTime = dateTimeAssessed.Value;
 
             // update notes
             cosiSession.Notes = textBoxNotes.Text;

@@ -97,6 +97,23 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
+		public void NeedsScreenKeepsAChangedOutcomeDate()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				AppPlatform.Facade.ICurrentPatient patient = JobSteps.NewClient();
+				Control outcome = (Control)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormOutcome));
+				Find<ComboBox>(outcome, "comboBoxChange").SelectedIndex = 2;
+				((AppPlatform.GuiFramework.FormBase)outcome).UpdateData();
+				// the outcome assessed, its date is changed on the needs screen
+				Control needs = (Control)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormCosi));
+				Find<AppPlatform.Gui.DateTimePicker>(needs, "dateTimeAssessed").Value = DateTime.Today.AddDays(-3);
+				Assert.Equal(DateTime.Today.AddDays(-3), patient.GetAssessment().COSI.GetSessions()[0].OutcomeAssessedTime.Date);
+			});
+		}
+
+		[Fact]
 		public void HiSelectionMarksTheAudiogramCheckBoxWhenTicked()
 		{
 			ModuleHost.Start();
