@@ -340,9 +340,9 @@ namespace ZalleRo.FittingApp.Fentanix {
 			if ( whatUserPressed == DialogResult.Cancel && cmdIdAfter > cmdIdBefore ) {
 				using (AppCursor.Wait()) {
 					CommonData.FacadeRoot.GetHistoryNode().GetCommandNode().UndoCommand();
-					// Sets the dirty flag only when the fitting was clean before the dialog
-					// opened, even though the comment below describes it the other way.
-					if ( !prevFittingDirty ) {
+					// Sets the dirty flag again when the fitting was dirty before the dialog
+					// opened.
+					if ( prevFittingDirty ) {
 						// make it dirty as it was before the ShowDialog
 						CommonData.FacadeRoot.SetFlags(Command.FITTING_DIRTY, Side.Both);
 					}
