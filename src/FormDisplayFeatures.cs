@@ -418,6 +418,10 @@ namespace ZalleRo.FittingApp.Fentanix
 								}
 								else if ( exportStrings[1].StartsWith( " *** Prog_" ) || exportStrings[1].StartsWith( " *** Streaming.Prog_" ) ) 
 								{
+									if ( exportStrings.Length < 4 )
+									{
+										exportStrings = new string[] { exportStrings[0], exportStrings[1], exportStrings[2], "" };
+									}
 									exportStrings[1] = "* ";
 									exportStrings[2] = "";
 
@@ -585,7 +589,11 @@ namespace ZalleRo.FittingApp.Fentanix
                 {
                     id = this._FittingNode[(int)side].ActiveProgramId;
                 }
-                this._FittingNode[(int)side].GetProgramNode(id).RunCurveDisplayTests(saveFileDialog.FileName);
+                IProgramNode programNode = this._FittingNode[(int)side].GetProgramNode(id);
+                if (programNode != null)
+                {
+                    programNode.RunCurveDisplayTests(saveFileDialog.FileName);
+                }
                 Cursor = Cursors.Default;
             }
 		}
