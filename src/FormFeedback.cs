@@ -274,9 +274,15 @@ namespace ZalleRo.FittingApp.Fentanix
         }
 
         private void FormFeedback_CurveChanged(object sender, CurveEventArgs e) {
-            // Choosing a curve applies it as a measured threshold for the selected side, which can
-            // enable the canceller checkbox and the recalculate option.
-            FeedbackManager.SetFeedbackThreshold(e.Curve, FBThresholdType.Measured);
+            // Choosing a curve applies it as a measured threshold for the side whose display raised
+            // it, which can enable the canceller checkbox and the recalculate option.
+            Side side = SelectedSide;
+            foreach (Side s in FittingTools.FittingSides) {
+                if (ReferenceEquals(sender, _curveDisplay[(Int32)s])) {
+                    side = s;
+                }
+            }
+            GetFeedbackManager(side).SetFeedbackThreshold(e.Curve, FBThresholdType.Measured);
             UpdatePanelActivation();
             UpdateRecalculateCheckBox();
         }        
@@ -325,8 +331,8 @@ namespace ZalleRo.FittingApp.Fentanix
         }
 
         private void feedbackControl_TestStarted(Object sender, EventArgs e) {
-            // Both canceller checkboxes are disabled during a test; TestTerminated does not
-            // re-enable them, which is left to the next UpdatePanelActivation.
+            // Both canceller checkboxes are disabled during a test; TestTerminated re-enables
+            // them through UpdatePanelActivation.
             checkBoxFCLeft.Enabled = false;
             checkBoxFCRight.Enabled = false;
             binauralCurveDisplay.CurveDisplayToolBar.Enabled = false;
@@ -337,6 +343,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
         private void feedbackControl_TestTerminated(Object sender, EventArgs e) {
             binauralCurveDisplay.CurveDisplayToolBar.Enabled = true;
+            UpdatePanelActivation();
             if (TestTerminated != null) {
                 TestTerminated(sender, e);
             }
