@@ -1232,7 +1232,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 }
                 // The empty product ID is filled from detection once, so later checks compare
                 // against a real value.
-                if (HiProductIDs[(int)side] == "" && result.HiProductID[(int)side] != null)
+                if (HiProductIDs[(int)side] == "" && result != null && result.HiProductID[(int)side] != null)
                 {
                     HiProductIDs[(int)side] = result.HiProductID[(int)side];
                 }
