@@ -98,7 +98,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 				cb.Items.Clear();
 				foreach (ListEntry entry in entries) {
 					cb.Items.Add(entry);
-					if (selectedValue.Equals(entry.Value))
+					if (object.Equals(selectedValue, entry.Value))
 						cb.SelectedItem = entry;
 				}
 				cb.SetAutoDropDownWidth();
@@ -321,6 +321,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 				// range/2, which reverses the calculation in Vc_SelectedIndexChanged. For example,
 				// offset -5 and range 30 select +10 and -20.
 				InitComboBox(comboBoxVcUp, volumeUpEntries, vc.Offset.Value + vc.Range.Value / 2);
+				comboBoxVcUp.SelectedIndexChanged -= Vc_SelectedIndexChanged;
 				comboBoxVcUp.SelectedIndexChanged += Vc_SelectedIndexChanged;
 				System.Collections.ArrayList volumeDownEntries = new System.Collections.ArrayList();
 				if (!HiOptionsFeatureHelper.IsVolumeToggleAAvailable(fitting))
@@ -330,6 +331,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 				volumeDownEntries.Add(new ListEntry("-20dB", -20));
 				volumeDownEntries.Add(new ListEntry("-30dB", -30));
 				InitComboBox(comboBoxVcDown, volumeDownEntries, vc.Offset.Value - vc.Range.Value / 2);
+				comboBoxVcDown.SelectedIndexChanged -= Vc_SelectedIndexChanged;
 				comboBoxVcDown.SelectedIndexChanged += Vc_SelectedIndexChanged;
 			} else {
 				comboBoxVcDown.Enabled = comboBoxVcUp.Enabled = false;
@@ -346,6 +348,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 				checkBoxEnableVC.Enabled = true;
 				IManualVolumeControlA manualVolumeControl = HiOptionsFeatureHelper.GetManualVc(fitting);
 				checkBoxEnableVC.Checked = manualVolumeControl.Enabled;
+				checkBoxEnableVC.CheckedChanged -= checkBoxEnableManualVC_CheckedChanged;
 				checkBoxEnableVC.CheckedChanged += checkBoxEnableManualVC_CheckedChanged;
 			} else {
 				checkBoxEnableVC.Enabled = false;
@@ -503,18 +506,23 @@ namespace ZalleRo.FittingApp.Fentanix {
 					IAcousticAcknowledgeA ack = GetAck(fitting);
 					InitComboBox(_cbPitch[(int)side], GetPitchValues(ack), ack.Pitch.Value);
 					InitComboBox(_cbIntensity[(int)side], GetIntensityValues(ack), ack.Intensity.Value);
+					_cbPitch[(int)side].SelectedValueChanged -= Pitch_SelectedValueChanged;
 					_cbPitch[(int)side].SelectedValueChanged += Pitch_SelectedValueChanged;
+					_cbIntensity[(int)side].SelectedValueChanged -= Intensity_SelectedValueChanged;
 					_cbIntensity[(int)side].SelectedValueChanged += Intensity_SelectedValueChanged;
+					_btnDemo[(int)side].Click -= BeepDemo_Click;
 					_btnDemo[(int)side].Click += BeepDemo_Click;
 				}
 			}
 
 			checkBoxConfirmationBeeps.Checked = IsConfirmationBeepEnabled();
+			checkBoxConfirmationBeeps.CheckedChanged -= checkBoxConfirmationBeeps_CheckedChanged;
 			checkBoxConfirmationBeeps.CheckedChanged += checkBoxConfirmationBeeps_CheckedChanged;
 
 			if (IsEasyBeepsVisible()) {
 				checkBoxEasyBeeps.Checked = IsEasyBeepsEnabled();
 				checkBoxEasyBeeps.Enabled = true;
+				checkBoxEasyBeeps.CheckedChanged -= checkBoxEasyBeeps_CheckedChanged;
 				checkBoxEasyBeeps.CheckedChanged += checkBoxEasyBeeps_CheckedChanged;
 			} else {
 				checkBoxEasyBeeps.CheckedChanged -= checkBoxEasyBeeps_CheckedChanged;
@@ -876,6 +884,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 				checkBoxDataLogging.Checked = DataLogging.Enabled;
 				groupBoxDataLogging.Enabled = DataLogging.Enabled;
 				if (!isInit) {
+					checkBoxDataLogging.CheckedChanged -= checkBoxDataLogging_CheckedChanged;
 					checkBoxDataLogging.CheckedChanged += checkBoxDataLogging_CheckedChanged;
 					isInit = true;
 				}
@@ -1059,6 +1068,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 				}
 
 				checkBoxEnableProgramToggle.Checked = _programMgr.GetProgramToggleEnabled().Contains(fitting.Side);
+				checkBoxEnableProgramToggle.CheckedChanged -= checkBoxEnableProgramToggle_CheckedChanged;
 				checkBoxEnableProgramToggle.CheckedChanged += checkBoxEnableProgramToggle_CheckedChanged;
 				UpdateGroupBoxActivePrograms();
 			}
@@ -1317,6 +1327,7 @@ namespace ZalleRo.FittingApp.Fentanix {
 			_radios[index].Tag = tag;
 			_radios[index].Checked = (tag == val);
 			_radios[index].Text = GuiOption.GetStringStartUpDelay(tag);
+			_radios[index].CheckedChanged -= StartUpDelay_CheckedChanged;
 			_radios[index].CheckedChanged += StartUpDelay_CheckedChanged;
 		}
 
