@@ -112,7 +112,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 CrossHairCtrl[(int)side].SelectedGraphLine = selectedGraphLine;
                 DoAddDataPoint(side, bExtrema);
             }
-            MoveToNextDataPoint(side, bIsTempHtl);
+            MoveToNextDataPoint(side, bIsTempHtl && !bExtrema);
             CheckYLimits(side);
         }
 
