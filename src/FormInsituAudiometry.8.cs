@@ -531,17 +531,17 @@ namespace ZalleRo.FittingApp.Fentanix
 		}
 
 		/// <summary>
-		/// Unlike the right side, the left-side checks do not block the menu while a signal is
+		/// Like the right side, the left-side checks block the menu while a signal is
 		/// playing.
 		/// </summary>
 		private void OnIsNoResponseReachedLeft(object sender, CancelEventArgs e)
 		{
-			e.Cancel = !IsNoResponse(Side.Left);
+			e.Cancel = _SignalIsPlaying || !IsNoResponse(Side.Left);
 		}
 
 		private void OnIsAlwaysResponseReachedLeft(object sender, CancelEventArgs e)
 		{
-			e.Cancel = (CurveSelection == CurveType.UCL) || !IsAlwaysResponse(Side.Left);
+			e.Cancel = _SignalIsPlaying || (CurveSelection == CurveType.UCL) || !IsAlwaysResponse(Side.Left);
 		}
 
 		private void OnNoResponseLeft(object sender, System.EventArgs args)
