@@ -51,12 +51,12 @@ namespace ZalleRo.FittingApp.Fentanix
                 // Assigning the same file again does nothing, so reselecting the current entry
                 // does not restart playback.
                 if ( _videoFile != value ) {
+                    // The new player is created, started and only then is the previous one
+                    // closed, so the old video keeps playing until the new one is running; on
+                    // failure both the new player and the old one are closed.
+                    IMediaPlayerEx oldMediaPlayer = _mediaPlayer;
                     try {
                         _videoFile = value;
-                        // The new player is created, started and only then is the previous one
-                        // closed, so the old video keeps playing until the new one is running; on
-                        // failure the new player is closed and the old one is left unclosed.
-                        IMediaPlayerEx oldMediaPlayer = _mediaPlayer;
                         _mediaPlayer = MultiMediaManager.Instance.MediaPlayerController.GetMediaPlayer();
     				    _mediaPlayer.FileName = _videoFile;
                         _mediaPlayer.Owner = moviePanel;
@@ -65,6 +65,8 @@ namespace ZalleRo.FittingApp.Fentanix
                         PlayVideo();
                         CloseVideo(ref oldMediaPlayer);
                     } catch (Exception eX) {
+                        if ( oldMediaPlayer != _mediaPlayer )
+                            CloseVideo(ref oldMediaPlayer);
                         CloseVideo();
                         MediaController.DisplayMediaControllerException(eX);
                     }
