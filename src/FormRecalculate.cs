@@ -789,6 +789,7 @@ namespace ZalleRo.FittingApp.Fentanix
             // A side change can disable options that are only valid for both ears. It also
             // re-derives extended range and which audiogram boxes are usable.
             UpdateCheckBoxProgramOptions();
+            UpdateCheckBoxFeedbackThreshold();
             UpdateRadioButtons();           
             UpdateCheckBoxExtendedRange();
             UpdateMeasurement();
