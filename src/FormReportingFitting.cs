@@ -67,9 +67,9 @@ namespace ZalleRo.FittingApp.Fentanix
 			InitReports();
 			InitLanguage();
 
-            // Unlike the null-guarded block above, this line assumes a current patient exists. The
+            // Like the block above, this line allows for no current patient. The
             // comment box starts checked only when there is a comment to print.
-            this.checkBoxShowFittingComment.Checked = FittingUtils.CurrentPatient.FittingComment != string.Empty;
+            this.checkBoxShowFittingComment.Checked = currentPatient != null && currentPatient.FittingComment != string.Empty;
             UpdateFittingComment();
 
       // A null sender and args force a first SelectionChanged and enable-state update after the
@@ -138,7 +138,7 @@ namespace ZalleRo.FittingApp.Fentanix
             // at least one fitting report is checked, unless FittingSummary is the only one
             // checked. With nothing checked, Length is 0 and the && stops before GetValue(0) is
             // reached.
-            this.checkBoxShowFittingComment.Enabled = FittingUtils.CurrentPatient.FittingComment != string.Empty &&
+            this.checkBoxShowFittingComment.Enabled = FittingUtils.CurrentPatient != null && FittingUtils.CurrentPatient.FittingComment != string.Empty &&
                                                       multiCheckFittingReport.CheckedItems.Length > 0 &&
                                                       ((!(multiCheckFittingReport.CheckedItems.Length == 1)) ||
                                                         !((ZalleRo.FittingApp.Fentanix.Reporting.IPfgReportId) multiCheckFittingReport.CheckedItems.GetValue(0) ==
