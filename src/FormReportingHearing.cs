@@ -457,14 +457,14 @@ namespace ZalleRo.FittingApp.Fentanix
 		{
 			if (FittingUtils.CurrentFitting.IsBinaural)
 			{
-				if ((FittingUtils.GetCurrentStyle(Side.Left) == Style.Unilateral) || (FittingUtils.GetCurrentStyle(Side.Right) == Style.Unilateral))
+				if ((FittingUtils.GetCurrentStyle(Side.Left) == Style.BTE) || (FittingUtils.GetCurrentStyle(Side.Right) == Style.BTE))
 				{
 					return ConstPagesPassport;
 				}
 			}
 			else
 			{
-				if (FittingUtils.GetCurrentStyle(FittingUtils.SelectedSide) == Style.Unilateral)
+				if (FittingUtils.GetCurrentStyle(FittingUtils.SelectedSide) == Style.BTE)
 				{
 					return ConstPagesPassport;
 				}

@@ -33,6 +33,5 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		Receiver_in_the_Ear,
 		Roundel,
 		Slim,
-		Unilateral,
 	}
 }
