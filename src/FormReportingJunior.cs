@@ -506,32 +506,35 @@ namespace ZalleRo.FittingApp.Fentanix {
                     {
                         if (isInformationReport)
                         {
-                            // The decrement persists for the sheets that follow. Example: total 7
+                            // The decrement applies to this sheet only. Example: total 7
                             // with FM1 unchecked makes Information 6, and a following Software
-                            // sheet starts from 6.
+                            // sheet starts from 7.
+                            int sheetTotal = pageTotal;
                             if (doubleList && !isInformationFM)
-                                pageTotal--;
+                                sheetTotal--;
                             // Information, Software, Hardware is the fixed order here, matching
                             // the order of the three parallel lists.
                             _passportReportTypes.Add(GetReportType(IPfgReportId.PassportInformation));
                             _passportPagesCurrent.Add(pageCurrent);
-                            _passportPagesTotal.Add(pageTotal);
+                            _passportPagesTotal.Add(sheetTotal);
                         }
                         if (isSoftwareReport)
                         {
+                            int sheetTotal = pageTotal;
                             if (doubleList && !isSoftwareFM)
-                                pageTotal--;
+                                sheetTotal--;
                             _passportReportTypes.Add(GetReportType(IPfgReportId.PassportSoftware));
                             _passportPagesCurrent.Add(pageCurrent);
-                            _passportPagesTotal.Add(pageTotal);
+                            _passportPagesTotal.Add(sheetTotal);
                         }
                         if (isHardwareReport)
                         {
+                            int sheetTotal = pageTotal;
                             if (doubleList && !isHardwareFM)
-                                pageTotal--;
+                                sheetTotal--;
                             _passportReportTypes.Add(GetReportType(IPfgReportId.PassportHardware));
                             _passportPagesCurrent.Add(pageCurrent);
-                            _passportPagesTotal.Add(pageTotal);
+                            _passportPagesTotal.Add(sheetTotal);
                         }
                     }
                 }
