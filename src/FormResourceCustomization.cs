@@ -531,6 +531,7 @@ namespace ZalleRo.FittingApp.Fentanix {
                         cr.RemoveResource(rsrcInfo.HeaderKey, _customizedDictionaryOwner, this.CultureInfoFor(_customizedDictionaryOwner));
                         cr.RemoveResource(rsrcInfo.DescriptionKey, _customizedDictionaryOwner, this.CultureInfoFor(_customizedDictionaryOwner));
                         cr.RemoveResource(rsrcInfo.PictureKey, _customizedDictionaryOwner, this.CultureInfoFor(_customizedDictionaryOwner));
+                        this.SelectedNode.Tag = GetResourceInfo(rsrcInfo.HeaderKey, rsrcInfo.ProgramItem);
                     }
                 }
             }
