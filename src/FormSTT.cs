@@ -422,13 +422,12 @@ namespace ZalleRo.FittingApp.Fentanix
                 // First hide all unused modifiers
                 if (2 * ctr >= noOfUI)
                 {
-                    // A control past the used range keeps whatever Tag it had before.
-                    // UpdateEnabling reads stms[0] and stms[1] from that Tag, so it expects the
-                    // Tag to already be a two-entry array.
-                    UpdateEnabling(modControl);
+                    // A control past the used range is hidden and its Tag is not read.
+                    modControl.Visible = false;
                 }
                 else
                 {
+                    modControl.Visible = true;
                     // Setting up the mod buttons
                     SoundTypeModificationType[] stms = new SoundTypeModificationType[2];
                     for (int i = 0; i < 2; ++i)

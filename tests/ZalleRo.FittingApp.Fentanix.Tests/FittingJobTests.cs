@@ -64,5 +64,27 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				});
 			});
 		}
+
+		[Fact]
+		public void SoundTypeTuningInTheWizardShowsTwoModifiersAndHidesTheOthers()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				Commands.Execute(Commands.CmdSelectWizardContainer);
+				try
+				{
+					JobSteps.Answer<FormSTTDialog>(() => Commands.Manager.Commands[Commands.CmdSTTInitialFollowUp].Execute(), form =>
+					{
+						Application.DoEvents();
+						Control container = (Control)JobSteps.Find(form, "sttModifierContainer");
+						Assert.True(((Control)JobSteps.Find(container, "sttModifierBalance")).Visible, "the second modifier is hidden");
+						Assert.False(((Control)JobSteps.Find(container, "sttModifierCompression")).Visible, "the third modifier is shown");
+					});
+				}
+				finally { Commands.Execute(Commands.CmdSelectStandardContainer); }
+			}, 60);
+		}
 	}
 }
