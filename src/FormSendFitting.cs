@@ -214,6 +214,9 @@ namespace ZalleRo.FittingApp.Fentanix {
           }
         }
       }
+      else {
+        GuiConfig.SetValue("ActionLogging.Sender", txtSender.Text);
+      }
       //delete temporary fitting file
       CleanTempFittingFile();
       // The temporary file is deleted before closing on every path past the address check,
