@@ -79,6 +79,7 @@ namespace ZalleRo.FittingApp.Fentanix
 		private Dictionary<string, bool> _speakerResult = null;
 		private PlayerControlState _playerControlState = null;
 		private BusyMessage _busyMessage = null;
+		private bool _mixerClosed = false;
 		#endregion
 
 		#region Constructor
@@ -1097,6 +1098,8 @@ namespace ZalleRo.FittingApp.Fentanix
 
 		private void CloseMixer(bool saveSettings)
 		{
+			_mixerClosed = true;
+
 			// The flag passed is the inverse of saveSettings.
 			MultiMediaManager.Instance.MixerController.CalibrationClose(!saveSettings);
 
@@ -1400,6 +1403,19 @@ namespace ZalleRo.FittingApp.Fentanix
 			if (_soundCalibrationWorker != null && _soundCalibrationWorker.Status == CalibrationState.Running)
 			{
 				e.Cancel = true;
+			}
+			else if (!_mixerClosed)
+			{
+				// Closing without OK or Cancel behaves like Cancel.
+				try
+				{
+					DisposeSoundCalibration(true);
+					CloseMixer(false);
+				}
+				catch (Exception exception)
+				{
+					MediaController.DisplayMediaControllerException(exception);
+				}
 			}
 		}
 
