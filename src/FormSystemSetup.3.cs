@@ -77,9 +77,12 @@ namespace ZalleRo.FittingApp.Fentanix
 			FittingModePrefs.SetMuteAsDefaultPref(checkBoxEnableMuteAsDefault.Checked);
 			GuiConfig.ProposeJuniorMode = checkBoxProposeFittingMode.Checked;
 			GuiConfig.ContinueUploadsWhenIpfgClosed = checkBoxContinueUploads.Checked;
-			// Convert.ToInt32 throws on empty or non-numeric text, and at that point part of the
-			// settings above is already written.
-			GuiConfig.FittingLoggingMaxLogSizeMB = Convert.ToInt32(textBoxMaxLogSize.Text);
+			// An empty or non-numeric entry keeps the stored maximum log size.
+			int maxLogSize;
+			if (int.TryParse(textBoxMaxLogSize.Text, out maxLogSize))
+			{
+				GuiConfig.FittingLoggingMaxLogSizeMB = maxLogSize;
+			}
             // DLM
             ChinookConfig.DataLoggingManagerAlertsEnabled = checkBoxEnableSmartTips.Checked;
 
@@ -168,7 +171,7 @@ namespace ZalleRo.FittingApp.Fentanix
 				list2.Add(le);
  				// The stored output is also matched by enum name; a missing key (null) matches
  				// nothing, so no entry is preselected.
- 				if (outputType.ToString() == config.GetValue(_keyAuricalOutputLeft, (string)null))
+ 				if (config != null && outputType.ToString() == config.GetValue(_keyAuricalOutputLeft, (string)null))
 				{
 					selDevice = le;
 				}
@@ -182,7 +185,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			{
 				ListEntry le = new ListEntry(GuiStrings.GetString("AuricalOutput." + outputType), outputType);
 				list3.Add(le);
-				if (outputType.ToString() == config.GetValue(_keyAuricalOutputRight, (string)null))
+				if (config != null && outputType.ToString() == config.GetValue(_keyAuricalOutputRight, (string)null))
 				{
 					selDevice = le;
 				}
@@ -190,7 +193,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			InitComboBox(comboBoxOutputRight, list3, selDevice.Value);
 
 			// Volume defaults to 40 when nothing is stored.
-			trackBarAuricalVolume.Value = config.GetValueAsInt(_keyAuricalVolume, 40);
+			trackBarAuricalVolume.Value = config != null ? config.GetValueAsInt(_keyAuricalVolume, 40) : 40;
 			EnableSoundDeeviceFields();
 		}
 
