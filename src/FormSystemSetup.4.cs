@@ -132,7 +132,7 @@ namespace ZalleRo.FittingApp.Fentanix {
                 if (IsABRFrequencyChangeable(freq))
                 {
                     correctionValue = ((TextBox)_ABRCorrectionTable[Convert.ToString(freq)]).Text;
-                    if (correctionValue != string.Empty)
+                    if (correctionValue != string.Empty && correctionValue != "-")
                     {
                         values.Add(Convert.ToDouble(correctionValue));
                     }
@@ -258,7 +258,7 @@ namespace ZalleRo.FittingApp.Fentanix {
             // Runs on every keystroke, before the text is validated, so it sees the text as typed.
             buttonABRReset.Enabled = EnableResetToDefaultButton();
             TextBox currentBox = sender as TextBox;
-            if (currentBox.Text != string.Empty)
+            if (currentBox.Text != string.Empty && currentBox.Text != "-")
             {
                 try
                 {
@@ -276,9 +276,9 @@ namespace ZalleRo.FittingApp.Fentanix {
         private void textBoxABR_Leave(object sender, EventArgs e)
         {
             TextBox currentBox = sender as TextBox;
-            // An empty box is filled with the default on Leave rather than on every keystroke, so
-            // the user can clear the box while typing.
-            if (currentBox.Text == string.Empty)
+            // An empty box, or one holding only a minus sign, is filled with the default on Leave
+            // rather than on every keystroke, so the user can clear the box while typing.
+            if (currentBox.Text == string.Empty || currentBox.Text == "-")
             {
                 currentBox.Text = GetDefaultCorrectionValue(currentBox).ToString();
             }

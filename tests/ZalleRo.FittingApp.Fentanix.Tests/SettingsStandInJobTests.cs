@@ -225,6 +225,38 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
+		public void AbrCorrectionTakesANegativeValueTypedFromItsSign()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				try
+				{
+					JobSteps.Answer<FormSystemSetup>(() => Commands.Execute(Commands.CmdEditConfig), form =>
+					{
+						Find<FeatureSelector>(form, "featureSelectorSystemSetup").SelectedPage = Find<FeaturePage>(form, "featurePageCalculations");
+						Control box = Find<Control>(form, "textBoxABR_500");
+						foreach (string typed in new[] { "", "-", "-1", "-12" })
+						{
+							box.Text = typed;
+							Assert.Equal(typed, box.Text);
+						}
+						Find<Control>(form, "textBoxABR_750").Text = "-"; // only the sign when OK is pressed: the default is kept
+						MsgBox.AutoExporting = true; // the setup's notices take their default answers
+						JobSteps.Click(form, "buttonOK");
+					});
+					Assert.Contains("CustomNhl2EhlCorrection=250,500,750,1000,1500,2000,3000,4000,6000;-20,-12,-15,-10,-10,-5,-5,-5,-5",
+						File.ReadAllLines(ChinookConfig.FileName));
+				}
+				finally
+				{
+					ChinookConfig.CustomNhl2EhlCorrection = null;
+					ChinookConfig.Save();
+				}
+			});
+		}
+
+		[Fact]
 		public void CancelledFittingModeChangeLeavesTheActiveModeTicked()
 		{
 			ModuleHost.Start();
