@@ -294,7 +294,7 @@ namespace ZalleRo.FittingApp.Fentanix
                     // The undo scope spans only the foreach that follows, meaning the formula
                     // writes and FrC refreshes. The transducer change and the recalculation below
                     // run outside it.
-                    using (ICommandCaller cc = CommonData.FacadeRoot.Command(Command.Undo, Side.Both, true))
+                    using (ICommandCaller cc = CommonData.FacadeRoot.Command(Command.MarkUndoPoint, Side.Both, true))
                     // Neue Formel speichern
                     foreach (ESide es in Side.Sides)
                     {
