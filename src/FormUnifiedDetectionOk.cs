@@ -979,9 +979,9 @@ namespace ZalleRo.FittingApp.Fentanix
 						result.DetectInfos[(int)side] = info;
 						result.HILabel[(int)side] = info.HILabel;
 
-						IHiSelectionInfo hiInfo = CommonData.HiNode.GetHiSelectionInfoByFullHIID(info.HIID.Id);
-						result.HiProductID[(int)side] = hiInfo.ProductID;
-						result.HiName[(int)side] = hiInfo.ModelName;
+						IHiSelectionInfo hiInfo = info.HIID == null ? null : CommonData.HiNode.GetHiSelectionInfoByFullHIID(info.HIID.Id);
+						result.HiProductID[(int)side] = hiInfo == null ? null : hiInfo.ProductID;
+						result.HiName[(int)side] = hiInfo == null ? null : hiInfo.ModelName;
 						result.HIID[(int)side] = (info.HIID == null ? null : info.HIID.Id);
 						result.DetailedSituationID[(int)side] = DetailedSituation.Standard;
 						// The device is taken from the first detected entry. A later entry changes
@@ -1015,6 +1015,10 @@ namespace ZalleRo.FittingApp.Fentanix
 						if (info.IsDetected)
 						{
 							string hiId = info.HIID == null ? null : info.HIID.Id;
+							if (hiId == null)
+							{
+								continue;
+							}
 
 							// Selection info is looked up once per HIID. Several devices of the
 							// same model share one entry in hiList.
@@ -1329,7 +1333,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			}
 
 			// This only ever enables the side-change button here. Disabling happens in
-			// UpdateButtonStates when both lists are empty.
+			// UpdateButtonStates when neither side holds a detected device.
 			if ((_HiDataLists[Side.Left][0].DetectInfo != null && _HiDataLists[Side.Left][0].DetectInfo.FittingDevice == FittingDevice.AudeoControl)
 				|| (_HiDataLists[Side.Right][0].DetectInfo != null && _HiDataLists[Side.Right][0].DetectInfo.FittingDevice == FittingDevice.AudeoControl))
 			{
@@ -1498,7 +1502,8 @@ namespace ZalleRo.FittingApp.Fentanix
 			{
 				bEnabled = false;
 			}
-			else if (_HiDataLists[Side.Left].Count == 0 && _HiDataLists[Side.Right].Count == 0)
+			else if ((_HiDataLists[Side.Left].Count == 0 || _HiDataLists[Side.Left][0].DetectInfo == null) &&
+				(_HiDataLists[Side.Right].Count == 0 || _HiDataLists[Side.Right][0].DetectInfo == null))
 			{
 				bEnabled = false;
 				buttonChangeSide.Enabled = false;
