@@ -656,6 +656,7 @@ namespace ZalleRo.FittingApp.Fentanix
                             // of the same model share one entry. Every later lookup by
                             // detectInfo.HIID.Id depends on that entry, including the sort, the
                             // same-model pass, GetProductID and the item controls.
+                            if (fullHIID == null) continue; // no HIID, so no selection info can be found
                             if (!_hiSelectionInfos.ContainsKey(fullHIID))
                             {
                                 IHiSelectionInfo hiSelectionInfo = CommonData.HiNode.GetHiSelectionInfoByFullHIID(fullHIID);
