@@ -635,7 +635,7 @@ namespace ZalleRo.FittingApp.Fentanix
                     if (result.Device == FittingDevice.WFD && result.Side != Side.NotSet)
                     {
                         foreach (Side side in result.Side)
-                            _WFDConnectionStatusCurrent.SetHI(side, result.DetailedSituationID[side.IntValue] == DetailedSituation.HINotWorking);
+                            _WFDConnectionStatusCurrent.SetHI(side, result.DetailedSituationID[side.IntValue] != DetailedSituation.HINotWorking);
                     }
                 }
             }
