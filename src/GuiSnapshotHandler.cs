@@ -519,7 +519,7 @@ namespace ZalleRo.FittingApp.Fentanix
         internal class ControlTypeData
         {
             Type _type = null;
-            int _nTreeListSelectedId;
+            int _nTreeListSelectedId = -1;
 
             internal ControlTypeData(Control ctrl)
             {
@@ -562,7 +562,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
             void CollectTreeListData(TreeList ctrl)
             {
-                if (ctrl != null)
+                if (ctrl != null && ctrl.SelectedNode != null)
                 {
                     // The selection is kept by node Id; on restore the whole tree is searched for
                     // that Id.
