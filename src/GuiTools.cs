@@ -465,6 +465,8 @@ namespace ZalleRo.FittingApp.Fentanix
                             // resolved once. An id the model tree does not know skips that entry,
                             // and the counter is not advanced.
                             var hiFamilyId = info.HIID == null ? null : info.HIID.Id;
+                            if (hiFamilyId == null)
+                                continue;
 
                             if (!hiTypes.ContainsKey(hiFamilyId))
                             {
@@ -574,6 +576,8 @@ namespace ZalleRo.FittingApp.Fentanix
                     if (info.IsDetected)
                     {
                         var hiFamilyId = info.HIID == null ? null : info.HIID.Id;
+                        if (hiFamilyId == null)
+                            continue;
 
                         if (!hiTypes.ContainsKey(hiFamilyId))
                         {
