@@ -104,7 +104,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 i++;
             }
             // An empty range leaves SelectedIndex at -1, and setting it to 0 then throws.
-            if (cb.SelectedIndex == -1)
+            if (cb.SelectedIndex == -1 && cb.Items.Count > 0)
                 cb.SelectedIndex = 0;
             cb.SelectedIndexChanged += new EventHandler(cb_SelectedIndexChanged);
         }
