@@ -185,6 +185,10 @@ namespace ZalleRo.FittingApp.Fentanix
         {
             get
             {
+                if (this.InputSelectorWrap == null)
+                {
+                    return false;
+                }
                 for (int i = 0; i < 2; i++)
                 {
                     string[] possibleInputSources = this.GetPossibleInputSources((ZalleRo.AppFramework.Side)i, false);

@@ -183,7 +183,7 @@ namespace ZalleRo.FittingApp.Fentanix
                     // draws no image. The Tag keeps the raw source name and the text is the
                     // localized label.
                     index = aBox.Items.Add(new ImageComboBoxItem(label, bActive ? 0 : -1, bActive, aBox.ForeColor, allInputSources[i]));
-                    if (allInputSources[i] == currentInputSource)
+                    if (allValues[i] == currentInputSource)
                     {
                         newIndex = index;
                     }
@@ -287,6 +287,10 @@ namespace ZalleRo.FittingApp.Fentanix
         {
             get
             {
+                if( InputSelectorWrap == null )
+                {
+                    return false;
+                }
                 for( int side = 0; side < 2; side++ )
                 {
                     string[] sources
