@@ -200,7 +200,12 @@ namespace ZalleRo.FittingApp.Fentanix
             if ((freqCurrent == 1000) && (nextFreq == 1000))
             {
                 // skip the 1kHz position, because we're currently here
-                nextFreq = (int)listChosen[++_LastUsedIndex];
+                if (++_LastUsedIndex >= listChosen.Count)
+                {
+                    _LastUsedIndex = 0;
+                }
+
+                nextFreq = (int)listChosen[_LastUsedIndex];
             }
 
             return nextFreq;
