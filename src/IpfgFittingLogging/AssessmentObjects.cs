@@ -636,15 +636,15 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
                                     return Assessment[ii].Text + " (" + Assessment[ii].ID + ") / " + ((AssessmentDataSet.QuestionRow)Assessment[ii].GetQuestionRows().GetValue(jj)).Text + " (" + ((AssessmentDataSet.QuestionRow)Assessment[ii].GetQuestionRows().GetValue(jj)).ID + "): Wrong Answer type.";
                             }
 
-                            // type2 is set only while checking the first question, so it ends up
-                            // as that question's last answer type. Answers of the later questions
+                            // type2 is set from the first answer of the first question. All other
+                            // answers of the assessment, including the rest of the first question,
                             // are compared against that value.
                             for (int k = 0; k < ((AssessmentDataSet.QuestionRow)Assessment[ii].GetQuestionRows().GetValue(jj)).GetAnswerRows().GetLength(0); k++)
                             {
                                 //
                                 // get first answer type
                                 //
-                                if (jj == 0)
+                                if (jj == 0 && k == 0)
                                 {
                                     type2 = ((AssessmentDataSet.AnswerRow)((AssessmentDataSet.QuestionRow)Assessment[ii].GetQuestionRows().GetValue(jj)).GetAnswerRows().GetValue(k)).AnswerType;
                                 }
