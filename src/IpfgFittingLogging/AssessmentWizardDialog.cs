@@ -625,8 +625,8 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
         private void buttonNext_Click(object sender, EventArgs e)
         {
             // Moving past the last page saves. The result file is written and the action logged
-            // only when a result path was given. A failure in either is swallowed, and the dialog
-            // still closes with OK.
+            // only when a result path was given. A failed write is reported and the dialog stays
+            // open on the last page; a logging failure is swallowed.
             actualAssessment++;
             if (actualAssessment < assessmentManager.Assessments.Assessment.Count)
             {
@@ -640,6 +640,16 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
                     try
                     {
                         assessmentManager.Write(assessmentResultFullPathName);
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, GuiStrings.GetString("Error"),
+                                                MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        actualAssessment--;
+                        return;
+                    }
+                    try
+                    {
                         FALogHelper.TraceCommand("Assessment", null, new TraceParam("FileName", Path.GetFileName(assessmentResultFullPathName)));
                     }
                     catch { } 
