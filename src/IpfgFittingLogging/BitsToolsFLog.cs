@@ -243,7 +243,7 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging {
 
 							string localUploadingDirCancelled = FLogFileTools.GetLogDir(FLogStatus.UploadCancelled);
 							File.Move(Path.Combine(localUploadingDir, shrinkFile),
-												Path.Combine(localUploadingDirCancelled, shrinkFile));
+												Path.Combine(localUploadingDirCancelled, Path.GetFileName(shrinkFile)));
 
 							Trace.WriteLine(option.ToString() + " Restored: " + shrinkFile, _transferTraceCategory);
 						}
