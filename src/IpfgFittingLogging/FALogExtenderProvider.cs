@@ -72,12 +72,33 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
                 if (t_FALogInfo.Text != null)
                 {
                     HashTable.Add(control.Handle, t_FALogInfo);
+                    TrackHandle(control);
                 }
             }
             else
             {
                 HashTable[control.Handle] = t_FALogInfo;
             }
+        }
+
+        private static void TrackHandle(Control control)
+        {
+            IntPtr t_Handle = control.Handle;
+            FALogInfo t_Pending = null;
+            control.HandleDestroyed += delegate
+            {
+                if (HashTable.TryGetValue(t_Handle, out t_Pending))
+                    HashTable.Remove(t_Handle);
+            };
+            control.HandleCreated += delegate
+            {
+                t_Handle = control.Handle;
+                if (t_Pending != null)
+                {
+                    HashTable[t_Handle] = t_Pending;
+                    t_Pending = null;
+                }
+            };
         }
     }
 
