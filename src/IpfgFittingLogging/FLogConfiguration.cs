@@ -238,6 +238,12 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
             }
             set
             {
+                if (value)
+                {
+                    SetExtraBlob(FLogConfigItem.EnableFittingAssessment, true);
+                    SetExtraBlob(FLogConfigItem.LogFittingStatus, true);
+                    SetExtraBlob(FLogConfigItem.LogFittingActions, true);
+                }
                 SetConfigItem(FLogConfigItem.LogAllFittingActions, value);
             }
         } // LogAllFittingActions
