@@ -106,9 +106,9 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging {
 		/// </summary>
 		/// <param name="o">Obsolete argument, specified by implemented delegate.</param>
 		private static void LimitFolderSize(object o) {
-			// The MB value is converted to bytes in int arithmetic. For example, 50 gives
-			// 52428800. A setting of 2048 or more overflows.
-			int maxSize = GuiConfig.FittingLoggingMaxLogSizeMB * 1024 * 1024;
+			// The MB value is converted to bytes in long arithmetic. For example, 50 gives
+			// 52428800.
+			long maxSize = GuiConfig.FittingLoggingMaxLogSizeMB * 1024L * 1024L;
 
 			while(GetLoggedFilesSize() > maxSize) {
 				// Each failed deletion ends the loop. Without this, an undeletable set would keep

@@ -256,7 +256,7 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
         private static void SuperviseFolderSize()
         {
             // check for "Completed" dir only
-            int maxLogSizeByte = GuiConfig.FittingLoggingMaxLogSizeMB * 1024 * 1024;
+            long maxLogSizeByte = GuiConfig.FittingLoggingMaxLogSizeMB * 1024L * 1024L;
             if (FLogFileTools.GetLoggedFilesSize() > maxLogSizeByte)
             {
                 using (FormFLogSizeLimit dlg = new FormFLogSizeLimit())
