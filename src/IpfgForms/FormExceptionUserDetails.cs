@@ -257,9 +257,11 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgForms
                         {
                             allLanguages.Add(language);
 
-                            // The match against the ISO code ignores case. If nothing matches,
-                            // index 0, the first country, is selected.
-                            if (language.Key.ToString().ToUpper(CultureInfo.InvariantCulture) == currentLanguage.ToUpper(CultureInfo.InvariantCulture))
+                            // The match against the ISO code, or against the name of a country
+                            // chosen earlier, ignores case. If nothing matches, index 0, the first
+                            // country, is selected.
+                            if (string.Equals(Convert.ToString(language.Value), currentLanguage, StringComparison.OrdinalIgnoreCase)
+                                || string.Equals(language.Key, currentLanguage, StringComparison.OrdinalIgnoreCase))
                             {
                                 currentLanguageIndex = i;
                             }
@@ -275,7 +277,7 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgForms
             cboSupportMailSenderCountry.DataSource = allLanguages.ToArray();
             cboSupportMailSenderCountry.DisplayMember = "Key";
             cboSupportMailSenderCountry.ValueMember = "Value";
-            cboSupportMailSenderCountry.SelectedIndex = currentLanguageIndex;
+            if (allLanguages.Count > 0) cboSupportMailSenderCountry.SelectedIndex = currentLanguageIndex;
             cboSupportMailSenderCountry.EndUpdate();
         }
 

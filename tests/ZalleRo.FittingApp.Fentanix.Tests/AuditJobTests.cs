@@ -3,11 +3,13 @@ using System.Windows.Forms;
 using Xunit;
 using ZalleRo.AppFramework;
 using ZalleRo.AppFramework.BusinessTypes;
+using ZalleRo.AppFramework.Utils;
 using ZalleRo.AppPlatform.Facade;
 using ZalleRo.AppPlatform.Gui;
 using ZalleRo.AppPlatform.GuiFramework;
 using ZalleRo.AppPlatform.HIManager;
 using ZalleRo.AppPlatform.Hipi;
+using ZalleRo.FittingApp.Fentanix.IpfgForms;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
@@ -73,6 +75,39 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 						dialog => dialog.GetType().DeclaringType == typeof(CommonDialog)),
 					JobSteps.Reply.To<Form>(box => Assert.Equal("Exception.SupportMail.Save", box.Text), box => box.GetType().Name == "MessageBoxForm"));
 				Assert.Contains(System.IO.Directory.GetFiles(folder, "*.zip"), zip => System.IO.Path.GetFileName(zip).StartsWith("SupportInfo"));
+			});
+		}
+
+		/// <summary>The support report's country starts at the configured country (an ISO code) and, once chosen, at
+		/// the country chosen before.</summary>
+		[Fact]
+		public void SupportReportCountryStartsAtTheConfiguredOrTheChosenCountry()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				FormExceptionUserDetails.CountryPrevious = null;
+				ChinookConfig.SetValue(ChinookConfigurationConst.ChinookCountry, "DE");
+				try
+				{
+					JobSteps.Answer(() => Commands.Execute(Commands.CmdSupportReport), JobSteps.Reply.To<FormSupportReport>(form =>
+					{
+						System.Windows.Forms.ComboBox country = (System.Windows.Forms.ComboBox)JobSteps.Find(form, "cboSupportMailSenderCountry");
+						Assert.Equal("DE", country.SelectedValue);
+						country.SelectedValue = "FR";
+						JobSteps.Click(form, "buttonClose");
+					}));
+					JobSteps.Answer(() => Commands.Execute(Commands.CmdSupportReport), JobSteps.Reply.To<FormSupportReport>(form =>
+					{
+						Assert.Equal("FR", ((System.Windows.Forms.ComboBox)JobSteps.Find(form, "cboSupportMailSenderCountry")).SelectedValue);
+						JobSteps.Click(form, "buttonClose");
+					}));
+				}
+				finally
+				{
+					ChinookConfig.SetValue(ChinookConfigurationConst.ChinookCountry, string.Empty);
+					FormExceptionUserDetails.CountryPrevious = null;
+				}
 			});
 		}
 
