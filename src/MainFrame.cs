@@ -192,9 +192,12 @@ namespace ZalleRo.FittingApp.Fentanix
                                 // Enter Model Dependent
                                 MainFrame.EnableWindow(MainFrame.Instance._wndPopupOwner, true);
 
-                                // Save the popup position before moving it, so the restore branch
-                                // can put it back exactly where it was.
-                                ZalleRo.AppPlatform.NoahIntegration.WinAPI.GetWindowPosition(MainFrame.Instance._wndPopup, ref MainFrame.Instance._nPopupPos_X,ref MainFrame.Instance._nPopupPos_Y);
+                                // Save the popup position before moving it, unless it is already
+                                // parked, so the restore branch can put it back exactly where it was.
+                                if (MainFrame.Instance._nPopupPos_X <= -_nMaxOffset)
+                                {
+                                    ZalleRo.AppPlatform.NoahIntegration.WinAPI.GetWindowPosition(MainFrame.Instance._wndPopup, ref MainFrame.Instance._nPopupPos_X,ref MainFrame.Instance._nPopupPos_Y);
+                                }
                                 // Move the popup to 10000,10000, far outside any usual desktop,
                                 // rather than hiding it, so its modal state and window stay
                                 // intact.
