@@ -50,16 +50,17 @@ namespace ZalleRo.FittingApp.Fentanix
             get
             {
                 // Reference comparison of the items, so a Save with no user change reports
-                // unchanged only if the combos hold the manager's own instances.
-                return ((_mixedModeManager.LowPriority != GetSelectedItem(comboLowestPriority))
-                    || (_mixedModeManager.HighPriority != GetSelectedItem(comboHighestPriority)));
+                // unchanged only if the combos hold the manager's own instances. A combo with no
+                // selection keeps the manager's item.
+                return ((_mixedModeManager.LowPriority != (GetSelectedItem(comboLowestPriority) ?? _mixedModeManager.LowPriority))
+                    || (_mixedModeManager.HighPriority != (GetSelectedItem(comboHighestPriority) ?? _mixedModeManager.HighPriority)));
             }
         }
 
         public void Save()
         {
-            _mixedModeManager.LowPriority = GetSelectedItem(comboLowestPriority);
-            _mixedModeManager.HighPriority = GetSelectedItem(comboHighestPriority);
+            _mixedModeManager.LowPriority = GetSelectedItem(comboLowestPriority) ?? _mixedModeManager.LowPriority;
+            _mixedModeManager.HighPriority = GetSelectedItem(comboHighestPriority) ?? _mixedModeManager.HighPriority;
             
             // Logging failures are swallowed so they cannot undo or block the values already
             // assigned above.
@@ -80,11 +81,14 @@ namespace ZalleRo.FittingApp.Fentanix
         }
 
         /// <summary>
-        /// Throws if the combo has no selection, because SelectedItem is then null and cannot be
-        /// unboxed as ListEntry.
+        /// Returns null if the combo has no selection.
         /// </summary>
         private static IProgramItem GetSelectedItem(System.Windows.Forms.ComboBox cb)
         {
+            if (cb.SelectedItem == null)
+            {
+                return null;
+            }
             return ((ListEntry)cb.SelectedItem).Value as IProgramItem;
         }
 
