@@ -525,8 +525,14 @@ namespace ZalleRo.FittingApp.Fentanix
     /// </summary>
     public void Clear()
     {
-      // This removes every child control of the owner, not only the modifier controls.
+      // This removes and disposes every child control of the owner, not only the modifier controls.
+      Control[] removed = new Control[_owner.Controls.Count];
+      _owner.Controls.CopyTo( removed, 0 );
       _owner.Controls.Clear();
+      foreach ( Control control in removed )
+      {
+        control.Dispose();
+      }
     }
 
     #region ICollection Membership
