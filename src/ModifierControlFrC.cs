@@ -406,7 +406,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			{
 				// Binaural and monaural programs count only when sound scenes are on in the remote
 				// control settings. All other program types always count.
-				bool bProgramTypeOK = program.ProgramItem.Type == ProgramTypeBaseType.BinauralProgram || program.ProgramItem.Type == ProgramTypeBaseType.MonauralProgram;
+				bool bProgramTypeOK = program != null && (program.ProgramItem.Type == ProgramTypeBaseType.BinauralProgram || program.ProgramItem.Type == ProgramTypeBaseType.MonauralProgram);
 				RemoteControlType remoteControl = programManagerNode.GetRemoteControls();
 				bool bSoundScenesTurnedOnForCpPrograms = (remoteControl & RemoteControlType.SoundScenesEnabled) == RemoteControlType.SoundScenesEnabled
 					|| (remoteControl & RemoteControlType.SoundScenesHmaEnabled) == RemoteControlType.SoundScenesHmaEnabled;
