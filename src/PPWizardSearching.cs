@@ -67,6 +67,9 @@ namespace ZalleRo.FittingApp.Fentanix
                 failingSN = ipvme.UniqueId;
                 foundDevices = null;
             }
+            catch (Exception) {
+                foundDevices = null;
+            }
             // This check does not rule out a race: the control can still be disposed between the
             // check and Invoke.
             if (!IsDisposed) {
