@@ -108,7 +108,10 @@ namespace ZalleRo.FittingApp.Fentanix
 					frc.Enabled = false;
 				}
 
-				backupValues1.BeamFormerStrength = sideProgramNode.InputSelection.BeamFormerStrength;
+				if (sideProgramNode != null)
+				{
+					backupValues1.BeamFormerStrength = sideProgramNode.InputSelection.BeamFormerStrength;
+				}
 				IInputSelectorWrap inputSelectorWrap = FeatureTools.GetFeature(programNode, typeof(IInputSelector)) as IInputSelectorWrap;
 				if(inputSelectorWrap != null && inputSelectorWrap as IHIFeatureBinaural != null)
 				{
@@ -144,7 +147,7 @@ namespace ZalleRo.FittingApp.Fentanix
 					frc.Enabled = true;
 				}
 				// Only programs whose strength differs from the backup are written again.
-				if (backupValues.BeamFormerStrength != sideProgramNode.InputSelection.BeamFormerStrength)
+				if (sideProgramNode != null && backupValues.BeamFormerStrength != sideProgramNode.InputSelection.BeamFormerStrength)
 				{
 					IInputSelectorWrap inputSelectorWrap = FeatureTools.GetFeature(programNode, typeof(IInputSelector)) as IInputSelectorWrap;
 					if (inputSelectorWrap != null && inputSelectorWrap as IHIFeatureBinaural != null)
