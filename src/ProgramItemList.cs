@@ -821,7 +821,7 @@ namespace ZalleRo.FittingApp.Fentanix
         /// </summary>
         private void CheckMoveTargetIndex()
         {
-            Control curCtrl = GetChildAtPoint(Cursor.Position);
+            Control curCtrl = GetChildAtPoint(PointToClient(Cursor.Position));
             if (curCtrl != null)
             {
                 ProgramItemControl itemControl = curCtrl as ProgramItemControl;
