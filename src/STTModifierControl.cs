@@ -241,12 +241,13 @@ namespace ZalleRo.FittingApp.Fentanix
 			{
 				control.Scale(factor);
 			}
+			int scaledButtonWidth = buttonRight.Width;
 			buttonLeft.Height = buttonRight.Height = this.Height;
 			// Keeps the button aspect ratio: 96x56 scaled to height 84 gives 96 * 84 / 56 = 144
 			// wide. Integer division truncates.
 			buttonLeft.Width = buttonRight.Width = originalButtonSize.Width * this.Height / originalButtonSize.Height;
-			// Shifts the left button by its width change, e.g. 96 - 144 = -48.
-			buttonLeft.Left += originalButtonSize.Width - buttonLeft.Width;
+			// Shifts the right button by its width change, e.g. 96 - 144 = -48.
+			buttonRight.Left += scaledButtonWidth - buttonRight.Width;
 		}
 		/// <summary>
 		/// Overriden property to synchronize the control sizing def. 
