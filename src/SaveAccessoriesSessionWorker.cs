@@ -70,17 +70,19 @@ namespace ZalleRo.FittingApp.Fentanix
 		}
 
 		/// <summary>
-		/// FireSync raises the event through the invoker passed to the constructor. Holding the
-		/// lock keeps handlers from being added or removed during the call.
+		/// FireSync raises the event through the invoker passed to the constructor. The lock is
+		/// held only while the current handlers are read, not during the call.
 		/// </summary>
 		private void OnSynchronizationResultChanged(Object sender, SynchronizationResultEventArgs eventArgs)
 		{
-			if (_synchronizationResultChanged != null)
+			SynchronizationHandler handler;
+			lock (this)
 			{
-				lock (this)
-				{
-					this.FireSync(this._synchronizationResultChanged, new Object[] { this, eventArgs });
-				}
+				handler = this._synchronizationResultChanged;
+			}
+			if (handler != null)
+			{
+				this.FireSync(handler, new Object[] { this, eventArgs });
 			}
 		}
 	}
