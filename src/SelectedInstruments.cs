@@ -228,11 +228,11 @@ namespace ZalleRo.FittingApp.Fentanix {
 		{
 			IPatientAccessories activePatAcc = AccessoriesHelper.UpdatePatientAccessoriesforCurrentHI();
 
-			// Only these four members decide whether the cached copy is replaced. A change
-			// confined to other members, such as RemoteControlHiban or BridgeHiban, keeps the
-			// earlier copy.
+			// Only these six members decide whether the cached copy is replaced.
 			if ( patAcc == null || 
 				!AccessoriesHelper.Equals( patAcc.RemoteControl,	activePatAcc.RemoteControl	) ||
+				!AccessoriesHelper.Equals( patAcc.RemoteControlHiban, activePatAcc.RemoteControlHiban ) ||
+				!AccessoriesHelper.Equals( patAcc.BridgeHiban,	activePatAcc.BridgeHiban ) ||
 				!AccessoriesHelper.Equals( patAcc.FMReceiverLeft,  activePatAcc.FMReceiverLeft ) ||
 				!AccessoriesHelper.Equals( patAcc.FMReceiverRight, activePatAcc.FMReceiverRight) ||
 				!AccessoriesHelper.Equals( patAcc.FMTransmitter,	activePatAcc.FMTransmitter )	
