@@ -166,6 +166,8 @@ namespace ZalleRo.FittingApp.Fentanix
             for (int i = index; i < this._rowItems.Length; i++)
             {
                 this._rowItems[i].Visible = false;
+                this._snNumberTextBoxes[i].Tag = null;
+                this._snNumberTextBoxes[i].Text = string.Empty;
             }
             this.labelSerialNr.Visible = index > 0;
             this.labelStatus.Visible = this.labelSerialNr.Visible && !this.SerialNumberEditable;
@@ -220,8 +222,8 @@ namespace ZalleRo.FittingApp.Fentanix
                     // both sides. The using block closes that scope once the write is done.
                     using (CommonData.FacadeRoot.Command(Command.SetAccessorySerialNumber, Side.Both, false))
                     {
-                        // Hidden rows keep the Tag of the node they showed last. The Visible check
-                        // stops a text change on such a row from writing to that node.
+                        // Hidden rows have their Tag cleared by UpdateControls. The Visible check
+                        // also stops a text change on a hidden row from writing to a node.
                         if (textBox.Visible)
                         {
                             acNode.SerialNumberCustom = textBox.Text;
