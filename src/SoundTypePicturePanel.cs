@@ -30,9 +30,9 @@ namespace ZalleRo.FittingApp.Fentanix {
 			InitializeComponent();
 			AddBinauralModificationDisplay();
 			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
-			// Read after InitializeComponent, so this holds the panel's own designer padding
-			// rather than the caption panel's padding of 48.
-			_defaultPaddingTop = DockPadding.Top;
+			// Read after InitializeComponent, so this holds the caption panel's designer padding
+			// of 48.
+			_defaultPaddingTop = captionPanel.DockPadding.Top;
 			try {
 				// The theme subscription is paired with the unsubscription in Dispose, so that the
 				// static event does not keep this panel alive.
