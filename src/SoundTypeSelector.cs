@@ -367,10 +367,12 @@ namespace ZalleRo.FittingApp.Fentanix
             else
             {
                 // When only one group is shown, the root node is expanded and the expand buttons
-                // and root line are hidden. This assumes at least one node was added; if InitGroup
-                // skipped an unsupported or unavailable group, the tree is empty and indexing
-                // Nodes[0] throws.
-                this.treeListSoundType.Nodes[0].Expanded = true;
+                // and root line are hidden. If InitGroup skipped an unsupported or unavailable
+                // group, the tree is empty and no node is expanded.
+                if (this.treeListSoundType.Nodes.Count > 0)
+                {
+                    this.treeListSoundType.Nodes[0].Expanded = true;
+                }
                 this.treeListSoundType.OptionsView.ShowButtons = false;
                 this.treeListSoundType.OptionsView.ShowRoot = false;
             }
