@@ -88,21 +88,25 @@ namespace ZalleRo.FittingApp.Fentanix
 
         private void UpdateWFDStatus(WFDStatusEventArgs args)
         {
-            // Levels with no case, such as 04, 05, 08 and 09, fall to the default empty image.
+            // Levels with no case fall to the default empty image.
             switch (args.BatteryLevelWFD)
             {
+                case AppFramework.BatteryLevel.Level09:
                 case AppFramework.BatteryLevel.Level10:
                 case AppFramework.BatteryLevel.Level11:
                 case AppFramework.BatteryLevel.Level12:
                     tbWFD.Image = GuiTools.GetImage("ImagesMisc.WFD3.png");
                     break;
+                case AppFramework.BatteryLevel.Level05:
                 case AppFramework.BatteryLevel.Level06:
                 case AppFramework.BatteryLevel.Level07:
+                case AppFramework.BatteryLevel.Level08:
                     tbWFD.Image = GuiTools.GetImage("ImagesMisc.WFD2.png");
                     break;
                 case AppFramework.BatteryLevel.Level01:
                 case AppFramework.BatteryLevel.Level02:
                 case AppFramework.BatteryLevel.Level03:
+                case AppFramework.BatteryLevel.Level04:
                     tbWFD.Image = GuiTools.GetImage("ImagesMisc.WFD1.png");
                     break;
                 default:
