@@ -178,11 +178,11 @@ namespace ZalleRo.FittingApp.Fentanix
 				comboBox.SelectedIndexChanged  -= new System.EventHandler (this.comboBox_SelectedIndexChanged);				
 				comboBox.Enabled                = ServiceInterval.Enabled;
 				int[] arrMonths                 = new int[]{3, 6, 9};
-				int daysPerMonth                = 90;
+				int daysPerMonth                = 30;
 				ArrayList arrEntries            = new ArrayList();
 				foreach (int months in arrMonths)
 				{
-					// Each entry's value is months times 90, so the list holds 270, 540 and 810.
+					// Each entry's value is months times 30, so the list holds 90, 180 and 270.
 					// The stored Duration is matched against these values.
 					arrEntries.Add(new ListEntry(months.ToString()+" "+GuiStrings.GetString("Text.Months"), months*daysPerMonth));
 				}
@@ -443,7 +443,7 @@ namespace ZalleRo.FittingApp.Fentanix
             {
 				using (CommonData.FacadeRoot.Command(Command.SetParam, Side.Both, true))
 				{
-					// The entry value, months times 90, is passed to SetDuration inside a
+					// The entry value, months times 30, is passed to SetDuration inside a
 					// parameter command for both sides.
 					ServiceInterval.SetDuration((int)((ListEntry)comboBox.SelectedItem).Value);
 				}

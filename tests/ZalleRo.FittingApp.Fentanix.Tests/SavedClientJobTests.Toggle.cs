@@ -101,7 +101,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			ClientStoreJobTests.SaveAndRestart();
 			Assert.False(CommonData.HasUnsavedData(), "a client only loaded would ask to be saved");
 			foreach (Side side in new[] { Side.Left, Side.Right })
-				Assert.Equal(270, ((IServiceIntervalA)FittingTools.GetCurrentFitting(side).GetFeature(typeof(IServiceIntervalA))).Duration.Value); // issue 54 item 1
+				Assert.Equal(90, ((IServiceIntervalA)FittingTools.GetCurrentFitting(side).GetFeature(typeof(IServiceIntervalA))).Duration.Value); // issue 54 item 1
 			HiOptions(form =>
 			{
 				Assert.Equal("Loud", ((ListEntry)VoiceBox(form, "comboBoxVoiceMsgIntensityLeft").SelectedItem).Value);

@@ -144,7 +144,7 @@ namespace ZalleRo.AppPlatform.Hipi
 			else if (n == "IHookSelectorA")
 				AddEnum("Impedance", new[] { "Standard", "Low", "High" }, "Standard");
 			else if (n == "IServiceIntervalA")
-				AddInt("Duration", 270, 810, 270, 540);
+				AddInt("Duration", 90, 270, 90, 180);
 			else if (n == "IBinauralStreamingManualProgA")
 				AddEnum("DirectionSelectionByToggle", new[] { "Off", "On" }, "Off");
 			else if (n == "IBinauralStreamingManualProgB")
