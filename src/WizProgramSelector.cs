@@ -24,7 +24,7 @@ namespace ZalleRo.FittingApp.Fentanix {
         public void InitPrograms() {
             // The manual group is reset because it is created only when at least one additional
             // program qualifies. A rebuild without one must not keep the old node.
-            _nodeManual =null;
+            _nodeAuto = _nodeManual =null;
             IProgramManagerNode programMgr = FittingUtils.CurrentPatient.ProgramManagerNode;
 
             // Both handlers are detached while the tree is rebuilt, so that clearing and appending
@@ -41,7 +41,7 @@ namespace ZalleRo.FittingApp.Fentanix {
             }  
 			
             // This table is keyed by program Type. If both enabled sniffer items have the same
-            // Type, Hashtable.Add throws an ArgumentException.
+            // Type, the second entry replaces the first.
             Hashtable addProgs = new Hashtable(2);
             if (programMgr.IsSnifferEnabled(ProgramSelectorID.Sniffer1)) {
                 IProgramItem addSnifferProgItem1 = programMgr.GetProgramItem(ProgramSelectorID.Sniffer1);
@@ -49,7 +49,7 @@ namespace ZalleRo.FittingApp.Fentanix {
             }
                 if (programMgr.IsSnifferEnabled(ProgramSelectorID.Sniffer2)) {
                 IProgramItem addSnifferProgItem2 = programMgr.GetProgramItem(ProgramSelectorID.Sniffer2);
-                addProgs.Add(addSnifferProgItem2.Type, addSnifferProgItem2);
+                addProgs[addSnifferProgItem2.Type] = addSnifferProgItem2;
                 }
             // addAdditionalAutoProgs parents its nodes under _nodeManual as it is at call time. In
             // this branch _nodeManual is still null from the reset above. In the other branch it
