@@ -163,7 +163,12 @@ namespace ZalleRo.FittingApp.Fentanix
             if (_smartAccessory != null)
             {
                 // setting user name on accessories (if changed)
-                textBoxClientName.Text = _smartAccessory.SetEndUserName(candEndUserName);
+                String processedEndUserName = _smartAccessory.SetEndUserName(candEndUserName);
+                // The text box is only updated when the accessory changed more than surrounding spaces.
+                if (processedEndUserName != candEndUserName.Trim())
+                {
+                    textBoxClientName.Text = processedEndUserName;
+                }
             }
         }
 
