@@ -171,7 +171,7 @@ namespace ZalleRo.FittingApp.Fentanix
 
         protected override void Dispose(bool disposing)
         {
-            // ConfigurationChanged is not removed here, so the accessory keeps a reference to this
+            // The accessory handlers are removed here, so the accessory keeps no reference to this
             // control after disposal.
             if (disposing)
             {
@@ -179,6 +179,7 @@ namespace ZalleRo.FittingApp.Fentanix
                 if (_smartAccessory != null)
                 {
                     _smartAccessory.SelectionChanged -= SelectionChangedNotification;
+                    _smartAccessory.ConfigurationChanged -= ConfigurationChangedNotification;
                     FittingTools.FittingChanged -= FittingTools_FittingChanged;
                 }
 
