@@ -55,10 +55,10 @@ namespace ZalleRo.FittingApp.Fentanix
             // level window. CheckXLimits also snaps X to a listed frequency. The hearing aid
             // connection is checked last so that out-of-range keypresses do not trigger the
             // enable/simulation dialog.
-            if (CrossHairCtrl[(int)side].X < 125) {
+            if (CrossHairCtrl[(int)side].X < MinX) {
                 return;
             }
-            if (CrossHairCtrl[(int)side].X > 8000) {
+            if (CrossHairCtrl[(int)side].X > MaxX) {
                 return;
             }
             if (CrossHairCtrl[(int)side].Y < GetYMin(side)) {
@@ -303,11 +303,11 @@ namespace ZalleRo.FittingApp.Fentanix
                 // The extended range checkbox raises the cap to 130. Otherwise ExtendedLimit caps
                 // the level. The hearing aid's own maximum always applies too.
                 if (checkExtendedRange.Checked) {
-                    return Math.Min(130, GetMaxSignalLevel(side).DataPoints[nDataPointResults].Y);
+                    return Math.Min(MaxY, GetMaxSignalLevel(side).DataPoints[nDataPointResults].Y);
                 }
                 return Math.Min(ExtendedLimit, GetMaxSignalLevel(side).DataPoints[nDataPointResults].Y);
             }
-            return 130;
+            return MaxY;
         }
         private void MoveToNextFrequency(Side side, Keys key) {
             // Frequency cannot change while a tone plays, so the tone's frequency and the
