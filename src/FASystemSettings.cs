@@ -75,7 +75,7 @@ namespace ZalleRo.FittingApp.Fentanix
         /// writes into it from index 0 and returns this same array instance, so a later call
         /// overwrites an earlier result.
         /// </summary>
-        private string[] s = new string[500];
+        private string[] s = new string[_settingsCount];
 
         private const string sOnlineActivation = "On-line Activation:";
         private const string sKeepActive = "iPFG Activation in Noah:";
