@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using Mvx = ZalleRo.AppFramework.ComponentManager;
+using ComponentManager = ZalleRo.AppFramework.ComponentManager;
 
 
 using ZalleRo.AppPlatform.Facade;
@@ -69,7 +69,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			InitializeComponent();
             // Passes the configured UI language, falling back to "en", so the tab control can
             // adapt its captions for ideographic scripts.
-            tab_Main.CheckIdeographs(Mvx.TheManager.ChinookSettings.GetStringSettingValue(
+            tab_Main.CheckIdeographs(ComponentManager.TheManager.ChinookSettings.GetStringSettingValue(
                     ZalleRo.AppFramework.Utils.ChinookConfigurationConst.ChinookLanguage, new string[] { "en" }));
 			
 			//Cache the client list so that we can skip directly to it
