@@ -124,12 +124,12 @@ namespace ZalleRo.FittingApp.Fentanix
             labelDemo.Visible               = false;
             // The label is greyed while the group is switched off.
             labelDemo.ForeColor             = checkBox.Checked ? Color.Black : Color.DimGray;
-            ArrayList vmqL                  = GetVoiceMessageEvent(_voiceMsgName);
-            if (vmqL.Count > 1)
+            ArrayList voiceMsgEvents        = GetVoiceMessageEvent(_voiceMsgName);
+            if (voiceMsgEvents.Count > 1)
             {
-                ArrayList arrEntries        = new ArrayList(vmqL.Count);
+                ArrayList arrEntries        = new ArrayList(voiceMsgEvents.Count);
                 ListEntry lEntry;
-                foreach (IVoiceMessageEvent voiceMsg in vmqL)
+                foreach (IVoiceMessageEvent voiceMsg in voiceMsgEvents)
                 {
                     lEntry                  = new ListEntry(GetSoundEventMsgText(voiceMsg.Name), voiceMsg);
                     arrEntries.Add(lEntry);
@@ -140,9 +140,9 @@ namespace ZalleRo.FittingApp.Fentanix
                 comboBoxDemo.Visible        = true;
                 return;
             }
-            if (vmqL.Count == 1)
+            if (voiceMsgEvents.Count == 1)
             {
-                labelDemo.Text              = GetSoundEventMsgText(((IVoiceMessageEvent)vmqL[0]).Name);
+                labelDemo.Text              = GetSoundEventMsgText(((IVoiceMessageEvent)voiceMsgEvents[0]).Name);
                 labelDemo.Visible           = true;
             }
         }
