@@ -568,7 +568,7 @@ namespace ZalleRo.FittingApp.Fentanix
 							statusLabel.Text = GuiStrings.GetString("Msg.FeedbackTestThresholdMeasured");
 							// Only one image is loaded into imageSet, so index 0 is the only valid
 							// index.
-							statusLabel.Image = imageSet.Images[(int)0];
+							statusLabel.Image = imageSet.Images[0];
 						}
 						else
 						{
