@@ -517,27 +517,27 @@ namespace ZalleRo.FittingApp.Fentanix
 						{
 							return;
 						}
-						_GeneratorNode[(int)side].Enable( ref workflowContext );
+						_GeneratorNode[side].Enable( ref workflowContext );
 					}
 				}
 				else
 				{
-					_GeneratorNode[(int)side].Enable( ref workflowContext );
+					_GeneratorNode[side].Enable( ref workflowContext );
 				}
 
 				// After enabling, the crosshair follows the measured curve; after disabling, it
 				// follows the simulated one.
-				CrossHairCtrl[(int)side].SelectedGraphLine = 
+				CrossHairCtrl[side].SelectedGraphLine = 
 					this.CurveSelection == CurveType.HTL ? 
 					GetHtl((Side)side) : GetUcl((Side)side);
 				
 				return;
 			}
-			else if ( _GeneratorNode[(int)side] != null && _GeneratorNode[(int)side].IsEnabled  )
+			else if ( _GeneratorNode[side] != null && _GeneratorNode[side].IsEnabled  )
 			{
-				_GeneratorNode[(int)side].Disable();
+				_GeneratorNode[side].Disable();
 				
-				CrossHairCtrl[(int)side].SelectedGraphLine = 
+				CrossHairCtrl[side].SelectedGraphLine = 
 					this.CurveSelection == CurveType.HTL ? 
 					GetSimHtl((Side)side) : GetSimUcl((Side)side);
             }
