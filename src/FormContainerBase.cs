@@ -437,16 +437,16 @@ namespace ZalleRo.FittingApp.Fentanix
     }
 
     /// <summary>
-    /// Activates the tool tips when the application gets activated and calls OnHelp on a help request.
+    /// Activates the tool tips when the window gets activated and calls OnHelp on a help request.
     /// </summary>
     /// <param name="m"></param>
     protected override void WndProc(ref System.Windows.Forms.Message m)
     {
-      const int WM_ACTIVATEAPP = 0x006;
+      const int WM_ACTIVATE = 0x006;
       const int WM_HELP = 0x0053;
 
-      // A WParam of 1 means the application is being activated; deactivation is ignored.
-      if (m.Msg == WM_ACTIVATEAPP && (int)m.WParam == 1)
+      // A WParam of 1 means the window is being activated; deactivation is ignored.
+      if (m.Msg == WM_ACTIVATE && (int)m.WParam == 1)
       {
         GuiTools.ActivateToolTips();
       }
@@ -456,7 +456,7 @@ namespace ZalleRo.FittingApp.Fentanix
         OnHelp();
       }
 
-      // Always passed on, so base handling still sees WM_ACTIVATEAPP and WM_HELP.
+      // Always passed on, so base handling still sees WM_ACTIVATE and WM_HELP.
       base.WndProc(ref m);
     }
 
