@@ -546,12 +546,12 @@ namespace ZalleRo.FittingApp.Fentanix
 		
 		private void DisableAllSignalGenerators()
 		{
-			Side side3 = new Side( new bool[] { _GeneratorNode[ Side.Left ] != null, _GeneratorNode[ Side.Right ] != null } );
+			Side sides = new Side( new bool[] { _GeneratorNode[ Side.Left ] != null, _GeneratorNode[ Side.Right ] != null } );
 			IWorkflowContext workflowContext = null;
             try
             {
-                workflowContext = CommonData.FacadeRoot.PrepareWorkflow(TaskGroupDefinition.StopFENTANIX, side3, true, true);
-				foreach ( Side Side in side3 )
+                workflowContext = CommonData.FacadeRoot.PrepareWorkflow(TaskGroupDefinition.StopFENTANIX, sides, true, true);
+				foreach ( Side Side in sides )
 				{
 					_GeneratorNode[(int)Side].Disable();
 				}
@@ -560,8 +560,8 @@ namespace ZalleRo.FittingApp.Fentanix
             {
                 // If preparing the workflow throws, workflowContext is still null here and this
                 // line throws NullReferenceException.
-                workflowContext.RememberProblem(e, side3);
-                workflowContext.ThrowExceptionIfAnyProblem(side3);
+                workflowContext.RememberProblem(e, sides);
+                workflowContext.ThrowExceptionIfAnyProblem(sides);
 			}
 		}
 
