@@ -13,7 +13,7 @@ using ZalleRo.AppPlatform.HIManager;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Issue 44 item 2: a client with an Audibility program keeps Import settings and Export settings.</summary>
+	/// <summary>A client with an Audibility program keeps Import settings and Export settings.</summary>
 	public class AudibilityProgramJobTests : IDisposable
 	{
 		public void Dispose()

@@ -28,7 +28,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(client.PatientID, ClientTools.SelectedPatientID);
 				Assert.Equal("Meier", FittingUtils.CurrentPatient.GetPersonalData().LastName);
 
-				// with a changed client open, the import offers to save that client; Cancel keeps it with its change (issue 70 item 4)
+				// with a changed client open, the import offers to save that client; Cancel keeps it with its change
 				ICurrentPatient open = JobSteps.NewClient();
 				open.GetPersonalData().LastName = "Huber";
 				JobSteps.Answer(() => JobSteps.Click("barButtonItemImport"), JobSteps.FileDialog("", file, "Open"),
@@ -36,7 +36,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Same(open, FittingUtils.CurrentPatient);
 				Assert.Equal("Huber", FittingUtils.CurrentPatient.GetPersonalData().LastName);
 
-				// importing the open client's own file (as old as the stored client) keeps its unsaved change (issue 73 item 1)
+				// importing the open client's own file (as old as the stored client) keeps its unsaved change
 				string own = Path.Combine(UiThread.HomeDir, "huber.ipfg");
 				JobSteps.Answer(() => JobSteps.Click("barButtonItemExportFittingStatusNotAnonymized"),
 					JobSteps.Reply.To<FormSave>(save => JobSteps.Click(save, "buttonOK")), JobSteps.FileDialog("Huber", own, "Save"));
@@ -46,7 +46,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal("after the export", FittingUtils.CurrentPatient.FittingComment);
 				Assert.True(FittingUtils.CurrentPatient.QuerySave().Db);
 
-				// her own anonymized file, as old as her stored block, leaves that block as the screens show her (issue 76 item 1)
+				// her own anonymized file, as old as her stored block, leaves that block as the screens show her
 				string anonymized = Path.Combine(UiThread.HomeDir, "h.ipfg");
 				JobSteps.Answer(() => JobSteps.Click("barButtonItemExportFittingStatusAnonymized"),
 					JobSteps.Reply.To<FormSave>(save => JobSteps.Click(save, "buttonOK")), JobSteps.FileDialog("H_" + open.GetPersonalData().PatientNumber, anonymized, "Save"));

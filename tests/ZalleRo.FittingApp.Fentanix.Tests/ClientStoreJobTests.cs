@@ -10,7 +10,7 @@ using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Issue 35's jobs of the client file: nothing left to save after a model chosen by hand, and the programs and
+	/// <summary>The jobs of the client file: nothing left to save after a model chosen by hand, and the programs and
 	/// accessories that a saved client has after a restart.</summary>
 	public class ClientStoreJobTests : IDisposable
 	{

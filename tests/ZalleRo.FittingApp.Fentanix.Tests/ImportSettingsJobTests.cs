@@ -11,7 +11,7 @@ using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Issue 40 item 2: Import settings brings back a client's manual programs.</summary>
+	/// <summary>Import settings brings back a client's manual programs.</summary>
 	public class ImportSettingsJobTests : IDisposable
 	{
 		public void Dispose()
@@ -55,11 +55,11 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}), JobSteps.Reply.To<FormDataLoggingUPLWarning>(warning => { }));
 				Assert.Equal(types, slots.Take(types.Length).Select(s => programs.GetProgramItem(s).Type).ToArray());
 				Assert.Equal(tuned, types.Select(t => program(t).GainAt(4000)));
-				// Bangkok's EasyPhone program (P2's on EasyTC) saved and imported into a family without EasyTC: not transferred (issue 70 item 1)
+				// Bangkok's EasyPhone program (P2's on EasyTC) saved and imported into a family without EasyTC: not transferred
 				int easyTC = model == "Bangkok_V" ? 1 : 0;
 				Assert.Equal(easyTC == 1, programs.SetProgramItem(ProgramSelectorID.EasyTC, programs.GetProgramItem(slots[1])) == ProgramManagerErrorCodes.NoError);
 				JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
-				// into a family naming its slots otherwise (issue 64 item 1): its free slots in order, those beyond them not transferred
+				// into a family naming its slots otherwise: its free slots in order, those beyond them not transferred
 				SimulatedProgrammingInterface.Configure(other, other);
 				DetectionConflictJobTests.Detect(JobSteps.Reply.To<FormUnifiedDetectionOk>(f => JobSteps.Click(f, "buttonAcceptHi")),
 					JobSteps.Reply.To<FormHiVersionMismatch>(f => JobSteps.Click(f, "buttonContinue")));
@@ -71,13 +71,13 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}));
 				Assert.Null(programs.GetProgramItem(ProgramSelectorID.EasyTC));
 				Assert.Equal(types.Take(slots.Length), programs.GetAllProgramItems().Where(p => !p.IsAutoPilotProgram).Select(p => p.Type));
-				// the first two programs swapped, saved and imported: they keep their slots, not the order they were made (issue 67 item 3)
+				// the first two programs swapped, saved and imported: they keep their slots, not the order they were made
 				programs.SwapPrograms(slots[0], slots[1]);
 				programs.ApplyChanges();
 				JobSteps.Answer<FormSave>(() => JobSteps.Click("tbSave"), form => JobSteps.Click(form, "buttonOK"));
 				JobSteps.Answer(() => JobSteps.Click("barButtonItemImportSettings"), JobSteps.Reply.To<FormImportSettings>(form => JobSteps.Click(form, "btnImport")));
 				Assert.Equal(new[] { types[1], types[0] }, slots.Take(2).Select(s => programs.GetProgramItem(s).Type).ToArray());
-				// an imported program chosen from the list for another slot trades slots (issue 67 item 2)
+				// an imported program chosen from the list for another slot trades slots
 				programs.SetProgramItem(slots[0], programs.GetPossibleProgramItems(slots[0]).First(p => p.Type == types[0]), false, true);
 				Assert.Equal(new[] { types[0], types[1] }, slots.Take(2).Select(s => programs.GetProgramItem(s).Type).ToArray());
 			});

@@ -11,7 +11,7 @@ using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Issue 40 item 1: in-situ audiometry offers the vents of the ear's acoustic coupling.</summary>
+	/// <summary>In-situ audiometry offers the vents of the ear's acoustic coupling.</summary>
 	public class InsituCouplingJobTests : IDisposable
 	{
 		public void Dispose()

@@ -216,7 +216,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				{
 					Choose(form, "comboP1", ProgramTypeBaseType.P2);
 					Choose(form, "comboP2", ProgramTypeBaseType.P3);
-					// Issue 64: the program of P2 chosen for P1 swaps the two, each keeping its program (the screen tells of the swap).
+					// The program of P2 chosen for P1 swaps the two, each keeping its program (the screen tells of the swap).
 					ushort p3 = patient.ProgramManagerNode.GetProgramItem(ProgramSelectorID.P2).ProgramId;
 					Choose(form, "comboP1", ProgramTypeBaseType.P3);
 					Assert.Equal(p3, patient.ProgramManagerNode.GetProgramItem(ProgramSelectorID.P1).ProgramId);

@@ -10,7 +10,7 @@ using ZalleRo.AppPlatform.Hipi;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Issue 35's jobs of the models' features: the HI options' program toggle, frequency compression and the vents.</summary>
+	/// <summary>The jobs of the models' features: the HI options' program toggle, frequency compression and the vents.</summary>
 	public class ModelFeatureJobTests : IDisposable
 	{
 		public void Dispose()
@@ -69,7 +69,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			});
 		}
 
-		/// <summary>Issue 64 item 7: on a slim model the ear left at standard tubing, the other given the slim tube, shows it again, and an unchanged OK keeps its tube.</summary>
+		/// <summary>On a slim model the ear left at standard tubing, the other given the slim tube, shows it again, and an unchanged OK keeps its tube.</summary>
 		[Fact]
 		public void SlimModelsUntouchedEarKeepsItsStandardTubing()
 		{

@@ -9,7 +9,7 @@ using Reply = ZalleRo.FittingApp.Fentanix.Tests.JobSteps.Reply;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>The module's jobs of issue 18 as a user runs them: the screens' buttons and the dialogs they open.</summary>
+	/// <summary>The module's jobs as a user runs them: the screens' buttons and the dialogs they open.</summary>
 	public class ModuleFaultUseTests
 	{
 		/// <summary>Presses the button of that text on Mono's message box.</summary>

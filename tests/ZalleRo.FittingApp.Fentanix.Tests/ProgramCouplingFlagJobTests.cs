@@ -8,7 +8,7 @@ using ZalleRo.AppPlatform.GuiFramework;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Issue 43 item 1: the fine-tuning program coupling flag, which the module sets on each program and client
+	/// <summary>The fine-tuning program coupling flag, which the module sets on each program and client
 	/// selection, leaves a client only loaded and looked at with nothing to save.</summary>
 	public class ProgramCouplingFlagJobTests : IDisposable
 	{

@@ -14,7 +14,7 @@ using Reply = ZalleRo.FittingApp.Fentanix.Tests.JobSteps.Reply;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Issue 29's jobs of the program managers, the HI options' program toggle and detection from the Selection screen.</summary>
+	/// <summary>The jobs of the program managers, the HI options' program toggle and detection from the Selection screen.</summary>
 	public class ProgramManagerJobTests : IDisposable
 	{
 		public void Dispose()
@@ -43,7 +43,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.Equal(FittingStrategyType.Linear, patient.FittingStrategy);
 				JobSteps.Answer<FormProgramManagerChicago>(OpenProgramManager, form =>
 					Assert.Equal(FittingStrategyType.Linear, ((ListEntry)((System.Windows.Forms.ComboBox)JobSteps.Find(form, "cbx_FittingStrategyAll")).SelectedItem).Value));
-				// Issue 57: with a manual program, Mixed is offered at once and keeps that program's own strategy, also on reopening.
+				// With a manual program, Mixed is offered at once and keeps that program's own strategy, also on reopening.
 				JobSteps.Answer(OpenProgramManager, Reply.To<FormProgramManagerChicago>(form =>
 				{
 					((ModeSelector)JobSteps.Find(form, "modeSelectorChicago")).Selector = SelectorValue.Selector2;

@@ -10,7 +10,7 @@ using ZalleRo.AppPlatform.GuiFramework;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Issue 44 item 1: a new client's acoustic coupling on a RIC shows a dome on each ear and keeps it, also with the Power receiver.</summary>
+	/// <summary>A new client's acoustic coupling on a RIC shows a dome on each ear and keeps it, also with the Power receiver.</summary>
 	public class RicCouplingJobTests : IDisposable
 	{
 		public void Dispose()

@@ -11,7 +11,7 @@ using Reply = ZalleRo.FittingApp.Fentanix.Tests.JobSteps.Reply;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Issue 39's jobs of FormSave's boxes: a saved client's changed accessory choice offered for the client file, a changed
+	/// <summary>The jobs of FormSave's boxes: a saved client's changed accessory choice offered for the client file, a changed
 	/// fitting offered for the instruments.</summary>
 	public class SaveOfferJobTests : IDisposable
 	{

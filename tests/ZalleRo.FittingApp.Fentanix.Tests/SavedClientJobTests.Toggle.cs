@@ -49,7 +49,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			return ((MultiCheckBox)JobSteps.Find(form, "multiCheckActiveProgs")).Items.Single(c => c.Text == text);
 		}
 
-		/// <summary>Issue 43 item 2: HI options' voice messages and the program toggle's programs. Issue 48 item 2: opening
+		/// <summary>HI options' voice messages and the program toggle's programs come back. Opening
 		/// HI options changes nothing; an event switched off comes back, its duration list with it.</summary>
 		private static void VoiceMessagesAndProgramToggleComeBack()
 		{
@@ -60,7 +60,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			ClientStoreJobTests.Save();
 			HiOptions(form => JobSteps.Click(form, "buttonOK"));
 			Assert.False(FittingUtils.CurrentPatient.QuerySave().Db, "opening HI options with nothing changed is offered for saving");
-			// Issue 54 item 1: the service interval's duration (3 months), set through the fitting of both ears.
+			// The service interval's duration (3 months), set through the fitting of both ears.
 			ChangedInHiOptionsIsOfferedAndSaved(form => ((ComboBox)ServiceInterval(form, "comboBox")).SelectedIndex = 0);
 			ChangedInHiOptionsIsOfferedAndSaved(form => ((CheckBox)ServiceInterval(form, "checkBox")).Checked = false);
 			ChangedInHiOptionsIsOfferedAndSaved(form =>
@@ -89,7 +89,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			{
 				InToggle(form, "ProgramType.Mute").Checked = true;
 			});
-			// Issue 51 item 1: the start-up program changed alone.
+			// The start-up program changed alone.
 			ChangedInHiOptionsIsOfferedAndSaved(form =>
 			{
 				ComboBox startUp = (ComboBox)JobSteps.Find(form, "comboBoxStartUp");
@@ -101,7 +101,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			ClientStoreJobTests.SaveAndRestart();
 			Assert.False(CommonData.HasUnsavedData(), "a client only loaded would ask to be saved");
 			foreach (Side side in new[] { Side.Left, Side.Right })
-				Assert.Equal(90, ((IServiceIntervalA)FittingTools.GetCurrentFitting(side).GetFeature(typeof(IServiceIntervalA))).Duration.Value); // issue 54 item 1
+				Assert.Equal(90, ((IServiceIntervalA)FittingTools.GetCurrentFitting(side).GetFeature(typeof(IServiceIntervalA))).Duration.Value); // the service interval's duration set above
 			HiOptions(form =>
 			{
 				Assert.Equal("Loud", ((ListEntry)VoiceBox(form, "comboBoxVoiceMsgIntensityLeft").SelectedItem).Value);
@@ -112,7 +112,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				Assert.True(InToggle(form, "ProgramType.Mute").Checked, "mute is not in the program toggle");
 				Assert.False(((CheckBox)ServiceInterval(form, "checkBox")).Checked, "the service interval's voice message is on");
 				Assert.False(ServiceInterval(form, "comboBox").Enabled, "the service interval's duration can be chosen");
-				Assert.Equal("ProgramType.Music.Base", ((ComboBox)JobSteps.Find(form, "comboBoxStartUp")).SelectedItem.ToString()); // issue 51 item 1
+				Assert.Equal("ProgramType.Music.Base", ((ComboBox)JobSteps.Find(form, "comboBoxStartUp")).SelectedItem.ToString()); // the start-up program
 				Assert.False(((CheckBox)JobSteps.Find(form, "checkBoxDataLogging")).Checked, "the data logging is on");
 				JobSteps.Click(form, "buttonOK");
 			});
@@ -120,7 +120,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			MainFormManager.Instance.SelectForm(typeof(FormClientData));
 		}
 
-		/// <summary>Issue 48 item 3: HI options' Cancel takes back a program toggle tick and a voice message; OK keeps them.</summary>
+		/// <summary>HI options' Cancel takes back a program toggle tick and a voice message; OK keeps them.</summary>
 		[Fact]
 		public void HiOptionsCancelTakesBackTheToggleAndTheVoiceMessages()
 		{

@@ -5,7 +5,7 @@ using ZalleRo.AppPlatform.Facade;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Issue 39: each change to a saved client is offered for saving, kept in the client file and back on its
+	/// <summary>Each change to a saved client is offered for saving, kept in the client file and back on its
 	/// screen after a restart, and a client only loaded and looked at has nothing to save.</summary>
 	public partial class SavedClientJobTests : IDisposable
 	{

@@ -10,7 +10,7 @@ using ZalleRo.AppPlatform.IAcP.Features;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Issue 43 item 3: a saved client's smart accessories added, configured and removed are offered for the client file and kept.</summary>
+	/// <summary>A saved client's smart accessories added, configured and removed are offered for the client file and kept.</summary>
 	public class SmartAccessorySaveJobTests : IDisposable
 	{
 		public void Dispose()
