@@ -142,7 +142,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			{
 				ClientTools.CreateNewPatient(new AppFramework.BusinessTypes.PersonalData { FirstName = "Anna", LastName = "Berg" });
 				FormAFT aft = (FormAFT)AppPlatform.GuiFramework.MainFormManager.Instance.SelectForm(typeof(FormAFT));
-				Assert.Equal(FittingTools.SelectedProgramID, (int)aft.GetSelectedProgram().ProgramID);
+				Assert.Equal(FittingTools.SelectedProgramID, aft.GetSelectedProgram().ProgramID);
 			}, 60);
 		}
 	}

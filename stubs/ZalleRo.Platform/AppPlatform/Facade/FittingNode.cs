@@ -352,7 +352,7 @@ namespace ZalleRo.AppPlatform.Facade
 		/// <summary>The acknowledge tones are corrected by the gain the program gives at the equalizer's cut-off.</summary>
 		public void CalculateAndSetAcousticAckEqualizer(ushort programId)
 		{
-			IAcousticAckEqualizerA eq = (IAcousticAckEqualizerA)_features[typeof(IAcousticAckEqualizerA)];
+			IAcousticAckEqualizerA eq = _features[typeof(IAcousticAckEqualizerA)];
 			ProgramNode program = (ProgramNode)GetProgramNode(programId);
 			if (program == null || !eq.AckEqEnabled)
 				return;

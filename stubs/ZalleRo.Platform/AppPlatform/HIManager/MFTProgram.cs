@@ -102,7 +102,7 @@ namespace ZalleRo.AppPlatform.HIManager
 		{
 			to.Clear();
 			foreach (KeyValuePair<string, T> item in from)
-				to[item.Key] = item.Value is double[] ? (T)(object)((double[])(object)item.Value).Clone() : item.Value;
+				to[item.Key] = item.Value is double[] ? (T)((double[])(object)item.Value).Clone() : item.Value;
 		}
 
 		/// <summary>The modifications as text, equal for equal modifications; set, the program takes the modifications of the text.</summary>
