@@ -182,7 +182,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 					Detect(accept, Reply.To<FormHiVersionMismatch>(f => f.DialogResult = DialogResult.Cancel));
 					Assert.Equal("SIM.RIC.01", FittingTools.GetCurrentFitting(Side.Left).ComposedHiid.Id);
 					Detect(accept, Reply.To<FormHiVersionMismatch>(f => JobSteps.Click(f, "buttonContinue")));
-					Assert.Equal("SIM.BTE.01", FittingTools.GetCurrentFitting(Side.Left).ComposedHiid.Id);
+					Assert.Equal(SimulatedProgrammingInterface.DefaultModel, FittingTools.GetCurrentFitting(Side.Left).ComposedHiid.Id);
 					// A family that names its slots Program<n> and fills them in order: the programs on P1 and P3 go to Program1 and
 					// Program2, the start-up program with its program.
 					IProgramManagerNode programs = FittingUtils.CurrentPatient.ProgramManagerNode;
