@@ -59,7 +59,6 @@ namespace ZalleRo.AppPlatform.Gui
 		{
 			get
 			{
-				int gap = Chart != null ? Chart.PanelGapWidth : 4;
 				int width = Width / 3;
 				return new Rectangle((Width - width) / 2, 0, width, Height - 1);
 			}
