@@ -34,8 +34,8 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			return HearingInstrumentData[i] != null && HearingInstrumentData[i].ProgramStructure.Count > 0;
 		}
 
-		private static string N(double d) { return d.ToString("R", CultureInfo.InvariantCulture); }
-		private static double D(string s) { return double.Parse(s, CultureInfo.InvariantCulture); }
+		private static string FormatNumber(double d) { return d.ToString("R", CultureInfo.InvariantCulture); }
+		private static double ParseNumber(string s) { return double.Parse(s, CultureInfo.InvariantCulture); }
 
 		private static string Curve(FrequencyResponse r)
 		{
@@ -43,7 +43,7 @@ namespace ZalleRo.AppFramework.BusinessTypes
 				return string.Empty;
 			List<string> parts = new List<string>();
 			for (int i = 0; i < r.Count; i++)
-				parts.Add(N(r.Key[i]) + ":" + N(r.Value[i]));
+				parts.Add(FormatNumber(r.Key[i]) + ":" + FormatNumber(r.Value[i]));
 			return string.Join(",", parts.ToArray());
 		}
 
@@ -55,8 +55,8 @@ namespace ZalleRo.AppFramework.BusinessTypes
 			double[] k = new double[parts.Length], v = new double[parts.Length];
 			for (int i = 0; i < parts.Length; i++) {
 				string[] kv = parts[i].Split(':');
-				k[i] = D(kv[0]);
-				v[i] = D(kv[1]);
+				k[i] = ParseNumber(kv[0]);
+				v[i] = ParseNumber(kv[1]);
 			}
 			return new FrequencyResponse(k, v);
 		}
@@ -65,9 +65,9 @@ namespace ZalleRo.AppFramework.BusinessTypes
 		{
 			StringBuilder sb = new StringBuilder();
 			sb.AppendLine("ApplicationID=" + ApplicationID).AppendLine("ApplicationVersion=" + ApplicationVersion)
-				.AppendLine("ClientType=" + ClientType).AppendLine("ExperienceLevel=" + N(ExperienceLevel))
-				.AppendLine("OcclusionLevel=" + N(OcclusionLevel))
-				.AppendLine("GlobalDegreeOfCompression=" + N(GlobalDegreeOfCompression[0]) + ";" + N(GlobalDegreeOfCompression[1]))
+				.AppendLine("ClientType=" + ClientType).AppendLine("ExperienceLevel=" + FormatNumber(ExperienceLevel))
+				.AppendLine("OcclusionLevel=" + FormatNumber(OcclusionLevel))
+				.AppendLine("GlobalDegreeOfCompression=" + FormatNumber(GlobalDegreeOfCompression[0]) + ";" + FormatNumber(GlobalDegreeOfCompression[1]))
 				.AppendLine("LastModification=" + LastModificationTimestamp.ToString("o", CultureInfo.InvariantCulture));
 			for (int side = 0; side < 2; side++) {
 				IHearingInstrumentData hi = HearingInstrumentData[side];
@@ -98,12 +98,12 @@ namespace ZalleRo.AppFramework.BusinessTypes
 						case "ApplicationID": data.ApplicationID = value; break;
 						case "ApplicationVersion": data.ApplicationVersion = value; break;
 						case "ClientType": data.ClientType = value; break;
-						case "ExperienceLevel": data.ExperienceLevel = D(value); break;
-						case "OcclusionLevel": data.OcclusionLevel = D(value); break;
+						case "ExperienceLevel": data.ExperienceLevel = ParseNumber(value); break;
+						case "OcclusionLevel": data.OcclusionLevel = ParseNumber(value); break;
 						case "GlobalDegreeOfCompression":
 							string[] g = value.Split(';');
-							data.GlobalDegreeOfCompression[0] = D(g[0]);
-							data.GlobalDegreeOfCompression[1] = D(g[1]);
+							data.GlobalDegreeOfCompression[0] = ParseNumber(g[0]);
+							data.GlobalDegreeOfCompression[1] = ParseNumber(g[1]);
 							break;
 						case "LastModification": data.LastModificationTimestamp = DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind); break;
 						case "HI":
