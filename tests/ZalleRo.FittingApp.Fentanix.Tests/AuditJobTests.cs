@@ -13,7 +13,8 @@ using ZalleRo.FittingApp.Fentanix.IpfgForms;
 
 namespace ZalleRo.FittingApp.Fentanix.Tests
 {
-	/// <summary>Jobs of JOBS.md that had no test running them to their result.</summary>
+	/// <summary>Jobs run through the screens to their result: the coupling's vent and RECD, the support report, the feedback test,
+	/// end fitting, preferences, audiogram points, activation, accessories, measurement settings, sound setup and frequency compression.</summary>
 	public class AuditJobTests
 	{
 		[Fact]
