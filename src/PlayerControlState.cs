@@ -72,11 +72,11 @@ namespace ZalleRo.FittingApp.Fentanix
 
                 if (withPlayerState)
                 {
-                    // A saved initialized state, meaning nothing played since startup, starts
-                    // playback unless the player is itself still initialized.
-                    if (_playerState == PlayerState.INITIALIZED && SceneManager.Instance.ScenePlayer.State != PlayerState.INITIALIZED)
+                    // A saved playing state starts playback again unless the player is already
+                    // playing.
+                    if (_playerState == PlayerState.PLAYING && SceneManager.Instance.ScenePlayer.State != PlayerState.PLAYING)
                     {
-                        // if the player state was Initialized (after startup), resume it to Playing
+                        // if the player state was Playing, resume it to Playing
                         SceneManager.Instance.ScenePlayer.Play();
                     }
                     else if (SceneManager.Instance.ScenePlayer.State != PlayerState.PAUSED)

@@ -357,6 +357,20 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
+		public void SoundSetupClosedWithOkPlaysTheSceneThatWasPlaying()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ZalleRo.AppPlatform.SoundScenes.IScenePlayer player = ZalleRo.AppPlatform.SoundScenes.SceneManager.Instance.ScenePlayer;
+				player.Play();
+				JobSteps.Answer<FormSoundSetup>(() => JobSteps.Click("barButtonItemSoundSetup"), form => JobSteps.Click(form, "buttonOK"));
+				Assert.Equal(ZalleRo.AppPlatform.MultiMedia.PlayerState.PLAYING, player.State);
+				player.Stop();
+			});
+		}
+
+		[Fact]
 		public void FrequencyCompressionButtonShowsItsStatus()
 		{
 			ModuleHost.Start();
