@@ -94,7 +94,7 @@ namespace ZalleRo.FittingApp.Fentanix
 						throw new ArgumentException("Minimum has to be smaller than Maximum");
 
 					minimum = value;
-					this.Invalidate();
+					this.Invalidate(true);
 				}
 			}
 		}
@@ -113,7 +113,7 @@ namespace ZalleRo.FittingApp.Fentanix
 						throw new ArgumentException("Maximum has to be greater than Maximum");
 
 					maximum = value;
-					this.Invalidate();
+					this.Invalidate(true);
 				}
 			}
 		}
@@ -408,7 +408,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			if (enabled != barsEnabled[(int)bar])
 			{
 				barsEnabled[(int)bar] = enabled;
-				this.Invalidate();
+				this.Invalidate(true);
 			}
 		}
 
@@ -422,7 +422,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			if (isAvailable != barsAvailable[(int)bar])
 			{
 				barsAvailable[(int)bar] = isAvailable;
-				this.Invalidate();
+				this.Invalidate(true);
 			}
 		}
 
@@ -436,7 +436,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			if (currentValue != currentValues[(int)bar])
 			{
 				currentValues[(int)bar] = currentValue;
-				this.Invalidate();
+				this.Invalidate(true);
 			}
 		}
 
@@ -450,7 +450,7 @@ namespace ZalleRo.FittingApp.Fentanix
 			if (targetValue != targetValues[(int)bar])
 			{
 				targetValues[(int)bar] = targetValue;
-				this.Invalidate();
+				this.Invalidate(true);
 			}
 		}
 

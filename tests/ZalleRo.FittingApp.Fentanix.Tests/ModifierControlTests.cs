@@ -47,5 +47,27 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			});
 		}
+
+		[Fact]
+		public void DualProgressBarRedrawsItsBarsWhenTheCurrentValueChanges()
+		{
+			UiThread.Run(() =>
+			{
+				using (Form form = new Form())
+				{
+					// opaque, as Windows treats every bar: Mono also repaints the transparent children of an invalidated control
+					DualProgressBar bar = new DualProgressBar { BackColor = System.Drawing.Color.White };
+					form.Controls.Add(bar);
+					form.Show();
+					Control panel = bar.Controls[0];
+					panel.Update();
+					int paints = 0;
+					panel.Paint += (s, e) => paints++;
+					bar.SetCurrentValue(DualProgressBar.Bar.Upper, 0.5);
+					panel.Update();
+					Assert.Equal(1, paints);
+				}
+			});
+		}
 	}
 }
