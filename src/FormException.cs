@@ -679,19 +679,19 @@ namespace ZalleRo.FittingApp.Fentanix
 
 		private void DisplayTabInfo()
 		{
-			// Any index other than 0 to 3 fills nothing.
+			// The support tab stays at index 0, so the details follow at 1 to 4; any other index fills nothing.
 			switch(this.tabInfo.SelectedIndex)
 			{
-				case 0:
+				case 1:
 					DisplayGeneralInformation();
 					break;
-				case 1:
+				case 2:
 					DisplayStackTrace();
 					break;
-				case 2:
+				case 3:
 					DisplayInnerExceptionTrace();
 					break;
-				case 3:
+				case 4:
 					DisplayOtherInformation();
 					break;
 			}

@@ -121,6 +121,30 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
+		public void ExceptionFormFillsTheDetailTabThatIsSelected()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				Fit(SimulatedProgrammingInterface.DefaultModel);
+				SimulatedProgrammingInterface.DeviceError = true;
+				try
+				{
+					RunModal(() => Execute(Commands.CmdDetectHi), f =>
+					{
+						// Show Details, then the Stack tab
+						LinkLabel details = (LinkLabel)JobSteps.Find(f, "linkShowDetails");
+						typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+							.Invoke(details, new object[] { new LinkLabelLinkClickedEventArgs(details.Links[0]) });
+						((System.Windows.Forms.TabControl)JobSteps.Find(f, "tabInfo")).SelectedTab = (TabPage)JobSteps.Find(f, "tabStack");
+						Assert.NotEmpty(((System.Windows.Forms.ListView)JobSteps.Find(f, "lstStackTrace")).Items);
+					});
+				}
+				finally { SimulatedProgrammingInterface.DeviceError = false; }
+			});
+		}
+
+		[Fact]
 		public void PremiumJobsOpenWithAPremiumModel()
 		{
 			ModuleHost.Start();
