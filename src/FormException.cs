@@ -480,8 +480,8 @@ namespace ZalleRo.FittingApp.Fentanix
             WriteErrorLineToLogfile("");
 
             // Lines are split on '\n' and any '\r' becomes a space, so "at A()\r\n at B()" logs as
-            // "at A() " and " at B()".
-            String[] splitStackTrace = this.m_TargetEx.StackTrace.Split('\n');
+            // "at A() " and " at B()". An exception that was never thrown has no stack trace: one empty line.
+            String[] splitStackTrace = (this.m_TargetEx.StackTrace ?? string.Empty).Split('\n');
             String currentStackLine;
             foreach (String stackLine in splitStackTrace)
             {
@@ -574,7 +574,10 @@ namespace ZalleRo.FittingApp.Fentanix
 
 		private String GetTargetMethodFormat(System.Exception Ex)
 		{
-			// Builds "[assembly]type::method()", for example "[MyLib]MyLib.Parser::Read()".
+			// Builds "[assembly]type::method()", for example "[MyLib]MyLib.Parser::Read()"; an exception that
+			// was never thrown has no target method and gives an empty string.
+			if (Ex.TargetSite == null)
+				return string.Empty;
 			return "[" + Ex.TargetSite.DeclaringType.Assembly.GetName().Name + "]" + Ex.TargetSite.DeclaringType + "::" + Ex.TargetSite.Name + "()";
 		}
 
@@ -642,7 +645,7 @@ namespace ZalleRo.FittingApp.Fentanix
 		{
 			if (!m_hasStackTraceBeenCalled)
 			{
-				String[] splitStackTrace = this.m_TargetEx.StackTrace.Split('\n');
+				String[] splitStackTrace = (this.m_TargetEx.StackTrace ?? string.Empty).Split('\n');
 				foreach (String stackLine in splitStackTrace)
 					this.lstStackTrace.Items.Add(new ListViewItem(stackLine.Replace('\r', ' ')));
 

@@ -79,6 +79,24 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			});
 		}
 
+		/// <summary>The error form shows an exception that was handed to it without being thrown (no stack trace, no target method).</summary>
+		[Fact]
+		public void ExceptionFormShowsAnExceptionThatWasNeverThrown()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.Answer<FormException>(() => FormException.Display(new System.Exception("Reading failed")), form =>
+				{
+					// Show Details: the General tab holds the message
+					LinkLabel details = (LinkLabel)JobSteps.Find(form, "linkShowDetails");
+					typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+						.Invoke(details, new object[] { new LinkLabelLinkClickedEventArgs(details.Links[0]) });
+					Assert.Equal("Reading failed", ((Control)JobSteps.Find(form, "txtExceptionMessageValue")).Text);
+				});
+			});
+		}
+
 		/// <summary>The support report's country starts at the configured country (an ISO code) and, once chosen, at
 		/// the country chosen before.</summary>
 		[Fact]
