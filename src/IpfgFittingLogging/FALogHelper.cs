@@ -1199,11 +1199,10 @@ namespace ZalleRo.FittingApp.Fentanix.IpfgFittingLogging
             traceDict.Add("Message", ex.Message);
             traceDict.Add("Source", ex.Source);
             traceDict.Add("StackTrace", ex.StackTrace);
-            // TargetSite is null for exceptions that were never thrown; the resulting exception is
-            // swallowed and the entry is not written.
-            traceDict.Add("TargetSite.Name", ex.TargetSite.Name);
-            traceDict.Add("TargetSite.DeclaringType", ex.TargetSite.DeclaringType);
-            traceDict.Add("TargetSite.Module.Name", ex.TargetSite.Module.Name);
+            // TargetSite is null for exceptions that were never thrown; its values are then empty.
+            traceDict.Add("TargetSite.Name", ex.TargetSite == null ? null : ex.TargetSite.Name);
+            traceDict.Add("TargetSite.DeclaringType", ex.TargetSite == null ? null : ex.TargetSite.DeclaringType);
+            traceDict.Add("TargetSite.Module.Name", ex.TargetSite == null ? null : ex.TargetSite.Module.Name);
            
 
             if (isInnerException)

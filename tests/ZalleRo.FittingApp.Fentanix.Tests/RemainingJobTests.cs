@@ -330,5 +330,28 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				finally { SetFittingLogging(false); }
 			}, 60);
 		}
+
+		[Fact]
+		public void ExceptionFormLogsAnExceptionThatWasNeverThrown()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				string message = "Not thrown " + System.Guid.NewGuid();
+				SetFittingLogging(true);
+				try
+				{
+					// a session is logged from leaving the client screen to the next client
+					JobSteps.NewClient();
+					MainFormManager.Instance.SelectForm(typeof(FormAudiogram));
+					JobSteps.Answer<FormException>(() => FormException.Display(new System.Exception(message)), form => { });
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
+					JobSteps.NewClient();
+				}
+				finally { SetFittingLogging(false); }
+				string folder = System.IO.Path.Combine(ZalleRo.AppFramework.Utils.AppEnvironment.ApplicationEnvironment.Instance.LogDirectory, "FLog");
+				Assert.Contains(System.IO.Directory.GetFiles(folder, "*", System.IO.SearchOption.AllDirectories), f => System.IO.File.ReadAllText(f).Contains(message));
+			}, 60);
+		}
 	}
 }
