@@ -978,6 +978,9 @@ namespace ZalleRo.FittingApp.Fentanix
 
             if (openFileDialog.ShowDialog(this) == DialogResult.OK)
             {
+                // The previous file's data is cleared first, so a file the reader rejects leaves
+                // nothing to import.
+                ResetDisplayedData();
                 txtSourceFilePath.Text = openFileDialog.FileName;
                 string path = Path.GetDirectoryName(openFileDialog.FileName);
                 string fileName = Path.GetFileName(openFileDialog.FileName);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -81,6 +82,37 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				programs.SetProgramItem(slots[0], programs.GetPossibleProgramItems(slots[0]).First(p => p.Type == types[0]), false, true);
 				Assert.Equal(new[] { types[0], types[1] }, slots.Take(2).Select(s => programs.GetProgramItem(s).Type).ToArray());
 			});
+		}
+
+		/// <summary>A file that the reader rejects, chosen after a valid one, leaves nothing to import.</summary>
+		[Fact]
+		public void ARejectedFileChosenAfterAValidOneLeavesNothingToImport()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient().GetPersonalData().LastName = "Brandt";
+				string valid = Path.Combine(UiThread.HomeDir, "brandt.tfb"), rejected = Path.Combine(UiThread.HomeDir, "notes.tfb");
+				JobSteps.Answer(() => JobSteps.Click("barButtonItemExportSettings"), JobSteps.FileDialog("Brandt", valid, "Save"));
+				File.WriteAllText(rejected, "notes, not settings");
+				bool fromFile = GuiConfig.GetBoolValue("TransferSettings.EnableLoadingFromFile", false), validImportable = false, rejectedImportable = true;
+				GuiConfig.SetValue("TransferSettings.EnableLoadingFromFile", true);
+				try
+				{
+					JobSteps.Answer(() => JobSteps.Click("barButtonItemImportSettings"), JobSteps.Reply.To<FormImportSettings>(form =>
+					{
+						((RadioButton)JobSteps.Find(form, "rbnLoadFromFile")).Checked = true;
+						JobSteps.Click(form, "btnSelectFile");
+						validImportable = ((Control)JobSteps.Find(form, "btnImport")).Enabled;
+						JobSteps.Click(form, "btnSelectFile");
+						rejectedImportable = ((Control)JobSteps.Find(form, "btnImport")).Enabled;
+						Commands.Manager.Idle(); // the rejection's message
+					}), JobSteps.FileDialog("", valid, "Open"), JobSteps.FileDialog("", rejected, "Open"), ModuleFaultUseTests.MessageBoxAnswer("OK"));
+				}
+				finally { GuiConfig.SetValue("TransferSettings.EnableLoadingFromFile", fromFile); }
+				Assert.True(validImportable);
+				Assert.False(rejectedImportable);
+			}, 120);
 		}
 
 		/// <summary>Settings saved with a model without frequency compression, imported into one with it, switch it off.</summary>

@@ -51,14 +51,28 @@ namespace ZalleRo.AppPlatform.Facade
 
 		public ITransferFittingData ReadFromFile(string path, string fileName)
 		{
-			return TransferFittingData.Read(File.ReadAllText(Path.Combine(path ?? string.Empty, fileName), Encoding.UTF8));
+			return Read(File.ReadAllText(Path.Combine(path ?? string.Empty, fileName), Encoding.UTF8));
 		}
 
 		public ITransferFittingData ReadFromBlob()
 		{
 			IExtraBlobAccess blob = _blob();
 			byte[] bytes = blob == null ? null : blob.GetExtraBlob(BlobName);
-			return bytes == null ? null : TransferFittingData.Read(Encoding.UTF8.GetString(bytes));
+			return bytes == null ? null : Read(Encoding.UTF8.GetString(bytes));
+		}
+
+		/// <summary>The data in the text; null, as the platform rejects it, when a line can't be read or no instrument is in it.</summary>
+		private static ITransferFittingData Read(string text)
+		{
+			try
+			{
+				TransferFittingData data = TransferFittingData.Read(text);
+				return data.HearingInstrumentData[0] == null && data.HearingInstrumentData[1] == null ? null : data;
+			}
+			catch (Exception)
+			{
+				return null;
+			}
 		}
 	}
 }
