@@ -202,7 +202,8 @@ namespace ZalleRo.FittingApp.Fentanix
 
         private void InitSideButtons()
         {
-            sideSelector.SelectedSide = FittingTools.FittingSides.ToSide();
+            // The sides asked for by the caller (Sides), as far as they are fitted.
+            sideSelector.SelectedSide = FittingTools.FittingSides.ToSide() & _sides;
             sideSelector.Enable(FittingTools.FittingSides.ToSide());
             sideSelector.SelectedSideChanged += new EventHandler(sideSelector_SelectedSideChanged);
         }

@@ -73,6 +73,18 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
+		public void RecalculationAskedForOneEarOffersThatEar()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				JobSteps.NewClient();
+				JobSteps.Answer<FormRecalculate>(() => FittingTools.Recalculate(Side.Right, 0, true),
+					form => Assert.Equal("Right", ((SideSelector)JobSteps.Find(form, "sideSelector")).SelectedSide.ToString()));
+			});
+		}
+
+		[Fact]
 		public void HiOptionChangedAndConfirmedIsKept()
 		{
 			ModuleHost.Start();
