@@ -295,6 +295,11 @@ namespace ZalleRo.FittingApp.Fentanix
                 // Undoes AddTriggerItems so the commands no longer keep references to this form's
                 // buttons.
                 RemoveTriggerItems();
+                // The blink timer is not in components, so it is released here.
+                if (_blinkerDataLogging != null)
+                {
+                    _blinkerDataLogging.Dispose();
+                }
                 if (components != null)
                 {
                     components.Dispose();

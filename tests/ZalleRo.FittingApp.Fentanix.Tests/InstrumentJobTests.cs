@@ -329,5 +329,20 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				MainFormManager.Instance.SelectForm(typeof(FormClientData));
 			});
 		}
+
+		[Fact]
+		public void FollowUpReleasesItsBlinkTimerWhenItIsLeft()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				Fit(SimulatedProgrammingInterface.DefaultModel);
+				Control followUp = MainFormManager.Instance.SelectForm(typeof(FormFollowUp)).Control;
+				bool released = false;
+				JobSteps.Field<System.Windows.Forms.Timer>(followUp, "_blinkerDataLogging").Disposed += delegate { released = true; };
+				MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				Assert.True(released);
+			});
+		}
 	}
 }
