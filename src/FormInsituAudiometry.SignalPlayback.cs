@@ -558,8 +558,10 @@ namespace ZalleRo.FittingApp.Fentanix
 			}
             catch (Exception e)
             {
-                // If preparing the workflow throws, workflowContext is still null here and this
-                // line throws NullReferenceException.
+                // If preparing the workflow throws, there is no context to remember the problem in,
+                // so that error is passed on as it is.
+                if (workflowContext == null)
+                    throw;
                 workflowContext.RememberProblem(e, sides);
                 workflowContext.ThrowExceptionIfAnyProblem(sides);
 			}
