@@ -584,10 +584,8 @@ namespace ZalleRo.FittingApp.Fentanix
                     IProgramItem pi = oEntry.Value as IProgramItem;
                     if (!ProgramItem.Contains(oProgramList, pi) && pi.Type != ProgramTypeBaseType.Unused)
                     {
-                        // The first enabled combo showing a given program marks its selected
-                        // entry; a later combo selecting the same program leaves its entry
-                        // unmarked, so duplicates are marked once.
-                        oEntry.Key = oEntry.Key + " " + _DynamicProgramMark;
+                        // A program selected on an enabled combo is in use: it is listed, so
+                        // that none of its entries gets the mark below.
                         oProgramList.Add(pi);
                     }
 

@@ -66,6 +66,23 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
+		public void JakartaProgramManagerMarksOnlyTheProgramsNotInUse()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				InstrumentOptionsJobTests.Fit("Jakarta_V");
+				JobSteps.Answer(OpenProgramManager, Reply.To<FormProgramManagerJakarta>(form =>
+				{
+					Choose(form, "comboP1", e => ((IProgramItem)e.Value).Type == ProgramTypeBaseType.NFProgram5);
+					System.Windows.Forms.ComboBox p1 = (System.Windows.Forms.ComboBox)JobSteps.Find(form, "comboP1");
+					Assert.Equal(new[] { "ProgramType.NFProgram5.Base", "ProgramType.NFProgram6.Base *" }, p1.Items.Cast<ListEntry>().Take(2).Select(e => e.Key));
+					JobSteps.Click(form, "buttonCancel");
+				}), Reply.To<FormDataLoggingUPLWarning>(warning => { }));
+			});
+		}
+
+		[Fact]
 		public void NairobiDProgramTileGoesToTheManualSlot()
 		{
 			ModuleHost.Start();
