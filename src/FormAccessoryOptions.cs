@@ -608,9 +608,9 @@ namespace ZalleRo.FittingApp.Fentanix
             radioButtonDateDayMonthYear.Tag = DateDisplayMode.DayMonthYear;
             radioButtonDateMonthDayYear.Tag = DateDisplayMode.MonthDayYear;
 
-            // set display strings
-            radioButtonDateDayMonthYear.Text += "  (" + DateTime.Now.ToString("dd.MM.yyyy", DateTimeFormatInfo.InvariantInfo) + ")";
-            radioButtonDateMonthDayYear.Text += "  (" + DateTime.Now.ToString("MM/dd/yyyy", DateTimeFormatInfo.InvariantInfo) + ")";
+            // set display strings; a reload replaces the example of the earlier load
+            radioButtonDateDayMonthYear.Text = radioButtonDateDayMonthYear.Text.Split(new[] { "  (" }, StringSplitOptions.None)[0] + "  (" + DateTime.Now.ToString("dd.MM.yyyy", DateTimeFormatInfo.InvariantInfo) + ")";
+            radioButtonDateMonthDayYear.Text = radioButtonDateMonthDayYear.Text.Split(new[] { "  (" }, StringSplitOptions.None)[0] + "  (" + DateTime.Now.ToString("MM/dd/yyyy", DateTimeFormatInfo.InvariantInfo) + ")";
 
             radioButtonTimeH12.CheckedChanged -= new EventHandler(radioButtonTime_CheckedChanged);
             radioButtonTimeH24.CheckedChanged -= new EventHandler(radioButtonTime_CheckedChanged);
@@ -626,9 +626,9 @@ namespace ZalleRo.FittingApp.Fentanix
             radioButtonTimeH12.Tag = TimeDisplayMode.H12;
             radioButtonTimeH24.Tag = TimeDisplayMode.H24;
 
-            // set display strings
-            radioButtonTimeH12.Text += "  (" + DateTime.Now.ToString("hh:mm tt", DateTimeFormatInfo.InvariantInfo) + ")";
-            radioButtonTimeH24.Text += "  (" + DateTime.Now.ToString("HH:mm", DateTimeFormatInfo.InvariantInfo) + ")";
+            // set display strings; a reload replaces the example of the earlier load
+            radioButtonTimeH12.Text = radioButtonTimeH12.Text.Split(new[] { "  (" }, StringSplitOptions.None)[0] + "  (" + DateTime.Now.ToString("hh:mm tt", DateTimeFormatInfo.InvariantInfo) + ")";
+            radioButtonTimeH24.Text = radioButtonTimeH24.Text.Split(new[] { "  (" }, StringSplitOptions.None)[0] + "  (" + DateTime.Now.ToString("HH:mm", DateTimeFormatInfo.InvariantInfo) + ")";
         }
 
         private void featureSelector_SelectedPageChanged(object sender, EventArgs e)
@@ -697,11 +697,12 @@ namespace ZalleRo.FittingApp.Fentanix
             // enum name, are offered. Each one is captioned with its numeric value.
             multiRadioButtonBackLight.CheckedChanged -= new ControlEventHandler(multiRadioButtonBackLight_CheckedChanged);
 
+            // The items of an earlier load go first, so a reload lists each setting once.
+            multiRadioButtonBackLight.Items.Clear();
             foreach (BacklightIntervalSetting bls in Enum.GetValues(typeof (BacklightIntervalSetting)))
             {
                 if (displayA.BacklightIntervalSecondsParam.DynamicRange.IsInRange(bls.ToString()))
                 {
-                    // Items are added, never cleared, so a reload adds them again.
                     multiRadioButtonBackLight.AddItem(((int)bls).ToString(), bls);
                 }
             }

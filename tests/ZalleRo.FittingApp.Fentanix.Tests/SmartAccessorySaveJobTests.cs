@@ -78,5 +78,29 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				MainFormManager.Instance.SelectForm(typeof(FormClientData));
 			}, 60);
 		}
+
+		[Fact]
+		public void AccessoryOptionsReloadedListTheBacklightIntervalsOnce()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				InstrumentOptionsJobTests.Fit("SIM.BTE.02");
+				Accessories("buttonAdd");
+				JobSteps.Answer<FormAccessoryOptionsDialog>(() => Commands.Manager.Commands[Commands.CmdAccessoryOptions].Execute(), form =>
+				{
+					FormAccessoryOptions options = (FormAccessoryOptions)JobSteps.Find(form, "formAccessoryOptions");
+					ZalleRo.AppPlatform.Gui.MultiRadioButton backlight = (ZalleRo.AppPlatform.Gui.MultiRadioButton)JobSteps.Find(form, "multiRadioButtonBackLight");
+					Control date = (Control)JobSteps.Find(form, "radioButtonDateDayMonthYear");
+					int count = backlight.Items.Count;
+					string text = date.Text;
+					options.Reload();
+					Assert.Equal(count, backlight.Items.Count);
+					Assert.Equal(text, date.Text);
+					JobSteps.Click(form, "buttonCancel");
+				});
+				MainFormManager.Instance.SelectForm(typeof(FormClientData));
+			}, 60);
+		}
 	}
 }
