@@ -539,14 +539,14 @@ namespace ZalleRo.FittingApp.Fentanix
 			using (CommonData.FacadeRoot.Command(Command.WizHiOptionsVoiceMessageUpdate, Side.Both, true))
 			{
 				VoiceMessageProvider.Enabled = checkBoxVoiceMessages.Checked;
+                // Defaults are set only when enabling, so switching voice messages off leaves
+                // their settings unchanged; they are applied with the change, in its command.
+                if (VoiceMessageProvider.Enabled)
+                {
+                    VoiceMessageProvider.SetToDefault();
+                }
                 VoiceMessageProvider.ApplyChanges();
 			}
-            // Defaults are set only after enabling, and outside the command, so switching voice
-            // messages off leaves their settings unchanged.
-            if (VoiceMessageProvider.Enabled)
-            {
-                VoiceMessageProvider.SetToDefault();
-            }
 		}
 
 		protected override void OnLayout(LayoutEventArgs e)

@@ -215,5 +215,33 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			}, 60);
 		}
+
+		[Fact]
+		public void WizardVoiceMessagesSwitchedOnWriteTheirDefaultsToTheInstruments()
+		{
+			ModuleHost.Start();
+			UiThread.Run(() =>
+			{
+				ZalleRo.AppPlatform.HIManager.IVoiceMessageProvider voice = Fit("SIM.BTE.02").GetCurrentHiNode().GetVoiceMessageProvider();
+				voice.CurrentSex = "Male";
+				voice.Enabled = false;
+				voice.ApplyChanges();
+				Commands.Manager.Commands[Commands.CmdSelectWizardContainer].Execute();
+				try
+				{
+					WizFormContainer wizard = Assert.IsType<WizFormContainer>(((FentanixGuiContainer)ModuleHost.Container).SelectedFormContainer);
+					Commands.Manager.Idle();
+					JobSteps.Field<WizNavigation>(wizard, "wizNavigation").InitStep(FittingStepKey.EndFitting, null);
+					((System.Windows.Forms.CheckBox)JobSteps.Find(MainFormManager.Instance.CurrentForm.Control, "checkBoxVoiceMessages")).Checked = true;
+					Assert.Equal("Female", SimulatedProgrammingInterface.Get(Side.Left).Memory["VoiceMessage.Sex"]);
+				}
+				finally
+				{
+					Commands.Manager.Idle();
+					Commands.Manager.Commands[Commands.CmdSelectStandardContainer].Execute();
+					MainFormManager.Instance.SelectForm(typeof(FormClientData));
+				}
+			}, 60);
+		}
 	}
 }
