@@ -244,12 +244,12 @@ namespace ZalleRo.FittingApp.Fentanix {
 		private void checkBoxVoiceMessages_CheckedChanged(object sender, EventArgs e) {
 			using (CommonData.FacadeRoot.Command(Command.EditHiOptionsByErrors, Side.Both, true)) {
 				VoiceMessageProvider.Enabled = checkBoxVoiceMessages.Checked;
+				// After enabling, the provider is reset to defaults, applied with the change in its
+				// command; the panel is then rebuilt from the new values.
+				if (VoiceMessageProvider.Enabled)
+					VoiceMessageProvider.SetToDefault();
 				VoiceMessageProvider.ApplyChanges();
 			}
-			// After enabling, the provider is reset to defaults outside the command scope; the
-			// panel is then rebuilt from the new values.
-			if (VoiceMessageProvider.Enabled)
-				VoiceMessageProvider.SetToDefault();
 			InitVoiceMessagesPanel();
 		}
 
