@@ -51,9 +51,10 @@ namespace ZalleRo.FittingApp.Fentanix {
                 IProgramItem addSnifferProgItem2 = programMgr.GetProgramItem(ProgramSelectorID.Sniffer2);
                 addProgs[addSnifferProgItem2.Type] = addSnifferProgItem2;
                 }
-            // addAdditionalAutoProgs parents its nodes under _nodeManual as it is at call time. In
-            // this branch _nodeManual is still null from the reset above. In the other branch it
-            // is the group just created by addAdditionalManuelProgs, or null if none was created.
+            // addAdditionalAutoProgs parents its nodes under _nodeManual as it is at call time, else
+            // under _nodeAuto. In this branch _nodeManual is still null from the reset above, so
+            // they join the AutoPilot group. In the other branch it is the group just created by
+            // addAdditionalManuelProgs, or null if none was created.
             if (hasAutoPilot) {
                 // add AutoPilot additiional programs include Sniffers
                 addAdditionalAutoProgs(programMgr, addProgs);
@@ -91,7 +92,7 @@ namespace ZalleRo.FittingApp.Fentanix {
                     // Snifer-type items are skipped. Only other sniffer-assigned types are listed
                     // here.
                     if (item.Type != ProgramTypeBaseType.Snifer) {
-                        InitProgram(treeListPrograms, _nodeManual, programMgr, item);
+                        InitProgram(treeListPrograms, _nodeManual ?? _nodeAuto, programMgr, item);
                     }
                 }
             }

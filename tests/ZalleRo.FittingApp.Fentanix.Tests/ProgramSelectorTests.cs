@@ -31,5 +31,25 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				}
 			});
 		}
+
+		[Fact]
+		public void AProgramOnAnEnabledSnifferBesideAutoPilotIsSelectedById()
+		{
+			UiThread.Run(() =>
+			{
+				FittingUtils.PatientNode.CreateNewPatient();
+				IProgramManagerNode programs = FittingUtils.CurrentPatient.ProgramManagerNode;
+				programs.SetProgramItem(ProgramSelectorID.Sniffer1, new ProgramItem(ProgramTypeBaseType.Telephone, ProgramTypeBaseType.Base), false, false);
+				programs.EnableSniffer(ProgramSelectorID.Sniffer1);
+				ushort telephone = programs.GetProgramItem(ProgramSelectorID.Sniffer1).ProgramId;
+				using (WizProgramSelector selector = new WizProgramSelector())
+				{
+					selector.InitPrograms();
+					selector.SelectedProgramID = telephone;
+					Assert.Equal(telephone, selector.SelectedProgramID);
+					Assert.False(selector.CouplingChecked);
+				}
+			});
+		}
 	}
 }
