@@ -699,6 +699,8 @@ namespace ZalleRo.FittingApp.Fentanix
         {            
             Recalculation recalculation = new Recalculation();
             recalculation.side = sideSelector.SelectedSide;
+            // Sides then tells the caller which ears were recalculated.
+            _sides = recalculation.side;
             recalculation.audiogramType[0] = (AudiogramType)cbMeasurement[0].SelectedValue;
             recalculation.audiogramType[1] = (AudiogramType)cbMeasurement[1].SelectedValue;
 

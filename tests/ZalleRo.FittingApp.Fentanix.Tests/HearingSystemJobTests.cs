@@ -73,14 +73,30 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
-		public void RecalculationAskedForOneEarOffersThatEar()
+		public void RecalculationAskedForOneEarOffersThatEarAndReportsTheEarsChosen()
 		{
 			ModuleHost.Start();
 			UiThread.Run(() =>
 			{
 				JobSteps.NewClient();
-				JobSteps.Answer<FormRecalculate>(() => FittingTools.Recalculate(Side.Right, 0, true),
-					form => Assert.Equal("Right", ((SideSelector)JobSteps.Find(form, "sideSelector")).SelectedSide.ToString()));
+				List<Side> changed = new List<Side>();
+				ProgramChangedEventHandler onChange = (s, e) => changed.Add(e.Side);
+				FittingTools.ProgramChanged += onChange;
+				try
+				{
+					JobSteps.Answer<FormRecalculate>(() => FittingTools.Recalculate(Side.Right, 0, true), form =>
+					{
+						SideSelector sides = (SideSelector)JobSteps.Find(form, "sideSelector");
+						Assert.Equal("Right", sides.SelectedSide.ToString());
+						sides.SelectedSide = Side.Both;
+						JobSteps.Click(form, "buttonOK");
+					});
+					Assert.Equal(new[] { "Both" }, changed.ConvertAll(side => side.ToString()));
+				}
+				finally
+				{
+					FittingTools.ProgramChanged -= onChange;
+				}
 			});
 		}
 
