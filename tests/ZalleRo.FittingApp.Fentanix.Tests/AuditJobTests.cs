@@ -89,9 +89,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				JobSteps.Answer<FormException>(() => FormException.Display(new System.Exception("Reading failed")), form =>
 				{
 					// Show Details: the General tab holds the message
-					LinkLabel details = (LinkLabel)JobSteps.Find(form, "linkShowDetails");
-					typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-						.Invoke(details, new object[] { new LinkLabelLinkClickedEventArgs(details.Links[0]) });
+					JobSteps.ClickLink(form, "linkShowDetails");
 					Assert.Equal("Reading failed", ((Control)JobSteps.Find(form, "txtExceptionMessageValue")).Text);
 				});
 			});

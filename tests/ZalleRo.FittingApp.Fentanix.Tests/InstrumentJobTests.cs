@@ -105,7 +105,7 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 		}
 
 		[Fact]
-		public void DeviceErrorOnDetectionShowsTheExceptionForm()
+		public void DeviceErrorOnDetectionShowsTheExceptionFormWithTheSelectedDetailTabFilled()
 		{
 			ModuleHost.Start();
 			UiThread.Run(() =>
@@ -114,31 +114,13 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 				SimulatedProgrammingInterface.DeviceError = true;
 				try
 				{
-					Assert.IsType<FormException>(RunModal(() => Execute(Commands.CmdDetectHi)));
-				}
-				finally { SimulatedProgrammingInterface.DeviceError = false; }
-			});
-		}
-
-		[Fact]
-		public void ExceptionFormFillsTheDetailTabThatIsSelected()
-		{
-			ModuleHost.Start();
-			UiThread.Run(() =>
-			{
-				Fit(SimulatedProgrammingInterface.DefaultModel);
-				SimulatedProgrammingInterface.DeviceError = true;
-				try
-				{
-					RunModal(() => Execute(Commands.CmdDetectHi), f =>
+					Assert.IsType<FormException>(RunModal(() => Execute(Commands.CmdDetectHi), f =>
 					{
 						// Show Details, then the Stack tab
-						LinkLabel details = (LinkLabel)JobSteps.Find(f, "linkShowDetails");
-						typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-							.Invoke(details, new object[] { new LinkLabelLinkClickedEventArgs(details.Links[0]) });
+						JobSteps.ClickLink(f, "linkShowDetails");
 						((System.Windows.Forms.TabControl)JobSteps.Find(f, "tabInfo")).SelectedTab = (TabPage)JobSteps.Find(f, "tabStack");
 						Assert.NotEmpty(((System.Windows.Forms.ListView)JobSteps.Find(f, "lstStackTrace")).Items);
-					});
+					}));
 				}
 				finally { SimulatedProgrammingInterface.DeviceError = false; }
 			});

@@ -115,6 +115,14 @@ namespace ZalleRo.FittingApp.Fentanix.Tests
 			}
 		}
 
+		/// <summary>Clicks the first link of the link label (WinForms has no PerformClick for it).</summary>
+		public static void ClickLink(Control root, string name)
+		{
+			LinkLabel link = (LinkLabel)Find(root, name);
+			typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+		}
+
 		/// <summary>
 		/// Runs open; once a dialog of type T shows, runs answer on it and closes it if still open. The module's dialogs
 		/// show while open runs (the tests' module answers message boxes, and so skips its dialogs, otherwise).
